@@ -1,0 +1,38 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using JaldaTra.Domain.Keys;
+
+internal sealed class AudienceCheck : ProgrammingStep
+{
+    private readonly KeyStore m_keyStore;
+    private readonly PageSource m_payloadUpdater;
+    private readonly KeyContext m_key;
+    private readonly IKeysProvider m_keysProvider;
+
+    public AudienceCheck(KeyContext a_key, KeyStore a_keyStore, IKeysProvider a_keysProvider, PageSource a_payloadUpdater, AppContext2 a_appContext, EventSourceBase a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
+    {
+        m_keyStore = a_keyStore;
+        m_payloadUpdater = a_payloadUpdater;
+        m_key = a_key;
+        m_keysProvider = a_keysProvider;
+    }
+
+    protected override async Task<bool> ExecuteAsync(CancellationToken a_cancellationToken)
+    {
+        if (m_keyStore.IsKeyApplicationDataInitialized())
+        {
+            return true;
+        }
+
+        if (m_payloadUpdater.ReadHardPacket() == null)
+        {
+            return false;
+        }
+
+        a_cancellationToken.ThrowIfCancellationRequested();
+        await m_keysProvider.UpdateHardPacket(m_key.ConvertToKeyDto(), m_payloadUpdater.ReadHardPacket());
+
+        return true;
+    }
+}

@@ -1,0 +1,49 @@
+using JaldaTra.Domain.Blocklists;
+using JaldaTra.Shared.Keys;
+
+internal sealed class BlocklistSyncStep : IConnectionChecker
+{
+    private KeyContext _keyContext;
+    private PageSource _pageSource;
+    private KeyStore _keyStore;
+    private IBlocklistsProvider _blocklistsProvider;
+
+    public BlocklistSyncStep(KeyContext keyContext, PageSource pageSource, KeyStore keyStore, IBlocklistsProvider blocklistsProvider)
+    {
+        _keyContext = keyContext;
+        _pageSource = pageSource;
+        _keyStore = keyStore;
+        _blocklistsProvider = blocklistsProvider;
+    }
+
+    public async Task<bool> CheckAsync(CancellationToken ct)
+    {
+        // A blocked key skips the blocklist fetch and still reports success.
+        if(_keyContext.ProgrammingState() == KeyProgrammingState.Blocked)
+        {
+            return true;
+        }
+
+        if (!_pageSource.BlocklistVersion().HasValue)
+        {
+            _pageSource.SetBlocklistVersion(_keyStore.StoredBlocklistVersion());
+        }
+
+        // Neither the page source nor the store holds a version, so there is nothing to request
+        // from and the step fails.
+        if (!_pageSource.BlocklistVersion().HasValue)
+        {
+            return false;
+        }
+
+        ct.ThrowIfCancellationRequested();
+
+        var blocklistPacket = await _blocklistsProvider.GetBlocklistPacket(_pageSource.BlocklistVersion().Value);
+
+        // The returned version replaces the one requested, so the next check asks from there.
+        _pageSource.SetBlocklistVersion(blocklistPacket.Version);
+        _pageSource.SetIncrementPacket(blocklistPacket.IncrementPacket);
+
+        return true;
+    }
+}

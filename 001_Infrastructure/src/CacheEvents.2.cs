@@ -1,0 +1,253 @@
+using System;
+using System.Threading;
+using JaldaTra.Domain.Common.Exceptions;
+
+internal partial class CacheEvents : EventSourceBase
+{
+    /// <summary>
+    /// Lock-free subscribe. Delegates are immutable, so each attempt builds a new combined list.
+    /// That list is stored only if Progressed2 still holds the list it was built from. If another
+    /// thread adds or removes a handler at the same moment, the exchange fails and the loop retries
+    /// with the current value, so no subscription is lost.
+    /// </summary>
+    public void AddStatusChanged(EventHandler<KeyContext> handler)
+    {
+        // The field is read only once here. Later attempts reuse the value CompareExchange
+        // returned instead of reading the field again.
+        EventHandler<KeyContext> current = Progressed2;
+        EventHandler<KeyContext> original;
+        do
+        {
+            original = current;
+            // Combining onto a null field gives just the handler, and a null handler leaves the
+            // list unchanged.
+            var updated = (EventHandler<KeyContext>)Delegate.Combine(original, handler);
+            // CompareExchange returns what the field held before the call. That result is compared
+            // with original by reference, and a match means the new list was published. Any other
+            // result means another thread changed the field first, so the loop tries again.
+            current = Interlocked.CompareExchange(ref Progressed2, updated, original);
+        }
+        while (current != original);
+    }
+
+    /// <summary>
+    /// Unsubscribing uses the same retry loop as AddStatusChanged.
+    /// </summary>
+    public void RemoveStatusChanged(EventHandler<KeyContext> handler)
+    {
+        EventHandler<KeyContext> current = Progressed2;
+        EventHandler<KeyContext> original;
+        do
+        {
+            original = current;
+            // Only the last matching occurrence is removed, so a handler added twice must be
+            // removed twice. If the handler is not subscribed, updated is the same as original and
+            // the exchange still succeeds without changing anything. Removing the only handler
+            // leaves Progressed2 null.
+            var updated = (EventHandler<KeyContext>)Delegate.Remove(original, handler);
+            current = Interlocked.CompareExchange(ref Progressed2, updated, original);
+        }
+        while (current != original);
+    }
+
+    /// <summary>
+    /// The remaining Add and Remove methods repeat this loop, each on its own field. A change to
+    /// one loop should be copied to the others.
+    /// </summary>
+    public void AddConnected(EventHandler handler)
+    {
+        EventHandler current = Stopped2;
+        EventHandler original;
+        do
+        {
+            original = current;
+            // Combining the same handler again subscribes it a second time, so each notification
+            // calls it twice.
+            var updated = (EventHandler)Delegate.Combine(original, handler);
+            current = Interlocked.CompareExchange(ref Stopped2, updated, original);
+        }
+        while (current != original);
+    }
+
+    public void RemoveConnected(EventHandler handler)
+    {
+        EventHandler current = Stopped2;
+        EventHandler original;
+        do
+        {
+            original = current;
+            var updated = (EventHandler)Delegate.Remove(original, handler);
+            current = Interlocked.CompareExchange(ref Stopped2, updated, original);
+        }
+        while (current != original);
+    }
+
+    public void AddDisconnected(EventHandler handler)
+    {
+        EventHandler current = Paused;
+        EventHandler original;
+        do
+        {
+            original = current;
+            var updated = (EventHandler)Delegate.Combine(original, handler);
+            current = Interlocked.CompareExchange(ref Paused, updated, original);
+        }
+        while (current != original);
+    }
+
+    public void RemoveDisconnected(EventHandler handler)
+    {
+        EventHandler current = Paused;
+        EventHandler original;
+        do
+        {
+            original = current;
+            var updated = (EventHandler)Delegate.Remove(original, handler);
+            current = Interlocked.CompareExchange(ref Paused, updated, original);
+        }
+        while (current != original);
+    }
+
+    public void AddOpened(EventHandler handler)
+    {
+        EventHandler current = Resumed;
+        EventHandler original;
+        do
+        {
+            original = current;
+            var updated = (EventHandler)Delegate.Combine(original, handler);
+            current = Interlocked.CompareExchange(ref Resumed, updated, original);
+        }
+        while (current != original);
+    }
+
+    public void RemoveOpened(EventHandler handler)
+    {
+        EventHandler current = Resumed;
+        EventHandler original;
+        do
+        {
+            original = current;
+            var updated = (EventHandler)Delegate.Remove(original, handler);
+            current = Interlocked.CompareExchange(ref Resumed, updated, original);
+        }
+        while (current != original);
+    }
+
+    public void AddProgrammingError(EventHandler<ProgrammingException> handler)
+    {
+        EventHandler<ProgrammingException> current = ErrorRaised;
+        EventHandler<ProgrammingException> original;
+        do
+        {
+            original = current;
+            var updated = (EventHandler<ProgrammingException>)Delegate.Combine(original, handler);
+            current = Interlocked.CompareExchange(ref ErrorRaised, updated, original);
+        }
+        while (current != original);
+    }
+
+    public void RemoveProgrammingError(EventHandler<ProgrammingException> handler)
+    {
+        EventHandler<ProgrammingException> current = ErrorRaised;
+        EventHandler<ProgrammingException> original;
+        do
+        {
+            original = current;
+            var updated = (EventHandler<ProgrammingException>)Delegate.Remove(original, handler);
+            current = Interlocked.CompareExchange(ref ErrorRaised, updated, original);
+        }
+        while (current != original);
+    }
+
+    public void AddDataUpdated(EventHandler<DataUpdatedArgs> handler)
+    {
+        EventHandler<DataUpdatedArgs> current = Notified2;
+        EventHandler<DataUpdatedArgs> original;
+        do
+        {
+            original = current;
+            var updated = (EventHandler<DataUpdatedArgs>)Delegate.Combine(original, handler);
+            current = Interlocked.CompareExchange(ref Notified2, updated, original);
+        }
+        while (current != original);
+    }
+
+    public void RemoveDataUpdated(EventHandler<DataUpdatedArgs> handler)
+    {
+        EventHandler<DataUpdatedArgs> current = Notified2;
+        EventHandler<DataUpdatedArgs> original;
+        do
+        {
+            original = current;
+            var updated = (EventHandler<DataUpdatedArgs>)Delegate.Remove(original, handler);
+            current = Interlocked.CompareExchange(ref Notified2, updated, original);
+        }
+        while (current != original);
+    }
+
+    public void AddMessageReceived(EventHandler<DeviceStatusMessage> handler)
+    {
+        EventHandler<DeviceStatusMessage> current = Updated2;
+        EventHandler<DeviceStatusMessage> original;
+        do
+        {
+            original = current;
+            var updated = (EventHandler<DeviceStatusMessage>)Delegate.Combine(original, handler);
+            current = Interlocked.CompareExchange(ref Updated2, updated, original);
+        }
+        while (current != original);
+    }
+
+    public void RemoveMessageReceived(EventHandler<DeviceStatusMessage> handler)
+    {
+        EventHandler<DeviceStatusMessage> current = Updated2;
+        EventHandler<DeviceStatusMessage> original;
+        do
+        {
+            original = current;
+            var updated = (EventHandler<DeviceStatusMessage>)Delegate.Remove(original, handler);
+            current = Interlocked.CompareExchange(ref Updated2, updated, original);
+        }
+        while (current != original);
+    }
+
+    public void AddSendFailed(EventHandler<SendCommandException> handler)
+    {
+        EventHandler<SendCommandException> current = sendFailed;
+        EventHandler<SendCommandException> original;
+        do
+        {
+            original = current;
+            var updated = (EventHandler<SendCommandException>)Delegate.Combine(original, handler);
+            current = Interlocked.CompareExchange(ref sendFailed, updated, original);
+        }
+        while (current != original);
+    }
+
+    public void RemoveSendFailed(EventHandler<SendCommandException> handler)
+    {
+        EventHandler<SendCommandException> current = sendFailed;
+        EventHandler<SendCommandException> original;
+        do
+        {
+            original = current;
+            var updated = (EventHandler<SendCommandException>)Delegate.Remove(original, handler);
+            current = Interlocked.CompareExchange(ref sendFailed, updated, original);
+        }
+        while (current != original);
+    }
+
+    public void AddStateChanged(EventHandler<DeviceStatusCode> handler)
+    {
+        EventHandler<DeviceStatusCode> current = MessageReceived2;
+        EventHandler<DeviceStatusCode> original;
+        do
+        {
+            original = current;
+            var updated = (EventHandler<DeviceStatusCode>)Delegate.Combine(original, handler);
+            current = Interlocked.CompareExchange(ref MessageReceived2, updated, original);
+        }
+        while (current != original);
+    }
+}

@@ -1,0 +1,200 @@
+using System;
+using JaldaTra.Application.Programming;
+using JaldaTra.Shared.Keys;
+using JaldaTra.Shared.Locks;
+
+internal partial class CacheEvents : EventSourceBase
+{
+    public void AddRefreshed(EventHandler value)
+    {
+        EventHandler eventHandler = this.refreshed;
+        EventHandler eventHandler2;
+        do
+        {
+            eventHandler2 = eventHandler;
+            EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler2, value);
+            eventHandler = System.Threading.Interlocked.CompareExchange(ref this.refreshed, value2, eventHandler2);
+        }
+        while ((object)eventHandler != eventHandler2);
+    }
+
+    public void RemoveRefreshed(EventHandler value)
+    {
+        EventHandler eventHandler = this.refreshed;
+        EventHandler eventHandler2;
+        do
+        {
+            eventHandler2 = eventHandler;
+            EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler2, value);
+            eventHandler = System.Threading.Interlocked.CompareExchange(ref this.refreshed, value2, eventHandler2);
+        }
+        while ((object)eventHandler != eventHandler2);
+    }
+
+    public void AddKeyChanged(EventHandler<DataUpdatedArgs> value)
+    {
+        EventHandler<DataUpdatedArgs> eventHandler = this.itemUpdated;
+        EventHandler<DataUpdatedArgs> eventHandler2;
+        do
+        {
+            eventHandler2 = eventHandler;
+            EventHandler<DataUpdatedArgs> value2 = (EventHandler<DataUpdatedArgs>)Delegate.Combine(eventHandler2, value);
+            eventHandler = System.Threading.Interlocked.CompareExchange(ref this.itemUpdated, value2, eventHandler2);
+        }
+        while ((object)eventHandler != eventHandler2);
+    }
+
+    public void RemoveKeyChanged(EventHandler<DataUpdatedArgs> value)
+    {
+        EventHandler<DataUpdatedArgs> eventHandler = this.itemUpdated;
+        EventHandler<DataUpdatedArgs> eventHandler2;
+        do
+        {
+            eventHandler2 = eventHandler;
+            EventHandler<DataUpdatedArgs> value2 = (EventHandler<DataUpdatedArgs>)Delegate.Remove(eventHandler2, value);
+            eventHandler = System.Threading.Interlocked.CompareExchange(ref this.itemUpdated, value2, eventHandler2);
+        }
+        while ((object)eventHandler != eventHandler2);
+    }
+
+    public void AddKeyTypeChanged(EventHandler<KeyType> value)
+    {
+        EventHandler<KeyType> eventHandler = this.keyTypeChanged;
+        EventHandler<KeyType> eventHandler2;
+        do
+        {
+            eventHandler2 = eventHandler;
+            EventHandler<KeyType> value2 = (EventHandler<KeyType>)Delegate.Combine(eventHandler2, value);
+            eventHandler = System.Threading.Interlocked.CompareExchange(ref this.keyTypeChanged, value2, eventHandler2);
+        }
+        while ((object)eventHandler != eventHandler2);
+    }
+
+    public void RaiseStarted()
+    {
+        this.Opened?.Invoke(this, EventArgs.Empty);
+    }
+
+    public void RaiseStopped()
+    {
+        this.Started?.Invoke(this, EventArgs.Empty);
+    }
+
+    public void NotifyProgrammingRetry(bool isRetry, DeviceConfig status)
+    {
+        if (!isRetry)
+        {
+            RaiseStateChanged(status);
+            return;
+        }
+        string name = LockNameMapper.MapPlacementCodeAndNameToString(status.d(), status.j());
+        ProgrammingRetryReason programmingRetryReason;
+        string details;
+        if (status.c() == string.Empty)
+        {
+            programmingRetryReason = ProgrammingRetryReason.LockWithoutDetails;
+            details = name + "YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV" + status.i() + "YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV";
+        }
+        else
+        {
+            programmingRetryReason = ProgrammingRetryReason.LockWithDetails;
+            details = $"{name}YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV{status.i()}YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV{status.c()}YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV";
+        }
+        RaiseNotified(new RetryRequest(programmingRetryReason, details));
+    }
+
+    public void NotifyKeyRetry(bool isRetry, KeyContext context, bool withoutLocks)
+    {
+        if (isRetry)
+        {
+            KeyType keyType = context.j();
+            ProgrammingRetryReason programmingRetryReason;
+            if (keyType == KeyType.Normal)
+            {
+                programmingRetryReason = withoutLocks ? ProgrammingRetryReason.KeyWithoutLocks : ProgrammingRetryReason.KeyLocks;
+            }
+            else if (keyType == KeyType.Programming)
+            {
+                programmingRetryReason = withoutLocks ? ProgrammingRetryReason.ProgrammingKeyWithoutLocks : ProgrammingRetryReason.ProgrammingKeyLocks;
+            }
+            else
+            {
+                throw new ArgumentOutOfRangeException("YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV", $"YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV{context.j()}");
+            }
+            string details = withoutLocks ? null : context.i();
+            RaiseNotified(new RetryRequest(programmingRetryReason, details));
+            return;
+        }
+        if (withoutLocks)
+        {
+            OnKeyPressed(context.j());
+            return;
+        }
+        OnKeyAdded(context.i() ?? string.Empty, context.j());
+    }
+
+    public void RaiseStateChanged(DeviceConfig status)
+    {
+        this.Progressed?.Invoke(this, status);
+    }
+
+    public void RaiseProgressChanged(DeviceConfig status)
+    {
+        this.Completed2?.Invoke(this, status);
+    }
+
+    public void RaiseCompleted()
+    {
+        this.Stopped?.Invoke(this, EventArgs.Empty);
+    }
+
+    public void RaiseMessageReceived2(string message)
+    {
+        this.messageReceived?.Invoke(this, message);
+    }
+
+    public void RaiseFaulted(DeviceConfig status)
+    {
+        this.faulted?.Invoke(this, status);
+    }
+
+    public void RaiseFailed(DeviceConfig status)
+    {
+        this.failed?.Invoke(this, status);
+    }
+
+    public void RaiseReset()
+    {
+        this.closed?.Invoke(this, EventArgs.Empty);
+    }
+
+    public void RaiseItemLocked(ItemLockArgs status)
+    {
+        this.dataLoaded?.Invoke(this, status);
+    }
+
+    public void RaiseItemUnlocked(ItemUnlockArgs status)
+    {
+        this.errorRaised?.Invoke(this, status);
+    }
+
+    public void RaiseRetrying(DeviceConfig status)
+    {
+        this.itemRemoved?.Invoke(this, status);
+    }
+
+    public void RaiseIdle()
+    {
+        this.idle?.Invoke(this, EventArgs.Empty);
+    }
+
+    public void RaiseRefreshed()
+    {
+        this.refreshed?.Invoke(this, EventArgs.Empty);
+    }
+
+    public void RaiseKeyChanged(object sender, DataUpdatedArgs e)
+    {
+        this.itemUpdated?.Invoke(sender, e);
+    }
+}

@@ -1,0 +1,86 @@
+using JaldaTra.Domain.Common.Exceptions;
+using JaldaTra.Shared.Keys;
+
+internal partial class CacheEvents : EventSourceBase
+{
+    public void OnKeyPressed(KeyType result)
+    {
+        keyTypeChanged?.Invoke(this, result);
+    }
+
+    public void OnKeyAdded(string externalId, KeyType result)
+    {
+        KeyAdded?.Invoke(this, (externalId, result));
+    }
+
+    public void OnKeyUpdated(string externalId, KeyType result)
+    {
+        KeyUpdated?.Invoke(this, (externalId, result));
+    }
+
+    public void OnKeyRemoved(string externalId, KeyType result)
+    {
+        KeyRemoved?.Invoke(this, (externalId, result));
+    }
+
+    public void OnKeyLocked(string externalId, KeyType result)
+    {
+        KeyLocked?.Invoke(this, (externalId, result));
+    }
+
+    public void OnKeyReleased(string externalId, KeyType result)
+    {
+        KeyReleased?.Invoke(this, (externalId, result));
+    }
+
+    public void OnNotified(KeyStatusReport report)
+    {
+        Notified?.Invoke(this, report);
+    }
+
+    /// <summary>
+    /// The payload order is (remaining, index), the reverse of the first two fields of
+    /// OnRangeChanged, so subscribers must read each tuple by its own order.
+    /// </summary>
+    public void OnProgressChanged(int remaining, int index)
+    {
+        ProgressChanged?.Invoke(this, (remaining, index));
+    }
+
+    public void OnRangeChanged(int index, int remaining, int processed)
+    {
+        RangeChanged?.Invoke(this, (index, remaining, processed));
+    }
+
+    public void OnStateChanged(KeyContext syncId)
+    {
+        StateChanged?.Invoke(this, syncId);
+    }
+
+    /// <summary>
+    /// Subscribers get a new exception tied to syncId.Value; only the message is copied, and the
+    /// original ExceptionType is not passed on.
+    /// </summary>
+    public void OnErrorRaised(ProgrammingException exception, KeyContext syncId)
+    {
+        var ex = new ProgrammingException(exception.Message, syncId.Value);
+
+        ErrorRaised?.Invoke(this, ex);
+    }
+
+    /// <summary>
+    /// Unlike OnErrorRaised, this keeps the original ExceptionType alongside the message and
+    /// syncId.Value.
+    /// </summary>
+    public void OnFailed(ProgrammingException exception, KeyContext syncId)
+    {
+        var ex = new ProgrammingException(exception.Message, syncId.Value, exception.ExceptionType);
+
+        Failed?.Invoke(this, ex);
+    }
+
+    public void OnCompleted()
+    {
+        Completed?.Invoke(this, EventArgs.Empty);
+    }
+}

@@ -1,0 +1,56 @@
+public abstract class CacheSessionBase : AsyncServiceBase
+{
+	private readonly IStoreEntry entry;
+
+	private readonly AppContext2 appContext;
+
+	private readonly EventSourceBase eventSource;
+
+	[System.NonSerialized]
+	internal string? CacheKey;
+
+	protected CacheSessionBase(IStoreEntry entry, AppContext2 appContext, EventSourceBase eventSource)
+		: base(null)
+	{
+		this.entry = entry;
+		this.appContext = appContext;
+		this.eventSource = eventSource;
+	}
+
+	protected IStoreEntry Context()
+	{
+		return this.entry;
+	}
+
+	protected AppContext2 Settings()
+	{
+		return this.appContext;
+	}
+
+	protected new EventSourceBase Reset()
+	{
+		return this.eventSource;
+	}
+
+	protected override IConnectionChecker GetFallback()
+	{
+		// When b() holds, the waiter is returned and the inherited reset is skipped.
+		if (Context().b())
+		{
+			return new ProgrammingWaiter(Context(), Settings(), Reset(), true);
+		}
+		if (!Settings().jq())
+		{
+			// This calls the inherited Reset, not the local one, which only returns the event
+			// source; it runs only on the runner path.
+			base.Reset();
+		}
+		return new ProgrammingRunner(Context(), Settings(), Reset(), true);
+	}
+
+	protected override global::System.Threading.Tasks.Task CompleteAsync(global::System.Threading.CancellationToken cancellationToken)
+	{
+		Reset().gg(Context());
+		return global::System.Threading.Tasks.Task.CompletedTask;
+	}
+}

@@ -1,0 +1,143 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Amazon.CognitoIdentityProvider.Model;
+using JaldaTra.Domain.Identity;
+using Amazon.CognitoIdentityProvider;
+
+internal partial class CognitoAuthService : AuthServiceBase
+{
+    public async Task<AuthenticationResponse> SendRespondToMfaChallengeRequestAsync(VerifySoftwareTokenParam param)
+    {
+        AuthenticationResponse response;
+        try
+        {
+            VerifySoftwareTokenResponse verifySoftwareTokenResponse = await cognitoClient.VerifySoftwareTokenAsync(new VerifySoftwareTokenRequest
+            {
+                AccessToken = sessionStore.GetAccessToken(),
+                UserCode = param.UserCode
+            });
+
+            if (verifySoftwareTokenResponse.Status == VerifySoftwareTokenResponseType.SUCCESS)
+            {
+                response = AuthenticationResponse.Success(AuthResult.Success);
+            }
+            else
+            {
+                response = AuthenticationResponse.Failure(AuthResult.InvalidCode, string.Empty);
+            }
+        }
+        catch (InvalidParameterException ex)
+        {
+            response = AuthenticationResponse.Failure(AuthResult.CodeMismatch, ex.Message);
+        }
+        catch (EnableSoftwareTokenMFAException ex)
+        {
+            response = AuthenticationResponse.Failure(AuthResult.CodeMismatch, ex.Message);
+        }
+        catch (LimitExceededException ex)
+        {
+            response = AuthenticationResponse.Failure(AuthResult.TooManyAttempts, ex.Message);
+        }
+
+        return response;
+    }
+
+    public async Task<string> SendUpdateUserAttributesRequestAsync(string name)
+    {
+        string codeDeliveryDestination;
+
+        await ForgetDeviceAsync();
+
+        string attribute = Lang.GetValue(LangKey.Name);
+        UpdateUserAttributesRequest request = new()
+        {
+            AccessToken = sessionStore.GetAccessToken(),
+            UserAttributes = new List<AttributeType>()
+            {
+                new() { Name = attribute, Value = name }
+            }
+        };
+
+        UpdateUserAttributesResponse response = await cognitoClient.UpdateUserAttributesAsync(request);
+
+        if (response is not null)
+        {
+            if (response.CodeDeliveryDetailsList.Count > 0)
+            {
+                codeDeliveryDestination = response.CodeDeliveryDetailsList.Where(item => item.DeliveryMedium == DeliveryMediumType.EMAIL)
+                    .Select(item => item.Destination)
+                    .FirstOrDefault()
+                    ?? string.Empty;
+            }
+            else
+            {
+                codeDeliveryDestination = string.Empty;
+            }
+
+            return codeDeliveryDestination;
+        }
+        else
+        {
+            return string.Empty;
+        }
+    }
+
+    public async Task<AuthenticationResponse> SendVerifyUserAttributeRequestAsync(string code)
+    {
+        AuthenticationResponse response;
+
+        try
+        {
+            VerifyUserAttributeRequest verifyAttributeRequest = new()
+            {
+                AccessToken = sessionStore.GetAccessToken(),
+                AttributeName = "name",
+                Code = code
+            };
+
+            await cognitoClient.VerifyUserAttributeAsync(verifyAttributeRequest);
+
+            response = AuthenticationResponse.Success(AuthResult.Success);
+        }
+        catch (CodeMismatchException exception)
+        {
+            response = AuthenticationResponse.Failure(AuthResult.CodeMismatch, exception.Message);
+        }
+        catch (InvalidParameterException exception)
+        {
+            response = AuthenticationResponse.Failure(AuthResult.InvalidCode, exception.Message);
+        }
+        catch (LimitExceededException exception)
+        {
+            response = AuthenticationResponse.Failure(AuthResult.TooManyAttempts, exception.Message);
+        }
+
+        return response;
+    }
+
+    public async Task SendSetUserMFAPreferenceRequestAsync(MfaConfiguration mfaConfig)
+    {
+        SetUserMFAPreferenceRequest request = new()
+        {
+            AccessToken = sessionStore.GetAccessToken(),
+            SoftwareTokenMfaSettings = new SoftwareTokenMfaSettingsType
+            {
+                Enabled = mfaConfig.SoftwareTokenMfa.Enabled,
+                PreferredMfa = mfaConfig.SoftwareTokenMfa.Preferred
+            },
+            EmailMfaSettings = new EmailMfaSettingsType
+            {
+                Enabled = mfaConfig.EmailMfa.Enabled,
+                PreferredMfa = mfaConfig.EmailMfa.Preferred
+            },
+            SMSMfaSettings = new SMSMfaSettingsType
+            {
+                Enabled = mfaConfig.SmsMfa.Enabled,
+                PreferredMfa = mfaConfig.SmsMfa.Preferred
+            }
+        };
+
+        _ = await cognitoClient.SetUserMFAPreferenceAsync(request);
+    }
+}

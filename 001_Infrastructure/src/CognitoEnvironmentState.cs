@@ -1,0 +1,3 @@
+using JaldaTra.Application.CustomerSystem;
+
+public record CognitoEnvironmentState(bool IsEnabled, CognitoEnvironment Environment);

@@ -1,0 +1,110 @@
+using System;
+using Amazon;
+using Amazon.CognitoIdentityProvider;
+using Amazon.Runtime;
+using Autofac;
+using Microsoft.Extensions.Configuration;
+using JaldaTra.Domain.AuditLogs;
+using JaldaTra.Domain.Associations;
+using JaldaTra.Domain.Blocklists;
+using JaldaTra.Domain.Keys;
+using JaldaTra.Domain.Licenses;
+using JaldaTra.Domain.Locks;
+using JaldaTra.Domain.NetworkModules;
+using JaldaTra.Domain.Premises;
+using JaldaTra.Domain.Roles;
+using JaldaTra.Domain.TimeZones;
+using JaldaTra.Domain.Users;
+using JaldaTra.Domain.Users.Validations;
+using JaldaTra.Domain.VersionInfo;
+
+public static class ContainerSetup
+{
+    public static void Configure(ContainerBuilder builder)
+    {
+        // --- Configuration ---
+        var config = new ConfigurationBuilder()
+            .AddJsonFile("appsettings.json", optional: true)
+            .Build();
+        builder.RegisterInstance<IConfiguration>(config);
+
+        // --- Infrastructure Providers ---
+        builder.RegisterType<AssociationsProvider>().As<IAssociationsProvider>().SingleInstance();
+        builder.RegisterType<PremisesService>().As<IPremisesProvider>().SingleInstance();
+        builder.RegisterType<RolesClient>().As<IRolesProvider>().SingleInstance();
+        builder.RegisterType<UsersProvider>().As<IUsersProvider>().SingleInstance();
+        builder.RegisterType<LocksProvider>().As<ILocksProvider>().SingleInstance();
+        builder.RegisterType<BlocklistsProvider>().As<IBlocklistsProvider>().SingleInstance();
+        builder.RegisterType<KeysApiClient>().As<IKeysProvider>().SingleInstance();
+        builder.RegisterType<SessionState>().As<AppSettings>().AsSelf().SingleInstance();
+        builder.RegisterType<CognitoAuthService>().As<AuthServiceBase>().SingleInstance();
+        builder.RegisterType<SrpAuthenticator>().As<ICognitoAuthenticator>().SingleInstance();
+        builder.RegisterType<CustomerSystemIdProvider>().As<GuidFactory>().SingleInstance();
+        builder.RegisterType<AuditLogsProvider>().As<IAuditLogsProvider>().SingleInstance();
+        builder.RegisterType<CurrentUserContext>().As<SessionBase>().SingleInstance();
+        builder.RegisterType<CustomerLicenseProvider>().As<ILicensesProvider>().SingleInstance();
+        builder.RegisterType<BuildInfoProvider>().As<IBuildInfoProvider>().SingleInstance();
+        builder.RegisterType<VersionInfoClient>().As<IVersionInfoProvider>().SingleInstance();
+        builder.RegisterType<NetworkModuleClient>().As<INetworkModulesProvider>().SingleInstance();
+
+        builder.Register<Func<SessionState>>(c =>
+        {
+            var context = c.Resolve<IComponentContext>();
+            return () => context.Resolve<SessionState>();
+        });
+        builder.RegisterType<SsoAuthenticationService>().As<SsoProviderBase>().SingleInstance();
+
+        // AWS Cognito Identity Provider Client
+        builder.Register(c => new AmazonCognitoIdentityProviderClient(
+            new Amazon.Runtime.AnonymousAWSCredentials(),
+            Amazon.RegionEndpoint.EUCentral1)).As<IAmazonCognitoIdentityProvider>().SingleInstance();
+
+        builder.RegisterType<ClientSession>().As<IEndpointClientProvider>().SingleInstance();
+        builder.RegisterType<EntryCoordinator>()
+            .As<IEntryProvider>()
+            .InstancePerLifetimeScope();
+        builder.RegisterType<ProgrammingKeyDeleteJob>().AsSelf().InstancePerLifetimeScope();
+        builder.RegisterType<UserOperationHandler>().AsSelf().InstancePerLifetimeScope();
+        builder.RegisterType<SyncPipeline>().AsSelf().InstancePerLifetimeScope();
+        builder.RegisterType<ProcessingPipeline>().AsSelf().InstancePerLifetimeScope();
+        builder.RegisterType<ScheduledPipeline>().AsSelf().InstancePerLifetimeScope();
+        builder.RegisterType<PageCacheLoader>().AsSelf().InstancePerLifetimeScope();
+        builder.RegisterType<AuthorizationChecks>().AsSelf().InstancePerLifetimeScope();
+        builder.RegisterType<KeyClearingHandler>().AsSelf().InstancePerLifetimeScope();
+        builder.RegisterType<KeyProcessor>().AsSelf().InstancePerLifetimeScope();
+        builder.RegisterType<KeyTypeResolver>().As<IKeyTypeResolver>();
+        builder.RegisterType<EnabledGate>().As<Formatter>().SingleInstance();
+        builder.RegisterType<CacheEvents>().As<EventSourceBase>().SingleInstance();
+        builder.RegisterType<StopReason>().As<ConnectedKey>().SingleInstance();
+        builder.RegisterType<ConnectionSession>().As<IAuthSession>().SingleInstance();
+        builder.RegisterType<ProgrammingKeyViewModel>().As<AppContext2>().SingleInstance();
+        builder.RegisterType<LockBridge>().As<CacheOptions>().SingleInstance();
+        builder.RegisterType<KeyDeviceSession>().As<KeyStore>().SingleInstance();
+        builder.RegisterType<PacketBuilder>().As<PacketFactory>();
+        builder.RegisterType<PageCacheViewModel>().As<ViewModelBase>().SingleInstance();
+        builder.RegisterType<RequestPacketProcessor>().As<IPageService>().SingleInstance();
+        builder.RegisterType<BlocklistSyncer>().As<IRefreshService>().SingleInstance();
+        builder.RegisterType<DeviceDriverDetector>().As<DriverDetector>().SingleInstance();
+        builder.RegisterType<DataProtector>().As<CredentialSource>().SingleInstance();
+        builder.RegisterType<CredentialStore>().As<CredentialStoreBase>().SingleInstance();
+        builder.RegisterType<RememberMeStore>().As<IRememberMeStore>().SingleInstance();
+        builder.RegisterType<QrCodeRenderer>().As<BarcodeProviderBase>();
+        builder.RegisterType<TimeZonesClient>().As<ITimeZonesProvider>();
+        builder.RegisterType<ValidityPeriodValidator>().As<IValidityPeriodValidator>();
+        builder.RegisterType<ResourceMessages>().As<ErrorTranslator>().SingleInstance();
+        builder.RegisterType<AssociationCustomerSystemProvider>().As<IAssociationCustomerSystemProvider>();
+        builder.RegisterType<CacheRefresher>().As<IDeviceConnection>().SingleInstance();
+        builder.RegisterType<StartupTask>().As<IStartable>();
+        builder.RegisterType<FileSystemAccess>().As<IFileSystem>();
+        builder.RegisterType<RegistryProvider>().As<IRegistryProvider>();
+        builder.RegisterType<AppUpdater>().As<UpdateServiceBase>().SingleInstance();
+        builder.RegisterType<ReachabilityChecker>().As<AccessPolicy>();
+        builder.RegisterType<NetworkSource>().As<INetworkStatus>();
+        builder.RegisterType<UriSchemeRegistrar>().As<SchemeRegistrarBase>().SingleInstance();
+        builder.RegisterType<PipeNotifier>().As<CallbackListener>().SingleInstance();
+        builder.RegisterType<FileProbe>().As<LockedFlagBase>().SingleInstance();
+        builder.RegisterType<FeatureSettings2>().As<DelayPolicy>();
+        builder.RegisterType<LinkHandler>().As<HandlerBase>().SingleInstance();
+        builder.RegisterType<LanguageCatalog>().As<CatalogBase>();
+    }
+}

@@ -1,0 +1,25 @@
+using System.Threading.Tasks;
+using JaldaTra.Domain.Licenses;
+using JaldaTra.Domain.Licenses.Get;
+
+internal class CustomerLicenseProvider : PageQueryClient, ILicensesProvider
+{
+    private readonly SessionState sessionState;
+
+    public CustomerLicenseProvider(IEndpointClientProvider dependency, SessionState sessionState) : base(dependency)
+    {
+        this.sessionState = sessionState;
+    }
+
+    public Task<CustomerSystemWithLicensesDto> GetLicenses()
+    {
+        string url = $"api/v1/licenses/customerSystem/getLicenses/{this.sessionState.SessionId()}";
+        return this.GetGateway().Get<CustomerSystemWithLicensesDto>(url);
+    }
+
+    public Task<CustomerSystemDto> GetCustomerSystem()
+    {
+        string url = $"api/v1/licenses/customerSystem/get/{this.sessionState.SessionId()}";
+        return this.GetGateway().Get<CustomerSystemDto>(url);
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using JaldaTra.Domain.Locks;
+using JaldaTra.Shared.Locks;
+using JaldaTra.Domain.Common.Exceptions;
+
+internal sealed class DeviceStatusJob : OperationFactoryBase
+{
+    private PageSource _pageSource;
+    private ILocksProvider _locksProvider;
+    private readonly DeviceConfig _deviceConfig;
+    private readonly CacheOptions _cacheOptions;
+
+    public DeviceStatusJob(DeviceConfig deviceConfig, PageSource pageSource, CacheOptions cacheOptions, AppContext2 appContext, ILocksProvider locksProvider, EventSourceBase eventSource) : base(deviceConfig, cacheOptions, appContext, eventSource)
+    {
+        _pageSource = pageSource;
+        _locksProvider = locksProvider;
+        _deviceConfig = deviceConfig;
+        _cacheOptions = cacheOptions;
+    }
+
+    protected override Task BeginAsync(CancellationToken cancellationToken)
+    {
+        if (_pageSource.GetProductDownloadLocationForDevice() == null)
+        {
+            throw new InvalidOperationException("Locks application cannot be run as is not downloaded");
+        }
+
+        return Task.CompletedTask;
+    }
+
+    protected override async Task RunCoreAsync(CancellationToken cancellationToken)
+    {
+        var appVersion = _cacheOptions.GetLocksVersion();
+        if (appVersion == "UNDEFINED_VERSION")
+        {
+            throw new ProgrammingException(ProgrammingExceptionType.FeaturesDisabled);
+        }
+
+        cancellationToken.ThrowIfCancellationRequested();
+        await _locksProvider.SetS50VersionState(_deviceConfig.GetCustomerId(), _deviceConfig.GetS50Id(), appVersion, DeviceStatus.UpdateRequested);
+        _deviceConfig.UpdateLocksVersion(appVersion);
+        cancellationToken.ThrowIfCancellationRequested();
+
+        await _cacheOptions.DownloadAsync(_pageSource.GetProductDownloadLocationForDevice());
+    }
+}

@@ -1,0 +1,86 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+using JaldaTra.Shared.Keys;
+using JaldaTra.Shared.Locks;
+
+/// <summary>
+/// Tracks all active transitions.
+/// </summary>
+internal class EntryCoordinator(
+    ProgrammingKeyDeleteJob programmingKeyDeleteJob,
+    UserOperationHandler userOperationHandler,
+    SyncPipeline syncPipeline,
+    ProcessingPipeline processingPipeline,
+    ScheduledPipeline scheduledPipeline,
+    PageCacheLoader pageCacheLoader,
+    AuthorizationChecks authorizationChecks,
+    KeyClearingHandler keyClearingHandler,
+    KeyProcessor keyProcessor) : ObservableObject, IEntryProvider
+{
+    private readonly HashSet<IQueueControl> _activeTransitions = [];
+
+    public bool HasActiveTransitions => _activeTransitions.Any(x => x.IsRunning());
+
+    public void EndAll()
+    {
+        foreach (var transition in _activeTransitions)
+        {
+            transition.Shutdown();
+        }
+
+        _activeTransitions.Clear();
+    }
+
+    public IEntryHandle<IStoreEntry> StartLockTransition(ProgrammingAction action)
+    {
+        IEntryHandle<IStoreEntry> transition = action switch
+        {
+            ProgrammingAction.ProgrammingV1 => programmingKeyDeleteJob,
+            ProgrammingAction.ProgrammingFides => userOperationHandler,
+            _ => throw new InvalidOperationException("Invalid programming apparatus")
+        };
+
+        _activeTransitions.Add((IQueueControl)transition);
+        return transition;
+    }
+
+    public IEntryHandle<DeviceConfig> StartLegacyMasterKeyTransition(ProgrammingAction action)
+    {
+        IEntryHandle<DeviceConfig> transition = action switch
+        {
+            ProgrammingAction.ProgrammingPC => syncPipeline,
+            ProgrammingAction.ProgrammingV1 => processingPipeline,
+            ProgrammingAction.ProgrammingV2 => scheduledPipeline,
+            ProgrammingAction.ProgrammingFides => pageCacheLoader,
+            _ => throw new InvalidOperationException("Invalid programming apparatus")
+        };
+
+        _activeTransitions.Add((IQueueControl)transition);
+        return transition;
+    }
+
+    public IEntryHandle<KeyContext> StartCylinderKeyTransition(ProgrammingAction action, KeyType keyType)
+    {
+        IEntryHandle<KeyContext> transition = action switch
+        {
+            ProgrammingAction.ProgrammingV1 when keyType is KeyType.SlCylinder => authorizationChecks,
+            ProgrammingAction.ProgrammingV1 => keyProcessor,
+            ProgrammingAction.ProgrammingFides => keyClearingHandler,
+            _ => throw new InvalidOperationException("Invalid programming apparatus")
+        };
+
+        _activeTransitions.Add((IQueueControl)transition);
+        return transition;
+    }
+
+    public IEntryHandle<KeyContext> StartKeyRemoteTransition(ProgrammingAction action)
+    {
+        IEntryHandle<KeyContext> transition = action switch
+        {
+            ProgrammingAction.ProgrammingFides => keyClearingHandler,
+            _ => throw new InvalidOperationException("Invalid programming apparatus")
+        };
+
+        _activeTransitions.Add((IQueueControl)transition);
+        return transition;
+    }
+}

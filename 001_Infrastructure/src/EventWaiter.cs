@@ -1,0 +1,44 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+
+internal sealed class EventWaiter : IConnectionChecker
+{
+    private IStoreEntry _entry;
+    private AppContext2 _context;
+    private EventSourceBase _eventSource;
+    private readonly TaskCompletionSource<bool> _completion;
+
+    public EventWaiter(IStoreEntry entry, AppContext2 context, EventSourceBase eventSource)
+    {
+        _entry = entry;
+        _context = context;
+        _eventSource = eventSource;
+        _completion = new TaskCompletionSource<bool>();
+    }
+
+    public async Task<bool> CheckAsync(CancellationToken token)
+    {
+        if (!_context.i9())
+        {
+            return true;
+        }
+
+        _context.i2(new EventHandler(OnEventRaised));
+        try
+        {
+            _eventSource.gb(_entry);
+            await _completion.Task.WaitAsync(token);
+            return true;
+        }
+        finally
+        {
+            _context.i3(new EventHandler(OnEventRaised));
+        }
+    }
+
+    private void OnEventRaised(object sender, EventArgs e)
+    {
+        _completion.TrySetResult(true);
+    }
+}

@@ -1,0 +1,37 @@
+using System.Threading;
+using System.Threading.Tasks;
+using JaldaTra.Domain.Keys;
+
+internal sealed class FetchCommissioningPacketStep : ProgrammingStep
+{
+    private readonly IKeysProvider _keysProvider;
+    private readonly PageSource _pageSource;
+    private readonly KeyStore _keyStore;
+    private readonly KeyContext _keyContext;
+
+    public FetchCommissioningPacketStep(KeyContext keyContext, IKeysProvider keysProvider, KeyStore keyStore, PageSource pageSource, AppContext2 appContext, EventSourceBase eventSource)
+        : base(keyContext, keyStore, appContext, eventSource)
+    {
+        _keysProvider = keysProvider;
+        _pageSource = pageSource;
+        _keyStore = keyStore;
+        _keyContext = keyContext;
+    }
+
+    protected override async Task<bool> ExecuteAsync(CancellationToken cancellationToken)
+    {
+        // A stored packet skips the fetch, so reruns make no request.
+        if (_keyStore.HasCommissioningPacket())
+        {
+            return true;
+        }
+
+        // Checked only before the request; the provider call does not get the token.
+        cancellationToken.ThrowIfCancellationRequested();
+        var response = await _keysProvider.GetCommissioningPacket(_keyContext.GetKeyId());
+        _pageSource.SetCommissioningTimeLimitPacket(response.CommissioningTimeLimitPacket);
+        // The key store builds the hard packet from the same response.
+        _pageSource.SetHardPacket(_keyStore.BuildHardPacket(response));
+        return true;
+    }
+}

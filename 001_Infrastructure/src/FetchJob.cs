@@ -1,0 +1,23 @@
+using System.Threading;
+using System.Threading.Tasks;
+
+internal sealed class FetchJob : OperationFactoryBase
+{
+    private PageSource _pageSource;
+    private readonly CacheOptions _cacheOptions;
+
+    public FetchJob(DeviceConfig deviceConfig, PageSource pageSource, CacheOptions cacheOptions, AppContext2 appContext, EventSourceBase eventSource) : base(deviceConfig, cacheOptions, appContext, eventSource)
+    {
+        _pageSource = pageSource;
+        _cacheOptions = cacheOptions;
+    }
+
+    protected override async Task RunCoreAsync(CancellationToken cancellationToken)
+    {
+        if (_cacheOptions.GetConnectVersion() < _pageSource.GetConnectVersion())
+        {
+            cancellationToken.ThrowIfCancellationRequested();
+            await _cacheOptions.DownloadAsync(_pageSource.GetConnectDownloadLocation() ?? string.Empty);
+        }
+    }
+}

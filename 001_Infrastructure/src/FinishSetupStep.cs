@@ -1,0 +1,25 @@
+using System.Threading;
+using System.Threading.Tasks;
+
+internal sealed class FinishSetupStep : OperationFactoryBase
+{
+    private readonly CacheOptions _cacheOptions;
+    private readonly EventSourceBase _eventSource;
+
+    public FinishSetupStep(DeviceConfig deviceConfig, CacheOptions cacheOptions, AppContext2 appContext, EventSourceBase eventSource)
+        : base(deviceConfig, cacheOptions, appContext, eventSource)
+    {
+        _cacheOptions = cacheOptions;
+        _eventSource = eventSource;
+    }
+
+    protected override Task<bool> ExecuteAsync(CancellationToken cancellationToken)
+    {
+        // Mark setup complete before saving, so the saved options include completion.
+        _cacheOptions.CompleteSetup();
+        _cacheOptions.Save();
+        // Raised only after Save returns.
+        _eventSource.RaiseSetupFinished();
+        return Task.FromResult(true);
+    }
+}

@@ -1,0 +1,28 @@
+using JaldaTra.Domain.Keys;
+
+internal sealed class HardKeyDataSyncStep : IConnectionChecker
+{
+    private KeyContext _keyContext;
+    private IKeysProvider _keysProvider;
+    private PageSource _pageSource;
+
+    public HardKeyDataSyncStep(KeyContext keyContext, IKeysProvider keysProvider, PageSource pageSource)
+    {
+        _keyContext = keyContext;
+        _keysProvider = keysProvider;
+        _pageSource = pageSource;
+    }
+
+    public async Task<bool> CheckAsync(CancellationToken ct)
+    {
+        ct.ThrowIfCancellationRequested();
+
+        var hardPacketData = await _keysProvider.GetHardPacketData(_keyContext.P10IIdentifier());
+
+        // Once set, this version is used by BlocklistSyncStep instead of falling back to the
+        // stored one.
+        _pageSource.SetBlocklistVersion(hardPacketData.BlocklistNumber);
+
+        return true;
+    }
+}

@@ -1,0 +1,34 @@
+using JaldaTra.Domain.Common.Exceptions;
+using JaldaTra.Shared.Keys;
+
+public sealed class KeyApplier(
+    KeyContext state,
+    PageSource pageSource,
+    KeyStore keyStore,
+    AppContext2 appContext,
+    EventSourceBase eventSource) : ProgrammingStep(state, keyStore, appContext, eventSource)
+{
+    protected override async Task RunCoreAsync(CancellationToken ct)
+    {
+        // A key already in Success needs no transfer, so no verify id is stored.
+        if (state.ProgrammingState == KeyProgrammingState.Success)
+            return;
+
+        try
+        {
+            ct.ThrowIfCancellationRequested();
+
+            pageSource.SetVerifyId(await keyStore.Transfer());
+        }
+        catch (ProgrammingException)
+        {
+            // Rethrown as is to avoid double wrapping; other errors become a ProgrammingException
+            // with the full exception text.
+            throw;
+        }
+        catch (Exception ex)
+        {
+            throw new ProgrammingException(ex.ToString());
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using JaldaTra.Domain.Keys;
+using JaldaTra.Domain.Keys.Get;
+using JaldaTra.Domain.Keys.Update;
+using JaldaTra.Shared.Keys;
+using System.Threading;
+using System.Threading.Tasks;
+
+internal sealed class KeyClearingAction : IConnectionChecker
+{
+    private readonly KeyContext _keyContext;
+    private readonly PageSource _pageSource;
+    private readonly KeyStore _keyStore;
+    private readonly IKeysProvider _keysProvider;
+
+    public KeyClearingAction(KeyContext keyContext, PageSource pageSource, KeyStore keyStore, IKeysProvider keysProvider)
+    {
+        _keyContext = keyContext;
+        _pageSource = pageSource;
+        _keyStore = keyStore;
+        _keysProvider = keysProvider;
+    }
+
+    /// <summary>
+    /// Cancellation is checked only once, at the start, and the queries receive no token.
+    /// </summary>
+    public async Task<bool> CheckAsync(CancellationToken cancellationToken)
+    {
+        cancellationToken.ThrowIfCancellationRequested();
+        string? keyData = null;
+        var keyType = _keyContext.j();
+        // Only S10PlusSX and K5 keys yield data; any other key type leaves keyData null.
+        switch (keyType)
+        {
+            case KeyType.S10PlusSX:
+                {
+                    KeyHardPacketInformationQueryResponseDto hardPacket = await _keysProvider.GetHardPacket(_keyContext.g());
+                    keyData = _keyStore.lh(hardPacket.SerialNumber, hardPacket.KeyNumber, hardPacket.DataVersion);
+                    break;
+                }
+            case KeyType.K5:
+                {
+                    // K5 keys need a different query, whose version field is
+                    // DataVersionHardPacket, but the result goes to lh the same way.
+                    K5KeyHardPacketDataQueryResponseDto dataHardPacket = await _keysProvider.GetHardPacketData(_keyContext.g());
+                    keyData = _keyStore.lh(dataHardPacket.SerialNumber, dataHardPacket.KeyNumber, dataHardPacket.DataVersionHardPacket);
+                    break;
+                }
+        }
+        // Passed on even when null, so other key types reach the page source with no data.
+        _pageSource.d(keyData);
+        return true;
+    }
+}

@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using JaldaTra.Domain.Common.Exceptions;
+using JaldaTra.Domain.Keys;
+using JaldaTra.Shared.Keys;
+
+/// <summary>
+/// Queue processor for clearing keys. Unlike KeyOperationHandler, it rethrows failures to the
+/// caller after reporting them.
+/// </summary>
+public class KeyClearingHandler : QueueProcessor<KeyContext>
+{
+    private readonly KeyStore _keyStore;
+    private readonly AppContext2 _appContext;
+    private readonly IKeysProvider _keysProvider;
+    private readonly EventSourceBase _eventSource;
+
+    public KeyClearingHandler(
+        KeyStore keyStore,
+        AppContext2 appContext,
+        IKeysProvider keysProvider,
+        EventSourceBase eventSource) 
+        : base(eventSource)
+    {
+        _keyStore = keyStore;
+        _appContext = appContext;
+        _keysProvider = keysProvider;
+        _eventSource = eventSource;
+    }
+
+    protected override async Task HandleFailureAsync(KeyContext process, Exception e)
+    {
+        // A failed state update is ignored so that stopping the run, releasing the store and
+        // publishing the failure still happen before the rethrow.
+        try
+        {
+            await _keysProvider.UpdateKeyClearingState(process.GetKeyId(), KeyClearingState.UnlockingFailed);
+        }
+        catch (Exception)
+        {
+        }
+
+        SetRunning(false);
+        _keyStore.Release();
+        Context().PublishClearingFailure(e.ToProgrammingException(), process);
+        throw e;
+    }
+
+    protected override IEnumerable<IConnectionChecker> CreateSteps(KeyContext process)
+    {
+        // KeyClearingAction and ResetAction share this PageSource, so the reset works on the pages
+        // the clearing step left in it.
+        var pageSource = new PageSource();
+        return new List<IConnectionChecker>
+        {
+            new ProgrammingWorkflow(process, _keyStore, _appContext, Context(), false),
+            new KeyBlockWaiter(process, _keysProvider),
+            new KeyClearingAction(process, pageSource, _keyStore, _keysProvider),
+            new ResetAction(process, pageSource, _keyStore, _keysProvider),
+            new CleanupAction(process, _keyStore, _appContext, _eventSource),
+        };
+    }
+}

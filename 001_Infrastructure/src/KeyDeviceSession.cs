@@ -1,0 +1,470 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Sydeto.P10if;
+using JaldaTra.Application.Keys;
+using JaldaTra.Domain.Common.Exceptions;
+using JaldaTra.Domain.Keys.Get;
+using JaldaTra.Domain.Keys.Update;
+using JaldaTra.Shared;
+
+public class KeyDeviceSession : KeyStore
+{
+    #region Variables
+
+    public const string CodeStatusRequest = "02";
+
+    public const string CodeReadRequest = "10";
+
+    private const byte QueryVersion = 1;
+
+    private const byte QueryDeviceType = 128;
+
+    private const eFobType SimpleFobType = (eFobType)21;
+
+    private const eFobType CommissionedFobType = (eFobType)46;
+
+    private readonly IAuthSession _session;
+
+    private readonly DataService _dataService;
+
+    private readonly EventSourceBase _eventSource;
+
+    private readonly IKeyTypeResolver _keyTypeResolver;
+
+    private readonly ErrorTranslator _errorTranslator;
+
+    #endregion
+
+    #region Ctor
+
+    public KeyDeviceSession(IAuthSession session,
+                            DataService dataService,
+                            EventSourceBase eventSource,
+                            IKeyTypeResolver keyTypeResolver,
+                            ErrorTranslator errorTranslator)
+    {
+        _session = session;
+        _dataService = dataService;
+        _eventSource = eventSource;
+        _keyTypeResolver = keyTypeResolver;
+        _errorTranslator = errorTranslator;
+
+        _session.ProgressChanged += OnKeyMessage;
+        _session.Completed += OnSessionChanged;
+        _session.Updated += OnKeyMessage;
+        _session.Reset += OnSessionChanged;
+        _session.ErrorOccurred += OnKeyMessage;
+        _session.Initialized += OnSessionChanged;
+        _session.DataReceived += OnKeyMessage;
+        _session.Disconnected += OnSessionChanged;
+    }
+
+    #endregion
+
+    #region Events
+
+    public event EventHandler Connected;
+
+    public event EventHandler Disconnected;
+
+    public event EventHandler<DeviceStateEventArgs3> KeyDataReceived;
+
+    public event EventHandler StatusChanged;
+
+    private void OnSessionChanged(object sender, EventArgs e)
+    {
+        Disconnected?.Invoke(this, EventArgs.Empty);
+        StatusChanged?.Invoke(this, EventArgs.Empty);
+    }
+
+    private void OnKeyMessage(object sender, MessageEventArgs e)
+    {
+        var parameters = new KeyConnectionParameters();
+        parameters.KeyNumber = e.Message.Age.ToString();
+        parameters.Limit = e.Message.Limit;
+        parameters.Offset = e.Message.Offset;
+        parameters.Size = e.Message.Size;
+        parameters.Generation = e.Message.Generation;
+        parameters.Path = e.Message.Path;
+        parameters.KeyType = _keyTypeResolver.ResolveKeyType(e.Message.Kind);
+
+        var eventArgs = new DeviceStateEventArgs3(parameters);
+        eventArgs.DeviceType = _keyTypeResolver.ResolveDeviceType(e.Message.Kind);
+
+        var fobType = e.Message.Kind;
+        bool isSupported = fobType == SimpleFobType || fobType == CommissionedFobType;
+
+        if (isSupported)
+        {
+            var page = e.Message.Page;
+            if ((int)page == 130 || (int)page == 131)
+            {
+                eventArgs.State = DeviceState.Boost;
+            }
+            else if ((int)page == 134)
+            {
+                eventArgs.State = e.Message.IsPinned ? DeviceState.Eco : DeviceState.Unknown;
+            }
+        }
+        else
+        {
+            eventArgs.State = DeviceState.Unknown;
+        }
+
+        KeyDataReceived?.Invoke(this, eventArgs);
+
+        var message = e.Message;
+        if (message != null && (int)message.Page == 134 && message.IsPinned)
+        {
+            Connected?.Invoke(this, EventArgs.Empty);
+        }
+    }
+
+    #endregion
+
+    #region Properties
+
+    public int BlocklistNumber => _session.PendingMode?.Offset ?? 0;
+
+    public int DataVersion => _session.PendingMode?.Priority ?? 0;
+
+    public bool IsFobPresent
+    {
+        get
+        {
+            var session = _session;
+            if (session == null || session.ActiveSettings == null)
+            {
+                return false;
+            }
+            var fobType = session.DeviceType;
+            return fobType == SimpleFobType || fobType == CommissionedFobType;
+        }
+    }
+
+    public bool IsCommissioned
+    {
+        get
+        {
+            var session = _session;
+            if (session == null || session.ActiveSettings == null)
+            {
+                return false;
+            }
+            return session.DeviceType == CommissionedFobType;
+        }
+    }
+
+    public bool IsSimpleFob
+    {
+        get
+        {
+            var session = _session;
+            if (session == null || session.ActiveSettings == null)
+            {
+                return false;
+            }
+            return session.DeviceType == SimpleFobType;
+        }
+    }
+
+    public string EncodedSerialNumber
+    {
+        get
+        {
+            if (_session.DeviceType == CommissionedFobType)
+            {
+                return _session.ActiveSettings?.EncodedNumber;
+            }
+            var key = _session.ActiveSettings;
+            if (key == null)
+            {
+                return null;
+            }
+            return key.SerialNumber.ToString("X10");
+        }
+    }
+
+    public string SerialNumberText => _session.ActiveSettings?.SerialNumber.ToString();
+
+    public string DeviceName => _session.ActiveSettings?.DeviceId.ToString();
+
+    public string Version => _session.ActiveSettings?.Version;
+
+    public bool IsLocked
+    {
+        get
+        {
+            var key = _session.ActiveSettings;
+            if (key == null)
+            {
+                return false;
+            }
+            return (int)key.Mode == 134;
+        }
+    }
+
+    public bool IsReady
+    {
+        get
+        {
+            var key = _session.ActiveSettings;
+            if (key == null)
+            {
+                return false;
+            }
+            var mode = key.Mode;
+            return (int)mode == 130 || (int)mode == 131;
+        }
+    }
+
+    public bool HasAlarm
+    {
+        get
+        {
+            var key = _session.ActiveSettings;
+            if (key == null)
+            {
+                return false;
+            }
+            return key.HasAlarm;
+        }
+    }
+
+    #endregion
+
+    #region Methods
+
+    public async Task<string> ReadCodeAsync()
+    {
+        var code = QueryFactoryRecord();
+        if (string.IsNullOrEmpty(code))
+        {
+            throw new ProgrammingException(EnabledGate.DecodeString("", 3, "G5VT1XVZ5D3AYX221XA2FND5Z1A473XW6B8XQ0NVXIEAPQ9LM8G5VSRP8IVM0X"));
+        }
+        return await _session.ReadValueAsync(code, (int)_session.DeviceType);
+    }
+
+    public async Task<string> ReadDataAsync(string input)
+    {
+        if (string.IsNullOrEmpty(input))
+        {
+            throw new ProgrammingException(EnabledGate.DecodeString("", 0, "NSKI9R7PEUFIS39FGAPP32PCAG476B6G6T5F4LINWYCG00M2HRZ0SD07Q8DXF"));
+        }
+        return await _session.ReadValueAsync(input, (int)_session.DeviceType);
+    }
+
+    public async Task<string> WriteDataAsync(string data)
+    {
+        if (string.IsNullOrEmpty(data))
+        {
+            throw new ProgrammingException(EnabledGate.DecodeString("", 0, "CBWJ40FWWD0U61ZRA4JUGZZVA1EC7QQYQQWYEVGHUNAKH5KE4EK2"));
+        }
+        return await _session.ReadValueAsync(data, (int)_session.DeviceType);
+    }
+
+    public string QueryRecord(long serialNumber, int keyNumber, int dataVersion)
+    {
+        var result = _session.Configuration.GetCayKeyWithVersion(
+            QueryVersion,
+            QueryDeviceType,
+            EnabledGate.DecodeString("", 12, "5OIVN5SX0WBGAF0ZLM8V5BB79HY6ECOSB9CRN689MWWKZDVEB0B7E0M2PEGK"),
+            serialNumber,
+            keyNumber,
+            dataVersion,
+            _session.Configuration.GetCommunicationKey(),
+            string.Empty,
+            EnabledGate.DecodeString("", 12, "5OIVN5SX0WBGAF0ZLM8V5BB79HY6ECOSB9CRN689MWWKZDVEB0B7E0M2PEGK"),
+            (short)_session.Configuration.GetBlocklistNumber(),
+            0,
+            0,
+            0,
+            false);
+        if (result.HasError)
+        {
+            throw new ProgrammingException(_errorTranslator.Translate(result.Error.Code));
+        }
+        return result.Value;
+    }
+
+    public async Task<string> PrepareAsync(bool keepAlive = false)
+    {
+        var code = await _dataService.GetKeyCodeAsync();
+        if (!keepAlive)
+        {
+            return await ReadDataAsync(code);
+        }
+        if (code == null)
+        {
+            _eventSource.ReportStatus(DeviceStatusCode.None);
+            return string.Empty;
+        }
+        try
+        {
+            return await ReadDataAsync(code);
+        }
+        catch (Exception)
+        {
+            _eventSource.ReportStatus(DeviceStatusCode.Error);
+            return string.Empty;
+        }
+    }
+
+    public async Task<string> ResolveAsync(string input)
+    {
+        var result = await Task.Factory.StartNew(() => _session.Configuration.GetPageStore().GetPage(input));
+        if (result.HasError)
+        {
+            throw new ProgrammingException(_errorTranslator.Translate(result.Error.Code));
+        }
+        return result.Value;
+    }
+
+    public async Task<string> ReadPagesAsync(string input)
+    {
+        if (string.IsNullOrEmpty(input))
+        {
+            return string.Empty;
+        }
+        return await ReadDataAsync(input);
+    }
+
+    public async Task<string> LookupAsync(string input)
+    {
+        return await ReadDataAsync(input);
+    }
+
+    public void RaiseStatusChanged()
+    {
+        _session.Start();
+        var pending = _session.PendingMode;
+        if (pending == null)
+        {
+            return;
+        }
+        var message = new DeviceStatusMessage();
+        message.KeyNumber = pending.Age.ToString();
+        message.State = (int)pending.Page == 134 ? DeviceState.Eco : DeviceState.Boost;
+        message.Limit = pending.Limit;
+        message.Offset = pending.Offset;
+        message.Size = pending.Size;
+        message.Generation = pending.Generation;
+        message.Path = pending.Path;
+        _eventSource.Publish(this, message);
+    }
+
+    public async Task<string> ReadAllAsync(ICollection<string> keys)
+    {
+        if (keys.Count == 0)
+        {
+            throw new ProgrammingException(EnabledGate.DecodeString("", 11, "DJ00F5HFDZMQDKCMB2DR7M3NUMQNRDI09OG0889QB5LUA8OY147BX5B6IM65MN"));
+        }
+        var result = await Task.Factory.StartNew(() =>
+        {
+            var current = new Result<string>();
+            foreach (var key in keys)
+            {
+                current = _session.Configuration.QueryKey(key);
+                if (current.HasError)
+                {
+                    throw new ProgrammingException(_errorTranslator.Translate(current.Error.Code));
+                }
+            }
+            return current;
+        });
+        return result.Value;
+    }
+
+    public string BuildCommissionQuery(K5KeyHardPacketDataQueryResponseDto dto)
+    {
+        return SendQuery(new KeyHardPacketInformationQueryResponseDto
+        {
+            SerialNumber = uint.MaxValue,
+            KeyNumber = dto.KeyNumber,
+            DataVersion = dto.DataVersionCommissioningPacket,
+            BlocklistNumber = dto.BlocklistNumber,
+        });
+    }
+
+    public string BuildHardPacketQuery(K5KeyHardPacketDataQueryResponseDto dto)
+    {
+        return SendQuery(new KeyHardPacketInformationQueryResponseDto
+        {
+            SerialNumber = dto.SerialNumber,
+            KeyNumber = dto.KeyNumber,
+            DataVersion = dto.DataVersionHardPacket,
+            BlocklistNumber = dto.BlocklistNumber,
+        });
+    }
+
+    public string SendQuery(KeyHardPacketInformationQueryResponseDto dto)
+    {
+        var cayKeyWithVersion = _session.Configuration.GetCayKeyWithVersion(
+            QueryVersion,
+            QueryDeviceType,
+            "FOB",
+            dto.SerialNumber,
+            dto.KeyNumber,
+            dto.DataVersion,
+            _session.Configuration.GetCommunicationKey(),
+            string.Empty,
+            "FOB",
+            (short)dto.BlocklistNumber,
+            0,
+            0,
+            0,
+            false);
+        if (cayKeyWithVersion.HasError)
+        {
+            throw new ProgrammingException(_errorTranslator.Translate(cayKeyWithVersion.Error.Code));
+        }
+        return cayKeyWithVersion.Value;
+    }
+
+    public string SendSerialQuery(KeyHardPacketInformationQueryResponseDto dto)
+    {
+        dto.SerialNumber = uint.MaxValue;
+        return SendQuery(dto);
+    }
+
+    public string ReadSerial()
+    {
+        if (_session.ActiveSettings != null && SerialNumberText != null)
+        {
+            return SerialNumberText;
+        }
+        throw new Exception(EnabledGate.DecodeString("", 6, "FS9218EQN9557K41SBL2K5H32MW9M1LAYYG0H7ZXSMP2UP6VPB3K"));
+    }
+
+    public async Task<string> CommitAsync(string input)
+    {
+        return await ReadDataAsync(input);
+    }
+
+    private string QueryFactoryRecord()
+    {
+        var result = _session.Configuration.GetCayKeyWithVersion(
+            QueryVersion,
+            QueryDeviceType,
+            EnabledGate.DecodeString("", 6, "QQBB1TKTTSN9U9NAGDX34A9TX2OPFS1KL3M7KLH677ZS9KD8QWWUCTLGBKCPVX"),
+            uint.MaxValue,
+            0,
+            0,
+            _session.Configuration.GetCommunicationKey(),
+            string.Empty,
+            EnabledGate.DecodeString("", 6, "QQBB1TKTTSN9U9NAGDX34A9TX2OPFS1KL3M7KLH677ZS9KD8QWWUCTLGBKCPVX"),
+            0,
+            0,
+            0,
+            0,
+            false);
+        if (result.HasError)
+        {
+            throw new ProgrammingException(_errorTranslator.Translate(result.Error.Code));
+        }
+        return result.Value;
+    }
+
+    #endregion
+}

@@ -1,0 +1,21 @@
+internal sealed class KeyLoader(
+    PageSource pageSource,
+    KeyStore keyStore) : IConnectionChecker
+{
+    public async Task<bool> CheckAsync(CancellationToken ct)
+    {
+        // Without a transfer id there is nothing to verify.
+        if (pageSource.TransferId == null)
+            return false;
+
+        // At the limit no new id is fetched, yet true is returned.
+        if (keyStore.VerifyCount < pageSource.MaxVerifyCount)
+        {
+            ct.ThrowIfCancellationRequested();
+
+            pageSource.SetVerifyId(await keyStore.Verify(pageSource.TransferId));
+        }
+
+        return true;
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using System.Threading.Tasks;
+using JaldaTra.Domain.Common.Exceptions;
+using JaldaTra.Domain.Keys;
+using JaldaTra.Shared.Keys;
+
+/// <summary>
+/// Base queue processor for key programming. A failure is recorded in results rather than rethrown,
+/// so the caller gets no exception from it.
+/// </summary>
+public class KeyOperationHandler : QueueProcessor<KeyContext>
+{
+    private IKeysProvider _keysProvider;
+    private KeyStore _keyStore;
+
+    public KeyOperationHandler(
+        EventSourceBase eventSource,
+        IKeysProvider keysProvider,
+        KeyStore keyStore) : base(eventSource)
+    {
+        _keysProvider = keysProvider;
+        _keyStore = keyStore;
+    }
+
+    protected override string DescribeItem(KeyContext process)
+    {
+        return process.GetName() ?? process.GetIdentifier();
+    }
+
+    protected override Guid? GetItemId(KeyContext process)
+    {
+        return process.GetKeyId();
+    }
+
+    protected override async Task HandleFailureAsync(KeyContext process, Exception e)
+    {
+        var processId = process.GetProcessId();
+        // The key state can only be marked as failed when the process has an id.
+        if (processId.HasValue)
+        {
+            // Errors from the state update are swallowed so that stopping the run, releasing the
+            // store and reporting the failure still happen.
+            try
+            {
+                await _keysProvider.UpdateKeyState(process.GetKeyId(), process.GetProcessId().Value, KeyProgrammingState.LockingFail);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        SetRunning(false);
+        _keyStore.Release();
+        Context().PublishProgrammingFailure(e.ToProgrammingException(), process);
+        results.Add(ErrorFactory.CreateFailure(process.GetName() ?? process.GetIdentifier(), process.GetKeyId(), (Exception)e.ToProgrammingException()));
+    }
+}

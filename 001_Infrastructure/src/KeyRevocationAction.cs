@@ -1,0 +1,37 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using JaldaTra.Domain.Keys;
+using JaldaTra.Domain.Common.Exceptions;
+using JaldaTra.Shared.Keys;
+
+internal sealed class KeyRevocationAction : ProgrammingStep
+{
+    private readonly PageSource m_payloadUpdater;
+    private readonly IKeysProvider m_keysProvider;
+    private readonly KeyStore m_keyStore;
+    private readonly KeyContext m_key;
+
+    public KeyRevocationAction(KeyContext a_key, IKeysProvider a_keysProvider, KeyStore a_keyStore, PageSource a_payloadUpdater, AppContext2 a_appContext, EventSourceBase a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
+    {
+        m_keysProvider = a_keysProvider;
+        m_payloadUpdater = a_payloadUpdater;
+        m_keyStore = a_keyStore;
+        m_key = a_key;
+    }
+
+    protected override async Task<bool> ExecuteAsync(CancellationToken a_cancellationToken)
+    {
+        a_cancellationToken.ThrowIfCancellationRequested();
+        var l_key = await m_keysProvider.GetHardPacketData(m_key.ConvertToKeyDto());
+        a_cancellationToken.ThrowIfCancellationRequested();
+        m_payloadUpdater.WriteInitialDataPayload(m_keyStore.CreateInitialDataPayload(l_key));
+
+        a_cancellationToken.ThrowIfCancellationRequested();
+        m_payloadUpdater.WriteApplicationDataPayload(m_keyStore.CreateApplicationDataPayload(l_key));
+
+        a_cancellationToken.ThrowIfCancellationRequested();
+        m_payloadUpdater.WriteApplicationHeaderPayload(l_key.BlocklistNumber);
+        return true;
+    }
+}

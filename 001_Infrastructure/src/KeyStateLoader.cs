@@ -1,0 +1,54 @@
+using JaldaTra.Domain.Common.Exceptions;
+using JaldaTra.Shared.Keys;
+
+// Reloads the stored key data unless programming of the current key was cancelled.
+internal sealed class KeyStateLoader : ProgrammingStep
+{
+    private readonly KeyStore _keyStore;
+    private readonly KeyContext _keyContext;
+
+    public KeyStateLoader
+        (
+           KeyContext keyContext,
+           KeyStore keyStore,
+           AppContext2 appContext,
+           EventSourceBase eventSource
+        )
+        : base
+        (
+            keyContext,
+            keyStore,
+            appContext,
+            eventSource
+        )
+    {
+        _keyStore = keyStore;
+        _keyContext = keyContext;
+    }
+
+    protected override async Task RunCoreAsync(CancellationToken token)
+    {
+        // A cancelled key skips the reload without checking the token or throwing.
+        if (_keyContext.GetProgrammingState() == KeyProgrammingState.Cancelled)
+        {
+            return;
+        }
+
+        // Cancellation from the token check is wrapped like any other failure, so callers see only
+        // ProgrammingException.
+        try
+        {
+            token.ThrowIfCancellationRequested();
+            await _keyStore.LoadAsync(false);
+        }
+        catch (ProgrammingException)
+        {
+            throw;
+        }
+        catch (Exception ex)
+        {
+            // ToString keeps the stack trace in the message.
+            throw new ProgrammingException(ex.ToString());
+        }
+    }
+}

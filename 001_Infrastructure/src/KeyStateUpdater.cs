@@ -1,0 +1,50 @@
+using JaldaTra.Domain.Keys;
+using JaldaTra.Shared.Keys;
+
+// Notifies listeners about the current key and marks it as programmed
+// once a programming id is known.
+internal sealed class KeyStateUpdater : IConnectionChecker
+{
+    private KeyContext _keyContext;
+    private IKeysProvider _keysProvider;
+    private EventSourceBase _eventSource;
+
+    public KeyStateUpdater
+        (
+           KeyContext keyContext,
+           IKeysProvider keysProvider,
+           EventSourceBase eventSource
+        )
+    {
+        _keyContext = keyContext;
+        _keysProvider = keysProvider;
+        _eventSource = eventSource;
+    }
+
+    public async Task<bool> CheckAsync(CancellationToken token)
+    {
+        // A cancelled key counts as handled, and nothing is published.
+        if (_keyContext.GetProgrammingState() == KeyProgrammingState.Cancelled)
+        {
+            return true;
+        }
+
+        // Publishing comes before the id check, so listeners are notified even when false is
+        // returned.
+        _eventSource.Publish(_keyContext);
+
+        if (!_keyContext.GetProgrammingId().HasValue)
+        {
+            return false;
+        }
+
+        token.ThrowIfCancellationRequested();
+        // The token is not passed on, so the update cannot be cancelled once started.
+        await _keysProvider.UpdateKeyState(
+            _keyContext.GetKeyId(),
+            _keyContext.GetProgrammingId()!.Value,
+            KeyProgrammingState.Programmed);
+
+        return true;
+    }
+}

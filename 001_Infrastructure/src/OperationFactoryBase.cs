@@ -1,0 +1,41 @@
+/// <summary>
+/// Base service that chooses the fallback step from the application state.
+/// </summary>
+public abstract class OperationFactoryBase : AsyncServiceBase
+{
+    private readonly DeviceConfig config;
+    private readonly CacheOptions cacheOptions;
+    private readonly AppContext2 appContext;
+    private readonly EventSourceBase events;
+
+    protected OperationFactoryBase(
+        DeviceConfig config,
+        CacheOptions cacheOptions,
+        AppContext2 appContext,
+        EventSourceBase events)
+        : base(null)
+    {
+        this.config = config;
+        this.cacheOptions = cacheOptions;
+        this.appContext = appContext;
+        this.events = events;
+    }
+
+    /// <summary>
+    /// Returns the finishing step or a lock session, resetting first when the cache requires it.
+    /// </summary>
+    protected override IConnectionChecker GetFallback()
+    {
+        // When i9() is false the run ends with FinishStep, and the cache is neither checked nor
+        // reset.
+        if (!appContext.i9())
+            return new FinishStep(appContext, events, true);
+
+        // Reset runs before the LockSession is built, so the session starts after the reset
+        // whenever ko() is false.
+        if (!cacheOptions.ko())
+            Reset();
+
+        return new LockSession(config, cacheOptions, appContext, events, true);
+    }
+}

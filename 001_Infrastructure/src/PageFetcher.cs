@@ -1,0 +1,60 @@
+using System.Threading;
+using System.Threading.Tasks;
+
+using JaldaTra.Domain.Common.Exceptions;
+
+internal sealed class PageFetcher : IConnectionChecker
+{
+    private readonly PageSource _pageSource;
+    private readonly CacheOptions _cacheOptions;
+    private readonly PacketFactory _packetFactory;
+
+    public PageFetcher(PageSource pageSource, CacheOptions cacheOptions, PacketFactory packetFactory)
+    {
+        _pageSource = pageSource;
+        _cacheOptions = cacheOptions;
+        _packetFactory = packetFactory;
+    }
+
+    #region Methods
+
+    /// <inheritdoc />
+    public async Task<bool> CheckAsync(CancellationToken cancellationToken)
+    {
+        // Reload only when the stored value is below the source's value. Equal or higher counts as
+        // current, so true is returned without any call.
+        if (_cacheOptions.kd() < _pageSource.d())
+        {
+            int attempt = 0;
+            while (attempt < 2)
+            {
+                try
+                {
+                    cancellationToken.ThrowIfCancellationRequested();
+                    await _cacheOptions.kp(_pageSource.b() ?? string.Empty);
+                    cancellationToken.ThrowIfCancellationRequested();
+
+                    cancellationToken.ThrowIfCancellationRequested();
+                    await _cacheOptions.kp(_pageSource.a() ?? string.Empty);
+
+                    return true;
+                }
+                catch (ProgrammingException ex)
+                {
+                    // Only a first failure that os accepts is retried, and only once. Any other
+                    // failure, or a second one, propagates to the caller.
+                    if (!_packetFactory.os(ex) || attempt != 0)
+                        throw;
+
+                    attempt++;
+                    await Task.Delay(_packetFactory.@or(), cancellationToken);
+                }
+            }
+
+            return false;
+        }
+
+        return true;
+    }
+    #endregion
+}

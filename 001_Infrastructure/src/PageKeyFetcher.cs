@@ -1,0 +1,58 @@
+using System.Threading;
+using System.Threading.Tasks;
+
+using JaldaTra.Domain.Common.Exceptions;
+
+internal sealed class PageKeyFetcher : IConnectionChecker
+{
+    private readonly PageSource _pageSource;
+    private readonly CacheOptions _cacheOptions;
+    private readonly PacketFactory _packetFactory;
+
+    public PageKeyFetcher(PageSource pageSource, CacheOptions cacheOptions, PacketFactory packetFactory)
+    {
+        _pageSource = pageSource;
+        _cacheOptions = cacheOptions;
+        _packetFactory = packetFactory;
+    }
+
+    #region Methods
+
+    /// <inheritdoc />
+    public async Task<bool> CheckAsync(CancellationToken cancellationToken)
+    {
+        // Reload only when the stored value is below the source's value. Otherwise the data counts
+        // as current and true is returned.
+        if (_cacheOptions.ke() < _pageSource.k())
+        {
+            // The key is read once, so a retry reloads the same value.
+            string key = _pageSource.l();
+            int attempt = 0;
+            while (attempt < 2)
+            {
+                try
+                {
+                    cancellationToken.ThrowIfCancellationRequested();
+                    await _cacheOptions.kp(key ?? string.Empty);
+                    cancellationToken.ThrowIfCancellationRequested();
+
+                    return true;
+                }
+                catch (ProgrammingException ex)
+                {
+                    // A second failure, or one that os rejects, propagates instead of retrying.
+                    if (!_packetFactory.os(ex) || attempt != 0)
+                        throw;
+
+                    attempt++;
+                    await Task.Delay(_packetFactory.@or(), cancellationToken);
+                }
+            }
+
+            return false;
+        }
+
+        return true;
+    }
+    #endregion
+}

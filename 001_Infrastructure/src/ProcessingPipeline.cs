@@ -1,0 +1,68 @@
+using JaldaTra.Domain.Blocklists;
+using JaldaTra.Domain.Common.Exceptions;
+using JaldaTra.Domain.Locks;
+using JaldaTra.Domain.TimeZones;
+
+internal class ProcessingPipeline : QueueProcessor<DeviceConfig>
+{
+    private readonly CacheOptions               cacheOptions;
+    private readonly AppContext2                appContext;
+    private readonly LockCatalog                lockCatalog;
+    private readonly ILocksProvider             locksProvider;
+    private readonly ITimeZonesProvider         timeZonesProvider;
+    private readonly IBlocklistsProvider        blocklistsProvider;
+
+    public ProcessingPipeline(CacheOptions cacheOptions, AppContext2 appContext, LockCatalog lockCatalog,
+              ILocksProvider locksProvider, ITimeZonesProvider timeZonesProvider,
+              IBlocklistsProvider blocklistsProvider, EventSourceBase eventSource)
+        : base(eventSource)
+    {
+        this.cacheOptions       = cacheOptions;
+        this.appContext         = appContext;
+        this.lockCatalog        = lockCatalog;
+        this.locksProvider      = locksProvider;
+        this.timeZonesProvider  = timeZonesProvider;
+        this.blocklistsProvider = blocklistsProvider;
+    }
+
+    /// <summary>
+    /// Every failure is recorded as a programming error keyed by the item's c() and h() values.
+    /// Nothing is rethrown here.
+    /// </summary>
+    protected override Task HandleFailureAsync(DeviceConfig item, Exception exception)
+    {
+        cacheOptions.kk();
+        results.Add(ErrorFactory.a(
+                        item.c(),
+                        item.h(),
+                        exception.ToProgrammingException()));
+        return Task.CompletedTask;
+    }
+
+    protected override List<IConnectionChecker> CreateHandlers(DeviceConfig input)
+    {
+        // A new PageSource is made for each item and shared by the sync, status and fetch steps,
+        // so data gathered for one item is not seen by another.
+        var ops = new PageSource();
+        // Order matters. Time zones and blocklists are synced before the status, fetch and result
+        // steps, and waiting for a connection comes last.
+        return
+        [
+            new FinishStep(appContext, Context(), false),
+            new LockSession(input, cacheOptions, appContext, Context(), false),
+            new TimeZoneBlocklistSyncOperation(input, ops, lockCatalog, timeZonesProvider, blocklistsProvider),
+            new DeviceStatusJob(input, ops, cacheOptions, appContext, locksProvider, Context()),
+            new FetchJob(input, ops, cacheOptions, appContext, Context()),
+            new RetryingFetchJob(input, ops, cacheOptions, appContext, Context()),
+            new SendProgrammingResultStep(input, cacheOptions, appContext, Context(), locksProvider),
+            new FinishSetupStep(input, cacheOptions, appContext, Context()),
+            new WaitForConnectionStep(input, cacheOptions, appContext, Context())
+        ];
+    }
+
+    protected override string DescribeItem(DeviceConfig input)
+        => input.c() ?? input.h().ToString();
+
+    protected override Guid? GetItemId(DeviceConfig input)
+        => input.h();
+}

@@ -1,0 +1,90 @@
+using JaldaTra.Domain.Common.Exceptions;
+using JaldaTra.Domain.Locks;
+using JaldaTra.Shared.Locks;
+
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+
+internal sealed class ProgrammingFlow : IConnectionChecker
+{
+    private readonly DeviceConfig m_deviceConfig;
+    private readonly PageSource m_pageSource;
+    private readonly CacheOptions m_cacheOptions;
+    private readonly ILocksProvider m_locksProvider;
+    private readonly EventSourceBase m_eventSource;
+
+    public ProgrammingFlow(
+        DeviceConfig rdm_deviceConfig,
+        PageSource rdm_pageSource,
+        CacheOptions rdm_cacheOptions,
+        ILocksProvider rdm_locksProvider,
+        EventSourceBase rdm_eventSource)
+    {
+        m_deviceConfig = rdm_deviceConfig;
+        m_pageSource = rdm_pageSource;
+        m_cacheOptions = rdm_cacheOptions;
+        m_locksProvider = rdm_locksProvider;
+        m_eventSource = rdm_eventSource;
+    }
+
+    //return true when somethign was done. false otherwise
+    public async Task<bool> CheckAsync(CancellationToken ct)
+    {
+        try
+        {
+            var savedText = m_pageSource.f();
+
+            if (m_cacheOptions.kl() == EnabledGate.DecodeString("", 8, "9JEBZACX731J1WK9LAA3UU27I7TN74G4B7KAF6T4E7HL45HGW93MYWLVY"))
+            {
+                m_eventSource.e0();
+                return false;
+            }
+
+            //Sees if is updated
+            if (m_cacheOptions.kj(m_cacheOptions.kf()) && m_cacheOptions.kl() == m_deviceConfig.c())
+            {
+                ct.ThrowIfCancellationRequested();
+                await m_locksProvider.SetS50VersionState(m_deviceConfig.h(), m_deviceConfig.e(),
+                    m_cacheOptions.kl(), DeviceStatus.Programmed);
+
+                ct.ThrowIfCancellationRequested();
+                await Cleanup();
+                return true;
+            }
+
+            //Generic update
+            ct.ThrowIfCancellationRequested();
+            await m_locksProvider.SetS50VersionState(m_deviceConfig.h(), m_deviceConfig.e(),
+                m_cacheOptions.kl(), DeviceStatus.ProgrammingInitiated);
+
+            ct.ThrowIfCancellationRequested();
+            var programmingResult = await m_cacheOptions.kp(savedText);
+
+            if (!m_cacheOptions.kj(m_cacheOptions.kf()) && m_cacheOptions.kl() == m_deviceConfig.c())
+                throw new ProgrammingException(LocalizedStrings.ResourceTextFifth());
+
+            //send all the available data to backend
+            ct.ThrowIfCancellationRequested();
+            await m_locksProvider.SendProgrammingResult(programmingResult);
+
+            ct.ThrowIfCancellationRequested();
+            await Cleanup();
+
+            //Lock updated successfully
+            return true;
+        }
+        //Scannign or programming exception
+        catch (ProgrammingException pe)
+        {
+            m_cacheOptions.kk();
+            m_eventSource.fa(pe);
+            return false;
+        }
+    }
+
+    private async Task Cleanup()
+    {
+        m_eventSource.e8();
+    }
+}

@@ -1,0 +1,56 @@
+using JaldaTra.Domain.Common.Exceptions;
+using JaldaTra.Domain.Users;
+
+internal class ProgrammingKeyDeleteJob : QueueProcessor<IStoreEntry>
+{
+    private readonly AppContext2 appContext;
+    private readonly KeyLinksProvider keyLinksProvider;
+    private readonly IUsersProvider usersProvider;
+    private readonly GuidFactory guidFactory;
+    public ProgrammingKeyDeleteJob(AppContext2 appContext, KeyLinksProvider keyLinksProvider,
+        IUsersProvider usersProvider,
+        GuidFactory guidFactory,
+        EventSourceBase eventSource) : base(eventSource)
+    {
+        this.appContext = appContext;
+        this.keyLinksProvider = keyLinksProvider;
+        this.usersProvider = usersProvider;
+        this.guidFactory = guidFactory;
+    }
+
+    protected override Task HandleFailureAsync(IStoreEntry request, Exception exception)
+    {
+        results.Add(ErrorFactory.Create(request.Key().Name(), request.Key().Id, exception.ToProgrammingException()));
+        return Task.CompletedTask;
+    }
+
+    protected override IEnumerable<IConnectionChecker> CreateSteps(IStoreEntry request)
+    {
+        List<IConnectionChecker> tasks = new List<IConnectionChecker>
+        {
+            new ProgrammingWaiter(request, appContext, Context(), false),
+            new ProgrammingRunner(request, appContext, Context(), false)
+        };
+
+        if (request.Key().Mode() == 0)
+        {
+            tasks.Add(new KeyRegistrationJob(request, appContext, keyLinksProvider));
+        }
+
+        tasks.Add(new ProgrammingKeyService(request, appContext, usersProvider, guidFactory, Context()));
+
+        if (request.UsesEvents())
+        {
+            tasks.Add(new EventWaiter(request, appContext, Context()));
+        }
+        else
+        {
+            tasks.Add(new StatusWaiter(request, appContext, Context()));
+        }
+
+        return tasks;
+    }
+
+    protected override string DescribeItem(IStoreEntry request) => request.Key().Name() ?? request.EntryId().ToString();
+    protected override Guid? GetItemId(IStoreEntry request) => request.Key().Id;
+}

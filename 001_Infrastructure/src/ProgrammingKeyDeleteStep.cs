@@ -1,0 +1,49 @@
+using JaldaTra.Domain.Common.Exceptions;
+using JaldaTra.Domain.Users;
+using JaldaTra.Shared.ProgrammingKeys;
+
+internal sealed class ProgrammingKeyDeleteStep : CacheSessionBase
+{
+    private IUsersProvider usersProvider;
+    public ProgrammingKeyDeleteStep(IStoreEntry entry,
+        AppContext2 appContext,
+        IUsersProvider usersProvider,
+        EventSourceBase eventSource
+    ) : base(entry, appContext, eventSource)
+    {
+        this.usersProvider = usersProvider;
+    }
+
+    protected override async Task BeginAsync(CancellationToken token)
+    {
+        Reset().Track(Context());
+        if (Context().Key().State() != ProgrammingKeyState.DELETING)
+        {
+            await usersProvider.UpdateProgrammingKeyState(ProgrammingKeyState.DELETING, Context().EntryId());
+        }
+    }
+
+    protected override async Task RunCoreAsync(CancellationToken token)
+    {
+        token.ThrowIfCancellationRequested();
+        Settings().ApplyMode(Context().Key().Mode());
+        token.ThrowIfCancellationRequested();
+        if (!Settings().IsReady())
+        {
+            throw new ProgrammingException(EnabledGate.DecodeString("", 0, "UR472UQQZXSGE448Q4EZMAL9FJL1ZW5H8O2SV9DW2DKP96DFCO"));
+        }
+        token.ThrowIfCancellationRequested();
+        foreach (Guid id in Context().Key().LinkedUserIds())
+        {
+            await usersProvider.DeleteProgrammingKeyLinkFromUser(Context().EntryId(), id);
+        }
+    }
+
+    protected override IConnectionChecker GetFallback() => new ProgrammingRunner(Context(), Settings(), Reset(), true);
+
+    protected override async Task ReleaseAsync()
+    {
+        await usersProvider.UpdateProgrammingKeyState(ProgrammingKeyState.DELETED, Context().EntryId());
+        await usersProvider.DeleteProgrammingKey(Context().EntryId());
+    }
+}

@@ -1,0 +1,63 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using JaldaTra.Domain.ProgrammingKeys.Update;
+using JaldaTra.Domain.Secrets.Get;
+using JaldaTra.Domain.Users;
+using JaldaTra.Shared.ProgrammingKeys;
+
+internal sealed class ProgrammingKeyService : CacheSessionBase
+{
+	private IUsersProvider _usersProvider;
+	private GuidFactory _guidFactory;
+	private UpdateProgrammingKeyStateResponseDto? _updateState;
+
+	public ProgrammingKeyService(
+		IStoreEntry storeEntry,
+		AppContext2 appContext,
+		IUsersProvider usersProvider,
+		GuidFactory guidFactory,
+		EventSourceBase eventSource)
+		: base(storeEntry, appContext, eventSource)
+	{
+		_usersProvider = usersProvider;
+		_guidFactory = guidFactory;
+	}
+
+	protected override async Task BeginAsync(CancellationToken token)
+	{
+		Reset().gg(Context());
+		_updateState = await _usersProvider.UpdateProgrammingKeyState(ProgrammingKeyState.CreatingKey, Context().d());
+	}
+
+	protected override async Task RunCoreAsync(CancellationToken token)
+	{
+		if (_updateState == null)
+		{
+			return;
+		}
+
+		if (!Context().b())
+		{
+			token.ThrowIfCancellationRequested();
+			Settings().jo(_updateState.PacketValue);
+		}
+		else
+		{
+			token.ThrowIfCancellationRequested();
+			GetSecretResponse secret = await _usersProvider.GetSecret(SecretType.AccessToken);
+			Guid guid = _guidFactory.l6();
+			string id = guid.ToString().Replace(EnabledGate.DecodeString("", 13, "YZIWD4U4FNN0KDCTX3PMXQVA9PREM8GZIGHK1L21SGGQIA9R7XTHO0"), "");
+			token.ThrowIfCancellationRequested();
+			SecretRequest request = Settings().jn(secret.Value, id, _updateState.PacketValue);
+			token.ThrowIfCancellationRequested();
+			await _usersProvider.CreateSecret(SecretType.RefreshToken, request.dy());
+			await _usersProvider.CreateSecret(SecretType.DataToIlock, request.dz());
+		}
+	}
+
+	protected override async Task ReleaseAsync()
+	{
+		await _usersProvider.UpdateProgrammingKeyState(ProgrammingKeyState.CreatedKey, Context().d());
+	}
+}

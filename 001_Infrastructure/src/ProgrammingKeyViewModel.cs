@@ -1,0 +1,374 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+using CommunityToolkit.Mvvm.Messaging;
+using JaldaTra.Domain.Common.Exceptions;
+using JaldaTra.Domain.Locks;
+using JaldaTra.Shared;
+using JaldaTra.Shared.Messages;
+
+public class ProgrammingKeyViewModel : AppContext2, IDisposable
+{
+    private const int KeyReadyCode = 134;
+
+    private readonly DataService _dataService;
+    private readonly EventSourceBase _eventSource;
+    private readonly DriverScanner _driverScanner;
+    private readonly IAuthSession _session;
+    private readonly ILocksProvider _locksProvider;
+    private readonly IMessenger _messenger;
+    private readonly ErrorTranslator _errorTranslator;
+    private readonly DriverDetector _driverDetector;
+    private bool _checkedOnce = false;
+
+    public event EventHandler RequestFailed;
+    public event EventHandler<DeviceStateEventArgs> DeviceStateChanged;
+    public event EventHandler StatusRefreshed;
+    public event EventHandler<DeviceStateEventArgs> KeyStatusChanged;
+    public event EventHandler Connected;
+
+    public ProgrammingKeyViewModel(
+        IAuthSession session,
+        ILocksProvider locksProvider,
+        DriverScanner driverScanner,
+        DataService dataService,
+        EventSourceBase eventSource,
+        ErrorTranslator errorTranslator,
+        IMessenger messenger,
+        DriverDetector driverDetector)
+    {
+        _dataService = dataService;
+        _eventSource = eventSource;
+        _driverScanner = driverScanner;
+        _locksProvider = locksProvider;
+        _errorTranslator = errorTranslator;
+        _session = session;
+        _messenger = messenger;
+        _driverDetector = driverDetector;
+
+        _session.AddStateChanged(OnStateChanged);
+        _session.AddConnected(OnSessionConnected);
+        _session.AddDataReceived(OnDataReceived);
+        _session.AddDisconnected(OnDisconnected);
+    }
+
+    public bool IsKeyReady()
+    {
+        return _session.IsActive;
+    }
+
+    public bool IsAuthorized()
+    {
+        return _session.TryReset(false);
+    }
+
+    public int GetConnectedKeyId()
+    {
+        return _session.Configuration.GetKeyId();
+    }
+
+    public string GetKeySerial()
+    {
+        return _session.CurrentMode?.Size.ToString() ?? string.Empty;
+    }
+
+    public string GetDeviceIdText()
+    {
+        return _session.GetRetryCount()?.ToString() ?? string.Empty;
+    }
+
+    public string GetNextIdText()
+    {
+        return _session.GetMaxRetries()?.ToString() ?? string.Empty;
+    }
+
+    public string GetProgrammingKeyName()
+    {
+        return _session.CurrentMode?.Generation.ToString() ?? string.Empty;
+    }
+
+    public int GetKeyIdOrDefault()
+    {
+        return _session.ActiveSettings?.GetKeyId() ?? 0;
+    }
+
+    public string GetKeyLabel()
+    {
+        return _session.ActiveSettings?.GetName() ?? string.Empty;
+    }
+
+    public void Dispose()
+    {
+        _session.RemoveStateChanged(OnStateChanged);
+        _session.RemoveConnected(OnSessionConnected);
+        _session.RemoveDataReceived(OnDataReceived);
+        _session.RemoveDisconnected(OnDisconnected);
+    }
+
+    public async Task RunInBackgroundAsync()
+    {
+        await Task.Factory.StartNew(StopSession);
+    }
+
+    public DeviceState GetDeviceState()
+    {
+        if (!_session.IsEnabled)
+        {
+            throw new Exception(EnabledGate.DecodeString("", 13, "IGNGS5FD9QIDYSVIJVFDKHLF3GNW1ORHTKU7EXO77TFNC2WG2H06H"));
+        }
+
+        if (!_session.TryReset(false))
+        {
+            return DeviceState.Disconnected;
+        }
+
+        if (_session.IsReady())
+        {
+            return DeviceState.Busy;
+        }
+
+        if (IsKeyReady())
+        {
+            return DeviceState.Ready;
+        }
+
+        return DeviceState.NotReady;
+    }
+
+    public void SubmitKeyCommand(Guid messageId, string value)
+    {
+        CreateKeyClient().ResolveKey(value, EnabledGate.DecodeString("", 4, "ZTDZ4ZGQVT86LZSYBTHMNOXX1NQZAEBWU8WXI5FH2B4UE0RHLMIOKNWC"), messageId, false);
+    }
+
+    public async Task LoadKeyDataAsync()
+    {
+        var data = await _dataService.GetKeyDataAsync();
+        if (data == null)
+        {
+            _eventSource.ReportStatus(DeviceStatusCode.NoData);
+            return;
+        }
+
+        try
+        {
+            await _session.ReadValueAsync(data, (int)_session.Configuration.GetReadTimeout());
+        }
+        catch (ProgrammingException)
+        {
+            _eventSource.ReportStatus(DeviceStatusCode.ReadFailed);
+        }
+    }
+
+    public async Task SyncProgrammingResultsAsync()
+    {
+        try
+        {
+            var drivers = _session.CreateRequest();
+            if (drivers.GetResults().Count > 0 || drivers.GetFailures().Count > 0)
+            {
+                var builder = new RequestKeyBuilder(_session.Configuration);
+                foreach (DriverEntry entry in drivers.GetResults())
+                {
+                    try
+                    {
+                        var key = builder.BuildShortKey(
+                            entry.GetKeyNumber().ToString(EnabledGate.DecodeString("", 18, "KJR0PVCJIQWLCXJ52682TZJI0N6PA30HFE4EH7ZYSR31R78CJ94WK")),
+                            entry.GetMessageId());
+                        await _locksProvider.SendProgrammingResult(key);
+                        builder.BuildRequestKey(
+                            entry.GetKeyNumber().ToString(EnabledGate.DecodeString("", 18, "KJR0PVCJIQWLCXJ52682TZJI0N6PA30HFE4EH7ZYSR31R78CJ94WK")),
+                            entry.GetMessageId().ToString().Replace(EnabledGate.DecodeString("", 18, "KJR0PVCJIQWLCXJ52682TZJI0N6PA30HFE4EH7ZYSR31R78CJ94WK"), ""),
+                            _session.GetTimeout().GetValueOrDefault());
+                    }
+                    catch (IxneZoRestException ex)
+                    {
+                        _eventSource.ReportError(ex);
+                    }
+                }
+                _eventSource.OnResultsSynced();
+            }
+
+            drivers.Dispose();
+        }
+        catch (Exception)
+        {
+        }
+    }
+
+    public void EnsureKeyState(int keyId)
+    {
+        _session.Start();
+        if (!_session.TryReset(true))
+        {
+            throw new ProgrammingException(SharedStrings.ProgrammingKeyDisconnected);
+        }
+
+        if (!_session.CanRetry())
+        {
+            throw new ProgrammingException(SharedStrings.ProgrammingKeyNotAttachedToConnectedProgrammingKey);
+        }
+
+        if (keyId != _session.ActiveSettings?.GetKeyId())
+        {
+            throw new ProgrammingException(LocalizedStrings.ResourceTextSeventh());
+        }
+
+        if (_session.HasPending())
+        {
+            return;
+        }
+
+        var result = _session.GetItems();
+        if (result.IsFailure())
+        {
+            throw new ProgrammingException(_errorTranslator.Translate(result.Error.GetCode()));
+        }
+
+        _session.Start();
+        if (!_session.HasPending())
+        {
+            throw new ProgrammingException(LocalizedStrings.ResourceTextSixth());
+        }
+    }
+
+    public SecretRequest CreateKeySession(string name, string description, int index)
+    {
+        var firstId = IdGenerator.NewId();
+        var secondId = IdGenerator.NewId();
+        var result = _session.Configuration.CreateSession(
+            firstId,
+            secondId,
+            EnabledGate.DecodeString("", 19, "JX3Z55KQC8R6BUY7ANKWMTW2ZYNPPZJHPMF9ODDA9YEHC9CZKE305D"),
+            description,
+            name,
+            index.ToString(EnabledGate.DecodeString("", 19, "JX3Z55KQC8R6BUY7ANKWMTW2ZYNPPZJHPMF9ODDA9YEHC9CZKE305D")));
+        if (result.IsFailure())
+        {
+            throw new ProgrammingException(_errorTranslator.Translate(result.Error.GetCode()));
+        }
+
+        _session.IsConnected();
+        return new SessionInfo(firstId, secondId);
+    }
+
+    public void SetKeyValue(int value)
+    {
+        if (!_session.CanRetry())
+        {
+            throw new ProgrammingException(SharedStrings.ProgrammingKeyNotAttachedToConnectedProgrammingKey);
+        }
+
+        if ((int)_session.Configuration.GetStatus().GetCode() == KeyReadyCode)
+        {
+            return;
+        }
+
+        var result = _session.Configuration.WriteValue(value.ToString(EnabledGate.DecodeString("", 12, "4HEPHLQR7GRX9DTUAFMG1Q7W8OD0ONELCMKCQUR4X1WM2G4CEU8H69LAI1M70OR")), 16);
+        if (result.IsFailure())
+        {
+            throw new ProgrammingException(_errorTranslator.Translate(result.Error.GetCode()));
+        }
+
+        _session.Start();
+    }
+
+    public bool IsKeyAttached()
+    {
+        return _session.TryReset(true);
+    }
+
+    public bool IsKeyProgramming()
+    {
+        _session.Start();
+        return _session.CanRetry();
+    }
+
+    public bool IsKeyEnabled()
+    {
+        return _session.HasPending();
+    }
+
+    private async Task DetectDriversAsync()
+    {
+        try
+        {
+            var drivers = await _driverScanner.ScanAsync();
+            _session.IsActive = drivers.Any(MatchesDriver);
+        }
+        catch (IxneZoRestException)
+        {
+            _session.IsActive = false;
+            RequestFailed?.Invoke(this, EventArgs.Empty);
+        }
+        catch (HttpRequestException)
+        {
+            RequestFailed?.Invoke(this, EventArgs.Empty);
+        }
+        catch (OperationCanceledException)
+        {
+            RequestFailed?.Invoke(this, EventArgs.Empty);
+        }
+
+        _session.IsEnabled = true;
+    }
+
+    private IKeyClient CreateKeyClient()
+    {
+        return new RequestKeyBuilder(_session.Configuration);
+    }
+
+    private async void OnStateChanged(object sender, MessageEventArgs e)
+    {
+        await DetectDriversAsync();
+
+        if (!_checkedOnce)
+        {
+            _messenger?.Send(new ProgrammingKeyDriversDetectedMessage());
+            _checkedOnce = true;
+        }
+
+        var state = GetDeviceState();
+        DeviceStateChanged?.Invoke(this, new DeviceStateEventArgs { State = state });
+
+        if (state == DeviceState.Ready)
+        {
+            try
+            {
+                await _driverDetector.CheckAsync(this);
+            }
+            catch (Exception)
+            {
+            }
+        }
+    }
+
+    private void OnSessionConnected(object sender, EventArgs e)
+    {
+        StatusRefreshed?.Invoke(this, e);
+    }
+
+    private void OnDataReceived(object sender, MessageEventArgs e)
+    {
+        KeyStatusChanged?.Invoke(this, new DeviceStateEventArgs
+        {
+            State = (int)e.Message.Page == KeyReadyCode ? DeviceState.Ready : DeviceState.Busy
+        });
+    }
+
+    private void OnDisconnected(object sender, EventArgs e)
+    {
+        Connected?.Invoke(this, e);
+    }
+
+    private void StopSession()
+    {
+        _session.Stop();
+        _session.IsConnected();
+    }
+
+    private bool MatchesDriver(DriverInfo driver)
+    {
+        return driver.GetId().ToString() == _session.GetToken(true);
+    }
+}

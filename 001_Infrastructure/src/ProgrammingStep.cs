@@ -1,0 +1,47 @@
+public abstract class ProgrammingStep : AsyncServiceBase
+{
+    private KeyContext _keyContext;
+    private KeyStore _keyStore;
+    private AppContext2 _appContext;
+    private EventSourceBase _eventSource;
+
+    protected ProgrammingStep(
+        KeyContext keyContext,
+        KeyStore keyStore,
+        AppContext2 appContext,
+        EventSourceBase eventSource)
+        : base(null)
+    {
+        _keyContext = keyContext;
+        _keyStore = keyStore;
+        _appContext = appContext;
+        _eventSource = eventSource;
+    }
+
+    protected override IConnectionChecker GetFallback()
+    {
+        // With no key connected there is nothing to program, so the fallback finishes instead of
+        // resuming.
+        if (!_appContext.IsKeyConnected())
+        {
+            return new FinishStep(_appContext, _eventSource, true);
+        }
+
+        // A serial that does not parse as an integer counts as a mismatch, so Reset runs before
+        // the workflow resumes.
+        if (!int.TryParse(_keyContext.GetSerialNumber(), out var serialNumber)
+            || _appContext.ConnectedSerialNumber() != serialNumber)
+        {
+            Reset();
+        }
+
+        return new ProgrammingWorkflow(_keyContext, _keyStore, _appContext, _eventSource, true);
+    }
+
+    protected override Task CompleteAsync(CancellationToken ct)
+    {
+        _eventSource.RaiseCompleted(_keyContext);
+
+        return Task.CompletedTask;
+    }
+}

@@ -1,0 +1,181 @@
+using JaldaTra.Domain.Blocklists;
+using JaldaTra.Domain.Blocklists.Get;
+using JaldaTra.Domain.Common.Exceptions;
+using JaldaTra.Domain.Locks;
+using JaldaTra.Domain.TimeZones;
+using JaldaTra.Domain.TimeZones.Get;
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+
+#nullable disable
+public sealed class RequestPacketProcessor : IPageService
+{
+  private readonly DataService dataService;
+  private readonly ITimeZonesProvider timeZonesProvider;
+  private readonly IBlocklistsProvider blocklistsProvider;
+  private readonly ILocksProvider locksProvider;
+  private readonly ProfileStore profileStore;
+  private readonly PacketFactory packetFactory;
+  private readonly CacheOptions cacheOptions;
+  private readonly Formatter formatter;
+  private readonly EventSourceBase eventSource;
+
+  public RequestPacketProcessor(
+    DataService dataService,
+    ITimeZonesProvider timeZonesProvider,
+    IBlocklistsProvider blocklistsProvider,
+    ILocksProvider locksProvider,
+    ProfileStore profileStore,
+    PacketFactory packetFactory,
+    CacheOptions cacheOptions,
+    Formatter formatter,
+    EventSourceBase eventSource)
+  {
+    this.dataService = dataService;
+    this.timeZonesProvider = timeZonesProvider;
+    this.blocklistsProvider = blocklistsProvider;
+    this.locksProvider = locksProvider;
+    this.profileStore = profileStore;
+    this.packetFactory = packetFactory;
+    this.cacheOptions = cacheOptions;
+    this.formatter = formatter;
+    this.eventSource = eventSource;
+  }
+
+  private async Task SendProgrammingResultAsync()
+  {
+    try
+    {
+      // Only cancellation and ProgrammingException are swallowed, so either one still lets the
+      // caller reach kk().
+      string password = await this.cacheOptions.kh();
+      await this.locksProvider.SendProgrammingResult(password);
+    }
+    catch (OperationCanceledException ex)
+    {
+    }
+    catch (ProgrammingException ex)
+    {
+    }
+  }
+
+  private async Task<PageSource> BuildPageSourceAsync(string key, CacheOptions context)
+  {
+    Task<GetTimeZoneDstPacketResponseDto> timeZonePacketTask = this.timeZonesProvider.GetTimeZoneDstPacket(key);
+    Task<BlocklistPacketDto> blocklistPacketTask = this.blocklistsProvider.GetBlocklistPacket(context.kb());
+    Task<string> passwordTask = this.dataService.nh();
+    // All three fetches start before any await, so they run concurrently; if one faults, WhenAll
+    // throws and the whole request ends here.
+    await Task.WhenAll(new List<Task>() { timeZonePacketTask, blocklistPacketTask, passwordTask });
+    PageSource pageSource = new PageSource();
+    pageSource.h((await timeZonePacketTask).Packet);
+    pageSource.b((await timeZonePacketTask).Version);
+    pageSource.b((await blocklistPacketTask).FullPacket);
+    pageSource.a((await blocklistPacketTask).Version);
+    pageSource.a((await blocklistPacketTask).IncrementPacket);
+    pageSource.f(await passwordTask);
+    return pageSource;
+  }
+
+  private async Task<bool> CheckQuotaAsync(CacheOptions context, PageSource quota, CancellationToken cancellationToken)
+  {
+    // Returns false without reporting when kd() is at or above d(), so a skipped step never sets
+    // the change flag.
+    if (context.kd() >= quota.d())
+      return false;
+    try
+    {
+      // Cancellation is swallowed without an event, and the caller then stops at its next token
+      // check.
+      if (await new PageFetcher(quota, context, this.packetFactory).CheckAsync(cancellationToken))
+        this.eventSource.fb(context, DataUpdatedArgs.Updated);
+      else
+        this.eventSource.fb(context, DataUpdatedArgs.Failed);
+    }
+    catch (OperationCanceledException ex)
+    {
+    }
+    catch (ProgrammingException ex)
+    {
+      this.eventSource.fb(context, DataUpdatedArgs.Failed);
+    }
+    // Returns true even after a failure or a cancellation, so any attempted step sets the caller's
+    // change flag.
+    return true;
+  }
+
+  private async Task<bool> ValidateQuotaAsync(CacheOptions context, PageSource quota, CancellationToken cancellationToken)
+  {
+    if (context.ke() >= quota.k())
+      return false;
+    try
+    {
+      if (await new PageKeyFetcher(quota, context, this.packetFactory).CheckAsync(cancellationToken))
+        this.eventSource.hs(context, DataUpdatedArgs.Updated);
+      else
+        this.eventSource.hs(context, DataUpdatedArgs.Failed);
+    }
+    catch (OperationCanceledException ex)
+    {
+    }
+    catch (ProgrammingException ex)
+    {
+      this.eventSource.hs(context, DataUpdatedArgs.Failed);
+    }
+    return true;
+  }
+
+  private async Task NotifyOwnerAsync(CacheOptions context, PageSource packet)
+  {
+    if (packet.i() != null)
+    {
+      try
+      {
+        await context.kp(packet.i());
+      }
+      catch (Exception ex)
+      {
+        // Any failure to send the pending data is reported as Error and swallowed, so the
+        // programming result is still sent.
+        this.eventSource.fe(DeviceStatusCode.Error);
+      }
+    }
+    else
+      this.eventSource.fe(DeviceStatusCode.None);
+  }
+
+  public async Task ProcessRequestAsync(string key, CacheOptions context, CancellationToken cancellationToken)
+  {
+    if (this.formatter.h())
+      return;
+    PacketResult programmingDto = await this.profileStore.q1(key);
+    // A missing programming record or a false ko() ends the request before anything is fetched or
+    // sent.
+    if (programmingDto == null || !context.ko())
+      return;
+    if (cancellationToken.IsCancellationRequested)
+      return;
+    PageSource pageSource = await this.BuildPageSourceAsync(programmingDto.rj(), context);
+    if (cancellationToken.IsCancellationRequested)
+      return;
+    bool flag = false;
+    // The validate step runs before the check step, and |= still runs the second step when the
+    // first returns true.
+    flag |= await this.ValidateQuotaAsync(context, pageSource, cancellationToken);
+    if (cancellationToken.IsCancellationRequested)
+      return;
+    flag |= await this.CheckQuotaAsync(context, pageSource, cancellationToken);
+    if (cancellationToken.IsCancellationRequested)
+      return;
+    await this.NotifyOwnerAsync(context, pageSource);
+    if (cancellationToken.IsCancellationRequested)
+      return;
+    await this.SendProgrammingResultAsync();
+    // kk() runs only after the result is sent, so a cancellation earlier in the request skips it
+    // even when a step changed something.
+    if (flag)
+      context.kk();
+  }
+}

@@ -1,0 +1,37 @@
+using JaldaTra.Domain.Keys;
+using JaldaTra.Shared.Keys;
+using System.Threading;
+using System.Threading.Tasks;
+
+internal sealed class ResetAction : IConnectionChecker
+{
+    private readonly KeyContext _keyContext;
+    private readonly PageSource _pageSource;
+    private readonly KeyStore _keyStore;
+    private readonly IKeysProvider _keysProvider;
+
+    public ResetAction(KeyContext keyContext, PageSource pageSource, KeyStore keyStore, IKeysProvider keysProvider)
+    {
+        _keyContext = keyContext;
+        _pageSource = pageSource;
+        _keyStore = keyStore;
+        _keysProvider = keysProvider;
+    }
+
+    /// <summary>
+    /// The order matters: the state is set to CompletedAll, stored data is handled, then the state
+    /// returns to WaitingForConnection. A cancellation between steps can leave the key at
+    /// CompletedAll.
+    /// </summary>
+    public async Task<bool> CheckAsync(CancellationToken cancellationToken)
+    {
+        cancellationToken.ThrowIfCancellationRequested();
+        await _keysProvider.UpdateKeyClearingState(_keyContext.g(), KeyClearingState.CompletedAll);
+        cancellationToken.ThrowIfCancellationRequested();
+        await _keyStore.lg(_pageSource.f());
+        cancellationToken.ThrowIfCancellationRequested();
+        await _keysProvider.UpdateKeyClearingState(_keyContext.g(), KeyClearingState.WaitingForConnection);
+        // Always true when reached; failures surface as exceptions.
+        return true;
+    }
+}

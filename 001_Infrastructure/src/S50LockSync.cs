@@ -1,0 +1,73 @@
+using JaldaTra.Domain.Locks;
+using JaldaTra.Shared.Locks;
+
+internal sealed class S50LockSync : IConnectionChecker
+{
+    private readonly DeviceConfig _deviceConfig;
+    private readonly CacheOptions _cacheOptions;
+    private readonly ILocksProvider _locksProvider;
+
+    public S50LockSync(
+        DeviceConfig deviceConfig,
+        CacheOptions cacheOptions,
+        ILocksProvider locksProvider)
+    {
+        _deviceConfig = deviceConfig;
+        _cacheOptions = cacheOptions;
+        _locksProvider = locksProvider;
+    }
+
+    /// <summary>
+    /// Returns true or throws. The token is checked only between provider calls and is not passed
+    /// into them.
+    /// </summary>
+    public async Task<bool> CheckAsync(CancellationToken cancellationToken)
+    {
+        // This runs before the planned-state step, which may overwrite WorkType. After that step,
+        // the stale version could no longer be detected.
+        if (_deviceConfig.DeviceStatus == DeviceStatus.Ok &&
+            _deviceConfig.WorkType != WorkType.Normal)
+        {
+            cancellationToken.ThrowIfCancellationRequested();
+            await
+                _locksProvider
+                    .DeleteS50Version(_deviceConfig.S50Version, _deviceConfig.CurrentWorkItemId);
+        }
+
+        if (_deviceConfig.WorkType != WorkType.Normal)
+        {
+            cancellationToken.ThrowIfCancellationRequested();
+            var lockVersion = await
+                _locksProvider
+                    .SetS50LockToPlannedState(_deviceConfig.S50Version, WorkType.Normal);
+
+            // Copies the returned version back so the packet step and later checks see the planned
+            // state.
+            _deviceConfig.Id = lockVersion.Id;
+            _deviceConfig.WorkType = lockVersion.WorkType;
+            _deviceConfig.State = lockVersion.State;
+        }
+
+        if (_deviceConfig.DeviceStatus == DeviceStatus.Ok)
+        {
+            cancellationToken.ThrowIfCancellationRequested();
+            var packetData = await
+                _locksProvider
+                    .GetS50ProgrammingPacketData(_deviceConfig.S50Version, _deviceConfig.CurrentWorkItemId);
+
+            var encodedPacket = _cacheOptions.Encode(PacketMapper.Map(packetData), DeviceType.Lock);
+
+            cancellationToken.ThrowIfCancellationRequested();
+            // Stores the packet with the timestamp of the data it was encoded from.
+            await
+                _locksProvider
+                    .SaveS50HardPacket(
+                        _deviceConfig.S50Version,
+                        _deviceConfig.CurrentWorkItemId,
+                        encodedPacket,
+                        packetData.VersionTimeStamp);
+        }
+
+        return true;
+    }
+}

@@ -1,0 +1,88 @@
+using JaldaTra.Domain.Blocklists;
+using JaldaTra.Domain.Common.Exceptions;
+using JaldaTra.Domain.TimeZones;
+
+internal class ScheduledPipeline : QueueProcessor<DeviceConfig>
+{
+    private readonly CacheOptions        cacheOptions;
+    private readonly LockCatalog         lockCatalog;
+    private readonly AppContext2         appContext;
+    private readonly ITimeZonesProvider  timeZonesProvider;
+    private readonly IBlocklistsProvider blocklistsProvider;
+    private readonly PageIndex           pageIndex;
+    private          TimeSpan?           scheduledTime;
+
+    public ScheduledPipeline(CacheOptions cacheOptions, AppContext2 appContext, LockCatalog lockCatalog,
+              PageIndex pageIndex, ITimeZonesProvider timeZonesProvider, IBlocklistsProvider blocklistsProvider,
+              EventSourceBase eventSource)
+        : base(eventSource)
+    {
+        this.lockCatalog        = lockCatalog;
+        this.cacheOptions       = cacheOptions;
+        this.appContext         = appContext;
+        this.timeZonesProvider  = timeZonesProvider;
+        this.blocklistsProvider = blocklistsProvider;
+        this.pageIndex          = pageIndex;
+    }
+
+    public override async Task ProcessQueueAsync()
+    {
+        // An empty queue still signals hr() on the context but never sets the running flag.
+        if (pending.IsEmpty)
+        {
+            Context().hr();
+            return;
+        }
+
+        SetRunning(true);
+        // Cancellation is reset before processing so this run starts with a fresh token.
+        ResetCancellation();
+        await ProcessAsync(cancellation.Token);
+
+        // Holds completion until the clock is at least one second past scheduledTime. For 14:00:00
+        // the loop ends from 14:00:01. A null scheduledTime skips the wait. Only the time of day
+        // is compared, so the date is ignored.
+        while (scheduledTime.HasValue && scheduledTime.Value > DateTime.Now.AddSeconds(-1).TimeOfDay)
+        {
+        }
+
+        SetRunning(false);
+        Context().hr();
+    }
+
+    protected override Task HandleFailureAsync(DeviceConfig item, Exception exception)
+    {
+        // A SendCommandException is recorded as thrown, and any other exception is converted with
+        // ToProgrammingException.
+        if (exception is SendCommandException sendCommandException)
+        {
+            results.Add(ErrorFactory.a(
+                            item.c(),
+                            item.h(),
+                            sendCommandException));
+        }
+        else
+        {
+            results.Add(ErrorFactory.a(
+                            item.c(),
+                            item.h(),
+                            exception.ToProgrammingException()));
+        }
+        return Task.CompletedTask;
+    }
+
+    protected override List<IConnectionChecker> CreateHandlersBuffered(DeviceConfig input)
+    {
+        // TimeOfDayExpiry receives the scheduledTime value that is current when the steps are
+        // built.
+        var ops = new PageSource();
+        return
+        [
+            new FinishStep(appContext, Context(), false),
+            new TimeOfDayExpiry(scheduledTime),
+            new TimeZoneBlocklistSyncOperation(input, ops, lockCatalog, timeZonesProvider, blocklistsProvider),
+            new b4(input, ops, Context(), appContext, pageIndex),
+            new FinishSetupStep(input, cacheOptions, appContext, Context())
+        ];
+    }
+}

@@ -1,0 +1,35 @@
+using System.Threading;
+using System.Threading.Tasks;
+using JaldaTra.Domain.Keys;
+
+internal sealed class ScopeCheck : ProgrammingStep
+{
+    private readonly KeyStore m_keyStore;
+    private readonly IKeysProvider m_keysProvider;
+    private readonly PageSource m_payloadUpdater;
+    private readonly KeyContext m_key;
+
+    public ScopeCheck(KeyContext a_key, KeyStore a_keyStore, IKeysProvider a_keysProvider, PageSource a_payloadUpdater, AppContext2 a_appContext, EventSourceBase a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
+    {
+        m_keysProvider = a_keysProvider;
+        m_payloadUpdater = a_payloadUpdater;
+        m_key = a_key;
+        m_keyStore = a_keyStore;
+    }
+
+    protected override async Task<bool> ExecuteAsync(CancellationToken a_cancellationToken)
+    {
+        if (m_keyStore.IsKeyApplicationDataInitialized())
+        {
+            return true;
+        }
+
+        a_cancellationToken.ThrowIfCancellationRequested();
+        var l_key = await m_keysProvider.GetHardPacket(m_key.ConvertToKeyDto());
+        a_cancellationToken.ThrowIfCancellationRequested();
+        m_payloadUpdater.WriteApplicationDataPayload(m_keyStore.CreateLegacyApplicationDataPayload(l_key));
+        a_cancellationToken.ThrowIfCancellationRequested();
+        m_payloadUpdater.WriteApplicationHeaderPayload(l_key.BlocklistNumber);
+        return true;
+    }
+}

@@ -1,0 +1,28 @@
+using System.Threading;
+using System.Threading.Tasks;
+using JaldaTra.Domain.Locks;
+
+internal sealed class SendProgrammingResultStep : OperationFactoryBase
+{
+    private readonly ILocksProvider _locksProvider;
+    private readonly CacheOptions _cacheOptions;
+
+    public SendProgrammingResultStep(DeviceConfig deviceConfig, CacheOptions cacheOptions, AppContext2 appContext, EventSourceBase eventSource, ILocksProvider locksProvider)
+        : base(deviceConfig, cacheOptions, appContext, eventSource)
+    {
+        _locksProvider = locksProvider;
+        _cacheOptions = cacheOptions;
+    }
+
+    protected override async Task<bool> ExecuteAsync(CancellationToken cancellationToken)
+    {
+        // Checked once up front; the token is not passed on, so the read and send are not
+        // cancelled.
+        cancellationToken.ThrowIfCancellationRequested();
+        var locksProvider = _locksProvider;
+        string programmingResult = await _cacheOptions.GetProgrammingResultAsync();
+        // A failing send propagates its exception, so true means the send completed.
+        await locksProvider.SendProgrammingResult(programmingResult);
+        return true;
+    }
+}

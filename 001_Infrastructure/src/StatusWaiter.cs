@@ -1,0 +1,44 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+
+internal sealed class StatusWaiter : IConnectionChecker
+{
+    private IStoreEntry _entry;
+    private AppContext2 _context;
+    private EventSourceBase _eventSource;
+    private readonly TaskCompletionSource<bool> _completion;
+
+    public StatusWaiter(IStoreEntry entry, AppContext2 context, EventSourceBase eventSource)
+    {
+        _entry = entry;
+        _context = context;
+        _eventSource = eventSource;
+        _completion = new TaskCompletionSource<bool>();
+    }
+
+    public async Task<bool> CheckAsync(CancellationToken token)
+    {
+        if (!_context.jq())
+        {
+            return true;
+        }
+
+        _context.i6(new EventHandler(OnStatusChanged));
+        try
+        {
+            _eventSource.gf(_entry);
+            await _completion.Task.WaitAsync(token);
+            return true;
+        }
+        finally
+        {
+            _context.i7(new EventHandler(OnStatusChanged));
+        }
+    }
+
+    private void OnStatusChanged(object sender, EventArgs e)
+    {
+        _completion.TrySetResult(true);
+    }
+}

@@ -1,0 +1,171 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using JaldaTra.Domain.Common.Exceptions;
+using JaldaTra.Shared.Keys;
+
+internal sealed class CompositeKeyFetcher : ProgrammingStep
+{
+    private PageSource pageSource;
+    private readonly KeyStore keyStore;
+
+    public CompositeKeyFetcher(
+        KeyContext keyContext,
+        KeyStore keyStore,
+        AppContext2 appContext,
+        EventSourceBase eventSource,
+        PageSource pageSource) : base(keyContext, keyStore, appContext, eventSource)
+    {
+        this.pageSource = pageSource;
+        this.keyStore = keyStore;
+    }
+
+    protected override async Task RunCoreAsync(CancellationToken cancellationToken)
+    {
+        if (!this.keyStore.lc())
+        {
+            return;
+        }
+
+        if (string.IsNullOrEmpty(this.pageSource.j()))
+        {
+            return;
+        }
+
+        try
+        {
+            cancellationToken.ThrowIfCancellationRequested();
+            await this.keyStore.lf(this.pageSource.j() + this.pageSource.i());
+        }
+        catch (ProgrammingException)
+        {
+            throw;
+        }
+        catch (Exception ex)
+        {
+            throw new ProgrammingException(ex.ToString());
+        }
+    }
+}
+
+internal sealed class PageIdFetcher : ProgrammingStep
+{
+    private AppSettings appSettings;
+    private readonly KeyStore keyStore;
+
+    public PageIdFetcher(
+        KeyContext keyContext,
+        AppSettings appSettings,
+        KeyStore keyStore,
+        AppContext2 appContext,
+        EventSourceBase eventSource) : base(keyContext, keyStore, appContext, eventSource)
+    {
+        this.appSettings = appSettings;
+        this.keyStore = keyStore;
+    }
+
+    protected override async Task RunCoreAsync(CancellationToken cancellationToken)
+    {
+        Guid pageId = this.appSettings.l8();
+        string value = pageId.ToString().ToLower();
+        value = value.Replace(EnabledGate.DecodeString("", 6, "KEI66G1BW00IM9S94674NF5U3M4XOTS7TYNDBM35M0030WZW0FLG3L4"), string.Empty);
+
+        try
+        {
+            cancellationToken.ThrowIfCancellationRequested();
+            await this.keyStore.lj(value);
+        }
+        catch (ProgrammingException)
+        {
+            throw;
+        }
+        catch (Exception ex)
+        {
+            throw new ProgrammingException(ex.ToString());
+        }
+    }
+}
+
+public class KeyProgrammingResolver : ProgrammingStep
+{
+    private PageSource pageSource;
+    private readonly KeyContext keyContext;
+    private readonly KeyStore keyStore;
+
+    public KeyProgrammingResolver(
+        KeyContext keyContext,
+        PageSource pageSource,
+        KeyStore keyStore,
+        AppContext2 appContext,
+        EventSourceBase eventSource) : base(keyContext, keyStore, appContext, eventSource)
+    {
+        this.pageSource = pageSource;
+        this.keyContext = keyContext;
+        this.keyStore = keyStore;
+    }
+
+    protected override async Task RunCoreAsync(CancellationToken cancellationToken)
+    {
+        if (this.keyContext.f() == KeyProgrammingState.Deleted)
+        {
+            return;
+        }
+
+        Guid? keyId = this.keyContext.d();
+        if (!keyId.HasValue)
+        {
+            return;
+        }
+
+        cancellationToken.ThrowIfCancellationRequested();
+        this.pageSource.c(await this.keyStore.lf(this.pageSource.h().First()));
+    }
+}
+
+internal sealed class KeyListFetcher : ProgrammingStep
+{
+    private PageSource pageSource;
+    private readonly KeyContext keyContext;
+    private readonly KeyStore keyStore;
+
+    public KeyListFetcher(
+        KeyContext keyContext,
+        PageSource pageSource,
+        KeyStore keyStore,
+        AppContext2 appContext,
+        EventSourceBase eventSource) : base(keyContext, keyStore, appContext, eventSource)
+    {
+        this.pageSource = pageSource;
+        this.keyContext = keyContext;
+        this.keyStore = keyStore;
+    }
+
+    protected override async Task RunCoreAsync(CancellationToken cancellationToken)
+    {
+        if (this.keyContext.f() == KeyProgrammingState.Deleted)
+        {
+            return;
+        }
+
+        Guid? keyId = this.keyContext.d();
+        if (!keyId.HasValue)
+        {
+            return;
+        }
+
+        try
+        {
+            cancellationToken.ThrowIfCancellationRequested();
+            await this.keyStore.ln(this.pageSource.h());
+        }
+        catch (ProgrammingException)
+        {
+            throw;
+        }
+        catch (Exception ex)
+        {
+            throw new ProgrammingException(ex.ToString());
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using JaldaTra.Domain.Common.Exceptions;
+using JaldaTra.Domain.Users;
+
+internal class UserOperationHandler(AppContext2 ssmidFactory, IUsersProvider usersProvider, EventSourceBase eventsHandler) : QueueProcessor<IStoreEntry>(eventsHandler)
+{
+    private readonly AppContext2 _ssmidFactory = ssmidFactory;
+    private readonly IUsersProvider _usersProvider = usersProvider;
+
+    /// <summary>
+    /// The failure is stored in results and the returned task completes normally, so nothing is
+    /// rethrown here.
+    /// </summary>
+    protected override Task HandleFailureAsync(IStoreEntry context, Exception ex)
+    {
+        results.Add(ErrorFactory.Task(context.EntryExternalId(), context.SyncId, ex.ToProgrammingException()));
+
+        return Task.CompletedTask;
+    }
+
+    /// <summary>
+    /// Context() is called once for each step rather than once for the list.
+    /// </summary>
+    protected override IEnumerable<IConnectionChecker> CreateSteps(IStoreEntry context)
+    {
+        return new List<IConnectionChecker>
+        {
+            new ProgrammingWaiter(context, _ssmidFactory, Context(), false),
+            new ProgrammingRunner(context, _ssmidFactory, Context(), false),
+            new ProgrammingKeyDeleteStep(context, _ssmidFactory, _usersProvider, Context()),
+            new StatusWaiter(context, _ssmidFactory, Context())
+        };
+    }
+
+    protected override string DescribeItem(IStoreEntry context)
+    {
+        // Only a null external id falls back to the sync id; an empty one is returned as is.
+        return context.EntryExternalId() ?? context.SyncId.ToString();
+    }
+
+    protected override Guid? GetItemId(IStoreEntry context)
+    {
+        return context.SyncId;
+    }
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+
+internal sealed class WaitForConnectionStep : OperationFactoryBase
+{
+    private readonly TaskCompletionSource<bool> _connectionSource;
+    private readonly EventSourceBase _eventSource;
+    private readonly CacheOptions _cacheOptions;
+    private readonly DeviceConfig _deviceConfig;
+
+    public WaitForConnectionStep(DeviceConfig deviceConfig, CacheOptions cacheOptions, AppContext2 appContext, EventSourceBase eventSource)
+        : base(deviceConfig, cacheOptions, appContext, eventSource)
+    {
+        // One completion source per instance: once set, a later run returns immediately.
+        _connectionSource = new TaskCompletionSource<bool>();
+        _eventSource = eventSource;
+        _cacheOptions = cacheOptions;
+        _deviceConfig = deviceConfig;
+    }
+
+    protected override async Task<bool> ExecuteAsync(CancellationToken cancellationToken)
+    {
+        // Nothing to wait for unless a connection is awaited.
+        if (!_cacheOptions.IsAwaitingConnection())
+        {
+            return true;
+        }
+
+        // Subscribe before requesting, so a connection raised during the request is not missed.
+        _cacheOptions.DeviceConnected += OnDeviceConnected;
+        try
+        {
+            _eventSource.RequestConnection(_deviceConfig);
+            // Throws on cancellation; the finally block still unsubscribes.
+            await _connectionSource.Task.WaitAsync(cancellationToken);
+            return true;
+        }
+        finally
+        {
+            _cacheOptions.DeviceConnected -= OnDeviceConnected;
+        }
+    }
+
+    private void OnDeviceConnected(object sender, EventArgs e)
+    {
+        // TrySetResult ignores every event after the first.
+        _connectionSource.TrySetResult(true);
+    }
+}

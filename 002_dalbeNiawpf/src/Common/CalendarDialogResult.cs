@@ -1,0 +1,11 @@
+namespace dalbeNia.wpf.Common;
+
+public enum CalendarDialogResult
+{
+    /// <summary>
+    /// NoCalendars is zero, so the default result is neither Ok nor UserCancelled.
+    /// </summary>
+    NoCalendars,
+    UserCancelled,
+    Ok
+}

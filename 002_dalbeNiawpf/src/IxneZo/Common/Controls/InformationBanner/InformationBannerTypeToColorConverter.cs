@@ -1,0 +1,69 @@
+using System;
+using System.Windows;
+using System.Windows.Data;
+
+namespace dalbeNia.wpf.IxneZo.Common.Controls.InformationBanner
+{
+    /// <summary>
+    /// Picks a banner background brush from application resources by banner kind, so banners follow
+    /// the theme's brushes.
+    /// </summary>
+    internal class InformationBannerTypeToColorConverter : IValueConverter
+    {
+        /// <summary>
+        /// Null, non-InformationBannerType values and undefined enum values return
+        /// Binding.DoNothing, which leaves the target's current background unchanged.
+        /// </summary>
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            object resourceDictonary;
+            InformationBannerType type1;
+            if (value is InformationBannerType)
+            {
+                type1 = (InformationBannerType)value;
+
+                switch (type1)
+                {
+                    // Help and Information share SurfaceContainerBrush, so only their icons tell
+                    // them apart.
+                    case InformationBannerType.Help:
+                        resourceDictonary = Application.Current.Resources["SurfaceContainerBrush"];
+                        break;
+
+                    case InformationBannerType.Information:
+                        resourceDictonary = Application.Current.Resources["SurfaceContainerBrush"];
+                        break;
+
+                    case InformationBannerType.Warning:
+                        resourceDictonary = Application.Current.Resources["ExtendedOrangeContainerBrush"];
+                        break;
+
+                    case InformationBannerType.Tip:
+                        resourceDictonary = Application.Current.Resources["TertiaryContainerBrush"];
+                        break;
+
+                    case InformationBannerType.Error:
+                        resourceDictonary = Application.Current.Resources["ErrorContainerBrush"];
+                        break;
+
+                    default:
+                        resourceDictonary = Binding.DoNothing;
+                        break;
+                }
+            }
+            else
+            {
+                resourceDictonary = Binding.DoNothing;
+            }
+            return resourceDictonary;
+        }
+
+        /// <summary>
+        /// One-way only: a binding that writes back would throw here.
+        /// </summary>
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

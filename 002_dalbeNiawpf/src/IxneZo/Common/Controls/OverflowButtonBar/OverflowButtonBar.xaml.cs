@@ -1,0 +1,7 @@
+using System.Windows.Controls;
+
+namespace dalbeNia.wpf.IxneZo.Common.Controls.OverflowButtonBar;
+
+public partial class OverflowButtonBarControl : UserControl
+{
+}

@@ -1,0 +1,67 @@
+using CommunityToolkit.Mvvm.Input;
+using dalbeNia.wpf.IxneZo.Common.Controls.OverflowButtonBar;
+using dalbeNia.wpf.IxneZo.Commons.Pages;
+using dalbeNia.wpf.IxneZo.Sites;
+using JaldaTra.Application.HistoryLog.Mappers;
+using JaldaTra.Application.Locks.Mappers;
+using JaldaTra.Application.Locks.Requests;
+using JaldaTra.Application.Locks.Responses;
+using JaldaTra.Application.Login.Mappers;
+using JaldaTra.Presentation.CommonControl.Commmands.Base;
+using JaldaTra.Presentation.Controls.PopupBox.Base.Base;
+using JaldaTra.Presentation.Controls.UserDialogs;
+using JaldaTra.Presentation.Controls.UserDialogs.Contexts;
+using JaldaTra.Presentation.Features.Devices.Pages.Popups;
+using JaldaTra.Presentation.Infrastrucutre;
+using JaldaTra.Presentation.Mapper;
+using JaldaTra.Presentation.Navigation.Navigation.Base.Base;
+using JaldaTra.Presentation.Shared.Remaining;
+using JaldaTra.Shared.Utility;
+using System.Threading.Tasks;
+
+namespace dalbeNia.wpf.IxneZo.Devices;
+
+public partial class DevicesPageViewModel : PremisesFilterPage
+{
+    /// <summary>
+    /// Each popup command reads SelectedOnlineDeviceIds once, when it is invoked. A selection
+    /// change after that does not reach the open dialog.
+    /// </summary>
+    public async Task SendConnectionTestRequestPopup()
+    {
+        await ShowSendConnectionTestRequestPopup(SelectedOnlineDeviceIds);
+    }
+
+    public async Task SendDeviceSetupRefreshPopup()
+    {
+        await ShowSendDeviceSetupRefreshPopup(SelectedOnlineDeviceIds);
+    }
+
+    public async Task SendRebootRequestPopup()
+    {
+        await ShowSendRebootRequestPopup(SelectedOnlineDeviceIds);
+    }
+
+    public async Task SendDiagnosticsLogsRequestPopup()
+    {
+        await ShowSendDiagnosticsLogsRequestPopup(SelectedOnlineDeviceIds);
+    }
+
+    /// <summary>
+    /// The call passes one argument, so it binds to the other ShowSendSoftwareUpdateRequestPopup
+    /// overload, not to this method. Removing that overload breaks the build rather than causing
+    /// recursion.
+    /// </summary>
+    public async Task ShowSendSoftwareUpdateRequestPopup()
+    {
+        await ShowSendSoftwareUpdateRequestPopup(SelectedOnlineDeviceIds);
+    }
+
+    /// <summary>
+    /// This only awaits MarkOnlineDeviceForClearing for the current selection.
+    /// </summary>
+    public async Task ClearDevicesFromLock()
+    {
+        await MarkOnlineDeviceForClearing(SelectedOnlineDeviceIds);
+    }
+}

@@ -1,0 +1,129 @@
+using CommunityToolkit.Mvvm.Messaging;
+using dalbeNia.wpf.IxneZo.Common.Dialogs;
+using dalbeNia.wpf.IxneZo.Common.WindowHandlers;
+using dalbeNia.wpf.IxneZo.Locks;
+using dalbeNia.wpf.IxneZo.Messages;
+using dalbeNia.wpf.IxneZo.Systems;
+using Microsoft.Win32;
+using JaldaTra.Application;
+using JaldaTra.Application.ImportLockbox;
+using JaldaTra.Application.Locks;
+using JaldaTra.Application.Systems;
+using JaldaTra.Domain.Common.Exceptions;
+using JaldaTra.Domain.Locks.Get;
+using JaldaTra.Presentation;
+using JaldaTra.Presentation.Common;
+using JaldaTra.Presentation.Dashboard;
+using JaldaTra.Presentation.Locks;
+using JaldaTra.Presentation.Queries;
+using JaldaTra.Shared.Locks;
+using System.Collections.Concurrent;
+using System.Windows.Controls;
+
+namespace dalbeNia.wpf.IxneZo.Devices
+{
+    public partial class DevicesPageViewModel : PremisesFilterPage
+    {
+        private async Task CreateAuditTrailTasks(List<Guid> lockIds)
+        {
+            foreach (var lockId in lockIds)
+            {
+                var lockTask = LockTasks.FirstOrDefault(task => task.LockId == lockId);
+
+                // SmartKey tasks are queued only when the lock also has a grid item. A lock with
+                // no cached entry gets a regular lock task.
+                if (lockTask != null && lockTask.Type == LockType.SmartKey)
+                {
+                    var lockGridItem = Locks.FirstOrDefault(x => x.DeviceId == lockId);
+
+                    if (lockGridItem != null)
+                    {
+                        await _lockCommands.CreateSmartKeyTask(lockGridItem.DeviceId, LockTaskType.AuditTrail);
+                    }
+                }
+                else
+                {
+                    await _lockCommands.CreateLockTask(lockId, LockTaskType.AuditTrail);
+                }
+            }
+        }
+
+        private async Task ClearLocks(List<Guid> lockIds)
+        {
+            // An empty selection opens no dialog and skips the refresh.
+            if (lockIds.Any())
+            {
+                await GenericDialogHandler.ShowClearLocksDialog(_viewModelLocator, lockIds);
+                await Refresh();
+            }
+        }
+
+        private async Task RequestAuditTrails(List<Guid> lockIds)
+        {
+            foreach (var lockId in lockIds)
+            {
+                // Each id must match exactly one grid item, or Single throws before any lookup for
+                // that id.
+                var lockGridItem = Locks.Single(x => x.DeviceId == lockId);
+                var lockTask = LockTasks.FirstOrDefault(task => task.LockId == lockId);
+
+                if (lockTask == null)
+                {
+                    lockTask = new LockTasks
+                    {
+                        LockId = lockId,
+                        Type = lockGridItem.Type,
+                        LockTaskCollection = new List<LockTaskCollectionItem>()
+                    };
+
+                    // The new entry is cached in LockTasks, so later calls find it and read the
+                    // lock type from it.
+                    LockTasks.Add(lockTask);
+                }
+
+                try
+                { 
+                    switch (lockGridItem.Type)
+                    {
+                        case LockType.Normal:
+                        case LockType.ESeries:
+                            lockTask.LockTaskCollection = await _lockQueries.GetLockTasks(lockId, new LockGroupsQueryParameters(LockQueryViewFilter.All));
+                            break;
+                        case LockType.Cilindric:
+                        case LockType.SmartHandle:
+                            // These types are not queried and keep their current task list.
+                            break;
+                        case LockType.SmartKey:
+                            lockTask.LockTaskCollection = await _lockQueries.GetSmartKeyTasks(lockGridItem.DeviceId, new LockGroupsQueryParameters(LockQueryViewFilter.All));
+                            break;
+                    }
+                }
+                catch (IxneZoRestException exception)
+                {
+                    // A failed lookup leaves an empty list, so the lock still counts as needing an
+                    // audit-trail request.
+                    lockTask.LockTaskCollection = [];
+                    Messenger.Send(new ShowSnackbarMessage(exception.Message));
+                }
+
+                lockTask = null;
+            }
+
+            // The menu stays enabled while any selected lock has an empty task list, including
+            // locks whose lookup failed and new Cilindric or SmartHandle entries.
+            if (LockTasks.Any(task => lockIds.Contains(task.LockId) && !task.LockTaskCollection.Any()))
+            {
+                RequestAuditTrailsMenuItem.Header = DevicesStrings.RequestAuditTrails;
+                RequestAuditTrailsMenuItem.IsEnabled = true;
+            }
+            else
+            {
+                RequestAuditTrailsMenuItem.Header = DevicesStrings.AuditTrailsRequested;
+                RequestAuditTrailsMenuItem.IsEnabled = false;
+            }
+
+            // The menu opens only after its header and state are set.
+            LocksContextMenu.IsOpen = true;
+        }
+    }
+}

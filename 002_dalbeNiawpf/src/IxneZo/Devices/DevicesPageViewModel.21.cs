@@ -1,0 +1,120 @@
+using dalbeNia.wpf.Controls.Buttons.SplitButton;
+using dalbeNia.wpf.Controls.Interfaces;
+using dalbeNia.wpf.Identity;
+using dalbeNia.wpf.Infrastructure;
+using dalbeNia.wpf.Infrastructure.Contexts;
+using dalbeNia.wpf.Infrastructure.Language;
+using dalbeNia.wpf.Infrastructure.Navigation;
+using dalbeNia.wpf.IxneZo.Premises;
+using dalbeNia.wpf.IxneZo.Rights;
+using dalbeNia.wpf.Windows;
+using dalbeNia.wpf.Windows.BarcodeScanningWindow;
+using JaldaTra.Application.Interfaces;
+using JaldaTra.Domain.Queries.Cards;
+using JaldaTra.Domain.Queries.NetworkModules;
+using JaldaTra.Domain.Queries.OnlineDevices;
+using JaldaTra.Domain.Queries.Premises;
+using JaldaTra.Presentation.Localization.Resources;
+using JaldaTra.Shared.Models.Devices.Commands.ClearOnlineDevice;
+using JaldaTra.Shared.Models.Devices.Commands.SoftResetOnlineDevice;
+using JaldaTra.Shared.Models.Devices.Commands.UpdateOnlineDeviceTimestamp;
+using JaldaTra.Shared.Models.Devices.GridParameters;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;
+using JaldaTra.Domain.Queries.Localization;
+using JaldaTra.Shared;
+using JaldaTra.Shared.Models.NetworkModules.Commands.RequestNetworkModuleSoftwareUpdate;
+using JaldaTra.Shared.NetworkModules;
+using JaldaTra.Shared.OnlineDevices;
+using JaldaTra.Shared.SharedModels;
+
+namespace dalbeNia.wpf.IxneZo.Devices;
+
+public partial class DevicesPageViewModel : PremisesFilterPage
+{
+    async Task OpenOnlineDevicesContextMenu(Guid onlineDeviceId)
+    {
+        // If any menu item is not yet bound, the menu is never opened.
+        if (MarkForClearingMenuItem is null
+            || RequestMainMenuItem is null
+            || RequestAuditTrailsForOnlineDeviceMenuItem is null
+            || RequestConnectionTestMenuItem is null
+            || RequestDeviceSetupRefreshMenuItem is null
+            || RequestRebootMenuItem is null
+            || RequestSoftwareUpdateMenuItem is null
+            || RequestDiagnosticsLogsMenuItem is null)
+            return;
+
+        // Every menu item is shared between devices, so its visibility is reset on each open;
+        // otherwise a previous device's state would carry over.
+        MarkForClearingMenuItem.Visibility = Visibility.Collapsed;
+
+        // Single throws if the id is missing or appears more than once, here and in the next
+        // lookup.
+        var onlineDeviceGridItem =
+            OnlineDevicesGridItems.Single(onlineDeviceItem => onlineDeviceItem.Id == onlineDeviceId);
+
+        var onlineDevice = OnlineDevices.Single(device => device.Id == onlineDeviceId);
+
+        if (onlineDeviceGridItem.Type == SharedStrings.OnlineModule)
+        {
+            var onlineModule = await _onlineModuleQueries.Get(onlineDeviceId);
+
+            if (onlineModule.CanBeMarkedForClearing)
+            {
+                MarkForClearingMenuItem.Visibility = Visibility.Visible;
+            }
+        }
+
+        RequestMainMenuItem.Visibility = Visibility.Collapsed;
+        RequestSoftwareUpdateMenuItem.Visibility = Visibility.Collapsed;
+
+        var productCode = onlineDevice.ProductCode();
+
+        if ((int)productCode is 0 or 1)
+        {
+            RequestMainMenuItem.Visibility = Visibility.Visible;
+            RequestSoftwareUpdateMenuItem.Visibility = Visibility.Visible;
+
+            // Set only for product codes 0 and 1; for other devices the field keeps the value from
+            // an earlier open.
+            _pendingRequestMenuDevice = onlineDevice;
+
+            var networkModuleId = await ResolveNetworkModuleId(onlineDeviceId);
+
+            _cachedNetworkModuleTasks = await _onlineDeviceQueries.GetNetworkModuleTasks(networkModuleId);
+
+            // With a pending update task the item is disabled and shows that task's timestamp;
+            // with several, the first one is used.
+            if (_cachedNetworkModuleTasks.Any(task => task.Type == NetworkModuleTaskType.RequestNetworkModuleSoftwareUpdate))
+            {
+                var timeStampOfPendingUpdateRequest = _cachedNetworkModuleTasks
+                    .First(task => task.Type == NetworkModuleTaskType.RequestNetworkModuleSoftwareUpdate).TimeStamp;
+                
+                RequestSoftwareUpdateMenuItem.Header =
+                    BuildRequestSentWithTimeStampString(DevicesStrings.UpdateRequested, timeStampOfPendingUpdateRequest);
+
+                RequestSoftwareUpdateMenuItem.IsEnabled = false;
+            }
+            else
+            {
+                // Header and enabled state are reset because the item may still carry a
+                // pending-request text.
+                RequestSoftwareUpdateMenuItem.Header = DevicesStrings.CheckForUpdates;
+                RequestSoftwareUpdateMenuItem.IsEnabled = true;
+            }
+        }
+        
+        // Opens only after all queries finish; if one throws, the menu stays closed.
+        OnlineDevicesContextMenu.IsOpen = true;
+    }
+
+    async Task RefreshOverflowButtonBarIsEnabled()
+    {
+        var premisesCount = await _premiseQueries.GetCount();
+
+        // Any nonzero premises count enables the bar.
+        OverflowButtonBarIsEnabled = premisesCount != 0;
+    }
+}

@@ -1,0 +1,24 @@
+using System.ComponentModel.Design;
+using CommunityToolkit.Mvvm.ComponentModel;
+using sydeto.manager.Application;
+using sydeto.manager.Application.Enums;
+using sydeto.manager.Domain.Common;
+using sydeto.manager.Domain.Derived;
+using Message.Application;
+
+
+
+namespace dalbeNia.wpf.IxneZo.Devices
+{
+    public partial class DevicesPageViewModel : ObservableValidator
+    {
+        /// <summary>
+        /// In partial-property form, the toolkit generates the body and change notice. Null means
+        /// no controller is set.
+        /// </summary>
+        [ObservableProperty]
+        public partial Controllers.Control? CurrentController { get; set; }
+
+
+    }
+}

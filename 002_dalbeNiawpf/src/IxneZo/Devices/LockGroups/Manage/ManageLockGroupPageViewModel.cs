@@ -1,0 +1,33 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+using sydeto.manager.Domain.Common;
+using sydeto.manager.Domain.ExtensionMethods;
+using sydeto.manager.Domain.LockGroups.Api;
+using sydeto.manager.shared;
+using sydeto.manager.shared.Dtos;
+using dalbeNia.wpf.Converters;
+using dalbeNia.wpf.IxneZo.Common;
+using Message.Application.LockGroups;
+using Microsoft.VisualBasic;
+using static sydeto.manager.Domain.Common.WriteSydeto;
+using Attribute = sydeto.manager.shared.Attribute;
+using System.ComponentModel.DataAnnotations;
+
+namespace dalbeNia.wpf.IxneZo.Devices.LockGroups.Manage
+{
+    public partial class ManageLockGroupPageViewModel : ObservableValidator
+    {
+        /// <summary>
+        /// [Required] rejects null, empty and whitespace-only text. The limit is 23 characters, so
+        /// a 24-character description fails.
+        /// </summary>
+        [Required]
+        [StringLength(23, ErrorMessage = "Maximum characters in text field is 23 characters")]
+        [ObservableProperty] public partial string LockGroupDescription { get; set; }
+
+        /// <summary>
+        /// Name is required too, but it has no length limit.
+        /// </summary>
+        [Required]
+        [ObservableProperty] public partial string Name { get; set; }
+    }
+}

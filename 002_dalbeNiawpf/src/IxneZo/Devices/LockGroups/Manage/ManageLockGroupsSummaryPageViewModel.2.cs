@@ -1,0 +1,14 @@
+using dalbeNia.wpf.Controls.Wizard;
+using JaldaTra.Presentation;
+
+namespace dalbeNia.wpf.IxneZo.Devices.LockGroups.Manage
+{
+    public class ManageLockGroupsSummaryPageViewModel : InformationBannerSummaryPageViewModel
+    {
+        public ManageLockGroupsSummaryPageViewModel()
+        {
+            // Matches the guide the route sets on the done page.
+            UserGuide = UserInterfaceConstants.LockGroupsWizardUserGuide;
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using sydeto.manager.Domain.Common.Dtos;
+using sydeto.manager.shared;
+using RentezaClassLibrary.Common;
+using NodaTime;
+
+namespace dalbeNia.wpf.IxneZo.Devices.LockGroups.Manage
+{
+    public partial class ManageLockGroupsSummaryPageViewModel : ObservableValidator
+    {
+        /// <summary>
+        /// Starts false, so the from-date info stays hidden until this is set.
+        /// </summary>
+        [ObservableProperty]
+        private bool _showFromDateInfo = false;
+
+    }
+}

@@ -1,0 +1,298 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using CommunityToolkit.Mvvm.Messaging;
+using dalbeNia.wpf.Common;
+using dalbeNia.wpf.Controls;
+using dalbeNia.wpf.Controls.Wizard;
+using dalbeNia.wpf.Locks;
+using dalbeNia.wpf.IxneZo.Devices.Manage;
+using dalbeNia.wpf.IxneZo.Devices.Mappers;
+using JaldaTra.Application.Licenses;
+using JaldaTra.Application.Locks.Queries;
+using JaldaTra.Presentation.Mappers;
+using JaldaTra.Shared;
+using JaldaTra.Shared.Locks;
+using PhoneNumbers;
+using static dalbeNia.wpf.ApplicationStrings;
+
+namespace dalbeNia.wpf.IxneZo.Devices;
+
+public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevicePageViewModel, ListWizardInformation>, IDisposable
+{
+    /// <summary>
+    /// Runs when the page collection changes and the description of the page should be updated with the amount of pages.
+    /// </summary>
+    protected virtual void OnPagesDescriptionChanged()
+    {
+        // The page subtitle and the warning are both cleared first, so at most one of them is
+        // shown. Both warning strings take the warning count and the total page count.
+        var warningCount = Pages.Where(x => x.ShowWarningDescription).ToList();
+        PageSubTitle = string.Empty;
+        PageWarning = string.Empty;
+        if (warningCount.Count > 1)
+        {
+            PageWarning = string.Format(WizardCommonStrings.WizardRouteRequireAttention ?? string.Empty, warningCount.Count, Pages.Count);
+            return;
+        }
+
+        if (warningCount.Count == 1)
+        {
+            PageWarning = string.Format(WizardCommonStrings.WizardRouteRequiresAttention ?? string.Empty, warningCount.Count, Pages.Count);
+            return;
+        }
+
+        // For example, 3 pages with no warnings gives "3 devices". Nothing is shown when there are
+        // no pages.
+        PageSubTitle = Pages.Count == 0
+            ? string.Empty
+            : $"{Pages.Count} {SharedStrings.Devices.ToLower()}";
+    }
+
+    /// <inheritdoc />
+    protected override string GetNewPageTitle(ManageDevicePageViewModel page)
+    {
+        return string.IsNullOrEmpty(page.PageTitle)
+            ? (DevicesStrings.NewDevice ?? string.Empty)
+            : page.PageTitle;
+    }
+
+    /// <inheritdoc />
+    protected override async Task<IList<ListWizardInformation>> InitializeListWizard()
+    {
+        // These lists are loaded before the headers because DataToView hands them to every page it
+        // builds.
+        _blocklists = await _lockQueries.GetBlocklistGroups("");
+        _selectableTimeZones = GetTimeZoneComboBoxItems().ToList();
+        _cylinders = await _lockQueries.GetCylinders();
+
+        return _lockQueries
+            .GetDeviceHeaders()
+            .Select(x => x.ToListWizardInformation())
+            .ToList();
+    }
+
+    /// <inheritdoc />
+    protected override ManageDevicePageViewModel DataToView(ListWizardInformation source, bool isNew)
+    {
+        // The select-all filter entry is excluded from the premises a device can be assigned to.
+        var info = new ManageDevicePageViewModel(source.Id, source.Name, source.HasOnlineModule, _cylinders, 
+            AllPremisesInFilterList.Where(x => x.Id != SelectAllId).ToList(),
+            _blocklists.Select(x => new BlocklistSelectionViewModel(x.Id, x.Name)).ToList(),
+            _selectableTimeZones,
+            SelectableNetworkModules,
+            _timeZoneCache,
+            _messenger,
+            _licenseService,
+            _debouncerFactory);
+
+        // A device with panels always opens the lock-device page, whatever its stored type; any
+        // other device opens the page matching its type. First throws if no page matches.
+        var selectedPageViewModel = _lockQueries.HasPanels(source.DeviceId)
+            ? info.AvailableDevicePages.First(devicePage => devicePage.Type == DeviceType.LockDevice)
+            : info.AvailableDevicePages.First(devicePage => devicePage.Type == source.Type);
+
+        switch (selectedPageViewModel)
+        {
+            case S50PageViewModel s50PageViewModel:
+                info.SelectedDevicePageViewModel = s50PageViewModel;
+                break;
+            case OnlinePageViewModel onlinePageViewModel:
+                info.SelectedDevicePageViewModel = onlinePageViewModel;
+                break;
+            case NetworkPageViewModel networkPageViewModel:
+                info.SelectedDevicePageViewModel = networkPageViewModel;
+                break;
+            default:
+                throw new NotImplementedException(info.SelectedDevicePageViewModel.GetType().Name);
+        }
+
+        var entity = source.ToEntity();
+        // New pages always start with the default status and not in use, whatever the source
+        // record holds.
+        entity.Status = isNew ? default : source.DeviceStatus;
+        entity.InUse = !isNew && source.InUse;
+        info.Initialize(entity, isNew);
+        // The description is updated after Initialize so that it reflects the loaded entity.
+        info.UpdatePageDescription();
+
+        return info;
+    }
+
+    /// <inheritdoc />
+    protected override ListWizardInformation ViewToData(ManageDevicePageViewModel view)
+    {
+        var selectedDevicePageViewModel = view.SelectedDevicePageViewModel;
+
+        PhysicalCylinderInformation? s50CylinderInformation = null;
+        NetworkModuleInformation? networkModuleInformation = null;
+        OnlineModuleInformation? onlineModuleInformation = null;
+
+        switch (selectedDevicePageViewModel)
+        {
+            case S50PageViewModel s50PageViewModel:
+                s50CylinderInformation = new PhysicalCylinderInformation(s50PageViewModel.PlacementCode,
+                    s50PageViewModel.CylinderExtension);
+                break;
+            case NetworkPageViewModel networkPageViewModel:
+                // Keeps only attached modules that have online-module information and that point
+                // back to this network module's id.
+                var pageAsModules = networkPageViewModel.AttachedOnlineModuleIds
+                    .Select(GetEntity)
+                    .Where(x => x.OnlineModuleInformation != null)
+                    .Select(x => x.OnlineModuleInformation!)
+                    .Where(x => x.NetworkModuleId == view.PageId)
+                    .ToList();
+                networkModuleInformation = networkPageViewModel.ToNetworkModuleInformation(pageAsModules);
+                break;
+            case OnlinePageViewModel onlinePageViewModel:
+                onlineModuleInformation = onlinePageViewModel.ToOnlineModuleInformation(view.PageId);
+                break;
+            // Any other non-null page type falls through with all three module records left null.
+            case null:
+                throw new ArgumentNullException(nameof(selectedDevicePageViewModel));
+        }
+
+        // Display text exists only for cylinders. The product code name is empty when no product
+        // code is selected.
+        return new ListWizardInformation(view.PageId, physicalCylinderInformation: s50CylinderInformation, networkModuleInformation: networkModuleInformation, onlineModuleInformation: onlineModuleInformation,
+            view.InUse,
+            view.DisplayDeviceState,
+            view.SelectedProductCode != null ? view.SelectedProductCode.Name : string.Empty,
+            s50CylinderInformation?.DisplayText,
+            selectedDevicePageViewModel.Type, selectedDevicePageViewModel.Name ?? string.Empty,
+            selectedDevicePageViewModel.SelectedBlocklistGroup?.Id, selectedDevicePageViewModel.SelectedBlocklistGroup?.Name,
+            selectedDevicePageViewModel.SelectedPremise?.Name, selectedDevicePageViewModel.SelectedPremise?.Id,
+            selectedDevicePageViewModel.SelectedPremise?.Icon,
+            selectedDevicePageViewModel.CollectsAuditTrails,
+            selectedDevicePageViewModel.RemoteOpenable,
+            selectedDevicePageViewModel.SelectedTimeZoneComboBoxItem?.TimeZoneId ?? string.Empty,
+            selectedDevicePageViewModel.DeviceStatusText ?? string.Empty);
+    }
+
+    /// <inheritdoc />
+    protected override ListWizardInformation EmptySeedData()
+    {
+        // The select-all filter entry is not a real premise, so a new device then gets no premise
+        // and no time zone. Otherwise it inherits the current premise and that premise's time
+        // zone.
+        var selectAll = CurrentPremise?.Id == SelectAllId ? null : CurrentPremise;
+        // A new device starts as a cylinder that collects audit trails and is not remote openable.
+        return new ListWizardInformation(Guid.NewGuid(), new PhysicalCylinderInformation(string.Empty, string.Empty), null, null,
+            false,
+            default,
+            string.Empty,
+            null,
+            DeviceType.Cylinder, string.Empty,
+            null, null,
+            selectAll?.Name, selectAll?.Id,
+            selectAll?.Icon,
+            true,
+            false,
+            selectAll?.TimeZoneId ?? string.Empty,
+            string.Empty);
+    }
+
+    /// <summary>
+    /// Opens a right-click context menu on the device list.
+    /// </summary>
+    /// <param name="sender">Sender.</param>
+    /// <param name="deviceHeaderId">Device id</param> 
+    private async void OnContextMenuOpened(object sender, Guid deviceHeaderId)
+    {
+        // Single throws if the id is missing from Pages or appears more than once.
+        var deviceHeader = Pages.Single(x => x.PageId == deviceHeaderId);
+        var phoneNumbers = await _licenseService.GetPhoneNumbers();
+        var numberPlan = PhoneNumberUtil.GetInstance();
+        var options = phoneNumbers.Select(x =>
+        {
+            // With no default region, the parser only accepts numbers in international form with a
+            // leading plus; any other value throws NumberParseException out of this handler.
+            var parsedPhoneNumber = numberPlan.Parse(x.Value, null);
+            // The E.164 form is the one sent with the SMS message; the national form is only the
+            // menu label.
+            var formattedPhoneNumberE164 = numberPlan.Format(parsedPhoneNumber, PhoneNumberFormat.E164);
+            var formattedPhoneNumber = numberPlan.Format(parsedPhoneNumber, PhoneNumberFormat.NATIONAL);
+            // A number whose Sms flag is null is treated like one without SMS and gets the
+            // regular-text icon.
+            return new ContextMenuOption(formattedPhoneNumber, async () =>
+            {
+                var sendSms = new SendSmsToDeviceMessage((deviceHeaderId, formattedPhoneNumberE164));
+                _messenger.Send(sendSms);
+            }, x.Sms ?? false, false, SvgPath: !(x.Sms ?? false) ? InstallRegularText_Icon : SendSms_Icon);
+        }).ToList();
+
+        var contextMenu = new ContextMenu()
+            .WithSetModifyDeviceOption(deviceHeader, async void () =>
+            {
+                var onlineDevice = await _lockQueries.GetOnlineDevice(deviceHeaderId);
+                _messenger.Send(new ShowManageOnlineDeviceMessage(onlineDevice!));
+            })
+            .WithSubContextMenu(options);
+
+        // Key update options are only offered for devices without panels.
+        if (!_lockQueries.HasPanels(deviceHeaderId))
+        {
+            contextMenu = contextMenu
+                .WithInitiateKeyUpdateOption(deviceHeader, async () =>
+                {
+                    await _lockQueries.GetOnlineDevice(deviceHeaderId);
+                })
+                .WithUpdatePartialKeyOption(x => _messenger.Send(new ShowInitiateKeyUpdateMessage(Pages.Single(x => x.PageId == deviceHeaderId))));
+        }
+
+        // Remote control is limited to cylinders and to lock devices that are online modules.
+        if (deviceHeader.Type == DeviceType.Cylinder || 
+                (deviceHeader.Type == DeviceType.LockDevice && deviceHeader.IsOnlineModule))
+        {
+            contextMenu = contextMenu.WithRemoteControlOption(deviceHeader.Type, deviceHeader.IsOnlineModule, deviceHeaderId, 
+                _messenger.Send);
+        }
+        
+        _messenger.Send(new ShowContextMenuMessage(contextMenu));
+    }
+
+    private void OnListInitialized(object sender, EventArgs e)
+    {
+        _isInitialized = true;
+        PageSubTitle = GetPageSubtitle();
+    }
+    
+    /// <summary>
+    /// Fills in the remaining information for a device header. 
+    /// </summary>
+    /// <param name="partialDeviceInformation">Device header with incomplete information.</param>
+    private async Task<ListWizardInformation> FillDeviceHeader(ListWizardInformation partialDeviceInformation)
+    {
+        var databaseUnit = await _lockQueries.GetDevice(partialDeviceInformation.Id);
+
+        ListWizardInformation info;
+
+        // A header flagged as an online module must be stored as an OnlineModule, otherwise this
+        // throws.
+        if (partialDeviceInformation.IsOnlineModule)
+        {
+            info = new ListWizardInformation(partialDeviceInformation.Id,
+                onlineModuleInformation: databaseUnit is JaldaTra.Domain.Objects.OnlineModule.OnlineModule dbOnlineModule ? dbOnlineModule.ToOnlineModuleInformation()
+                    : throw new NotImplementedException(databaseUnit.GetType().Name),
+                deviceStatus: databaseUnit.Status);
+        }
+        else
+        {
+            // Other devices are resolved by their stored type. An unrecognised type returns the
+            // partial header unchanged.
+            info = databaseUnit is JaldaTra.Domain.Objects.PhysicalCylinder.PhysicalCylinder lc
+                ? new ListWizardInformation(partialDeviceInformation.Id, lc.ToPhysicalCylinderInformation(), deviceStatus: databaseUnit.Status)
+                : databaseUnit is JaldaTra.Domain.Objects.NetworkModule.NetworkModule nm
+                    ? new ListWizardInformation(partialDeviceInformation.Id, null, nm.ToNetworkModuleInformation(),
+                        deviceStatus: databaseUnit.Status)
+                    : databaseUnit is JaldaTra.Domain.Objects.OnlineModule.OnlineModule om
+                        ? new ListWizardInformation(partialDeviceInformation.Id,
+                            onlineModuleInformation: om.ToOnlineModuleInformation(), deviceStatus: databaseUnit.Status)
+                        : partialDeviceInformation;
+        }
+
+        return info;
+    }
+}

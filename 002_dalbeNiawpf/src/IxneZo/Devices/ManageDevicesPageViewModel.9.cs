@@ -1,0 +1,76 @@
+using System.Net.Http;
+using System.Windows;
+using CommunityToolkit.Mvvm.Input;
+using dalbeNia.wpf.Application.Query;
+using dalbeNia.wpf.Application.Repositories;
+using dalbeNia.wpf.Controls.Reactive;
+using dalbeNia.wpf.Controls.Wizard;
+using dalbeNia.wpf.IxneZo.Common;
+using dalbeNia.wpf.IxneZo.Common.Dialog;
+using dalbeNia.wpf.IxneZo.Construction;
+using dalbeNia.wpf.IxneZo.Construction.Mappers;
+using dalbeNia.wpf.IxneZo.Construction.Scanning;
+using dalbeNia.wpf.IxneZo.Devices.Controls;
+using dalbeNia.wpf.IxneZo.Devices.Manage;
+using dalbeNia.wpf.IxneZo.Devices.Repositories;
+using dalbeNia.wpf.IxneZo.Premises.Mappers;
+using dalbeNia.wpf.IxneZo.Rest;
+using dalbeNia.wpf.IxneZo.Rest.Devices;
+using JaldaTra.Infrastructure.Common.Interfaces;
+using JaldaTra.Presentation.NodeEditor;
+
+namespace dalbeNia.wpf.IxneZo.Devices;
+
+public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevicePageViewModel, IDeviceListItem>, IDisposable
+{
+    private async Task InitializeNodeViewer()
+    {
+        List<NodeViewModel> nodes = _premises.Select(ToNodeViewModel).ToList();
+        await NodeViewerViewModel.InitializeAsync(nodes, PremiseMappers.ToNodeLinkList(_premises));
+        // The filter is enabled only after the node graph has finished initializing, so it stays
+        // off if initialization throws.
+        IsPremisesFilterEnabled = true;
+    }
+
+    private async void FetchDetails(Guid deviceHeaderId)
+    {
+        try
+        {
+            await FetchFullDetails(deviceHeaderId);
+        }
+        catch (HttpRequestException)
+        {
+            _snackbarController.ShowSnackbar(CommonStrings.NetworkError);
+        }
+    }
+
+    private async void FetchDetails(ManageDevicePageViewModel page)
+    {
+        page.SelectedDevicePageViewModel.IsBusy = true;
+        try
+        {
+            await FetchFullDetails(page.PageId);
+            page.SelectedDevicePageViewModel.IsBusy = false;
+        }
+        catch (HttpRequestException)
+        {
+            _snackbarController.ShowSnackbar(CommonStrings.NetworkError);
+        }
+    }
+
+    private async Task FetchTimeZoneComboSelectableItems()
+    {
+        List<Application.Rest.TimeZone.SingleResponse> timeZones = await _premiseQueries.GetTimeZonesAsync();
+        List<TimeZoneComboBoxItemViewModel> selectableTimeZones = timeZones
+            .Select(x => new TimeZoneComboBoxItemViewModel(x.Data.Name, false))
+            .OrderBy(x => x.TimeZoneId)
+            .ToList();
+
+        // The empty choice is added after sorting, so it always sits last rather than being
+        // ordered with the zones.
+        selectableTimeZones.Add(new TimeZoneComboBoxItemViewModel(string.Empty, true));
+        // The field is replaced only once the list is complete, so a partial list is never
+        // exposed.
+        _selectableTimeZones = selectableTimeZones;
+    }
+}

@@ -1,0 +1,115 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using MaterialDesignThemes.Wpf;
+using JaldaTra.Application.Blocklists;
+using JaldaTra.Application.Localization.Keys;
+using JaldaTra.Application.OnlineDevices;
+using JaldaTra.Application.Premises;
+using JaldaTra.Domain.DeviceTypes.Enums;
+using JaldaTra.Presentation.Utils.Security;
+using JaldaTra.Shared.OnlineDevices;
+
+namespace dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties;
+
+public partial class NetworkModulePropertiesViewModel : PropertiesBaseViewModel
+{
+    private readonly IOnlineDeviceQueries _onlineDeviceQueries;
+    private readonly IOnlineModuleQueries _onlineModuleQueries;
+    private readonly IOnlineDevice _onlineDevice;
+    private Guid _networkModuleId;
+    private IOnlineModule? _onlineModule;
+    private NetworkModule? _networkModule;
+
+    [ObservableProperty]
+    private bool _isInitialized = false;
+
+    public static string DialogTitle => NetworkModulesStrings.NetworkModuleProperties_Title;
+
+
+    private readonly NetworkModulePropertiesPageBasicInformationViewModel _basicInformationViewModel;
+    public NetworkModulePropertiesPageBasicInformationViewModel NetworkModulePropertiesPageBasicInformationViewModel => _basicInformationViewModel;
+    private readonly DeviceSetupViewModel _deviceSetupViewModel;
+    public DeviceSetupViewModel DeviceSetupViewModel => _deviceSetupViewModel;
+
+    public NetworkModulePropertiesViewModel(
+       IOnlineDeviceQueries onlineDeviceQueries,
+       IOnlineModuleQueries onlineModuleQueries,
+       IPremiseQueries premiseQueries,
+       IBlocklistsQueries blocklistsQueries,
+       IOnlineDevice onlineDevice)
+    : base(onlineModuleQueries,
+            premiseQueries,
+            onlineDevice)
+    {
+
+        _onlineDeviceQueries = onlineDeviceQueries;
+        _onlineModuleQueries = onlineModuleQueries;
+        _onlineDevice = onlineDevice;
+        _basicInformationViewModel = new NetworkModulePropertiesPageBasicInformationViewModel(onlineDeviceQueries, blocklistsQueries, onlineDevice);
+        _deviceSetupViewModel = new DeviceSetupViewModel(onlineModuleQueries, premiseQueries, Relays);
+
+        // The basic information page is shown first, and exactly one page is active at a time.
+        this.NetworkModulePropertiesPageBasicInformationViewModel.IsActive = true;
+        this.DeviceSetupViewModel.IsActive = false;
+    }
+
+    public async override Task Initialize()
+    {
+        await base.Initialize();
+        // Assigned only after base.Initialize has completed.
+        NetworkModulePropertiesPageBasicInformationViewModel.Relays = Relays;
+
+        // A passage relay's own id is not a network module id, so its owning network module is
+        // reached through its online module. For any other product code, the device id is used
+        // directly and _onlineModule stays null for both pages.
+        if (_onlineDevice.GetProductCode() != OnlineDeviceProductCode.PREMISE_PASSAGE_RELAY)
+        {
+            _networkModuleId = _onlineDevice.GetId();
+        }
+        else
+        {
+            _onlineModule = await _onlineModuleQueries.GetOnlineModule(_onlineDevice.GetId());
+            _networkModuleId = _onlineModule.GetNetworkModule().GetId();
+        }
+
+        // The same module and online module instance are handed to both pages.
+        _networkModule = await _onlineDeviceQueries.GetNetworkModule(_networkModuleId);
+        await NetworkModulePropertiesPageBasicInformationViewModel.Initialize(_networkModule, _onlineDevice, _onlineModule);
+        await DeviceSetupViewModel.Initialize(_networkModule, _onlineDevice, _onlineModule);
+        // Set only after both pages have been initialized, so the page switch commands stay inert
+        // until then.
+        IsInitialized = true;
+    }
+
+    [RelayCommand]
+    private void BasinInformationClicked()
+    {
+        // Clicks that arrive before Initialize finishes are ignored, so a page is not shown
+        // without its data.
+        if (IsInitialized)
+        {
+            this.NetworkModulePropertiesPageBasicInformationViewModel.IsActive = true;
+            this.DeviceSetupViewModel.IsActive = false;
+
+        }
+        return;
+
+    }
+
+    [RelayCommand]
+    private void DeviceSetupClicked()
+    {
+        if (IsInitialized)
+        {
+            this.DeviceSetupViewModel.IsActive = true;
+            this.NetworkModulePropertiesPageBasicInformationViewModel.IsActive = false;
+
+        }
+        return;
+
+
+    }
+
+
+
+}

@@ -1,0 +1,170 @@
+using JaldaTra.Application.Premises;
+using JaldaTra.Domain.Common;
+using JaldaTra.Domain.Premises;
+using JaldaTra.Domain.Premises.Common;
+using JaldaTra.Domain.Premises.Get;
+using JaldaTra.Presentation;
+using JaldaTra.Presentation.NodeEditor;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows;
+using dalbeNia.wpf.IxneZo.Common.Mappers;
+
+namespace dalbeNia.wpf.IxneZo.Premises.Mappers
+{
+    /// <summary>
+    /// Maps premises and server replies to node-editor view models and maps nodes back to premises.
+    /// </summary>
+    public static class NodeEditorMappers
+    {
+        public static List<JaldaTra.Presentation.NodeEditor.NodeTypeViewModel> ToNodeTypeViewModelList(this List<Premise> premises)
+        {
+            List<PremiseType> types = new();
+
+            // The filter runs lazily and checks the growing list, so only the first premise of
+            // each type Id adds its Type and first-seen order is kept.
+            foreach (Premise premise in premises.Where(premise =>
+                !types.Exists(x => x.Id == premise.Type.Id)))
+            {
+                types.Add(premise.Type);
+            }
+
+            return ToNodeTypeViewModelList(types);
+        }
+
+        public static List<JaldaTra.Presentation.NodeEditor.NodeTypeViewModel> ToNodeTypeViewModelList(this List<PremiseType> types)
+        {
+            return types.Select(
+                x => x.ToNodeTypeViewModel()).ToList();
+        }
+
+        public static List<NodeViewModel> ToNodeViewModelList(this IEnumerable<Premise> premises)
+        {
+            return premises.Select(ToNodeViewModel).ToList();
+        }
+
+        public static List<NodeViewModel> ToNodeViewModelList(this PaginatedResponse<GetPremisesResult> results)
+        {
+            // Every premise's TypeId must have a match in PremiseTypes, or a null type reaches
+            // ToNodeTypeViewModel and its Id access throws. Each node gets only the links whose
+            // SourceId is that premise.
+            return results.Data.Premises.Select(
+                    x =>
+                        x.ToNodeViewModel(results.Data.PremiseTypes.Find(
+                                y => y.Id == x.TypeId)!,
+                            results.Data.PremiseLinks.Where(
+                                y => y.SourceId == x.Id).ToList()))
+                .ToList();
+        }
+
+        /// <summary>
+        /// Private premises show the private label as their description.
+        /// </summary>
+        public static NodeViewModel ToNodeViewModel(this Premise premise)
+        {
+            return new NodeViewModel
+            {
+                Id = premise.Id,
+                Title = premise.Name,
+                TimeZoneId = premise.TimeZoneId,
+                Links = premise.Links.Select(
+                    x => new NodeLink(x.SourceId, x.TargetId)).ToList(),
+                Location = new Point(premise.NodeLocation.X,
+                    premise.NodeLocation.Y),
+                IsEditable = premise.IsEditable,
+                CurrentType = new JaldaTra.Presentation.NodeEditor.NodeTypeViewModel(premise.Type.Id,
+                    premise.Type.Name,
+                    IconMappers.PremiseIconToFullSvgPath(premise.Type.Icon)),
+                Description = premise.IsPrivate ? PremiseStrings.Private : string.Empty
+            };
+        }
+
+        private static NodeTypeViewModel ToNodeTypeViewModel(this PremiseType premiseType)
+        {
+            return new(
+                premiseType.Id,
+                premiseType.Name,
+                IconMappers.PremiseIconToFullSvgPath(premiseType.Icon));
+        }
+
+        private static NodeTypeViewModel ToNodeTypeViewModel(this JaldaTra.Domain.Premises.Get.PremiseTypeDto premiseType)
+        {
+            return new(
+                premiseType.Id,
+                premiseType.Name,
+                IconMappers.PremiseIconToFullSvgPath(premiseType.Icon));
+        }
+
+        private static NodeViewModel ToNodeViewModel(this JaldaTra.Domain.Premises.Get.PremiseDto premise, JaldaTra.Domain.Premises.Get.PremiseTypeDto premiseType, List<JaldaTra.Domain.Premises.Get.PremiseLinkDto> links)
+        {
+            // A premise with no stored manager node location is placed at (100, 100). Non-private
+            // premises get a null Description here, not the empty string used for plain premises.
+            return new NodeViewModel
+            {
+                Id = premise.Id,
+                Title = premise.Name,
+                TimeZoneId = premise.TimeZoneId,
+                Links = links.Select(
+                    x => new NodeLink(x.SourceId, x.TargetId)).ToList(),
+                Location = premise.Tags?.Manager?.NodeLocation != null ? new Point(premise.Tags.Manager.NodeLocation.X, premise.Tags.Manager.NodeLocation.Y) : new Point(100, 100),
+                CurrentType = premiseType.ToNodeTypeViewModel(),
+                IsEditable = JaldaTra.Domain.Premises.PremiseRights.IsEditingAllowed(premise.Allowed.ToArray()),
+                Description = premise.IsPrivate ? PremiseStrings.Private : null,
+            };
+        }
+
+        private static Premise ToPremise(this JaldaTra.Presentation.NodeEditor.NodeViewModel node)
+        {
+            Premise premise = new();
+
+            premise.Id = node.Id;
+            premise.Name = node.Title;
+            premise.TimeZoneId = node.TimeZoneId;
+            premise.Links = node.Links.Select(
+                x =>
+                {
+                    Link link = new();
+
+                    link.SourceId = x.SourceId;
+                    link.TargetId = x.TargetId;
+
+                    return link;
+                }
+            ).ToList();
+
+            // The casts truncate toward zero, so X 12.7 is stored as 12 and -3.9 as -3.
+            premise.NodeLocation = new NodeLocation
+            {
+                X = (int)node.Location.X,
+                Y = (int)node.Location.Y
+            };
+
+            premise.IsEditable = node.IsEditable;
+
+            // The type is rebuilt from the node, with its icon turned back from the full SVG path.
+            premise.Type = new PremiseType
+            {
+                Id = node.CurrentType.Id,
+                Name = node.CurrentType.Title,
+                Icon = IconMappers.FullSvgPathToPremiseIcon(node.CurrentType.IconSvgPath)
+            };
+
+            return premise;
+        }
+
+        /// <summary>
+        /// Each call builds new Premise instances from the nodes.
+        /// </summary>
+        public static ObservableCollection<Premise> ToPremiseCollection(this IEnumerable<NodeViewModel> nodes)
+        {
+            return nodes.Select(x => x.ToPremise()).ToObservableCollection();
+        }
+
+        public static List<Premise> ToPremises(this IEnumerable<NodeViewModel> nodes)
+        {
+            return nodes.Select(
+                x => x.ToPremise()).ToList();
+        }
+    }
+}

@@ -1,0 +1,201 @@
+using System.Windows;
+using CommunityToolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Messaging;
+using JaldaTra.Application.Keys;
+using JaldaTra.Application.Roles;
+using JaldaTra.Application.Users;
+using JaldaTra.Application.Users.Cqrs;
+using JaldaTra.Presentation;
+using JaldaTra.Shared.Keys;
+using JaldaTra.Shared.Roles;
+using dalbeNia.wpf.Controls.Wizard;
+using dalbeNia.wpf.Exception;
+using dalbeNia.wpf.Exception.Handlers;
+using dalbeNia.wpf.IxneZo.Common.Dialog;
+using dalbeNia.wpf.IxneZo.Common.Mappers;
+using dalbeNia.wpf.IxneZo.Common.Queries;
+using dalbeNia.wpf.IxneZo.Common.Services;
+using dalbeNia.wpf.IxneZo.Common.Services.ValidityPeriod;
+using dalbeNia.wpf.IxneZo.Common.SharedRoles;
+using dalbeNia.wpf.IxneZo.Messages;
+using dalbeNia.wpf.IxneZo.Roles.ValidityPeriods;
+using dalbeNia.wpf.Process;
+using dalbeNia.wpf.Resources.Languages;
+
+namespace dalbeNia.wpf.IxneZo.Users;
+
+public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
+{
+	public override async Task Initialize()
+	{
+		UserGuide = IsEditMode
+			? UserInterfaceConstants.UserEditWizardUserGuide
+			: UserInterfaceConstants.UserAddWizardUserGuide;
+
+		// In add mode nothing is loaded, and every key list below stays empty.
+		if (UserId.HasValue)
+		{
+			var user = await _userQueries.GetUserByID(UserId.Value);
+			Email = user.Email;
+			
+			Description = UsersStrings.KeysAndRightsDescriptionEdit;
+
+			var roles = await _roleQueries.GetCombinedRoleListForUser(UserId.Value);
+			var userRoles = roles
+				.ToList();
+
+			OriginallyAssignedRoles = userRoles
+				.Select(o => (RoleInformation)o)
+				.ToList();
+
+			var originalAccessRights = OriginallyAssignedRoles
+				.SelectMany(o => o.AccessRights)
+				.ToList();
+
+			var userTypeRoles = userRoles
+				.Where(o => o.Type == RoleType.User)
+				.ToList();
+
+			// Only the first overload of each user-type role is passed on, with duplicates
+			// removed.
+			var originalRoleIds = userTypeRoles
+				.Select(o => o.Overloads.FirstOrDefault())
+				.Distinct()
+				.ToList();
+
+			var roleInformationForCombinedShares = await _sharedRolesQueries.GetRolesToBeIncludedUsingSharedRoles(
+				originalRoleIds, Email, originalAccessRights);
+
+			RoleInformationForCombinedShares = roleInformationForCombinedShares;
+
+			// The user-type roles are dropped here and replaced by the roles resolved through
+			// shared roles, so each is listed once, in its shared form.
+			var currentRoles = OriginallyAssignedRoles
+				.Except(userTypeRoles)
+				.ToList();
+
+			currentRoles.AddRange(RoleInformationForCombinedShares);
+
+			currentRoles = ApplyOverriddenValidityPeriods(currentRoles);
+			foreach (var role in currentRoles)
+				AllSelectedRoles.Add(role);
+
+			var userKey = await _keyQueries.FindByUserIdAsync(UserId.Value);
+			if (userKey is not null)
+			{
+				IsPhoneKeySelected = true;
+
+				SelectedPhoneKeyRoles = currentRoles
+					.Where(o => o.KeyId == userKey.Id)
+					.ToObservableCollection();
+				
+				// Shared roles are added to the phone key whatever their KeyId, so they always
+				// show on the phone key.
+				foreach (var role in RoleInformationForCombinedShares)
+					SelectedPhoneKeyRoles.Add(role);
+
+				var keySourceItems =
+					_keySourceItemHelper.CreateKeySourceItems(SelectedPhoneKeyRoles, _overriddenValidityPeriods);
+
+				KeySourcesControlViewModel.KeySourceItems.Clear();
+				foreach (var keySourceItem in keySourceItems)
+					KeySourcesControlViewModel.KeySourceItems.Add(keySourceItem);
+
+				PhoneKeySourceItemContainerViewModel = new KeySourceItemContainerViewModel(
+					userKey.KeyId, userKey.Serial, userKey.LicenseStatus, KeyType.Phone, _messenger);
+
+				await PhoneKeySourceItemContainerViewModel.PopulateSelectedKeySourceItems(keySourceItems);
+			}
+
+			var keyFobKeys =
+				await _keyQueries.GetKeysWithRoleValidityGroupByUserDeliveryRules(UserId.Value,
+					new[] { KeyType.KeyFob_Original });
+			// Each key is tagged with its type so the loop can sort it into the fob or K5 list.
+			var keyFobs = keyFobKeys.Select(k => (k, KeyType.KeyFob_Original));
+
+			var k5Keys =
+				await _keyQueries.GetKeysWithRoleValidityGroupByUserDeliveryRules(UserId.Value,
+					new[] { KeyType.K5 });
+
+			var keyFobAndK5Keys = keyFobs
+				.Concat(k5Keys.Select(k => (k, KeyType.K5)))
+				.ToList();
+
+			foreach (var (key, type) in keyFobAndK5Keys)
+			{
+				var blocklistGroup = await _blocklistsQueries.GetLockingGroupForKey(key.LockingSystemId);
+
+				var keyFobItemContainerViewModel = new KeyFobItemContainerViewModel(key, _roleQueries,
+					_blocklistsQueries, blocklistGroup, _messenger, type);
+				var keyRoles = (await _roleQueries.GetCombinedRoleListForKey(key.Id))
+					.Cast<RoleInformation>()
+					.ToList();
+
+				// A key role the user also holds is swapped for the user's own entry with the same
+				// RoleId, so both lists show the same role data.
+				for (var i = 0; i < keyRoles.Count; i++)
+				{
+					var userRole = userRoles.FirstOrDefault(o => o.RoleId == keyRoles[i].RoleId);
+					if (userRole != null)
+						keyRoles[i] = userRole;
+				}
+
+				// Overridden validity periods are applied after the swap, so an override wins over
+				// the user's entry.
+				keyRoles = ApplyOverriddenValidityPeriods(keyRoles);
+
+				var keySourceItems = _keySourceItemHelper.CreateKeySourceItems(keyRoles, _overriddenValidityPeriods);
+				await keyFobItemContainerViewModel.KeySourceItemContainerViewModel.PopulateSelectedKeySourceItems(
+					keySourceItems);
+
+				var assignedRoles = userRoles
+					.Where(o => o.KeyId == key.Id)
+					.Cast<RoleInformation>()
+					.ToObservableCollection();
+				keyFobItemContainerViewModel.UpdateCachedRoles(assignedRoles);
+				keyFobItemContainerViewModel.UpdateRoles(assignedRoles);
+				keyFobItemContainerViewModel.CompleteInitialization();
+
+				// Any type other than K5 goes to the key fob list.
+				if (type != KeyType.K5)
+				{
+					KeyFobItemContainerViewModels.Add(keyFobItemContainerViewModel);
+				}
+				else
+				{
+					K5KeyItemContainerViewModels.Add(keyFobItemContainerViewModel);
+				}
+			}
+		}
+
+		if (KeyFobItemContainerViewModels.Any())
+		{
+			KeyFobCount = KeyFobItemContainerViewModels.Count;
+			IsKeyFobSelected = true;
+		}
+
+		// Selection stays enabled only while every fob is UpdateCompleted. With no fobs, All
+		// returns true, so it is enabled.
+		IsKeyFobSelectionEnabled = KeyFobItemContainerViewModels.All(keyFob =>
+			keyFob.KeyState == KeyProgrammingState.UpdateCompleted);
+
+		if (K5KeyItemContainerViewModels.Any())
+		{
+			K5KeyCount = K5KeyItemContainerViewModels.Count;
+			IsK5KeySelected = true;
+		}
+
+		IsK5KeySelectionEnabled = K5KeyItemContainerViewModels.All(keyFob =>
+			keyFob.KeyState == KeyProgrammingState.UpdateCompleted);
+
+		// Handlers are attached only after all containers are built. Changes made while loading do
+		// not reach them.
+		_messenger.Register<RoleSelectionChangedMessage>(this, OnRoleSelectionChanged);
+		_messenger.Register<PrivatePremisesSelectionChangedMessage>(this, OnPrivatePremisesSelectionChanged);
+		_messenger.Register<SelectedPhoneKeySourceItemsChangedMessage>(this,
+			OnSelectedPhoneKeySourceItemsChanged);
+		KeyFobItemContainerViewModels.CollectionChanged += KeyItemContainerViewModelsOnCollectionChanged;
+		K5KeyItemContainerViewModels.CollectionChanged += KeyItemContainerViewModelsOnCollectionChanged;
+		await UpdatePhoneKeyValidityComponent();
+	}
+}

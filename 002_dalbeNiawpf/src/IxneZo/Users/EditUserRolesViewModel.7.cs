@@ -1,0 +1,225 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Messaging;
+using dalbeNia.wpf.Controls.Wizard;
+using JaldaTra.Application.Localization;
+using JaldaTra.Application.Roles;
+using JaldaTra.Application.Users;
+using JaldaTra.Presentation;
+using JaldaTra.Presentation.Premises;
+using JaldaTra.Presentation.Roles;
+using JaldaTra.Presentation.Users;
+using JaldaTra.Presentation.UserViewModels;
+using JaldaTra.Shared.Roles;
+using System.Collections;
+using System.Globalization;
+using System.Windows.Data;
+
+namespace dalbeNia.wpf.IxneZo.Users
+{
+    /// <summary>
+    ///    Represents the ViewModel responsible for editing user roles within the wizard.
+    /// </summary>
+    public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
+    {
+        /// <summary>
+        ///    Loads user roles for the edit page.
+        /// </summary>
+        /// <returns>A task that represents the asynchronous operation.</returns>
+        public async Task LoadUserRolesAsync()
+        {
+            // Clear any previously tracked original assignments before reading the current database state.
+            _privatePremiseLinkedRoles.Clear();
+            // The tracked state is reset so that reloading does not compare against assignments
+            // from a previous load.
+            _linkedRoleFirstPremisesRole.Clear();
+            _originallySelectedRoleIds.Clear();
+            _directlyModifiedLinkedRoleIds.Clear();
+            UnsubscribeAllLinkedRoleHandlers();
+
+            // Set initial flag to prevent IsDirty evaluation during loading
+            PageState = IxneZoControlPageState.Initializing;
+
+            if (UserId != null)
+            {
+                var user = await _userQueries.GetUserAsync(UserId.Value);
+                Email = user.EmailAddress;
+            }
+            else
+            {
+                Email = string.Empty;
+            }
+
+            // 1. Load all system data in parallel
+            var timeZonesTask = _premiseQueries.GetTimeZonesAsync();
+            var defaultTimeZoneTask = _timeZoneHelper.GetDefaultTimeZoneAsync();
+            var userRolesTask = _roleQueries.GetUserRolesAsync();
+            var adminRolesTask = _roleQueries.GetAdministratorRolesAsync();
+
+            // After WhenAll the awaits below only unwrap results that are already complete. A
+            // failure in any of the queries throws here, before any state is assigned.
+            await Task.WhenAll(timeZonesTask, defaultTimeZoneTask, userRolesTask, adminRolesTask);
+
+            _timeZones = await timeZonesTask;
+            DefaultTimeZone = await defaultTimeZoneTask;
+
+            // Make sure the default time zone is always selectable
+            if (_timeZones.All(timeZone => timeZone.Id != DefaultTimeZone))
+            {
+                _timeZones.Add(new(DefaultTimeZone, _timeZoneHelper.GetTimeZoneDisplayName(DefaultTimeZone)));
+            }
+
+            var userRoles = (await userRolesTask).ToList();
+            var adminRoles = (await adminRolesTask).ToList();
+
+            // 2. Load the role collections of the user and administrator roles in parallel
+            var userRoleCollectionsTask = _editUserRolesHelper.GetRoleCollectionsAsync(userRoles.Select(x => x.Id).ToList());
+            var adminRoleCollectionsTask = _editUserRolesHelper.GetRoleCollectionsAsync(adminRoles.Select(x => x.Id).ToList());
+
+            await Task.WhenAll(userRoleCollectionsTask, adminRoleCollectionsTask);
+
+            var userRoleCollections = (await userRoleCollectionsTask).ToList();
+            var adminRoleCollections = (await adminRoleCollectionsTask).ToList();
+
+            // 3. Create and assign view models for the controls
+            UserRoles = CreateViewModels(userRoles, userRoleCollections, RoleViewMode.UserRole);
+            AdministratorRoles = CreateViewModels(adminRoles, adminRoleCollections, RoleViewMode.AdministratorRole);
+
+            // 4. Create and assign collection views for filtering
+            UserRolesCollectionView = (CollectionView)CollectionViewSource.GetDefaultView(UserRoles);
+            if (UserRolesCollectionView is ListCollectionView userRolesListView)
+            {
+                userRolesListView.CustomSort = Comparer<UserRoleControlViewModel>.Create((x, y) =>
+                    new NaturalStringComparer(CultureInfo.CurrentCulture, true).Compare(x.Name, y.Name));
+            }
+            UserRolesCollectionView.Filter = UserRolesFilter;
+
+            AdministratorRolesCollectionView = (CollectionView)CollectionViewSource.GetDefaultView(AdministratorRoles);
+            if (AdministratorRolesCollectionView is ListCollectionView administratorRolesListView)
+            {
+                administratorRolesListView.CustomSort = Comparer<UserRoleControlViewModel>.Create((x, y) =>
+                    new NaturalStringComparer(CultureInfo.CurrentCulture, true).Compare(x.Name, y.Name));
+            }
+            AdministratorRolesCollectionView.Filter = UserRolesFilter;
+
+            // Load shared roles and the current assignments if user exists (edit mode)
+            if (UserId != null)
+            {
+                UserGuide = UserInterfaceConstants.UserEditWizardUserGuide;
+                Description = UsersStrings.RolesDescriptionEdit;
+                var assignedRoles = await _roleQueries.GetRoleIdsForUserAsync(UserId.Value);
+
+                var assignedUserRoles = assignedRoles.Where(o => o.RoleType == RoleType.User).ToList();
+
+                // A role counts as unexpired only if it has at least one unexpired period, so a
+                // role with no periods is never ticked here. All role types are included, not only
+                // user roles.
+                var unexpiredUserRoleIds = assignedRoles.Where(role =>
+                {
+                    var hasUnexpiredPeriods = role.ValidityPeriods.Any(v => !v.HasExpired);
+                    return hasUnexpiredPeriods;
+                }).Select(x => x.Id).ToList();
+
+                var userRoleIds = assignedUserRoles.Select(o => o.RoleIds.FirstOrDefault()).Distinct().ToList();
+                // Email must already be loaded at this point, which is why the user is fetched
+                // first.
+                var sharedRolesData = await _sharedRolesQueries.GetPremiseRolesSharedWithUserAsync(userRoleIds, Email);
+                CombinedShares = sharedRolesData;
+
+                SharedRoles = CreateShareViewModels(CombinedShares);
+                CombinedSharesCollectionView = (CollectionView)CollectionViewSource.GetDefaultView(SharedRoles);
+                CombinedSharesCollectionView.Filter = UserRolesFilter;
+
+                // Keep the roles out of dirty-state checks while the assignments are restored
+                foreach (var role in AllRoles)
+                {
+                    role.PageState = IxneZoControlPageState.Initializing;
+                }
+
+                AllRoles.Where(x => unexpiredUserRoleIds.Contains(x.Id)).ToList()
+                    .ForEach(userRole => userRole.SetSelectedWithoutMessage(true));
+
+                // The ticked roles are recorded as the baseline that later selections are compared
+                // against.
+                foreach (var selectedRoleId in AllRoles.Where(x => x.IsSelected).Select(x => x.Id))
+                {
+                    _originallySelectedRoleIds.Add(selectedRoleId);
+                }
+
+                // Apply each assigned role's validity periods to its role view model
+                foreach (var assignedRole in assignedRoles)
+                {
+                    // SingleOrDefault throws if more than one view model matches both the role
+                    // collection and the role id, so that pair must identify one view model;
+                    // assignments with no match are skipped.
+                    var selectedRole = AllRoles
+                        .SingleOrDefault(viewModel =>
+                            viewModel is RoleViewItemViewModel
+                                {
+                                    RoleCollection: { } roleCollection,
+                                    RoleId: { } roleId
+                                } &&
+                            roleCollection.Id == assignedRole.RoleCollectionId &&
+                            roleId == assignedRole.RoleId);
+
+                    if (selectedRole == null)
+                    {
+                        continue;
+                    }
+
+                    var validityPeriods = assignedRole.ValidityPeriods.ToList();
+                    var timeZone = validityPeriods.Select(o => o.TimeZone).FirstOrDefault();
+                    // The stored time zone is applied unless the role offers exactly one time zone
+                    // and the periods carry none, so the role's only option is not overwritten
+                    // with an empty value.
+                    if (selectedRole.TimeZones.Count != 1 || !string.IsNullOrEmpty(timeZone))
+                    {
+                        selectedRole.SelectedTimeZone = timeZone;
+                    }
+
+                    // Existing periods are removed first so that loading the page again does not
+                    // duplicate them.
+                    selectedRole.ClearValidityPeriods();
+
+                    // Periods without a start date sort first because a null start is treated as
+                    // DateTime.MinValue.
+                    foreach (var validityPeriod in validityPeriods.OrderBy(vp => vp.ValidFromConvertedToTimeZone ?? DateTime.MinValue))
+                    {
+                        // The flag passed after the end date is true only when the role has more
+                        // than one period.
+                        selectedRole.AddValidityPeriod(new ValidityPeriodViewModel(
+                            validityPeriod.Id,
+                            0,
+                            _validityPeriodValidator,
+                            _timeZones,
+                            timeZone,
+                            UserInterfaceConstants.Use24HourClock,
+                            validityPeriod.ValidFromConvertedToTimeZone,
+                            validityPeriod.ValidToConvertedToTimeZone,
+                            validityPeriods.Count > 1,
+                            _timeZoneHelper,
+                            _messenger,
+                            _localizationService,
+                            false));
+                    }
+
+                    // The handler is attached only after the restored periods are added, so
+                    // restoring them does not raise it.
+                    selectedRole.ValidityPeriods.CollectionChanged += selectedRole.OnValidityPeriodCollectionChanged;
+                }
+
+                // Roles are switched to Existing only after every assignment and period has been
+                // restored.
+                foreach (var role in AllRoles)
+                {
+                    role.PageState = IxneZoControlPageState.Existing;
+                }
+
+                await InitializeRoleStateAsync();
+            }
+            else
+            {
+                UserGuide = UserInterfaceConstants.UserAddWizardUserGuide;
+            }
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using CommunityToolkit.Mvvm.Messaging;
+using CommunityToolkit.Mvvm.Input;
+using dalbeNia.wpf.Common;
+using System.ComponentModel.DataAnnotations;
+using dalbeNia.wpf.IxneZo.Common.Mappers;
+using dalbeNia.wpf.IxneZo.Common.MessageTokens;
+using dalbeNia.wpf.IxneZo.Common.MessageTokens.Locks;
+using dalbeNia.wpf.IxneZo.Keys.BlocklistGroups;
+using dalbeNia.wpf.Common.Messages;
+using dalbeNia.wpf.IxneZo.Common.MessageTokens.Actions.InSystemAction;
+
+using JaldaTra.Presentation.ViewModels;
+using NodaTime;
+using System.Diagnostics.CodeAnalysis;
+
+namespace dalbeNia.wpf.IxneZo.Users;
+
+public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDisposable
+{
+    [ExcludeFromCodeCoverage]
+    public IRelayCommand UndoKeyFobClearCommand => undoKeyFobClearCommand ??= new RelayCommand(UndoKeyFobClear);
+
+    public async Task PopulateAsync()
+    {
+        await PopulateLocks();
+        await PopulateBlocklistGroups();
+        // Raised only after both loads finish, so the screen re-reads the key source selection
+        // against refreshed data.
+        OnPropertyChanged(nameof(KeySourceItemContainerViewModel));
+    }
+    public async Task PopulateBlocklistGroups()
+    {
+        // Only non-shared roles feed the filter; the set drops repeated role ids, and an empty
+        // selection still queries with an empty set.
+        var selectedBlocklistGroupIdsBeforeUpdate = KeySourceItemContainerViewModel
+            .SelectedKeyItems.Where(o => o.Type != KeySourceItemType.SharedRole)
+            .Select(i => i.RoleId)
+            .ToHashSet();
+
+        BlocklistGroupsFilteredByRoles = ObservableCollectionMappers.ToObservableCollection(await _blocklistsQueries.GetLocationBlocklistGroupsFilteredByRolesAsync(selectedBlocklistGroupIdsBeforeUpdate));
+    }
+}

@@ -1,0 +1,49 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using dalbeNia.Service;
+using dalbeNia.wpf.Common;
+using dalbeNia.wpf.IxneZo.Common.Mappers;
+using dalbeNia.wpf.IxneZo.Common.Mappers.ContactMappers;
+using dalbeNia.wpf.IxneZo.Common.Services;
+using dalbeNia.wpf.IxneZo.Common.Widgets.Dialogs;
+using dalbeNia.wpf.IxneZo.Users.Dialogs;
+using dalbeNia.wpf.IxneZo.Users.KeySourceItem;
+using dalbeNia.wpf.Queries.KeyChain;
+using dalbeNia.wpf.Queries.RoleGroups;
+using dalbeNia.wpf.Queries.Sites;
+using dalbeNia.wpf.Queries.Users;
+using JaldaTra.Application.Queries.KeySources;
+using JaldaTra.Application.Queries.Roles;
+using JaldaTra.Domain.Errors;
+using JaldaTra.Domain.Sites;
+using JaldaTra.Presentation;
+using JaldaTra.Presentation.NodeEditor;
+using JaldaTra.Presentation.NodeEditor.Exporter;
+using JaldaTra.Presentation.NodeEditor.LayoutFactory;
+using JaldaTra.Shared.Mappers;
+
+namespace dalbeNia.wpf.IxneZo.Users;
+
+public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDisposable
+{
+    /// <summary>
+    /// Rebuilds Locks from the roles of the selected key sources, leaving shared roles out.
+    /// </summary>
+    private async Task LoadLocks()
+    {
+        // Distinct sends each role only once, so two sources with the same role give one id.
+        var usedRoleGroupIds = KeySourceItemContainerViewModel.SelectedKeyItems
+            .Where(o => o.Type != KeySourceItemType.SharedRole)
+            .Select(i => i.RoleId)
+            .Distinct()
+            .ToList();
+
+        var result = await _roleQueries.GetAssociatedLocksAsync(usedRoleGroupIds);
+        // Materialized once so the names and the count below come from the same enumeration.
+        var locks = result.ToList();
+
+        Locks = locks.Select(x => x.DesName).ToObservableCollection();
+        // Always equals the number of entries in Locks.
+        LockCount = locks.Count;
+    }
+}

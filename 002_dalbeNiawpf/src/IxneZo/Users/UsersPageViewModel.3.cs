@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using dalbeNia.wpf.Common;
+using dalbeNia.wpf.Common.Models;
+using dalbeNia.wpf.Common.Notifications;
+using dalbeNia.wpf.DeviceManagement;
+using dalbeNia.wpf.IxneZo.KeyDeviceManager;
+using dalbeNia.wpf.IxneZo.DeviceListView;
+using JaldaTra.Application.Commands;
+using JaldaTra.Application.ViewModels;
+using JaldaTra.Presentation.ViewModels;
+using dalbeNia.wpf.IxneZo.AuditTrails;
+using JaldaTra.Application.Models;
+using JaldaTra.Shared.Constants;
+using static JaldaTra.Shared.Constants.SegoeFluentIcons;
+using dalbeNia.wpf.IxneZo.Users.Utils;
+using dalbeNia.wpf.IxneZo.Users.SydetoUserLogs;
+using JaldaTra.Data.Entities.WPF.UserAccount;
+using JaldaTra.Application.Interfaces;
+using JaldaTra.Domain.Models;
+using JaldaTra.Application.Utils;
+using JaldaTra.Data.Entities.General;
+using JaldaTra.Shared.Notification;
+using dalbeNia.wpf.IxneZo.NodeEditor;
+using dalbeNia.wpf.IxneZo.Users.Mappers;
+using dalbeNia.wpf.IxneZo.Devices;
+using dalbeNia.wpf.IxneZo.Users.Helpers;
+using dalbeNia.wpf.UI.Notification;
+using System.Reflection.Metadata;
+using JaldaTra.Data.Entities.WPF.Device;
+using JaldaTra.Application.Services;
+
+namespace dalbeNia.wpf.IxneZo.Users
+{
+    public partial class UsersPageViewModel : PremisesFilterPage
+    {
+        [ObservableProperty]
+        private string _premisesFilterButtonText;
+
+        [ObservableProperty]
+        private string _premisesFilterSubTitle;
+
+        partial void OnContextMenuItemsChanged(ObservableCollection<MenuItem> oldValue, ObservableCollection<MenuItem> newValue)
+        {
+            // The menu control is fed directly rather than through binding, so each replaced
+            // collection must be pushed to it here.
+            ContextMenu.ItemsSource = newValue;
+        }
+
+        partial void OnContextMenuBlockKeySubItemsChanged(ObservableCollection<MenuItem> value)
+        {
+            BlockKeyMenuItem.ItemsSource = value;
+        }
+
+        partial void OnSelectedUserIdChanged(Guid value)
+        {
+            // Switching user marks the block-key submenu stale and shows a loading placeholder, so
+            // the previous user's keys are never offered for the new one.
+            WasBlocklistMenuItemsPopulated = false;
+
+            ContextMenuBlockKeySubItems = new ObservableCollection<MenuItem>()
+            {
+                new MenuItem(){ Header = UsersStrings.Loading}
+            };
+        }
+
+        partial void OnBlockKeyMenuItemChanged(MenuItem value)
+        {
+            // Throws if no item is tagged "last_separator". The block-key item goes directly above
+            // that separator, so the tag must be set before this item changes.
+            var lastSnackbarItem = ContextMenuItems.First(item => item.Tag?.ToString() == "last_separator");
+            ContextMenuItems.Insert(ContextMenuItems.IndexOf(lastSnackbarItem), value);
+        }
+
+        [RelayCommand]
+        private void CloseEndlessSnackbar(object? obj)
+        {
+            // The parameter must be a boxed Guid; null or any other type throws here.
+            var guid = (Guid) obj;
+            Snackbar.GetSnackbarMessageQueue().TryRemove(guid);
+        }
+
+        [RelayCommand]
+        private Task BlockKeyDialog(Guid keyFobTagId)
+        {
+            return BlockKeyDialogAsync(keyFobTagId);
+        }
+
+        [RelayCommand]
+        private Task ClearKey()
+        {
+            return ClearKeyCommandAsync();
+        }
+
+        [RelayCommand]
+        private Task ResetMfaMethod()
+        {
+            return ResetMfaMethodCommandAsync();
+        }
+
+        [RelayCommand]
+        private Task RemoveUser()
+        {
+            return RemoveUserCommandAsync();
+        }
+
+        [RelayCommand]
+        private void EditUser()
+        {
+            EditUserCommandAsync();
+        }
+
+        [RelayCommand]
+        private void AddUser()
+        {
+            AddUserCommandAsync();
+        }
+
+        [RelayCommand]
+        private Task ReadKeyFobAuditTrails()
+        {
+            return ReadKeyFobAuditTrailsCommandAsync();
+        }
+
+        /// <summary>
+        /// The toolkit drops the "On" prefix, so the generated command is GridSearchCommand.
+        /// </summary>
+        [RelayCommand]
+        private Task OnGridSearch(string? str)
+        {
+            return OnGridSearchAsync(str);
+        }
+
+        private void ClearUsersList()
+        {
+            Users.Clear();
+        }
+
+        private void UpdateUserListUi()
+        {
+            // Appends without clearing; call ClearUsersList first or rows are duplicated.
+            foreach (var sydetoUser in _currentPageUserDataList.ToUserGridItems())
+            {
+                Users.Add(sydetoUser);
+            }
+        }
+
+        private async void SelectionPremisesFilterDialog(List<Guid> premiseIds)
+        {
+            if (premiseIds != null)
+            {
+                await PremiseSelected(premiseIds);
+            }
+            else
+            {
+                // A null selection is treated as an empty list, so PremiseSelected always receives
+                // a non-null list.
+                premiseIds = new List<Guid>();
+                await PremiseSelected(premiseIds);
+            }
+        }
+    }
+}

@@ -1,0 +1,108 @@
+using CommunityToolkit.Mvvm.DependencyInjection;
+using CommunityToolkit.Mvvm.Input;
+using dalbeNia.wpf.Base.Providers.Dispatcher;
+using dalbeNia.wpf.Base.Services.WindowService;
+using dalbeNia.wpf.IxneZo.EventManager;
+using dalbeNia.wpf.IxneZo.Shared.Dialog.Delete;
+using dalbeNia.wpf.IxneZo.Shared.PageNavigation;
+using dalbeNia.wpf.IxneZo.Shared.Popups.Edit;
+using dalbeNia.wpf.IxneZo.Users.Interfaces;
+using dalbeNia.wpf.IxneZo.Users.Mappers;
+using JaldaTra.Application.Roles.Queries;
+using JaldaTra.Application.SharedRoles.Queries;
+using JaldaTra.Application.Users.Commands;
+using JaldaTra.Application.Users.Queries;
+using JaldaTra.Domain.Common;
+using JaldaTra.Domain.Users.Delete;
+using JaldaTra.Domain.Users.Get;
+using JaldaTra.Domain.Users.Update;
+using JaldaTra.Shared.Common;
+using JaldaTra.Shared.Roles;
+using JaldaTra.Shared.Users;
+using System.Collections.Concurrent;
+using System.Windows;
+
+namespace dalbeNia.wpf.IxneZo.Users;
+
+public partial class UsersPageViewModel : PremisesFilterPage
+{
+    private List<UserData> _currentPageUserDataList = [];
+    private readonly IDispatcherHelper _dispatcherHelper;
+    private readonly IUsersProvider _usersProvider;
+    private readonly IRoleQueries _roleQueries;
+    private readonly ISharedRolesQueries _sharedRolesQueries;
+
+    private async Task LoadPage(UserQueryParameters paginationParameters)
+    {
+        // Clearing first keeps the previous page's rows from showing while the awaited queries
+        // below run.
+        _dispatcherHelper.InvokeIfRequired(Application.Current.Dispatcher, () =>
+        {
+            Users.Clear();
+        });
+
+
+        var response = await _usersProvider.GetUsersByPagination(paginationParameters);
+        TotalCount = response.TotalCount;
+        _currentPageUserDataList = [];
+        foreach (var user in response.Data)
+        {
+            var roles = user.Roles.ToList();
+            var userRights = roles.SelectMany(o => o.UserRights).Distinct().ToList();
+            var userData = new UserData() { User = user };
+            // Shared, premise and unnamed roles are left out, so only named ordinary roles appear,
+            // in alphabetical order.
+            userData.RoleNames = roles.Where(role => (role.Type == RoleType.SharedRole || role.Type == RoleType.Premise)
+                    ? false
+                    : !String.IsNullOrEmpty(role.Name))
+                .Select(role => role.Name)
+                .OrderBy(name => name)
+                .ToList();
+            // Admin status comes from the combined, de-duplicated rights of all the user's roles.
+            userData.IsAdmin = UserRights.IsAdmin([.. userRights]);
+
+            // The result is two separately sorted runs: private premise names first, then shared
+            // role names appended after them.
+            List<string> premiseNames = roles
+                .Where(o => o.PrivatePremise != null)
+                .Select(role => role.PrivatePremise?.Name)
+                .OrderBy(name => name)
+                .ToList();
+
+            // Keys and shared roles are fetched only for users holding at least one shared role,
+            // which saves two round trips per other user.
+            if (!roles.All(o => o.Type != RoleType.SharedRole))
+            {
+                var keys = await _roleQueries.GetSimpleKeys(user.Id);
+
+                var sharedRoleIds = keys
+                    .Where(o => o.Type == RoleType.SharedRole)
+                    .Select(o => o.RoleIds.First())
+                    .Distinct()
+                    .ToList();
+
+                var sharedRoles = await _sharedRolesQueries.GetUserSharedRoles(sharedRoleIds, user.Email);
+                var sharedRolesNames = sharedRoles
+                    .Select(sharedRole => sharedRole.SharedFromRoleName)
+                    .OrderBy(sharedFromRoleName => sharedFromRoleName);
+                premiseNames.AddRange(sharedRolesNames);
+            }
+
+            userData.PremiseNames = premiseNames;
+
+            _currentPageUserDataList.Add(userData);
+        }
+
+        // All rows are added in a single UI-thread call after every user has been built.
+        _dispatcherHelper.InvokeIfRequired(
+            Application.Current.Dispatcher, () =>
+            {
+                foreach (var user in _currentPageUserDataList.ToUserGridItems())
+                {
+                    Users.Add(user);
+                }
+            });
+
+        await UpdateOverflowButtonBarIsEnabled();
+    }
+}

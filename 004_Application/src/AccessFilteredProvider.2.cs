@@ -1,0 +1,144 @@
+using System.Collections.Generic;
+using System.Linq;
+using JaldaTra.Application.Common;
+using JaldaTra.Application.Common.Tasks;
+using JaldaTra.Shared;
+
+public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<InvitationContext>
+{
+    public override List<TextBlock> FindMatches(InvitationContext source, InvitationContext target)
+    {
+        CompareRecords(source, target);
+        var roleBuckets = KeyQueryService.GetUserRoles(source, target);
+        var roles = KeyQueryService.GetAdministratorRoles(source, target);
+        var assignmentBuckets = KeyQueryService.GetUserAssignments(source, target, roleBuckets);
+        var assignments = KeyQueryService.GetAdministratorAssignments(source, target, roles);
+        var privatesItem = GetOutput().GetTreeViewItemModel(SharedStrings.PrivatePremises);
+        var removedRoles = KeyQueryService.GetRemovedRoles(source, target).ToList();
+        if (removedRoles.Count > 0)
+        {
+            // The heading is created only when something was removed, so an empty section never
+            // shows.
+            var removedRolesItem = privatesItem.AddItem(SharedStrings.PrivatePremises, TaskType.Delete, null, null, true, false, true, false, false);
+            foreach (var role in removedRoles)
+            {
+                removedRolesItem.AddStrikethroughPair(string.Empty, role.Name);
+            }
+        }
+        var addedRoles = KeyQueryService.GetAddedRoles(source, target).ToList();
+        if (addedRoles.Count > 0)
+        {
+            foreach (var role in addedRoles)
+            {
+                // Each added role gets its own node with its links. Removed roles instead share a
+                // single node.
+                var viewItem = privatesItem.AddItem(SharedStrings.PrivatePremises, TaskType.AddWithType, null, null, true, false, true, false, false);
+                viewItem.AddStyledRun(new StyledText(role.Name, "Medium", null, null));
+                var records = KeyQueryService.GetRecordsForRole(source, target, role.RoleId);
+                KeyQueryService.AddLinks(records.GetBackups(), viewItem);
+            }
+        }
+        // Primary-role assignments are linked under private premises. Non-primary ones are linked
+        // under roles further down, so each assignment appears in only one section.
+        KeyQueryService.PrepareLinks(
+            assignmentBuckets.GetBackups().Where(PredicateCache.Instance.IsPrimaryRole).ToList(),
+            assignments.UserRoles.Where(PredicateCache.Instance.IsPrimaryRoleCheck).ToList(),
+            privatesItem,
+            SharedStrings.PrivatePremises,
+            target);
+        var rolesItem = GetOutput().GetTreeViewItemModel(SharedStrings.Roles);
+        if (roleBuckets.GetBackups().Any(PredicateCache.Instance.IsNotSecondaryRole))
+        {
+            var userRolesItem = rolesItem.AddItem(SharedStrings.UserRoles, TaskType.Delete, null, null, true, false, true, false, false);
+            // Records are grouped by team id and only the first of each group is kept. A team with
+            // several records is listed once.
+            foreach (var group in roleBuckets.GetBackups().GroupBy(PredicateCache.Instance.GetTeamId).Select(PredicateCache.Instance.PickFirstRecord))
+            {
+                userRolesItem.AddStrikethroughPair(string.Empty, group.Title);
+            }
+        }
+        if (roleBuckets.GetPending().Any(PredicateCache.Instance.IsSecondaryRole))
+        {
+            var roleSharesItem = rolesItem.AddItem(SharedStrings.RoleShares, TaskType.Delete, null, null, true, false, true, false, false);
+            foreach (var group in roleBuckets.GetPending().Where(PredicateCache.Instance.IsSecondaryRoleCheck).GroupBy(PredicateCache.Instance.GetDepartmentId).Select(PredicateCache.Instance.PickFirstRecordB))
+            {
+                roleSharesItem.AddStrikethroughPair(string.Empty, group.Title);
+            }
+        }
+        if (roleBuckets.GetEntries().Count > 0)
+        {
+            var administratorRolesItem = rolesItem.AddItem(SharedStrings.AdministratorRoles, TaskType.Delete, null, null, true, false, true, false, false);
+            foreach (var group in roleBuckets.GetEntries().GroupBy(PredicateCache.Instance.GetLocationId).Select(PredicateCache.Instance.PickFirstRecordC))
+            {
+                administratorRolesItem.AddStrikethroughPair(string.Empty, group.Title);
+            }
+        }
+        // Primary roles are filtered out here because they are already listed as premises.
+        // Grouping by group id keeps one entry per group even when several records share it.
+        foreach (var group in roles.UserRoles.Where(PredicateCache.Instance.IsNotPrimaryRole).GroupBy(PredicateCache.Instance.GetGroupId).Select(PredicateCache.Instance.PickFirstRecordD))
+        {
+            var viewItem = rolesItem.AddItem(SharedStrings.UserRole, TaskType.AddWithType, null, null, true, false, true, false, false);
+            viewItem.AddStyledRun(new StyledText(group.Title, "Medium", null, null));
+            var records = KeyQueryService.GetRecordsForRole(source, target, group.Id);
+            KeyQueryService.AddLinks(records.GetBackups(), viewItem);
+        }
+        if (roles.AdministratorRoles.Count > 0)
+        {
+            var addedAdministratorRolesItem = rolesItem.AddItem(SharedStrings.AdministratorRoles, TaskType.AddWithType, null, null, true, false, true, false, false);
+            foreach (var group in roles.AdministratorRoles.GroupBy(PredicateCache.Instance.GetUnitId).Select(PredicateCache.Instance.PickFirstRecordE))
+            {
+                var viewItem = addedAdministratorRolesItem.AddItem(group.Title, TaskType.Add, null, null, true, false, false, false, false);
+                var records = KeyQueryService.GetRecordsForRole(source, target, group.Id);
+                // Administrator roles link their entries, while user roles and premises link their
+                // backups.
+                KeyQueryService.AddLinks(records.GetEntries(), viewItem);
+            }
+        }
+        KeyQueryService.PrepareLinks(
+            assignmentBuckets.GetBackups().Where(PredicateCache.Instance.IsNotPrimaryRoleB).ToList(),
+            assignments.UserRoles.Where(PredicateCache.Instance.IsNotPrimaryRoleC).ToList(),
+            rolesItem,
+            SharedStrings.UserRole,
+            target);
+        // Administrator assignments are passed without a primary-role filter on the first list.
+        KeyQueryService.PrepareLinks(
+            assignmentBuckets.GetEntries(),
+            assignments.AdministratorRoles.Where(PredicateCache.Instance.IsNotPrimaryRoleD).ToList(),
+            rolesItem,
+            SharedStrings.AdministratorRole,
+            target);
+        var keysItem = GetOutput().GetTreeViewItemModel(SharedStrings.Keys);
+        AddPhoneChanges(source, target, keysItem);
+        OperationScheduler.AddOperations(source, target, keysItem);
+        AddPremiseSourceChanges(source, target, keysItem);
+        OperationScheduler.AddOperations(source, target, GetOutput(), keysItem, ApplyTaskBatch);
+        AddKeyFobChanges(source, target, keysItem);
+        // With no invitees in the source, the method returns before key changes, unblocked key
+        // fobs and replaced blocklists are added. The roles and the key changes added above it
+        // stay in the output.
+        if (source.GetInvitees().Count == 0)
+        {
+            return GetOutput().GetItems();
+        }
+        ApplyKeyChanges(source, target, keysItem);
+        var selectedKeys = KeyQueryService.GetSelectedKeys(source);
+        if (selectedKeys.Count > 0)
+        {
+            // The count picks the text. For 3 selected keys, UnblockKeyFobs is formatted with 3.
+            // For exactly 1, the fixed UnblockKeyFob text is used.
+            var selectedItemsText = selectedKeys.Count > 1
+                ? string.Format(SharedStrings.UnblockKeyFobs, selectedKeys.Count)
+                : SharedStrings.UnblockKeyFob;
+            keysItem.AddItem(selectedItemsText, TaskType.Edit, null, null, true, false, false, false, false);
+        }
+        var replacedKeys = KeyQueryService.GetReplacedKeys(source, target);
+        if (replacedKeys.Count > 0)
+        {
+            foreach (var pair in replacedKeys)
+            {
+                keysItem.AddStrikethroughPair(pair.First.Blocklist.Name, pair.Second.Blocklist.Name);
+            }
+        }
+        return GetOutput().GetItems();
+    }
+}

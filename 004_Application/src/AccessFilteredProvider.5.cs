@@ -1,0 +1,41 @@
+using System;
+using System.Threading.Tasks;
+
+public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<InvitationContext>
+{
+    private sealed partial class InviteState
+    {
+        internal bool MatchesId(BlocklistKey key)
+        {
+            // Two entries match only when their key identifiers are equal; other fields are not
+            // compared.
+            return key.KeyGuid().Equals(Account.KeyGuid());
+        }
+    }
+
+    private async Task SaveChangesAsync(InvitationContext source, InvitationContext target)
+    {
+        // Nothing is sent unless changes are pending and both records exist; target is only
+        // checked here.
+        if (!hasChanges || source.GetRepository() == null || target == null)
+        {
+            return;
+        }
+
+        await UsersProvider.UpdateUser(
+            source.GetRepository().g(),
+            source.GetRepository().h(),
+            source.GetRepository().c(),
+            source.GetRepository().j(),
+            source.GetRepository().b(),
+            source.GetRepository().d().LanguageCode,
+            source.GetRepository().k(),
+            source.GetRepository().a(),
+            source.GetRepository().i(),
+            source.GetRepository().f(),
+            source.GetRepository().e());
+
+        // The one-second pause runs only after the update call completes.
+        await Task.Delay(TimeSpan.FromSeconds(1L));
+    }
+}

@@ -1,0 +1,89 @@
+/// <summary>
+/// Applies access changes limited to the keys and roles the current user may manage.
+/// </summary>
+public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<InvitationContext>
+{
+    /// <summary>
+    /// Ends the validity of removed keys, unassigns the shared roles of owner roles
+    /// and re-applies the validity periods of the affected user and admin roles.
+    /// </summary>
+    public async Task SaveChangesAsync(InvitationContext input, InvitationContext output)
+    {
+        var primarySession = this.KeyQueryService.GetPrimarySession(input, output);
+
+        // Owner keys keep their validity here; only the other keys of the primary session are
+        // ended.
+        var keys = primarySession.Keys.Where(IsNotOwner).ToList();
+        foreach(var key in keys)
+        {
+            await this.rolesProvider.EndValidityPeriod(key.GroupId);
+        }
+
+        foreach(var key in primarySession.RemovedKeys)
+        {
+            await this.rolesProvider.EndValidityPeriod(key.GroupId);
+        }
+
+        if(primarySession.Roles.Any(IsOwner))
+        {
+            foreach(var owner in primarySession.Roles.Where(IsOwnerRole))
+            {
+                var shares = primarySession.Shares;
+                var unassignedShareIds = new List<Guid>();
+                // The query is deferred, so NotInList sees ids added to unassignedShareIds during
+                // the loop below. A share id repeated within this owner's shares is unassigned
+                // only once. The list starts empty for each owner.
+                var shareIds = shares
+                    .Where(share => Matches(share, owner))
+                    .SelectMany(GetShareIds, CreateShareRef)
+                    .Where(shareRef => NotInList(shareRef, unassignedShareIds))
+                    .Select(GetShareId);
+                foreach(var shareId in shareIds)
+                {
+                    await this.rolesProvider.UnAssignSharedRole(shareId);
+                    unassignedShareIds.Add(shareId);
+                }
+            }
+        }
+
+        var handler = this.KeyQueryService.GetHandler(input, output);
+        // The secondary session takes the primary session as input.
+        var secondarySession = this.KeyQueryService.GetSecondarySession(input, output, primarySession);
+
+        foreach(var key in secondarySession.Keys)
+        {
+            await this.rolesProvider.EndValidityPeriod(key.GroupId);
+        }
+
+        foreach(var key in secondarySession.RemovedKeys)
+        {
+            await this.rolesProvider.EndValidityPeriod(key.GroupId);
+        }
+
+        var roles = this.KeyQueryService.GetUserAndAdminRoles(input, output, handler);
+        var userRoles = roles.UserRoles.Where(IsNotActiveUser).ToList();
+        var adminRoles = roles.AdminRoles.Where(IsInactiveUser).ToList();
+
+        // With no user or admin roles left after filtering, no validity period is re-applied.
+        if(userRoles.Count == 0 && adminRoles.Count == 0)
+        {
+            return;
+        }
+
+        foreach(var role in userRoles)
+        {
+            // Description is passed as the time zone for both bounds, so start and end are
+            // converted in the same zone.
+            var startUtc = TimeZoneHelper.ConvertToUtc(role.StartDate, role.Description);
+            var endUtc = TimeZoneHelper.ConvertToUtc(role.EndDate, role.Description);
+            await this.ClientContext.SetKeyValidityAsync(role.GroupId, startUtc, endUtc, role.Description);
+        }
+
+        foreach(var role in adminRoles)
+        {
+            var startUtc = TimeZoneHelper.ConvertToUtc(role.StartDate, role.Description);
+            var endUtc = TimeZoneHelper.ConvertToUtc(role.EndDate, role.Description);
+            await this.ClientContext.SetKeyValidityAsync(role.GroupId, startUtc, endUtc, role.Description);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using JaldaTra.Domain.AuditLogs.Get;
+
+/// <summary>
+/// Also a page reader, whose pages are lists of LockDescriptor2 rather than audit entries.
+/// </summary>
+public interface IAuditTrailService : IPageReader<List<LockDescriptor2>>
+{
+    Task<IList<AuditTrailLogEntry>> GetAuditTrails(AuditTrailsQueryParameters queryParams);
+    Task<IList<AuditTrailLogEntry>> GetAllAuditTrails();
+    void ClearAuditTrails();
+    bool HasAuditTrails();
+}

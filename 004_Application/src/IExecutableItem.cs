@@ -1,0 +1,7 @@
+public interface IExecutableItem
+{
+    /// <summary>
+    /// Each execution yields an ErrorReport as its result.
+    /// </summary>
+    Task<ErrorReport> ExecuteTask();
+}

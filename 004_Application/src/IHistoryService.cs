@@ -1,0 +1,8 @@
+public interface IHistoryService
+{
+    /// <summary>
+    /// Entries and profile are fetched by separate async calls.
+    /// </summary>
+    Task<List<LicenseItem>> GetHistoryEntries();
+    Task<LicenseContext> GetUserProfile();
+}

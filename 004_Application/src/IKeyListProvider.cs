@@ -1,0 +1,7 @@
+public interface IKeyListProvider
+{
+    /// <summary>
+    /// Keys are exposed only through INamedEntity here.
+    /// </summary>
+    Task<List<INamedEntity>> GetKeyList();
+}

@@ -1,0 +1,11 @@
+using JaldaTra.Shared.Locks;
+
+public interface ILockAccessInfo
+{
+    /// <summary>
+    /// There are two separate lists: the types permitted and the types that must be present.
+    /// </summary>
+    List<AccessType> AllowedAccessTypes { get; }
+    List<AccessType> RequiredAccessTypes { get; }
+    string AccessDescription { get; }
+}

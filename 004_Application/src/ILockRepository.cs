@@ -1,0 +1,29 @@
+using JaldaTra.Application.Locks;
+using JaldaTra.Domain.Locks.Get;
+
+public interface ILockRepository
+{
+    Task<List<LockWithDetails>> GetActiveLocks();
+    Task<List<LockWithDetails>> GetAllLocks();
+    /// <summary>
+    /// The int comes first in the tuple and is separate from the list, so it need not equal the
+    /// page's item count.
+    /// </summary>
+    Task<(int, List<LockWithDetails>)> GetLocksPage(LockQueryParameters queryParams);
+    Task<List<LockTaskHolder>> GetLockGroups(Guid parentId, LockGroupsQueryParameters queryParams);
+    Task<List<LockTaskHolder>> GetLockGroupsPage(Guid deviceId, LockGroupsQueryParameters queryParams);
+    Task<LockedDevice> GetLockById(Guid id);
+    Task<LockedDevice> GetLockByName(string name);
+    Task<ICollection<TagCollection>> GetLockSummaries();
+    Task<List<IIdentifiedItem>> GetAllLockIdentifiers();
+    Task<List<IIdentifiedItem>> GetLockIdentifiers(Guid id);
+    Task<int> GetLockCount();
+    Task<bool> IsLockNameTaken(string name);
+    Task<bool> IsLockCodeValid(string name);
+    Task<bool> IsLockInUse(string name);
+    /// <summary>
+    /// This is the only synchronous check here; the other name checks return Task&lt;bool&gt; and
+    /// must be awaited.
+    /// </summary>
+    bool IsLockNameAvailable(string name);
+}

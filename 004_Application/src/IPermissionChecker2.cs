@@ -1,0 +1,12 @@
+public interface IPermissionChecker2
+{
+    bool HasAnyRight();
+    bool HasRight(string right);
+    bool HasRole(string role);
+    /// <summary>
+    /// Takes an array of roles, while HasRole checks a single role.
+    /// </summary>
+    bool HasAnyRole(string[] roles);
+    Guid GetUserId();
+    string GetUserName();
+}

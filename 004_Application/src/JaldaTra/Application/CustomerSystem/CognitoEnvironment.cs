@@ -1,0 +1,19 @@
+namespace JaldaTra.Application.CustomerSystem;
+
+/// <summary>
+/// Used as keys in the serialized environment map, so renaming or reordering members can break maps
+/// already stored.
+/// </summary>
+public enum CognitoEnvironment
+{
+    SapDev,
+    SapTest,
+    SapTestNft,
+    SapStaging,
+    SapPreProduction,
+    Usa,
+    Canada,
+    Australia,
+    Frankfurt,
+    Ring,
+}

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace JaldaTra.Application;
+
+/// <summary>
+/// Equality and with-copies use the list references, not their contents.
+/// </summary>
+public record ManagePremisesRouteParameters(List<PremiseSnapshot> AddedPremises, List<PremiseLink2> AddedPremiseLinks, List<PremiseSnapshot> DeletedPremises, List<PremiseLink2> DeletedLinks, List<PremiseSnapshot> UpdatedPremises, List<INamedEntity> ManagePremisesRoles);

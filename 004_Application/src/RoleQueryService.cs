@@ -1,0 +1,30 @@
+using JaldaTra.Domain.Roles;
+using JaldaTra.Domain.Roles.Get;
+using JaldaTra.Shared.Roles;
+
+public class RoleQueryService(IPermissionChecker2 permissionChecker, IRolesProvider rolesProvider) : IKeyListProvider
+{
+    public async Task<List<INamedEntity>> GetKeyList()
+    {
+        var userId = permissionChecker.GetUserId();
+        // Callers without ManageRoles get an empty list, not an error.
+        if (!permissionChecker.HasRole("ManageRoles"))
+        {
+            return [];
+        }
+
+        var usersRolesDtos = (await rolesProvider.GetRolesByUserId(userId, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.CurrentlyValid, null))).Data;
+
+        var manageableUserRoles = usersRolesDtos
+            .Where(HasManageRights);
+
+        // List<T> is invariant, so entries are cast to INamedEntity.
+        return manageableUserRoles.Select(MapToUserRole).ToList().Cast<INamedEntity>().ToList();
+
+        // A role is kept only when it carries both rights; either one alone drops it.
+        static bool HasManageRights(UsersRolesDto usersRolesDto) =>
+            usersRolesDto.UserRights.Contains("ManagePremises") && usersRolesDto.UserRights.Contains("ManageRoles");
+
+        static RoleWithValidityPeriod MapToUserRole(UsersRolesDto usersRolesDto) => RoleMappings.ToUserRole(usersRolesDto);
+    }
+}

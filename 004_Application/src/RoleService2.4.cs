@@ -1,0 +1,66 @@
+using JaldaTra.Application.Roles;
+using JaldaTra.Domain.Roles.Get;
+using JaldaTra.Shared;
+using JaldaTra.Shared.Roles;
+using System.Linq;
+
+public partial class RoleService2 : IRoleRepository
+{
+    public async Task<IEnumerable<RoleWithValidityPeriod>> SearchUserRoles(Guid userId, RoleType? roleType)
+    {
+        var response = await roleProvider.GetRolesByUserId(userId, new RoleValidityPeriodQueryParameters(
+                status: ValidityPeriodStatus.All,
+                managementFilter: RoleManagementFilter.CanManage
+                ));
+
+        // A null roleType is compared like any other value, not read as "all types", so roles with
+        // a set type are dropped.
+        return response.Data.Where(r => r.RoleType == roleType).Select(MapUserRolesSecondary);
+    }
+
+    public async Task<List<RoleWithValidityPeriod>> LoadRole(Guid userId)
+    {
+        // A null managementFilter lists roles regardless of management rights; system roles are
+        // removed after the call.
+        var response = await roleProvider.GetRolesByUserId(userId, new RoleValidityPeriodQueryParameters(
+                status: ValidityPeriodStatus.All,
+                managementFilter: null
+                ));
+
+        return response.Data.Where(IsNotSystemRole).Select(MapUserRole).ToList();
+    }
+
+    public async Task<IEnumerable<DataRecord>> LoadRoles()
+    {
+        var cameras = await roleProvider.GetAllRoles(new RoleQueryParameters
+        {
+            Order = OrderBy.Ascending,
+            RoleType = RoleType.Camera,
+            ManagementFilter = RoleManagementFilter.Public,
+        });
+
+        return cameras.Data.Select(MapRoleToItem);
+    }
+
+    public async Task<IEnumerable<RoleWithDetails>> LoadSummary()
+    {
+
+        var locks = await roleProvider.GetAllRoles(new RoleQueryParameters
+        {
+            Order = OrderBy.Ascending,
+            RoleType = RoleType.Lock,
+            ManagementFilter = RoleManagementFilter.All
+        });
+
+        // Only locks whose PermissionName is exactly "Online" pass, compared case-sensitively.
+        return locks.Data.Where(l => l.PermissionName == "Online").Select(l => new RoleWithDetails(l.RoleType, l.RoleIdentifier, l.Address, l.PermissionName, l.IsAssigned));
+    }
+
+    public async Task<IList<RoleSummary>> LoadPremises(Guid roleId)
+    {
+        var role = await GetRoleWithDetails(roleId);
+
+        // One summary per lock of the role, each built with the same role.
+        return role.AllLocks.Select(l => CreateUserRole(role, l)).ToList();
+    }
+}

@@ -1,0 +1,26 @@
+using JaldaTra.Domain.Keys;
+using JaldaTra.Domain.Roles;
+using JaldaTra.Domain.Users;
+
+public class RouteBuilderWithCallback(
+    IUsersProvider usersProvider,
+    IRolesProvider rolesProvider,
+    IKeysProvider keysProvider,
+    IBlocklistService blocklistService,
+    ILockManager lockManager,
+    IResourceStore resourceStore)
+    : UserKeyOrchestrator<InvitationContext>(usersProvider, rolesProvider, keysProvider, blocklistService, lockManager,
+        resourceStore)
+{
+    public override List<TextBlock> FindMatches(InvitationContext parameters, InvitationContext previousParameters)
+    {
+        // Each task batch from ScheduleUserTasks goes to ApplyTaskBatch; the flag is false here,
+        // true in the builder without callback.
+        return ScheduleUserTasks(parameters, false, ApplyTaskBatch).Build();
+    }
+
+    public override IItemProvider Resolve(InvitationContext parameters, InvitationContext previousParameters)
+    {
+        return BuildUserSetupPlan(parameters);
+    }
+}

@@ -1,0 +1,11 @@
+using JaldaTra.Domain.Installations.Create;
+
+namespace JaldaTra.Domain.TimeZones.Get;
+public class PremiseTimeZoneDto
+{
+    /// <summary>
+    /// Carries the zone identifier alone; no packet or version travels with it.
+    /// </summary>
+    public string TimeZoneId { get; set; }
+
+}

@@ -1,0 +1,272 @@
+using System;
+using System.Text;
+using System.IO.Ports;
+
+public partial class EventHub:EventSourceBase,IDisposable
+{
+ /// <summary>
+ /// Unsupported operations return error -1 with no value.
+ /// </summary>
+ public override ValueErrorScope<string> SendCommand(string command,string arg1,string arg2,string arg3)
+ {ValueErrorScope<string> z=new ValueErrorScope<string>();
+  z.Error.a(-1,"Not supported");
+  return z;
+ }
+
+
+ public override ValueErrorScope<string> ReadFrame(int index,System.Guid id,System.Guid id2,string data)
+ {ValueErrorScope<string> z=new ValueErrorScope<string>();
+  z.Error.a(-1,"Not supported");
+  return z;
+ }
+
+
+ public override ValueErrorScope<string> WriteFrame(int index,string arg1,string arg2,string arg3)
+ {ValueErrorScope<string> z=new ValueErrorScope<string>();
+  z.Error.a(-1,"Not supported");
+  return z;
+ }
+
+ public override ValueErrorScope<string> QueryStatus(string name,System.Guid id,System.Guid id2,string data)
+ {ValueErrorScope<string> z=new ValueErrorScope<string>();
+  z.Error.a(-1,"Not supported");
+  return z;
+ }
+
+
+ public override ValueErrorScope<string> ExecuteScript(string s,string s2,string s3,string s4)
+ {ValueErrorScope<string> z=new ValueErrorScope<string>();
+  z.Error.a(-1,"Not supported");
+  return z;
+ }
+
+
+ public override ValueErrorScope<bool> IsAvailable()
+ {ValueErrorScope<bool> z=new ValueErrorScope<bool>();
+  z.Error.a(-1,"Not supported");
+  return z;
+ }
+
+
+ public override ValueErrorScope<RecordParser> GetPortInfo(string name)
+ {ValueErrorScope<RecordParser> z=new ValueErrorScope<RecordParser>();
+  z.Error.a(-1,"Not supported");
+  return z;
+ }
+
+
+ /// <summary>
+ /// Succeeds without touching the port.
+ /// </summary>
+ public override ValueErrorScope<bool> Connect(LookupMode mode)
+ {return new ValueErrorScope<bool>(){Value=true};
+ }
+
+ public override ValueErrorScope<string> ReadAll(string s)
+ {ValueErrorScope<string> z=new ValueErrorScope<string>();
+  z.Error.a(-1,"Not supported");
+  return z;
+ }
+
+
+ public override ValueErrorScope<string[]> ListPorts(string s)
+ {ValueErrorScope<string[]> z=new ValueErrorScope<string[]>();
+  z.Error.a(-1,"Not supported");
+  return z;
+ }
+
+ public override ValueErrorScope<string> GetPortName(string s)
+ {ValueErrorScope<string> z=new ValueErrorScope<string>();
+  z.Error.a(-1,"Not supported");
+  return z;
+ }
+
+ public override ValueErrorScope<string> GetVersion2()
+ {ValueErrorScope<string> z=new ValueErrorScope<string>();
+  z.Error.a(-1,"Not supported");
+  return z;
+ }
+
+
+ public override ValueErrorScope<string> GetSerialNumber()
+ {ValueErrorScope<string> z=new ValueErrorScope<string>();
+  z.Error.a(-1,"Not supported");
+  return z;
+ }
+
+ public override ValueErrorScope<string> ResolvePort(string s)
+ {ValueErrorScope<string> z=new ValueErrorScope<string>();
+  z.Error.a(-1,"Not supported");
+  return z;
+ }
+
+ public override ValueErrorScope<string> ReadBytes(int count,bool wait)
+ {ValueErrorScope<string> z=new ValueErrorScope<string>();
+  z.Error.a(-1,"Not supported");
+  return z;
+ }
+
+ public override ValueErrorScope<string> SetPort(string s)
+ {ValueErrorScope<string> z=new ValueErrorScope<string>();
+  z.Error.a(-1,"Not supported");
+  return z;
+ }
+
+ public override ValueErrorScope<bool> IsOpenState()
+ {ValueErrorScope<bool> z=new ValueErrorScope<bool>();
+  z.Error.a(-1,"Not supported");
+  return z;
+ }
+
+ public override ValueErrorScope<string> GetPortStatus()
+ {ValueErrorScope<string> z=new ValueErrorScope<string>();
+  z.Error.a(-1,"Not supported");
+  return z;
+ }
+
+ public override ValueErrorScope<string> ReadDeviceId()
+ {ValueErrorScope<string> a=new ValueErrorScope<string>();
+  // Error 307 is returned and no frame is sent while the port is closed.
+  if(!IsPortOpen())
+  {a.Error.a(307,DeviceFrameArgs.GetErrorMessage(307));
+   return a;
+  }
+  a=(this.SendFrame((object)this,"02","00",1));
+  return a;
+ }
+
+ public override ValueErrorScope<string> OpenPort(string portName,string settings)
+ {ValueErrorScope<string> z=new ValueErrorScope<string>();
+  deviceId=portName;
+  // A second call made while one is running returns at once with no error.
+  if(isBusy3)
+   return z;
+  isBusy3=true;
+  try
+  {
+   if(!port.IsOpen)
+   {port.PortName = portName;
+    System.IO.Ports.SerialPort sp=port;
+    var p=GetReadTimeout();
+    if(p.HasValue)
+    {p=GetReadTimeout();
+    }
+    else
+     p = 115200;
+    sp.BaudRate=p.Value;
+    port.DataBits = 8;
+    port.StopBits = StopBits.One;
+    port.Parity = Parity.None;
+    port.Handshake = handshakeMode;
+    port.ReadBufferSize = 2000;
+    port.WriteTimeout = 500;
+    IsBusy=false;
+    // The port is opened only when isReady is set, and open failures are ignored here. IsPortOpen
+    // below decides what happened.
+    if(isReady)
+    {
+     try
+     {
+      port.Open();
+     }
+     catch(Exception)
+     {
+     }
+    }
+    // If the readiness check fails, the port is closed again, unless handshaking is enabled.
+    if(IsPortOpen() && !IsHandshakeEnabled() && this.CheckReady().HasError())
+     port.Close();
+   }
+   // Same recovery as the catch block: restart the worker and stop polling.
+   if(!IsPortOpen() && isStopping)
+   {isStopping = false;
+    this.StartWorker(this, InvoiceField.f ,"");
+    this.SetPolling(false);
+   }
+  }
+  catch(Exception)
+  {isStopping = false;
+   this.StartWorker(this, InvoiceField.f ,"");
+   this.SetPolling(false);
+  }
+  finally
+  {
+   // Always clears the guard, so a failed open does not block later calls.
+   isBusy3=false;
+  }
+  // Carries no error even if the port stayed closed. Callers must check IsPortOpen.
+  return z;
+ }
+
+
+ public override ValueErrorScope<string> Disconnect()
+ {ValueErrorScope<bool> a=new ValueErrorScope<bool>();
+  ValueErrorScope<string> a1=new ValueErrorScope<string>();
+  a=CloseConnection();
+  if(a.HasError())
+   a1.Error.a(a.Error);
+  return a1;
+ }
+
+ public ValueErrorScope<bool> CloseConnection()
+ {ValueErrorScope<bool> H=new ValueErrorScope<bool>();
+  H.Value=true;
+  // Always reports success. Polling and the stopping flag are reset even when the port was already
+  // closed.
+  if(IsPortOpen() && (object)port != null)
+   port.Close();
+  this.SetPolling(false);
+  isStopping=false;
+  return H;
+ }
+
+ /// <summary>
+ /// Expects at least 38 characters, or Substring throws. Output is seven centred columns totalling
+ /// 96 characters (10+10+10+22+17+22+5), with the first two characters printed last. Hex fields
+ /// that are not valid hex throw FormatException.
+ /// </summary>
+ public override string FormatTimestamp(string s, long t, int r)
+ {DateTime Q;
+  StringBuilder sb = new StringBuilder();
+  Q=EventSourceBase.d(s.Substring(2, 8));
+  sb.Append(TextFormatter.Center(Q.ToString(), 10));
+  sb.Append(TextFormatter.Center(s.Substring(10, 6), 10));
+  sb.Append(TextFormatter.Center(s.Substring(16, 2), 10));
+  // Six hex digits always fit in an int, e.g. "00000A" gives 10.
+  int i = Convert.ToInt32(s.Substring(18, 6), 16) ;
+  sb.Append(TextFormatter.Center(i.ToString(), 22));
+  i = Convert.ToInt32(s.Substring(24, 6), 16) ;
+  sb.Append(TextFormatter.Center(i.ToString(), 17));
+  // Eight hex digits can exceed Int32.MaxValue, and Convert.ToInt32 then gives a negative number,
+  // e.g. "FFFFFFFF" gives -1.
+  i = Convert.ToInt32(s.Substring(30, 8), 16) ;
+  sb.Append(TextFormatter.Center(i.ToString(), 22));
+  i = Convert.ToInt32(s.Substring(0, 2), 16);
+  sb.Append(TextFormatter.Center(i.ToString(), 5));
+  return sb.ToString();
+ }
+
+
+
+ private ValueErrorScope<bool> CheckReady()
+ {ValueErrorScope<bool> z=new ValueErrorScope<bool>();
+  // If polling is already active, this succeeds without reopening.
+  if(IsPolling())
+   return z;
+  if(IsBusy)
+  {z.Error.a(9999,"");
+   return z;
+  }
+  z=this.OpenPort();
+  if(z.HasError())
+  {this.SetPolling(false);
+   return z;
+  }
+  if(IsPolling())
+   return z;
+  // Polling follows the value that OpenPort returned.
+  this.SetPolling(z.Value);
+  return z;
+ }
+
+}

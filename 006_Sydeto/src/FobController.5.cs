@@ -1,0 +1,193 @@
+using System;
+using System.Security.Cryptography;
+using System.Threading;
+
+public partial class FobController :
+    EventSourceBase,
+    IDisposable,
+    IDocumentSession
+{
+    public ValueErrorScope<string> BuildFramedRequest(string send, string soft, int timeout, bool resJson = false)
+    {
+        ValueErrorScope<string> res;
+        string telegram;
+        string sendcommand;
+        string responscommand;
+        string timestamp;
+        string recnum;
+        string length;
+        byte[] crc;
+
+        res = new ValueErrorScope<string>();
+        telegram = "";
+        sendcommand = "00";
+        if (ParentSession != null)
+        {
+            sendcommand = "40";
+        }
+
+        responscommand = "20" + ((int)GetFobType()).ToString("X2");
+        timestamp = EventSourceBase.FormatTimestamp(DateTime.UtcNow);
+        // The counter is bumped before building, and the same RequestCounter value is handed to
+        // the send call.
+        int counter = RequestCounter + 1;
+        RequestCounter = counter;
+        // Eight hex digits; for example, counter 26 gives "0000001A", lowercased later with the
+        // telegram.
+        recnum = counter.ToString("X8").Trim();
+
+        send = send.ToLower();
+        soft = soft.ToLower();
+        crc = new byte[3];
+        // Length is 32 plus the payload length, written as four lowercase hex digits; for example,
+        // a 10-character payload gives 42, sent as "002a".
+        length = (32 + soft.Length).ToString();
+        length = Convert.ToUInt32(length).ToString("X4").Trim();
+        length = length.ToLower();
+        telegram = length + send + sendcommand + responscommand + timestamp + recnum + soft;
+        telegram = telegram.ToLower();
+        // The checksum covers the lowercased telegram before the STX/ETX framing is added, so the
+        // frame bytes are never checksummed.
+        HexCodec.WriteInt64((long)Crc16.ComputeCrc16(HexCodec.GetUtf8Bytes(telegram)), crc, 0, 2);
+        // crc[1] is appended before crc[0], each as two lowercase hex digits.
+        telegram += Convert.ToString(crc[1], 16).PadLeft(2, '0').Substring(0, 2).ToLower();
+        telegram += Convert.ToString(crc[0], 16).PadLeft(2, '0').Substring(0, 2).ToLower();
+        telegram += "\u0003";
+        telegram = "\u0002" + telegram;
+
+        if (ParentSession != null)
+        {
+            res = ParentSession.SendRequest(this, telegram, RequestCounter, resJson);
+        }
+        else
+        {
+            res = SendRequest(this, telegram, RequestCounter, resJson);
+        }
+        return res;
+    }
+
+    public ValueErrorScope<string> BuildSignedRequest(string sendcommand, string soft, int timeout)
+    {
+        ValueErrorScope<string> res;
+        string telegram;
+        string responscommand;
+        string fobcommand;
+        string timestamp;
+        string recnum;
+        string length;
+        string hash;
+        byte[] crc;
+        int timeo;
+
+        res = new ValueErrorScope<string>();
+        telegram = "";
+        responscommand = "80";
+        if (ParentSession != null)
+        {
+            responscommand = "c0";
+        }
+
+        fobcommand = "20" + ((int)GetFobType()).ToString("X2");
+        timestamp = EventSourceBase.FormatTimestamp(DateTime.UtcNow);
+        int counter = RequestCounter + 1;
+        RequestCounter = counter;
+        recnum = counter.ToString("X8").Trim();
+        // The MD5 input includes timestamp and counter, so every signed request hashes
+        // differently.
+        hash = fobcommand + timestamp + recnum;
+        using (MD5 md5 = MD5.Create())
+        {
+            hash = HashToHex(md5, hash);
+        }
+        soft = soft.ToLower();
+
+        // Checked before BuildPayload, which needs DeviceId.
+        if (DeviceId == null)
+        {
+            res.Error.Set(-1, "No communication crypt key");
+            return res;
+        }
+
+        res = BuildPayload(soft, DeviceId, hash);
+        if (res.HasError())
+        {
+            return res;
+        }
+
+        sendcommand = sendcommand.ToLower();
+        res.Value = res.Value.ToLower();
+        crc = new byte[3];
+        length = (32 + res.Value.Length).ToString();
+        length = Convert.ToUInt32(length).ToString("X4").Trim();
+        length = length.ToLower();
+        telegram = length + sendcommand + responscommand + fobcommand + timestamp + recnum + res.Value;
+        telegram = telegram.ToLower();
+        HexCodec.WriteInt64((long)Crc16.ComputeCrc16(HexCodec.GetUtf8Bytes(telegram)), crc, 0, 2);
+        telegram += Convert.ToString(crc[1], 16).PadLeft(2, '0').Substring(0, 2).ToLower();
+        telegram += Convert.ToString(crc[0], 16).PadLeft(2, '0').Substring(0, 2).ToLower();
+        telegram += "\u0003";
+        telegram = "\u0002" + telegram;
+
+        timeo = 1200;
+        // A set Session raises the wait from 1200 to 20000.
+        if (Session != null)
+        {
+            timeo = 20000;
+        }
+
+        if (ParentSession != null)
+        {
+            res = ParentSession.SendCommand(this, telegram, RequestCounter, timeo, false);
+        }
+        else
+        {
+            res = SendCommand(this, telegram, RequestCounter, timeo, false);
+        }
+        return res;
+    }
+
+    public void StartWorker(object sender, ColumnKind kind, string asn)
+    {
+        // Each call starts a separate thread that is never joined.
+        var thread = new Thread(new ThreadStart(new PendingTransmission(this, kind, asn).Send));
+        thread.Start();
+    }
+
+    private string DecodeHex(string result)
+    {
+        string cleanHex = "";
+        int temp = 0;
+        int tempi = 0;
+
+        // Reads exactly five hex pairs, so result needs at least 10 characters or Substring
+        // throws.
+        while (temp < 10)
+        {
+            tempi = Convert.ToInt16(result.Substring(temp, 2), 16);
+            // Any decoded code outside 48..122 rejects the whole field with an empty string.
+            if (tempi <= 47 || tempi >= 123)
+            {
+                return "";
+            }
+            char hex = Convert.ToChar(tempi);
+            cleanHex += hex;
+            temp += 2;
+        }
+        return cleanHex;
+    }
+
+    public void RaiseStatusUpdate()
+    {
+        // A controller with a parent reports only through the parent's callback, and without a
+        // command name.
+        if (StatusCallback != null && IsConnected2 && ParentSession == null)
+        {
+            StatusCallback(CommandName, PortState, Level, GetFobType(), Holder, IsActive, GetVersion2(), Title, Port, SubStatusCode, retryCount, Width, Height, Depth, FobType, TimeoutMs, WriteCount, Description, Created, Total, ReadCount, ErrorCount, GetFlags(), GetSerial(), GetLabel(), Owner, Notes);
+            return;
+        }
+        if (ParentSession != null && ParentSession.StatusCallback != null && ParentSession.IsConnected2)
+        {
+            ParentSession.StatusCallback(null, PortState, Level, GetFobType(), Holder, IsActive, GetVersion2(), Title, Port, SubStatusCode, retryCount, Width, Height, Depth, FobType, TimeoutMs, WriteCount, Description, Created, Total, ReadCount, ErrorCount, GetFlags(), GetSerial(), GetLabel(), Owner, Notes);
+        }
+    }
+}

@@ -1,0 +1,301 @@
+using System;
+using System.Threading;
+
+public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
+{
+	public override ValueErrorScope<string> SetDeviceFlag(int listNum, bool returnBytes)
+	{
+		return backend.SendBlockCommand(listNum, returnBytes);
+	}
+	public ValueErrorScope<int> GetDeviceCount(int listNum)
+	{
+		ValueErrorScope<int> result = new ValueErrorScope<int>();
+		if (entries == null)
+		{
+			result.Error.Set(-1, "Ei lukkolistaa");
+		}
+		else if (entries.Count == 6)
+		{
+			if (listNum >= 6)
+			{
+				result.Error.Set(-1, "Ei lukkolistaa");
+			}
+			else
+			{
+				result.Value = ((Record)entries[listNum]).Width;
+			}
+		}
+		else
+		{
+			result.Error.Set(-1, "Ei lukkolistaa");
+		}
+		return result;
+	}
+	public ValueErrorScope<bool> IsDeviceAt(int num)
+	{
+		ValueErrorScope<bool> result = new ValueErrorScope<bool>();
+		if (entries == null)
+		{
+			result.Error.Set(-1, "Ei lukkolistaa");
+		}
+		else if (entries.Count == 6)
+		{
+			if (num >= 6)
+			{
+				result.Error.Set(-1, "Ei lukkolistaa");
+			}
+			else
+			{
+				// Tests bit 0x10 of Width. For example, 0x13 gives true and 0x0F gives false.
+				result.Value = (((Record)entries[num]).Width & 0x10) == 16;
+			}
+		}
+		else
+		{
+			result.Error.Set(-1, "Ei lukkolistaa");
+		}
+		return result;
+	}
+	public override void Dispose()
+	{
+		if (backend != null)
+		{
+			IsDeviceReady();
+			backend.CloseSession();
+			backend.Dispose4();
+		}
+		// A second Dispose does nothing more. SetDebug throws after disposal because it uses
+		// backend.
+		backend = null;
+	}
+
+	public void AddChangedHandler(ChangeTracker value)
+	{
+		ChangeTracker original;
+		ChangeTracker previous;
+		do
+		{
+			previous = changedHandlers;
+			// Lock-free update. If another thread swapped the delegate after it was read, the
+			// exchange fails and the loop retries with the new value.
+			original = Interlocked.CompareExchange(ref changedHandlers, (ChangeTracker)Delegate.Combine(previous, value), previous);
+		}
+		while ((object)original != previous);
+	}
+
+	public void RemoveChangedHandler(ChangeTracker value)
+	{
+		ChangeTracker original;
+		ChangeTracker previous;
+		do
+		{
+			previous = changedHandlers;
+			original = Interlocked.CompareExchange(ref changedHandlers, (ChangeTracker)Delegate.Remove(previous, value), previous);
+		}
+		while ((object)original != previous);
+	}
+
+	internal void RaiseChanged(object sender, ResultEventArgs e)
+	{
+		if (changedHandlers != null)
+		{
+			changedHandlers(sender, e);
+		}
+	}
+	public override bool SetDebug(bool objectPresent)
+	{
+		isActive = objectPresent;
+		backend.SetEnabled(objectPresent);
+		return objectPresent;
+	}
+	public bool IsDebug()
+	{
+		return isActive;
+	}
+	private ValueErrorScope<bool> EvaluateAccess(bool readTag, bool checkFound)
+	{
+		ValueErrorScope<bool> result = new ValueErrorScope<bool>();
+		try
+		{
+			// A disconnected device reports false without setting an error.
+			if (!backend.IsConnected)
+			{
+				result.Value = false;
+				return result;
+			}
+			result.Value = backend.HasSource();
+			if (result.Value && checkFound)
+			{
+				result.Value = backend.Source.IsFound().Value;
+			}
+			// Tag data can only clear a true result, never set it.
+			if (readTag && backend.HasSource())
+			{
+				result.Value = result.Value && backend.Source.ReadTagData().Value;
+			}
+		}
+		catch (Exception exception)
+		{
+			// Exceptions are returned in Error instead of being thrown.
+			result.Error.Set(exception);
+		}
+		return result;
+	}
+	internal DeviceFrameArgs Backend
+	{
+		get
+		{
+			return backend;
+		}
+	}
+	private void Dispatch(object sender, MessageEventArgs e)
+	{
+		switch (e.Session)
+		{
+		case StatusCode.None:
+			RunNamed(StatusCode.None, e.Title());
+			break;
+		case StatusCode.Unknown:
+			RunNamed(StatusCode.Unknown, e.Title());
+			break;
+		case StatusCode.Ready:
+			RunWithArgs(StatusCode.Ready, e.Body(), e.Title());
+			break;
+		case StatusCode.Started:
+			Run(StatusCode.Started);
+			break;
+		case StatusCode.Stopped:
+			{
+				string value = e.Body();
+				// Only a 20-character title with body "-1" is remapped. Characters 6 to 11 are
+				// read as hex and matched against the six record values. Convert.ToInt32 throws
+				// FormatException if they are not hex.
+				if (e.Title().Length == 20 && e.Body().CompareTo("-1") == 0)
+				{
+					int target = Convert.ToInt32(e.Title().Substring(6, 6), 16);
+					for (int index = 0; index < 6; index++)
+					{
+						if (GetRecordValue(index).Value == target)
+						{
+							// Becomes the two-digit index of the matching record, e.g. 3 gives
+							// "03". If several records match, the last one wins. With no match the
+							// value stays "-1".
+							value = index.ToString().PadLeft(2, '0');
+						}
+					}
+				}
+				RunWithArgs(StatusCode.Stopped, e.Title().ToLower(), value);
+				break;
+			}
+		case StatusCode.Paused:
+			RunNamed(StatusCode.Paused, e.Body());
+			break;
+		case StatusCode.Resumed:
+			Run(StatusCode.Resumed);
+			break;
+		case StatusCode.Queued:
+			RunWithArgs(StatusCode.Queued, e.Title(), e.Body());
+			break;
+		case StatusCode.Dequeued:
+			Run(StatusCode.Dequeued);
+			break;
+		case StatusCode.Sent:
+			RunNamed(StatusCode.Sent, e.Title().ToLower());
+			break;
+		case StatusCode.Received:
+			{
+				bool hasName = false;
+				RunFull(StatusCode.Received, LookupMode.Write, string.Format(DeviceFrameArgs.GetErrorMessage(501), e.Title()), ref hasName, e.Title(), ChangeDetails.On);
+				break;
+			}
+		case StatusCode.Rejected:
+			RunNamed(StatusCode.Rejected, e.Body());
+			break;
+		case StatusCode.Timeout:
+			label = e.Body();
+			RunWithArgs(StatusCode.Timeout, e.Body(), e.Title().ToLower());
+			break;
+		case StatusCode.Cancelled:
+			Run(StatusCode.Cancelled);
+			break;
+		case StatusCode.Failed:
+			Run(StatusCode.Failed);
+			break;
+		case StatusCode.Retried:
+			Run(StatusCode.Retried);
+			break;
+		case StatusCode.Archived:
+			Run(StatusCode.Archived);
+			break;
+		case StatusCode.Restored:
+			RunNamed(StatusCode.Restored, e.Title().ToLower());
+			break;
+		case StatusCode.Deleted:
+			RunNamed(StatusCode.Deleted, e.Body());
+			break;
+		case StatusCode.Locked:
+			Run(StatusCode.Locked);
+			break;
+		case StatusCode.Unlocked:
+			RunNamed(StatusCode.Unlocked, e.Title());
+			break;
+		case StatusCode.Expired:
+			RunNamed(StatusCode.Expired, e.Title());
+			break;
+		case StatusCode.Renewed:
+			RunWithArgs(StatusCode.Renewed, e.Title(), e.Body());
+			break;
+		case StatusCode.Suspended:
+			RunNamed(StatusCode.Suspended, e.Title());
+			break;
+		case StatusCode.Deactivated:
+			RunNamed(StatusCode.Deactivated, e.Title());
+			break;
+		case StatusCode.Invalidated:
+			// Invalidated notices are dropped once isClosed is set.
+			if (!isClosed)
+			{
+				RunWithArgs(StatusCode.Invalidated, e.Title(), e.Body());
+			}
+			break;
+		case StatusCode.Synced:
+			RunNamed(StatusCode.Synced, e.Title());
+			break;
+		}
+	}
+	internal void RaiseValidating(LookupMode sender, string e, ref bool accessAllowedByLL, string actionTypeSelected, ChangeDetails llMonitoringLevel)
+	{
+		if (avHandlers != null)
+		{
+			avHandlers(sender, e, ref accessAllowedByLL, actionTypeSelected, llMonitoringLevel);
+		}
+		// The flag starts from the caller's value and handlers may change it. A false result marks
+		// the backend busy.
+		if (!accessAllowedByLL)
+		{
+			backend.SetBusy(true);
+		}
+	}
+	internal void RaiseClosed()
+	{
+		if (closedHandler != null)
+		{
+			closedHandler();
+		}
+	}
+	internal void RaiseOpened()
+	{
+		if (faulted != null)
+		{
+			faulted();
+		}
+	}
+
+	internal void RaiseSaved()
+	{
+		if (flushed != null)
+		{
+			flushed();
+		}
+	}
+}

@@ -1,0 +1,14 @@
+/// <summary>
+/// Concrete scope with a value; without an argument Value starts as default(T).
+/// </summary>
+public class ValueErrorScope<T> : ValueScopeBase<T>
+{
+	public ValueErrorScope()
+	{
+	}
+
+	public ValueErrorScope(T A_0)
+		: base(A_0)
+	{
+	}
+}

@@ -1,0 +1,27 @@
+using System;
+
+public class WarningEventArgs : EventArgs
+{
+    private string message;
+
+    [NonSerialized]
+    internal string cachedText;
+
+    /// <summary>
+    /// Message stays null; only the string constructor can set it.
+    /// </summary>
+    public WarningEventArgs()
+    {
+    }
+
+    public WarningEventArgs(string message)
+    {
+        Message = message;
+    }
+
+    public string Message
+    {
+        get { return message; }
+        private set { message = value; }
+    }
+}

@@ -1,0 +1,19 @@
+namespace JaldaTra.Shared.Keys;
+
+public enum KeyProgrammingState
+{
+    Draft                  = 0,
+    PacketsCreated         = 1,
+    PacketsRetrieved       = 2,
+    Programmed             = 3,
+    ProgrammingStarted     = 4,
+    ProgrammingFailed      = 5,
+    PacketsCannotBeCreated = 6,
+    ClearingStarted        = 7,
+    ClearingFailed         = 8,
+    ClearingSuccessful     = 9,
+    New                    = 10,
+    MemoryFull             = 11,
+
+    Unknown = 12
+}

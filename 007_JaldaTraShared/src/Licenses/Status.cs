@@ -1,0 +1,9 @@
+namespace JaldaTra.Shared.Licenses;
+
+public enum Status
+{
+    ACTIVE   = 0,
+    INACTIVE = 1,
+
+    Unknown = 2
+}

@@ -1,0 +1,9 @@
+namespace JaldaTra.Shared.Locks;
+
+public enum DesiredRelayMode
+{
+    Active   = 0,
+    Inactive = 1,
+
+    Unknown = 2
+}

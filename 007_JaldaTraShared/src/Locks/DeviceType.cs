@@ -1,0 +1,12 @@
+namespace JaldaTra.Shared.Locks;
+
+public enum DeviceType
+{
+    NetworkModule  = 0,
+    S50            = 1,
+    Hybrid         = 2,
+    OnlineModule   = 3,
+    Maximus        = 4,
+
+    Unknown = 5
+}

@@ -1,0 +1,8 @@
+namespace JaldaTra.Shared.Locks;
+
+public enum LockTaskType
+{
+    ReadAuditTrail = 1,
+
+    Unknown = 2
+}

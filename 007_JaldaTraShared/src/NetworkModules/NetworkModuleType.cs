@@ -1,0 +1,9 @@
+namespace JaldaTra.Shared.NetworkModules;
+
+public enum NetworkModuleType
+{
+    N500 = 0,
+    N501 = 1,
+
+    Unknown = 2
+}

@@ -1,0 +1,21 @@
+namespace JaldaTra.Shared.OnlineDevices;
+
+public enum OnlineDeviceProductCode
+{
+    N500     = 0,
+    N501     = 1,
+    N502     = 2,
+    /// <summary>
+    /// N507 is 3 and precedes N504, so numeric order does not follow name order.
+    /// </summary>
+    N507     = 3,
+    N504     = 4,
+    N505     = 5,
+    N506     = 6,
+    N510_100 = 7,
+    N510_110 = 8,
+    N510_200 = 9,
+    N510_220 = 10,
+
+    Unknown = 11
+}

@@ -1,0 +1,9 @@
+namespace JaldaTra.Shared.OnlineDevices;
+
+public enum OnlineDeviceStatus
+{
+    Online  = 0,
+    Offline = 1,
+
+    Unknown = 2
+}

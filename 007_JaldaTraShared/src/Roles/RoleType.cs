@@ -1,0 +1,12 @@
+namespace JaldaTra.Shared.Roles;
+
+public enum RoleType
+{
+    Basic        = 0,
+    Private      = 1,
+    MainUser     = 2,
+    SharedAccess = 3,
+    Admin        = 4,
+
+    Unknown = 5
+}
