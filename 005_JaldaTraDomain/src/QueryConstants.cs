@@ -23,5 +23,5 @@ public static class QueryConstants
     /// <summary>
     /// Gets the maximum number of identifiers allowed in a query's identifier list.
     /// </summary>
-    public static readonly int MaximumQueryGuidListLength = 50;
+    public const int MaximumQueryGuidListLength = 50;
 }

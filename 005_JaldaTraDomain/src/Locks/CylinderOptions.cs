@@ -18,7 +18,7 @@ public static class CylinderOptions
 
     public static bool IsStandaloneOnlineDevice(OnlineDeviceProductCode productCode)
     {
-        return productCode is OnlineDeviceProductCode.Online100;
+        return productCode is OnlineDeviceProductCode.N501;
     }
 
     public static OnlineDeviceProductCode CylinderToOnlineProductCode(string cylinder)

@@ -7,17 +7,17 @@ public static class ProgrammingValidations
     public static bool IsReadyForProgramming(DeviceStatus status)
     {
         var result = false;
-        // Only Closed, Locked and Open give true. Broken and any other value give false.
+        // Only PacketCreated, PacketRetrieved and ProgrammingStarted give true. Programmed and any other value give false.
         switch (status)
         {
-            case DeviceStatus.Closed:
-            case DeviceStatus.Locked:
-            case DeviceStatus.Open:
+            case DeviceStatus.PacketCreated:
+            case DeviceStatus.PacketRetrieved:
+            case DeviceStatus.ProgrammingStarted:
             {
                 result = true;
                 break;
             }
-            case DeviceStatus.Broken:
+            case DeviceStatus.Programmed:
                 break;
         }
 

@@ -1,5 +1,3 @@
-using JaldaTra.Shared.Programming;
-
 namespace JaldaTra.Domain.Programming
 {
     /// <summary>

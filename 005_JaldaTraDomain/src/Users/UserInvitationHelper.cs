@@ -12,14 +12,14 @@ public static class UserInvitationHelper
     /// <summary>
     /// Determines whether the specified user state represents an invitation status.
     /// </summary>
-    /// <remarks>States considered as invitations include 'Pending', 'Required' and 'RequiresReset'.
+    /// <remarks>The only state considered as an invitation is 'Invited'.
     /// Any other state is not considered an invitation.</remarks>
     /// <param name="state">The state of the user to evaluate. Must be a valid UserState value.</param>
-    /// <returns>true if the user state is Pending, Required or RequiresReset; otherwise, false.</returns>
+    /// <returns>true if the user state is Invited; otherwise, false.</returns>
     public static bool IsUserInvited(UserState state)
     {
         var retVal = false;
-        // Only Pending, Required and RequiresReset return true; every other listed state, and any
+        // Only Invited returns true; every other listed state, and any
         // value without a case, keeps the false default.
         switch (state)
         {
@@ -27,17 +27,11 @@ public static class UserInvitationHelper
             // uninvited unless a case sets retVal.
             case UserState.Unknown:
                 break;
-            case UserState.Activated:
+            case UserState.Active:
                 break;
             case UserState.Disabled:
                 break;
-            case UserState.Deactivated:
-                break;
-            case UserState.Blocked:
-                break;
-            case UserState.Pending:
-            case UserState.Required:
-            case UserState.RequiresReset:
+            case UserState.Invited:
                 retVal = true;               
                 break;
             case UserState.Created:

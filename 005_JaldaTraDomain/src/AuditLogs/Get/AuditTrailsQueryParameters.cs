@@ -2,7 +2,6 @@ using JaldaTra.Domain.AuditLogs.Get;
 using JaldaTra.Domain.Common;
 using JaldaTra.Shared;
 using JaldaTra.Shared.AuditLogs;
-using JaldaTra.Shared.EphemeralKeyRequests;
 using System;
 using System.Collections.Generic;
 using System.Linq;

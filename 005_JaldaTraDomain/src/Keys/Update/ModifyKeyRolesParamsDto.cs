@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using JaldaTra.Shared.Enums;
 
 namespace JaldaTra.Domain.Keys.Update
 {

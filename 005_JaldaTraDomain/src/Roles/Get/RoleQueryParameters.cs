@@ -139,15 +139,15 @@ public class RoleQueryParameters
             sb.Append($"&privatePremiseId={PrivatePremiseId!.Value}");
         }
 
-        // All means no filter and is never sent.
-        if (ManagementFilter != RoleManagementFilter.All)
+        // None means no filter and is never sent.
+        if (ManagementFilter != RoleManagementFilter.None)
         {
             sb.Append($"&managementFilter={ManagementFilter}");
         }
 
-        // hasUserRights is sent only when ManagementFilter is All, so a management filter takes
+        // hasUserRights is sent only when ManagementFilter is None, so a management filter takes
         // precedence; the value is written as lowercase true or false.
-        if (HasUserRights.HasValue && ManagementFilter == RoleManagementFilter.All)
+        if (HasUserRights.HasValue && ManagementFilter == RoleManagementFilter.None)
         {
             sb.Append($"&hasUserRights={HasUserRights.Value.ToString().ToLower()}");
         }

@@ -8,7 +8,7 @@ public class RoleValidityPeriodQueryParameters : PaginationQueryParameters
     private readonly ValidityPeriodStatus _validityPeriodStatus;
     private readonly RoleManagementFilter? _roleManagementFilter;
     
-    public RoleValidityPeriodQueryParameters(ValidityPeriodStatus validityPeriodStatus = ValidityPeriodStatus.All,
+    public RoleValidityPeriodQueryParameters(ValidityPeriodStatus validityPeriodStatus = ValidityPeriodStatus.Any,
         RoleManagementFilter? roleManagementFilter = null)
     {
         _validityPeriodStatus = validityPeriodStatus;

@@ -1,5 +1,3 @@
-using JaldaTra.Domain.Installations.Create;
-
 namespace JaldaTra.Domain.TimeZones.Get;
 /// <summary>
 /// Holds only the packet, with no zone id or version, unlike the DST response.

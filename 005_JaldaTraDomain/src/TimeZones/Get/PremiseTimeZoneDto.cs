@@ -1,5 +1,3 @@
-using JaldaTra.Domain.Installations.Create;
-
 namespace JaldaTra.Domain.TimeZones.Get;
 public class PremiseTimeZoneDto
 {

@@ -1,5 +1,4 @@
 using JaldaTra.Domain.Common;
-using JaldaTra.Domain.Companies.Premises;
 using JaldaTra.Domain.Keys;
 using JaldaTra.Domain.Roles;
 using JaldaTra.Shared;
