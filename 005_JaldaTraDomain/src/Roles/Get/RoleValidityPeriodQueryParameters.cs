@@ -29,7 +29,7 @@ public class RoleValidityPeriodQueryParameters : PaginationQueryParameters
         }
 
         var queryStringBuilder = new System.Text.StringBuilder();
-        // Validity is always emitted, including All, so these pairs follow the base pagination
+        // Validity is always emitted, including Any, so these pairs follow the base pagination
         // string.
         queryStringBuilder.Append($"&validity={ValidityPeriodStatus}");
 
