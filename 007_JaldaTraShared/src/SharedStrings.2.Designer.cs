@@ -247,6 +247,12 @@ namespace JaldaTra.Shared {
             }
         }
         
+        public static string K5Keys {
+            get {
+                return ResourceManager.GetString("K5Keys", b);
+            }
+        }
+        
         public static string Key {
             get {
                 return ResourceManager.GetString("Key", b);

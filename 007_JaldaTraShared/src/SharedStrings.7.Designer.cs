@@ -101,6 +101,12 @@ namespace JaldaTra.Shared {
             }
         }
         
+        public static string SSO_Unexpected_Response_Format {
+            get {
+                return ResourceManager.GetString("SSO_Unexpected_Response_Format", b);
+            }
+        }
+        
         /// <summary>
         ///   Looks up a localized string similar to Static IP address.
         /// </summary>
