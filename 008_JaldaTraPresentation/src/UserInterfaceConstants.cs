@@ -199,6 +199,10 @@ namespace JaldaTra.Presentation
         /// </summary>
         public static readonly string ProgrammingKeyDriverInstallation;
         /// <summary>
+        /// Snackbar text for an error that has no message of its own to show.
+        /// </summary>
+        public static readonly string UnexpectedErrorMessage;
+        /// <summary>
         /// Gets the name of the current language.
         /// </summary>
         public static string LanguageName { get => System.Globalization.CultureInfo.CurrentCulture.Name; }
@@ -282,6 +286,7 @@ namespace JaldaTra.Presentation
             AcceptableUsePolicy = "https://www.lockvendor.example/Doc/v1/AUP.htm";
             UserGuide = "https://support.lockvendor.example/en/manager/5-series-plus/user-guide/";
             ProgrammingKeyDriverInstallation = "https://support.lockvendor.example/en/manager/5-series-plus/user-guide/getting-started/download-and-install-programming-key-driver/";
+            UnexpectedErrorMessage = "An unexpected error occurred.";
         }
     }
 }
