@@ -228,7 +228,7 @@ public partial class EventHub:EventSourceBase,IDisposable
  public override string FormatTimestamp(string s, long t, int r)
  {DateTime Q;
   StringBuilder sb = new StringBuilder();
-  Q=EventSourceBase.d(s.Substring(2, 8));
+  Q=EventSourceBase.HexToDateTime(s.Substring(2, 8));
   sb.Append(TextFormatter.Center(Q.ToString(), 10));
   sb.Append(TextFormatter.Center(s.Substring(10, 6), 10));
   sb.Append(TextFormatter.Center(s.Substring(16, 2), 10));

@@ -84,7 +84,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 			text6 = "fe";
 		}
 		text3 = text6;
-		text4 = EventSourceBase.a(DateTime.UtcNow);
+		text4 = EventSourceBase.FormatTimestamp(DateTime.UtcNow);
 		// The sequence counter advances on every call, including retries, so no two frames share a
 		// number.
 		int num = dataBits + 1;

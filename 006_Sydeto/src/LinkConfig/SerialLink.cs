@@ -102,7 +102,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
         // 108,582,560 ticks is about 10.86 seconds. The same frame is sent a second time only when
         // the host clock is ahead of the card's time by more than that. If the card is ahead,
         // nothing is resent.
-        var drift = DateTime.UtcNow - EventSourceBase.d(cardInfo.Value.Substring(0, 8));
+        var drift = DateTime.UtcNow - EventSourceBase.HexToDateTime(cardInfo.Value.Substring(0, 8));
         if (drift.Ticks > 108582560L)
         {
             response = SendPacket("03", frame, 25, false);

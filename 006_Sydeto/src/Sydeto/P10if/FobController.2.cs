@@ -88,18 +88,18 @@ namespace Sydeto.P10if
 			// Set first so that fobs without a notes field still get a value.
 			Notes = "00000000";
 			ParseFrame(result.Value.Substring(24));
-			Created = EventSourceBase.d(result.Value.Substring(8, 8));
+			Created = EventSourceBase.HexToDateTime(result.Value.Substring(8, 8));
 			// Offsets below count from the end of the 24-character header.
 			string data = result.Value.Substring(24);
 			bool extendedType = GetFobType() == eFobType.C5 || GetFobType() == eFobType.D5 || GetFobType() == eFobType.D5i || GetFobType() == eFobType.D5R || GetFobType() == eFobType.C5R;
 			if (extendedType && result.Value.Length > 96)
 			{
-				Created = EventSourceBase.d(data.Substring(96, 8));
+				Created = EventSourceBase.HexToDateTime(data.Substring(96, 8));
 				Owner = data.Substring(96, 8);
 			}
 			else if (GetFobType() == eFobType.K5 && data.Length > 64)
 			{
-				Created = EventSourceBase.d(data.Substring(64, 8));
+				Created = EventSourceBase.HexToDateTime(data.Substring(64, 8));
 				Owner = data.Substring(64, 8);
 			}
 			if (GetFobType() == eFobType.KeyFob && data.Length > 84)
@@ -212,7 +212,7 @@ namespace Sydeto.P10if
 			string reserved = "00";
 			int typeCode = (int)GetFobType();
 			string typeField = "20" + typeCode.ToString("X2");
-			string timestamp = EventSourceBase.a(DateTime.UtcNow);
+			string timestamp = EventSourceBase.FormatTimestamp(DateTime.UtcNow);
 			int counter = ++RequestCounter;
 			string sequence = counter.ToString("X8").Trim();
 			string command = "95".ToLower();
