@@ -2,7 +2,6 @@ using System.Collections.Specialized;
 using System.Windows;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using BusinessLogic.Ontology;
 using JaldaTra.Presentation;
 
 namespace JaldaTra.Presentation.NodeEditor;

@@ -1,4 +1,3 @@
-using Nodify;
 using System;
 using System.Collections.Generic;
 using System.Linq;

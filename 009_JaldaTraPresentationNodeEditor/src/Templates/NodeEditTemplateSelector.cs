@@ -1,4 +1,3 @@
-using JaldaTra.Presentation.NodeEditor.Controls;
 using System.Windows;
 using System.Windows.Controls;
 
