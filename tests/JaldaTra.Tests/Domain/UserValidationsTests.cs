@@ -1,5 +1,6 @@
 using JaldaTra.Domain.Common.Validation;
 using JaldaTra.Domain.Users;
+using JaldaTra.Domain.Users.Get;
 using JaldaTra.Shared.Users;
 using Xunit;
 
@@ -28,5 +29,29 @@ public class UserValidationsTests
 	public void PhoneNumberMustBeInternationalAndValid(string number, bool valid)
 	{
 		Assert.Equal(valid, PhoneNumberValidation.IsValidPhoneNumber(number));
+	}
+
+	[Fact]
+	public void UserSearchSendsFiltersByName()
+	{
+		var query = new UserQueryParameters { States = [UserState.Invited], HasAnyUserRight = false, Search = "anna" };
+
+		Assert.EndsWith("&hasanyuserright=False&states=Invited&search=anna", query.ToString());
+	}
+
+	[Theory]
+	[InlineData(51, 0, 0)]
+	[InlineData(0, 51, 0)]
+	[InlineData(0, 0, 256)]
+	public void OversizedUserSearchIsRefused(int roles, int premises, int searchLength)
+	{
+		var query = new UserQueryParameters
+		{
+			Roles = Enumerable.Range(0, roles).Select(_ => Guid.NewGuid()).ToList(),
+			Premises = Enumerable.Range(0, premises).Select(_ => Guid.NewGuid()).ToList(),
+			Search = new string('a', searchLength),
+		};
+
+		Assert.Throws<ArgumentException>(() => query.ToString());
 	}
 }
