@@ -7,48 +7,48 @@ public partial class EventHub:EventSourceBase,IDisposable
  /// <summary>
  /// Unsupported operations return error -1 with no value.
  /// </summary>
- public override ValueErrorScope<string> SendCommand(string command,string arg1,string arg2,string arg3)
+ public ValueErrorScope<string> SendCommand(string command,string arg1,string arg2,string arg3)
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
   z.Error.a(-1,"Not supported");
   return z;
  }
 
 
- public override ValueErrorScope<string> ReadFrame(int index,System.Guid id,System.Guid id2,string data)
+ public ValueErrorScope<string> ReadFrame(int index,System.Guid id,System.Guid id2,string data)
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
   z.Error.a(-1,"Not supported");
   return z;
  }
 
 
- public override ValueErrorScope<string> WriteFrame(int index,string arg1,string arg2,string arg3)
+ public ValueErrorScope<string> WriteFrame(int index,string arg1,string arg2,string arg3)
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
   z.Error.a(-1,"Not supported");
   return z;
  }
 
- public override ValueErrorScope<string> QueryStatus(string name,System.Guid id,System.Guid id2,string data)
- {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.a(-1,"Not supported");
-  return z;
- }
-
-
- public override ValueErrorScope<string> ExecuteScript(string s,string s2,string s3,string s4)
+ public ValueErrorScope<string> QueryStatus(string name,System.Guid id,System.Guid id2,string data)
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
   z.Error.a(-1,"Not supported");
   return z;
  }
 
 
- public override ValueErrorScope<bool> IsAvailable()
+ public ValueErrorScope<string> ExecuteScript(string s,string s2,string s3,string s4)
+ {ValueErrorScope<string> z=new ValueErrorScope<string>();
+  z.Error.a(-1,"Not supported");
+  return z;
+ }
+
+
+ public ValueErrorScope<bool> IsAvailable()
  {ValueErrorScope<bool> z=new ValueErrorScope<bool>();
   z.Error.a(-1,"Not supported");
   return z;
  }
 
 
- public override ValueErrorScope<RecordParser> GetPortInfo(string name)
+ public ValueErrorScope<RecordParser> GetPortInfo(string name)
  {ValueErrorScope<RecordParser> z=new ValueErrorScope<RecordParser>();
   z.Error.a(-1,"Not supported");
   return z;
@@ -58,73 +58,73 @@ public partial class EventHub:EventSourceBase,IDisposable
  /// <summary>
  /// Succeeds without touching the port.
  /// </summary>
- public override ValueErrorScope<bool> Connect(LookupMode mode)
+ public ValueErrorScope<bool> Connect(LookupMode mode)
  {return new ValueErrorScope<bool>(){Value=true};
  }
 
- public override ValueErrorScope<string> ReadAll(string s)
+ public ValueErrorScope<string> ReadAll(string s)
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
   z.Error.a(-1,"Not supported");
   return z;
  }
 
 
- public override ValueErrorScope<string[]> ListPorts(string s)
+ public ValueErrorScope<string[]> ListPorts(string s)
  {ValueErrorScope<string[]> z=new ValueErrorScope<string[]>();
   z.Error.a(-1,"Not supported");
   return z;
  }
 
- public override ValueErrorScope<string> GetPortName(string s)
+ public ValueErrorScope<string> GetPortName(string s)
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
   z.Error.a(-1,"Not supported");
   return z;
  }
 
- public override ValueErrorScope<string> GetVersion2()
+ public ValueErrorScope<string> GetVersion2()
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
   z.Error.a(-1,"Not supported");
   return z;
  }
 
 
- public override ValueErrorScope<string> GetSerialNumber()
+ public ValueErrorScope<string> GetSerialNumber()
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
   z.Error.a(-1,"Not supported");
   return z;
  }
 
- public override ValueErrorScope<string> ResolvePort(string s)
+ public ValueErrorScope<string> ResolvePort(string s)
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
   z.Error.a(-1,"Not supported");
   return z;
  }
 
- public override ValueErrorScope<string> ReadBytes(int count,bool wait)
+ public ValueErrorScope<string> ReadBytes(int count,bool wait)
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
   z.Error.a(-1,"Not supported");
   return z;
  }
 
- public override ValueErrorScope<string> SetPort(string s)
+ public ValueErrorScope<string> SetPort(string s)
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
   z.Error.a(-1,"Not supported");
   return z;
  }
 
- public override ValueErrorScope<bool> IsOpenState()
+ public ValueErrorScope<bool> IsOpenState()
  {ValueErrorScope<bool> z=new ValueErrorScope<bool>();
   z.Error.a(-1,"Not supported");
   return z;
  }
 
- public override ValueErrorScope<string> GetPortStatus()
+ public ValueErrorScope<string> GetPortStatus()
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
   z.Error.a(-1,"Not supported");
   return z;
  }
 
- public override ValueErrorScope<string> ReadDeviceId()
+ public ValueErrorScope<string> ReadDeviceId()
  {ValueErrorScope<string> a=new ValueErrorScope<string>();
   // Error 307 is returned and no frame is sent while the port is closed.
   if(!IsPortOpen())
@@ -135,7 +135,7 @@ public partial class EventHub:EventSourceBase,IDisposable
   return a;
  }
 
- public override ValueErrorScope<string> OpenPort(string portName,string settings)
+ public ValueErrorScope<string> OpenPort(string portName,string settings)
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
   deviceId=portName;
   // A second call made while one is running returns at once with no error.
@@ -199,7 +199,7 @@ public partial class EventHub:EventSourceBase,IDisposable
  }
 
 
- public override ValueErrorScope<string> Disconnect()
+ public ValueErrorScope<string> Disconnect()
  {ValueErrorScope<bool> a=new ValueErrorScope<bool>();
   ValueErrorScope<string> a1=new ValueErrorScope<string>();
   a=CloseConnection();
@@ -225,7 +225,7 @@ public partial class EventHub:EventSourceBase,IDisposable
  /// 96 characters (10+10+10+22+17+22+5), with the first two characters printed last. Hex fields
  /// that are not valid hex throw FormatException.
  /// </summary>
- public override string FormatTimestamp(string s, long t, int r)
+ public string FormatTimestamp(string s, long t, int r)
  {DateTime Q;
   StringBuilder sb = new StringBuilder();
   Q=EventSourceBase.HexToDateTime(s.Substring(2, 8));

@@ -148,7 +148,7 @@ public partial class EventHub : EventSourceBase, IDisposable
         return meneva;
     }
 
-    public override ValueErrorScope<string> ParsePacket(string paketti)
+    public ValueErrorScope<string> ParsePacket(string paketti)
     {
         ValueErrorScope<string> palautus = new ValueErrorScope<string>();
         byte[] dataArray = null;
@@ -516,7 +516,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 
     }
 
-    public override void AddDataReceived(EventSourceBase.ChangeHandler3 kasittelija)
+    public void AddDataReceived(EventSourceBase.ChangeHandler3 kasittelija)
     {
 
         EventSourceBase.ChangeHandler3 nykyinen = ValueChanging;

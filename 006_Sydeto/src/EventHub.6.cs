@@ -9,7 +9,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 	/// Delegates are immutable, so Combine and Remove return new instances, and a thread raising
 	/// the event keeps whatever list it already read.
 	/// </summary>
-	public override void RemoveOpened(CompleteHandler value)
+	public void RemoveOpened(CompleteHandler value)
 	{
 		CompleteHandler handler = TimedOut;
 		while (true)
@@ -32,7 +32,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		}
 	}
 
-	public override void AddChanged(ChangeHandler value)
+	public void AddChanged(ChangeHandler value)
 	{
 		ChangeHandler handler = changed;
 		while (true)
@@ -49,7 +49,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		}
 	}
 
-	public override void RemoveChanged(ChangeHandler value)
+	public void RemoveChanged(ChangeHandler value)
 	{
 		ChangeHandler handler = changed;
 		while (true)
@@ -64,7 +64,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		}
 	}
 
-	public override void AddLoaded(ClearedHandler2 value)
+	public void AddLoaded(ClearedHandler2 value)
 	{
 		ClearedHandler2 handler = ConnectionState;
 		while (true)
@@ -79,7 +79,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		}
 	}
 
-	public override void RemoveLoaded(ClearedHandler2 value)
+	public void RemoveLoaded(ClearedHandler2 value)
 	{
 		ClearedHandler2 handler = ConnectionState;
 		while (true)
@@ -94,7 +94,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		}
 	}
 
-	public override void AddSaved(ErrorReply value)
+	public void AddSaved(ErrorReply value)
 	{
 		ErrorReply handler = onPageError;
 		while (true)
@@ -109,7 +109,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		}
 	}
 
-	public override void RemoveSaved(ErrorReply value)
+	public void RemoveSaved(ErrorReply value)
 	{
 		ErrorReply handler = onPageError;
 		while (true)
@@ -124,7 +124,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		}
 	}
 
-	public override void AddStarted(StartedHandler value)
+	public void AddStarted(StartedHandler value)
 	{
 		StartedHandler handler = started;
 		while (true)
@@ -139,7 +139,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		}
 	}
 
-	public override void RemoveStarted(StartedHandler value)
+	public void RemoveStarted(StartedHandler value)
 	{
 		StartedHandler handler = started;
 		while (true)
@@ -154,7 +154,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		}
 	}
 
-	public override void AddStopped(CloseHandler2 value)
+	public void AddStopped(CloseHandler2 value)
 	{
 		CloseHandler2 handler = stopped;
 		while (true)
@@ -169,7 +169,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		}
 	}
 
-	public override void RemoveStopped(CloseHandler2 value)
+	public void RemoveStopped(CloseHandler2 value)
 	{
 		CloseHandler2 handler = stopped;
 		while (true)
@@ -184,7 +184,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		}
 	}
 
-	public override void AddFaulted(ChannelRequest value)
+	public void AddFaulted(ChannelRequest value)
 	{
 		ChannelRequest handler = faulted;
 		while (true)
@@ -199,7 +199,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		}
 	}
 
-	public override void RemoveFaulted(ChannelRequest value)
+	public void RemoveFaulted(ChannelRequest value)
 	{
 		ChannelRequest handler = faulted;
 		while (true)
@@ -214,7 +214,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		}
 	}
 
-	public override void AddFinished(ConfigRequest value)
+	public void AddFinished(ConfigRequest value)
 	{
 		ConfigRequest handler = finished;
 		while (true)
@@ -229,7 +229,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		}
 	}
 
-	public override void RemoveFinished(ConfigRequest value)
+	public void RemoveFinished(ConfigRequest value)
 	{
 		ConfigRequest handler = finished;
 		while (true)
@@ -244,7 +244,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		}
 	}
 
-	public override void AddProgressed(ConfigReply value)
+	public void AddProgressed(ConfigReply value)
 	{
 		ConfigReply handler = onRawData;
 		while (true)
@@ -259,7 +259,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		}
 	}
 
-	public override void RemoveProgressed(ConfigReply value)
+	public void RemoveProgressed(ConfigReply value)
 	{
 		ConfigReply handler = onRawData;
 		while (true)
@@ -277,7 +277,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 	/// <summary>
 	/// A null value makes Combine return previous, so the list stays as it was.
 	/// </summary>
-	public override void AddResized(BaudRequest value)
+	public void AddResized(BaudRequest value)
 	{
 		BaudRequest handler = onFileName;
 		while (true)

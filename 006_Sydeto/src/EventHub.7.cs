@@ -9,7 +9,7 @@ public partial class EventHub : EventSourceBase, IDisposable
   /// publish it with a compare-exchange, and repeat on contention.
   /// </summary>
   [SpecialName]
-  public override void RemoveOpened(EventSourceBase.BaudRequest handler)
+  public void RemoveOpened(EventSourceBase.BaudRequest handler)
   {
     // This first read needs no lock. A stale value only costs one more pass, because the exchange
     // below then fails and hands back the current list.
@@ -38,7 +38,7 @@ public partial class EventHub : EventSourceBase, IDisposable
   /// Same lock-free loop, adding to the closed2 list.
   /// </summary>
   [SpecialName]
-  public override void AddClosed(EventSourceBase.BaudReply handler)
+  public void AddClosed(EventSourceBase.BaudReply handler)
   {
     EventSourceBase.BaudReply p1 = closed2;
     EventSourceBase.BaudReply p2;
@@ -55,7 +55,7 @@ public partial class EventHub : EventSourceBase, IDisposable
   }
 
   [SpecialName]
-  public override void RemoveClosed(EventSourceBase.BaudReply handler)
+  public void RemoveClosed(EventSourceBase.BaudReply handler)
   {
     EventSourceBase.BaudReply p1 = closed2;
     EventSourceBase.BaudReply p2;
@@ -70,7 +70,7 @@ public partial class EventHub : EventSourceBase, IDisposable
   }
 
   [SpecialName]
-  public override void AddLoading(EventSourceBase.LoadingHandler handler)
+  public void AddLoading(EventSourceBase.LoadingHandler handler)
   {
     EventSourceBase.LoadingHandler p1 = loading;
     EventSourceBase.LoadingHandler p2;
@@ -85,7 +85,7 @@ public partial class EventHub : EventSourceBase, IDisposable
   }
 
   [SpecialName]
-  public override void RemoveLoading(EventSourceBase.LoadingHandler handler)
+  public void RemoveLoading(EventSourceBase.LoadingHandler handler)
   {
     EventSourceBase.LoadingHandler p1 = loading;
     EventSourceBase.LoadingHandler p2;
@@ -100,7 +100,7 @@ public partial class EventHub : EventSourceBase, IDisposable
   }
 
   [SpecialName]
-  public override void AddSaved(EventSourceBase.SavedHandler handler)
+  public void AddSaved(EventSourceBase.SavedHandler handler)
   {
     EventSourceBase.SavedHandler p1 = saved;
     EventSourceBase.SavedHandler p2;
@@ -115,7 +115,7 @@ public partial class EventHub : EventSourceBase, IDisposable
   }
 
   [SpecialName]
-  public override void RemoveSaved(EventSourceBase.SavedHandler handler)
+  public void RemoveSaved(EventSourceBase.SavedHandler handler)
   {
     EventSourceBase.SavedHandler p1 = saved;
     EventSourceBase.SavedHandler p2;
@@ -130,7 +130,7 @@ public partial class EventHub : EventSourceBase, IDisposable
   }
 
   [SpecialName]
-  public override void AddUpdated(EventSourceBase.ClosedHandler3 handler)
+  public void AddUpdated(EventSourceBase.ClosedHandler3 handler)
   {
     EventSourceBase.ClosedHandler3 p1 = onNumber;
     EventSourceBase.ClosedHandler3 p2;
@@ -145,7 +145,7 @@ public partial class EventHub : EventSourceBase, IDisposable
   }
 
   [SpecialName]
-  public override void RemoveUpdated(EventSourceBase.ClosedHandler3 handler)
+  public void RemoveUpdated(EventSourceBase.ClosedHandler3 handler)
   {
     EventSourceBase.ClosedHandler3 p1 = onNumber;
     EventSourceBase.ClosedHandler3 p2;
@@ -160,7 +160,7 @@ public partial class EventHub : EventSourceBase, IDisposable
   }
 
   [SpecialName]
-  public override void AddDeleted(EventSourceBase.BytesHandler handler)
+  public void AddDeleted(EventSourceBase.BytesHandler handler)
   {
     EventSourceBase.BytesHandler p1 = deleted;
     EventSourceBase.BytesHandler p2;
@@ -175,7 +175,7 @@ public partial class EventHub : EventSourceBase, IDisposable
   }
 
   [SpecialName]
-  public override void RemoveDeleted(EventSourceBase.BytesHandler handler)
+  public void RemoveDeleted(EventSourceBase.BytesHandler handler)
   {
     EventSourceBase.BytesHandler p1 = deleted;
     EventSourceBase.BytesHandler p2;
@@ -190,7 +190,7 @@ public partial class EventHub : EventSourceBase, IDisposable
   }
 
   [SpecialName]
-  public override void AddRefreshed(EventSourceBase.ErrorRaisedHandler handler)
+  public void AddRefreshed(EventSourceBase.ErrorRaisedHandler handler)
   {
     EventSourceBase.ErrorRaisedHandler p1 = onSimple;
     EventSourceBase.ErrorRaisedHandler p2;
@@ -205,7 +205,7 @@ public partial class EventHub : EventSourceBase, IDisposable
   }
 
   [SpecialName]
-  public override void RemoveRefreshed(EventSourceBase.ErrorRaisedHandler handler)
+  public void RemoveRefreshed(EventSourceBase.ErrorRaisedHandler handler)
   {
     EventSourceBase.ErrorRaisedHandler p1 = onSimple;
     EventSourceBase.ErrorRaisedHandler p2;
@@ -220,7 +220,7 @@ public partial class EventHub : EventSourceBase, IDisposable
   }
 
   [SpecialName]
-  public override void AddFailed(EventSourceBase.Callback handler)
+  public void AddFailed(EventSourceBase.Callback handler)
   {
     EventSourceBase.Callback p1 = failed;
     EventSourceBase.Callback p2;
@@ -235,7 +235,7 @@ public partial class EventHub : EventSourceBase, IDisposable
   }
 
   [SpecialName]
-  public override void RemoveFailed(EventSourceBase.Callback handler)
+  public void RemoveFailed(EventSourceBase.Callback handler)
   {
     EventSourceBase.Callback p1 = failed;
     EventSourceBase.Callback p2;
@@ -250,7 +250,7 @@ public partial class EventHub : EventSourceBase, IDisposable
   }
 
   [SpecialName]
-  public override void AddCompleted(EventSourceBase.BufferRequest handler)
+  public void AddCompleted(EventSourceBase.BufferRequest handler)
   {
     EventSourceBase.BufferRequest p1 = completed;
     EventSourceBase.BufferRequest p2;
@@ -265,7 +265,7 @@ public partial class EventHub : EventSourceBase, IDisposable
   }
 
   [SpecialName]
-  public override void RemoveCompleted(EventSourceBase.BufferRequest handler)
+  public void RemoveCompleted(EventSourceBase.BufferRequest handler)
   {
     EventSourceBase.BufferRequest p1 = completed;
     EventSourceBase.BufferRequest p2;
@@ -283,7 +283,7 @@ public partial class EventHub : EventSourceBase, IDisposable
   /// Same loop, adding to the loadingHandlers list.
   /// </summary>
   [SpecialName]
-  public override void AddValidated(EventSourceBase.BufferReply handler)
+  public void AddValidated(EventSourceBase.BufferReply handler)
   {
     EventSourceBase.BufferReply p1 = loadingHandlers;
     EventSourceBase.BufferReply p2;

@@ -13,7 +13,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 	/// Unsubscribes without a lock. Delegates are immutable, so each pass builds a new invocation
 	/// list and publishes it only if no other thread has replaced the field in the meantime.
 	/// </summary>
-	public override void RemoveLoading(BufferReply value)
+	public void RemoveLoading(BufferReply value)
 	{
 		// A single snapshot read; later passes take their starting point from the CompareExchange
 		// result instead of rereading.
@@ -37,7 +37,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 	/// Subscribes with the same compare-and-swap retry loop, so concurrent adds and removes are
 	/// never lost.
 	/// </summary>
-	public override void AddLoaded(BufferStatus value)
+	public void AddLoaded(BufferStatus value)
 	{
 		BufferStatus current = loadedHandlers;
 		BufferStatus previous;
@@ -52,7 +52,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		while (!ReferenceEquals(current, previous));
 	}
 
-	public override void RemoveLoaded(BufferStatus value)
+	public void RemoveLoaded(BufferStatus value)
 	{
 		BufferStatus current = loadedHandlers;
 		BufferStatus previous;
@@ -65,7 +65,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		while (!ReferenceEquals(current, previous));
 	}
 
-	public override void AddEvicted(CacheClock value)
+	public void AddEvicted(CacheClock value)
 	{
 		CacheClock current = evictedHandlers;
 		CacheClock previous;
@@ -78,7 +78,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		while (!ReferenceEquals(current, previous));
 	}
 
-	public override void RemoveEvicted(CacheClock value)
+	public void RemoveEvicted(CacheClock value)
 	{
 		CacheClock current = evictedHandlers;
 		CacheClock previous;
@@ -91,7 +91,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		while (!ReferenceEquals(current, previous));
 	}
 
-	public override void AddCleared(ChangedHandler5 value)
+	public void AddCleared(ChangedHandler5 value)
 	{
 		ChangedHandler5 current = clearedHandlers;
 		ChangedHandler5 previous;
@@ -104,7 +104,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		while (!ReferenceEquals(current, previous));
 	}
 
-	public override void RemoveCleared(ChangedHandler5 value)
+	public void RemoveCleared(ChangedHandler5 value)
 	{
 		ChangedHandler5 current = clearedHandlers;
 		ChangedHandler5 previous;
@@ -117,7 +117,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		while (!ReferenceEquals(current, previous));
 	}
 
-	public override void AddChanged(ChangedHandler value)
+	public void AddChanged(ChangedHandler value)
 	{
 		ChangedHandler current = changedHandlers;
 		ChangedHandler previous;
@@ -130,7 +130,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		while (!ReferenceEquals(current, previous));
 	}
 
-	public override void RemoveChanged(ChangedHandler value)
+	public void RemoveChanged(ChangedHandler value)
 	{
 		ChangedHandler current = changedHandlers;
 		ChangedHandler previous;
@@ -143,7 +143,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		while (!ReferenceEquals(current, previous));
 	}
 
-	public override void AddStored(ChangedHandler2 value)
+	public void AddStored(ChangedHandler2 value)
 	{
 		ChangedHandler2 current = storedHandlers;
 		ChangedHandler2 previous;
@@ -156,7 +156,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		while (!ReferenceEquals(current, previous));
 	}
 
-	public override void RemoveStored(ChangedHandler2 value)
+	public void RemoveStored(ChangedHandler2 value)
 	{
 		ChangedHandler2 current = storedHandlers;
 		ChangedHandler2 previous;
@@ -169,7 +169,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		while (!ReferenceEquals(current, previous));
 	}
 
-	public override void AddDeleted(ClearedHandler value)
+	public void AddDeleted(ClearedHandler value)
 	{
 		ClearedHandler current = deletedHandlers;
 		ClearedHandler previous;
@@ -182,7 +182,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		while (!ReferenceEquals(current, previous));
 	}
 
-	public override void RemoveDeleted(ClearedHandler value)
+	public void RemoveDeleted(ClearedHandler value)
 	{
 		ClearedHandler current = deletedHandlers;
 		ClearedHandler previous;
@@ -195,7 +195,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		while (!ReferenceEquals(current, previous));
 	}
 
-	public override void AddExpired(DataNak value)
+	public void AddExpired(DataNak value)
 	{
 		DataNak current = expiredHandlers;
 		DataNak previous;
@@ -208,7 +208,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		while (!ReferenceEquals(current, previous));
 	}
 
-	public override void RemoveExpired(DataNak value)
+	public void RemoveExpired(DataNak value)
 	{
 		DataNak current = expiredHandlers;
 		DataNak previous;
@@ -225,7 +225,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 	/// The Add and Remove pairs for evicted, cleared, changed, stored, deleted, expired and failed
 	/// all follow this pattern, each on its own field.
 	/// </summary>
-	public override void AddFailed(ExpiredHandler value)
+	public void AddFailed(ExpiredHandler value)
 	{
 		ExpiredHandler current = failedHandlers;
 		ExpiredHandler previous;
@@ -238,7 +238,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		while (!ReferenceEquals(current, previous));
 	}
 
-	public override void RemoveFailed(ExpiredHandler value)
+	public void RemoveFailed(ExpiredHandler value)
 	{
 		ExpiredHandler current = failedHandlers;
 		ExpiredHandler previous;
@@ -254,7 +254,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 	/// <summary>
 	/// Same loop, but the refreshed handlers are kept in the field named Opened.
 	/// </summary>
-	public override void AddRefreshed(ActivatedHandler value)
+	public void AddRefreshed(ActivatedHandler value)
 	{
 		ActivatedHandler current = Opened;
 		ActivatedHandler previous;

@@ -23,7 +23,7 @@ public partial class EventHub : EventSourceBase, IDisposable
     /// Detaches a handler from the Closing field without taking a lock. Every method below repeats
     /// the same read, rebuild and compare-exchange loop.
     /// </summary>
-    public override void RemoveDataReceived(EventSourceBase.ClosingHandler value)
+    public void RemoveDataReceived(EventSourceBase.ClosingHandler value)
     {
         var value2 = default(EventSourceBase.ClosingHandler);
         while (true)
@@ -45,7 +45,7 @@ public partial class EventHub : EventSourceBase, IDisposable
     /// <summary>
     /// Appends a handler to errorReceived using the same loop.
     /// </summary>
-    public override void AddErrorReceived(EventSourceBase.CacheConfig value)
+    public void AddErrorReceived(EventSourceBase.CacheConfig value)
     {
         var value2 = default(EventSourceBase.CacheConfig);
         while (true)
@@ -62,7 +62,7 @@ public partial class EventHub : EventSourceBase, IDisposable
     /// <summary>
     /// Counterpart of AddErrorReceived.
     /// </summary>
-    public override void RemoveErrorReceived(EventSourceBase.CacheConfig value)
+    public void RemoveErrorReceived(EventSourceBase.CacheConfig value)
     {
         var value2 = default(EventSourceBase.CacheConfig);
         while (true)
@@ -79,7 +79,7 @@ public partial class EventHub : EventSourceBase, IDisposable
     /// transmitCompleted and receiveStarted follow the same pattern. An Add followed by a matching
     /// Remove restores the list.
     /// </summary>
-    public override void AddPinChanged(EventSourceBase.DisposedHandler value)
+    public void AddPinChanged(EventSourceBase.DisposedHandler value)
     {
         var value2 = default(EventSourceBase.DisposedHandler);
         while (true)
@@ -91,7 +91,7 @@ public partial class EventHub : EventSourceBase, IDisposable
         }
     }
 
-    public override void RemovePinChanged(EventSourceBase.DisposedHandler value)
+    public void RemovePinChanged(EventSourceBase.DisposedHandler value)
     {
         var value2 = default(EventSourceBase.DisposedHandler);
         while (true)
@@ -103,7 +103,7 @@ public partial class EventHub : EventSourceBase, IDisposable
         }
     }
 
-    public override void AddOpened(EventSourceBase.ErrorHandler value)
+    public void AddOpened(EventSourceBase.ErrorHandler value)
     {
         var value2 = default(EventSourceBase.ErrorHandler);
         while (true)
@@ -115,7 +115,7 @@ public partial class EventHub : EventSourceBase, IDisposable
         }
     }
 
-    public override void RemoveOpened(EventSourceBase.ErrorHandler value)
+    public void RemoveOpened(EventSourceBase.ErrorHandler value)
     {
         var value2 = default(EventSourceBase.ErrorHandler);
         while (true)
@@ -127,7 +127,7 @@ public partial class EventHub : EventSourceBase, IDisposable
         }
     }
 
-    public override void AddClosed(EventSourceBase.ClosedHandler2 value)
+    public void AddClosed(EventSourceBase.ClosedHandler2 value)
     {
         var value2 = default(EventSourceBase.ClosedHandler2);
         while (true)
@@ -139,7 +139,7 @@ public partial class EventHub : EventSourceBase, IDisposable
         }
     }
 
-    public override void RemoveClosed(EventSourceBase.ClosedHandler2 value)
+    public void RemoveClosed(EventSourceBase.ClosedHandler2 value)
     {
         var value2 = default(EventSourceBase.ClosedHandler2);
         while (true)
@@ -151,7 +151,7 @@ public partial class EventHub : EventSourceBase, IDisposable
         }
     }
 
-    public override void AddBreakStateChanged(EventSourceBase.StateChangedHandler value)
+    public void AddBreakStateChanged(EventSourceBase.StateChangedHandler value)
     {
         var value2 = default(EventSourceBase.StateChangedHandler);
         while (true)
@@ -163,7 +163,7 @@ public partial class EventHub : EventSourceBase, IDisposable
         }
     }
 
-    public override void RemoveBreakStateChanged(EventSourceBase.StateChangedHandler value)
+    public void RemoveBreakStateChanged(EventSourceBase.StateChangedHandler value)
     {
         var value2 = default(EventSourceBase.StateChangedHandler);
         while (true)
@@ -175,7 +175,7 @@ public partial class EventHub : EventSourceBase, IDisposable
         }
     }
 
-    public override void AddTransmitCompleted(EventSourceBase.LoadState value)
+    public void AddTransmitCompleted(EventSourceBase.LoadState value)
     {
         var value2 = default(EventSourceBase.LoadState);
         while (true)
@@ -187,7 +187,7 @@ public partial class EventHub : EventSourceBase, IDisposable
         }
     }
 
-    public override void RemoveTransmitCompleted(EventSourceBase.LoadState value)
+    public void RemoveTransmitCompleted(EventSourceBase.LoadState value)
     {
         var value2 = default(EventSourceBase.LoadState);
         while (true)
@@ -199,7 +199,7 @@ public partial class EventHub : EventSourceBase, IDisposable
         }
     }
 
-    public override void AddReceiveStarted(EventSourceBase.CancelledHandler value)
+    public void AddReceiveStarted(EventSourceBase.CancelledHandler value)
     {
         var value2 = default(EventSourceBase.CancelledHandler);
         while (true)
@@ -211,7 +211,7 @@ public partial class EventHub : EventSourceBase, IDisposable
         }
     }
 
-    public override void RemoveReceiveStarted(EventSourceBase.CancelledHandler value)
+    public void RemoveReceiveStarted(EventSourceBase.CancelledHandler value)
     {
         var value2 = default(EventSourceBase.CancelledHandler);
         while (true)

@@ -222,7 +222,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		port.DataReceived += OnDataReceived;
 	}
 
-	public override void Dispose()
+	public void Dispose()
 	{
 		ReleasePort(true);
 		GC.SuppressFinalize(this);
@@ -261,7 +261,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		Thread.Sleep(milliseconds);
 	}
 
-	public override ValueErrorScope<bool> CreateStatus()
+	public ValueErrorScope<bool> CreateStatus()
 	{
 		return new ValueErrorScope<bool>
 		{
@@ -356,7 +356,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		return result;
 	}
 
-	public override ValueErrorScope<string> CreateToken(string seed)
+	public ValueErrorScope<string> CreateToken(string seed)
 	{
 		Guid guid = new Guid();
 		ValueErrorScope<string> q = new ValueErrorScope<string>();
@@ -368,7 +368,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		return q;
 	}
 
-	public override ValueErrorScope<string> CreateTokenFromGuid(Guid seed)
+	public ValueErrorScope<string> CreateTokenFromGuid(Guid seed)
 	{
 		Guid guid = new Guid();
 		ValueErrorScope<string> q = new ValueErrorScope<string>();
@@ -378,7 +378,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		return q;
 	}
 
-	public override DefaultErrorScope BuildTimeZoneData(ArrayList changes)
+	public DefaultErrorScope BuildTimeZoneData(ArrayList changes)
 	{
 		string text = null;
 		ValueErrorScope<string> q = new ValueErrorScope<string>();

@@ -1,13 +1,13 @@
 using System;
 using System.Threading;
 
-public partial class FobController : EventSourceBase, IDisposable, IDocumentSession
+public partial class FobController : EventSourceBase, IDisposable
 {
     /// <summary>
     /// Unsubscribes without taking a lock. Concurrent Add and Remove calls on this event never lose
     /// each other's changes.
     /// </summary>
-    public override void RemoveClosing(EventSourceBase.CacheClock value)
+    public void RemoveClosing(EventSourceBase.CacheClock value)
     {
         // The field is read once, before the loop. Each retry then works from the value that
         // CompareExchange handed back, not from a fresh read.
@@ -33,7 +33,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// This is the same retry loop as RemoveClosing, but it appends. Adding one handler twice makes
     /// it run twice, and each Remove takes out only its last copy.
     /// </summary>
-    public override void AddChanged(EventSourceBase.ChangedHandler5 value)
+    public void AddChanged(EventSourceBase.ChangedHandler5 value)
     {
         // Changed subscriptions are kept in changed2, so code raising changed2 reaches them.
         var changedHandler = changed2;
@@ -49,7 +49,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
         while (changedHandler != changedHandler2);
     }
 
-    public override void RemoveChanged(EventSourceBase.ChangedHandler5 value)
+    public void RemoveChanged(EventSourceBase.ChangedHandler5 value)
     {
         var changedHandler = changed2;
         EventSourceBase.ChangedHandler5 changedHandler2;
@@ -65,7 +65,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Updated subscriptions are kept in updated2.
     /// </summary>
-    public override void AddUpdated(EventSourceBase.ChangedHandler value)
+    public void AddUpdated(EventSourceBase.ChangedHandler value)
     {
         var updatedHandler = updated2;
         EventSourceBase.ChangedHandler updatedHandler2;
@@ -81,7 +81,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Removing a handler that was never added ends after one pass with the list unchanged.
     /// </summary>
-    public override void RemoveUpdated(EventSourceBase.ChangedHandler value)
+    public void RemoveUpdated(EventSourceBase.ChangedHandler value)
     {
         var updatedHandler = updated2;
         EventSourceBase.ChangedHandler updatedHandler2;
@@ -97,7 +97,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Selected subscriptions are kept in the selected field.
     /// </summary>
-    public override void AddSelected(EventSourceBase.ChangedHandler2 value)
+    public void AddSelected(EventSourceBase.ChangedHandler2 value)
     {
         var selectedHandler = selected;
         EventSourceBase.ChangedHandler2 selectedHandler2;
@@ -110,7 +110,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
         while (selectedHandler != selectedHandler2);
     }
 
-    public override void RemoveSelected(EventSourceBase.ChangedHandler2 value)
+    public void RemoveSelected(EventSourceBase.ChangedHandler2 value)
     {
         var selectedHandler = selected;
         EventSourceBase.ChangedHandler2 selectedHandler2;
@@ -127,7 +127,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// Resized subscriptions are kept in closedHandler. Whatever raises closedHandler is what
     /// reaches these handlers.
     /// </summary>
-    public override void AddResized(EventSourceBase.ClearedHandler value)
+    public void AddResized(EventSourceBase.ClearedHandler value)
     {
         var resizedHandler = closedHandler;
         EventSourceBase.ClearedHandler resizedHandler2;
@@ -143,7 +143,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// This takes handlers out of closedHandler, the same field AddResized appends to.
     /// </summary>
-    public override void RemoveResized(EventSourceBase.ClearedHandler value)
+    public void RemoveResized(EventSourceBase.ClearedHandler value)
     {
         var resizedHandler = closedHandler;
         EventSourceBase.ClearedHandler resizedHandler2;
@@ -159,7 +159,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Loaded subscriptions are kept in the loaded field, typed as DataNak.
     /// </summary>
-    public override void AddLoaded(EventSourceBase.DataNak value)
+    public void AddLoaded(EventSourceBase.DataNak value)
     {
         var loadedHandler = loaded;
         EventSourceBase.DataNak loadedHandler2;
@@ -172,7 +172,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
         while (loadedHandler != loadedHandler2);
     }
 
-    public override void RemoveLoaded(EventSourceBase.DataNak value)
+    public void RemoveLoaded(EventSourceBase.DataNak value)
     {
         var loadedHandler = loaded;
         EventSourceBase.DataNak loadedHandler2;
@@ -188,7 +188,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Failed subscriptions are kept in the failed field, typed as ExpiredHandler.
     /// </summary>
-    public override void AddFailed(EventSourceBase.ExpiredHandler value)
+    public void AddFailed(EventSourceBase.ExpiredHandler value)
     {
         var failedHandler = failed;
         EventSourceBase.ExpiredHandler failedHandler2;
@@ -201,7 +201,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
         while (failedHandler != failedHandler2);
     }
 
-    public override void RemoveFailed(EventSourceBase.ExpiredHandler value)
+    public void RemoveFailed(EventSourceBase.ExpiredHandler value)
     {
         var failedHandler = failed;
         EventSourceBase.ExpiredHandler failedHandler2;
@@ -217,7 +217,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Activated subscriptions are kept in the activated field.
     /// </summary>
-    public override void AddActivated(EventSourceBase.ActivatedHandler value)
+    public void AddActivated(EventSourceBase.ActivatedHandler value)
     {
         var activatedHandler = activated;
         EventSourceBase.ActivatedHandler activatedHandler2;
@@ -230,7 +230,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
         while (activatedHandler != activatedHandler2);
     }
 
-    public override void RemoveActivated(EventSourceBase.ActivatedHandler value)
+    public void RemoveActivated(EventSourceBase.ActivatedHandler value)
     {
         var activatedHandler = activated;
         EventSourceBase.ActivatedHandler activatedHandler2;
@@ -247,7 +247,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// Scrolled subscriptions are kept in progressHandler. Code raising that field notifies these
     /// handlers.
     /// </summary>
-    public override void AddScrolled(EventSourceBase.LoadedHandler value)
+    public void AddScrolled(EventSourceBase.LoadedHandler value)
     {
         var scrolledHandler = progressHandler;
         EventSourceBase.LoadedHandler scrolledHandler2;
@@ -263,7 +263,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// This takes handlers out of progressHandler, the same field AddScrolled appends to.
     /// </summary>
-    public override void RemoveScrolled(EventSourceBase.LoadedHandler value)
+    public void RemoveScrolled(EventSourceBase.LoadedHandler value)
     {
         var scrolledHandler = progressHandler;
         EventSourceBase.LoadedHandler scrolledHandler2;
@@ -279,7 +279,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Validated subscriptions are kept in the validated field, typed as ChecksumRequest.
     /// </summary>
-    public override void AddValidated(EventSourceBase.ChecksumRequest value)
+    public void AddValidated(EventSourceBase.ChecksumRequest value)
     {
         var validatedHandler = validated;
         EventSourceBase.ChecksumRequest validatedHandler2;
@@ -296,7 +296,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// A raiser that copied validated before this swap still calls the removed handler once. The
     /// old list it holds is never modified.
     /// </summary>
-    public override void RemoveValidated(EventSourceBase.ChecksumRequest value)
+    public void RemoveValidated(EventSourceBase.ChecksumRequest value)
     {
         var validatedHandler = validated;
         EventSourceBase.ChecksumRequest validatedHandler2;

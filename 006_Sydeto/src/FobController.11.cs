@@ -7,7 +7,7 @@ using Sydeto.P10if;
 /// <summary>
 /// IP10.
 /// </summary>
-public partial class FobController : EventSourceBase, IDisposable, IDocumentSession {
+public partial class FobController : EventSourceBase, IDisposable {
 
     //---------------------------------------------------------------------------------------------------
     // Delegates
@@ -16,7 +16,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Adds a handler for item added.
     /// </summary>
-    public override void AddItemAdded(EventSourceBase.ChecksumReply value) {
+    public void AddItemAdded(EventSourceBase.ChecksumReply value) {
         // Delegates are immutable, so the handler list is changed by building a new delegate from
         // a snapshot and publishing it only if the field still holds that snapshot. This keeps
         // subscription safe across threads without locks.
@@ -43,7 +43,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Removes a handler for item added.
     /// </summary>
-    public override void RemoveItemAdded(EventSourceBase.ChecksumReply value) {
+    public void RemoveItemAdded(EventSourceBase.ChecksumReply value) {
         EventSourceBase.ChecksumReply current = this.itemAdded;
         EventSourceBase.ChecksumReply previous;
         do {
@@ -61,7 +61,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Adds a handler for status changed.
     /// </summary>
-    public override void AddStatusChanged(EventSourceBase.FailedHandler value) {
+    public void AddStatusChanged(EventSourceBase.FailedHandler value) {
         // Same compare-and-swap loop as AddItemAdded, applied to statusChanged.
         EventSourceBase.FailedHandler current = this.statusChanged;
         EventSourceBase.FailedHandler previous;
@@ -75,7 +75,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Removes a handler for status changed.
     /// </summary>
-    public override void RemoveStatusChanged(EventSourceBase.FailedHandler value) {
+    public void RemoveStatusChanged(EventSourceBase.FailedHandler value) {
         // Same compare-and-swap loop as RemoveItemAdded, applied to statusChanged.
         EventSourceBase.FailedHandler current = this.statusChanged;
         EventSourceBase.FailedHandler previous;
@@ -89,7 +89,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Adds a handler for error raised.
     /// </summary>
-    public override void AddErrorRaised(EventSourceBase.ChangeHandler2 value) {
+    public void AddErrorRaised(EventSourceBase.ChangeHandler2 value) {
         // Same compare-and-swap loop, applied to errorRaised.
         EventSourceBase.ChangeHandler2 current = this.errorRaised;
         EventSourceBase.ChangeHandler2 previous;
@@ -103,7 +103,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Removes a handler for error raised.
     /// </summary>
-    public override void RemoveErrorRaised(EventSourceBase.ChangeHandler2 value) {
+    public void RemoveErrorRaised(EventSourceBase.ChangeHandler2 value) {
         EventSourceBase.ChangeHandler2 current = this.errorRaised;
         EventSourceBase.ChangeHandler2 previous;
         do {
@@ -116,7 +116,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Adds a handler for progress updated.
     /// </summary>
-    public override void AddProgressUpdated(EventSourceBase.ChangedHandler4 value) {
+    public void AddProgressUpdated(EventSourceBase.ChangedHandler4 value) {
         // Same compare-and-swap loop, applied to progressUpdated.
         EventSourceBase.ChangedHandler4 current = this.progressUpdated;
         EventSourceBase.ChangedHandler4 previous;
@@ -130,7 +130,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Removes a handler for progress updated.
     /// </summary>
-    public override void RemoveProgressUpdated(EventSourceBase.ChangedHandler4 value) {
+    public void RemoveProgressUpdated(EventSourceBase.ChangedHandler4 value) {
         EventSourceBase.ChangedHandler4 current = this.progressUpdated;
         EventSourceBase.ChangedHandler4 previous;
         do {
@@ -143,7 +143,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Adds a handler for completed.
     /// </summary>
-    public override void AddCompleted(EventSourceBase.CompletedHandler2 value) {
+    public void AddCompleted(EventSourceBase.CompletedHandler2 value) {
         // Same compare-and-swap loop, applied to completed2.
         EventSourceBase.CompletedHandler2 current = this.completed2;
         EventSourceBase.CompletedHandler2 previous;
@@ -157,7 +157,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Removes a handler for completed.
     /// </summary>
-    public override void RemoveCompleted(EventSourceBase.CompletedHandler2 value) {
+    public void RemoveCompleted(EventSourceBase.CompletedHandler2 value) {
         EventSourceBase.CompletedHandler2 current = this.completed2;
         EventSourceBase.CompletedHandler2 previous;
         do {
@@ -170,7 +170,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Adds a handler for record received.
     /// </summary>
-    public override void AddRecordReceived(EventSourceBase.HandlerAz value) {
+    public void AddRecordReceived(EventSourceBase.HandlerAz value) {
         // Same compare-and-swap loop, applied to recordReceived.
         EventSourceBase.HandlerAz current = this.recordReceived;
         EventSourceBase.HandlerAz previous;
@@ -184,7 +184,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Removes a handler for record received.
     /// </summary>
-    public override void RemoveRecordReceived(EventSourceBase.HandlerAz value) {
+    public void RemoveRecordReceived(EventSourceBase.HandlerAz value) {
         EventSourceBase.HandlerAz current = this.recordReceived;
         EventSourceBase.HandlerAz previous;
         do {
@@ -197,7 +197,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Adds a handler for closed.
     /// </summary>
-    public override void AddClosed(EventSourceBase.ClosingHandler value) {
+    public void AddClosed(EventSourceBase.ClosingHandler value) {
         // Same compare-and-swap loop, applied to closed2.
         EventSourceBase.ClosingHandler current = this.closed2;
         EventSourceBase.ClosingHandler previous;
@@ -211,7 +211,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Removes a handler for closed.
     /// </summary>
-    public override void RemoveClosed(EventSourceBase.ClosingHandler value) {
+    public void RemoveClosed(EventSourceBase.ClosingHandler value) {
         EventSourceBase.ClosingHandler current = this.closed2;
         EventSourceBase.ClosingHandler previous;
         do {
@@ -224,7 +224,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Adds a handler for opened.
     /// </summary>
-    public override void AddOpened(EventSourceBase.CacheConfig value) {
+    public void AddOpened(EventSourceBase.CacheConfig value) {
         // Opened handlers are kept in the ConnectionSettings field. Any code that raises or clears
         // them must read that field.
         EventSourceBase.CacheConfig current = this.ConnectionSettings;
@@ -239,7 +239,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Removes a handler for opened.
     /// </summary>
-    public override void RemoveOpened(EventSourceBase.CacheConfig value) {
+    public void RemoveOpened(EventSourceBase.CacheConfig value) {
         // Removes from ConnectionSettings, the same field AddOpened writes.
         EventSourceBase.CacheConfig current = this.ConnectionSettings;
         EventSourceBase.CacheConfig previous;
@@ -253,7 +253,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Adds a handler for reset.
     /// </summary>
-    public override void AddReset(EventSourceBase.DisposedHandler value) {
+    public void AddReset(EventSourceBase.DisposedHandler value) {
         // Same compare-and-swap loop, applied to reset.
         EventSourceBase.DisposedHandler current = this.reset;
         EventSourceBase.DisposedHandler previous;
@@ -267,7 +267,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Removes a handler for reset.
     /// </summary>
-    public override void RemoveReset(EventSourceBase.DisposedHandler value) {
+    public void RemoveReset(EventSourceBase.DisposedHandler value) {
         EventSourceBase.DisposedHandler current = this.reset;
         EventSourceBase.DisposedHandler previous;
         do {
@@ -280,7 +280,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
     /// <summary>
     /// Adds a handler for tick.
     /// </summary>
-    public override void AddTick(EventSourceBase.ErrorHandler value) {
+    public void AddTick(EventSourceBase.ErrorHandler value) {
         // Tick handlers are kept in the statusHandler field, not in statusChanged. Both the add
         // path and any raise of the tick must use statusHandler.
         EventSourceBase.ErrorHandler current = this.statusHandler;

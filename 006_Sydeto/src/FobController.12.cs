@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 
-public partial class FobController : EventSourceBase, IDisposable, IDocumentSession
+public partial class FobController : EventSourceBase, IDisposable
 {
-    public override void RemoveStatusHandler(EventSourceBase.ErrorHandler value)
+    public void RemoveStatusHandler(EventSourceBase.ErrorHandler value)
     {
         // Lock-free removal: read the current list, build one without value, and store it only if
         // no other thread changed the field in between; otherwise retry with the newer list.
@@ -24,7 +24,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
         while (current != previous);
     }
 
-    public override void AddDataHandler(EventSourceBase.ClosedHandler2 value)
+    public void AddDataHandler(EventSourceBase.ClosedHandler2 value)
     {
         // Same compare-and-swap loop as the other handlers; combining with a null list gives just
         // value, so the first subscription needs no special case.
@@ -39,7 +39,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
         while (current != previous);
     }
 
-    public override void RemoveDataHandler(EventSourceBase.ClosedHandler2 value)
+    public void RemoveDataHandler(EventSourceBase.ClosedHandler2 value)
     {
         EventSourceBase.ClosedHandler2 current = dataHandler;
         EventSourceBase.ClosedHandler2 previous;
@@ -52,7 +52,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
         while (current != previous);
     }
 
-    public override void AddErrorHandler(EventSourceBase.StateChangedHandler value)
+    public void AddErrorHandler(EventSourceBase.StateChangedHandler value)
     {
         EventSourceBase.StateChangedHandler current = errorHandler2;
         EventSourceBase.StateChangedHandler previous;
@@ -65,7 +65,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
         while (current != previous);
     }
 
-    public override void RemoveErrorHandler(EventSourceBase.StateChangedHandler value)
+    public void RemoveErrorHandler(EventSourceBase.StateChangedHandler value)
     {
         EventSourceBase.StateChangedHandler current = errorHandler2;
         EventSourceBase.StateChangedHandler previous;
@@ -78,7 +78,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
         while (current != previous);
     }
 
-    public override void AddMessageHandler(EventSourceBase.LoadState value)
+    public void AddMessageHandler(EventSourceBase.LoadState value)
     {
         EventSourceBase.LoadState current = messageHandler;
         EventSourceBase.LoadState previous;
@@ -91,7 +91,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
         while (current != previous);
     }
 
-    public override void RemoveMessageHandler(EventSourceBase.LoadState value)
+    public void RemoveMessageHandler(EventSourceBase.LoadState value)
     {
         EventSourceBase.LoadState current = messageHandler;
         EventSourceBase.LoadState previous;
@@ -104,7 +104,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
         while (current != previous);
     }
 
-    public override void AddCloseHandler(EventSourceBase.CancelledHandler value)
+    public void AddCloseHandler(EventSourceBase.CancelledHandler value)
     {
         EventSourceBase.CancelledHandler current = closeHandler2;
         EventSourceBase.CancelledHandler previous;
@@ -117,7 +117,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
         while (current != previous);
     }
 
-    public override void RemoveCloseHandler(EventSourceBase.CancelledHandler value)
+    public void RemoveCloseHandler(EventSourceBase.CancelledHandler value)
     {
         EventSourceBase.CancelledHandler current = closeHandler2;
         EventSourceBase.CancelledHandler previous;

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Linq;
 using Sydeto.P10if;
 
-public partial class FobController : EventSourceBase, IDisposable, IDocumentSession
+public partial class FobController : EventSourceBase, IDisposable
 {
     public ValueErrorScope<string> BuildHeaderPacket(byte command, byte flags, string address, DateTime time)
     {

@@ -3,7 +3,7 @@ using System.Collections;
 using System.IO;
 using System.Text;
 
-public partial class FobController : EventSourceBase, IDisposable, IDocumentSession
+public partial class FobController : EventSourceBase, IDisposable
 {
 	public ValueErrorScope<string> BuildPacket(byte packetType, byte flags, string command, long sourceId, int sequence, int counter, int targetId, string fields, string prefix, string items, short option, string field1, string field2, string field3, string field4, string field5, string records, string recordFlag, string codes = "", string label = "")
 	{
@@ -90,7 +90,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		return result;
 	}
 
-	public override ValueErrorScope<string> ExtractKey()
+	public ValueErrorScope<string> ExtractKey()
 	{
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		result = BuildFramedRequest("0c", "", 12, false);
@@ -103,17 +103,17 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		return result;
 	}
 
-	public override ValueErrorScope<bool> CheckPair(int first, int second)
+	public ValueErrorScope<bool> CheckPair(int first, int second)
 	{
 		return currentSession.CheckPrimaryItem(first, second);
 	}
 
-	public override ValueErrorScope<bool> CheckIndexPair(int first, int second)
+	public ValueErrorScope<bool> CheckIndexPair(int first, int second)
 	{
 		return currentSession.CheckSecondaryItem(first, second);
 	}
 
-	public override ValueErrorScope<bool> CheckIndex(int index)
+	public ValueErrorScope<bool> CheckIndex(int index)
 	{
 		return currentSession.CheckSecondaryItem(index, 1);
 	}
@@ -126,12 +126,12 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		};
 	}
 
-	public override ArrayList CopyItemList(string filter)
+	public ArrayList CopyItemList(string filter)
 	{
 		return (ArrayList)currentSession.Entries.Clone();
 	}
 
-	public override ValueErrorScope<CardResponse> BuildDefaultResult(bool force)
+	public ValueErrorScope<CardResponse> BuildDefaultResult(bool force)
 	{
 		return new ValueErrorScope<CardResponse>
 		{
@@ -139,7 +139,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		};
 	}
 
-	public override ValueErrorScope<string> TrimPacketHeader(int packetType, int index)
+	public ValueErrorScope<string> TrimPacketHeader(int packetType, int index)
 	{
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		// A nonzero index returns the reply untrimmed.
@@ -173,7 +173,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		return result;
 	}
 
-	public override int Priority
+	public int Priority
 	{
 		get
 		{
@@ -181,7 +181,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		}
 	}
 
-	public override bool PassThrough(bool value)
+	public bool PassThrough(bool value)
 	{
 		return value;
 	}

@@ -1,6 +1,6 @@
 using System;
 
-public partial class FobController : EventSourceBase, IDisposable, IDocumentSession
+public partial class FobController : EventSourceBase, IDisposable
 {
     /// <summary>
     /// Responses of 160 chars or fewer pass through unchecked. Longer ones are walked record by

@@ -4,8 +4,7 @@ using System.Threading;
 
 public partial class FobController :
     EventSourceBase,
-    IDisposable,
-    IDocumentSession
+    IDisposable
 {
     public ValueErrorScope<string> BuildFramedRequest(string send, string soft, int timeout, bool resJson = false)
     {

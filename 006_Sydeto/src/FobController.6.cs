@@ -1,7 +1,7 @@
 using System;
 using Sydeto.P10if;
 
-public partial class FobController : EventSourceBase, IDisposable, IDocumentSession
+public partial class FobController : EventSourceBase, IDisposable
 {
     public bool ParseFrame(string A_0)
     {

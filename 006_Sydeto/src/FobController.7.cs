@@ -2,7 +2,7 @@ using System;
 using System.Threading;
 using Sydeto.P10if;
 
-public partial class FobController : EventSourceBase, IDisposable, IDocumentSession
+public partial class FobController : EventSourceBase, IDisposable
 {
     /// <summary>
     /// Write-only; the value cannot be read back through this property.
@@ -48,7 +48,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
         set { code = value; }
     }
 
-    public IDocumentSession Parent
+    public FobController Parent
     {
         get { return parent; }
         set { parent = value; }

@@ -3,13 +3,13 @@ using System;
 using System.Threading;
 
 
-public partial class FobController : EventSourceBase, IDisposable, IDocumentSession {
+public partial class FobController : EventSourceBase, IDisposable {
 	/// <summary>
 	/// Adds a handler without a lock. It builds a new combined delegate from a snapshot and stores
 	/// it only if the field still holds that snapshot. Every Add/Remove pair below repeats this
 	/// pattern on its own field.
 	/// </summary>
-	public override void AddLoadHandler(CancelHandler value) {
+	public void AddLoadHandler(CancelHandler value) {
 		CancelHandler previous;
 		// A stale read here costs only an extra pass through the loop, because the exchange below
 		// checks the field again.
@@ -32,7 +32,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 	/// <summary>
 	/// Mirror of AddLoadHandler. A handler added twice needs two removals.
 	/// </summary>
-	public override void RemoveLoadHandler(CancelHandler value) {
+	public void RemoveLoadHandler(CancelHandler value) {
 		CancelHandler previous;
 		CancelHandler current = this.loadHandler2;
 		do {
@@ -45,7 +45,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void AddStateHandler(MessageHandler value) {
+	public void AddStateHandler(MessageHandler value) {
 		MessageHandler previous;
 		MessageHandler current = this.context2;
 		do {
@@ -55,7 +55,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void RemoveStateHandler(MessageHandler value) {
+	public void RemoveStateHandler(MessageHandler value) {
 		MessageHandler previous;
 		MessageHandler current = this.context2;
 		do {
@@ -65,7 +65,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void AddResultHandler(CompletedHandler value) {
+	public void AddResultHandler(CompletedHandler value) {
 		CompletedHandler previous;
 		CompletedHandler current = this.resultHandler;
 		do {
@@ -75,7 +75,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void RemoveResultHandler(CompletedHandler value) {
+	public void RemoveResultHandler(CompletedHandler value) {
 		CompletedHandler previous;
 		CompletedHandler current = this.resultHandler;
 		do {
@@ -85,7 +85,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void AddErrorHandler(ChangedHandler3 value) {
+	public void AddErrorHandler(ChangedHandler3 value) {
 		ChangedHandler3 previous;
 		ChangedHandler3 current = this.StatusCallback;
 		do {
@@ -95,7 +95,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void RemoveErrorHandler(ChangedHandler3 value) {
+	public void RemoveErrorHandler(ChangedHandler3 value) {
 		ChangedHandler3 previous;
 		ChangedHandler3 current = this.StatusCallback;
 		do {
@@ -125,7 +125,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void AddCloseHandler(CloseHandler value) {
+	public void AddCloseHandler(CloseHandler value) {
 		CloseHandler previous;
 		CloseHandler current = this.closeHandler;
 		do {
@@ -135,7 +135,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void RemoveCloseHandler(CloseHandler value) {
+	public void RemoveCloseHandler(CloseHandler value) {
 		CloseHandler previous;
 		CloseHandler current = this.closeHandler;
 		do {
@@ -145,7 +145,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void AddOpenHandler(ResultHandler value) {
+	public void AddOpenHandler(ResultHandler value) {
 		ResultHandler previous;
 		ResultHandler current = this.openHandler;
 		do {
@@ -155,7 +155,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void RemoveOpenHandler(ResultHandler value) {
+	public void RemoveOpenHandler(ResultHandler value) {
 		ResultHandler previous;
 		ResultHandler current = this.openHandler;
 		do {
@@ -165,7 +165,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void AddUpdateHandler(CompleteHandler value) {
+	public void AddUpdateHandler(CompleteHandler value) {
 		CompleteHandler previous;
 		CompleteHandler current = this.updateHandler;
 		do {
@@ -175,7 +175,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void RemoveUpdateHandler(CompleteHandler value) {
+	public void RemoveUpdateHandler(CompleteHandler value) {
 		CompleteHandler previous;
 		CompleteHandler current = this.updateHandler;
 		do {
@@ -185,7 +185,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void AddSaveHandler(ClosedHandler value) {
+	public void AddSaveHandler(ClosedHandler value) {
 		ClosedHandler previous;
 		ClosedHandler current = this.saveHandler2;
 		do {
@@ -195,7 +195,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void RemoveSaveHandler(ClosedHandler value) {
+	public void RemoveSaveHandler(ClosedHandler value) {
 		ClosedHandler previous;
 		ClosedHandler current = this.saveHandler2;
 		do {
@@ -209,7 +209,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 	/// Same pattern, but on changeHandler, which holds the reset subscribers. This is a different
 	/// field from changeHandler3, which AddChangeHandler uses.
 	/// </summary>
-	public override void AddResetHandler(EventSourceBase.ChangeHandler value) {
+	public void AddResetHandler(EventSourceBase.ChangeHandler value) {
 		EventSourceBase.ChangeHandler previous;
 		EventSourceBase.ChangeHandler current = this.changeHandler;
 		do {

@@ -1,14 +1,14 @@
 using System;
 using System.Threading;
 
-public partial class FobController : EventSourceBase, IDisposable, IDocumentSession {
+public partial class FobController : EventSourceBase, IDisposable {
 	/// <summary>
 	/// Delegates are immutable, so "-" builds a new invocation list and the exchange swaps it in
 	/// whole; a thread raising the event sees either the old list or the new one. If the handler
 	/// was added twice, only its last occurrence is removed. If it is absent, the list stays as is.
 	/// Removing the only handler leaves the field null.
 	/// </summary>
-	public override void RemoveChangeHandler(EventSourceBase.ChangeHandler handler) {
+	public void RemoveChangeHandler(EventSourceBase.ChangeHandler handler) {
 		// The field is read only once here; later rounds of the loop reuse the value
 		// CompareExchange hands back.
 		EventSourceBase.ChangeHandler current = changeHandler;
@@ -28,7 +28,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 	/// This follows the same retry pattern as the other pairs. Adding null leaves the list
 	/// unchanged, and adding a handler twice makes it run twice per raise.
 	/// </summary>
-	public override void AddLoadHandler(EventSourceBase.ClearedHandler2 handler) {
+	public void AddLoadHandler(EventSourceBase.ClearedHandler2 handler) {
 		EventSourceBase.ClearedHandler2 current = loadHandler;
 		EventSourceBase.ClearedHandler2 previous;
 		do {
@@ -37,7 +37,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void RemoveLoadHandler(EventSourceBase.ClearedHandler2 handler) {
+	public void RemoveLoadHandler(EventSourceBase.ClearedHandler2 handler) {
 		EventSourceBase.ClearedHandler2 current = loadHandler;
 		EventSourceBase.ClearedHandler2 previous;
 		do {
@@ -46,7 +46,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void AddSaveHandler(EventSourceBase.ErrorReply handler) {
+	public void AddSaveHandler(EventSourceBase.ErrorReply handler) {
 		EventSourceBase.ErrorReply current = saveHandler;
 		EventSourceBase.ErrorReply previous;
 		do {
@@ -55,7 +55,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void RemoveSaveHandler(EventSourceBase.ErrorReply handler) {
+	public void RemoveSaveHandler(EventSourceBase.ErrorReply handler) {
 		EventSourceBase.ErrorReply current = saveHandler;
 		EventSourceBase.ErrorReply previous;
 		do {
@@ -64,7 +64,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void AddStartHandler(EventSourceBase.StartedHandler handler) {
+	public void AddStartHandler(EventSourceBase.StartedHandler handler) {
 		EventSourceBase.StartedHandler current = startHandler;
 		EventSourceBase.StartedHandler previous;
 		do {
@@ -73,7 +73,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void RemoveStartHandler(EventSourceBase.StartedHandler handler) {
+	public void RemoveStartHandler(EventSourceBase.StartedHandler handler) {
 		EventSourceBase.StartedHandler current = startHandler;
 		EventSourceBase.StartedHandler previous;
 		do {
@@ -82,7 +82,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void AddStopHandler(EventSourceBase.CloseHandler2 handler) {
+	public void AddStopHandler(EventSourceBase.CloseHandler2 handler) {
 		EventSourceBase.CloseHandler2 current = stopHandler;
 		EventSourceBase.CloseHandler2 previous;
 		do {
@@ -91,7 +91,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void RemoveStopHandler(EventSourceBase.CloseHandler2 handler) {
+	public void RemoveStopHandler(EventSourceBase.CloseHandler2 handler) {
 		EventSourceBase.CloseHandler2 current = stopHandler;
 		EventSourceBase.CloseHandler2 previous;
 		do {
@@ -100,7 +100,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void AddResetHandler(EventSourceBase.ChannelRequest handler) {
+	public void AddResetHandler(EventSourceBase.ChannelRequest handler) {
 		EventSourceBase.ChannelRequest current = resetHandler;
 		EventSourceBase.ChannelRequest previous;
 		do {
@@ -109,7 +109,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void RemoveResetHandler(EventSourceBase.ChannelRequest handler) {
+	public void RemoveResetHandler(EventSourceBase.ChannelRequest handler) {
 		EventSourceBase.ChannelRequest current = resetHandler;
 		EventSourceBase.ChannelRequest previous;
 		do {
@@ -118,7 +118,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void AddErrorHandler(EventSourceBase.ConfigRequest handler) {
+	public void AddErrorHandler(EventSourceBase.ConfigRequest handler) {
 		EventSourceBase.ConfigRequest current = errorHandler;
 		EventSourceBase.ConfigRequest previous;
 		do {
@@ -127,7 +127,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void RemoveErrorHandler(EventSourceBase.ConfigRequest handler) {
+	public void RemoveErrorHandler(EventSourceBase.ConfigRequest handler) {
 		EventSourceBase.ConfigRequest current = errorHandler;
 		EventSourceBase.ConfigRequest previous;
 		do {
@@ -139,7 +139,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 	/// <summary>
 	/// Progress handlers are kept in dataSink. Add and remove must both target that same field.
 	/// </summary>
-	public override void AddProgressHandler(EventSourceBase.ConfigReply handler) {
+	public void AddProgressHandler(EventSourceBase.ConfigReply handler) {
 		EventSourceBase.ConfigReply current = dataSink;
 		EventSourceBase.ConfigReply previous;
 		do {
@@ -151,7 +151,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 	/// <summary>
 	/// This must use dataSink, like AddProgressHandler, or removals would not find the handler.
 	/// </summary>
-	public override void RemoveProgressHandler(EventSourceBase.ConfigReply handler) {
+	public void RemoveProgressHandler(EventSourceBase.ConfigReply handler) {
 		EventSourceBase.ConfigReply current = dataSink;
 		EventSourceBase.ConfigReply previous;
 		do {
@@ -160,7 +160,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void AddCompleteHandler(EventSourceBase.BaudRequest handler) {
+	public void AddCompleteHandler(EventSourceBase.BaudRequest handler) {
 		EventSourceBase.BaudRequest current = completeHandler;
 		EventSourceBase.BaudRequest previous;
 		do {
@@ -169,7 +169,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void RemoveCompleteHandler(EventSourceBase.BaudRequest handler) {
+	public void RemoveCompleteHandler(EventSourceBase.BaudRequest handler) {
 		EventSourceBase.BaudRequest current = completeHandler;
 		EventSourceBase.BaudRequest previous;
 		do {
@@ -178,7 +178,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void AddRefreshHandler(EventSourceBase.BaudReply handler) {
+	public void AddRefreshHandler(EventSourceBase.BaudReply handler) {
 		EventSourceBase.BaudReply current = refreshHandler;
 		EventSourceBase.BaudReply previous;
 		do {
@@ -187,7 +187,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 		} while (!ReferenceEquals(current, previous));
 	}
 
-	public override void RemoveRefreshHandler(EventSourceBase.BaudReply handler) {
+	public void RemoveRefreshHandler(EventSourceBase.BaudReply handler) {
 		EventSourceBase.BaudReply current = refreshHandler;
 		EventSourceBase.BaudReply previous;
 		do {

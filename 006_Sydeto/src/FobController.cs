@@ -1,6 +1,6 @@
 using System;
 
-public partial class FobController : EventSourceBase, IDisposable, IDocumentSession
+public partial class FobController : EventSourceBase, IDisposable
 {
     /// <summary>
     /// Validates newData (and, for types 01 with status 1 and 0d, oldData) as hex entries and adds

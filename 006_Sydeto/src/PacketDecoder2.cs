@@ -119,7 +119,7 @@ public class PacketDecoder2 : TaskList
                     accessRightPack_.ZoneId = payload_.Substring(16, 4); //Zoneid
                     accessRightPack_.DataVersionHard = Convert.ToInt32(payload_.Substring(20, 4), 16);
                     accessRightPack_.DataVersionSoft = Convert.ToInt32(payload_.Substring(24, 4), 16);
-                    accessRightPack_.Sequence = Convert.ToInt32(read_, 16);
+                    accessRightPack_.SequenceNumber = Convert.ToInt32(read_, 16);
                     accessRightPack_.PacketType = 1;
 
                     var l1 = Items;
@@ -128,7 +128,7 @@ public class PacketDecoder2 : TaskList
                     // Payload keeps exactly the body read for this type, without the sequence and
                     // type bytes. Body sizes in characters are: 01 takes 28, 02 takes 20, 03 takes
                     // 14, 04 takes 4, 05 takes 18, 06 takes 20, 10 takes 28 and 11 takes 22.
-                    accessRightPack_.Payload = payload_.Substring(0, 28); //setting value for fakeack
+                    accessRightPack_.RawData = payload_.Substring(0, 28); //setting value for fakeack
                     rest_ = payload_.Substring(28);
                     // The parser recurses once per packet, and each call consumes 4 characters of
                     // sequence and type plus that packet's fixed body. The call depth therefore
@@ -143,13 +143,13 @@ public class PacketDecoder2 : TaskList
                     BlPack_.Count = Convert.ToInt32(payload_.Substring(8, 4), 16);
                     BlPack_.Weight = Convert.ToInt32(payload_.Substring(12, 4), 16);
                     BlPack_.Priority = Convert.ToInt32(payload_.Substring(16, 4), 16);
-                    BlPack_.Sequence = Convert.ToInt32(read_, 16);
+                    BlPack_.SequenceNumber = Convert.ToInt32(read_, 16);
                     BlPack_.PacketType = 2;
 
                     var l4 = Items;
                     l4.Add(new TaskItem() { Title = $"{read_} BlPack. ZoneId: '0x{BlPack_.Title}' BlVer:'{BlPack_.Rank}' BlInc:{BlPack_.Count} IncBlVer {BlPack_.Weight}, IncBlIncrement {BlPack_.Priority}", Owner = read_, Schedule = BlPack_ });
 
-                    BlPack_.Payload = payload_.Substring(0, 20); //setting value for fakeack
+                    BlPack_.RawData = payload_.Substring(0, 20); //setting value for fakeack
                     rest_ = payload_.Substring(20);
                     ParsePackets(ref rest_);
                     break;
@@ -168,7 +168,7 @@ public class PacketDecoder2 : TaskList
                     var l5 = Items;
                     l5.Add(new TaskItem() { Title = $"{read_} FwPack: FwType: '{firmwarePack_.FirstName}' FwSwVer:'{firmwarePack_.LastName}' FwCrc:{firmwarePack_.Email}", Owner = read_, Schedule = firmwarePack_ });
 
-                    firmwarePack_.Payload = payload_.Substring(0, 14); //setting value for fakeack
+                    firmwarePack_.RawData = payload_.Substring(0, 14); //setting value for fakeack
                     rest_ = payload_.Substring(14);
                     ParsePackets(ref rest_);
                     break;
@@ -184,14 +184,14 @@ public class PacketDecoder2 : TaskList
                     var l13 = Items;
                     l13.Add(new TaskItem() { Title = $"{read_} DSTPack dstVer: {dstPack_.Minimum}", Owner = read_, Schedule = dstPack_ });
 
-                    dstPack_.Payload = payload_.Substring(0, 4); //setting value for fakeack
+                    dstPack_.RawData = payload_.Substring(0, 4); //setting value for fakeack
                     rest_ = payload_.Substring(4);
                     ParsePackets(ref rest_);
                     break;
                 //********************************
                 case "05": //Key prog pack
                     keyProgPack_ = new DeviceIdRecord();
-                    keyProgPack_.Sequence = Convert.ToInt32(read_, 16);
+                    keyProgPack_.SequenceNumber = Convert.ToInt32(read_, 16);
                     keyProgPack_.PacketType = 5;
                     keyProgPack_.Id = payload_.Substring(0, 4);
                     // The key id is six hex characters kept as text. The key ack packet reads the
@@ -203,7 +203,7 @@ public class PacketDecoder2 : TaskList
                     var l10 = Items;
                     l10.Add(new TaskItem() { Title = $"{read_} KeyProgPack. ZoneId: '0x{keyProgPack_.Id}' KeyId: '{keyProgPack_.Name}' DataVerHard: '{keyProgPack_.Category}' DataVerSoft: '{keyProgPack_.Description}'", Owner = read_, Schedule = keyProgPack_ });
 
-                    keyProgPack_.Payload = payload_.Substring(0, 18); //setting value for fakeack
+                    keyProgPack_.RawData = payload_.Substring(0, 18); //setting value for fakeack
                     rest_ = payload_.Substring(18);
                     ParsePackets(ref rest_);
                     break;
@@ -214,13 +214,13 @@ public class PacketDecoder2 : TaskList
                     auditTrailPack_.Label = payload_.Substring(0, 8);
                     auditTrailPack_.Position = Convert.ToInt32(payload_.Substring(8, 8), 16);
                     auditTrailPack_.Summary = payload_.Substring(16, 4);
-                    auditTrailPack_.Sequence = Convert.ToInt32(read_, 16);
+                    auditTrailPack_.SequenceNumber = Convert.ToInt32(read_, 16);
                     auditTrailPack_.PacketType = 6;
 
                     var l11 = Items;
                     l11.Add(new TaskItem() { Title = $"{read_} AuditTrailPack: SerNo: '{auditTrailPack_.Position}' ZoneID '0x{auditTrailPack_.Summary}'", Owner = read_, Schedule = auditTrailPack_ });
 
-                    auditTrailPack_.Payload = payload_.Substring(0, 20); //setting value for fakeack
+                    auditTrailPack_.RawData = payload_.Substring(0, 20); //setting value for fakeack
                     rest_ = payload_.Substring(20);
                     ParsePackets(ref rest_);
                     break;
@@ -231,14 +231,14 @@ public class PacketDecoder2 : TaskList
                     lockAck_.Priority = Convert.ToInt32(payload_.Substring(8, 8), 16);
                     lockAck_.Detail = payload_.Substring(16, 8);
                     lockAck_.Status = payload_.Substring(24, 4);
-                    lockAck_.Sequence = Convert.ToInt32(read_, 16);
+                    lockAck_.SequenceNumber = Convert.ToInt32(read_, 16);
                     // Type text "10" is hex, so PacketType is stored as 16.
                     lockAck_.PacketType = 16;
 
                     var l7 = Items;
                     l7.Add(new TaskItem() { Title = $"{read_} Lock ack packet: Time: {lockAck_.Reason} Serial: '{lockAck_.Priority}' TaskId: {lockAck_.Detail} ZoneId: '0x{lockAck_.Status}'", Owner = read_, Schedule = lockAck_ });
 
-                    lockAck_.Payload = payload_.Substring(0, 28); //setting value for fakeack
+                    lockAck_.RawData = payload_.Substring(0, 28); //setting value for fakeack
                     rest_ = payload_.Substring(28);
                     ParsePackets(ref rest_);
                     break;
@@ -249,14 +249,14 @@ public class PacketDecoder2 : TaskList
                     keyAck_.Label = payload_.Substring(8, 6);
                     keyAck_.Tag = payload_.Substring(14, 4);
                     keyAck_.Title = payload_.Substring(18, 4);
-                    keyAck_.Sequence = Convert.ToInt32(read_, 16);
+                    keyAck_.SequenceNumber = Convert.ToInt32(read_, 16);
                     // Type text "11" is hex, so PacketType is stored as 17.
                     keyAck_.PacketType = 17;
 
                     var l8 = Items;
                     l8.Add(new TaskItem() { Title = $"{read_} Key ack packet; KeyID: '{keyAck_.Label}'", Schedule = keyAck_ });
 
-                    keyAck_.Payload = payload_.Substring(0, 22); //setting value for fakeack
+                    keyAck_.RawData = payload_.Substring(0, 22); //setting value for fakeack
                     rest_ = payload_.Substring(22);
                     ParsePackets(ref rest_);
                     break;

@@ -1,9 +1,9 @@
 using System;
 using System.Threading;
 
-public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
+public partial class PageLoader : EventSourceBase, IDisposable
 {
-	public override ValueErrorScope<string> SetDeviceFlag(int listNum, bool returnBytes)
+	public ValueErrorScope<string> SetDeviceFlag(int listNum, bool returnBytes)
 	{
 		return backend.SendBlockCommand(listNum, returnBytes);
 	}
@@ -56,7 +56,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		}
 		return result;
 	}
-	public override void Dispose()
+	public void Dispose()
 	{
 		if (backend != null)
 		{
@@ -102,7 +102,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 			changedHandlers(sender, e);
 		}
 	}
-	public override bool SetDebug(bool objectPresent)
+	public bool SetDebug(bool objectPresent)
 	{
 		isActive = objectPresent;
 		backend.SetEnabled(objectPresent);

@@ -1,6 +1,6 @@
 using System;
 
-public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
+public partial class PageLoader : EventSourceBase, IDisposable
 {
 	public ValueErrorScope<string> ReadPage(string text, ref int remaining)
 	{
@@ -44,49 +44,49 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		return result;
 	}
 
-	public override ValueErrorScope<string> GetEntryById(int code, Guid primary, Guid secondary, string extra)
+	public ValueErrorScope<string> GetEntryById(int code, Guid primary, Guid secondary, string extra)
 	{
 		// The code becomes six lowercase hex digits: 255 gives "0000ff". A value with more than
 		// six digits keeps its leading six, so 0x1234567 gives "123456".
 		return GetEntryByKey(Convert.ToString(code, 16).PadLeft(6, '0').Substring(0, 6).ToLower(), primary.ToString(), secondary.ToString(), extra);
 	}
 
-	public override ValueErrorScope<string> GetEntry(int code, string primary, string secondary, string extra)
+	public ValueErrorScope<string> GetEntry(int code, string primary, string secondary, string extra)
 	{
 		return GetEntryByKey(Convert.ToString(code, 16).PadLeft(6, '0').Substring(0, 6).ToLower(), primary, secondary, extra);
 	}
 
-	public override ValueErrorScope<string> GetEntryByGuid(string key, Guid primary, Guid secondary, string extra)
+	public ValueErrorScope<string> GetEntryByGuid(string key, Guid primary, Guid secondary, string extra)
 	{
 		return GetEntryByKey(key, primary.ToString(), secondary.ToString(), extra);
 	}
 
-	public override ValueErrorScope<string> LookupEntryById(int code, Guid primary, Guid secondary, string extra)
+	public ValueErrorScope<string> LookupEntryById(int code, Guid primary, Guid secondary, string extra)
 	{
 		return LookupEntryByKey(Convert.ToString(code, 16).PadLeft(6, '0').Substring(0, 6).ToLower(), primary.ToString(), secondary.ToString(), extra);
 	}
 
-	public override ValueErrorScope<string> LookupEntry(int code, string primary, string secondary, string extra)
+	public ValueErrorScope<string> LookupEntry(int code, string primary, string secondary, string extra)
 	{
 		return LookupEntryByKey(Convert.ToString(code, 16).PadLeft(6, '0').Substring(0, 6).ToLower(), primary, secondary, extra);
 	}
 
-	public override ValueErrorScope<string> LookupEntryByGuid(string key, Guid primary, Guid secondary, string extra)
+	public ValueErrorScope<string> LookupEntryByGuid(string key, Guid primary, Guid secondary, string extra)
 	{
 		return LookupEntryByKey(key, primary.ToString(), secondary.ToString(), extra);
 	}
 
-	public override ValueErrorScope<string> FindEntryById(int code, Guid primary, Guid secondary, string extra)
+	public ValueErrorScope<string> FindEntryById(int code, Guid primary, Guid secondary, string extra)
 	{
 		return FindEntryByKey(Convert.ToString(code, 16).PadLeft(6, '0').Substring(0, 6).ToLower(), primary.ToString(), secondary.ToString(), extra);
 	}
 
-	public override ValueErrorScope<string> FindEntry(int code, string primary, string secondary, string extra)
+	public ValueErrorScope<string> FindEntry(int code, string primary, string secondary, string extra)
 	{
 		return FindEntryByKey(Convert.ToString(code, 16).PadLeft(6, '0').Substring(0, 6).ToLower(), primary, secondary, extra);
 	}
 
-	public override ValueErrorScope<string> FindEntryByGuid(string key, Guid primary, Guid secondary, string extra)
+	public ValueErrorScope<string> FindEntryByGuid(string key, Guid primary, Guid secondary, string extra)
 	{
 		return FindEntryByKey(key, primary.ToString(), secondary.ToString(), extra);
 	}
@@ -103,7 +103,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		return result;
 	}
 
-	public override ValueErrorScope<string> GetSerial(string value)
+	public ValueErrorScope<string> GetSerial(string value)
 	{
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		if (!backend.IsConnected)
@@ -115,7 +115,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		return result;
 	}
 
-	public override ValueErrorScope<string> GetVendor(string value)
+	public ValueErrorScope<string> GetVendor(string value)
 	{
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		if (!backend.IsConnected)
@@ -127,7 +127,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		return result;
 	}
 
-	public override ValueErrorScope<string> GetByPath(string value)
+	public ValueErrorScope<string> GetByPath(string value)
 	{
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		if (!backend.IsConnected)
@@ -160,7 +160,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		return result;
 	}
 
-	public override ValueErrorScope<string> GetAll()
+	public ValueErrorScope<string> GetAll()
 	{
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		if (!backend.IsConnected)
@@ -172,7 +172,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		return result;
 	}
 
-	public override ValueErrorScope<string> Refresh()
+	public ValueErrorScope<string> Refresh()
 	{
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		// isClosed is set while ReadUid runs, and a call arriving meanwhile returns an empty
@@ -192,7 +192,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		return result;
 	}
 
-	public override ValueErrorScope<string> GetChecksum(string value)
+	public ValueErrorScope<string> GetChecksum(string value)
 	{
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		if (!backend.IsConnected)
@@ -204,7 +204,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		return result;
 	}
 
-	public override ValueErrorScope<string> ResolveWithSuffix(string value, string suffix)
+	public ValueErrorScope<string> ResolveWithSuffix(string value, string suffix)
 	{
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		if (!backend.IsConnected)
@@ -216,7 +216,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		return result;
 	}
 
-	public override ValueErrorScope<string> GetEntryByKey(string key, string primary, string secondary, string extra)
+	public ValueErrorScope<string> GetEntryByKey(string key, string primary, string secondary, string extra)
 	{
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		string request = key;

@@ -1,6 +1,6 @@
 using System;
 
-public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
+public partial class PageLoader : EventSourceBase, IDisposable
 {
     public ValueErrorScope<string> ParseUuid(string command, string address, string keys, bool extendedFormat, bool alternateFormat, ref int addressCount, ref int keyCount)
     {

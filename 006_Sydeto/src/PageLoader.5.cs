@@ -1,6 +1,6 @@
 using System;
 
-public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
+public partial class PageLoader : EventSourceBase, IDisposable
 {
     /// <summary>
     /// Generate extended block payload.

@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
 
-public partial class PageLoader : EventSourceBase, System.IDisposable, IPageSource
+public partial class PageLoader : EventSourceBase, System.IDisposable
 {
     internal bool Close()
     {
@@ -100,7 +100,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable, IPageSour
     /// Each event below uses the same compare-exchange loop on its own backing field, so a race on
     /// one event never blocks another.
     /// </summary>
-    public override event EventSourceBase.CacheConfig Stopped
+    public event EventSourceBase.CacheConfig Stopped
     {
         add
         {
@@ -133,7 +133,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable, IPageSour
         }
     }
 
-    public override event EventSourceBase.DisposedHandler Faulted
+    public event EventSourceBase.DisposedHandler Faulted
     {
         add
         {
@@ -159,7 +159,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable, IPageSour
         }
     }
 
-    public override event EventSourceBase.LoadState Progress
+    public event EventSourceBase.LoadState Progress
     {
         add
         {
@@ -185,7 +185,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable, IPageSour
         }
     }
 
-    public override event EventSourceBase.CacheClock Completed
+    public event EventSourceBase.CacheClock Completed
     {
         add
         {
@@ -211,7 +211,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable, IPageSour
         }
     }
 
-    public override event EventSourceBase.CancelledHandler Cancelled
+    public event EventSourceBase.CancelledHandler Cancelled
     {
         add
         {
@@ -237,7 +237,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable, IPageSour
         }
     }
 
-    public override event EventSourceBase.ActivatedHandler Changed
+    public event EventSourceBase.ActivatedHandler Changed
     {
         add
         {
@@ -263,7 +263,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable, IPageSour
         }
     }
 
-    public override event EventSourceBase.LoadedHandler Closing
+    public event EventSourceBase.LoadedHandler Closing
     {
         add
         {

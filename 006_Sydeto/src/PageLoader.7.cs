@@ -1,13 +1,13 @@
 using System;
 using System.Threading;
 
-public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
+public partial class PageLoader : EventSourceBase, IDisposable
 {
 	/// <summary>
 	/// Each Add/Remove pair below follows one pattern. Delegates are immutable, so a new invocation
 	/// list is built and published with a compare-and-swap instead of a lock.
 	/// </summary>
-	public override void RemoveAuHandler(EventSourceBase.ChecksumRequest handler)
+	public void RemoveAuHandler(EventSourceBase.ChecksumRequest handler)
 	{
 		// The field is read once, before the loop. Later passes use the value returned by the
 		// failed swap, so no further read is needed.
@@ -27,7 +27,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while (current != previous);
 	}
 
-	public override void AddAvHandler(EventSourceBase.ChecksumReply handler)
+	public void AddAvHandler(EventSourceBase.ChecksumReply handler)
 	{
 		EventSourceBase.ChecksumReply current = avHandlers;
 		EventSourceBase.ChecksumReply previous;
@@ -44,7 +44,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while (current != previous);
 	}
 
-	public override void RemoveAvHandler(EventSourceBase.ChecksumReply handler)
+	public void RemoveAvHandler(EventSourceBase.ChecksumReply handler)
 	{
 		EventSourceBase.ChecksumReply current = avHandlers;
 		EventSourceBase.ChecksumReply previous;
@@ -57,7 +57,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while (current != previous);
 	}
 
-	public override void AddAwHandler(EventSourceBase.FailedHandler handler)
+	public void AddAwHandler(EventSourceBase.FailedHandler handler)
 	{
 		EventSourceBase.FailedHandler current = awHandlers;
 		EventSourceBase.FailedHandler previous;
@@ -72,7 +72,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while (current != previous);
 	}
 
-	public override void RemoveAwHandler(EventSourceBase.FailedHandler handler)
+	public void RemoveAwHandler(EventSourceBase.FailedHandler handler)
 	{
 		EventSourceBase.FailedHandler current = awHandlers;
 		EventSourceBase.FailedHandler previous;
@@ -85,7 +85,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while (current != previous);
 	}
 
-	public override void AddAaHandler(EventSourceBase.ChangedHandler handler)
+	public void AddAaHandler(EventSourceBase.ChangedHandler handler)
 	{
 		EventSourceBase.ChangedHandler current = aaHandlers;
 		EventSourceBase.ChangedHandler previous;
@@ -98,7 +98,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while (current != previous);
 	}
 
-	public override void RemoveAaHandler(EventSourceBase.ChangedHandler handler)
+	public void RemoveAaHandler(EventSourceBase.ChangedHandler handler)
 	{
 		EventSourceBase.ChangedHandler current = aaHandlers;
 		EventSourceBase.ChangedHandler previous;
@@ -111,7 +111,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while (current != previous);
 	}
 
-	public override void AddAbHandler(EventSourceBase.CancelHandler handler)
+	public void AddAbHandler(EventSourceBase.CancelHandler handler)
 	{
 		EventSourceBase.CancelHandler current = abHandlers;
 		EventSourceBase.CancelHandler previous;
@@ -124,7 +124,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while (current != previous);
 	}
 
-	public override void RemoveAbHandler(EventSourceBase.CancelHandler handler)
+	public void RemoveAbHandler(EventSourceBase.CancelHandler handler)
 	{
 		EventSourceBase.CancelHandler current = abHandlers;
 		EventSourceBase.CancelHandler previous;
@@ -137,7 +137,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while (current != previous);
 	}
 
-	public override void AddAxHandler(EventSourceBase.ChangeHandler2 handler)
+	public void AddAxHandler(EventSourceBase.ChangeHandler2 handler)
 	{
 		EventSourceBase.ChangeHandler2 current = axHandlers;
 		EventSourceBase.ChangeHandler2 previous;
@@ -150,7 +150,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while (current != previous);
 	}
 
-	public override void RemoveAxHandler(EventSourceBase.ChangeHandler2 handler)
+	public void RemoveAxHandler(EventSourceBase.ChangeHandler2 handler)
 	{
 		EventSourceBase.ChangeHandler2 current = axHandlers;
 		EventSourceBase.ChangeHandler2 previous;
@@ -163,7 +163,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while (current != previous);
 	}
 
-	public override void AddAyHandler(EventSourceBase.ChangedHandler4 handler)
+	public void AddAyHandler(EventSourceBase.ChangedHandler4 handler)
 	{
 		EventSourceBase.ChangedHandler4 current = ayHandlers;
 		EventSourceBase.ChangedHandler4 previous;
@@ -176,7 +176,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while (current != previous);
 	}
 
-	public override void RemoveAyHandler(EventSourceBase.ChangedHandler4 handler)
+	public void RemoveAyHandler(EventSourceBase.ChangedHandler4 handler)
 	{
 		EventSourceBase.ChangedHandler4 current = ayHandlers;
 		EventSourceBase.ChangedHandler4 previous;
@@ -193,7 +193,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 	/// This pair works on the field named callback rather than on a field ending in Handlers, but
 	/// with the same compare-and-swap pattern.
 	/// </summary>
-	public override void AddOHandler(EventSourceBase.Callback handler)
+	public void AddOHandler(EventSourceBase.Callback handler)
 	{
 		EventSourceBase.Callback current = callback;
 		EventSourceBase.Callback previous;
@@ -206,7 +206,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while (current != previous);
 	}
 
-	public override void RemoveOHandler(EventSourceBase.Callback handler)
+	public void RemoveOHandler(EventSourceBase.Callback handler)
 	{
 		EventSourceBase.Callback current = callback;
 		EventSourceBase.Callback previous;
@@ -219,7 +219,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while (current != previous);
 	}
 
-	public override void AddAzHandler(EventSourceBase.HandlerAz handler)
+	public void AddAzHandler(EventSourceBase.HandlerAz handler)
 	{
 		EventSourceBase.HandlerAz current = azHandlers;
 		EventSourceBase.HandlerAz previous;
@@ -232,7 +232,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while (current != previous);
 	}
 
-	public override void RemoveAzHandler(EventSourceBase.HandlerAz handler)
+	public void RemoveAzHandler(EventSourceBase.HandlerAz handler)
 	{
 		EventSourceBase.HandlerAz current = azHandlers;
 		EventSourceBase.HandlerAz previous;
@@ -245,7 +245,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while (current != previous);
 	}
 
-	public override void AddA0Handler(EventSourceBase.ClosingHandler handler)
+	public void AddA0Handler(EventSourceBase.ClosingHandler handler)
 	{
 		EventSourceBase.ClosingHandler current = a0Handlers;
 		EventSourceBase.ClosingHandler previous;

@@ -1,9 +1,9 @@
 using System;
 using System.Threading;
 
-public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
+public partial class PageLoader : EventSourceBase, IDisposable
 {
-	public override void RemoveRefreshed(EventSourceBase.StartedHandler value)
+	public void RemoveRefreshed(EventSourceBase.StartedHandler value)
 	{
 		// The field is read once here. Each retry works from the value CompareExchange returned
 		// rather than rereading it.
@@ -28,7 +28,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 	/// <summary>
 	/// Same retry scheme as RemoveRefreshed, but it adds to closeHandler.
 	/// </summary>
-	public override void AddSaved(EventSourceBase.CloseHandler2 value)
+	public void AddSaved(EventSourceBase.CloseHandler2 value)
 	{
 		EventSourceBase.CloseHandler2 current = closeHandler;
 		EventSourceBase.CloseHandler2 previous;
@@ -47,7 +47,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 	/// <summary>
 	/// Removes from closeHandler under the same retry scheme.
 	/// </summary>
-	public override void RemoveSaved(EventSourceBase.CloseHandler2 value)
+	public void RemoveSaved(EventSourceBase.CloseHandler2 value)
 	{
 		EventSourceBase.CloseHandler2 current = closeHandler;
 		EventSourceBase.CloseHandler2 previous;
@@ -63,7 +63,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 	/// <summary>
 	/// Adds to completeHandler. It retries until no other thread changed the field in between.
 	/// </summary>
-	public override void AddLoaded(EventSourceBase.CompleteHandler value)
+	public void AddLoaded(EventSourceBase.CompleteHandler value)
 	{
 		EventSourceBase.CompleteHandler current = completeHandler;
 		EventSourceBase.CompleteHandler previous;
@@ -76,7 +76,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while (current != previous);
 	}
 
-	public override void RemoveLoaded(EventSourceBase.CompleteHandler value)
+	public void RemoveLoaded(EventSourceBase.CompleteHandler value)
 	{
 		EventSourceBase.CompleteHandler current = completeHandler;
 		EventSourceBase.CompleteHandler previous;
@@ -92,7 +92,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 	/// <summary>
 	/// The Flushed subscriptions are kept in failHandler.
 	/// </summary>
-	public override void AddFlushed(EventSourceBase.ClosedHandler value)
+	public void AddFlushed(EventSourceBase.ClosedHandler value)
 	{
 		EventSourceBase.ClosedHandler current = failHandler;
 		EventSourceBase.ClosedHandler previous;
@@ -105,7 +105,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while (current != previous);
 	}
 
-	public override void RemoveFlushed(EventSourceBase.ClosedHandler value)
+	public void RemoveFlushed(EventSourceBase.ClosedHandler value)
 	{
 		EventSourceBase.ClosedHandler current = failHandler;
 		EventSourceBase.ClosedHandler previous;
@@ -121,7 +121,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 	/// <summary>
 	/// Adds to resized with the same compare-and-swap loop.
 	/// </summary>
-	public override void AddResized(EventSourceBase.ChangeHandler value)
+	public void AddResized(EventSourceBase.ChangeHandler value)
 	{
 		EventSourceBase.ChangeHandler current = resized;
 		EventSourceBase.ChangeHandler previous;
@@ -134,7 +134,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while (current != previous);
 	}
 
-	public override void RemoveResized(EventSourceBase.ChangeHandler value)
+	public void RemoveResized(EventSourceBase.ChangeHandler value)
 	{
 		EventSourceBase.ChangeHandler current = resized;
 		EventSourceBase.ChangeHandler previous;
@@ -150,7 +150,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 	/// <summary>
 	/// Adds to cleared2 with the same compare-and-swap loop.
 	/// </summary>
-	public override void AddCleared(EventSourceBase.ClearedHandler2 value)
+	public void AddCleared(EventSourceBase.ClearedHandler2 value)
 	{
 		EventSourceBase.ClearedHandler2 current = cleared2;
 		EventSourceBase.ClearedHandler2 previous;
@@ -163,7 +163,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while (current != previous);
 	}
 
-	public override void RemoveCleared(EventSourceBase.ClearedHandler2 value)
+	public void RemoveCleared(EventSourceBase.ClearedHandler2 value)
 	{
 		EventSourceBase.ClearedHandler2 current = cleared2;
 		EventSourceBase.ClearedHandler2 previous;
@@ -179,7 +179,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 	/// <summary>
 	/// Adds to expired2 with the same compare-and-swap loop.
 	/// </summary>
-	public override void AddExpired(EventSourceBase.ErrorReply value)
+	public void AddExpired(EventSourceBase.ErrorReply value)
 	{
 		EventSourceBase.ErrorReply current = expired2;
 		EventSourceBase.ErrorReply previous;
@@ -192,7 +192,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while (current != previous);
 	}
 
-	public override void RemoveExpired(EventSourceBase.ErrorReply value)
+	public void RemoveExpired(EventSourceBase.ErrorReply value)
 	{
 		EventSourceBase.ErrorReply current = expired2;
 		EventSourceBase.ErrorReply previous;
@@ -208,7 +208,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 	/// <summary>
 	/// Adds to evicted2 with the same compare-and-swap loop.
 	/// </summary>
-	public override void AddEvicted(EventSourceBase.SavedHandler value)
+	public void AddEvicted(EventSourceBase.SavedHandler value)
 	{
 		EventSourceBase.SavedHandler current = evicted2;
 		EventSourceBase.SavedHandler previous;
@@ -221,7 +221,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while (current != previous);
 	}
 
-	public override void RemoveEvicted(EventSourceBase.SavedHandler value)
+	public void RemoveEvicted(EventSourceBase.SavedHandler value)
 	{
 		EventSourceBase.SavedHandler current = evicted2;
 		EventSourceBase.SavedHandler previous;
@@ -237,7 +237,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 	/// <summary>
 	/// Adds to catalog with the same compare-and-swap loop.
 	/// </summary>
-	public override void AddReset(EventSourceBase.BytesHandler value)
+	public void AddReset(EventSourceBase.BytesHandler value)
 	{
 		EventSourceBase.BytesHandler current = catalog;
 		EventSourceBase.BytesHandler previous;
@@ -250,7 +250,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while (current != previous);
 	}
 
-	public override void RemoveReset(EventSourceBase.BytesHandler value)
+	public void RemoveReset(EventSourceBase.BytesHandler value)
 	{
 		EventSourceBase.BytesHandler current = catalog;
 		EventSourceBase.BytesHandler previous;
@@ -266,7 +266,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 	/// <summary>
 	/// Adds to closed with the same compare-and-swap loop.
 	/// </summary>
-	public override void AddClosed(EventSourceBase.ClosedHandler3 value)
+	public void AddClosed(EventSourceBase.ClosedHandler3 value)
 	{
 		EventSourceBase.ClosedHandler3 current = closed;
 		EventSourceBase.ClosedHandler3 previous;

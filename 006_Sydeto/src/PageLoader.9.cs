@@ -3,7 +3,7 @@ using System.Collections;
 using System.Threading;
 
 // Token: 0x02000070 RID: 112
-public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
+public partial class PageLoader : EventSourceBase, IDisposable
 {
 	// Token: 0x060004C6 RID: 1222 RVA: 0x00010424 File Offset: 0x0000F824
 	public sealed class ChangeTracker
@@ -12,7 +12,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		internal string Token;
 	}
 
-	public override void RemoveValueChanged(EventSourceBase.BufferStatus handler)
+	public void RemoveValueChanged(EventSourceBase.BufferStatus handler)
 	{
 		// Lock-free removal: delegates are immutable, so a new list is built and swapped in only
 		// if no other thread changed the field meanwhile; otherwise the loop retries with the
@@ -30,7 +30,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while ((object)current != previous);
 	}
 
-	public override void AddStateChanged(EventSourceBase.ChangedHandler5 handler)
+	public void AddStateChanged(EventSourceBase.ChangedHandler5 handler)
 	{
 		// Same compare-and-swap pattern as removal, so concurrent adds never drop a handler.
 		EventSourceBase.ChangedHandler5 current = stateChanged;
@@ -44,7 +44,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		while ((object)current != previous);
 	}
 
-	public override void RemoveStateChanged(EventSourceBase.ChangedHandler5 handler)
+	public void RemoveStateChanged(EventSourceBase.ChangedHandler5 handler)
 	{
 		EventSourceBase.ChangedHandler5 current = stateChanged;
 		EventSourceBase.ChangedHandler5 previous;
@@ -58,7 +58,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 	}
 
 	// Token: 0x060004B7 RID: 1207 RVA: 0x0000ED92 File Offset: 0x0000E192
-	public override DefaultErrorScope FindItems(System.Collections.ArrayList items)
+	public DefaultErrorScope FindItems(System.Collections.ArrayList items)
 	{
 		return backend.Parser.a(items);
 	}

@@ -1,6 +1,6 @@
 using System.Threading;
 
-public partial class PageLoader : EventSourceBase, System.IDisposable, IPageSource
+public partial class PageLoader : EventSourceBase, System.IDisposable
 {
     public DefaultErrorScope OpenSession2()
     {
@@ -78,7 +78,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable, IPageSour
         return result;
     }
 
-    public override ValueErrorScope<string> GetConfigValue(string key, string defaultValue = "")
+    public ValueErrorScope<string> GetConfigValue(string key, string defaultValue = "")
     {
         var result = new ValueErrorScope<string>();
         var wasUnset = label == null;
@@ -100,7 +100,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable, IPageSour
         return result;
     }
 
-    public override ValueErrorScope<string> GetText(string name)
+    public ValueErrorScope<string> GetText(string name)
     {
         var result = new ValueErrorScope<string>();
         result = backend.SendRaw(name);
@@ -125,7 +125,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable, IPageSour
         return result;
     }
 
-    public override ValueErrorScope<string[]> GetTextList(string name)
+    public ValueErrorScope<string[]> GetTextList(string name)
     {
         string[] parts;
         string[] pair;
@@ -185,7 +185,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable, IPageSour
         return backend.GetVersion();
     }
 
-    public override ValueErrorScope<string> GetLocalName(string name)
+    public ValueErrorScope<string> GetLocalName(string name)
     {
         var result = new ValueErrorScope<string>();
         result = backend.ReadRecord(name);

@@ -7,7 +7,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 	/// This is a lock-free add. Every Add/Remove pair below repeats this retry loop on its own
 	/// field.
 	/// </summary>
-	public override void AddChanged(ChangedHandler2 handler)
+	public void AddChanged(ChangedHandler2 handler)
 	{
 		// A stale read here costs at most one extra pass, because the exchange reports the value
 		// actually stored.
@@ -33,7 +33,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 	/// Removing from a field that is still null yields null, and the exchange then succeeds at
 	/// once.
 	/// </summary>
-	public override void RemoveChanged(ChangedHandler2 handler)
+	public void RemoveChanged(ChangedHandler2 handler)
 	{
 		ChangedHandler2 current = changed;
 		ChangedHandler2 previous;
@@ -52,7 +52,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 	/// <summary>
 	/// This follows the same pattern as AddChanged, applied to updated.
 	/// </summary>
-	public override void AddUpdated(ClearedHandler handler)
+	public void AddUpdated(ClearedHandler handler)
 	{
 		ClearedHandler current = updated;
 		ClearedHandler previous;
@@ -65,7 +65,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		while (current != previous);
 	}
 
-	public override void RemoveUpdated(ClearedHandler handler)
+	public void RemoveUpdated(ClearedHandler handler)
 	{
 		ClearedHandler current = updated;
 		ClearedHandler previous;
@@ -78,7 +78,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		while (current != previous);
 	}
 
-	public override void AddRefreshed(DataNak handler)
+	public void AddRefreshed(DataNak handler)
 	{
 		DataNak current = refreshed;
 		DataNak previous;
@@ -91,7 +91,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		while (current != previous);
 	}
 
-	public override void RemoveRefreshed(DataNak handler)
+	public void RemoveRefreshed(DataNak handler)
 	{
 		DataNak current = refreshed;
 		DataNak previous;
@@ -104,7 +104,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		while (current != previous);
 	}
 
-	public override void AddExpired(ExpiredHandler handler)
+	public void AddExpired(ExpiredHandler handler)
 	{
 		ExpiredHandler current = expired;
 		ExpiredHandler previous;
@@ -117,7 +117,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		while (current != previous);
 	}
 
-	public override void RemoveExpired(ExpiredHandler handler)
+	public void RemoveExpired(ExpiredHandler handler)
 	{
 		ExpiredHandler current = expired;
 		ExpiredHandler previous;
@@ -130,7 +130,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		while (current != previous);
 	}
 
-	public override void AddEvicted(ActivatedHandler handler)
+	public void AddEvicted(ActivatedHandler handler)
 	{
 		ActivatedHandler current = evicted;
 		ActivatedHandler previous;
@@ -143,7 +143,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		while (current != previous);
 	}
 
-	public override void RemoveEvicted(ActivatedHandler handler)
+	public void RemoveEvicted(ActivatedHandler handler)
 	{
 		ActivatedHandler current = evicted;
 		ActivatedHandler previous;
@@ -156,7 +156,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		while (current != previous);
 	}
 
-	public override void AddDeleted(LoadedHandler handler)
+	public void AddDeleted(LoadedHandler handler)
 	{
 		LoadedHandler current = deleted;
 		LoadedHandler previous;
@@ -169,7 +169,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		while (current != previous);
 	}
 
-	public override void RemoveDeleted(LoadedHandler handler)
+	public void RemoveDeleted(LoadedHandler handler)
 	{
 		LoadedHandler current = deleted;
 		LoadedHandler previous;
@@ -182,7 +182,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		while (current != previous);
 	}
 
-	public override void AddInserted(ChecksumRequest handler)
+	public void AddInserted(ChecksumRequest handler)
 	{
 		ChecksumRequest current = inserted;
 		ChecksumRequest previous;
@@ -195,7 +195,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		while (current != previous);
 	}
 
-	public override void RemoveInserted(ChecksumRequest handler)
+	public void RemoveInserted(ChecksumRequest handler)
 	{
 		ChecksumRequest current = inserted;
 		ChecksumRequest previous;
@@ -208,7 +208,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		while (current != previous);
 	}
 
-	public override void AddCleared(ChecksumReply handler)
+	public void AddCleared(ChecksumReply handler)
 	{
 		ChecksumReply current = cleared;
 		ChecksumReply previous;
@@ -221,7 +221,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		while (current != previous);
 	}
 
-	public override void RemoveCleared(ChecksumReply handler)
+	public void RemoveCleared(ChecksumReply handler)
 	{
 		ChecksumReply current = cleared;
 		ChecksumReply previous;
@@ -234,7 +234,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		while (current != previous);
 	}
 
-	public override void AddFailed(FailedHandler handler)
+	public void AddFailed(FailedHandler handler)
 	{
 		FailedHandler current = failed;
 		FailedHandler previous;
@@ -247,7 +247,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		while (current != previous);
 	}
 
-	public override void RemoveFailed(FailedHandler handler)
+	public void RemoveFailed(FailedHandler handler)
 	{
 		FailedHandler current = failed;
 		FailedHandler previous;

@@ -9,7 +9,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     /// subscribing and unsubscribing from several threads at once never blocks and never drops a
     /// registration.
     /// </summary>
-    public override event EventSourceBase.ChangeHandler2 DataReceived
+    public event EventSourceBase.ChangeHandler2 DataReceived
     {
         add
         {
@@ -56,7 +56,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     /// This uses the same retry loop as DataReceived; only the backing field and the delegate type
     /// differ.
     /// </summary>
-    public override event EventSourceBase.ChangedHandler4 ErrorReceived
+    public event EventSourceBase.ChangedHandler4 ErrorReceived
     {
         add
         {
@@ -83,7 +83,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
             while (!object.ReferenceEquals(current, previous));
         }
     }
-    public override event EventSourceBase.CompletedHandler2 PinChanged
+    public event EventSourceBase.CompletedHandler2 PinChanged
     {
         add
         {
@@ -110,7 +110,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
             while (!object.ReferenceEquals(current, previous));
         }
     }
-    public override event EventSourceBase.HandlerAz SignalChanged
+    public event EventSourceBase.HandlerAz SignalChanged
     {
         add
         {
@@ -137,7 +137,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
             while (!object.ReferenceEquals(current, previous));
         }
     }
-    public override event EventSourceBase.ClosingHandler BreakChanged
+    public event EventSourceBase.ClosingHandler BreakChanged
     {
         add
         {
@@ -164,7 +164,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
             while (!object.ReferenceEquals(current, previous));
         }
     }
-    public override event EventSourceBase.CacheConfig MessageReceived
+    public event EventSourceBase.CacheConfig MessageReceived
     {
         add
         {
@@ -191,7 +191,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
             while (!object.ReferenceEquals(current, previous));
         }
     }
-    public override event EventSourceBase.DisposedHandler Disposed
+    public event EventSourceBase.DisposedHandler Disposed
     {
         add
         {
@@ -218,7 +218,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
             while (!object.ReferenceEquals(current, previous));
         }
     }
-    public override event EventSourceBase.ErrorHandler ReadCompleted
+    public event EventSourceBase.ErrorHandler ReadCompleted
     {
         add
         {
@@ -245,7 +245,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
             while (!object.ReferenceEquals(current, previous));
         }
     }
-    public override event EventSourceBase.ClosedHandler2 WriteCompleted
+    public event EventSourceBase.ClosedHandler2 WriteCompleted
     {
         add
         {

@@ -15,7 +15,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 
 	private volatile int baudRate;
 
-	public override event StateChangedHandler StateChanged
+	public event StateChangedHandler StateChanged
 	{
 		add
 		{
@@ -52,7 +52,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		}
 	}
 
-	public override event LoadState ProgressChanged
+	public event LoadState ProgressChanged
 	{
 		add
 		{
@@ -85,7 +85,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		}
 	}
 
-	public override event CancelledHandler ErrorRaised
+	public event CancelledHandler ErrorRaised
 	{
 		add
 		{

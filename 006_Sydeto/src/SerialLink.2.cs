@@ -4,7 +4,7 @@ using System.Collections;
 
 public partial class SerialLink : EventSourceBase, IDisposable {
 
-    public override ValueErrorScope<string> MakeLongKey(int nodeId, int group, int slot, int code) {
+    public ValueErrorScope<string> MakeLongKey(int nodeId, int group, int slot, int code) {
         // The fields are lowercase hex of 2, 2, 4 and 6 characters. For example, group 1, slot 2,
         // code 0x1234 and node 5 give "01021234000005". The widths hold only for values that fit,
         // since larger values print more digits.
@@ -12,7 +12,7 @@ public partial class SerialLink : EventSourceBase, IDisposable {
         return result;
     }
 
-    public override ValueErrorScope<string> MakeShortKey(int nodeId, int mode, int offset) {
+    public ValueErrorScope<string> MakeShortKey(int nodeId, int mode, int offset) {
         // The offset counts from 12, and mode 0 moves the value into the high byte. For example,
         // offset 3 gives 15, sent as "0F00" for mode 0 and "000F" otherwise.
         int num = 12 + offset;
@@ -30,20 +30,20 @@ public partial class SerialLink : EventSourceBase, IDisposable {
         return result;
     }
 
-    public override ArrayList CloneItems(string filter) {
+    public ArrayList CloneItems(string filter) {
         // The clone is shallow: the list is new, but its entries are shared with the cache.
         ArrayList result = (ArrayList)acknowledger.Entries.Clone();
         return result;
     }
 
-    public override ValueErrorScope<CardResponse> GetDefaultKind(bool flag) {
+    public ValueErrorScope<CardResponse> GetDefaultKind(bool flag) {
         var result = new ValueErrorScope<CardResponse> {
             Value = CardResponse.Failed
         };
         return result;
     }
 
-    public override ValueErrorScope<string> FindEntry(string key, string suffix) {
+    public ValueErrorScope<string> FindEntry(string key, string suffix) {
         ValueErrorScope<string> result = new ValueErrorScope<string>();
         if (key.Length != 16) {
             result.Error.Set(-1, "Key not found");
@@ -53,23 +53,23 @@ public partial class SerialLink : EventSourceBase, IDisposable {
         return result;
     }
 
-    public override ValueErrorScope<string> MakeFirstKey(int nodeId) {
+    public ValueErrorScope<string> MakeFirstKey(int nodeId) {
         // The three 3d commands differ only in the trailing byte 01, 02 or 03.
         ValueErrorScope<string> result = SendPacket("3d", nodeId.ToString("X6").ToLower() + "01", 25, false);
         return result;
     }
 
-    public override ValueErrorScope<string> MakeSecondKey(int nodeId) {
+    public ValueErrorScope<string> MakeSecondKey(int nodeId) {
         ValueErrorScope<string> result = SendPacket("3d", nodeId.ToString("X6").ToLower() + "02", 25, false);
         return result;
     }
 
-    public override ValueErrorScope<string> MakeThirdKey(int nodeId) {
+    public ValueErrorScope<string> MakeThirdKey(int nodeId) {
         ValueErrorScope<string> result = SendPacket("3d", nodeId.ToString("X6").ToLower() + "03", 25, false);
         return result;
     }
 
-    public override ValueErrorScope<string> BuildSpecialKey(int nodeId, string key, string data) {
+    public ValueErrorScope<string> BuildSpecialKey(int nodeId, string key, string data) {
         ValueErrorScope<string> result = new ValueErrorScope<string>();
         // The key must be exactly 16 characters, or nothing is sent.
         if (key.Length != 16) {
@@ -88,19 +88,19 @@ public partial class SerialLink : EventSourceBase, IDisposable {
         return result;
     }
 
-    public override ValueErrorScope<string> RejectKeyRequest(string key) {
+    public ValueErrorScope<string> RejectKeyRequest(string key) {
         ValueErrorScope<string> result = new ValueErrorScope<string>();
         result.Error.Set(-1, "Not supported");
         return result;
     }
 
-    public override ValueErrorScope<string> RejectDefaultRequest() {
+    public ValueErrorScope<string> RejectDefaultRequest() {
         ValueErrorScope<string> result = new ValueErrorScope<string>();
         result.Error.Set(-1, "Not supported");
         return result;
     }
 
-    public override ValueErrorScope<bool> RejectFlagRequest() {
+    public ValueErrorScope<bool> RejectFlagRequest() {
         ValueErrorScope<bool> result = new ValueErrorScope<bool>();
         result.Error.Set(-1, "Not supported");
         // Value is true even though the call fails, so callers must check the error first.
@@ -108,22 +108,22 @@ public partial class SerialLink : EventSourceBase, IDisposable {
         return result;
     }
 
-    public override ValueErrorScope<string> MakeTailKey(int nodeId) {
+    public ValueErrorScope<string> MakeTailKey(int nodeId) {
         ValueErrorScope<string> result = ReadWithRetry("1e", nodeId.ToString("X6"), 25);
         return result;
     }
 
-    public override ValueErrorScope<string> MakeVersionTwoKey() {
+    public ValueErrorScope<string> MakeVersionTwoKey() {
         ValueErrorScope<string> result = SendPacket("09", "02", 1, false);
         return result;
     }
 
-    public override ValueErrorScope<string> MakeVersionOneKey() {
+    public ValueErrorScope<string> MakeVersionOneKey() {
         ValueErrorScope<string> result = SendPacket("09", "01", 1, false);
         return result;
     }
 
-    public override ValueErrorScope<string> FetchEntry(int nodeId) {
+    public ValueErrorScope<string> FetchEntry(int nodeId) {
         ValueErrorScope<string> result = SendPacket("0b", "00" + nodeId.ToString("X6"), 11, false);
         if (!result.HasError()) {
             // The cache index is updated only after the device accepted the request.
@@ -137,7 +137,7 @@ public partial class SerialLink : EventSourceBase, IDisposable {
         return result;
     }
 
-    public override ValueErrorScope<string> ExtractPayload(int page, int subPage) {
+    public ValueErrorScope<string> ExtractPayload(int page, int subPage) {
         ValueErrorScope<string> result;
         if (subPage == 0) {
             result = SendPacket("30", page.ToString("X2"), 48, false);
@@ -152,7 +152,7 @@ public partial class SerialLink : EventSourceBase, IDisposable {
         return result;
     }
 
-    public override ValueErrorScope<string> ParsePage(int nodeId) {
+    public ValueErrorScope<string> ParsePage(int nodeId) {
         ValueErrorScope<string> result = SendPacket("0d", nodeId.ToString("X6"), 13, false);
         if (result.HasError()) {
             return result;
@@ -190,7 +190,7 @@ public partial class SerialLink : EventSourceBase, IDisposable {
         }
     }
 
-    public override ValueErrorScope<string> EnsureLoaderStarted() {
+    public ValueErrorScope<string> EnsureLoaderStarted() {
         ValueErrorScope<string> result = new ValueErrorScope<string>();
         if (frameQueue != null) {
             return result;
@@ -210,7 +210,7 @@ public partial class SerialLink : EventSourceBase, IDisposable {
         return result;
     }
 
-    public override ValueErrorScope<bool> CheckLoaderReady() {
+    public ValueErrorScope<bool> CheckLoaderReady() {
         // This updater is shared with EnsureLoaderStarted, which returns at its null check once
         // one exists. Calling this first therefore means no loader thread is started there.
         if (frameQueue == null) {

@@ -11,7 +11,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 {
 	#region GwConect_Serial
 
-	public override ValueErrorScope<string> QueryStatus()
+	public ValueErrorScope<string> QueryStatus()
 	{
 
 		ValueErrorScope<string> AnswData = new ValueErrorScope<string>();
@@ -34,7 +34,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 
 	#region GwConectUART_Fucntions
 
-	public override ValueErrorScope<string> Connect(string commConnectUARTString, string NetDevice = "")
+	public ValueErrorScope<string> Connect(string commConnectUARTString, string NetDevice = "")
 	{
 		ValueErrorScope<string> ret = new ValueErrorScope<string>();
 
@@ -148,7 +148,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		}
 	}
 
-	public override ValueErrorScope<string> StopAndReport()
+	public ValueErrorScope<string> StopAndReport()
 	{
 		ValueErrorScope<string> ret = new ValueErrorScope<string>();
 		ValueErrorScope<bool> closeResult = Disconnect();

@@ -224,7 +224,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
         return result;
     }
 
-    public override ValueErrorScope<string> ReadAddressed(int address, string suffix)
+    public ValueErrorScope<string> ReadAddressed(int address, string suffix)
     {
         ValueErrorScope<string> result = new ValueErrorScope<string>();
         // Six lowercase hex digits, e.g. 4096 gives "001000".

@@ -4,7 +4,7 @@ using System.Threading;
 
 public partial class SerialLink : EventSourceBase, IDisposable
 {
-    public override ValueErrorScope<string> DecodeCode(string code)
+    public ValueErrorScope<string> DecodeCode(string code)
     {
         ValueErrorScope<string> result = new ValueErrorScope<string>();
 
@@ -80,7 +80,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
         return result;
     }
 
-    public override ValueErrorScope<string> VerifyPacketCrc(string packet)
+    public ValueErrorScope<string> VerifyPacketCrc(string packet)
     {
         ValueErrorScope<string> result = new ValueErrorScope<string>();
 

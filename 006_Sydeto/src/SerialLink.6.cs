@@ -169,7 +169,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		new Thread(new PageLoadRequest(this, A_1, A_2).Load).Start();
 	}
 
-	public override event EventSourceBase.ChangeHandler3 StatusChanged
+	public event EventSourceBase.ChangeHandler3 StatusChanged
 	{
 		// This is a lock-free add. If another thread changes the field between the read and the
 		// swap, the loop retries. The same pattern is used for every event below.
@@ -199,7 +199,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		}
 	}
 
-	public override event EventSourceBase.ChangeArgs ProgressChanged
+	public event EventSourceBase.ChangeArgs ProgressChanged
 	{
 		add
 		{
@@ -227,7 +227,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		}
 	}
 
-	public override event EventSourceBase.CancelHandler ErrorRaised
+	public event EventSourceBase.CancelHandler ErrorRaised
 	{
 		add
 		{
@@ -255,7 +255,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		}
 	}
 
-	public override event EventSourceBase.MessageHandler MessageReceived
+	public event EventSourceBase.MessageHandler MessageReceived
 	{
 		add
 		{
@@ -283,7 +283,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		}
 	}
 
-	public override event EventSourceBase.CompletedHandler Completed
+	public event EventSourceBase.CompletedHandler Completed
 	{
 		add
 		{

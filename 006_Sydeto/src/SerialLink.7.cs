@@ -1,6 +1,6 @@
 public partial class SerialLink : EventSourceBase, System.IDisposable {
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public override void AddChangedHandler(EventSourceBase.ChangedHandler3 handler) {
+	public void AddChangedHandler(EventSourceBase.ChangedHandler3 handler) {
 		// Take a snapshot without locking; every retry starts again from the value the failed
 		// exchange reported.
 		EventSourceBase.ChangedHandler3 current = this.changedHandler;
@@ -20,7 +20,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		while (current != previous);
 	}
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public override void RemoveChangedHandler(EventSourceBase.ChangedHandler3 handler) {
+	public void RemoveChangedHandler(EventSourceBase.ChangedHandler3 handler) {
 		EventSourceBase.ChangedHandler3 current = this.changedHandler;
 		EventSourceBase.ChangedHandler3 previous;
 		do {
@@ -34,7 +34,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		while (current != previous);
 	}
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public override void AddLoadedHandler(EventSourceBase.CloseHandler handler) {
+	public void AddLoadedHandler(EventSourceBase.CloseHandler handler) {
 		EventSourceBase.CloseHandler current = this.loadedHandler;
 		EventSourceBase.CloseHandler previous;
 		do {
@@ -45,7 +45,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		while (current != previous);
 	}
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public override void RemoveLoadedHandler(EventSourceBase.CloseHandler handler) {
+	public void RemoveLoadedHandler(EventSourceBase.CloseHandler handler) {
 		EventSourceBase.CloseHandler current = this.loadedHandler;
 		EventSourceBase.CloseHandler previous;
 		do {
@@ -56,7 +56,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		while (current != previous);
 	}
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public override void AddSavedHandler(EventSourceBase.ResultHandler handler) {
+	public void AddSavedHandler(EventSourceBase.ResultHandler handler) {
 		EventSourceBase.ResultHandler current = this.savedHandler;
 		EventSourceBase.ResultHandler previous;
 		do {
@@ -67,7 +67,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		while (current != previous);
 	}
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public override void RemoveSavedHandler(EventSourceBase.ResultHandler handler) {
+	public void RemoveSavedHandler(EventSourceBase.ResultHandler handler) {
 		EventSourceBase.ResultHandler current = this.savedHandler;
 		EventSourceBase.ResultHandler previous;
 		do {
@@ -78,7 +78,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		while (current != previous);
 	}
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public override void AddDeletedHandler(EventSourceBase.CompleteHandler handler) {
+	public void AddDeletedHandler(EventSourceBase.CompleteHandler handler) {
 		EventSourceBase.CompleteHandler current = this.deletedHandler;
 		EventSourceBase.CompleteHandler previous;
 		do {
@@ -89,7 +89,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		while (current != previous);
 	}
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public override void RemoveDeletedHandler(EventSourceBase.CompleteHandler handler) {
+	public void RemoveDeletedHandler(EventSourceBase.CompleteHandler handler) {
 		EventSourceBase.CompleteHandler current = this.deletedHandler;
 		EventSourceBase.CompleteHandler previous;
 		do {
@@ -100,7 +100,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		while (current != previous);
 	}
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public override void AddClosedHandler(EventSourceBase.ClosedHandler handler) {
+	public void AddClosedHandler(EventSourceBase.ClosedHandler handler) {
 		EventSourceBase.ClosedHandler current = this.closedHandler;
 		EventSourceBase.ClosedHandler previous;
 		do {
@@ -111,7 +111,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		while (current != previous);
 	}
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public override void RemoveClosedHandler(EventSourceBase.ClosedHandler handler) {
+	public void RemoveClosedHandler(EventSourceBase.ClosedHandler handler) {
 		EventSourceBase.ClosedHandler current = this.closedHandler;
 		EventSourceBase.ClosedHandler previous;
 		do {
@@ -122,7 +122,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		while (current != previous);
 	}
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public override void AddOpenedHandler(EventSourceBase.ChangeHandler handler) {
+	public void AddOpenedHandler(EventSourceBase.ChangeHandler handler) {
 		EventSourceBase.ChangeHandler current = this.openedHandler;
 		EventSourceBase.ChangeHandler previous;
 		do {
@@ -133,7 +133,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		while (current != previous);
 	}
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public override void RemoveOpenedHandler(EventSourceBase.ChangeHandler handler) {
+	public void RemoveOpenedHandler(EventSourceBase.ChangeHandler handler) {
 		EventSourceBase.ChangeHandler current = this.openedHandler;
 		EventSourceBase.ChangeHandler previous;
 		do {
@@ -144,7 +144,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		while (current != previous);
 	}
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public override void AddErrorHandler(EventSourceBase.ClearedHandler2 handler) {
+	public void AddErrorHandler(EventSourceBase.ClearedHandler2 handler) {
 		EventSourceBase.ClearedHandler2 current = this.errorHandler;
 		EventSourceBase.ClearedHandler2 previous;
 		do {
@@ -155,7 +155,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		while (current != previous);
 	}
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public override void RemoveErrorHandler(EventSourceBase.ClearedHandler2 handler) {
+	public void RemoveErrorHandler(EventSourceBase.ClearedHandler2 handler) {
 		EventSourceBase.ClearedHandler2 current = this.errorHandler;
 		EventSourceBase.ClearedHandler2 previous;
 		do {
@@ -166,7 +166,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		while (current != previous);
 	}
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public override void AddResetHandler(EventSourceBase.ErrorReply handler) {
+	public void AddResetHandler(EventSourceBase.ErrorReply handler) {
 		EventSourceBase.ErrorReply current = this.resetHandler;
 		EventSourceBase.ErrorReply previous;
 		do {
@@ -177,7 +177,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		while (current != previous);
 	}
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public override void RemoveResetHandler(EventSourceBase.ErrorReply handler) {
+	public void RemoveResetHandler(EventSourceBase.ErrorReply handler) {
 		EventSourceBase.ErrorReply current = this.resetHandler;
 		EventSourceBase.ErrorReply previous;
 		do {
@@ -188,7 +188,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		while (current != previous);
 	}
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public override void AddUpdatedHandler(EventSourceBase.StartedHandler handler) {
+	public void AddUpdatedHandler(EventSourceBase.StartedHandler handler) {
 		EventSourceBase.StartedHandler current = this.updatedHandler;
 		EventSourceBase.StartedHandler previous;
 		do {
@@ -199,7 +199,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		while (current != previous);
 	}
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public override void RemoveUpdatedHandler(EventSourceBase.StartedHandler handler) {
+	public void RemoveUpdatedHandler(EventSourceBase.StartedHandler handler) {
 		EventSourceBase.StartedHandler current = this.updatedHandler;
 		EventSourceBase.StartedHandler previous;
 		do {

@@ -9,7 +9,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     /// Adds handler to stateChanged without a lock, so concurrent calls from several threads all
     /// end up in the list.
     /// </summary>
-    public override void AddStateChanged(EventSourceBase.CloseHandler2 handler)
+    public void AddStateChanged(EventSourceBase.CloseHandler2 handler)
     {
         EventSourceBase.CloseHandler2 previous;
         // Read once before the loop; later rounds start from the value CompareExchange returned
@@ -37,7 +37,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     /// Lock-free counterpart of AddStateChanged. Removing from a null list or removing an unknown
     /// handler changes nothing and does not throw.
     /// </summary>
-    public override void RemoveStateChanged(EventSourceBase.CloseHandler2 handler)
+    public void RemoveStateChanged(EventSourceBase.CloseHandler2 handler)
     {
         EventSourceBase.CloseHandler2 previous;
         EventSourceBase.CloseHandler2 current = this.stateChanged;
@@ -57,7 +57,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     /// <summary>
     /// Same retry loop as AddStateChanged, applied to messageReceived2.
     /// </summary>
-    public override void AddMessageReceived(EventSourceBase.ChannelRequest handler)
+    public void AddMessageReceived(EventSourceBase.ChannelRequest handler)
     {
         EventSourceBase.ChannelRequest previous;
         EventSourceBase.ChannelRequest current = this.messageReceived2;
@@ -74,7 +74,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     /// <summary>
     /// Same retry loop as RemoveStateChanged, applied to messageReceived2.
     /// </summary>
-    public override void RemoveMessageReceived(EventSourceBase.ChannelRequest handler)
+    public void RemoveMessageReceived(EventSourceBase.ChannelRequest handler)
     {
         EventSourceBase.ChannelRequest previous;
         EventSourceBase.ChannelRequest current = this.messageReceived2;
@@ -91,7 +91,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     /// <summary>
     /// Same retry loop as AddStateChanged, applied to recordAdded.
     /// </summary>
-    public override void AddRecordAdded(EventSourceBase.ConfigRequest handler)
+    public void AddRecordAdded(EventSourceBase.ConfigRequest handler)
     {
         EventSourceBase.ConfigRequest previous;
         EventSourceBase.ConfigRequest current = this.recordAdded;
@@ -108,7 +108,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     /// <summary>
     /// Same retry loop as RemoveStateChanged, applied to recordAdded.
     /// </summary>
-    public override void RemoveRecordAdded(EventSourceBase.ConfigRequest handler)
+    public void RemoveRecordAdded(EventSourceBase.ConfigRequest handler)
     {
         EventSourceBase.ConfigRequest previous;
         EventSourceBase.ConfigRequest current = this.recordAdded;
@@ -125,7 +125,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     /// <summary>
     /// Same retry loop as AddStateChanged, applied to sessionOpened.
     /// </summary>
-    public override void AddSessionOpened(EventSourceBase.ConfigReply handler)
+    public void AddSessionOpened(EventSourceBase.ConfigReply handler)
     {
         EventSourceBase.ConfigReply previous;
         EventSourceBase.ConfigReply current = this.sessionOpened;
@@ -142,7 +142,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     /// <summary>
     /// Same retry loop as RemoveStateChanged, applied to sessionOpened.
     /// </summary>
-    public override void RemoveSessionOpened(EventSourceBase.ConfigReply handler)
+    public void RemoveSessionOpened(EventSourceBase.ConfigReply handler)
     {
         EventSourceBase.ConfigReply previous;
         EventSourceBase.ConfigReply current = this.sessionOpened;
@@ -159,7 +159,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     /// <summary>
     /// Same retry loop as AddStateChanged, applied to pageLoaded.
     /// </summary>
-    public override void AddPageLoaded(EventSourceBase.BaudRequest handler)
+    public void AddPageLoaded(EventSourceBase.BaudRequest handler)
     {
         EventSourceBase.BaudRequest previous;
         EventSourceBase.BaudRequest current = this.pageLoaded;
@@ -176,7 +176,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     /// <summary>
     /// Same retry loop as RemoveStateChanged, applied to pageLoaded.
     /// </summary>
-    public override void RemovePageLoaded(EventSourceBase.BaudRequest handler)
+    public void RemovePageLoaded(EventSourceBase.BaudRequest handler)
     {
         EventSourceBase.BaudRequest previous;
         EventSourceBase.BaudRequest current = this.pageLoaded;
@@ -193,7 +193,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     /// <summary>
     /// Same retry loop as AddStateChanged, applied to queryExecuted.
     /// </summary>
-    public override void AddQueryExecuted(EventSourceBase.BaudReply handler)
+    public void AddQueryExecuted(EventSourceBase.BaudReply handler)
     {
         EventSourceBase.BaudReply previous;
         EventSourceBase.BaudReply current = this.queryExecuted;
@@ -210,7 +210,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     /// <summary>
     /// Same retry loop as RemoveStateChanged, applied to queryExecuted.
     /// </summary>
-    public override void RemoveQueryExecuted(EventSourceBase.BaudReply handler)
+    public void RemoveQueryExecuted(EventSourceBase.BaudReply handler)
     {
         EventSourceBase.BaudReply previous;
         EventSourceBase.BaudReply current = this.queryExecuted;
@@ -227,7 +227,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     /// <summary>
     /// Same retry loop as AddStateChanged, applied to transactionCommitted.
     /// </summary>
-    public override void AddTransactionCommitted(EventSourceBase.LoadingHandler handler)
+    public void AddTransactionCommitted(EventSourceBase.LoadingHandler handler)
     {
         EventSourceBase.LoadingHandler previous;
         EventSourceBase.LoadingHandler current = this.transactionCommitted;
@@ -244,7 +244,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     /// <summary>
     /// Same retry loop as RemoveStateChanged, applied to transactionCommitted.
     /// </summary>
-    public override void RemoveTransactionCommitted(EventSourceBase.LoadingHandler handler)
+    public void RemoveTransactionCommitted(EventSourceBase.LoadingHandler handler)
     {
         EventSourceBase.LoadingHandler previous;
         EventSourceBase.LoadingHandler current = this.transactionCommitted;
@@ -261,7 +261,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     /// <summary>
     /// Same retry loop as AddStateChanged, applied to messageSent.
     /// </summary>
-    public override void AddMessageSent(EventSourceBase.SavedHandler handler)
+    public void AddMessageSent(EventSourceBase.SavedHandler handler)
     {
         EventSourceBase.SavedHandler previous;
         EventSourceBase.SavedHandler current = this.messageSent;
@@ -278,7 +278,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     /// <summary>
     /// Same retry loop as RemoveStateChanged, applied to messageSent.
     /// </summary>
-    public override void RemoveMessageSent(EventSourceBase.SavedHandler handler)
+    public void RemoveMessageSent(EventSourceBase.SavedHandler handler)
     {
         EventSourceBase.SavedHandler previous;
         EventSourceBase.SavedHandler current = this.messageSent;
@@ -295,7 +295,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     /// <summary>
     /// Same retry loop as AddStateChanged, applied to notificationRaised.
     /// </summary>
-    public override void AddNotificationRaised(EventSourceBase.ClosedHandler3 handler)
+    public void AddNotificationRaised(EventSourceBase.ClosedHandler3 handler)
     {
         EventSourceBase.ClosedHandler3 previous;
         EventSourceBase.ClosedHandler3 current = this.notificationRaised;
@@ -312,7 +312,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     /// <summary>
     /// Same retry loop as RemoveStateChanged, applied to notificationRaised.
     /// </summary>
-    public override void RemoveNotificationRaised(EventSourceBase.ClosedHandler3 handler)
+    public void RemoveNotificationRaised(EventSourceBase.ClosedHandler3 handler)
     {
         EventSourceBase.ClosedHandler3 previous;
         EventSourceBase.ClosedHandler3 current = this.notificationRaised;

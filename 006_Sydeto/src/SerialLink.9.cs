@@ -6,7 +6,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 	/// Every event below repeats this lock-free pattern on its own field, so a change here belongs
 	/// in all of them.
 	/// </summary>
-	public override event BytesHandler ValueChanged {
+	public event BytesHandler ValueChanged {
 		add {
 			// One read before the loop is enough, because each failed exchange returns the latest
 			// value for the next try.
@@ -39,7 +39,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		}
 	}
 
-	public override event Callback StatusChanged {
+	public event Callback StatusChanged {
 		add {
 			Callback current = statusChangedHandlers;
 			Callback expected;
@@ -60,7 +60,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		}
 	}
 
-	public override event ErrorRaisedHandler ErrorRaised {
+	public event ErrorRaisedHandler ErrorRaised {
 		add {
 			ErrorRaisedHandler current = errorRaisedHandlers;
 			ErrorRaisedHandler expected;
@@ -81,7 +81,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		}
 	}
 
-	public override event BufferRequest DataLoaded {
+	public event BufferRequest DataLoaded {
 		add {
 			BufferRequest current = dataLoadedHandlers;
 			BufferRequest expected;
@@ -102,7 +102,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		}
 	}
 
-	public override event BufferReply CountChanged {
+	public event BufferReply CountChanged {
 		add {
 			BufferReply current = countChangedHandlers;
 			BufferReply expected;
@@ -123,7 +123,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		}
 	}
 
-	public override event BufferStatus SelectionChanged {
+	public event BufferStatus SelectionChanged {
 		add {
 			BufferStatus current = selectionChangedHandlers;
 			BufferStatus expected;
@@ -144,7 +144,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		}
 	}
 
-	public override event CacheClock Closed {
+	public event CacheClock Closed {
 		add {
 			CacheClock current = closedHandlers;
 			CacheClock expected;
@@ -165,7 +165,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		}
 	}
 
-	public override event ChangedHandler5 Progress {
+	public event ChangedHandler5 Progress {
 		add {
 			ChangedHandler5 current = progressHandlers;
 			ChangedHandler5 expected;
@@ -186,7 +186,7 @@ public partial class SerialLink : EventSourceBase, System.IDisposable {
 		}
 	}
 
-	public override event ChangedHandler Refreshed {
+	public event ChangedHandler Refreshed {
 		add {
 			ChangedHandler current = refreshedHandlers;
 			ChangedHandler expected;

@@ -153,7 +153,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
         serialPort.DataReceived += new SerialDataReceivedEventHandler(this.OnDataReceived);
     }
 
-    public override void Dispose()
+    public void Dispose()
     {
         DisposeCore(true);
         // DisposeCore(true) has already run, so the runtime is told to skip finalization of this
@@ -198,7 +198,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     /// <summary>
     /// Wraps the open check in a ValueErrorScope. Value is false once the port has been disposed.
     /// </summary>
-    public override ValueErrorScope<bool> CheckOpenResult()
+    public ValueErrorScope<bool> CheckOpenResult()
     {
         return new ValueErrorScope<bool>() { Value = IsPortOpen() };
     }

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.IO.Ports;
 using System.Threading;
 
-public partial class FobController : EventSourceBase, IDisposable, IDocumentSession
+public partial class FobController : EventSourceBase, IDisposable
 {
 
     public volatile int Port;
@@ -120,7 +120,7 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 
     public volatile bool IsActive;
 
-    private IDocumentSession parent;
+    private FobController parent;
 
     private int width;
 

@@ -1,12 +1,12 @@
 using System;
 using System.Threading;
 
-public partial class PageLoader : EventSourceBase, IDisposable, IPageSource {
+public partial class PageLoader : EventSourceBase, IDisposable {
   /// <summary>
   /// Removes value from the closing subscribers without taking a lock. Every Add and Remove method
   /// in this file repeats this retry pattern on its own backing field.
   /// </summary>
-  public override void RemoveClosingHandler(EventSourceBase.ClosingHandler value) {
+  public void RemoveClosingHandler(EventSourceBase.ClosingHandler value) {
     // The field is read only once here. Later rounds use the newer value that CompareExchange
     // returns instead of reading the field again.
     EventSourceBase.ClosingHandler current = a0Handlers;
@@ -31,7 +31,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource {
   /// <summary>
   /// This uses the same pattern as RemoveClosingHandler, applied to cardInfo.
   /// </summary>
-  public override void AddOpeningHandler(EventSourceBase.CompletedHandler2 value) {
+  public void AddOpeningHandler(EventSourceBase.CompletedHandler2 value) {
     EventSourceBase.CompletedHandler2 current = cardInfo;
     EventSourceBase.CompletedHandler2 previous;
     do {
@@ -44,7 +44,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource {
     } while (!ReferenceEquals(current, previous));
   }
 
-  public override void RemoveOpeningHandler(EventSourceBase.CompletedHandler2 value) {
+  public void RemoveOpeningHandler(EventSourceBase.CompletedHandler2 value) {
     EventSourceBase.CompletedHandler2 current = cardInfo;
     EventSourceBase.CompletedHandler2 previous;
     do {
@@ -56,7 +56,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource {
     } while (!ReferenceEquals(current, previous));
   }
 
-  public override void AddChangedHandler(EventSourceBase.ChangeHandler3 value) {
+  public void AddChangedHandler(EventSourceBase.ChangeHandler3 value) {
     EventSourceBase.ChangeHandler3 current = cardState;
     EventSourceBase.ChangeHandler3 previous;
     do {
@@ -66,7 +66,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource {
     } while (!ReferenceEquals(current, previous));
   }
 
-  public override void RemoveChangedHandler(EventSourceBase.ChangeHandler3 value) {
+  public void RemoveChangedHandler(EventSourceBase.ChangeHandler3 value) {
     EventSourceBase.ChangeHandler3 current = cardState;
     EventSourceBase.ChangeHandler3 previous;
     do {
@@ -76,7 +76,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource {
     } while (!ReferenceEquals(current, previous));
   }
 
-  public override void AddSavedHandler(EventSourceBase.ChangeArgs value) {
+  public void AddSavedHandler(EventSourceBase.ChangeArgs value) {
     EventSourceBase.ChangeArgs current = savedHandler;
     EventSourceBase.ChangeArgs previous;
     do {
@@ -86,7 +86,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource {
     } while (!ReferenceEquals(current, previous));
   }
 
-  public override void RemoveSavedHandler(EventSourceBase.ChangeArgs value) {
+  public void RemoveSavedHandler(EventSourceBase.ChangeArgs value) {
     EventSourceBase.ChangeArgs current = savedHandler;
     EventSourceBase.ChangeArgs previous;
     do {
@@ -96,7 +96,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource {
     } while (!ReferenceEquals(current, previous));
   }
 
-  public override void AddFlushedHandler(EventSourceBase.ChannelRequest value) {
+  public void AddFlushedHandler(EventSourceBase.ChannelRequest value) {
     EventSourceBase.ChannelRequest current = flushedHandler;
     EventSourceBase.ChannelRequest previous;
     do {
@@ -106,7 +106,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource {
     } while (!ReferenceEquals(current, previous));
   }
 
-  public override void RemoveFlushedHandler(EventSourceBase.ChannelRequest value) {
+  public void RemoveFlushedHandler(EventSourceBase.ChannelRequest value) {
     EventSourceBase.ChannelRequest current = flushedHandler;
     EventSourceBase.ChannelRequest previous;
     do {
@@ -116,7 +116,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource {
     } while (!ReferenceEquals(current, previous));
   }
 
-  public override void AddExpiredHandler(EventSourceBase.CompletedHandler value) {
+  public void AddExpiredHandler(EventSourceBase.CompletedHandler value) {
     EventSourceBase.CompletedHandler current = expiredHandler;
     EventSourceBase.CompletedHandler previous;
     do {
@@ -126,7 +126,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource {
     } while (!ReferenceEquals(current, previous));
   }
 
-  public override void RemoveExpiredHandler(EventSourceBase.CompletedHandler value) {
+  public void RemoveExpiredHandler(EventSourceBase.CompletedHandler value) {
     EventSourceBase.CompletedHandler current = expiredHandler;
     EventSourceBase.CompletedHandler previous;
     do {
@@ -136,7 +136,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource {
     } while (!ReferenceEquals(current, previous));
   }
 
-  public override void AddUpdatedHandler(EventSourceBase.ChangedHandler3 value) {
+  public void AddUpdatedHandler(EventSourceBase.ChangedHandler3 value) {
     EventSourceBase.ChangedHandler3 current = updatedHandler;
     EventSourceBase.ChangedHandler3 previous;
     do {
@@ -146,7 +146,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource {
     } while (!ReferenceEquals(current, previous));
   }
 
-  public override void RemoveUpdatedHandler(EventSourceBase.ChangedHandler3 value) {
+  public void RemoveUpdatedHandler(EventSourceBase.ChangedHandler3 value) {
     EventSourceBase.ChangedHandler3 current = updatedHandler;
     EventSourceBase.ChangedHandler3 previous;
     do {
@@ -156,7 +156,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource {
     } while (!ReferenceEquals(current, previous));
   }
 
-  public override void AddEvictedHandler(EventSourceBase.CloseHandler value) {
+  public void AddEvictedHandler(EventSourceBase.CloseHandler value) {
     EventSourceBase.CloseHandler current = evictedHandler;
     EventSourceBase.CloseHandler previous;
     do {
@@ -166,7 +166,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource {
     } while (!ReferenceEquals(current, previous));
   }
 
-  public override void RemoveEvictedHandler(EventSourceBase.CloseHandler value) {
+  public void RemoveEvictedHandler(EventSourceBase.CloseHandler value) {
     EventSourceBase.CloseHandler current = evictedHandler;
     EventSourceBase.CloseHandler previous;
     do {
@@ -176,7 +176,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource {
     } while (!ReferenceEquals(current, previous));
   }
 
-  public override void AddRefreshedHandler(EventSourceBase.ResultHandler value) {
+  public void AddRefreshedHandler(EventSourceBase.ResultHandler value) {
     EventSourceBase.ResultHandler current = dataInfo;
     EventSourceBase.ResultHandler previous;
     do {
@@ -186,7 +186,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource {
     } while (!ReferenceEquals(current, previous));
   }
 
-  public override void RemoveRefreshedHandler(EventSourceBase.ResultHandler value) {
+  public void RemoveRefreshedHandler(EventSourceBase.ResultHandler value) {
     EventSourceBase.ResultHandler current = dataInfo;
     EventSourceBase.ResultHandler previous;
     do {
@@ -196,7 +196,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource {
     } while (!ReferenceEquals(current, previous));
   }
 
-  public override void AddStartedHandler(EventSourceBase.StartedHandler value) {
+  public void AddStartedHandler(EventSourceBase.StartedHandler value) {
     EventSourceBase.StartedHandler current = listener;
     EventSourceBase.StartedHandler previous;
     do {

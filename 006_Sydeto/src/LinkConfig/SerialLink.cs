@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 
-namespace LinkConfig;
 
 public partial class SerialLink : EventSourceBase, IDisposable
 {
@@ -10,7 +9,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
         depth = value;
     }
 
-    public override ValueErrorScope<string> RegisterDevice(string Ticket)
+    public ValueErrorScope<string> RegisterDevice(string Ticket)
     {
         base.e(Ticket);
         // new Guid throws if d() does not return a GUID string, and this method does not catch it.
@@ -19,7 +18,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
         return Notifier.c(base.d().Substring(0, 16));
     }
 
-    public override ValueErrorScope<string> RegisterDeviceById(Guid PoptokenGuid)
+    public ValueErrorScope<string> RegisterDeviceById(Guid PoptokenGuid)
     {
         base.e(PoptokenGuid.ToString());
         var value = new Guid(base.d());
@@ -27,7 +26,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
         return Notifier.c(base.d().Substring(0, 16));
     }
 
-    public override DefaultErrorScope BuildTimeZonePayload(ArrayList Timezones)
+    public DefaultErrorScope BuildTimeZonePayload(ArrayList Timezones)
     {
         var response = new ValueErrorScope<string>();
         var result = new DefaultErrorScope();
@@ -112,7 +111,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
         return result;
     }
 
-    public override ValueErrorScope<string> ReadCardInfo()
+    public ValueErrorScope<string> ReadCardInfo()
     {
         // The reply must hold at least 30 characters. Only the 8 characters at offset 22 are kept,
         // and BuildTimeZonePayload reads these as the card's time.
@@ -125,22 +124,22 @@ public partial class SerialLink : EventSourceBase, IDisposable
         return val;
     }
 
-    public override ValueErrorScope<string> GetStatus()
+    public ValueErrorScope<string> GetStatus()
     {
         return SendPacket("05", "", 25, false);
     }
 
-    public override ValueErrorScope<string> WriteRecord(string Address, int Port)
+    public ValueErrorScope<string> WriteRecord(string Address, int Port)
     {
         return SendPacket("22", Address + Port.ToString("X2"), 25, false);
     }
 
-    public override ValueErrorScope<string> SelectCard(string Name)
+    public ValueErrorScope<string> SelectCard(string Name)
     {
         return SendPacket("23", Name, 25, false);
     }
 
-    public override ValueErrorScope<string> SetCalibrationFlag(bool Start)
+    public ValueErrorScope<string> SetCalibrationFlag(bool Start)
     {
         if (!Start)
         {
@@ -150,7 +149,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
         return SendPacket("1b", "01", 25, false);
     }
 
-    public override ValueErrorScope<string> WriteConfig(bool Start, string WorldPort)
+    public ValueErrorScope<string> WriteConfig(bool Start, string WorldPort)
     {
         if (!Start)
         {
@@ -160,12 +159,12 @@ public partial class SerialLink : EventSourceBase, IDisposable
         return SendPacket("04", "", 4, false);
     }
 
-    public override ValueErrorScope<string> GetVersion(string Filename = "")
+    public ValueErrorScope<string> GetVersion(string Filename = "")
     {
         return SendPacket("02", "01", 1, false);
     }
 
-    public override ValueErrorScope<string> GetSerial()
+    public ValueErrorScope<string> GetSerial()
     {
         return SendPacket("02", "00", 2, false);
     }
@@ -174,7 +173,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     /// The steps run in this order and stop at the first reply with an error, which is returned as
     /// is.
     /// </summary>
-    public override ValueErrorScope<string> Initialize()
+    public ValueErrorScope<string> Initialize()
     {
         var val = SendPacket("01", "00", 1, false);
         if (val.HasError())
@@ -200,39 +199,39 @@ public partial class SerialLink : EventSourceBase, IDisposable
         return val;
     }
 
-    public override ValueErrorScope<bool> VerifyCounterRange(int Width, int Height)
+    public ValueErrorScope<bool> VerifyCounterRange(int Width, int Height)
     {
         return acknowledger.CheckPrimaryItem(Width, Height);
     }
 
-    public override ValueErrorScope<bool> CheckRange(int X, int Y)
+    public ValueErrorScope<bool> CheckRange(int X, int Y)
     {
         return acknowledger.CheckSecondaryItem(X, Y);
     }
 
-    public override ValueErrorScope<bool> CheckSingle(int WindowHandle)
+    public ValueErrorScope<bool> CheckSingle(int WindowHandle)
     {
         return acknowledger.CheckSecondaryItem(WindowHandle, 1);
     }
 
-    public override ValueErrorScope<string> ReadBlock(string discplayName, int Device)
+    public ValueErrorScope<string> ReadBlock(string discplayName, int Device)
     {
         var count = acknowledger.CountItems(discplayName);
         return MakeShortKey(count, 0, Device);
     }
 
-    public override ValueErrorScope<string> ReadByIndex(int displayId, int Device)
+    public ValueErrorScope<string> ReadByIndex(int displayId, int Device)
     {
         return MakeShortKey(displayId, 0, Device);
     }
 
-    public override ValueErrorScope<string> ReadRange(string discplayName, int PixWidth, int PixHeight)
+    public ValueErrorScope<string> ReadRange(string discplayName, int PixWidth, int PixHeight)
     {
         var count = acknowledger.CountItems(discplayName);
         return MakeShortKey(count, PixWidth, PixHeight);
     }
 
-    public override ValueErrorScope<string> ResolveId(string XAuthority)
+    public ValueErrorScope<string> ResolveId(string XAuthority)
     {
         return Notifier.b(XAuthority);
     }

@@ -4,9 +4,8 @@ using System.IO;
 using System.IO.Ports;
 using System.Linq;
 
-namespace Sydeto.P10if
-{
-	public partial class FobController : EventSourceBase, IDisposable, IDocumentSession
+using Sydeto.P10if;
+	public partial class FobController : EventSourceBase, IDisposable
 	{
 		/// <summary>
 		/// Waits for the device, probes it with command 10 and tries other fob kinds while error
@@ -109,7 +108,7 @@ namespace Sydeto.P10if
 			return result;
 		}
 
-		public override ValueErrorScope<string> BuildDeviceInfoRequest(LookupMode mode)
+		public ValueErrorScope<string> BuildDeviceInfoRequest(LookupMode mode)
 		{
 			return BuildFramedRequest("08", "", 25, false);
 		}
@@ -232,4 +231,3 @@ namespace Sydeto.P10if
 			return packet + high + low;
 		}
 	}
-}

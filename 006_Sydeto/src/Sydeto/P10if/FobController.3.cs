@@ -1,8 +1,7 @@
-namespace Sydeto.P10if
-{
+using Sydeto.P10if;
     using System;
 
-    public partial class FobController : EventSourceBase, IDisposable, IDocumentSession
+    public partial class FobController : EventSourceBase, IDisposable
     {
         internal void HandleMessage(ColumnKind kind, string message)
         {
@@ -234,4 +233,3 @@ namespace Sydeto.P10if
             }
         }
     }
-}

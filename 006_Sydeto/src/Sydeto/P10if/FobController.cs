@@ -1,9 +1,8 @@
 using System;
 using System.Collections;
 
-namespace Sydeto.P10if
-{
-    public partial class FobController : EventSourceBase, IDisposable, IDocumentSession
+using Sydeto.P10if;
+    public partial class FobController : EventSourceBase, IDisposable
     {
         // SetTime
         // input param datetime  ( UTC time)
@@ -158,7 +157,7 @@ namespace Sydeto.P10if
         /// sends them after the current clock in one write. A null or empty list sends the clock
         /// alone.
         /// </summary>
-        public override DefaultErrorScope WriteDaylightChanges(ArrayList daylightChanges = null)
+        public DefaultErrorScope WriteDaylightChanges(ArrayList daylightChanges = null)
         {
             ValueErrorScope<string> lr_result;
             DefaultErrorScope le_return = new DefaultErrorScope();
@@ -273,4 +272,3 @@ namespace Sydeto.P10if
             return le_return;
         }
     }
-}
