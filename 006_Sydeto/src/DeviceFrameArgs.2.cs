@@ -3,7 +3,7 @@ using System.IO.Ports;
 
 public partial class DeviceFrameArgs : EventArgs
 {
-	public string PortName()
+	public string PortName2()
 	{
 		return portName2;
 	}

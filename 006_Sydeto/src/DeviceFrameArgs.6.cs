@@ -155,16 +155,16 @@ public partial class DeviceFrameArgs : System.EventArgs
             result = ReadResponse(command, expectedLength, 1500);
             // In the 1500 ms tier only, error 211 is reset with a(0) before the result is
             // returned.
-            if (result.HasError() && result.Error.e() == 211)
+            if (result.HasError() && result.Error.Code == 211)
             {
-                result.Error.a(0);
+                result.Error.Code = 0;
             }
             return result;
         }
         for (int attempt = 0; attempt < 1; attempt++)
         {
             result = SendCommand(command, expectedLength);
-            if (!result.HasError() || result.Error.e() != 338)
+            if (!result.HasError() || result.Error.Code != 338)
             {
                 return result;
             }
@@ -200,16 +200,16 @@ public partial class DeviceFrameArgs : System.EventArgs
                 return ReadResponse(command, expectedLength, 1000);
             }
             result = ReadResponse(command, expectedLength, 1500);
-            if (result.HasError() && result.Error.e() == 211)
+            if (result.HasError() && result.Error.Code == 211)
             {
-                result.Error.a(0);
+                result.Error.Code = 0;
             }
             return result;
         }
         for (int attempt = 0; attempt < 1; attempt++)
         {
             result = SendCommand(command, expectedLength);
-            if (!result.HasError() || result.Error.e() != 338)
+            if (!result.HasError() || result.Error.Code != 338)
             {
                 return result;
             }
@@ -268,7 +268,7 @@ public partial class DeviceFrameArgs : System.EventArgs
             response = ReadResponse(command, 1, 280);
             if (response.HasError())
             {
-                result.Error.a(response.Error.e(), response.Error.c());
+                result.Error.Report(response.Error.Code, response.Error.Message);
             }
             else
             {
@@ -279,12 +279,12 @@ public partial class DeviceFrameArgs : System.EventArgs
         catch (IOException ex)
         {
             command = ex.ToString();
-            result.Error.a(-1, command);
+            result.Error.Report(-1, command);
         }
         catch (AdapterException ex)
         {
             command = ex.ToString();
-            result.Error.a(-1, command);
+            result.Error.Report(-1, command);
         }
         return result;
     }

@@ -26,9 +26,9 @@ public partial class DeviceFrameArgs : EventArgs
 		{
 			result.Value = false;
 			// An error code of 1 yields false with no error recorded; any other code is passed on.
-			if (response.Error.e() != 1)
+			if (response.Error.Code != 1)
 			{
-				result.Error.a(response.Error.e(), response.Error.c());
+				result.Error.Report(response.Error.Code, response.Error.Message);
 			}
 		}
 		else
@@ -52,9 +52,9 @@ public partial class DeviceFrameArgs : EventArgs
 		if (response.HasError())
 		{
 			result.Value = false;
-			if (response.Error.e() != 1)
+			if (response.Error.Code != 1)
 			{
-				result.Error.a(response.Error.e(), response.Error.c());
+				result.Error.Report(response.Error.Code, response.Error.Message);
 			}
 		}
 		else
@@ -72,9 +72,9 @@ public partial class DeviceFrameArgs : EventArgs
 		if (response.HasError())
 		{
 			result.Value = false;
-			if (response.Error.e() != 1)
+			if (response.Error.Code != 1)
 			{
-				result.Error.a(response.Error.e(), response.Error.c());
+				result.Error.Report(response.Error.Code, response.Error.Message);
 			}
 		}
 		else

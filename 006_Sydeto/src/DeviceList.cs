@@ -207,7 +207,7 @@ public class DeviceList : ArrayList
         result = new ValueErrorScope<bool>();
         // The error stays -1 unless a record matches and channel is 0 or 1. With several matches,
         // the last one sets Value.
-        result.Error.a(-1, "Unable to read Relay state");
+        result.Error.Report(-1, "Unable to read Relay state");
         enumerator = GetEnumerator();
         try
         {
@@ -221,7 +221,7 @@ public class DeviceList : ArrayList
                 if (channel == 0)
                 {
                     result.Value = device.Flag05();
-                    result.Error.a(0, "");
+                    result.Error.Report(0, "");
                     continue;
                 }
                 if (channel != 1)
@@ -229,7 +229,7 @@ public class DeviceList : ArrayList
                     continue;
                 }
                 result.Value = device.Flag06();
-                result.Error.a(0, "");
+                result.Error.Report(0, "");
             }
         }
         finally
@@ -245,7 +245,7 @@ public class DeviceList : ArrayList
         IEnumerator enumerator;
         FlagRegister device;
         result = new ValueErrorScope<bool>();
-        result.Error.a(-1, "Unable to read Input state");
+        result.Error.Report(-1, "Unable to read Input state");
         enumerator = GetEnumerator();
         try
         {
@@ -268,7 +268,7 @@ public class DeviceList : ArrayList
                     {
                         result.Value = device.Flag07();
                     }
-                    result.Error.a(0, "");
+                    result.Error.Report(0, "");
                     continue;
                 }
                 if (channel != 1)
@@ -284,7 +284,7 @@ public class DeviceList : ArrayList
                 {
                     result.Value = device.Flag08();
                 }
-                result.Error.a(0, "");
+                result.Error.Report(0, "");
             }
         }
         finally

@@ -30,7 +30,7 @@ public class DeviceRecord : KeyAckRecord
         return 164;
     }
 
-    public override PortBase.PortKind GetResult()
+    public override PortBase.PortKind GetKind()
     {
         return PortBase.PortKind.Value10;
     }

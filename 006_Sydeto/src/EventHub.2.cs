@@ -9,48 +9,48 @@ public partial class EventHub:EventSourceBase,IDisposable
  /// </summary>
  public ValueErrorScope<string> SendCommand(string command,string arg1,string arg2,string arg3)
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.a(-1,"Not supported");
+  z.Error.Report(-1,"Not supported");
   return z;
  }
 
 
  public ValueErrorScope<string> ReadFrame(int index,System.Guid id,System.Guid id2,string data)
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.a(-1,"Not supported");
+  z.Error.Report(-1,"Not supported");
   return z;
  }
 
 
  public ValueErrorScope<string> WriteFrame(int index,string arg1,string arg2,string arg3)
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.a(-1,"Not supported");
+  z.Error.Report(-1,"Not supported");
   return z;
  }
 
  public ValueErrorScope<string> QueryStatus(string name,System.Guid id,System.Guid id2,string data)
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.a(-1,"Not supported");
+  z.Error.Report(-1,"Not supported");
   return z;
  }
 
 
  public ValueErrorScope<string> ExecuteScript(string s,string s2,string s3,string s4)
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.a(-1,"Not supported");
+  z.Error.Report(-1,"Not supported");
   return z;
  }
 
 
  public ValueErrorScope<bool> IsAvailable()
  {ValueErrorScope<bool> z=new ValueErrorScope<bool>();
-  z.Error.a(-1,"Not supported");
+  z.Error.Report(-1,"Not supported");
   return z;
  }
 
 
  public ValueErrorScope<RecordParser> GetPortInfo(string name)
  {ValueErrorScope<RecordParser> z=new ValueErrorScope<RecordParser>();
-  z.Error.a(-1,"Not supported");
+  z.Error.Report(-1,"Not supported");
   return z;
  }
 
@@ -64,63 +64,63 @@ public partial class EventHub:EventSourceBase,IDisposable
 
  public ValueErrorScope<string> ReadAll(string s)
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.a(-1,"Not supported");
+  z.Error.Report(-1,"Not supported");
   return z;
  }
 
 
  public ValueErrorScope<string[]> ListPorts(string s)
  {ValueErrorScope<string[]> z=new ValueErrorScope<string[]>();
-  z.Error.a(-1,"Not supported");
+  z.Error.Report(-1,"Not supported");
   return z;
  }
 
  public ValueErrorScope<string> GetPortName(string s)
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.a(-1,"Not supported");
+  z.Error.Report(-1,"Not supported");
   return z;
  }
 
  public ValueErrorScope<string> GetVersion2()
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.a(-1,"Not supported");
+  z.Error.Report(-1,"Not supported");
   return z;
  }
 
 
  public ValueErrorScope<string> GetSerialNumber()
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.a(-1,"Not supported");
+  z.Error.Report(-1,"Not supported");
   return z;
  }
 
  public ValueErrorScope<string> ResolvePort(string s)
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.a(-1,"Not supported");
+  z.Error.Report(-1,"Not supported");
   return z;
  }
 
  public ValueErrorScope<string> ReadBytes(int count,bool wait)
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.a(-1,"Not supported");
+  z.Error.Report(-1,"Not supported");
   return z;
  }
 
  public ValueErrorScope<string> SetPort(string s)
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.a(-1,"Not supported");
+  z.Error.Report(-1,"Not supported");
   return z;
  }
 
  public ValueErrorScope<bool> IsOpenState()
  {ValueErrorScope<bool> z=new ValueErrorScope<bool>();
-  z.Error.a(-1,"Not supported");
+  z.Error.Report(-1,"Not supported");
   return z;
  }
 
  public ValueErrorScope<string> GetPortStatus()
  {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.a(-1,"Not supported");
+  z.Error.Report(-1,"Not supported");
   return z;
  }
 
@@ -128,7 +128,7 @@ public partial class EventHub:EventSourceBase,IDisposable
  {ValueErrorScope<string> a=new ValueErrorScope<string>();
   // Error 307 is returned and no frame is sent while the port is closed.
   if(!IsPortOpen())
-  {a.Error.a(307,DeviceFrameArgs.GetErrorMessage(307));
+  {a.Error.Report(307,DeviceFrameArgs.GetErrorMessage(307));
    return a;
   }
   a=(this.SendFrame((object)this,"02","00",1));
@@ -204,7 +204,7 @@ public partial class EventHub:EventSourceBase,IDisposable
   ValueErrorScope<string> a1=new ValueErrorScope<string>();
   a=CloseConnection();
   if(a.HasError())
-   a1.Error.a(a.Error);
+   a1.Error.CopyFrom(a.Error);
   return a1;
  }
 
@@ -254,7 +254,7 @@ public partial class EventHub:EventSourceBase,IDisposable
   if(IsPolling())
    return z;
   if(IsBusy)
-  {z.Error.a(9999,"");
+  {z.Error.Report(9999,"");
    return z;
   }
   z=this.OpenPort();

@@ -15,17 +15,17 @@ public partial class EventHub : EventSourceBase, IDisposable {
 			if (!result.HasError()) {
 				return result;
 			}
-			if (result.Error.GetCode() == 2596) {
+			if (result.Error.Code == 2596) {
 				Thread.Sleep(100);
-			} else if (result.Error.GetCode() == 2598) {
+			} else if (result.Error.Code == 2598) {
 				Thread.Sleep(100);
-			} else if (result.Error.GetCode() == 2607) {
+			} else if (result.Error.Code == 2607) {
 				Thread.Sleep(100);
-			} else if (result.Error.GetCode() == 2614) {
+			} else if (result.Error.Code == 2614) {
 				Thread.Sleep(100);
-			} else if (result.Error.GetCode() == 2615) {
+			} else if (result.Error.Code == 2615) {
 				Thread.Sleep(100);
-			} else if (result.Error.GetCode() == 2616) {
+			} else if (result.Error.Code == 2616) {
 				Thread.Sleep(100);
 			} else {
 				return result;
@@ -57,33 +57,33 @@ public partial class EventHub : EventSourceBase, IDisposable {
 				if (!IsPortOpen()) {
 					bool active = !IsBusy && channel != null && ((FobController)channel).IsActive;
 					if (active) {
-						result.Error.Set(9999, "");
+						result.Error.Report(9999, "");
 						return result;
 					}
 					OpenPort(deviceId, "");
 					bool failed = !IsBusy && channel != null && (((FobController)channel).IsActive || !IsPortOpen());
 					if (failed) {
-						result.Error.Set(9999, "");
+						result.Error.Report(9999, "");
 						return result;
 					}
 				}
 				if (!IsPortOpen()) {
-					result.Error.Set(307, ErrorText(307));
+					result.Error.Report(307, ErrorText(307));
 					return result;
 				}
 				while (command.Length > 0) {
 					bool stop = !IsBusy && channel != null && (((FobController)channel).IsActive || !IsPortOpen());
 					if (stop) {
-						result.Error.Set(9999, "");
+						result.Error.Report(9999, "");
 						return result;
 					}
 					stop = !IsBusy && channel != null && (((FobController)channel).IsActive || !IsPortOpen());
 					if (stop) {
-						result.Error.Set(9999, "");
+						result.Error.Report(9999, "");
 						return result;
 					}
 					if (!IsPortOpen()) {
-						result.Error.Set(9999, "");
+						result.Error.Report(9999, "");
 						return result;
 					}
 					try {
@@ -91,7 +91,7 @@ public partial class EventHub : EventSourceBase, IDisposable {
 					} catch (Exception) {
 						// Closing the port here makes the next call reopen it.
 						port.Close();
-						result.Error.Set(9999, "");
+						result.Error.Report(9999, "");
 						return result;
 					}
 					waited = 0;
@@ -99,7 +99,7 @@ public partial class EventHub : EventSourceBase, IDisposable {
 						while (command.Length > 0) {
 							bool cancelled = !IsBusy && channel != null && (((FobController)channel).IsActive || !IsPortOpen());
 							if (cancelled) {
-								result.Error.Set(9999, "");
+								result.Error.Report(9999, "");
 								return result;
 							}
 							Pause(10);
@@ -143,7 +143,7 @@ public partial class EventHub : EventSourceBase, IDisposable {
 											message = ErrorText(-1);
 										}
 										command = "";
-										result.Error.Set(statusCode, message);
+										result.Error.Report(statusCode, message);
 									} else if (commandCode == "1d") {
 										command = "";
 										maxWait = 3600;
@@ -158,7 +158,7 @@ public partial class EventHub : EventSourceBase, IDisposable {
 							// waited counts Pause(10) calls, so maxWait 300 allows 300 of them.
 							if (waited >= maxWait) {
 								command = "";
-								result.Error.Set(338, ErrorText(338));
+								result.Error.Report(338, ErrorText(338));
 								port.DiscardOutBuffer();
 								return result;
 							}
@@ -168,10 +168,10 @@ public partial class EventHub : EventSourceBase, IDisposable {
 				}
 			} catch (IOException ex) {
 				string text = ex.ToString();
-				result.Error.Set(339, text);
+				result.Error.Report(339, text);
 			} catch (Exception ex) {
 				string text = ex.ToString();
-				result.Error.Set(339, text);
+				result.Error.Report(339, text);
 			}
 		}
 		return result;

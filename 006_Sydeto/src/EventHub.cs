@@ -425,7 +425,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		// A closed port returns error 307.
 		if (!IsPortOpen())
 		{
-			q2.Error.Set(307, DeviceFrameArgs.GetErrorMessage(307));
+			q2.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return q2;
 		}
 

@@ -244,7 +244,7 @@ public partial class FobController : EventSourceBase, IDisposable
         // Value stays null unless this scan opened a port, including when the port list is empty;
         // the error is then set to -1.
         if (result.Value == null)
-            result.Error.Set(-1, "TODO: Add Error Here");
+            result.Error.Report(-1, "TODO: Add Error Here");
 
         return result;
     }

@@ -21,7 +21,7 @@ public partial class FobController : EventSourceBase, IDisposable
         // Years 2100 and later are rejected with 428 before any frame is built.
         if (time.Year >= 2100)
         {
-            result.Error.Set(428, ErrorMessages.GetErrorMessage(428));
+            result.Error.Report(428, ErrorMessages.GetErrorMessage(428));
             return result;
         }
 
@@ -33,7 +33,7 @@ public partial class FobController : EventSourceBase, IDisposable
 
         if (result.Value == null || result.Value.Length <= 0)
         {
-            result.Error.Set(420, ErrorMessages.GetErrorMessage(420));
+            result.Error.Report(420, ErrorMessages.GetErrorMessage(420));
             return result;
         }
 
@@ -147,7 +147,7 @@ public partial class FobController : EventSourceBase, IDisposable
 
         if (result.Value == null || result.Value.Length <= 0)
         {
-            result.Error.Set(419, ErrorMessages.GetErrorMessage(419));
+            result.Error.Report(419, ErrorMessages.GetErrorMessage(419));
             return result;
         }
 
@@ -235,7 +235,7 @@ public partial class FobController : EventSourceBase, IDisposable
 
         if (result.Value == null || result.Value.Length <= 0)
         {
-            result.Error.Set(419, ErrorMessages.GetErrorMessage(419));
+            result.Error.Report(419, ErrorMessages.GetErrorMessage(419));
             return result;
         }
 
@@ -286,7 +286,7 @@ public partial class FobController : EventSourceBase, IDisposable
 
         if (result.Value == null || result.Value.Length <= 0)
         {
-            result.Error.Set(419, ErrorMessages.GetErrorMessage(419));
+            result.Error.Report(419, ErrorMessages.GetErrorMessage(419));
             return result;
         }
 
@@ -355,7 +355,7 @@ public partial class FobController : EventSourceBase, IDisposable
 
         if (result.Value == null || result.Value.Length <= 0)
         {
-            result.Error.Set(419, ErrorMessages.GetErrorMessage(419));
+            result.Error.Report(419, ErrorMessages.GetErrorMessage(419));
             return result;
         }
 

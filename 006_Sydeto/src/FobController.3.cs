@@ -70,7 +70,7 @@ public partial class FobController : EventSourceBase, IDisposable
 		}
 		if (result.Value == null || result.Value.Length <= 0)
 		{
-			result.Error.Set(422, "Error in crypting Programming packet");
+			result.Error.Report(422, "Error in crypting Programming packet");
 			return result;
 		}
 		string body = result.Value;

@@ -1,4 +1,5 @@
 using System;
+using Sydeto.P10if;
 
 public partial class FobController : EventSourceBase, IDisposable
 {
@@ -49,14 +50,14 @@ public partial class FobController : EventSourceBase, IDisposable
                     break;
                 default:
                     // An unknown record type stops the walk, because its length cannot be located.
-                    result.Error.Set(-1, ErrorMessages.GetErrorMessage(-1));
+                    result.Error.Report(-1, ErrorMessages.GetErrorMessage(-1));
                     return result;
             }
             int dataLength = Convert.ToInt32(records.Substring(lengthOffset, 4), 16);
             int status = Convert.ToInt32(records.Substring(68, 4), 16);
             if (status != 0)
             {
-                result.Error.Set(status, ErrorMessages.GetErrorMessage(status));
+                result.Error.Report(status, ErrorMessages.GetErrorMessage(status));
                 return result;
             }
             // Each record is a 72-char header plus dataLength bytes written as hex, which is two
@@ -86,7 +87,7 @@ public partial class FobController : EventSourceBase, IDisposable
         {
             result = BuildSignedRequest("83", mode + frame, 131);
             // Code 4161 triggers one token rebuild and a single retry.
-            if (result.Error.GetCode() == 4161)
+            if (result.Error.Code == 4161)
             {
                 BuildAuthToken();
                 result = BuildSignedRequest("83", mode + frame, 131);
@@ -113,7 +114,7 @@ public partial class FobController : EventSourceBase, IDisposable
         ValueErrorScope<string> result = new ValueErrorScope<string>();
         if (payload == null || iv != null || mode.Length != 2)
         {
-            result.Error.Set(403, ErrorMessages.GetErrorMessage(403));
+            result.Error.Report(403, ErrorMessages.GetErrorMessage(403));
             return result;
         }
         uint crc = Crc32Calculator.Compute(HexCodec.HexToBytes(payload));
@@ -130,7 +131,7 @@ public partial class FobController : EventSourceBase, IDisposable
         ValueErrorScope<string> result = new ValueErrorScope<string>();
         if (encrypted == null || encrypted.Length % 32 != 0 || key.Length != 64 || iv.Length != 32)
         {
-            result.Error.Set(404, ErrorMessages.GetErrorMessage(404));
+            result.Error.Report(404, ErrorMessages.GetErrorMessage(404));
             return result;
         }
         result = AesStringCipher.EncryptEncodedText(encrypted, key, iv);
@@ -142,7 +143,7 @@ public partial class FobController : EventSourceBase, IDisposable
         int dataLength = Convert.ToInt32(result.Value.Substring(0, 4), 16) * 2;
         if (dataLength > result.Value.Length - 10)
         {
-            result.Error.Set(405, ErrorMessages.GetErrorMessage(405));
+            result.Error.Report(405, ErrorMessages.GetErrorMessage(405));
             return result;
         }
         uint crc = Crc32Calculator.Compute(HexCodec.HexToBytes(result.Value.Substring(4, dataLength)));
@@ -156,7 +157,7 @@ public partial class FobController : EventSourceBase, IDisposable
         {
             StartWorker(this, ColumnKind.Error, string.Format("Salatun osan CRC Fail,oli {0} pitäisi olla {1}.", (object)result.Value.Substring(4 + dataLength, 8), (object)crc.ToString("X8")));
         }
-        result.Error.Set(405, ErrorMessages.GetErrorMessage(405));
+        result.Error.Report(405, ErrorMessages.GetErrorMessage(405));
         return result;
     }
 
@@ -165,7 +166,7 @@ public partial class FobController : EventSourceBase, IDisposable
         ValueErrorScope<string> result = new ValueErrorScope<string>();
         if (payload == null || key.Length != 64 || iv.Length != 32)
         {
-            result.Error.Set(406, ErrorMessages.GetErrorMessage(406));
+            result.Error.Report(406, ErrorMessages.GetErrorMessage(406));
             return result;
         }
         uint crc = Crc32Calculator.Compute(HexCodec.HexToBytes(payload));

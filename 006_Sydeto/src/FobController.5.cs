@@ -103,7 +103,7 @@ public partial class FobController :
         // Checked before BuildPayload, which needs DeviceId.
         if (DeviceId == null)
         {
-            res.Error.Set(-1, "No communication crypt key");
+            res.Error.Report(-1, "No communication crypt key");
             return res;
         }
 

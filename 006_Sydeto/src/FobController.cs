@@ -1,4 +1,5 @@
 using System;
+using Sydeto.P10if;
 
 public partial class FobController : EventSourceBase, IDisposable
 {
@@ -31,7 +32,7 @@ public partial class FobController : EventSourceBase, IDisposable
                             {
                                 if (text.Length < 6)
                                 {
-                                    result.Error.a(411, ErrorMessages.GetErrorMessage(411));
+                                    result.Error.Report(411, ErrorMessages.GetErrorMessage(411));
                                     return result;
                                 }
                                 // Entries led by a or b are 6 chars and those led by e or f are
@@ -45,7 +46,7 @@ public partial class FobController : EventSourceBase, IDisposable
                             {
                                 if (text.Length < 10)
                                 {
-                                    result.Error.a(412, ErrorMessages.GetErrorMessage(412));
+                                    result.Error.Report(412, ErrorMessages.GetErrorMessage(412));
                                     return result;
                                 }
                                 text = text.Substring(10);
@@ -54,7 +55,7 @@ public partial class FobController : EventSourceBase, IDisposable
                             }
                         default:
                             {
-                                result.Error.a(413, ErrorMessages.GetErrorMessage(413));
+                                result.Error.Report(413, ErrorMessages.GetErrorMessage(413));
                                 return result;
                             }
                     }
@@ -69,7 +70,7 @@ public partial class FobController : EventSourceBase, IDisposable
                     {
                         if (text.Length < 6)
                         {
-                            result.Error.a(414, ErrorMessages.GetErrorMessage(414));
+                            result.Error.Report(414, ErrorMessages.GetErrorMessage(414));
                             return result;
                         }
                         text = text.Substring(6);
@@ -79,7 +80,7 @@ public partial class FobController : EventSourceBase, IDisposable
                     {
                         if (text.Length < 10)
                         {
-                            result.Error.a(415, ErrorMessages.GetErrorMessage(415));
+                            result.Error.Report(415, ErrorMessages.GetErrorMessage(415));
                             return result;
                         }
                         text = text.Substring(10);
@@ -87,7 +88,7 @@ public partial class FobController : EventSourceBase, IDisposable
                     }
                     else
                     {
-                        result.Error.a(416, ErrorMessages.GetErrorMessage(416));
+                        result.Error.Report(416, ErrorMessages.GetErrorMessage(416));
                         return result;
                     }
                 }
@@ -101,12 +102,12 @@ public partial class FobController : EventSourceBase, IDisposable
                 // unchanged.
                 if (newData.Length % 6 != 0)
                 {
-                    result.Error.a(345, ErrorMessages.GetErrorMessage(345));
+                    result.Error.Report(345, ErrorMessages.GetErrorMessage(345));
                     return result;
                 }
                 if (oldData.Length % 6 != 0)
                 {
-                    result.Error.a(345, ErrorMessages.GetErrorMessage(345));
+                    result.Error.Report(345, ErrorMessages.GetErrorMessage(345));
                     return result;
                 }
 
@@ -130,7 +131,7 @@ public partial class FobController : EventSourceBase, IDisposable
             {
                 if (newData.Length % 8 != 0)
                 {
-                    result.Error.a(345, ErrorMessages.GetErrorMessage(345));
+                    result.Error.Report(345, ErrorMessages.GetErrorMessage(345));
                     return result;
                 }
 
@@ -143,7 +144,7 @@ public partial class FobController : EventSourceBase, IDisposable
                     char c = text[1];
                     if (c != '0' && c != '1')
                     {
-                        result.Error.a(errorCode, ErrorMessages.GetErrorMessage(errorCode));
+                        result.Error.Report(errorCode, ErrorMessages.GetErrorMessage(errorCode));
                         return result;
                     }
                     text = text.Substring(8);
@@ -155,13 +156,13 @@ public partial class FobController : EventSourceBase, IDisposable
         {
             if (newData.Length % 14 != 0)
             {
-                result.Error.a(345, ErrorMessages.GetErrorMessage(345));
+                result.Error.Report(345, ErrorMessages.GetErrorMessage(345));
                 return result;
             }
             // Bit 0x80 is rejected outright for type 03 with 346, before any entry is counted.
             if ((flags & 0x80) == 0x80)
             {
-                result.Error.a(346, ErrorMessages.GetErrorMessage(346));
+                result.Error.Report(346, ErrorMessages.GetErrorMessage(346));
                 return result;
             }
 
@@ -172,7 +173,7 @@ public partial class FobController : EventSourceBase, IDisposable
                 char c = text[5];
                 if (c < '1' || c > '5')
                 {
-                    result.Error.a(347, ErrorMessages.GetErrorMessage(347));
+                    result.Error.Report(347, ErrorMessages.GetErrorMessage(347));
                     return result;
                 }
                 text = text.Substring(14);
@@ -183,12 +184,12 @@ public partial class FobController : EventSourceBase, IDisposable
         {
             if (newData.Length % 6 != 0)
             {
-                result.Error.a(345, ErrorMessages.GetErrorMessage(345));
+                result.Error.Report(345, ErrorMessages.GetErrorMessage(345));
                 return result;
             }
             if (oldData.Length % 6 != 0)
             {
-                result.Error.a(345, ErrorMessages.GetErrorMessage(345));
+                result.Error.Report(345, ErrorMessages.GetErrorMessage(345));
                 return result;
             }
 
@@ -225,7 +226,7 @@ public partial class FobController : EventSourceBase, IDisposable
                                 {
                                     if (text.Length < 10)
                                     {
-                                        result.Error.a(411, ErrorMessages.GetErrorMessage(411));
+                                        result.Error.Report(411, ErrorMessages.GetErrorMessage(411));
                                         return result;
                                     }
                                     text = text.Substring(10);
@@ -236,7 +237,7 @@ public partial class FobController : EventSourceBase, IDisposable
                                     // With driverType 1 or 2, an entry led by a or b is 22 chars.
                                     if (text.Length < 22)
                                     {
-                                        result.Error.a(411, ErrorMessages.GetErrorMessage(411));
+                                        result.Error.Report(411, ErrorMessages.GetErrorMessage(411));
                                         return result;
                                     }
                                     text = text.Substring(22);
@@ -249,7 +250,7 @@ public partial class FobController : EventSourceBase, IDisposable
                             {
                                 if (text.Length < 14)
                                 {
-                                    result.Error.a(412, ErrorMessages.GetErrorMessage(412));
+                                    result.Error.Report(412, ErrorMessages.GetErrorMessage(412));
                                     return result;
                                 }
                                 text = text.Substring(14);
@@ -258,7 +259,7 @@ public partial class FobController : EventSourceBase, IDisposable
                             }
                         default:
                             {
-                                result.Error.a(413, ErrorMessages.GetErrorMessage(413));
+                                result.Error.Report(413, ErrorMessages.GetErrorMessage(413));
                                 return result;
                             }
                     }
@@ -275,7 +276,7 @@ public partial class FobController : EventSourceBase, IDisposable
                         {
                             if (text.Length < 10)
                             {
-                                result.Error.a(414, ErrorMessages.GetErrorMessage(414));
+                                result.Error.Report(414, ErrorMessages.GetErrorMessage(414));
                                 return result;
                             }
                             text = text.Substring(10);
@@ -286,7 +287,7 @@ public partial class FobController : EventSourceBase, IDisposable
                             // With driverType 1 or 2, an entry led by 8 or 9 is 22 chars.
                             if (text.Length < 22)
                             {
-                                result.Error.a(411, ErrorMessages.GetErrorMessage(411));
+                                result.Error.Report(411, ErrorMessages.GetErrorMessage(411));
                                 return result;
                             }
                             text = text.Substring(22);
@@ -297,7 +298,7 @@ public partial class FobController : EventSourceBase, IDisposable
                     {
                         if (text.Length < 14)
                         {
-                            result.Error.a(415, ErrorMessages.GetErrorMessage(415));
+                            result.Error.Report(415, ErrorMessages.GetErrorMessage(415));
                             return result;
                         }
                         text = text.Substring(14);
@@ -305,7 +306,7 @@ public partial class FobController : EventSourceBase, IDisposable
                     }
                     else
                     {
-                        result.Error.a(416, ErrorMessages.GetErrorMessage(416));
+                        result.Error.Report(416, ErrorMessages.GetErrorMessage(416));
                         return result;
                     }
                 }

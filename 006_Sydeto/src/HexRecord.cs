@@ -11,12 +11,12 @@ public class HexRecord : RecordBase{
 	/// Creates a new instance of the record
 	/// </summary>
 	/// <param name="p_sClassHex"></param>
-	public HexRecord(String p_sClassHex){ ParseRecord(p_sClassHex.ToUpper()); }
+	public HexRecord(String p_sClassHex){ SetLabel(p_sClassHex.ToUpper()); }
 	
 	/// <summary>
 	/// Returns the kind of this record
 	/// </summary>
-	public override PortBase.PortKind GetFormat()
+	public override PortBase.PortKind GetKind()
 	{
 		return PortBase.PortKind.Value9;
 	}
@@ -25,7 +25,7 @@ public class HexRecord : RecordBase{
 	/// Reads the values of this record from the hexadecimal string
 	/// </summary>
 	/// <param name="p_sX"></param>
-	public override void ParseRecord(string p_sX)
+	public override void SetLabel(string p_sX)
 	{
 		Int32 iReference, iValue, iElementCount;
 		String sMerchantsList;

@@ -43,12 +43,12 @@ public abstract class KeyAckRecord : RecordBase
 	/// <summary>
 	/// Abstract members called from here run before any derived constructor body, so overrides must
 	/// not depend on state that body sets. Entries is created first so that an early return from
-	/// Verify still leaves an empty, non-null list.
+	/// SetLabel still leaves an empty, non-null list.
 	/// </summary>
 	protected KeyAckRecord(string key)
 	{
         Entries = new List<Pair<int, KeyAckEntry>>();
-	    Verify(key);
+	    SetLabel(key);
 		l(this.GetSlotCount());
 	}
 
@@ -65,7 +65,7 @@ public abstract class KeyAckRecord : RecordBase
 		}
 	}
 
-	public override void Verify(string value)
+	public override void SetLabel(string value)
 	{
 		SourceKey = value;
 
@@ -102,7 +102,7 @@ public abstract class KeyAckRecord : RecordBase
 			this.WriteEntry(entry.First(), entry.Second());
 	}
 
-	public override PortBase.PortKind GetResult()
+	public override PortBase.PortKind GetKind()
 	{
 	    return this.CreateResult();
 	}

@@ -103,19 +103,19 @@ public class ModuleList : ArrayList
 		ValueErrorScope<bool> state = new ValueErrorScope<bool>();
 		// The error stays -1 unless an item has this id and index is 0 or 1, so other indexes
 		// always fail. A later match overwrites an earlier one.
-		state.Error.a(-1, "Unable to read Relay state");
+		state.Error.Report(-1, "Unable to read Relay state");
 		foreach (object obj in this)
 		{
 			EntryItem item = (EntryItem)obj;
 			if (item.ak() == id && index == 0)
 			{
 				state.Value = item.y();
-				state.Error.a(0, "");
+				state.Error.Report(0, "");
 			}
 			if (item.ak() == id && index == 1)
 			{
 				state.Value = item.x();
-				state.Error.a(0, "");
+				state.Error.Report(0, "");
 			}
 		}
 		return state;
@@ -124,7 +124,7 @@ public class ModuleList : ArrayList
 	public ValueErrorScope<bool> ReadInputState(int id, int index)
 	{
 		ValueErrorScope<bool> state = new ValueErrorScope<bool>();
-		state.Error.a(-1, "Unable to read Input state");
+		state.Error.Report(-1, "Unable to read Input state");
 		foreach (object obj in this)
 		{
 			EntryItem item = (EntryItem)obj;
@@ -133,12 +133,12 @@ public class ModuleList : ArrayList
 				if (item.c())
 				{
 					state.Value = item.w();
-					state.Error.a(0, "");
+					state.Error.Report(0, "");
 					continue;
 				}
 				// A missing input is reported as false with no error.
 				state.Value = false;
-				state.Error.a(0, "");
+				state.Error.Report(0, "");
 				continue;
 			}
 			else if (item.ak() == id && index == 1)
@@ -146,11 +146,11 @@ public class ModuleList : ArrayList
 				if (item.b())
 				{
 					state.Value = item.v();
-					state.Error.a(0, "");
+					state.Error.Report(0, "");
 					continue;
 				}
 				state.Value = false;
-				state.Error.a(0, "");
+				state.Error.Report(0, "");
 			}
 		}
 		return state;

@@ -12,13 +12,13 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		ValueErrorScope<int> result = new ValueErrorScope<int>();
 		if (entries == null)
 		{
-			result.Error.Set(-1, "Ei lukkolistaa");
+			result.Error.Report(-1, "Ei lukkolistaa");
 		}
 		else if (entries.Count == 6)
 		{
 			if (listNum >= 6)
 			{
-				result.Error.Set(-1, "Ei lukkolistaa");
+				result.Error.Report(-1, "Ei lukkolistaa");
 			}
 			else
 			{
@@ -27,7 +27,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		}
 		else
 		{
-			result.Error.Set(-1, "Ei lukkolistaa");
+			result.Error.Report(-1, "Ei lukkolistaa");
 		}
 		return result;
 	}
@@ -36,13 +36,13 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		ValueErrorScope<bool> result = new ValueErrorScope<bool>();
 		if (entries == null)
 		{
-			result.Error.Set(-1, "Ei lukkolistaa");
+			result.Error.Report(-1, "Ei lukkolistaa");
 		}
 		else if (entries.Count == 6)
 		{
 			if (num >= 6)
 			{
-				result.Error.Set(-1, "Ei lukkolistaa");
+				result.Error.Report(-1, "Ei lukkolistaa");
 			}
 			else
 			{
@@ -52,7 +52,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		}
 		else
 		{
-			result.Error.Set(-1, "Ei lukkolistaa");
+			result.Error.Report(-1, "Ei lukkolistaa");
 		}
 		return result;
 	}
@@ -137,7 +137,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		catch (Exception exception)
 		{
 			// Exceptions are returned in Error instead of being thrown.
-			result.Error.Set(exception);
+			result.Error.ReportException(exception);
 		}
 		return result;
 	}

@@ -9,7 +9,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		// calls do.
 		if (!backend.IsConnected)
 		{
-			result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
 		// Carriage returns are dropped so CRLF and LF text split the same way. Empty text still
@@ -32,7 +32,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 			// 210 failure is not retried, and the loop moves on to the next line. The returned
 			// result is the one from the last line sent.
 			result = backend.TransmitText(lines[index]);
-			if (result.HasError() && result.Error.e() != 210)
+			if (result.HasError() && result.Error.Code != 210)
 			{
 				result = backend.TransmitText(lines[index]);
 				if (result.HasError())
@@ -96,7 +96,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		if (!backend.IsConnected)
 		{
-			result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
 		result = backend.StoreItem(value);
@@ -108,7 +108,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		if (!backend.IsConnected)
 		{
-			result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
 		result = backend.AcquireLock(value);
@@ -120,7 +120,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		if (!backend.IsConnected)
 		{
-			result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
 		result = backend.DeleteItem(value);
@@ -132,7 +132,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		if (!backend.IsConnected)
 		{
-			result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
 		result = backend.VerifyChecksum(value);
@@ -144,7 +144,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		ValueErrorScope<CacheEntry> result = new ValueErrorScope<CacheEntry>();
 		if (!backend.IsConnected)
 		{
-			result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
 		// A status entry is built only when the backend reports a nonzero code; zero is reported
@@ -155,7 +155,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		}
 		else
 		{
-			result.Error.a(344, DeviceFrameArgs.GetErrorMessage(344));
+			result.Error.Report(344, DeviceFrameArgs.GetErrorMessage(344));
 		}
 		return result;
 	}
@@ -165,7 +165,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		if (!backend.IsConnected)
 		{
-			result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
 		result = backend.ResetState();
@@ -183,7 +183,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		}
 		if (!backend.IsConnected)
 		{
-			result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
 		isClosed = true;
@@ -197,7 +197,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		if (!backend.IsConnected)
 		{
-			result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
 		result = backend.Source.a(base.a(), value);
@@ -209,7 +209,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		if (!backend.IsConnected)
 		{
-			result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
 		result = backend.Source.a(base.a(), value, suffix);
@@ -232,7 +232,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		request += extra;
 		if (!backend.IsConnected)
 		{
-			result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 		}
 		else
 		{

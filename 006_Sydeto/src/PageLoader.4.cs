@@ -13,7 +13,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
         {
             if (address.Length < 8)
             {
-                result.Error.a(333, DeviceFrameArgs.GetErrorMessage(333));
+                result.Error.Report(333, DeviceFrameArgs.GetErrorMessage(333));
                 return result;
             }
 
@@ -22,7 +22,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
             int markerOffset = extendedFormat ? (alternateFormat ? 14 : 10) : (alternateFormat ? 12 : 8);
             if (!"cdef".Contains(address.Substring(address.Length - markerOffset, 1).ToLower()))
             {
-                result.Error.a(336, DeviceFrameArgs.GetErrorMessage(336));
+                result.Error.Report(336, DeviceFrameArgs.GetErrorMessage(336));
                 return result;
             }
 
@@ -46,7 +46,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
                 int markerOffset = address.Length >= 8 ? 8 : 4;
                 if (address.Substring(address.Length - markerOffset, 1).ToLower().CompareTo("c") == 0)
                 {
-                    result.Error.a(337, DeviceFrameArgs.GetErrorMessage(337));
+                    result.Error.Report(337, DeviceFrameArgs.GetErrorMessage(337));
                     return result;
                 }
             }
@@ -62,7 +62,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 
         if (addressLength % unit != 0)
         {
-            result.Error.a(334, DeviceFrameArgs.GetErrorMessage(334));
+            result.Error.Report(334, DeviceFrameArgs.GetErrorMessage(334));
             return result;
         }
 
@@ -70,7 +70,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
         {
             if (keys.Length % 4 != 0)
             {
-                result.Error.a(335, DeviceFrameArgs.GetErrorMessage(335));
+                result.Error.Report(335, DeviceFrameArgs.GetErrorMessage(335));
                 return result;
             }
 
@@ -103,7 +103,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 
         if (remaining.Length != 0)
         {
-            result.Error.a(335, DeviceFrameArgs.GetErrorMessage(335));
+            result.Error.Report(335, DeviceFrameArgs.GetErrorMessage(335));
             return result;
         }
 

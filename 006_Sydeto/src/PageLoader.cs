@@ -106,12 +106,12 @@ public partial class PageLoader : EventSourceBase, System.IDisposable
         result = backend.SendRaw(name);
         if (result.HasError())
         {
-            result.Error.a(-1, "");
+            result.Error.Report(-1, "");
             return result;
         }
         else if (result.Value == null)
         {
-            result.Error.a(-1, "");
+            result.Error.Report(-1, "");
             return result;
         }
         else if (result.Value.Length <= 10)
@@ -134,17 +134,17 @@ public partial class PageLoader : EventSourceBase, System.IDisposable
         response = backend.Query(name);
         if (response.HasError())
         {
-            result.Error.a(response.Error);
+            result.Error.CopyFrom(response.Error);
             return result;
         }
         else if (response.Value == null)
         {
-            result.Error.a(response.Error);
+            result.Error.CopyFrom(response.Error);
             return result;
         }
         else if (response.Value.Length <= 10)
         {
-            result.Error.a(response.Error);
+            result.Error.CopyFrom(response.Error);
             return result;
         }
         else
@@ -199,7 +199,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable
         }
         else if (result.Value.Length <= 10)
         {
-            result.Error.a(-1, "");
+            result.Error.Report(-1, "");
             return result;
         }
         q(result.Value.Substring(6, result.Value.Length - 10));
@@ -246,7 +246,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable
         }
         else
         {
-            result.Error.a(-1, "Error in Header data");
+            result.Error.Report(-1, "Error in Header data");
         }
         parser.Dispose();
         return result;
@@ -257,7 +257,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable
         var result = new ValueErrorScope<int>();
         if (!backend.IsConnected)
         {
-            result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+            result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
         }
         else
         {

@@ -11,7 +11,7 @@ public class ShortRecord : RecordBase
     //---------------------------------------------------------------------------------------
     public ShortRecord(String aInMessage)
     {
-        ParseRecord(aInMessage.ToUpper());
+        SetLabel(aInMessage.ToUpper());
     }
     #region override RecordBase abstracts
     //-----------------------------------------------------------------------------------
@@ -23,7 +23,7 @@ public class ShortRecord : RecordBase
     /// <summary>
     /// Reads the header fields and the entry list from the message.
     /// </summary>
-    public override void ParseRecord(String aInMessage)
+    public override void SetLabel(String aInMessage)
     {
         SetValue(0);
         if (aInMessage.Length < 164)
@@ -128,7 +128,7 @@ public class LongRecord : RecordBase
     //---------------------------------------------------------------------------------------
     public LongRecord(String aInMessage)
     {
-        ParseRecord(aInMessage.ToUpper());
+        SetLabel(aInMessage.ToUpper());
     }
     #region override RecordBase abstracts
     //-----------------------------------------------------------------------------------
@@ -140,7 +140,7 @@ public class LongRecord : RecordBase
     /// <summary>
     /// Reads the header fields, the slots, the entries and the named items from the message.
     /// </summary>
-    public override void ParseRecord(string aInMessage)
+    public override void SetLabel(string aInMessage)
     {
         SetValue(0);
         if (aInMessage.Length < 178)

@@ -171,10 +171,10 @@ public class ProtocolSession
             }
             result = BuildFrame(header, daylightData);
             // Error 338 is retried, for at most three sends in total.
-            if (result.HasError() && result.Error.GetCode() == 338)
+            if (result.HasError() && result.Error.Code == 338)
             {
                 result = BuildFrame(header, daylightData);
-                if (result.HasError() && result.Error.GetCode() == 338)
+                if (result.HasError() && result.Error.Code == 338)
                 {
                     result = BuildFrame(header, daylightData);
                 }
@@ -199,7 +199,7 @@ public class ProtocolSession
         }
         catch (Exception ex)
         {
-            result.Error.SetException(ex);
+            result.Error.ReportException(ex);
         }
         return result;
     }

@@ -4,14 +4,14 @@ public class Record64 : RecordBase {
     [NonSerialized]
     internal string label;
     public Record64(string data) {
-        this.Load(data);
+        this.SetLabel(data);
     }
     [System.Runtime.CompilerServices.SpecialName]
-    public override PortBase.PortKind Kind() {
+    public override PortBase.PortKind GetKind() {
         return PortBase.PortKind.Value0;
     }
     [System.Runtime.CompilerServices.SpecialName]
-    public override void Load(string data) {
+    public override void SetLabel(string data) {
         int headerValue1 = 0;
         int headerValue2 = 0;
         int headerValue3 = 0;

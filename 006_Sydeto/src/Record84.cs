@@ -44,14 +44,14 @@ public class Record84 : RecordBase {
         priority = value;
     }
     public Record84(string data) {
-        this.Load(data);
+        this.SetLabel(data);
     }
     [System.Runtime.CompilerServices.SpecialName]
-    public override PortBase.PortKind Kind() {
+    public override PortBase.PortKind GetKind() {
         return PortBase.PortKind.Value5;
     }
     [System.Runtime.CompilerServices.SpecialName]
-    public override void Load(string data) {
+    public override void SetLabel(string data) {
         int headerValue1 = 0;
         int headerValue2 = 0;
         int headerValue3 = 0;

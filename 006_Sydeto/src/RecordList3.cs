@@ -1,3 +1,4 @@
+using Sydeto.P10if;
 using System;
 using System.Collections;
 

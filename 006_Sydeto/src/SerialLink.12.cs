@@ -3,18 +3,6 @@ using System.Threading;
 
 public partial class SerialLink : EventSourceBase, IDisposable
 {
-	public CacheStats Notifier;
-
-	private Thread workerThread;
-
-	private StateChangedHandler stateChangedHandler;
-
-	private LoadState progressChangedHandler;
-
-	private CancelledHandler errorRaisedHandler;
-
-	private volatile int baudRate;
-
 	public event StateChangedHandler StateChanged
 	{
 		add
@@ -85,7 +73,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		}
 	}
 
-	public event CancelledHandler ErrorRaised
+	public event CancelledHandler ErrorRaised3
 	{
 		add
 		{

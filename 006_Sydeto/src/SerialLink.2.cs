@@ -46,7 +46,7 @@ public partial class SerialLink : EventSourceBase, IDisposable {
     public ValueErrorScope<string> FindEntry(string key, string suffix) {
         ValueErrorScope<string> result = new ValueErrorScope<string>();
         if (key.Length != 16) {
-            result.Error.Set(-1, "Key not found");
+            result.Error.Report(-1, "Key not found");
             return result;
         }
         result = SendPacket("3b", "ffffffffffffffffffff" + base.Connect().ToLower() + suffix, 25, false);
@@ -73,7 +73,7 @@ public partial class SerialLink : EventSourceBase, IDisposable {
         ValueErrorScope<string> result = new ValueErrorScope<string>();
         // The key must be exactly 16 characters, or nothing is sent.
         if (key.Length != 16) {
-            result.Error.Set(-1, "Key not found");
+            result.Error.Report(-1, "Key not found");
             return result;
         }
         // The frame is the key, a run of 'f' filler, the data, then the six-digit lowercase node
@@ -84,25 +84,25 @@ public partial class SerialLink : EventSourceBase, IDisposable {
 
     public ValueErrorScope<string> RejectRequest(int first, int second, int third) {
         ValueErrorScope<string> result = new ValueErrorScope<string>();
-        result.Error.Set(-1, "Not supported");
+        result.Error.Report(-1, "Not supported");
         return result;
     }
 
     public ValueErrorScope<string> RejectKeyRequest(string key) {
         ValueErrorScope<string> result = new ValueErrorScope<string>();
-        result.Error.Set(-1, "Not supported");
+        result.Error.Report(-1, "Not supported");
         return result;
     }
 
     public ValueErrorScope<string> RejectDefaultRequest() {
         ValueErrorScope<string> result = new ValueErrorScope<string>();
-        result.Error.Set(-1, "Not supported");
+        result.Error.Report(-1, "Not supported");
         return result;
     }
 
     public ValueErrorScope<bool> RejectFlagRequest() {
         ValueErrorScope<bool> result = new ValueErrorScope<bool>();
-        result.Error.Set(-1, "Not supported");
+        result.Error.Report(-1, "Not supported");
         // Value is true even though the call fails, so callers must check the error first.
         result.Value = true;
         return result;
@@ -170,9 +170,9 @@ public partial class SerialLink : EventSourceBase, IDisposable {
         } else if (result.Value.Length == 30) {
             // A 30-character reply carries the device error code in its last byte, read as hex;
             // for example "1A" there sets code 26.
-            result.Error.Set(Convert.ToInt32(result.Value.Substring(28, 2), 16), "");
+            result.Error.Report(Convert.ToInt32(result.Value.Substring(28, 2), 16), "");
         } else if (result.Value.Length == 0) {
-            result.Error.Set(-1, "No Data");
+            result.Error.Report(-1, "No Data");
         }
         return result;
     }
@@ -181,7 +181,7 @@ public partial class SerialLink : EventSourceBase, IDisposable {
         ValueErrorScope<string> result = frameQueue.SendFirmwareToAllNodes();
         // The flags change only when the loader returns code 343. Then bit 0 of lineStatus decides
         // whether isOpen is cleared.
-        if (result.Error.GetCode() != 343) {
+        if (result.Error.Code != 343) {
             return;
         }
         isDisposed = (lineStatus & 1) == 1;

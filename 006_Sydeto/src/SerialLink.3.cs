@@ -24,7 +24,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		}
 		else
 		{
-			AnswData.Error.addstatus(307, DeviceFrameArgs.GetErrorMessage(307));
+			AnswData.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 		}
 
 		return AnswData;
@@ -155,7 +155,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 
 		if (closeResult.HasError())
 		{
-			ret.Error.add(closeResult.Error);
+			ret.Error.CopyFrom(closeResult.Error);
 		}
 
 		return ret;
@@ -186,7 +186,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		if (disposeRequested)
 		{
 			// An error here makes Connect close the port instead of keeping it during disposal.
-			retR.Error.addstatus(9999, "");
+			retR.Error.Report(9999, "");
 			return retR;
 		}
 

@@ -24,21 +24,21 @@ public partial class SerialLink : EventSourceBase, IDisposable
                 {
                     if (disposeRequested)
                     {
-                        result.Error.a(9999, "");
+                        result.Error.Report(9999, "");
                         return result;
                     }
 
                     Connect(pendingCommand, "");
                     if (disposeRequested || !IsPortOpen())
                     {
-                        result.Error.a(9999, "");
+                        result.Error.Report(9999, "");
                         return result;
                     }
                 }
 
                 if (!IsPortOpen())
                 {
-                    result.Error.a(307, GetErrorMessage(307));
+                    result.Error.Report(307, GetErrorMessage(307));
                     return result;
                 }
 
@@ -46,19 +46,19 @@ public partial class SerialLink : EventSourceBase, IDisposable
                 {
                     if (disposeRequested || !IsPortOpen())
                     {
-                        result.Error.a(9999, "");
+                        result.Error.Report(9999, "");
                         return result;
                     }
 
                     if (disposeRequested || !IsPortOpen())
                     {
-                        result.Error.a(9999, "");
+                        result.Error.Report(9999, "");
                         return result;
                     }
 
                     if (!IsPortOpen())
                     {
-                        result.Error.a(9999, "");
+                        result.Error.Report(9999, "");
                         return result;
                     }
 
@@ -68,7 +68,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
                     }
                     catch (IOException)
                     {
-                        result.Error.a(9999, "");
+                        result.Error.Report(9999, "");
                         return result;
                     }
 
@@ -85,7 +85,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
                         {
                             if (disposeRequested || !IsPortOpen())
                             {
-                                result.Error.a(9999, "");
+                                result.Error.Report(9999, "");
                                 return result;
                             }
 
@@ -149,14 +149,14 @@ public partial class SerialLink : EventSourceBase, IDisposable
                                     }
 
                                     frame = "";
-                                    result.Error.a(errorCode, errorText);
+                                    result.Error.Report(errorCode, errorText);
                                 }
                             }
 
                             if (attempts >= retries)
                             {
                                 frame = "";
-                                result.Error.a(338, GetErrorMessage(338));
+                                result.Error.Report(338, GetErrorMessage(338));
                                 // Drop unsent output after a timeout so it does not precede the
                                 // next frame.
                                 serialPort.DiscardOutBuffer();
@@ -173,7 +173,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
             }
             catch (IOException ex)
             {
-                result.Error.a(339, ex.ToString());
+                result.Error.Report(339, ex.ToString());
                 return result;
             }
         }
@@ -203,7 +203,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
             reply = SendPacket("10", "", 10, false);
             if (reply.HasError())
             {
-                result.Error.a(reply.Error.e(), reply.Error.c());
+                result.Error.Report(reply.Error.Code, reply.Error.Message);
                 return result;
             }
 
@@ -213,12 +213,12 @@ public partial class SerialLink : EventSourceBase, IDisposable
         catch (IOException ex)
         {
             text = ex.ToString();
-            result.Error.a(-1, text);
+            result.Error.Report(-1, text);
         }
         catch (AdapterException ex)
         {
             text = ex.ToString();
-            result.Error.a(-1, text);
+            result.Error.Report(-1, text);
         }
 
         return result;
@@ -232,7 +232,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
         data += suffix;
         if (!IsPortOpen())
         {
-            result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+            result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
             return result;
         }
 

@@ -19,7 +19,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		int num2 = 0;
 		if (!IsPortOpen())
 		{
-			q6Var.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+			q6Var.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 		}
 		else
 		{
@@ -66,8 +66,8 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		}
 		else
 		{
-			this.LogAsync(this, ReportField.a, string.Format("Firmwaren lataus epäonnistui,virhekoodi 0x{0}:{1}", Convert.ToString(q6Var.Error.e(), 16), q6Var.Error.c()));
-			Console.WriteLine(string.Format("Firmware download failed,error code 0x{0}:{1}", Convert.ToString(q6Var.Error.e(), 16), q6Var.Error.c()));
+			this.LogAsync(this, ReportField.a, string.Format("Firmwaren lataus epäonnistui,virhekoodi 0x{0}:{1}", Convert.ToString(q6Var.Error.Code, 16), q6Var.Error.Message));
+			Console.WriteLine(string.Format("Firmware download failed,error code 0x{0}:{1}", Convert.ToString(q6Var.Error.Code, 16), q6Var.Error.Message));
 		}
 		return q6Var;
 	}
@@ -169,7 +169,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		new Thread(new PageLoadRequest(this, A_1, A_2).Load).Start();
 	}
 
-	public event EventSourceBase.ChangeHandler3 StatusChanged
+	public event EventSourceBase.ChangeHandler3 StatusChanged2
 	{
 		// This is a lock-free add. If another thread changes the field between the read and the
 		// swap, the loop retries. The same pattern is used for every event below.
@@ -199,7 +199,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		}
 	}
 
-	public event EventSourceBase.ChangeArgs ProgressChanged
+	public event EventSourceBase.ChangeArgs ProgressChanged2
 	{
 		add
 		{
@@ -227,7 +227,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		}
 	}
 
-	public event EventSourceBase.CancelHandler ErrorRaised
+	public event EventSourceBase.CancelHandler ErrorRaised2
 	{
 		add
 		{
@@ -255,7 +255,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		}
 	}
 
-	public event EventSourceBase.MessageHandler MessageReceived
+	public event EventSourceBase.MessageHandler MessageReceived2
 	{
 		add
 		{

@@ -407,5 +407,5 @@ public abstract class PortBase
     **********************************************************************/
     public abstract void SetLabel(string text);
 
-    public enum PortKind : int { Value0, Value1, Value2, Value3, Value4, Value5, Value6, Value7, Value8, Value9, Value10, Value11 }
+    public enum PortKind : int { Value0, Value1, Value2, Value3, Value4, Value5, Value6, Value7, Value8, Value9, Value10, Value11, Standard }
 }

@@ -118,7 +118,6 @@ public partial class FobController : EventSourceBase, IDisposable
 
     private string code;
 
-    public volatile bool IsActive;
 
     private FobController parent;
 
@@ -140,7 +139,6 @@ public partial class FobController : EventSourceBase, IDisposable
 
     private DateTime updated;
 
-    public string Label;
 
     private int revision;
 

@@ -69,7 +69,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 
         if (!IsPortOpen())
         {
-            result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+            result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
             return result;
         }
 
@@ -250,7 +250,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
         {
             if (AddressExpression == null)
             {
-                result.Error.a(317, DeviceFrameArgs.GetErrorMessage(317));
+                result.Error.Report(317, DeviceFrameArgs.GetErrorMessage(317));
             }
             else if (AddressExpression.Length == 86)
             {
@@ -290,12 +290,12 @@ public partial class SerialLink : EventSourceBase, IDisposable
             }
             else
             {
-                result.Error.a(318, DeviceFrameArgs.GetErrorMessage(318));
+                result.Error.Report(318, DeviceFrameArgs.GetErrorMessage(318));
             }
         }
         catch (Exception ex)
         {
-            result.Error.a(ex);
+            result.Error.ReportException(ex);
         }
 
         return result;

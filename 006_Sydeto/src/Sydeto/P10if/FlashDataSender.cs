@@ -47,7 +47,7 @@ namespace Sydeto.P10if
                 return;
             }
             // The error code is shown as four uppercase hex digits.
-            log.Invoke("flash datan lähetys päättyi virheeseen, koodi: " + result.Error.e().ToString("X4") + ", " + result.Error.c() + ", " + result.Error.f());
+            log.Invoke("flash datan lähetys päättyi virheeseen, koodi: " + result.Error.Code.ToString("X4") + ", " + result.Error.Message + ", " + result.Error.Source);
         }
     }
 }

@@ -47,17 +47,17 @@ using Sydeto.P10if;
 					{
 						isDisposed = true;
 					}
-					else if (result.Error.e() == 4363)
+					else if (result.Error.Code == 4363)
 					{
 						Kind = eFobType.KeyFob;
 						result = BuildFramedRequest("10", "", 10, false);
 					}
-					if (result.Error.e() == 4363)
+					if (result.Error.Code == 4363)
 					{
 						Kind = eFobType.AdminFob;
 						result = BuildFramedRequest("10", "", 10, false);
 					}
-					if (result.Error.e() == 4363)
+					if (result.Error.Code == 4363)
 					{
 						Kind = eFobType.FobTester;
 						result = BuildFramedRequest("10", "", 10, false);
@@ -71,12 +71,12 @@ using Sydeto.P10if;
 			catch (IOException ex)
 			{
 				errorText = ex.ToString();
-				result.Error.a(-1, errorText);
+				result.Error.Report(-1, errorText);
 			}
 			catch (AdapterException ex2)
 			{
 				errorText = ex2.ToString();
-				result.Error.a(-1, errorText);
+				result.Error.Report(-1, errorText);
 			}
 			// A reply of 24 characters or fewer has no data after the header, so nothing is
 			// parsed.
@@ -123,7 +123,7 @@ using Sydeto.P10if;
 			ValueErrorScope<string> result = new ValueErrorScope<string>();
 			if (!IsConnected())
 			{
-				result.Error.a(307, ErrorMessages.GetErrorMessage(307));
+				result.Error.Report(307, ErrorMessages.GetErrorMessage(307));
 				return result;
 			}
 			result = BuildFramedRequest("04", cardNumber, 25, false);
@@ -135,12 +135,12 @@ using Sydeto.P10if;
 			ValueErrorScope<string> result = new ValueErrorScope<string>();
 			if (!IsConnected() || DeviceId == null)
 			{
-				result.Error.a(423, ErrorMessages.GetErrorMessage(423));
+				result.Error.Report(423, ErrorMessages.GetErrorMessage(423));
 				return result;
 			}
 			result = BuildSignedRequest("81", part1 + part2 + part3 + part4 + part5 + part6, 25);
 			// On 4108 the auth token is rebuilt and the request is retried once.
-			if (result.Error.e() == 4108)
+			if (result.Error.Code == 4108)
 			{
 				result = BuildAuthToken();
 				result = BuildSignedRequest("81", part1 + part2 + part3 + part4 + part5 + part6, 25);
@@ -153,7 +153,7 @@ using Sydeto.P10if;
 			ValueErrorScope<string> result = new ValueErrorScope<string>();
 			if (!IsConnected())
 			{
-				result.Error.a(423, ErrorMessages.GetErrorMessage(423));
+				result.Error.Report(423, ErrorMessages.GetErrorMessage(423));
 				return result;
 			}
 			result = BuildFramedRequest("95", command, 149, false);
@@ -165,7 +165,7 @@ using Sydeto.P10if;
 			ValueErrorScope<string> result = new ValueErrorScope<string>();
 			if (!IsConnected())
 			{
-				result.Error.a(423, ErrorMessages.GetErrorMessage(423));
+				result.Error.Report(423, ErrorMessages.GetErrorMessage(423));
 				return result;
 			}
 			// The slot goes first as two uppercase hex digits, e.g. 10 becomes "0A".

@@ -21,7 +21,7 @@ using Sydeto.P10if;
 
             if (!IsConnected())
             {
-                le_return.Error.Set(307, ErrorMessages.GetErrorMessage(307));
+                le_return.Error.Report(307, ErrorMessages.GetErrorMessage(307));
                 return le_return;
             }
 
@@ -44,9 +44,9 @@ using Sydeto.P10if;
             if (lr_result.HasError() || lr_result.Value == null || lr_result.Value.Length < 32)
             {
                 if (ParentSession != null)
-                    ParentSession.StartWorker(ParentSession, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.GetCode().ToString("X4")));
+                    ParentSession.StartWorker(ParentSession, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
                 else
-                    StartWorker(this, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.GetCode().ToString("X4")));
+                    StartWorker(this, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
             }
             else
             {
@@ -100,7 +100,7 @@ using Sydeto.P10if;
 
             if (!IsConnected())
             {
-                le_return.Error.Set(307, ErrorMessages.GetErrorMessage(307));
+                le_return.Error.Report(307, ErrorMessages.GetErrorMessage(307));
                 return le_return;
             }
 
@@ -116,9 +116,9 @@ using Sydeto.P10if;
             if (lr_result.HasError() || lr_result.Value == null || lr_result.Value.Length < 32)
             {
                 if (ParentSession != null)
-                    ParentSession.StartWorker(ParentSession, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.GetCode().ToString("X4")));
+                    ParentSession.StartWorker(ParentSession, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
                 else
-                    StartWorker(this, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.GetCode().ToString("X4")));
+                    StartWorker(this, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
                 // A failed read is logged but returned with no error set in le_return.
                 return le_return;
             }
@@ -219,7 +219,7 @@ using Sydeto.P10if;
 
             if (!IsConnected())
             {
-                le_return.Error.Set(307, ErrorMessages.GetErrorMessage(307));
+                le_return.Error.Report(307, ErrorMessages.GetErrorMessage(307));
                 return le_return;
             }
 
@@ -237,9 +237,9 @@ using Sydeto.P10if;
             if (lr_result.HasError() || lr_result.Value == null || lr_result.Value.Length < 32)
             {
                 if (ParentSession != null)
-                    ParentSession.StartWorker(ParentSession, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.GetCode().ToString("X4")));
+                    ParentSession.StartWorker(ParentSession, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
                 else
-                    StartWorker(this, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.GetCode().ToString("X4")));
+                    StartWorker(this, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
             }
             else
             {
