@@ -1,9 +1,9 @@
 using System;
 using System.Threading;
 
-public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
+public partial class PageLoader : EventSourceBase, IDisposable
 {
-	public override ValueErrorScope<string> SetDeviceFlag(int listNum, bool returnBytes)
+	public ValueErrorScope<string> SetDeviceFlag(int listNum, bool returnBytes)
 	{
 		return backend.SendBlockCommand(listNum, returnBytes);
 	}
@@ -12,13 +12,13 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		ValueErrorScope<int> result = new ValueErrorScope<int>();
 		if (entries == null)
 		{
-			result.Error.Set(-1, "Ei lukkolistaa");
+			result.Error.Report(-1, "Ei lukkolistaa");
 		}
 		else if (entries.Count == 6)
 		{
 			if (listNum >= 6)
 			{
-				result.Error.Set(-1, "Ei lukkolistaa");
+				result.Error.Report(-1, "Ei lukkolistaa");
 			}
 			else
 			{
@@ -27,7 +27,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		}
 		else
 		{
-			result.Error.Set(-1, "Ei lukkolistaa");
+			result.Error.Report(-1, "Ei lukkolistaa");
 		}
 		return result;
 	}
@@ -36,13 +36,13 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		ValueErrorScope<bool> result = new ValueErrorScope<bool>();
 		if (entries == null)
 		{
-			result.Error.Set(-1, "Ei lukkolistaa");
+			result.Error.Report(-1, "Ei lukkolistaa");
 		}
 		else if (entries.Count == 6)
 		{
 			if (num >= 6)
 			{
-				result.Error.Set(-1, "Ei lukkolistaa");
+				result.Error.Report(-1, "Ei lukkolistaa");
 			}
 			else
 			{
@@ -52,11 +52,11 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		}
 		else
 		{
-			result.Error.Set(-1, "Ei lukkolistaa");
+			result.Error.Report(-1, "Ei lukkolistaa");
 		}
 		return result;
 	}
-	public override void Dispose()
+	public void Dispose()
 	{
 		if (backend != null)
 		{
@@ -102,7 +102,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 			changedHandlers(sender, e);
 		}
 	}
-	public override bool SetDebug(bool objectPresent)
+	public bool SetDebug(bool objectPresent)
 	{
 		isActive = objectPresent;
 		backend.SetEnabled(objectPresent);
@@ -137,7 +137,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		catch (Exception exception)
 		{
 			// Exceptions are returned in Error instead of being thrown.
-			result.Error.Set(exception);
+			result.Error.ReportException(exception);
 		}
 		return result;
 	}
