@@ -3,6 +3,7 @@ using System.Linq;
 using JaldaTra.Application.Common;
 using JaldaTra.Application.Common.Tasks;
 using JaldaTra.Shared;
+using JaldaTra.Application;
 
 public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<InvitationContext>
 {

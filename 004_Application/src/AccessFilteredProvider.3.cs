@@ -6,6 +6,7 @@ using JaldaTra.Application.Common.Tasks;
 using JaldaTra.Domain.Users;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Keys;
+using JaldaTra.Application;
 
 public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<InvitationContext>
 {

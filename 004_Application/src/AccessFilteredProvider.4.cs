@@ -5,6 +5,7 @@ using JaldaTra.Shared.Keys;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using JaldaTra.Application;
 
 public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<InvitationContext>
 {

@@ -76,14 +76,14 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
             // converted in the same zone.
             var startUtc = TimeZoneHelper.ConvertToUtc(role.StartDate, role.Description);
             var endUtc = TimeZoneHelper.ConvertToUtc(role.EndDate, role.Description);
-            await this.ClientContext.SetKeyValidityAsync(role.GroupId, startUtc, endUtc, role.Description);
+            await this.ClientContext.UpdateResourceWindow(role.GroupId, startUtc, endUtc, role.Description);
         }
 
         foreach(var role in adminRoles)
         {
             var startUtc = TimeZoneHelper.ConvertToUtc(role.StartDate, role.Description);
             var endUtc = TimeZoneHelper.ConvertToUtc(role.EndDate, role.Description);
-            await this.ClientContext.SetKeyValidityAsync(role.GroupId, startUtc, endUtc, role.Description);
+            await this.ClientContext.UpdateResourceWindow(role.GroupId, startUtc, endUtc, role.Description);
         }
     }
 }

@@ -9,6 +9,7 @@ using JaldaTra.Shared;
 using JaldaTra.Shared.Locks;
 using JaldaTra.Shared.Roles;
 using JaldaTra.Shared.Users;
+using JaldaTra.Application;
 
 /// <summary>
 /// Compares the edited set of administrator role profiles with the original set. FindMatches builds

@@ -3,6 +3,7 @@ using JaldaTra.Application.Common.Tasks;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Premises;
 using System.Collections.Generic;
+using JaldaTra.Application;
 
 public class BlockBuilder
 {

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using JaldaTra.Application.Services;
+using JaldaTra.Application.Common.StyledInline;
 
 /// <summary>
 /// Building is handed to TextBuilder and parsing to RichTextParser.

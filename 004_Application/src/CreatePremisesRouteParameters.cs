@@ -1,7 +1,8 @@
 using JaldaTra.Application.Premises;
 using System.Collections.Generic;
+using JaldaTra.Application.Common;
 
 /// <summary>
 /// Equality and with-copies share list references; list contents are never compared.
 /// </summary>
-public record CreatePremisesRouteParameters(List<PremiseType> PremiseTypes, List<PremiseSnapshot> Premises, List<PremiseLink2> PremiseLinks, List<INamedEntity> ManagePremisesRoles);
+public record CreatePremisesRouteParameters(List<PremiseType> PremiseTypes, List<PremiseSnapshot> Premises, List<PremiseLink2> PremiseLinks, List<IDataEntity> ManagePremisesRoles);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using JaldaTra.Application;
 
 /// <summary>
 /// Record equality compares these sequences by reference, not by their items.

@@ -4,6 +4,7 @@ using JaldaTra.Application.Common.Tasks;
 using JaldaTra.Application.Common;
 using JaldaTra.Shared.Locks;
 using JaldaTra.Shared.Premises;
+using JaldaTra.Application;
 
 public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParameters>
 {

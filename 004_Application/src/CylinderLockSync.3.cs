@@ -2,6 +2,7 @@ using JaldaTra.Application.Common;
 using JaldaTra.Application.Common.Tasks;
 using JaldaTra.Shared;
 using System.Linq;
+using JaldaTra.Application;
 
 public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParameters>
 {

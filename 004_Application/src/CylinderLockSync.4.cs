@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using JaldaTra.Application;
 
 public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParameters>
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using JaldaTra.Application.Common;
 using JaldaTra.Application.Common.Tasks;
 using JaldaTra.Shared;
+using JaldaTra.Application;
 
 public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParameters>
 {

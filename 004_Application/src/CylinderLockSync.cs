@@ -3,6 +3,7 @@ using JaldaTra.Application.Common.Tasks;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Locks;
 using System;
+using JaldaTra.Application;
 
 public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParameters>
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using JaldaTra.Application;
 
 /// <summary>
 /// Represents information about existing private premises and their associated access controls and roles.

@@ -3,6 +3,7 @@ using JaldaTra.Application.Common;
 using JaldaTra.Application.Common.Tasks;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Keys;
+using JaldaTra.Application;
 
 /// <summary>
 /// Computes differences between a previous and a current InvitationContext and renders period

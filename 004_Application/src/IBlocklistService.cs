@@ -1,3 +1,4 @@
+using JaldaTra.Application;
 public interface IBlocklistService {
     /// <summary>
     /// Most queries take the caller context first and the target second; both share a type, so

@@ -1,3 +1,4 @@
+using JaldaTra.Application;
 public interface IConflictResolver {
     /// <summary>
     /// describe maps each item to a string, so T needs no text form of its own.

@@ -1,3 +1,4 @@
+using JaldaTra.Application;
 public interface IHistoryService
 {
     /// <summary>

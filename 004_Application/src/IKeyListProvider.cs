@@ -1,7 +1,8 @@
+using JaldaTra.Application.Common;
 public interface IKeyListProvider
 {
     /// <summary>
-    /// Keys are exposed only through INamedEntity here.
+    /// Keys are exposed only through IDataEntity here.
     /// </summary>
-    Task<List<INamedEntity>> GetKeyList();
+    Task<List<IDataEntity>> GetKeyList();
 }

@@ -1,5 +1,7 @@
 using JaldaTra.Application.Licenses;
 
+namespace JaldaTra.Application;
+
 /// <summary>
 /// Context of a license
 /// </summary>

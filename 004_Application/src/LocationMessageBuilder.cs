@@ -1,4 +1,5 @@
 using JaldaTra.Shared.Premises;
+using JaldaTra.Application;
 
 /// <summary>
 /// Builds formatted messages describing changes between sets of entities.

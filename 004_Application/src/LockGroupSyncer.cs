@@ -4,6 +4,7 @@ using JaldaTra.Shared;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using JaldaTra.Application;
 
 public sealed class LockGroupSyncer(IPersistenceService PersistenceService, IConflictResolver ConflictResolver)
     : ScheduleMatcher<ManageLockGroupsRouteParameters>

@@ -6,6 +6,7 @@ using JaldaTra.Application.Devices;
 using JaldaTra.Domain.Common.Exceptions;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Locks;
+using JaldaTra.Application;
 
 public class LockProgrammingService(ILockQueryService lockQueryService, ILockCommandService lockCommandService,
     ILockDisplayService lockDisplayService, ILockManager lockManager, IClientEvents clientEvents,

@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using JaldaTra.Application;
 
 /// <summary>
 /// Compares the previous and current key-blocking group settings. FindMatches builds the readable

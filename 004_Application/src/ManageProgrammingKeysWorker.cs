@@ -8,6 +8,7 @@ using JaldaTra.Application.WizardRouteWorkers.ManageProgrammingKeys;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Locks;
 using JaldaTra.Shared.ProgrammingKeys;
+using JaldaTra.Application;
 
 public class ManageProgrammingKeysWorker : ScheduleMatcher<ManageProgrammingKeysRouteParameters>
 {

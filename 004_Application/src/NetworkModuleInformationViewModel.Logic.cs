@@ -3,6 +3,7 @@ using JaldaTra.Application.Common;
 using JaldaTra.Application.Common.Tasks;
 using JaldaTra.Shared;
 using JaldaTra.Shared.NetworkModules;
+using JaldaTra.Application;
 
 public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParameters>
 {

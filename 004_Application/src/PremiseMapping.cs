@@ -48,8 +48,8 @@ public static class PremiseMapping
             detailGridModeles.Add(new PremiseLink2
             {
                 Id = premiseLink.Identifier,
-                SlavePremise = slavePremise,
-                ManagerPremise = managerPremise
+                SourcePremise = slavePremise,
+                TargetPremise = managerPremise
             });
         }
 

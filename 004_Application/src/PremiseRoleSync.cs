@@ -10,6 +10,7 @@ using JaldaTra.Shared.Licenses;
 using JaldaTra.Shared.Locks;
 using JaldaTra.Shared.Roles;
 using JaldaTra.Shared.Users;
+using JaldaTra.Application;
 
 /// <summary>
 /// Builds the preview of the private premises changes and the workflows that apply them.

@@ -3,6 +3,8 @@ using System.Text;
 using JaldaTra.Application.Premises;
 using JaldaTra.Application.Roles;
 using JaldaTra.Shared.Roles;
+using JaldaTra.Application.Shares;
+using JaldaTra.Application.Common;
 
 public partial class PremiseShareService : IRoleTagLoader
 {
@@ -33,7 +35,7 @@ public partial class PremiseShareService : IRoleTagLoader
         return combinedShares;
     }
 
-    public async Task<List<INamedEntity>> FilterRoleTags(List<Guid> premiseIds, string roleName, List<IIdentifiedItem> items)
+    public async Task<List<IDataEntity>> FilterRoleTags(List<Guid> premiseIds, string roleName, List<IIdentifiedItem> items)
     {
         var combinedShares = await GetTagsByIds(premiseIds, roleName);
         return combinedShares.Select(x => ToSharedRole(x, items)).ToList();
@@ -42,7 +44,7 @@ public partial class PremiseShareService : IRoleTagLoader
     /// <summary>
     /// Only items whose name appears in the share's lock list are attached.
     /// </summary>
-    private INamedEntity ToSharedRole(CombinedShare share, List<IIdentifiedItem> items)
+    private IDataEntity ToSharedRole(CombinedShare share, List<IIdentifiedItem> items)
     {
         return new SharedRoleWithValidityPeriod(
             share.Id,

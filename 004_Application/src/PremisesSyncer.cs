@@ -1,6 +1,7 @@
 using JaldaTra.Application.Common.Tasks;
 using JaldaTra.Domain.Premises;
 using JaldaTra.Shared;
+using JaldaTra.Application;
 
 /// <summary>
 /// Describes and applies changes to premises and their links.
@@ -55,7 +56,7 @@ public class PremisesSyncer(IPremisesProvider premisesProvider) : ScheduleMatche
 
         // The label joins both end names, e.g. "Hall" and "Kitchen" give "Hall - Kitchen".
         values.GetAddedPremiseLinks().ForEach(link => linkMessages.AddItem(
-            link.Start.Name + " - " + link.End.Name,
+            link.SourcePremise.Name + " - " + link.TargetPremise.Name,
             TaskType.Add,
             default,
             default,
@@ -65,7 +66,7 @@ public class PremisesSyncer(IPremisesProvider premisesProvider) : ScheduleMatche
             false,
             false));
         values.GetDeletedLinks().ForEach(link => linkMessages.AddItem(
-            link.Start.Name + " - " + link.End.Name,
+            link.SourcePremise.Name + " - " + link.TargetPremise.Name,
             TaskType.Delete,
             default,
             default,
@@ -106,11 +107,11 @@ public class PremisesSyncer(IPremisesProvider premisesProvider) : ScheduleMatche
                     .Single(entry => entry.Id == persisted.SpanId).Id = persisted.TraceId,
                 0);
 
-        // Queued after premise creation. Each lambda reads link.Start.Id and link.End.Id only when
+        // Queued after premise creation. Each lambda reads link.SourcePremise.Id and link.TargetPremise.Id only when
         // it runs, so a link can pick up an Id that the creation callback has already overwritten.
         var createLinks = Secondary.CreateTask(SharedStrings.AddPremiseLinks, false, false);
         @new.GetAddedPremiseLinks().ForEach(link => createLinks.AddUpdateTask(
-            () => _premisesProvider.CreatePremiseLink(link.Start.Id, link.End.Id),
+            () => _premisesProvider.CreatePremiseLink(link.SourcePremise.Id, link.TargetPremise.Id),
             0));
 
         var updatePremise = Secondary.CreateTask(SharedStrings.UpdatePremises, false, false);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using JaldaTra.Application;
 
 /// <summary>
 /// Copies made with a with-expression share these sequences rather than duplicating them.

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using JaldaTra.Application;
 
 public abstract class ScheduleMatcher<T>
 {

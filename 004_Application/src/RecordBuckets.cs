@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using JaldaTra.Application.Shares;
 
 /// <summary>
 /// Holds lists of key groups, shares and identified items.

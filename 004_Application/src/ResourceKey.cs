@@ -1,5 +1,7 @@
 using System;
 
+namespace JaldaTra.Application;
+
 /// <summary>Identifies a resource by its id, with a name and an active flag.</summary>
 public class ResourceKey : IEquatable<ResourceKey>
 {

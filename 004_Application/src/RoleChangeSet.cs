@@ -6,6 +6,7 @@ using JaldaTra.Shared;
 using JaldaTra.Shared.Locks;
 using JaldaTra.Shared.Roles;
 using JaldaTra.Shared.Users;
+using JaldaTra.Application;
 
 /// <summary>
 /// Compares the wanted roles (currentUserRoles) with the existing ones (localUserRoles), matched by

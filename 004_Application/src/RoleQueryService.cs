@@ -1,10 +1,11 @@
 using JaldaTra.Domain.Roles;
 using JaldaTra.Domain.Roles.Get;
 using JaldaTra.Shared.Roles;
+using JaldaTra.Application.Common;
 
 public class RoleQueryService(IPermissionChecker2 permissionChecker, IRolesProvider rolesProvider) : IKeyListProvider
 {
-    public async Task<List<INamedEntity>> GetKeyList()
+    public async Task<List<IDataEntity>> GetKeyList()
     {
         var userId = permissionChecker.GetUserId();
         // Callers without ManageRoles get an empty list, not an error.
@@ -18,8 +19,8 @@ public class RoleQueryService(IPermissionChecker2 permissionChecker, IRolesProvi
         var manageableUserRoles = usersRolesDtos
             .Where(HasManageRights);
 
-        // List<T> is invariant, so entries are cast to INamedEntity.
-        return manageableUserRoles.Select(MapToUserRole).ToList().Cast<INamedEntity>().ToList();
+        // List<T> is invariant, so entries are cast to IDataEntity.
+        return manageableUserRoles.Select(MapToUserRole).ToList().Cast<IDataEntity>().ToList();
 
         // A role is kept only when it carries both rights; either one alone drops it.
         static bool HasManageRights(UsersRolesDto usersRolesDto) =>

@@ -2,6 +2,7 @@ using JaldaTra.Application.Roles;
 using JaldaTra.Domain.Roles.Get;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Roles;
+using JaldaTra.Application.Common;
 
 public partial class RoleService2 : IRoleRepository
 {
@@ -13,7 +14,7 @@ public partial class RoleService2 : IRoleRepository
         return [.. data.Select(r => r.ToRoleWithDetails(null))];
     }
 
-    public async Task<IEnumerable<INamedEntity>> GetAllNonDefaultNonUserRights()
+    public async Task<IEnumerable<IDataEntity>> GetAllNonDefaultNonUserRights()
     {
         var parameters = new RoleQueryParameters()
         {
@@ -44,7 +45,7 @@ public partial class RoleService2 : IRoleRepository
         return roleWithDetails;
     }
 
-    public async Task<IEnumerable<INamedEntity>> GetAllNonDefault()
+    public async Task<IEnumerable<IDataEntity>> GetAllNonDefault()
     {
         var parameters = new RoleQueryParameters()
         {

@@ -6,6 +6,7 @@ using JaldaTra.Application.Roles;
 using JaldaTra.Domain.Premises.Get;
 using JaldaTra.Domain.Roles.Get;
 using JaldaTra.Shared.Roles;
+using JaldaTra.Application.Common;
 
 public partial class RoleService2 : IRoleRepository
 {
@@ -31,13 +32,13 @@ public partial class RoleService2 : IRoleRepository
         return result;
     }
 
-    public async Task<IEnumerable<INamedEntity>> GetRolesForPremisesByPremiseId(IEnumerable<Guid> roleIds)
+    public async Task<IEnumerable<IDataEntity>> GetRolesForPremisesByPremiseId(IEnumerable<Guid> roleIds)
     {
         // Lookups run concurrently and results keep the order of roleIds; one failed lookup faults
         // the whole call.
         var roles = await Task.WhenAll(roleIds.Select(GetRoleWithDetails));
 
-        IEnumerable<INamedEntity> result = roles.AsEnumerable();
+        IEnumerable<IDataEntity> result = roles.AsEnumerable();
 
         return result;
     }

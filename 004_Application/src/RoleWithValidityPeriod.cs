@@ -2,6 +2,7 @@ using System.Collections.Generic;
 
 using JaldaTra.Shared.Roles;
 using JaldaTra.Application.Roles;
+using JaldaTra.Application.Common;
 
 /// <summary>
 /// Equality and with-copies treat the lists by reference, not contents.
@@ -14,4 +15,4 @@ public record RoleWithValidityPeriod(
     List<ValidityPeriod> ValidityPeriods,
     RoleType Type,
     string TimeZone,
-    List<IIdentifiedItem> AllLocks) : INamedEntity;
+    List<IIdentifiedItem> AllLocks) : IDataEntity;

@@ -1,6 +1,7 @@
 using JaldaTra.Domain.Keys;
 using JaldaTra.Domain.Roles;
 using JaldaTra.Domain.Users;
+using JaldaTra.Application;
 
 public class RouteBuilderWithCallback(
     IUsersProvider usersProvider,

@@ -4,6 +4,8 @@ using JaldaTra.Shared;
 using JaldaTra.Shared.Premises;
 using System.Collections.Generic;
 
+namespace JaldaTra.Application;
+
 /// <summary>
 /// A card node: Spans are this row's content and Children are nested rows made by the Add methods.
 /// </summary>

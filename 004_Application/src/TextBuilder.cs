@@ -1,4 +1,5 @@
 using JaldaTra.Application.Common.StyledInline;
+using JaldaTra.Application.Services;
 
 /// <summary>
 /// Fluent builder that collects styled inline items.

@@ -14,6 +14,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using JaldaTra.Application;
 
 /// <summary>
 /// Builds the user setup plan and turns programming outcomes into status notes.

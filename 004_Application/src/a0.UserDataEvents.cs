@@ -5,6 +5,8 @@ using JaldaTra.Application.Common.Tasks;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Premises;
 using JaldaTra.Shared.Roles;
+using JaldaTra.Application.Shares;
+using JaldaTra.Application;
 
 public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<InvitationContext>
 {

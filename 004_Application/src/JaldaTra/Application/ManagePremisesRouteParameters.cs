@@ -1,8 +1,9 @@
 using System.Collections.Generic;
+using JaldaTra.Application.Common;
 
 namespace JaldaTra.Application;
 
 /// <summary>
 /// Equality and with-copies use the list references, not their contents.
 /// </summary>
-public record ManagePremisesRouteParameters(List<PremiseSnapshot> AddedPremises, List<PremiseLink2> AddedPremiseLinks, List<PremiseSnapshot> DeletedPremises, List<PremiseLink2> DeletedLinks, List<PremiseSnapshot> UpdatedPremises, List<INamedEntity> ManagePremisesRoles);
+public record ManagePremisesRouteParameters(List<PremiseSnapshot> AddedPremises, List<PremiseLink2> AddedPremiseLinks, List<PremiseSnapshot> DeletedPremises, List<PremiseLink2> DeletedLinks, List<PremiseSnapshot> UpdatedPremises, List<IDataEntity> ManagePremisesRoles);

@@ -1,3 +1,4 @@
+using JaldaTra.Application.Services;
 namespace JaldaTra.Application.Common;
 
 /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using JaldaTra.Domain.Common;
 using JaldaTra.Shared.Roles;
+using JaldaTra.Application.Common;
 
 namespace JaldaTra.Application.Roles
 {
@@ -21,7 +22,7 @@ namespace JaldaTra.Application.Roles
         bool editable,
         int remoteOpenableLockCount,
         bool hasRemoteOpenOnlyInRole,
-        Guid? privatePremiseId = null) : INamedEntity, Application.Common.IDataEntity
+        Guid? privatePremiseId = null) : IDataEntity, Application.Common.IDataEntity
     {
         public List<RoleAssignment> LinkedRoles => linkedRoles;
         public List<RolePermission> Permissions => permissions;

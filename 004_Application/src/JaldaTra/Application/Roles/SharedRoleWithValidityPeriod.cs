@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Roles;
+using JaldaTra.Application.Common;
 
 #nullable enable
 
@@ -20,4 +21,4 @@ public record SharedRoleWithValidityPeriod(
     RoleType Type,
     string? TimeZone,
     List<IIdentifiedItem> AllLocks,
-    string? SharedBy) : INamedEntity;
+    string? SharedBy) : IDataEntity;

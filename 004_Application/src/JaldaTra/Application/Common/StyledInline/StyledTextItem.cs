@@ -1,4 +1,5 @@
 using System.Text;
+using JaldaTra.Application.Services;
 
 namespace JaldaTra.Application.Common.StyledInline;
 

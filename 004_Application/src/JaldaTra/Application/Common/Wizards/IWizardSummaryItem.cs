@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using JaldaTra.Application.Services;
 
 namespace JaldaTra.Application.Common.Wizards;
 
