@@ -1,8 +1,5 @@
 using JaldaTra.Domain.NetworkModules;
 using JaldaTra.Domain.NetworkModules.Get;
-using JaldaTra.Domain.NetworkModules.GetById;
-using JaldaTra.Domain.NetworkModules.GetUpdateSettings;
-using JaldaTra.Domain.NetworkModules.GetUpdateSettingsById;
 using JaldaTra.Shared.NetworkModules;
 using JaldaTra.Shared.OnlineDevices;
 

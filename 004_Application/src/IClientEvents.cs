@@ -159,7 +159,7 @@ public interface IClientEvents
 
     event EventHandler<ConnectionState>? ConnectionStateChanged;
 
-    event EventHandler<LockExpectation>? UnexpectedDeviceConnected;
+    event EventHandler<DeviceExpectation>? UnexpectedDeviceConnected;
 
     event EventHandler<LockRequest>? NetworkModuleChanged;
 
@@ -195,7 +195,7 @@ public interface IClientEvents
 
     void OnConnectionStateChanged(ConnectionState state);
 
-    void OnUnexpectedDevice(LockExpectation expectation);
+    void OnUnexpectedDevice(DeviceExpectation expectation);
 
     void OnOnlineDeviceConnected(LockRequest request);
 

@@ -1,4 +1,4 @@
-using JaldaTra.Application;
+using JaldaTra.Application.Licenses;
 public interface IHistoryService
 {
     /// <summary>

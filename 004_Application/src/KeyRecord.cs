@@ -23,7 +23,7 @@ public class KeyRecord
     /// <summary>
     /// 建構子
     /// </summary>
-    public KeyRecord(Guid id, string name, string comment, Guid lockId, KeyType type, KeyProgrammingState state, bool isBidirectional, BlockingState blockingState = BlockingState.None)
+    public KeyRecord(Guid id, string name, string comment, Guid lockId, KeyType type, KeyProgrammingState state, bool isBidirectional, BlockingState blockingState = BlockingState.Unblocked)
     {
         this.type = type;
         this.name = name;

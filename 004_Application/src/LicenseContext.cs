@@ -1,6 +1,4 @@
-using JaldaTra.Application.Licenses;
-
-namespace JaldaTra.Application;
+namespace JaldaTra.Application.Licenses;
 
 /// <summary>
 /// Context of a license

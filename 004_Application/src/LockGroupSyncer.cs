@@ -22,8 +22,8 @@ public sealed class LockGroupSyncer(IPersistenceService PersistenceService, ICon
     {
         // The singular label is used only for exactly one group. Zero groups still get a workflow,
         // with the plural label.
-        var addProgress = Secondary.AddWorkflow(Incoming.CreatedGroups.Count == 1 ? SharedStrings.AddingLockGroup : SharedStrings.AddingLockGroups, false, false);
-        Incoming.CreatedGroups.ForEach(group => addProgress.AddStep(async () =>
+        var addProgress = Secondary.AddWorkflow(Incoming.AddedLockGroups.Count == 1 ? SharedStrings.AddingLockGroup : SharedStrings.AddingLockGroups, false, false);
+        Incoming.AddedLockGroups.ForEach(group => addProgress.AddStep(async () =>
         {
             // The group's Id is set from the found entity before linking, because LinkEntities
             // reads group.Id.
@@ -35,13 +35,13 @@ public sealed class LockGroupSyncer(IPersistenceService PersistenceService, ICon
             }
         }, 0));
 
-        var updateProgress = Secondary.AddWorkflow(Incoming.UpdatedGroups.Count == 1 ? SharedStrings.UpdatingLockGroup : SharedStrings.UpdatingLockGroups, false, false);
-        Incoming.UpdatedGroups.ForEach(group =>
+        var updateProgress = Secondary.AddWorkflow(Incoming.UpdatedLockGroups.Count == 1 ? SharedStrings.UpdatingLockGroup : SharedStrings.UpdatingLockGroups, false, false);
+        Incoming.UpdatedLockGroups.ForEach(group =>
         {
             // The lock diff is worked out now, when the step is queued, not when it runs. With no
-            // Original, the group is matched against its own entry in Incoming.AllGroups, so both
+            // Original, the group is matched against its own entry in Incoming.ExistingLockGroups, so both
             // lists come out empty and only the name and description are written.
-            var (locksToAdd, locksToRemove) = GetLocksFollowingChanges(group, Original != null ? Original.AllGroups : Incoming.AllGroups);
+            var (locksToAdd, locksToRemove) = GetLocksFollowingChanges(group, Original != null ? Original.ExistingLockGroups : Incoming.ExistingLockGroups);
             updateProgress.AddStep(async () =>
             {
                 await PersistenceService.UpdateEntity(group.Id, group.Name, group.GetDescription());
@@ -56,8 +56,8 @@ public sealed class LockGroupSyncer(IPersistenceService PersistenceService, ICon
             }, 0);
         });
 
-        var deleteProgress = Secondary.AddWorkflow(Incoming.DeletedGroups.Count == 1 ? SharedStrings.DeletingLockGroup : SharedStrings.DeletingLockGroups, false, false);
-        Incoming.DeletedGroups.ForEach(group => deleteProgress.AddStep(async () =>
+        var deleteProgress = Secondary.AddWorkflow(Incoming.DeletedLockGroups.Count == 1 ? SharedStrings.DeletingLockGroup : SharedStrings.DeletingLockGroups, false, false);
+        Incoming.DeletedLockGroups.ForEach(group => deleteProgress.AddStep(async () =>
         {
             // Each lock is unlinked before the group itself is deleted.
             foreach (var placement in group.GetItems())
@@ -88,7 +88,7 @@ public sealed class LockGroupSyncer(IPersistenceService PersistenceService, ICon
 
     private static void DescribeCreatedGroups(ManageLockGroupsRouteParameters Incoming, ref TextBlock Container)
     {
-        foreach (var group in Incoming.CreatedGroups)
+        foreach (var group in Incoming.AddedLockGroups)
         {
             var groupItem = Container.AddItem(group.Name, TaskType.Add, null, null, true, false, true, false, false);
             if (!string.IsNullOrEmpty(group.Name))
@@ -119,7 +119,7 @@ public sealed class LockGroupSyncer(IPersistenceService PersistenceService, ICon
 
     private static void DescribeDeletedGroups(ManageLockGroupsRouteParameters Incoming, ref TextBlock Container)
     {
-        foreach (var group in Incoming.DeletedGroups)
+        foreach (var group in Incoming.DeletedLockGroups)
         {
             var groupItem = Container.AddItem(group.Name, TaskType.Delete, null, null, true, false, true, false, false);
             if (!string.IsNullOrEmpty(group.Name))
@@ -144,15 +144,15 @@ public sealed class LockGroupSyncer(IPersistenceService PersistenceService, ICon
     }
 
     /// <summary>
-    /// This reads Original.AllGroups directly, so Original must not be null here, unlike in
+    /// This reads Original.ExistingLockGroups directly, so Original must not be null here, unlike in
     /// Resolve.
     /// </summary>
     private void DescribeModifiedGroups(ManageLockGroupsRouteParameters Incoming, ManageLockGroupsRouteParameters Original, ref TextBlock Container)
     {
-        foreach (var group in Incoming.UpdatedGroups)
+        foreach (var group in Incoming.UpdatedLockGroups)
         {
             // Updated groups with no match by Id in Original are left out of the preview.
-            var match = Original.AllGroups.FirstOrDefault(other => other.Id == group.Id);
+            var match = Original.ExistingLockGroups.FirstOrDefault(other => other.Id == group.Id);
             if (match == null)
             {
                 continue;

@@ -22,7 +22,7 @@ namespace JaldaTra.Application.Roles
         bool editable,
         int remoteOpenableLockCount,
         bool hasRemoteOpenOnlyInRole,
-        Guid? privatePremiseId = null) : IDataEntity, Application.Common.IDataEntity
+        Guid? privatePremiseId = null) : IDataEntity
     {
         public List<RoleAssignment> LinkedRoles => linkedRoles;
         public List<RolePermission> Permissions => permissions;
