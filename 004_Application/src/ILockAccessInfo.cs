@@ -5,7 +5,7 @@ public interface ILockAccessInfo
     /// <summary>
     /// There are two separate lists: the types permitted and the types that must be present.
     /// </summary>
-    List<AccessType> AllowedAccessTypes { get; }
-    List<AccessType> RequiredAccessTypes { get; }
-    string AccessDescription { get; }
+    List<AccessType> GetAllowedAccessTypes();
+    List<AccessType> GetRequiredAccessTypes();
+    string GetAccessDescription();
 }

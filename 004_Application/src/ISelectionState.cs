@@ -2,9 +2,9 @@ using JaldaTra.Application.CustomerSystem;
 
 public interface ISelectionState
 {
-    IReadOnlyList<CustomerSite> SelectedItems { get; }
-    Guid? SelectedId { get; }
-    CognitoEnvironment SelectedEnvironment { get; }
+    IReadOnlyList<CustomerSite> GetSelectedItems();
+    Guid? GetSelectedId();
+    CognitoEnvironment GetSelectedEnvironment();
     /// <summary>
     /// Items are set together with their environment in a single call.
     /// </summary>

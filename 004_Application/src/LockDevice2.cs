@@ -122,6 +122,15 @@ public class LockDevice2 : IDevice
 
     #endregion [ Constructor ]
 
+    // IDevice: LockDtoMappers.ToOnlineModuleSnapshot passes the module's cylinder as description,
+    // the newest version's ready-for-programming flag as isEnabled and its programmed flag as
+    // isVisible.
+    string IDevice.Cylinder => _description;
+
+    bool IDevice.IsProgrammed => _isVisible;
+
+    bool IDevice.IsCurrentlyReadyForProgramming => _isEnabled;
+
     #region [ IDevice § Label ]
 
     public string Label

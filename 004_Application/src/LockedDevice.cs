@@ -79,4 +79,10 @@ public class LockedDevice : IDevice
     public bool IsScheduled { get; }
 
     public bool IsRecurring { get; }
+
+    // IDevice: LockMappingExtensions.MapS50Lock passes the newest version's ready-for-programming
+    // flag as isScheduled and its programmed flag as isRecurring.
+    bool IDevice.IsProgrammed => IsRecurring;
+
+    bool IDevice.IsCurrentlyReadyForProgramming => IsScheduled;
 }

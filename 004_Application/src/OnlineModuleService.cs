@@ -24,6 +24,17 @@ public sealed partial class OnlineModuleService : ILockDisplayService
     
 
     /// <summary>
+    /// The module, its network module and its relay locks, read in that order and mapped into one
+    /// snapshot. ILockDisplayService declares it; the first commit left it out of this class.
+    /// </summary>
+    public async Task<LockDevice2> GetDeviceDisplayInfo(Guid moduleId)
+    {
+        var module = await _locksProvider.GetOnlineModule(moduleId);
+        var networkModule = await _networkModulesProvider.GetNetworkModule(module.NetworkModuleId);
+        return module.ToOnlineModuleSnapshot(networkModule, await GetDisplayDeviceRows(moduleId));
+    }
+
+    /// <summary>
     /// Keeps the provider's order, and an empty Data gives an empty list.
     /// </summary>
     public async Task<List<RelayLockDescriptor>> GetDisplayDeviceRows(Guid moduleId) =>
@@ -40,7 +51,7 @@ public sealed partial class OnlineModuleService : ILockDisplayService
         .ToList();
 
 
-    public async Task<(DisplayDeviceState Parameters, Guid? BlocklistId, int ProgBlocklistVersion, bool IsAuditTrailCollected, List<RelayLockDescriptor> RelayLocks)> GetDisplayDeviceState(Guid moduleId)
+    public async Task<(DisplayDeviceState, Guid?, int, bool, List<RelayLockDescriptor>)> GetDisplayDeviceState(Guid moduleId)
     {
         var x = await _locksProvider.GetOnlineModule(moduleId);
         // Single throws unless exactly one version is marked newest, so a module with none or with
