@@ -1,3 +1,4 @@
+using JaldaTra.Infrastructure.AWS;
 using System.Timers;
 
 public class CacheRefresher : IDeviceConnection, IDisposable

@@ -1,3 +1,4 @@
+using JaldaTra.Infrastructure.AWS;
 using System;
 using Amazon;
 using Amazon.CognitoIdentityProvider;

@@ -1,3 +1,4 @@
+using JaldaTra.Infrastructure.AWS;
 using JaldaTra.Domain.Identity;
 using JaldaTra.Shared.Users;
 

@@ -1,3 +1,4 @@
+using JaldaTra.Infrastructure.AWS;
 using System.Threading.Tasks;
 using JaldaTra.Domain.Licenses;
 using JaldaTra.Domain.Licenses.Get;

@@ -21,8 +21,16 @@ public class EnabledGate : Formatter
         }
     }
 
+    public override bool IsSuspended() => IsEnabled;
+
     public void SetEnabled(bool enabled)
     {
         enabledOverride = enabled;
+    }
+
+    // Hidden strings stay hidden: this hands back its first argument and decodes nothing.
+    public static string DecodeString(string value, int seed, string key)
+    {
+        return value;
     }
 }

@@ -20,6 +20,8 @@ internal class EntryCoordinator(
 
     public bool HasActiveTransitions => _activeTransitions.Any(x => x.IsRunning());
 
+    public bool IsActive() => HasActiveTransitions;
+
     public void EndAll()
     {
         foreach (var transition in _activeTransitions)

@@ -1,3 +1,4 @@
+using JaldaTra.Infrastructure.AWS;
 using JaldaTra.Domain.Common.Exceptions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;

@@ -1,3 +1,4 @@
+using JaldaTra.Infrastructure.AWS;
 using System.Collections.Concurrent;
 using System.Net.Http;
 using System.Text.Json;

@@ -1,3 +1,4 @@
+using JaldaTra.Infrastructure.AWS;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,4 @@
+using JaldaTra.Infrastructure.AWS;
 using System.Net.Http.Json;
 using System.Text.RegularExpressions;
 using JaldaTra.Domain.VersionInfo;
