@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using JaldaTra.Domain.Associations;
+using JaldaTra.Domain.CustomerSystem;
 
 internal class AssociationCustomerSystemProvider : IAssociationCustomerSystemProvider
 {

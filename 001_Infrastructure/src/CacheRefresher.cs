@@ -1,15 +1,14 @@
-using JaldaTra.Infrastructure.AWS;
 using System.Timers;
 
 public class CacheRefresher : IDeviceConnection, IDisposable
 {
-    private readonly SessionState session;
+    private readonly JaldaTra.Infrastructure.AWS.SessionState session;
     private readonly System.Timers.Timer timer;
     private readonly SemaphoreSlim refreshLock = new(1, 1);
     private readonly SemaphoreSlim loadLock = new(1, 1);
     private volatile bool disposed;
 
-    public CacheRefresher(SessionState sessionState)
+    public CacheRefresher(JaldaTra.Infrastructure.AWS.SessionState sessionState)
     {
         session = sessionState;
 

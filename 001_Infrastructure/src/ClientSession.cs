@@ -1,4 +1,3 @@
-using JaldaTra.Infrastructure.AWS;
 using System;
 using System.Net.Http;
 using System.Threading;
@@ -7,19 +6,19 @@ internal class ClientSession : IEndpointClientProvider
 {
     private const string VersionHeaderName = "X-App-Version";
 
-    private readonly SessionState _sessionState;
+    private readonly JaldaTra.Infrastructure.AWS.SessionState _sessionState;
     private readonly IDeviceConnection _deviceConnection;
 
     private RestApiClient? _cachedAccessClient;
     private RestApiClient? _cachedRefreshClient;
     readonly Lock _lock = new();
 
-    public ClientSession(SessionState sessionState, IDeviceConnection deviceConnection)
+    public ClientSession(JaldaTra.Infrastructure.AWS.SessionState sessionState, IDeviceConnection deviceConnection)
     {
         _sessionState = sessionState;
         _deviceConnection = deviceConnection;
-        _sessionState.EndpointChanged += OnUpdate;
-        _sessionState.BackupEndpointChanged += OnBackupUpdate;
+        _sessionState.LabelChanged += OnUpdate;
+        _sessionState.CredentialChanged += OnBackupUpdate;
     }
 
     public RestApiClient GetPrimaryEndpoint()
@@ -45,7 +44,7 @@ internal class ClientSession : IEndpointClientProvider
             if (_cachedRefreshClient != null)
                 return _cachedRefreshClient;
 
-            var url = _sessionState.Credential?.BackupUrl
+            var url = _sessionState.Credential?.HostName
                 ?? throw new InvalidOperationException("The backup endpoint address is not set.");
 
             _cachedRefreshClient = CreateApiClient(url);

@@ -1,4 +1,3 @@
-using JaldaTra.Infrastructure.AWS;
 using System;
 using System.Collections.Generic;
 using System.Security;
@@ -22,7 +21,7 @@ internal partial class CognitoAuthService : AuthServiceBase
 {
     const string TemporarilyLockedMessage = "temporarily locked";
 
-    readonly SessionState sessionStore;
+    readonly JaldaTra.Infrastructure.AWS.SessionState sessionStore;
     readonly IEndpointClientProvider authConfig;
     readonly ISecureStringHelper secureStringHelper;
     readonly IMessenger messenger;
@@ -34,7 +33,7 @@ internal partial class CognitoAuthService : AuthServiceBase
     [NonSerialized]
     string cachedToken;
 
-    public CognitoAuthService(IEndpointClientProvider authConfig, SessionState sessionStore, ISecureStringHelper secureStringHelper, IAmazonCognitoIdentityProvider cognitoClient, IMessenger messenger, AccessPolicy accessPolicy, DelayPolicy featureFlags, ICognitoAuthenticator sessionGuard)
+    public CognitoAuthService(IEndpointClientProvider authConfig, JaldaTra.Infrastructure.AWS.SessionState sessionStore, ISecureStringHelper secureStringHelper, IAmazonCognitoIdentityProvider cognitoClient, IMessenger messenger, AccessPolicy accessPolicy, DelayPolicy featureFlags, ICognitoAuthenticator sessionGuard)
     {
         this.authConfig = authConfig;
         this.sessionStore = sessionStore;

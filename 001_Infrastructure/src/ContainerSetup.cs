@@ -1,4 +1,3 @@
-using JaldaTra.Infrastructure.AWS;
 using System;
 using Amazon;
 using Amazon.CognitoIdentityProvider;
@@ -37,7 +36,7 @@ public static class ContainerSetup
         builder.RegisterType<LocksProvider>().As<ILocksProvider>().SingleInstance();
         builder.RegisterType<BlocklistsProvider>().As<IBlocklistsProvider>().SingleInstance();
         builder.RegisterType<KeysApiClient>().As<IKeysProvider>().SingleInstance();
-        builder.RegisterType<SessionState>().As<AppSettings>().AsSelf().SingleInstance();
+        builder.RegisterType<JaldaTra.Infrastructure.AWS.SessionState>().As<AppSettings>().AsSelf().SingleInstance();
         builder.RegisterType<CognitoAuthService>().As<AuthServiceBase>().SingleInstance();
         builder.RegisterType<SrpAuthenticator>().As<ICognitoAuthenticator>().SingleInstance();
         builder.RegisterType<CustomerSystemIdProvider>().As<GuidFactory>().SingleInstance();
@@ -48,10 +47,10 @@ public static class ContainerSetup
         builder.RegisterType<VersionInfoClient>().As<IVersionInfoProvider>().SingleInstance();
         builder.RegisterType<NetworkModuleClient>().As<INetworkModulesProvider>().SingleInstance();
 
-        builder.Register<Func<SessionState>>(c =>
+        builder.Register<Func<JaldaTra.Infrastructure.AWS.SessionState>>(c =>
         {
             var context = c.Resolve<IComponentContext>();
-            return () => context.Resolve<SessionState>();
+            return () => context.Resolve<JaldaTra.Infrastructure.AWS.SessionState>();
         });
         builder.RegisterType<SsoAuthenticationService>().As<SsoProviderBase>().SingleInstance();
 

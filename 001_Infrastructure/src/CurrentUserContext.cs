@@ -1,4 +1,3 @@
-using JaldaTra.Infrastructure.AWS;
 using JaldaTra.Domain.Identity;
 using JaldaTra.Shared.Users;
 
@@ -8,9 +7,9 @@ using Microsoft.IdentityModel.JsonWebTokens;
 public class CurrentUserContext : SessionBase
 {
     private const string UserDataClaim = "UserData";
-    private readonly SessionState session;
+    private readonly JaldaTra.Infrastructure.AWS.SessionState session;
     
-    public CurrentUserContext(SessionState session)
+    public CurrentUserContext(JaldaTra.Infrastructure.AWS.SessionState session)
     {
         this.session = session;
     }
@@ -77,6 +76,6 @@ public class CurrentUserContext : SessionBase
 
     private SydetoAuthorizationToken GetToken()
     {
-        return ParseToken(this.session.Endpoint());
+        return ParseToken(this.session.Endpoint);
     }
 }

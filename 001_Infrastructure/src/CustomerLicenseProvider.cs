@@ -1,13 +1,12 @@
-using JaldaTra.Infrastructure.AWS;
 using System.Threading.Tasks;
 using JaldaTra.Domain.Licenses;
 using JaldaTra.Domain.Licenses.Get;
 
 internal class CustomerLicenseProvider : PageQueryClient, ILicensesProvider
 {
-    private readonly SessionState sessionState;
+    private readonly JaldaTra.Infrastructure.AWS.SessionState sessionState;
 
-    public CustomerLicenseProvider(IEndpointClientProvider dependency, SessionState sessionState) : base(dependency)
+    public CustomerLicenseProvider(IEndpointClientProvider dependency, JaldaTra.Infrastructure.AWS.SessionState sessionState) : base(dependency)
     {
         this.sessionState = sessionState;
     }

@@ -1,11 +1,10 @@
-using JaldaTra.Infrastructure.AWS;
 using System;
 
 public class CustomerSystemIdProvider : GuidFactory
 {
-    private readonly SessionState sessionState;
+    private readonly JaldaTra.Infrastructure.AWS.SessionState sessionState;
 
-    public CustomerSystemIdProvider(SessionState sessionState)
+    public CustomerSystemIdProvider(JaldaTra.Infrastructure.AWS.SessionState sessionState)
     {
         this.sessionState = sessionState;
     }

@@ -1,4 +1,3 @@
-using JaldaTra.Infrastructure.AWS;
 using JaldaTra.Domain.Common.Exceptions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
@@ -15,7 +14,7 @@ using Polly;
 internal class RestApiClient : HttpClient
 {
     private const int CacheLifetimeSeconds = 3;
-    private readonly SessionState session;
+    private readonly JaldaTra.Infrastructure.AWS.SessionState session;
     private readonly MemoryCache cache;
     private readonly IDeviceConnection connection;
 
@@ -25,15 +24,15 @@ internal class RestApiClient : HttpClient
 
     public RestApiClient(
         string baseAddress,
-        SessionState session,
+        JaldaTra.Infrastructure.AWS.SessionState session,
         HttpClientHandler handler,
         IDeviceConnection connection) :
         base(handler)
     {
         BaseAddress = baseAddress;
         this.session = session;
-        this.session.d(OnRequestsCanceled);
-        this.session.b(OnRequestsReset);
+        this.session.TitleCleared += OnRequestsCanceled;
+        this.session.TitleAssigned += OnRequestsReset;
         this.connection = connection;
         cache = new MemoryCache(new MemoryCacheOptions());
     }
@@ -202,16 +201,16 @@ internal class RestApiClient : HttpClient
             method,
             url);
 
-        if (!string.IsNullOrEmpty(session.Title()))
+        if (!string.IsNullOrEmpty(session.Title))
         {
             request.Headers.Authorization = new AuthenticationHeaderValue(
                 EnabledGate.DecodeString("žáÞÞÂÖŠ", keyIndex, keyText),
-                session.Title());
+                session.Title);
         }
 
-        if (!string.IsNullOrEmpty(session.Endpoint()))
+        if (!string.IsNullOrEmpty(session.Endpoint))
         {
-            request.Headers.Add(EnabledGate.DecodeString("àÒKãââáÉ", keyIndex, keyText), new AuthenticationHeaderValue(EnabledGate.DecodeString("žáÞÞÂÖŠ", keyIndex, keyText), session.Endpoint()).ToString());
+            request.Headers.Add(EnabledGate.DecodeString("àÒKãââáÉ", keyIndex, keyText), new AuthenticationHeaderValue(EnabledGate.DecodeString("žáÞÞÂÖŠ", keyIndex, keyText), session.Endpoint).ToString());
         }
 
         if (body != null)
@@ -321,8 +320,8 @@ internal class RestApiClient : HttpClient
                             response.GetOptions()
                                 .GetMethod()
                                 .Method,
-                            session.SessionId(),
-                            session.Credential()?.b());
+                            session.SessionId,
+                            session.Credential?.HostName);
                     case HttpStatusCode.Forbidden:
                         throw new IxneZoForbiddenException(
                             ErrorResponseReader.ParseErrorResponse(
@@ -336,8 +335,8 @@ internal class RestApiClient : HttpClient
                             response.GetOptions()
                                 .GetMethod()
                                 .Method,
-                            session.SessionId(),
-                            session.Credential()?.b());
+                            session.SessionId,
+                            session.Credential?.HostName);
                     case HttpStatusCode.BadRequest:
                         throw new IxneZoBadRequestException(
                             ErrorResponseReader.ParseErrorResponse(
@@ -351,8 +350,8 @@ internal class RestApiClient : HttpClient
                             response.GetOptions()
                                 .GetMethod()
                                 .Method,
-                            session.SessionId(),
-                            session.Credential()?.b());
+                            session.SessionId,
+                            session.Credential?.HostName);
                     case HttpStatusCode.Conflict:
                         throw new IxneZoConflictException(
                             ErrorResponseReader.ParseErrorResponse(
@@ -365,8 +364,8 @@ internal class RestApiClient : HttpClient
                             path,
                             response.GetOptions()
                                 .GetMethod().Method,
-                            session.SessionId(),
-                            session.Credential()?.b());
+                            session.SessionId,
+                            session.Credential?.HostName);
                     case HttpStatusCode.BadGateway:
                         throw new IxneZoBadGatewayException(
                             response.GetRequestId(),
@@ -376,8 +375,8 @@ internal class RestApiClient : HttpClient
                             response.GetOptions()
                                 .GetMethod()
                                 .Method,
-                            session.SessionId(),
-                            session.Credential()?.b());
+                            session.SessionId,
+                            session.Credential?.HostName);
                     default:
                         if ((int)statusCode >= 500 && (int)statusCode <= 505)
                         {
@@ -393,8 +392,8 @@ internal class RestApiClient : HttpClient
                                 response.GetOptions()
                                     .GetMethod()
                                     .Method,
-                                session.SessionId(),
-                                session.Credential()?.b());
+                                session.SessionId,
+                                session.Credential?.HostName);
                         }
 
                         throw new IxneZoRestException(
@@ -409,8 +408,8 @@ internal class RestApiClient : HttpClient
                             response.GetOptions()
                                 .GetMethod()
                                 .Method,
-                            session.SessionId(),
-                            session.Credential()?.b());
+                            session.SessionId,
+                            session.Credential?.HostName);
                 }
             });
     }

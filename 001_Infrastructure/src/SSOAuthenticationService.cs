@@ -1,4 +1,3 @@
-using JaldaTra.Infrastructure.AWS;
 using System.Collections.Concurrent;
 using System.Net.Http;
 using System.Text.Json;
@@ -18,7 +17,7 @@ public class SsoAuthenticationService : SsoProviderBase, IDisposable
     private readonly TokenValidator _tokenValidator;
     private readonly IMessenger _messenger;
     private readonly CallbackListener _callbackListener;
-    private readonly SessionState _sessionState;
+    private readonly JaldaTra.Infrastructure.AWS.SessionState _sessionState;
     private string _authorizationCode;
     private SsoAuthenticationResultsDto _ssoAuthenticationResultsDto;
     private bool _disposedValue;
@@ -33,7 +32,7 @@ public class SsoAuthenticationService : SsoProviderBase, IDisposable
         TokenValidator tokenValidator,
         IMessenger messenger,
         CallbackListener callbackListener,
-        SessionState sessionState)
+        JaldaTra.Infrastructure.AWS.SessionState sessionState)
     {
         _tokenValidator = tokenValidator;
         _messenger = messenger;

@@ -1,4 +1,3 @@
-using JaldaTra.Infrastructure.AWS;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,13 +28,13 @@ using JaldaTra.Shared.Users;
 
 class UsersProvider : PageQueryClient, IUsersProvider
 {
-    private SessionState sessionState;
+    private JaldaTra.Infrastructure.AWS.SessionState sessionState;
 
     public static Task<SydetoAuthenticationTokenResponse> RequestAuthenticationToken(RestApiClient apiClient, Guid pairingCode)
         => apiClient.GetRawAsync<SydetoAuthenticationTokenResponse>($"SetIxneZoAuthenticationToken/{pairingCode}", true);
 
    
-    public UsersProvider(IEndpointClientProvider clientProvider, SessionState sessionState) : base(clientProvider)
+    public UsersProvider(IEndpointClientProvider clientProvider, JaldaTra.Infrastructure.AWS.SessionState sessionState) : base(clientProvider)
     {
         this.sessionState = sessionState;
     }

@@ -1,4 +1,3 @@
-using JaldaTra.Infrastructure.AWS;
 using System.Net.Http.Json;
 using System.Text.RegularExpressions;
 using JaldaTra.Domain.VersionInfo;
@@ -11,11 +10,11 @@ internal partial class VersionInfoClient : IVersionInfoProvider, IDisposable
 
     private readonly HttpClient? httpClient;
 
-    public VersionInfoClient(SessionState env, IEndpointClientProvider httpClientFactory)
+    public VersionInfoClient(JaldaTra.Infrastructure.AWS.SessionState env, IEndpointClientProvider httpClientFactory)
     {
-        if (env.Credential() != null)
+        if (env.Credential != null)
         {
-            this.httpClient = httpClientFactory.CreateClient(env.Credential()!.GetVersion());
+            this.httpClient = httpClientFactory.CreateClient(env.Credential!.HostName);
         }
     }
     public async Task<VersionInfoDto?> GetVersionInfo(string language, Version appVersion)
