@@ -16,7 +16,7 @@ internal class AssociationsProvider(IEndpointClientProvider endpointClientProvid
     /// </summary>
     public Task<PaginatedResponse<List<AssociationDto>>> GetAssociations()
     {
-        return Client.DeleteAsync<PaginatedResponse<List<AssociationDto>>>(
+        return Client.GetAsync<PaginatedResponse<List<AssociationDto>>>(
             RemoteDataAccessRoute.Association.Get
         );
     }

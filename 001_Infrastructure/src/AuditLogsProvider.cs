@@ -12,7 +12,7 @@ internal class AuditLogsProvider(IEndpointClientProvider endpointClientProvider)
 {
     public async Task<TokenPagedResult<AuditTrailDto>> GetAuditTrails(AuditTrailsQueryParameters parameters)
     {
-        return await GetGateway().DeleteAsync<TokenPagedResult<AuditTrailDto>>(
+        return await GetGateway().GetAsync<TokenPagedResult<AuditTrailDto>>(
             RemoteDataAccessRoute.AuditLogs.Get + parameters?.ToString()
         );
     }

@@ -23,7 +23,7 @@ internal class BlocklistsProvider : PageQueryClient, IBlocklistsProvider
     public Task UpdateBlocklist(Guid blocklistId, string name)
     {
         var createBlocklistDto = new CreateBlocklistDto(name);
-        return GetGateway().PostTypedAsync($"blocklists/{blocklistId}", createBlocklistDto);
+        return GetGateway().PostTypedAsync<PersistedEntity>($"blocklists/{blocklistId}", createBlocklistDto);
     }
 
     public async Task<PaginatedResponse<List<BlocklistDto>>> GetBlocklists(BlocklistQueryParameters queryParameters)
@@ -33,11 +33,11 @@ internal class BlocklistsProvider : PageQueryClient, IBlocklistsProvider
 
     public Task<BlocklistDto> GetBlocklist(Guid blocklistId)
     {
-        return GetGateway().DeleteAsync<BlocklistDto>($"blocklists/{blocklistId}");
+        return GetGateway().GetAsync<BlocklistDto>($"blocklists/{blocklistId}");
     }
 
     public Task<BlocklistPacketDto> GetBlocklistPacket(int packetValue)
     {
-        return GetGateway().DeleteAsync<BlocklistPacketDto>($"blocklists/get-blocklist-packet?packetValue={packetValue}");
+        return GetGateway().GetAsync<BlocklistPacketDto>($"blocklists/get-blocklist-packet?packetValue={packetValue}");
     }
 }

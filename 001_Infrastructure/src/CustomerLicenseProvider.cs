@@ -13,13 +13,13 @@ internal class CustomerLicenseProvider : PageQueryClient, ILicensesProvider
 
     public Task<CustomerSystemWithLicensesDto> GetLicenses()
     {
-        string url = $"api/v1/licenses/customerSystem/getLicenses/{this.sessionState.SessionId()}";
-        return this.GetGateway().Get<CustomerSystemWithLicensesDto>(url);
+        string url = $"api/v1/licenses/customerSystem/getLicenses/{this.sessionState.SessionId}";
+        return this.GetGateway().GetAsync<CustomerSystemWithLicensesDto>(url);
     }
 
     public Task<CustomerSystemDto> GetCustomerSystem()
     {
-        string url = $"api/v1/licenses/customerSystem/get/{this.sessionState.SessionId()}";
-        return this.GetGateway().Get<CustomerSystemDto>(url);
+        string url = $"api/v1/licenses/customerSystem/get/{this.sessionState.SessionId}";
+        return this.GetGateway().GetAsync<CustomerSystemDto>(url);
     }
 }

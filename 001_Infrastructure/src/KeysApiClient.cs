@@ -25,7 +25,7 @@ internal class KeysApiClient : PageQueryClient, IKeysProvider
         {
             Blocked = block
         };
-        return GetGateway().PostTypedAsync($"keys/fobs/{keyId}/blocked", parameters);
+        return GetGateway().PostTypedAsync<KeyDto>($"keys/fobs/{keyId}/blocked", parameters);
     }
 
     public Task<KeyPacketQueryResponseDto> GetKeyPacketData(Guid keyId)
@@ -35,7 +35,7 @@ internal class KeysApiClient : PageQueryClient, IKeysProvider
     
     public Task<K5KeyPacketQueryResponseDto> GetK5KeyPacketData(Guid keyId)
     {
-        return GetGateway().DeleteAsync<K5KeyPacketQueryResponseDto>($"keys/fobs/{keyId}/generate-hard-packet-data");
+        return GetGateway().GetAsync<K5KeyPacketQueryResponseDto>($"keys/fobs/{keyId}/generate-hard-packet-data");
     }
 
     public Task SoftDeleteKey(Guid keyId)
@@ -49,7 +49,7 @@ internal class KeysApiClient : PageQueryClient, IKeysProvider
         {
             ProgrammingState = state
         };
-        return GetGateway().PostTypedAsync($"keys/fobs/{keyId}"
+        return GetGateway().PostAsync($"keys/fobs/{keyId}"
                                        + $"?routeId={logicalKeyId}", parameters);
     }
     
@@ -59,7 +59,7 @@ internal class KeysApiClient : PageQueryClient, IKeysProvider
         {
             ClearingState = state
         };
-        return GetGateway().PostTypedAsync($"keys/fobs/{keyId}", parameters);
+        return GetGateway().PostAsync($"keys/fobs/{keyId}", parameters);
     }
     
     public Task UpdateHardPacket(Guid keyId, string data)
@@ -89,13 +89,13 @@ internal class KeysApiClient : PageQueryClient, IKeysProvider
     
     public Task<KeyHardPacketInformationQueryResponseDto> GetHardPacket(Guid keyId)
     {
-        return GetGateway().DeleteAsync<KeyHardPacketInformationQueryResponseDto>($"keys/fobs/{keyId}/hard-packet");
+        return GetGateway().GetAsync<KeyHardPacketInformationQueryResponseDto>($"keys/fobs/{keyId}/hard-packet");
     }
 
     public Task UpdateKeyFobBlocklist(Guid keyId, Guid blocklistId)
     {
         var parameters = new UpdateKeyFobBlocklistDto(blocklistId);
-        return GetGateway().PostTypedAsync($"keys/fobs/{keyId}/blocklist", parameters);
+        return GetGateway().PostTypedAsync<KeyHardPacketInformationQueryResponseDto>($"keys/fobs/{keyId}/blocklist", parameters);
     }
 
     public Task<CreateKeyResponseDto> CreatePhoneKey(Guid userId, IEnumerable<Guid> roleIds)
@@ -138,12 +138,12 @@ internal class KeysApiClient : PageQueryClient, IKeysProvider
 
     public Task<RolesForKeyResponseDto> GetRolesForKey(Guid keyId)
     {
-        return GetGateway().DeleteAsync<RolesForKeyResponseDto>($"keys/fobs/{keyId}/roles");
+        return GetGateway().GetAsync<RolesForKeyResponseDto>($"keys/fobs/{keyId}/roles");
     }
     
     public Task<KeysForUserResponseDto> GetUserKeys(Guid userId)
     {
-        return GetGateway().DeleteAsync<KeysForUserResponseDto>($"keys/user/{userId}");
+        return GetGateway().GetAsync<KeysForUserResponseDto>($"keys/user/{userId}");
     }
     
     public Task<ModifyKeyRolesResponseDto> ModifyKeyRoles(Guid keyId, IEnumerable<Guid> roleIds, KeyModifyType action)
@@ -153,7 +153,7 @@ internal class KeysApiClient : PageQueryClient, IKeysProvider
             Roles = roleIds,
             Action = action
         };
-        return GetGateway().PostAsync<ModifyKeyRolesResponseDto>($"keys/fobs/{keyId}/roles", parameters);
+        return GetGateway().PostTypedAsync<ModifyKeyRolesResponseDto>($"keys/fobs/{keyId}/roles", parameters);
     }
 
     public Task UpdateInitialData(Guid keyId, string label, string serialNumber, string swVersion, string hwVersion)
@@ -165,7 +165,7 @@ internal class KeysApiClient : PageQueryClient, IKeysProvider
             SwVersion = swVersion,
             HwVersion = hwVersion
         };
-        return GetGateway().PostTypedAsync($"keys/fobs/{keyId}/initial-data", parameters);
+        return GetGateway().PostAsync($"keys/fobs/{keyId}/initial-data", parameters);
     }
 
     public Task UpdateK5KeyInitialData(Guid keyId, string label, string serialNumber)
@@ -175,7 +175,7 @@ internal class KeysApiClient : PageQueryClient, IKeysProvider
             Label = label,
             SerialNumber = serialNumber,
         };
-        return GetGateway().PostTypedAsync($"keys/K5/fobs/{keyId}/initial-data", parameters);
+        return GetGateway().PostAsync($"keys/K5/fobs/{keyId}/initial-data", parameters);
     }
     
     public Task UpdateBlocklistId(Guid keyId, Guid blocklistId)
@@ -184,17 +184,17 @@ internal class KeysApiClient : PageQueryClient, IKeysProvider
         {
             BlocklistId = blocklistId
         };
-        return GetGateway().PostTypedAsync($"keys/fobs/{keyId}/blocklist", parameters);
+        return GetGateway().PostAsync($"keys/fobs/{keyId}/blocklist", parameters);
     }
 
     public Task<CommissionPacketQueryResponseDto> GetCommissioningPacket(Guid keyId)
     {
-        return GetGateway().DeleteAsync<CommissionPacketQueryResponseDto>($"keys/fobs/{keyId}/generate-commissioning-packet");
+        return GetGateway().GetAsync<CommissionPacketQueryResponseDto>($"keys/fobs/{keyId}/generate-commissioning-packet");
     }
     
     public Task<K5KeyHardPacketDataQueryResponseDto> GetHardPacketData(Guid keyId)
     {
-        return GetGateway().DeleteAsync<K5KeyHardPacketDataQueryResponseDto>($"keys/K5/fobs/{keyId}/hard-packet");
+        return GetGateway().GetAsync<K5KeyHardPacketDataQueryResponseDto>($"keys/K5/fobs/{keyId}/hard-packet");
     }
 
     public Task UpdateProgrammingResults(string ackPacket)

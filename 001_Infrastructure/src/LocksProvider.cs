@@ -1,19 +1,15 @@
 using JaldaTra.Domain.Common;
 using Microsoft.Extensions.Caching.Memory;
-using JaldaTra.Domain.AuditTrail.Get;
 using JaldaTra.Domain.Common;
-using JaldaTra.Domain.Email;
 using JaldaTra.Domain.Locks;
 using JaldaTra.Domain.Locks.Create;
 using JaldaTra.Domain.Locks.Cylinder.Get;
-using JaldaTra.Domain.Locks.Device.Create;
 using JaldaTra.Domain.Locks.Device.Get;
 using JaldaTra.Domain.Locks.Get;
 using JaldaTra.Domain.Locks.LogicalLock;
 using JaldaTra.Domain.Locks.Update;
 using JaldaTra.Domain.LockGroups;
 using JaldaTra.Domain.Programming;
-using JaldaTra.Domain.User;
 using JaldaTra.Shared.Locks;
 
 
@@ -24,7 +20,7 @@ internal class LocksProvider : PageQueryClient, ILocksProvider
     public async Task UpdateRelayLock(Guid onlineModuleId, Guid lockId, int controlDuration, RelayMode controlMode, string name, string placementCode, Guid premiseId, List<AccessType> accessTypes) 
     {
         await GetGateway()
-            .PostTypedAsync($"api/v{EndpointInfo.Version}/locks/online-modules/{onlineModuleId}/relays/{lockId}", new UpdateRelayLockDto(accessTypes, controlDuration, controlMode, name, placementCode, premiseId));
+            .PostAsync($"api/v{EndpointInfo.Version}/locks/online-modules/{onlineModuleId}/relays/{lockId}", new UpdateRelayLockDto(accessTypes, controlDuration, controlMode, name, placementCode, premiseId));
     }
 
     public async Task<RelayDto> CreateRelayLock(Guid onlineModuleId, Guid relayId, List<AccessType> accessTypes, int controlDuration, RelayMode mode, string name, string placementCode, Guid premiseId)
@@ -37,7 +33,7 @@ internal class LocksProvider : PageQueryClient, ILocksProvider
         GetGateway().PostAsync($"api/v{EndpointInfo.Version}/locks/online-modules/{onlineModuleId}/versions/{versionId}/basic-relay-controls", new CreateBasicRelayControlDto(mode, externalRelayConnectionMode, externalRelayControlDurationSeconds, k1RelayControlDurationSeconds, k2RelayControlDurationSeconds));
 
     public Task UpdateBasicRelayControls(Guid onlineModuleId, Guid versionId, RelayControlMode mode, ExternalRelayConnectionMode externalRelayConnectionMode, int externalRelayControlDurationSeconds, int k1RelayControlDurationSeconds, int k2RelayControlDurationSeconds) =>
-        GetGateway().PostTypedAsync($"api/v{EndpointInfo.Version}/locks/online-modules/{onlineModuleId}/versions/{versionId}/basic-relay-controls", new CreateBasicRelayControlDto(mode, externalRelayConnectionMode, externalRelayControlDurationSeconds, k1RelayControlDurationSeconds, k2RelayControlDurationSeconds));
+        GetGateway().PostTypedAsync<RelayDto>($"api/v{EndpointInfo.Version}/locks/online-modules/{onlineModuleId}/versions/{versionId}/basic-relay-controls", new CreateBasicRelayControlDto(mode, externalRelayConnectionMode, externalRelayControlDurationSeconds, k1RelayControlDurationSeconds, k2RelayControlDurationSeconds));
 
     public async Task<RelayDto> CreateRelay(Guid onlineModuleId, DesiredRelayMode desiredState, string name, int relayNumber)
     {
@@ -117,7 +113,7 @@ internal class LocksProvider : PageQueryClient, ILocksProvider
     public Task SetOnlineModuleVersionState(Guid onlineModuleId, Guid versionId, string serialNumber, DeviceStatus status)
     {
         return GetGateway()
-            .PostTypedAsync($"api/v{EndpointInfo.Version}/locks/online-modules/{onlineModuleId}/versions/{versionId}/state", new SetLockStateDto { SerialNumber = serialNumber, State = status });
+            .PostTypedAsync<OnlineModuleDto>($"api/v{EndpointInfo.Version}/locks/online-modules/{onlineModuleId}/versions/{versionId}/state", new SetLockStateDto { SerialNumber = serialNumber, State = status });
     }
 
     public Task SaveOnlineModuleHardPacket(Guid onlineModuleId, Guid versionId, string hardPacket, string versionTimeStamp)
@@ -240,7 +236,7 @@ internal class LocksProvider : PageQueryClient, ILocksProvider
             State = state,
         };
 
-        return GetGateway().PostTypedAsync(
+        return GetGateway().PostAsync(
             $"api/v{EndpointInfo.Version}/locks/s50s/{lockId}/versions/{versionId}/state", data);
     }
 

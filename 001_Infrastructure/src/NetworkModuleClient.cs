@@ -16,7 +16,7 @@ internal class NetworkModuleClient : PageQueryClient, INetworkModulesProvider
 
     public Task UpdateNetworkModule(Guid id, CreateNetworkModuleDto request)
     {
-        return GetGateway().PostTypedAsync($"/ixnezo-client/network-modules/{id}", request);
+        return GetGateway().PostAsync($"/ixnezo-client/network-modules/{id}", request);
     }
 
     public async Task<NetworkModuleTaskDto> SetNetworkModuleTask(
@@ -28,13 +28,13 @@ internal class NetworkModuleClient : PageQueryClient, INetworkModulesProvider
     )
     {
         RebootDetailsDto? rebootDetails = null;
-        if (type == NetworkModuleTaskType.ScheduleReboot)
+        if (type == NetworkModuleTaskType.Reboot)
         {
             rebootDetails = new RebootDetailsDto { RebootTime = rebootTime };
         }
 
         UpdateDetailsDto? updateDetails = null;
-        if (type == NetworkModuleTaskType.ScheduleSoftwareUpdate)
+        if (type == NetworkModuleTaskType.Update)
         {
             updateDetails = new UpdateDetailsDto
             {
@@ -60,19 +60,19 @@ internal class NetworkModuleClient : PageQueryClient, INetworkModulesProvider
         NetworkModuleQueryParameters queryParameters
     )
     {
-        return await GetGateway().DeleteAsync<PaginatedResponse<List<OnlineDeviceDto>>>(
+        return await GetGateway().GetAsync<PaginatedResponse<List<OnlineDeviceDto>>>(
             $"/ixnezo-client/network-modules?queryParameters={queryParameters}"
         );
     }
 
     public Task<NetworkModuleDto> GetNetworkModule(Guid moduleId)
     {
-        return GetGateway().DeleteAsync<NetworkModuleDto>($"/ixnezo-client/network-modules/{moduleId}");
+        return GetGateway().GetAsync<NetworkModuleDto>($"/ixnezo-client/network-modules/{moduleId}");
     }
 
     public Task<SoftwareUpdateInfoDto> GetNetworkModuleSoftwareUpdate(Guid moduleId)
     {
-        return GetGateway().DeleteAsync<SoftwareUpdateInfoDto>(
+        return GetGateway().GetAsync<SoftwareUpdateInfoDto>(
             $"/ixnezo-client/network-modules/{moduleId}/update"
         );
     }
@@ -84,14 +84,14 @@ internal class NetworkModuleClient : PageQueryClient, INetworkModulesProvider
 
     public async Task<List<NetworkModuleTaskDto>> GetNetworkModuleTasks(Guid networkModuleId)
     {
-        return await GetGateway().DeleteAsync<List<NetworkModuleTaskDto>>(
+        return await GetGateway().GetAsync<List<NetworkModuleTaskDto>>(
             $"/ixnezo-client/network-modules/{networkModuleId}/tasks"
         );
     }
 
     public Task<ReaderDto> GetReader(Guid readerId)
     {
-        return GetGateway().DeleteAsync<ReaderDto>($"/ixnezo-client/readers/{readerId}");
+        return GetGateway().GetAsync<ReaderDto>($"/ixnezo-client/readers/{readerId}");
     }
 
     public Task ActivateDiagnostics(Guid networkModuleId)

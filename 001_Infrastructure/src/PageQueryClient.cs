@@ -30,7 +30,7 @@ internal class PageQueryClient {
     if (queryParams is null)
       throw new ArgumentNullException(nameof(queryParams));
 
-    PaginatedResponse<List<T>> paginatedResponse = await client.DeleteAsync<PaginatedResponse<List<T>>>(url + queryParams);
+    PaginatedResponse<List<T>> paginatedResponse = await client.GetAsync<PaginatedResponse<List<T>>>(url + queryParams);
 
     if (paginatedResponse?.Data is null)
       return paginatedResponse;
@@ -50,7 +50,7 @@ internal class PageQueryClient {
     while (currentPage < maxPage) {
       queryParams.Page++;
 
-      PaginatedResponse<List<T>> nextPage = await client.DeleteAsync<PaginatedResponse<List<T>>>(url + queryParams);
+      PaginatedResponse<List<T>> nextPage = await client.GetAsync<PaginatedResponse<List<T>>>(url + queryParams);
 
       paginatedResponse.Data.AddRange(nextPage.Data);
       currentPage++;
@@ -70,7 +70,7 @@ internal class PageQueryClient {
       throw new ArgumentNullException(nameof(queryParams));
 
     PaginatedResponseWithTotalVisibilityIndication<List<T>> paginatedResponse =
-      await client.DeleteAsync<PaginatedResponseWithTotalVisibilityIndication<List<T>>>(url + queryParams);
+      await client.GetAsync<PaginatedResponseWithTotalVisibilityIndication<List<T>>>(url + queryParams);
 
     if (paginatedResponse?.Data is null)
       return paginatedResponse;
@@ -91,7 +91,7 @@ internal class PageQueryClient {
       queryParams.Page++;
 
       PaginatedResponseWithTotalVisibilityIndication<List<T>> nextPage =
-        await client.DeleteAsync<PaginatedResponseWithTotalVisibilityIndication<List<T>>>(url + queryParams);
+        await client.GetAsync<PaginatedResponseWithTotalVisibilityIndication<List<T>>>(url + queryParams);
 
       paginatedResponse.Data.AddRange(nextPage.Data);
       currentPage++;
@@ -107,13 +107,13 @@ internal class PageQueryClient {
   /// </summary>
   public virtual async Task<TokenPaginatedResponse<List<T>>> GetRolePageAsync<T>(
     RestApiClient client, string url, RoleQueryParameters queryParams) {
-    TokenPaginatedResponse<List<T>> paginatedResponse = await client.DeleteAsync<TokenPaginatedResponse<List<T>>>(url + queryParams);
+    TokenPaginatedResponse<List<T>> paginatedResponse = await client.GetAsync<TokenPaginatedResponse<List<T>>>(url + queryParams);
 
     string nextPageToken = paginatedResponse.NextPageToken;
 
     while (nextPageToken != null) {
       queryParams.PageToken = nextPageToken;
-      TokenPaginatedResponse<List<T>> nextPage = await client.DeleteAsync<TokenPaginatedResponse<List<T>>>(url + queryParams);
+      TokenPaginatedResponse<List<T>> nextPage = await client.GetAsync<TokenPaginatedResponse<List<T>>>(url + queryParams);
 
       paginatedResponse.Data.AddRange(nextPage.Data);
       nextPageToken = nextPage.NextPageToken;

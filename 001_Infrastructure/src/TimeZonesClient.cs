@@ -23,7 +23,7 @@ internal class TimeZonesClient : ITimeZonesProvider
     public Task PutDefaultTimeZoneAsync(PutDefaultTimeZoneDto timeZoneDto)
     {
         return Client
-            .PostTypedAsync(EnabledGate.DecodeString("", 2, "GO7SFKXTUZIAQDVG3ZP97RLAQFQWB2WWIP91P1P5O6EH95BBQT9AP1"), timeZoneDto);
+            .PostTypedAsync<GetTimeZoneDstPacketResponseDto>(EnabledGate.DecodeString("", 2, "GO7SFKXTUZIAQDVG3ZP97RLAQFQWB2WWIP91P1P5O6EH95BBQT9AP1"), timeZoneDto);
     }
 
     public Task<GetDefaultTimeZoneDto> GetDefaultTimeZoneAsync()

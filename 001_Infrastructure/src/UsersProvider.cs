@@ -7,7 +7,6 @@ using System.Net.Http.Json;
 using System.Threading.Tasks;
 using JaldaTra.Domain.Common;
 using JaldaTra.Domain.Common.Exceptions;
-using JaldaTra.Domain.Requests;
 using JaldaTra.Domain.Users;
 using JaldaTra.Shared.ProgrammingKeys;
 using JaldaTra.Domain;
@@ -40,16 +39,16 @@ class UsersProvider : PageQueryClient, IUsersProvider
     }
 
     public Task<OwnUserDetailsDto> GetUserData()
-        => GetGateway().DeleteAsync<OwnUserDetailsDto>($"GetUserData");
+        => GetGateway().GetAsync<OwnUserDetailsDto>($"GetUserData");
 
     public Task<PersistedEntity> UpdateProgrammingKey(string label, bool isActive, string hardwareVersion, string softwareVersion, Guid id)
-        => GetGateway().PostAsync<PersistedEntity>($"UpdateProgrammingKey/{id}", new UpdateProgrammingKeyDto { Label = label, IsActive = isActive, HardwareVersion = hardwareVersion, SoftwareVersion = softwareVersion });
+        => GetGateway().PostTypedAsync<PersistedEntity>($"UpdateProgrammingKey/{id}", new UpdateProgrammingKeyDto { Label = label, IsActive = isActive, HardwareVersion = hardwareVersion, SoftwareVersion = softwareVersion });
 
     public Task<UpdateProgrammingKeyStateResponseDto> UpdateProgrammingKeyState(ProgrammingKeyState newState, Guid id)
-        => GetGateway().PostAsync<UpdateProgrammingKeyStateResponseDto>($"UpdateProgrammingKeyState/{id}/Users/", new UpdateProgrammingKeyStateDto { NewState = newState });
+        => GetGateway().PostTypedAsync<UpdateProgrammingKeyStateResponseDto>($"UpdateProgrammingKeyState/{id}/Users/", new UpdateProgrammingKeyStateDto { NewState = newState });
 
     public Task<UpdateMyProgrammingKeyVersionsResponseDto> UpdateMyProgrammingKeyVersions(string hardwareVersion, string softwareVersion, Guid id)
-        => GetGateway().PostAsync<UpdateMyProgrammingKeyVersionsResponseDto>($"UpdateMyProgrammingKeyVersions/{id}", new UpdateProgrammingKeyVersionsDto { HardwareVersion = hardwareVersion, SoftwareVersion = softwareVersion });
+        => GetGateway().PostTypedAsync<UpdateMyProgrammingKeyVersionsResponseDto>($"UpdateMyProgrammingKeyVersions/{id}", new UpdateProgrammingKeyVersionsDto { HardwareVersion = hardwareVersion, SoftwareVersion = softwareVersion });
 
     public Task AdminResetUserMfa(Guid userId)
         => GetGateway().DeleteAsync($"AdminResetUserMfa/{userId}/");
@@ -67,7 +66,7 @@ class UsersProvider : PageQueryClient, IUsersProvider
         => GetGateway().PostTypedAsync<PersistedEntity>($"CreateProgrammingKey", new CreateProgrammingKeyDto { Label = label, SerialNumber = serialNumber, IsActive = isActive, HardwareVersion = hardwareVersion, SoftwareVersion = softwareVersion });
 
     public Task<JaldaTra.Domain.Common.PaginatedResponse<List<UserDto>>> GetMainUsers(UserQueryParameters queryParameters)
-        => GetGateway().DeleteAsync<JaldaTra.Domain.Common.PaginatedResponse<List<UserDto>>>($"GetMainUsers{queryParameters}");
+        => GetGateway().GetAsync<JaldaTra.Domain.Common.PaginatedResponse<List<UserDto>>>($"GetMainUsers{queryParameters}");
 
     public Task CreateSecret(SecretType type, string value)
         => GetGateway().PostAsync($"CreateSecret", new CreateSecretDto() { Type = type, Value = value });
@@ -93,7 +92,7 @@ class UsersProvider : PageQueryClient, IUsersProvider
             , new List<InvalidParam>(), 0, string.Empty, string.Empty), result.GetRequestId(),
             JsonConvert.SerializeObject(createUser, new StringEnumConverter()),
             $"{nameof(CreateUser)}.{nameof(CreateUser)}", $"{nameof(CreateUserDto)}", userDto,
-            sessionState.SessionId(), sessionState.Credential()?.ClientId());
+            sessionState.SessionId, sessionState.Credential?.HostName);
     }
 
     public async Task DeleteProgrammingKey(Guid programmingKeyId)
@@ -103,30 +102,30 @@ class UsersProvider : PageQueryClient, IUsersProvider
         => GetGateway().DeleteAsync($"DeleteProgrammingKeyLinkFromUser/{programmingKeyId}/Users/{userId}");
 
     public async Task<Response<List<GetMyProgrammingKeysDto>>> GetMyProgrammingKeys()
-        => await GetGateway().DeleteAsync<Response<List<GetMyProgrammingKeysDto>>>($"GetMyProgrammingKeys");
+        => await GetGateway().GetAsync<Response<List<GetMyProgrammingKeysDto>>>($"GetMyProgrammingKeys");
 
     public Task<ProgrammingKeyDto> GetProgrammingKey(Guid programmingKeyId)
-        => GetGateway().DeleteAsync<ProgrammingKeyDto>($"GetProgrammingKey/{programmingKeyId}");
+        => GetGateway().GetAsync<ProgrammingKeyDto>($"GetProgrammingKey/{programmingKeyId}");
 
     public async Task<JaldaTra.Domain.Common.PaginatedResponse<List<ProgrammingKeyDto>>> GetProgrammingKeysByPagination(PaginationQueryParameters queryParameters)
-        => await GetGateway().DeleteAsync<JaldaTra.Domain.Common.PaginatedResponse<List<ProgrammingKeyDto>>>($"GetProgrammingKeys{queryParameters}");
+        => await GetGateway().GetAsync<JaldaTra.Domain.Common.PaginatedResponse<List<ProgrammingKeyDto>>>($"GetProgrammingKeys{queryParameters}");
 
     public async Task<JaldaTra.Domain.Common.PaginatedResponse<List<ProgrammingKeyDto>>> GetProgrammingKeys() =>  await GetPageAsync<ProgrammingKeyDto>(GetGateway(), $"GetProgrammingKeys", new PaginationQueryParameters());
 
     public async Task<Response<List<ProgrammingKeyDto>>> GetProgrammingKeysByUserId(Guid userId)
-        =>await GetGateway().DeleteAsync<Response<List<ProgrammingKeyDto>>>($"GetProgrammingKeys/Users/{userId}");
+        =>await GetGateway().GetAsync<Response<List<ProgrammingKeyDto>>>($"GetProgrammingKeys/Users/{userId}");
 
     public Task<GetSecretResponse> GetSecret(SecretType type)
-        => GetGateway().DeleteAsync<GetSecretResponse>($"GetSecret?type={type}");
+        => GetGateway().GetAsync<GetSecretResponse>($"GetSecret?type={type}");
 
     public Task<UserDto> GetUser(Guid userId)
-        => GetGateway().DeleteAsync<UserDto>($"GetUser/{userId}");
+        => GetGateway().GetAsync<UserDto>($"GetUser/{userId}");
 
     public async Task<JaldaTra.Domain.Common.PaginatedResponse<List<UserDto>>> GetUsers(UserQueryParameters queryParameters)
         => await GetPageAsync<UserDto>(GetGateway(), $"GetUsers", queryParameters);
 
     public Task<JaldaTra.Domain.Common.PaginatedResponse<List<UserDto>>> GetUsersByPagination(UserQueryParameters queryParameters)
-        => GetGateway().DeleteAsync<JaldaTra.Domain.Common.PaginatedResponse<List<UserDto>>>($"GetUsers{queryParameters}");
+        => GetGateway().GetAsync<JaldaTra.Domain.Common.PaginatedResponse<List<UserDto>>>($"GetUsers{queryParameters}");
 
     public Task<PersistedEntity> UpdateUser(Guid userId, string firstName, string lastName, string email, string phoneNumber, string language, string company, string title, DateTime? employmentEndDate, string info1, string info2)
     {
@@ -144,9 +143,9 @@ class UsersProvider : PageQueryClient, IUsersProvider
             PhoneNumber = phoneNumber.Replace("+", "")
         };
 
-        return GetGateway().PostAsync<PersistedEntity>($"users/{userId}", updateUser);
+        return GetGateway().PostTypedAsync<PersistedEntity>($"users/{userId}", updateUser);
     }
 
     public Task<UsersOfProgrammingKeyDto> GetProgrammingKeyUsers(Guid programmingKeyId)
-        => GetGateway().DeleteAsync<UsersOfProgrammingKeyDto>($"GetUsers/ProgrammingKeys/{programmingKeyId}/Users");
+        => GetGateway().GetAsync<UsersOfProgrammingKeyDto>($"GetUsers/ProgrammingKeys/{programmingKeyId}/Users");
 }
