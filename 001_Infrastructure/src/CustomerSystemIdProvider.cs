@@ -2,9 +2,9 @@ using System;
 
 public class CustomerSystemIdProvider : GuidFactory
 {
-    private readonly SessionState sessionState;
+    private readonly JaldaTra.Infrastructure.AWS.SessionState sessionState;
 
-    public CustomerSystemIdProvider(SessionState sessionState)
+    public CustomerSystemIdProvider(JaldaTra.Infrastructure.AWS.SessionState sessionState)
     {
         this.sessionState = sessionState;
     }
