@@ -5,7 +5,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using MaterialDesignThemes.Wpf;
 using JaldaTra.Presentation;
-using JaldaTra.Presentation.Localization;
 using SharpVectors.Converters;
 
 namespace dalbeNia.wpf.Common

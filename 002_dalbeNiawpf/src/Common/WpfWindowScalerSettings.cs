@@ -1,5 +1,4 @@
 using dalbeNia.wpf.IxneZo.Common.ValidationAttributes;
-using JaldaTra.Presentation.Extensions;
 using System.ComponentModel.DataAnnotations;
 
 namespace dalbeNia.wpf.Common;

@@ -2,8 +2,6 @@ using System.Windows.Forms;
 
 namespace dalbeNia.wpf.Controls;
 
-using dalbeNia.Business.Model.IO;
-
 /// <summary>
 /// Asks for a save path through the Windows Forms save dialog and reports whether the user chose
 /// one.
