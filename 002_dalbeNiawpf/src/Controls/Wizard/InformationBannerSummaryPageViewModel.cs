@@ -1,5 +1,5 @@
 using dalbeNia.wpf.Common;
-using JaldaTra.Presentation.NodeEditor.ViewModels;
+using JaldaTra.Application.Common;
 using System.Collections.Generic;
 
 namespace dalbeNia.wpf.Controls.Wizard;

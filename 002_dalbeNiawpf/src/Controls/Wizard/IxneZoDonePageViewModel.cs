@@ -1,6 +1,5 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using dalbeNia.wpf.IxneZo.Common;
-using dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizard;
 using dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback;
 using dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardSummary;
 using dalbeNia.wpf.IxneZo.Common.Mappers;

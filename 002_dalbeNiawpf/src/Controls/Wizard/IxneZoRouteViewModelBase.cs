@@ -3,7 +3,6 @@ using CommunityToolkit.Mvvm.Messaging;
 
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.Controls.Wizard.Mappers;
-using dalbeNia.wpf.Controls.Wizard.PageFactories;
 using dalbeNia.wpf.IxneZo;
 using dalbeNia.wpf.IxneZo.Common.Controls;
 using dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback;

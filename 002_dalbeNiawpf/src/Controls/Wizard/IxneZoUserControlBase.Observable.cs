@@ -2,7 +2,6 @@ using System.Windows;
 using CommunityToolkit.Mvvm.ComponentModel;
 using System.Drawing.Text;
 using System.Runtime.Intrinsics.X86;
-using dalbeNia.wpf.IxneZo.BusinessObject.VM.Settings;
 using System.Diagnostics.CodeAnalysis;
 using CommunityToolkit.Mvvm.Input;
 using System.CodeDom.Compiler;

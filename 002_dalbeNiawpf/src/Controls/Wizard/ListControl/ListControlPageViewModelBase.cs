@@ -3,15 +3,12 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Common;
-using dalbeNia.wpf.Specialized;
 using System.Windows.Controls;
 using System.ComponentModel.DataAnnotations;
 using CommunityToolkit.Mvvm.Collections;
-using dalbeNia.wpf.Specialized.Table;
 using dalbeNia.wpf.IxneZo;
 using CommunityToolkit.Mvvm.Messaging;
 using CommunityToolkit.Mvvm.Messaging.Messages;
-using dalbeNia.wpf.Controls.Wizard.PageList;
 
 namespace dalbeNia.wpf.Controls.Wizard.ListControl
 {
