@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Automation.Peers;
 using System.Windows.Media;
+using dalbeNia.wpf.IxneZo.Common.Controls.OverflowTabControl;
 
 namespace dalbeNia.wpf.Controls.Wizard;
 
@@ -36,8 +37,8 @@ public class GenericAutomationPeer : UIElementAutomationPeer
         continue;
       }
 
-      // A TabControlEx gets this peer type, so its own content is walked the same way.
-      if (child is TabControlEx)
+      // An OverflowTabControl gets this peer type, so its own content is walked the same way.
+      if (child is OverflowTabControl)
       {
         var uiAutomationPeer = new GenericAutomationPeer(child);
         automationElements.Add(uiAutomationPeer);

@@ -12,5 +12,14 @@ public enum IxneZoControlPageState
     /// <summary>
     /// NewAndUpdated is its own value, not a flag combination of New and Updated.
     /// </summary>
-    NewAndUpdated
+    NewAndUpdated,
+    Loading,
+    Undefined,
+    Deleted,
+    Create,
+    Edit,
+    SingleEdit,
+    MultiEdit,
+    Modified,
+    Unchanged
 }

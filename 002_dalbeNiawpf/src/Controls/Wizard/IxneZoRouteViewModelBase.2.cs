@@ -326,8 +326,8 @@ namespace dalbeNia.wpf.Controls.Wizard
                 Title = DialogStrings.DiscardChangesTitle,
                 Description = new ActionItem
                 {
-                    Enabled = false,
-                    IconEnabled = false,
+                    IsError = false,
+                    IsWarning = false,
                     Text = DialogStrings.DiscardWizardChangesDescription
                 },
                 CancelButtonText = DialogStrings.CancelButton,

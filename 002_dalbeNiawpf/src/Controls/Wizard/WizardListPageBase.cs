@@ -80,7 +80,7 @@ public abstract partial class WizardListPageBase<TView, TData> : IxneZoWizardPag
         {
             _initialEntities.Add(data);
             AddPage(
-                source: DataToView(data, false),
+                page: DataToView(data, false),
                 id: data.Id,
                 title: data.Name,
                 state: IxneZoControlPageState.Existing
