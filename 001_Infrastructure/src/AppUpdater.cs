@@ -4,7 +4,7 @@ using Microsoft.Extensions.Configuration;
 using JaldaTra.Shared;
 using Velopack;
 
-internal class AppUpdater : UpdateServiceBase
+internal class AppUpdater : IUpdateProvider
 {
     private readonly IConfiguration _configuration;
     private readonly UpdateGate _updateGate;

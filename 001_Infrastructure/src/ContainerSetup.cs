@@ -86,7 +86,7 @@ public static class ContainerSetup
         builder.RegisterType<BlocklistSyncer>().As<IRefreshService>().SingleInstance();
         builder.RegisterType<DeviceDriverDetector>().As<DriverDetector>().SingleInstance();
         builder.RegisterType<DataProtector>().As<CredentialSource>().SingleInstance();
-        builder.RegisterType<CredentialStore>().As<CredentialStoreBase>().SingleInstance();
+        builder.RegisterType<CredentialStore>().As<IUserCredentialManager>().SingleInstance();
         builder.RegisterType<RememberMeStore>().As<IRememberMeStore>().SingleInstance();
         builder.RegisterType<QrCodeRenderer>().As<BarcodeProviderBase>();
         builder.RegisterType<TimeZonesClient>().As<ITimeZonesProvider>();
@@ -97,7 +97,7 @@ public static class ContainerSetup
         builder.RegisterType<StartupTask>().As<IStartable>();
         builder.RegisterType<FileSystemAccess>().As<IFileSystem>();
         builder.RegisterType<RegistryProvider>().As<IRegistryProvider>();
-        builder.RegisterType<AppUpdater>().As<UpdateServiceBase>().SingleInstance();
+        builder.RegisterType<AppUpdater>().As<IUpdateProvider>().SingleInstance();
         builder.RegisterType<ReachabilityChecker>().As<AccessPolicy>();
         builder.RegisterType<NetworkSource>().As<INetworkStatus>();
         builder.RegisterType<UriSchemeRegistrar>().As<SchemeRegistrarBase>().SingleInstance();
@@ -105,6 +105,6 @@ public static class ContainerSetup
         builder.RegisterType<FileProbe>().As<LockedFlagBase>().SingleInstance();
         builder.RegisterType<FeatureSettings2>().As<DelayPolicy>();
         builder.RegisterType<LinkHandler>().As<HandlerBase>().SingleInstance();
-        builder.RegisterType<LanguageCatalog>().As<CatalogBase>();
+        builder.RegisterType<LanguageCatalog>().As<ILanguageCatalog>();
     }
 }

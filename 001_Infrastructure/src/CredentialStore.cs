@@ -3,7 +3,7 @@ using System.Security;
 using CredentialManagement;
 using JaldaTra.Application.Common.SecureString;
 
-public class CredentialStore : CredentialStoreBase {
+public class CredentialStore : IUserCredentialManager {
     private static readonly string _target = "JaldaTra";
     private readonly CredentialSource _accountConverter;
     private readonly ISecureStringHelper _secureStringHelper;

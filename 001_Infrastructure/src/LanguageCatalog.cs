@@ -1,6 +1,6 @@
 using JaldaTra.Application.Common;
 
-public class LanguageCatalog : CatalogBase
+public class LanguageCatalog : ILanguageCatalog
 {
     public ICollection<Language> GetLanguages()
     {
@@ -27,7 +27,7 @@ public class LanguageCatalog : CatalogBase
         return [defaultLanguage, .. languages];
     }
 
-    public Language FindLanguage(string cultureName)
+    public Language GetLanguageByCode(string cultureName)
     {
         var languages = this.GetLanguages();
         var languageCode = cultureName.Split('-')[0].ToUpperInvariant();
