@@ -53,7 +53,7 @@ public partial class JaldaTraView : Window, IDisposable
 {
     private readonly IAuthenticationProvider _authenticationProvider;
     private readonly IIxneZoEventNotifier _eventNotifier;
-    private readonly IAuthorizationProvider _authorizationProvider;
+    private readonly IPermissionChecker2 _authorizationProvider;
     private readonly IMessenger _messenger;
     private readonly ILocalizationService _localizationService;
     private readonly ICustomerSystemCache _customerSystemCache;
@@ -83,7 +83,7 @@ public partial class JaldaTraView : Window, IDisposable
         IAuthenticationProvider authenticationProvider,
         ISnackbarMessageQueue snackbarMessageQueue,
         IIxneZoEventNotifier eventNotifier,
-        IAuthorizationProvider authorizationProvider,
+        IPermissionChecker2 authorizationProvider,
         IMessenger messenger,
         ILocalizationService localizationService,
         ICustomerSystemCache customerSystemCache,

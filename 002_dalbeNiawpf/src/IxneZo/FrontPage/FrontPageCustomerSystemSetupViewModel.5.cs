@@ -104,7 +104,7 @@ public partial class FrontPageCustomerSystemSetupViewModel : LocalizableObservab
     {
         // True only when premises exist and the user also has the "ManageProgrammingKeys" access.
         // Either one missing gives false.
-        IsThereAnyPremisesAndHasUserManagePremisesRight = value && _authorizationProvider.HasAccess("ManageProgrammingKeys");
+        IsThereAnyPremisesAndHasUserManagePremisesRight = value && _authorizationProvider.HasRight("ManageProgrammingKeys");
         // With HasUserManagePremisesRight true, this follows value (no premises gives false,
         // premises give true). With it false, the result is always true, whatever value is.
         AreThereAnyPremisesEnabled = HasUserManagePremisesRight &&  value || !HasUserManagePremisesRight;

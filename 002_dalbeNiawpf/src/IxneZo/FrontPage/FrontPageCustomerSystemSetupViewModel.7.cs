@@ -48,7 +48,7 @@ public partial class FrontPageCustomerSystemSetupViewModel : LocalizableObservab
         // query has finished.
         var queries = new List<(Task<int> Task, Action<int> AssignResult)>();
 
-        if (_authorizationProvider.AuthorizedFor("ManagePremises"))
+        if (_authorizationProvider.HasRight("ManagePremises"))
         {
             queries.Add((_premiseQueries.GetNumberOfPremises(), i => _premisesCount = i));
             queries.Add((_premiseQueries.GetNumberOfPremiseTypes(), i => premiseTypeCount = i));
@@ -64,7 +64,7 @@ public partial class FrontPageCustomerSystemSetupViewModel : LocalizableObservab
             AreThereAnyPremisesEnabled = true;
         }
 
-        if (_authorizationProvider.AuthorizedFor("ManageProgrammingKeys"))
+        if (_authorizationProvider.HasRight("ManageProgrammingKeys"))
         {
             queries.Add((_programmingKeyQueries.GetNumberOfProgrammingKeys(), i => _programmingKeysCount = i));
         }
@@ -84,8 +84,8 @@ public partial class FrontPageCustomerSystemSetupViewModel : LocalizableObservab
         IsPremisesCreated = _premisesCount > 0 || premiseTypeCount > 0;
         ManagePremisesButtonText = IsPremisesCreated ? PremiseStrings.Manage_premises : PremiseStrings.CreatePremisesWizardsFirstPage_StartButton;
         CurrentPremisesButton = IsPremisesCreated ? PremisesManageCommand : PremisesCreateCommand;
-        CurrentUserHaveAccessRightsToPrivatePremises = _authorizationProvider.AuthorizedFor("ManageRoles")
-            && _authorizationProvider.AuthorizedFor("ManagePremises");
+        CurrentUserHaveAccessRightsToPrivatePremises = _authorizationProvider.HasRight("ManageRoles")
+            && _authorizationProvider.HasRight("ManagePremises");
         // Raised by name because this method never assigns that property.
         OnPropertyChanged("ShowPrivatePremisesButton");
 

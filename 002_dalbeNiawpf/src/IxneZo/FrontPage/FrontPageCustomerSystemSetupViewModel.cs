@@ -20,7 +20,7 @@ namespace dalbeNia.wpf.IxneZo.FrontPage
 {
     public partial class FrontPageCustomerSystemSetupViewModel : LocalizableObservableValidator
     {
-        private readonly IAuthorizationProvider _authorizationProvider;
+        private readonly IPermissionChecker2 _authorizationProvider;
         private readonly IBlocklistQueries _blocklistQueries;
         private readonly ILockGroupQueries _lockGroupQueries;
         private readonly ILockQueries _lockQueries;
@@ -111,7 +111,7 @@ namespace dalbeNia.wpf.IxneZo.FrontPage
             IOnlineDeviceQueries onlineDeviceQueries,
             IProgrammingKeyQueries programmingKeyQueries,
             IDeviceQueries deviceQueries,
-            IAuthorizationProvider authorizationProvider,
+            IPermissionChecker2 authorizationProvider,
             IBlocklistQueries blocklistQueries,
             IMessenger messenger,
             ILocalizationService localizationService)
@@ -253,9 +253,9 @@ namespace dalbeNia.wpf.IxneZo.FrontPage
             // Right names are passed as literal strings. They must match the provider's names
             // exactly, or the flag stays false and the matching link is hidden or disabled by its
             // binding.
-            HasUserManagePremisesRight = _authorizationProvider.HasUserRight("ManagePremises");
-            HasUserManageRolesRight = _authorizationProvider.HasUserRight("ManageRoles");
-            HasUserManageProgrammingKeysRight = _authorizationProvider.HasUserRight("ManageProgrammingKeys");
+            HasUserManagePremisesRight = _authorizationProvider.HasRight("ManagePremises");
+            HasUserManageRolesRight = _authorizationProvider.HasRight("ManageRoles");
+            HasUserManageProgrammingKeysRight = _authorizationProvider.HasRight("ManageProgrammingKeys");
         }
 
         [RelayCommand]

@@ -97,7 +97,7 @@ public partial class FrontPageViewModel : ManagerViewPageViewModelBase
 
     private readonly ITimeZonesHelper _timeZonesHelper;
     private readonly IMessageService _messageService;
-    private readonly IRememberMeService _rememberMeService;
+    private readonly IRememberMeStore _rememberMeService;
     private readonly IDriverHelper _driverHelper;
     private readonly ILicenseQueries _licenseQueries;
     private readonly IUserQueries _userQueries;
@@ -108,14 +108,14 @@ public partial class FrontPageViewModel : ManagerViewPageViewModelBase
         ILockGroupQueries lockGroupQueries,
         IOnlineDeviceQueries onlineDeviceQueries,
         IDeviceQueries deviceQueries,
-        IAuthorizationProvider authorizationProvider,
+        IPermissionChecker2 authorizationProvider,
         ITimeZonesHelper timeZonesHelper,
         IBlocklistsQueries blocklistsQueries,
         IProgrammingKeyQueries programmingKeyQueries,
         ILicenseQueries licenseQueries,
         IUserQueries userQueries,
         IMessageService messageService,
-        IRememberMeService rememberMeService,
+        IRememberMeStore rememberMeService,
         IDriverHelper driverHelper,
         IMessenger messenger,
         ILocalizationService localizationService
@@ -130,7 +130,7 @@ public partial class FrontPageViewModel : ManagerViewPageViewModelBase
 
         // The stored flag is set to true once the banner has been dismissed, so the banner shows
         // only while it is still false.
-        IsTipBannerVisible = !_rememberMeService.GetRememberMeStrategy().ShowFrontPageTipInformation;
+        IsTipBannerVisible = !_rememberMeService.LoadRememberMe().HasDismissedHelpBanner;
         // Checked once here; afterwards the flag is only cleared by the detection message.
         IsProgrammingKeyDriverMissing = !_driverHelper.IsMiniLinkProgrammingKeyDriverInstalled();
 
@@ -301,11 +301,11 @@ public partial class FrontPageViewModel : ManagerViewPageViewModelBase
     private void DismissTipBanner()
     {
         IsTipBannerVisible = false;
-        var strategy = _rememberMeService.GetRememberMeStrategy();
+        var strategy = _rememberMeService.LoadRememberMe();
         // Setting the flag to true is what keeps the tip banner hidden on later starts, as read
         // back in the constructor.
-        strategy.ShowFrontPageTipInformation = true;
-        _rememberMeService.SetRememberMeStrategy(strategy);
+        strategy.HasDismissedHelpBanner = true;
+        _rememberMeService.SaveRememberMe(strategy);
     }
         
     [RelayCommand]

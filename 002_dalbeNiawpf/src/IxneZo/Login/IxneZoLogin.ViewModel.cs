@@ -20,6 +20,7 @@ using dalbeNia.wpf.IxneZo.Login.Signup;
 using dalbeNia.wpf.IxneZo.Messages;
 using MaterialDesignThemes.Wpf;
 using JaldaTra.Application.Common;
+using JaldaTra.Application.LocalStorage;
 using JaldaTra.Domain.Identity;
 using JaldaTra.Presentation;
 using JaldaTra.Shared;
@@ -35,8 +36,8 @@ public partial class IxneZoLoginViewModel : LoginObservableValidatorBase
     private readonly ICustomerSystemQueries _customerSystemQueries;
     private readonly ICustomerSystemCache _customerSystemCache;
     private readonly IUserCredentialManager _credentialManager;
-    private readonly IAuthorizationProvider _authorizationProvider;
-    private readonly IRememberMeService _rememberMeService;
+    private readonly IPermissionChecker2 _authorizationProvider;
+    private readonly IRememberMeStore _rememberMeService;
     private readonly IViewModelLocator _viewModelLocator;
     private readonly ObservableCollection<CustomerSystemItem> _customerSystems = [];
 
@@ -46,7 +47,7 @@ public partial class IxneZoLoginViewModel : LoginObservableValidatorBase
 
     private readonly IBuildInfoProvider _buildInfoProvider;
 
-    private readonly ILanguageService _languageService;
+    private readonly ILanguageCatalog _languageService;
 
     [ObservableProperty]
     private bool _isLoginGridVisible;
@@ -137,11 +138,11 @@ public partial class IxneZoLoginViewModel : LoginObservableValidatorBase
     public IxneZoLoginViewModel(
         IMessageService messageService,
         IAuthenticationProvider authenticationProvider,
-        IRememberMeService rememberMeService,
+        IRememberMeStore rememberMeService,
         IViewModelLocator viewModelLocator,
         ISnackbarMessageQueue snackbarMessageQueue,
         IUserCredentialManager userCredentialManager,
-        IAuthorizationProvider authorizationProvider,
+        IPermissionChecker2 authorizationProvider,
         ICustomerSystemQueries customerSystemQueries,
         ICustomerSystemCache customerSystemCache,
         ILoginHelper loginHelper,
@@ -150,7 +151,7 @@ public partial class IxneZoLoginViewModel : LoginObservableValidatorBase
         IUpdateProvider updateProvider,
         IBuildInfoProvider buildInfoProvider,
         IDispatcherHelper dispatcherHelper,
-        ILanguageService languageService,
+        ILanguageCatalog languageService,
         ILocalizationService localizationService)
         : base(authenticationProvider, messageService, sharedLoginDataService, snackbarMessageQueue, dispatcherHelper, localizationService)
     {
@@ -203,9 +204,9 @@ public partial class IxneZoLoginViewModel : LoginObservableValidatorBase
             this,
             (_, m) => OnSsoAuthenticationCompleted(m));
 
-        _updateProvider.WhenUpdateIsAvailable += OnUpdateAvailable;
+        _updateProvider.StatusChanged += OnUpdateAvailable;
 
-        var availableLanguages = languageService.GetAvailableLanguages();
+        var availableLanguages = languageService.GetLanguages();
         // GetDefaultView returns the same view for the same source, so any sorting or filtering
         // applied to it also affects other bindings to that collection.
         AvailableLanguagesCollectionView = CollectionViewSource.GetDefaultView(availableLanguages);
@@ -223,7 +224,7 @@ public partial class IxneZoLoginViewModel : LoginObservableValidatorBase
 
         // An available update takes precedence, and the login step is not shown at all in that
         // case.
-        if (_updateProvider.IsUpdateAvailable)
+        if (_updateProvider.HasUpdate)
         {
             ChangeScreenState(LoginScreenStates.Bootstrapper, false);
         }
@@ -235,7 +236,7 @@ public partial class IxneZoLoginViewModel : LoginObservableValidatorBase
         }
 
         // The label is built once at construction and is not rebuilt afterwards.
-        VersionLabel = $"{LoginStrings.Version} {_buildInfoProvider.BuildVersion}";
+        VersionLabel = $"{LoginStrings.Version} {_buildInfoProvider.GetBuildInfo()}";
     }
 
     public event EventHandler? LoginFinished;
@@ -257,7 +258,7 @@ public partial class IxneZoLoginViewModel : LoginObservableValidatorBase
         _messenger.Unregister<SsoAuthenticationCompletedMessage>(this);
         // A .NET event keeps its subscriber reachable, so the handler must be detached here or the
         // update provider keeps this view model alive.
-        _updateProvider.WhenUpdateIsAvailable -= OnUpdateAvailable;
+        _updateProvider.StatusChanged -= OnUpdateAvailable;
     }
 
     /// <summary>
@@ -265,15 +266,14 @@ public partial class IxneZoLoginViewModel : LoginObservableValidatorBase
     /// </summary>
     public void ClearRememberMeData(bool? ssoLogin = null)
     {
-        var rememberMeState = _rememberMeService.GetRememberMeState();
-        _rememberMeService.SetRememberMeState(
+        var rememberMeState = _rememberMeService.LoadRememberMe();
+        _rememberMeService.SaveRememberMe(
             new RememberMeState
             {
                 UserName = rememberMeState.UserName,
                 SsoLogin = ssoLogin ?? rememberMeState.SsoLogin
             });
-        // A null CurrentUsername is passed as an empty string.
-        _credentialManager.RemoveUserCredential(CurrentUsername ?? string.Empty, string.Empty);
+        _credentialManager.DeleteCredential();
     }
 
     public void ClearLoginInputs()

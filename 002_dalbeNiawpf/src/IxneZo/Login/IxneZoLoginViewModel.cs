@@ -49,7 +49,7 @@ namespace dalbeNia.wpf.IxneZo.Login
         private async void OnUpdateAvailable(object? sender, string e)
         {
             // The handler detaches itself, so it runs at most once per subscription.
-            NetSparkleService.UpdateChecked -= OnUpdateAvailable;
+            _updateProvider.StatusChanged -= OnUpdateAvailable;
         }
 
         [RelayCommand]
@@ -59,7 +59,7 @@ namespace dalbeNia.wpf.IxneZo.Login
             LocalizationService.SetLanguage(value);
             // The language code is persisted separately from remember-me, so the choice also
             // applies when the user is not remembered.
-            _rememberMeService.SetLoginLanguage(value.GetLanguageCode());
+            _rememberMeService.SetLanguage(value.LanguageCode);
                
             _messenger.Send<LanguageChangedMessage>(new LanguageChangedMessage(value));
 
@@ -77,7 +77,7 @@ namespace dalbeNia.wpf.IxneZo.Login
             SignupViewModel.ClearErrors();
 
             // Rebuilt after the switch so the localized prefix follows the new language.
-            VersionLabel = $"{LoginStrings.Version} {_buildInfoProvider.VersionString}";
+            VersionLabel = $"{LoginStrings.Version} {_buildInfoProvider.GetBuildInfo()}";
         }
 
         private void OnShowSnackBarMessage(object recipient, ShowSnackbarMessage message)
@@ -133,23 +133,20 @@ namespace dalbeNia.wpf.IxneZo.Login
 
         private bool OnLoginFinished()
         {
-            // Read before anything is saved, so the local and remote data flags can be carried
-            // over into the new record.
-            var storedRememberMe = _rememberMeService.GetRememberMeData();
+            // Read before anything is saved, so the settings this screen does not edit (the
+            // dismissed help banner and the environment map) are carried over into the new record.
+            var storedRememberMe = _rememberMeService.LoadRememberMe();
 
             if (IsRememberMeEnabled)
             {
-                var rememberMe = new RememberMe();
-                rememberMe.Enable(IsRememberMeEnabled);
-                rememberMe.SetIsSsoEnabled(IsSsoLoginEnabled);
-                rememberMe.SetUserName(CurrentUsername ?? string.Empty);
-                rememberMe.SetRegion(CurrentSelectedRegion?.Name ?? string.Empty);
-                // Falls back to the first known language. First throws if the language service
+                storedRememberMe.RememberMe = IsRememberMeEnabled;
+                storedRememberMe.SsoLogin = IsSsoLoginEnabled;
+                storedRememberMe.UserName = CurrentUsername ?? string.Empty;
+                storedRememberMe.Region = CurrentSelectedRegion?.Name ?? string.Empty;
+                // Falls back to the first known language. First throws if the language catalog
                 // returns none.
-                rememberMe.SetLanguage(SelectedLanguage?.GetLanguageCode() ?? _languageService.GetAll().First().GetLanguageCode());
-                rememberMe.SetLocalDataClicked(storedRememberMe.GetLocalDataClicked());
-                rememberMe.SetRemoteDataClicked(storedRememberMe.GetRemoteDataClicked());
-                _rememberMeService.SetRememberMeData(rememberMe);
+                storedRememberMe.LanguageCode = SelectedLanguage?.LanguageCode ?? _languageService.GetLanguages().First().LanguageCode;
+                _rememberMeService.SaveRememberMe(storedRememberMe);
             }
             else
             {
@@ -218,7 +215,7 @@ namespace dalbeNia.wpf.IxneZo.Login
                 return;
             }
 
-            Clipboard.SetText(_buildInfoProvider.VersionString);
+            Clipboard.SetText(_buildInfoProvider.GetBuildInfo());
         }
 
         private T RegisterViewModel<T>()
@@ -362,20 +359,20 @@ namespace dalbeNia.wpf.IxneZo.Login
                 // The language is restored even when remember-me is off. Username and region are
                 // restored only when it is on.
                 SelectedLanguage = LocalizationService.GetSelectedLanguage();
-                var rememberMe = _rememberMeService.GetRememberMeData();
-                IsSsoLoginEnabled = rememberMe.GetIsSsoEnabled();
-                IsRememberMeEnabled = rememberMe.GetRememberState();
+                var rememberMe = _rememberMeService.LoadRememberMe();
+                IsSsoLoginEnabled = rememberMe.SsoLogin;
+                IsRememberMeEnabled = rememberMe.RememberMe;
 
-                if (!rememberMe.GetRememberState())
+                if (!rememberMe.RememberMe)
                 {
                     return;
                 }
                 
 
-                UserName = rememberMe.GetUserName();
+                UserName = rememberMe.UserName;
                 // Matched by region name. If no region matches, the current region is left
                 // unchanged.
-                var selectedRegion = _regions.FirstOrDefault(region => region.Name == rememberMe.GetRegion());
+                var selectedRegion = _regions.FirstOrDefault(region => region.Name == rememberMe.Region);
 
                 if (selectedRegion != null)
                 {

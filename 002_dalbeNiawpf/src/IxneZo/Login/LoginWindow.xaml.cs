@@ -10,8 +10,6 @@ public partial class IxneZoLoginWindow : Window, IDisposable
     public IxneZoLoginWindow(IViewModelLocator viewModelLocator)
         : this()
     {
-        InitializeComponent();
-
         DataContext = viewModelLocator.Resolve<IxneZoLoginViewModel>(this);
         // Removing first keeps a single subscription, so each login raises
         // LoginSuccessfullyFinished once.

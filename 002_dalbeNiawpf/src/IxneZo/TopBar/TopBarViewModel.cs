@@ -69,7 +69,7 @@ public partial class TopBarViewModel : LocalizableObservableValidator
     /// <summary>
     /// Represents a service for storing and managing the "Remember Me" feature.
     /// </summary>
-    private readonly IRememberMeService _rememberMeService;
+    private readonly IRememberMeStore _rememberMeService;
 
     /// <summary>
     /// Represents the currently selected language.
@@ -303,21 +303,21 @@ public partial class TopBarViewModel : LocalizableObservableValidator
         IDispatcherHelper dispatcherHelper,
         INetworkMonitorService networkMonitorService,
         IDeviceOnConnectedUpdate deviceOnConnectedUpdate,
-        ILanguageService languageService,
+        ILanguageCatalog languageService,
         ILocalizationService localizationService,
-        IRememberMeService rememberMeService)
+        IRememberMeStore rememberMeService)
         : base(messenger, localizationService)
     {
         UserPopupViewModel = userPopupViewModel;
         CustomerSystemSelectorViewModel = customerSystemSelectorViewModel;
 
-        var languages = languageService.GetAvailableLanguages();
+        var languages = languageService.GetLanguages();
         AvailableLanguagesCollectionView = CollectionViewSource.GetDefaultView(languages);
 
         // Sets the initial language only after the collection view exists, because the change hook
         // filters that view. If the current localization language is not in the list, the first
         // available language is used. An empty list makes First() throw here.
-        SelectedLanguage = languages.FirstOrDefault(l => l.Value().Equals(localizationService.GetSelectedLanguage().Value())) ?? languageService.GetAvailableLanguages().First();
+        SelectedLanguage = languages.FirstOrDefault(l => l.LanguageCode.Equals(localizationService.GetSelectedLanguage().LanguageCode)) ?? languageService.GetLanguages().First();
 
         _rememberMeService = rememberMeService;
         _localizationService = localizationService;
@@ -845,7 +845,7 @@ public partial class TopBarViewModel : LocalizableObservableValidator
 
         Messenger.Send(new LanguageChangedMessage(language));
 
-        _rememberMeService.StoreLanguage(language.Value());
+        _rememberMeService.SetLanguage(language.LanguageCode);
     }
 
     #endregion

@@ -19,22 +19,22 @@ namespace dalbeNia.wpf.IxneZo.Login.CustomerSystemSelection;
 
 public partial class CustomerSystemSelectionViewModel : LoginObservableValidatorBase
 {
-    private readonly IAuthorizationProvider _authorizationProvider;
+    private readonly IPermissionChecker2 _authorizationProvider;
     private readonly IViewModelLocator _viewModelLocator;
     private readonly IMessenger _messenger;
-    private readonly IRememberMeService _rememberMeService;
+    private readonly IRememberMeStore _rememberMeService;
     private readonly ICustomerSystemCache _customerSystemCache;
 
     public CustomerSystemSelectionViewModel(IAuthenticationProvider authenticationProvider,
                                             IMessageService messageService,
-                                            IAuthorizationProvider authorizationProvider,
+                                            IPermissionChecker2 authorizationProvider,
                                             IViewModelLocator viewModelLocator,
                                             ISharedLoginDataService sharedLoginDataService,
                                             IMessenger messenger,
                                             ISnackbarMessageQueue snackbarMessageQueue,
                                             IDispatcherHelper dispatcherHelper,
                                             ILocalizationService localizationService,
-                                            IRememberMeService rememberMeService,
+                                            IRememberMeStore rememberMeService,
                                             ICustomerSystemCache customerSystemCache)
         : base(authenticationProvider,
                messageService,
@@ -121,7 +121,7 @@ public partial class CustomerSystemSelectionViewModel : LoginObservableValidator
         }
 
         // If no system was remembered for this environment, the selection is left as it is.
-        if (_rememberMeService.GetRememberMeSettings().GetPreviouslySelectedCustomerSystemMap().TryGetValue(environment, out var previouslySelectedCustomerSystemId) is false)
+        if (_rememberMeService.LoadRememberMe().UserGuids.TryGetValue(environment, out var previouslySelectedCustomerSystemId) is false)
         {
             return;
         }
