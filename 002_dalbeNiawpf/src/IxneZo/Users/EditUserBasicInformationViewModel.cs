@@ -6,7 +6,6 @@ using dalbeNia.wpf.Common;
 using dalbeNia.wpf.Controls.Wizard;
 using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.Common.ValidationAttributes;
-using dalbeNia.wpf.Resources;
 using JaldaTra.Application.Common;
 using JaldaTra.Application.Users;
 using JaldaTra.Domain.Users;

@@ -4,23 +4,12 @@ using CommunityToolkit.Mvvm.Messaging;
 using JaldaTra.Application.Keys;
 using JaldaTra.Application.Roles;
 using JaldaTra.Application.Users;
-using JaldaTra.Application.Users.Cqrs;
 using JaldaTra.Presentation;
 using JaldaTra.Shared.Keys;
 using JaldaTra.Shared.Roles;
 using dalbeNia.wpf.Controls.Wizard;
-using dalbeNia.wpf.Exception;
-using dalbeNia.wpf.Exception.Handlers;
-using dalbeNia.wpf.IxneZo.Common.Dialog;
 using dalbeNia.wpf.IxneZo.Common.Mappers;
-using dalbeNia.wpf.IxneZo.Common.Queries;
-using dalbeNia.wpf.IxneZo.Common.Services;
-using dalbeNia.wpf.IxneZo.Common.Services.ValidityPeriod;
-using dalbeNia.wpf.IxneZo.Common.SharedRoles;
 using dalbeNia.wpf.IxneZo.Messages;
-using dalbeNia.wpf.IxneZo.Roles.ValidityPeriods;
-using dalbeNia.wpf.Process;
-using dalbeNia.wpf.Resources.Languages;
 
 namespace dalbeNia.wpf.IxneZo.Users;
 

@@ -1,11 +1,7 @@
 using CommunityToolkit.Mvvm.Messaging;
 using dalbeNia.wpf.Controls.Wizard;
-using dalbeNia.wpf.IxneZo.Locations.LocationLinkExtenderViewModels;
 using dalbeNia.wpf.IxneZo.Messages;
-using JaldaTra.Application.Contracts.Premises;
 using JaldaTra.Domain.Exceptions;
-using JaldaTra.Domain.Models;
-using JaldaTra.Presentation.Client;
 using System;
 using System.Collections.Generic;
 using System.Linq;

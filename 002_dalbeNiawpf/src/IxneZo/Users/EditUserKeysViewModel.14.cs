@@ -4,17 +4,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using dalbeNia.Application.Roles;
-using dalbeNia.Application.Smartphones;
-using dalbeNia.Application.Users;
-using dalbeNia.Domain.Result;
-using dalbeNia.Shared;
 using dalbeNia.wpf.Controls;
 using dalbeNia.wpf.Controls.Wizard;
-using dalbeNia.wpf.IxneZo.Controls;
-using dalbeNia.wpf.IxneZo.ExtensionMethods;
-using dalbeNia.wpf.IxneZo.Smartphones.AddSmartphone;
-using dalbeNia.wpf.IxneZo.Smartphones.NFC;
 
 namespace dalbeNia.wpf.IxneZo.Users;
 

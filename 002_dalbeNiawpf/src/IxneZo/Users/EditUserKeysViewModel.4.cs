@@ -10,15 +10,8 @@ using CommunityToolkit.Mvvm.Messaging.Messages;
 using dalbeNia.wpf.Controls.Wizard;
 using dalbeNia.wpf.IxneZo.Messages;
 using dalbeNia.wpf.IxneZo.Premises;
-using JaldaTra.Application.Common.Interfaces.Repositories;
-using JaldaTra.Application.MyIloqs.Models;
-using JaldaTra.Application.MyIloqs.Queries;
-using JaldaTra.Application.Premises.Models;
-using JaldaTra.Application.Premises.Queries;
 using System.Collections.Generic;
 using System.Text;
-using JaldaTra.Domain.Entities;
-using JaldaTra.Domain.Entities.Keys;
 
 namespace dalbeNia.wpf.IxneZo.Users
 {

@@ -4,16 +4,13 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using dalbeNia.wpf.Controls;
 using dalbeNia.wpf.Controls.Wizard;
-using dalbeNia.wpf.IxneZo.Users.Models;
 using JaldaTra.Application;
 using JaldaTra.Presentation;
-using JaldaTra.Presentation.IxneZo.Users;
 using JaldaTra.Shared;
 using PhoneNumbers;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using dalbeNia.wpf.Dialogs.Services;
 
 namespace dalbeNia.wpf.IxneZo.Users;
 

@@ -1,13 +1,8 @@
 using CommunityToolkit.Mvvm.ComponentModel;
-using dalbeNia.wpf.Controls.NodeValidation;
 using dalbeNia.wpf.Controls.Wizard;
-using dalbeNia.wpf.Helpers;
 using dalbeNia.wpf.IxneZo.Common;
-using dalbeNia.wpf.IxneZo.Common.Messages;
 using dalbeNia.wpf.IxneZo.Common.ValidationAttributes;
-using JaldaTra.Application.Common.Messages;
 using JaldaTra.Application.Keys;
-using JaldaTra.Application.Models;
 using System.Collections.Concurrent;
 using System.ComponentModel;
 using System.Windows.Controls;

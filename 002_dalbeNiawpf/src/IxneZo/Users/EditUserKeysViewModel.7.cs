@@ -1,16 +1,11 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using dalbeNia.wpf.Controls.Wizard;
-using dalbeNia.wpf.Tools;
 using JaldaTra.Application;
-using JaldaTra.Application.KeyFobs;
 using JaldaTra.Application.Keys;
-using JaldaTra.Application.Messages;
-using JaldaTra.Application.IxneZoGateway;
 using JaldaTra.Application.Users;
 using JaldaTra.Domain;
 using JaldaTra.Domain.Keys;
-using JaldaTra.Presentation.Tools;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Keys;
 using PhoneNumbers;

@@ -6,18 +6,12 @@ using System.Threading.Tasks;
 using System.Collections.Generic;
 using JaldaTra.Application.Roles;
 using dalbeNia.wpf.IxneZo.Common;
-using JaldaTra.Application.Resources;
-using JaldaTra.Presentation.Services;
 using dalbeNia.wpf.Controls;
-using dalbeNia.wpf.Services.RegistrationRequests;
-using JaldaTra.Application.RegistrationRequests;
 using dalbeNia.wpf.Controls.Wizard;
 using JaldaTra.Shared;
 using JaldaTra.Application.Users;
 using JaldaTra.Domain.Users;
-using JaldaTra.Application.Devices;
 using dalbeNia.wpf.IxneZo.Devices;
-using JaldaTra.Application.Companies;
 
 namespace dalbeNia.wpf.IxneZo.Users;
 

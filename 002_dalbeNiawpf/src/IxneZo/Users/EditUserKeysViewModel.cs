@@ -8,7 +8,6 @@ using dalbeNia.wpf.IxneZo.Common.ValidationAttributes;
 using dalbeNia.wpf.IxneZo.Messages;
 using dalbeNia.wpf.IxneZo.Users.Helpers;
 using JaldaTra.Application.Keys;
-using JaldaTra.Application.KeysBlockListCallbacks;
 using JaldaTra.Application.Premises;
 using JaldaTra.Application.Roles;
 using JaldaTra.Application.Users;

@@ -1,22 +1,6 @@
 using CommunityToolkit.Mvvm.Input;
 using dalbeNia.wpf.Controls.Wizard;
 using dalbeNia.wpf.IxneZo.Common;
-using JaldaTra.Application.Commands.Module.Keys;
-using JaldaTra.Application.DTOs.Common;
-using JaldaTra.Application.DTOs.Module.Keys;
-using JaldaTra.Application.DTOs.Module.LockPlans;
-using JaldaTra.Application.DTOs.Module.Roles;
-using JaldaTra.Application.DTOs.Module.UserRoles;
-using JaldaTra.Application.Extensions;
-using JaldaTra.Application.Models;
-using JaldaTra.Application.Queries.Module.Keys;
-using JaldaTra.Application.Queries.Module.LockPlans;
-using JaldaTra.Application.Queries.Module.RoleKeys;
-using JaldaTra.Application.Queries.Module.RoleLockPlans;
-using JaldaTra.Application.Queries.Module.UserRoles;
-using JaldaTra.Application.Queries.Module.Users;
-using JaldaTra.Domain.Enums;
-using JaldaTra.Presentation.IService.Hardware;
 
 namespace dalbeNia.wpf.IxneZo.Users;
 

@@ -1,5 +1,4 @@
 using dalbeNia.wpf.Controls.Wizard;
-using dalbeNia.wpf.Controls.Wizard.Commands;
 using dalbeNia.wpf.IxneZo.Messages;
 using System;
 using System.Collections.Generic;

@@ -3,9 +3,6 @@ using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using dalbeNia.wpf.Controls.Wizard;
 using dalbeNia.wpf.IxneZo.Messages;
-using dalbeNia.wpf.IxneZo.Roles;
-using dalbeNia.wpf.IxneZo.Users.Messages;
-using JaldaTra.Presentation.ApiClients.IxneZo;
 
 namespace dalbeNia.wpf.IxneZo.Users;
 

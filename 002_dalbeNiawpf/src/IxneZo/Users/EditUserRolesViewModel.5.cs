@@ -1,14 +1,9 @@
 using dalbeNia.wpf.Controls.Wizard;
 using dalbeNia.wpf.IxneZo.Messages;
-using dalbeNia.wpf.IxneZo.Roles;
-using dalbeNia.wpf.Notifications;
 using JaldaTra.Application.Users;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
-using MSS.ClientServer.Localization;
-using JaldaTra.Domain.Limits;
 using JaldaTra.Domain.Users;
-using JaldaTra.Shared.Localization;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Globalization;

@@ -2,18 +2,12 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Messaging;
 using CommunityToolkit.Mvvm.Messaging.Messages;
 using dalbeNia.wpf.Controls.Wizard;
-using dalbeNia.wpf.Controls.Wizard.Interfaces;
 using JaldaTra.Application;
 using JaldaTra.Application.Users;
-using JaldaTra.Domain.Entities;
 using JaldaTra.Domain.Exceptions;
-using JaldaTra.Presentation.Contracts.BannerVisibility;
-using JaldaTra.Presentation.Contracts.BannerVisibility.Enums;
 using System.Collections.ObjectModel;
 using System.ComponentModel.DataAnnotations;
 using dalbeNia.wpf.IxneZo.Messages;
-using dalbeNia.wpf.IxneZo.Users.Messages;
-using dalbeNia.wpf.ViewModels.Edit.Messages;
 
 namespace dalbeNia.wpf.IxneZo.Users
 {

@@ -1,14 +1,9 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Messaging;
 using dalbeNia.wpf.Controls.Wizard;
-using JaldaTra.Application.Localization;
 using JaldaTra.Application.Roles;
 using JaldaTra.Application.Users;
 using JaldaTra.Presentation;
-using JaldaTra.Presentation.Premises;
-using JaldaTra.Presentation.Roles;
-using JaldaTra.Presentation.Users;
-using JaldaTra.Presentation.UserViewModels;
 using JaldaTra.Shared.Roles;
 using System.Collections;
 using System.Globalization;

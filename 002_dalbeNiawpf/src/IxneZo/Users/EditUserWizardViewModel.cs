@@ -6,11 +6,8 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using dalbeNia.wpf.Controls.Wizard;
-using dalbeNia.wpf.IxneZo.Admin;
-using dalbeNia.wpf.IxneZo.Users.KeyActions;
 using dalbeNia.wpf.IxneZo.Users.KeyFobs;
 using dalbeNia.wpf.Common;
-using dalbeNia.wpf.PCBLock;
 using JaldaTra.Presentation;
 using JaldaTra.Shared.Messages;
 

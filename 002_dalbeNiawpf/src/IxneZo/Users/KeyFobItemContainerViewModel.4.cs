@@ -3,10 +3,7 @@ using System.Collections.ObjectModel;
 using CommunityToolkit.Mvvm.ComponentModel;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Keys.BlocklistGroups;
-using JaldaTra.Presentation.Common.UserMessages;
-using JaldaTra.Shared.Commands;
 using JaldaTra.Shared.Keys;
-using JaldaTra.Shared.Queries.Users;
 
 namespace dalbeNia.wpf.IxneZo.Users;
 

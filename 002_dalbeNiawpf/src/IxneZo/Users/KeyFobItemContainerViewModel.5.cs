@@ -3,19 +3,11 @@ using System.Windows.Controls;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Messaging;
 using dalbeNia.wpf.Common;
-using dalbeNia.wpf.Common.DialogContent;
-using dalbeNia.wpf.Common.Dto;
-using dalbeNia.wpf.Common.Messages;
-using dalbeNia.wpf.MDIMain;
 using JaldaTra.Application.Blocklists;
 using dalbeNia.wpf.IxneZo.Keys.BlocklistGroups;
 using dalbeNia.wpf.IxneZo.Users.Helpers;
 using JaldaTra.Shared.Keys;
-using JaldaTra.Shared.Locking.Phones.Corp;
-using JaldaTra.Shared.Managers;
-using JaldaTra.Shared.Sources;
 using JaldaTra.Shared.Users;
-using JaldaTra.Shared.Validation;
 
 
 namespace dalbeNia.wpf.IxneZo.Users;

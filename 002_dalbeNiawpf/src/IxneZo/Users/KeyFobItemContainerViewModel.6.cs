@@ -4,12 +4,10 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using JaldaTra.Domain.Users;
 using JaldaTra.Shared.Keys;
-using JaldaTra.Shared.Native.Common;
 using PhoneNumbers;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Common.Dialogs;
 using dalbeNia.wpf.IxneZo.Common.Mappers;
-using dalbeNia.wpf.IxneZo.Common.Presentation.ViewModels;
 using dalbeNia.wpf.IxneZo.Keys.BlocklistGroups;
 
 namespace dalbeNia.wpf.IxneZo.Users;

@@ -3,13 +3,8 @@ using CommunityToolkit.Mvvm.Input;
 using dalbeNia.wpf.Common;
 using System.ComponentModel.DataAnnotations;
 using dalbeNia.wpf.IxneZo.Common.Mappers;
-using dalbeNia.wpf.IxneZo.Common.MessageTokens;
-using dalbeNia.wpf.IxneZo.Common.MessageTokens.Locks;
 using dalbeNia.wpf.IxneZo.Keys.BlocklistGroups;
-using dalbeNia.wpf.Common.Messages;
-using dalbeNia.wpf.IxneZo.Common.MessageTokens.Actions.InSystemAction;
 
-using JaldaTra.Presentation.ViewModels;
 using NodaTime;
 using System.Diagnostics.CodeAnalysis;
 

@@ -1,26 +1,10 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using dalbeNia.Service;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Common.Mappers;
-using dalbeNia.wpf.IxneZo.Common.Mappers.ContactMappers;
-using dalbeNia.wpf.IxneZo.Common.Services;
-using dalbeNia.wpf.IxneZo.Common.Widgets.Dialogs;
-using dalbeNia.wpf.IxneZo.Users.Dialogs;
 using dalbeNia.wpf.IxneZo.Users.KeySourceItem;
-using dalbeNia.wpf.Queries.KeyChain;
-using dalbeNia.wpf.Queries.RoleGroups;
-using dalbeNia.wpf.Queries.Sites;
-using dalbeNia.wpf.Queries.Users;
-using JaldaTra.Application.Queries.KeySources;
-using JaldaTra.Application.Queries.Roles;
-using JaldaTra.Domain.Errors;
-using JaldaTra.Domain.Sites;
 using JaldaTra.Presentation;
 using JaldaTra.Presentation.NodeEditor;
-using JaldaTra.Presentation.NodeEditor.Exporter;
-using JaldaTra.Presentation.NodeEditor.LayoutFactory;
-using JaldaTra.Shared.Mappers;
 
 namespace dalbeNia.wpf.IxneZo.Users;
 

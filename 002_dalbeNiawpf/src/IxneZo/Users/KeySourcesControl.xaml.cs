@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using JaldaTra.Domain.Common.IxneZo.Users.Enums;
 
 namespace dalbeNia.wpf.IxneZo.Users;
 

@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using CommunityToolkit.Mvvm.ComponentModel;
 using dalbeNia.wpf.Controls.Wizard;
-using JaldaTra.Domain.Common.IxneZo.Users.Enums;
 
 namespace dalbeNia.wpf.IxneZo.Users;
 

@@ -1,6 +1,5 @@
 using JaldaTra.Domain.Users.Validations;
 using dalbeNia.wpf.IxneZo.Users.Private;
-using dalbeNia.wpf.Resources.Language;
 using JaldaTra.Domain.Users;
 using JaldaTra.Shared;
 

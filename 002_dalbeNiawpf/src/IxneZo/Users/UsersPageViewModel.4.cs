@@ -12,10 +12,7 @@ using JaldaTra.Domain.Users.Get;
 using JaldaTra.Presentation;
 using dalbeNia.wpf.IxneZo.Common.Controls.OverflowButtonBar;
 using dalbeNia.wpf.IxneZo.Common.Dialogs;
-using dalbeNia.wpf.IxneZo.Common.Validators;
-using dalbeNia.wpf.IxneZo.Common.ViewModels;
 using dalbeNia.wpf.IxneZo.Messages;
-using dalbeNia.wpf.IxneZo.Properties;
 using JaldaTra.Shared.Roles;
 
 namespace dalbeNia.wpf.IxneZo.Users;

@@ -1,17 +1,10 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using dalbeNia.wpf.IxneZo.Common.Controls.NodeEditor;
 using dalbeNia.wpf.IxneZo.Common.Dialogs;
 using dalbeNia.wpf.IxneZo.Common.Mappers;
-using dalbeNia.wpf.IxneZo.Common.ViewModels;
-using dalbeNia.wpf.IxneZo.Main;
-using JaldaTra.Application.Behaviours;
 using JaldaTra.Application.Keys;
 using JaldaTra.Application.Premises;
-using JaldaTra.Application.Queries.Users;
 using JaldaTra.Application.Users;
-using JaldaTra.Presentation.NodeEditor.Models;
-using JaldaTra.Shared.Common.Behaviours;
 using JaldaTra.Shared.Keys;
 using JaldaTra.Shared.Premises;
 using JaldaTra.Shared.Users;

@@ -1,11 +1,8 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using dalbeNia.wpf.Core.Base;
 using JaldaTra.Domain.Premises.Get;
 using JaldaTra.Domain.Users.Get;
 using System.Threading.Tasks;
-using dalbeNia.wpf.Core.Navigation;
-using dalbeNia.wpf.Core.Services.Navigation;
 
 namespace dalbeNia.wpf.IxneZo.Users
 {

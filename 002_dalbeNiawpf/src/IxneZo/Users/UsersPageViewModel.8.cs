@@ -5,7 +5,6 @@ using dalbeNia.wpf.IxneZo.Common.Dialogs.RemoveUserDialog;
 using dalbeNia.wpf.Common;
 using MaterialDesignThemes.Wpf;
 using JaldaTra.Presentation;
-using JaldaTra.Shared.Localization.IxneZo.Admin.Users.Views.UsersPage;
 
 namespace dalbeNia.wpf.IxneZo.Users;
 

@@ -1,12 +1,7 @@
 using System.Threading.Tasks;
 using CommunityToolkit.Mvvm.ComponentModel;
-using dalbeNia.wpf.IxneZo.Activity;
 using dalbeNia.wpf.IxneZo.Keys;
-using dalbeNia.wpf.IxneZo.Readers;
 using dalbeNia.wpf.IxneZo.Users;
-using dalbeNia.wpf.IxneZo.Users.Detail;
-using dalbeNia.wpf.Shared.Lib;
-using dalbeNia.wpf.Shared.Navigation;
 
 namespace dalbeNia.wpf.IxneZo.Users;
 

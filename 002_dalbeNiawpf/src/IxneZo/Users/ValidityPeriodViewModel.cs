@@ -10,7 +10,6 @@ using dalbeNia.wpf.Controls.Wizard;
 using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.Common.Mappers;
 using dalbeNia.wpf.IxneZo.Common.ValidationAttributes;
-using dalbeNia.wpf.Resources;
 using JaldaTra.Domain.Users.Validations;
 using JaldaTra.Presentation;
 using JaldaTra.Shared;

@@ -27,17 +27,17 @@ internal sealed class KeyProgrammingStateToStringConverter : IValueConverter
         var to = programmingState switch
         {
             KeyProgrammingState.Draft => SharedStrings.Draft,
-            KeyProgrammingState.ProgrammingPrepared => SharedStrings.ProgrammingPrepared,
-            KeyProgrammingState.ProgrammingPending => SharedStrings.ProgrammingPending,
+            KeyProgrammingState.PacketsCreated => SharedStrings.ProgrammingPrepared,
+            KeyProgrammingState.PacketsRetrieved => SharedStrings.ProgrammingPending,
             KeyProgrammingState.Programmed => SharedStrings.Programmed,
-            KeyProgrammingState.ProgrammingIncomplete => SharedStrings.ProgrammingIncomplete,
+            KeyProgrammingState.ProgrammingStarted => SharedStrings.ProgrammingIncomplete,
             KeyProgrammingState.New => SharedStrings.New,
             KeyProgrammingState.ClearingStarted => CommonStrings.KeyProgrammingStateClearingStarted,
             KeyProgrammingState.ClearingSuccessful => CommonStrings.KeyProgrammingStateClearingSuccessful,
             KeyProgrammingState.ClearingFailed => CommonStrings.KeyProgrammingStateClearingFailed,
             KeyProgrammingState.ProgrammingFailed => CommonStrings.ProgrammingFailed,
             KeyProgrammingState.MemoryFull => CommonStrings.KeyProgrammingStateMemoryFull,
-            KeyProgrammingState.ProgrammingMemoryFull => CommonStrings.KeyProgrammingStateMemoryFull,
+            KeyProgrammingState.PacketsCannotBeCreated => CommonStrings.KeyProgrammingStateMemoryFull,
             _ => throw new ArgumentOutOfRangeException(nameof(programmingState))
         };
 

@@ -24,7 +24,7 @@ namespace dalbeNia.wpf.IxneZo.Users.Converters
 
                 switch (registrationMethod)
                 {
-                    case RegistrationInvitationMethod.DoNotSendEmail:
+                    case RegistrationInvitationMethod.DoNotSend:
                         result = UsersStrings.RegistrationInvitationMethodDoNotSend;
                         break;
                     case RegistrationInvitationMethod.Email:

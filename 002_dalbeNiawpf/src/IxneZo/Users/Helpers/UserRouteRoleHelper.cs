@@ -1,5 +1,3 @@
-using dalbeNia.wpf.CrossServices.Extensions;
-using dalbeNia.wpf.IxneZo.ApplicationUsers.Models;
 using dalbeNia.wpf.IxneZo.Users.Private;
 using JaldaTra.Application.Roles;
 using JaldaTra.Shared.Roles;

@@ -44,9 +44,9 @@ internal static class UserMappers
     {
         return state switch
         {
-            UserState.NotInvited => UsersStrings.NotInvited, 
+            UserState.Created => UsersStrings.NotInvited, 
             UserState.Invited => UsersStrings.Invited, 
-            UserState.Registered => UsersStrings.Registered, 
+            UserState.Active => UsersStrings.Registered, 
             _ => UsersStrings.Disabled, 
         };
     }

@@ -7,7 +7,6 @@ using MaterialDesignThemes.Wpf;
 using JaldaTra.Domain.Common;
 using JaldaTra.Domain.Users;
 using JaldaTra.Presentation;
-using JaldaTra.Presentation.Common;
 using newModels = dalbeNia.wpf.JaldaTra.Presentation.Models;
 using System.Collections.Specialized;
 using System.ComponentModel;

@@ -1,4 +1,3 @@
-using dalbeNia.Application.dalbeNia.Queries.Users;
 
 namespace dalbeNia.wpf.IxneZo.Users.Private
 {

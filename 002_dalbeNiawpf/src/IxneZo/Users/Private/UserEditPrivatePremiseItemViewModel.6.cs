@@ -1,7 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 
 using dalbeNia.wpf.Common;
-using dalbeNia.wpf.Dialogs;
 
 namespace dalbeNia.wpf.IxneZo.Users.Private;
 

@@ -7,7 +7,6 @@ using CommunityToolkit.Mvvm.Input;
 using JaldaTra.Application.Roles;
 using JaldaTra.Domain;
 using JaldaTra.Shared;
-using JaldaTra.Shared.Addresses;
 using JaldaTra.Shared.Roles;
 namespace dalbeNia.wpf.IxneZo.Users.Private;
 public partial class UserEditPrivatePremiseItemViewModel : ObservableValidatorBase, ICloneable, IEquatable<UserEditPrivatePremiseItemViewModel>
