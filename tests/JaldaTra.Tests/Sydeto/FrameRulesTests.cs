@@ -61,4 +61,18 @@ public class FrameRulesTests
 		cipher.EncryptBlocks(encrypted, back, 8);
 		Assert.Equal(plain, back);
 	}
+
+	[Theory]
+	[InlineData("00000000", "2007-01-01T00:00:00")]
+	[InlineData("00000E10", "2007-01-01T01:00:00")]
+	[InlineData("FFFFFFFF", "2006-12-31T23:59:59")]
+	public void TimestampsCountSecondsFrom2007(string hex, string expected)
+	{
+		var time = System.DateTime.Parse(expected, System.Globalization.CultureInfo.InvariantCulture);
+		Assert.Equal(time, EventSourceBase.HexToDateTime(hex));
+		if (time > new System.DateTime(2007, 1, 1))
+		{
+			Assert.Equal(hex.ToLowerInvariant(), EventSourceBase.FormatTimestamp(time));
+		}
+	}
 }
