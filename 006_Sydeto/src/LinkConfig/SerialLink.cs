@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 
-
 public partial class SerialLink : EventSourceBase, IDisposable
 {
     public void SetState(int value)

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
-
 using Sydeto.P10if;
+
 	public partial class FobController : EventSourceBase, IDisposable
 	{
 		/// <summary>

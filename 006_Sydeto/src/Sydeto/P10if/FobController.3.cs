@@ -1,5 +1,5 @@
+using System;
 using Sydeto.P10if;
-    using System;
 
     public partial class FobController : EventSourceBase, IDisposable
     {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
-
 using Sydeto.P10if;
+
     public partial class FobController : EventSourceBase, IDisposable
     {
         // SetTime
