@@ -2,8 +2,9 @@ using System;
 
 /// <summary>
 /// Base class of the device classes (FobController, SerialLink, EventHub, PageLoader): the handler
-/// types their events use, the session token they share, and the 2007-01-01 time stamp rule of
-/// the device frames. Written from its callers.
+/// types their events use and the 2007-01-01 time stamp rule of the device frames. Written from its callers: the handler signatures come from the places that
+/// raise them (EventHub.DispatchCommand, FobController.HandleMessage, PageLoader's Raise methods);
+/// the types that nothing raises take the frame text.
 /// </summary>
 public abstract class EventSourceBase
 {
@@ -85,7 +86,7 @@ public abstract class EventSourceBase
 
 	public delegate void ChecksumRequest(string data);
 
-	public delegate void ChecksumReply(string data);
+	public delegate void ChecksumReply(LookupMode mode, string name, ref bool accessAllowed, string actionType, ChangeDetails monitoringLevel);
 
 	public delegate void FailedHandler(string data);
 
@@ -101,7 +102,7 @@ public abstract class EventSourceBase
 
 	public delegate void CacheConfig(string data);
 
-	public delegate void DisposedHandler(string data);
+	public delegate void DisposedHandler();
 
 	public delegate void ErrorHandler(string data);
 
