@@ -2,9 +2,10 @@ using System;
 
 /// <summary>
 /// Base class of the device classes (FobController, SerialLink, EventHub, PageLoader): the handler
-/// types their events use and the 2007-01-01 time stamp rule of the device frames. Written from its callers: the handler signatures come from the places that
-/// raise them (EventHub.DispatchCommand, FobController.HandleMessage, PageLoader's Raise methods);
-/// the types that nothing raises take the frame text.
+/// types their events use and the 2007-01-01 time stamp rule of the device frames. Written from
+/// its callers: the handler signatures come from the places that raise them
+/// (EventHub.DispatchCommand, FobController.HandleMessage, PageLoader's Raise methods); the types
+/// that nothing raises take the frame text.
 /// </summary>
 public abstract class EventSourceBase
 {
