@@ -75,4 +75,34 @@ public class FrameRulesTests
 			Assert.Equal(hex.ToLowerInvariant(), EventSourceBase.FormatTimestamp(time));
 		}
 	}
+
+	[Fact]
+	public void RecordHeaderBits()
+	{
+		bool hasM1 = false, hasM2 = false;
+		int m1 = 0, m2 = 0, type = 0;
+		// First byte: bit 7 M2, bit 6 M1, low six bits the type; second byte: M2 and M1 nibbles.
+		Assert.Equal("T:0x1 M1:3 M2:2", HexCodec.ParseHeader("C123", ref hasM1, ref m1, ref hasM2, ref m2, ref type));
+		Assert.Equal((true, 3, true, 2, 1), (hasM1, m1, hasM2, m2, type));
+		Assert.Equal("T:0x3f  ", HexCodec.DescribeCode("3F00"));
+	}
+
+	[Fact]
+	public void IdeaFramesEncryptOnlyTheBlocksOfListedCodes()
+	{
+		var cipher = new IdeaCipher();
+		cipher.Initialize(new byte[8], new byte[8], Enumerable.Range(1, 16).Select(i => (byte)i).ToArray(), new byte[] { 9, 8, 7, 6 });
+		// Six header characters with the code at 4-5, whole 8-byte blocks, and a four-character tail.
+		string frame = "0A1B05" + "0011223344556677" + "8899AABBCCDDEEFF" + "CAFE";
+
+		string sent = cipher.NormalizeKey(frame);
+		Assert.Equal("0A1B05", sent.Substring(0, 6));
+		Assert.Equal("CAFE", sent.Substring(sent.Length - 4));
+		Assert.NotEqual(frame, sent);
+
+		// The reply path strips STX/ETX, decrypts the blocks and frames the result again.
+		Assert.Equal("\u0002" + "0A1B05" + frame.Substring(6, 32).ToLowerInvariant() + "CAFE\u0003", cipher.WrapKey("\u0002" + sent + "\u0003", 90));
+		// Code 0x04 is not a ciphered code, so the frame passes unchanged.
+		Assert.Equal("0A1B04" + "0011223344556677CAFE", cipher.NormalizeKey("0A1B04" + "0011223344556677CAFE"));
+	}
 }
