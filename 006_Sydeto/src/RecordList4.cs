@@ -44,7 +44,7 @@ public class RecordList4 : System.Collections.ArrayList {
                 record = ((SessionConfig)(enumerator.Current));
                 // String == is ordinal and case-sensitive. A null name matches only records whose
                 // Host is null.
-                if ((record.get_Host() == name)) {
+                if ((record.Host == name)) {
                     result.Add(record);
                 }
             }
@@ -66,7 +66,7 @@ public class RecordList4 : System.Collections.ArrayList {
         try {
             while (enumerator.MoveNext()) {
                 record = ((SessionConfig)(enumerator.Current));
-                if ((record.get_Offset() == key)) {
+                if ((record.Offset == key)) {
                     result.Add(record);
                 }
             }
@@ -92,8 +92,8 @@ public class RecordList4 : System.Collections.ArrayList {
         try {
             while (enumerator.MoveNext()) {
                 record = ((SessionConfig)(enumerator.Current));
-                if ((record.get_Offset() == key)) {
-                    result = record.get_Retries();
+                if ((record.Offset == key)) {
+                    result = record.Retries;
                     break;
                 }
             }
@@ -118,8 +118,8 @@ public class RecordList4 : System.Collections.ArrayList {
         try {
             while (enumerator.MoveNext()) {
                 record = ((SessionConfig)(enumerator.Current));
-                if ((record.get_Offset() == key)) {
-                    result = record.get_Timeout();
+                if ((record.Offset == key)) {
+                    result = record.Timeout;
                     break;
                 }
             }
@@ -145,11 +145,11 @@ public class RecordList4 : System.Collections.ArrayList {
         try {
             while (enumerator.MoveNext()) {
                 record = ((SessionConfig)(enumerator.Current));
-                if ((((((record.get_Depth() == depth) 
-                            && (record.get_Timeout() >= minTimeout)) 
-                            && (record.get_Retries() < maxRetries)) 
-                            && (record.get_Timeout() <= maxTimeout)) 
-                            && (record.get_Port() == port))) {
+                if ((((((record.Depth == depth) 
+                            && (record.Timeout >= minTimeout)) 
+                            && (record.Retries < maxRetries)) 
+                            && (record.Timeout <= maxTimeout)) 
+                            && (record.Port == port))) {
                     result.Add(record);
                 }
             }
@@ -180,7 +180,7 @@ public class RecordList4 : System.Collections.ArrayList {
                 record = ((SessionConfig)(enumerator.Current));
                 // A negative Height means the record has no partner, so it is skipped and keeps
                 // its Limit.
-                if ((record.get_Height() <= -1)) {
+                if ((record.Height <= -1)) {
                     continue;
                 }
                 // A second enumerator over the same list is allowed because only record properties
@@ -189,10 +189,10 @@ public class RecordList4 : System.Collections.ArrayList {
                 try {
                     while (inner.MoveNext()) {
                         other = ((SessionConfig)(inner.Current));
-                        if ((other.get_Width() != record.get_Height())) {
+                        if ((other.Width != record.Height)) {
                             continue;
                         }
-                        record.set_Limit(other.get_Offset());
+                        record.Limit = other.Offset;
                         count = (count + 1);
                         // Only the first partner in list order counts. For example, with Height 3
                         // and partners of Width 3 at positions 2 and 5, position 2 supplies the
