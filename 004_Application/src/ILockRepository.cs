@@ -9,7 +9,7 @@ public interface ILockRepository
     /// The int comes first in the tuple and is separate from the list, so it need not equal the
     /// page's item count.
     /// </summary>
-    Task<(int, List<LockWithDetails>)> GetLocksPage(LockQueryParameters queryParams);
+    Task<(int totalCount, List<LockWithDetails> Locks)> GetLocksPage(LockQueryParameters queryParams);
     Task<List<LockTaskHolder>> GetLockGroups(Guid parentId, LockGroupsQueryParameters queryParams);
     Task<List<LockTaskHolder>> GetLockGroupsPage(Guid deviceId, LockGroupsQueryParameters queryParams);
     Task<LockedDevice> GetLockById(Guid id);

@@ -7,7 +7,7 @@ public interface INetworkModuleService
     /// Takes the same query parameters as GetNetworkModules and adds an int as the first tuple
     /// element.
     /// </summary>
-    Task<(int, List<OnlineDevice>)> GetNetworkModulesWithCount(NetworkModuleQueryParameters queryParams);
+    Task<(int totalCount, List<OnlineDevice> data)> GetNetworkModulesWithCount(NetworkModuleQueryParameters queryParams);
     Task<NetworkModuleConfig> GetNetworkModuleDetails(Guid moduleId);
     Task<UpdateSchedule> GetNetworkModuleStatus(Guid moduleId);
     Task<int> GetNetworkModuleCount();

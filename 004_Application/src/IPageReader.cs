@@ -1,6 +1,7 @@
 public interface IPageReader<T>
 {
-    HashSet<Guid> SelectedIds { get; set; }
+    HashSet<Guid> GetSelectedIds();
+    void SetSelectedIds(HashSet<Guid> value);
     Task<T> ReadPage();
     /// <summary>
     /// isActive and columns are optional and default to null when omitted.

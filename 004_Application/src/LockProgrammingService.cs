@@ -22,7 +22,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
     /// Resolve appends to this queue and nothing here clears it, so repeated calls add further
     /// tasks.
     /// </summary>
-    public TaskQueue Tasks = new TaskQueue();
+    public EntryPager Tasks = new EntryPager();
     /// <summary>
     /// Filled only by ProgramDevicesAsync, keyed by the report's RequestId. The device list reads
     /// it for the status note and the completed flag.
@@ -281,11 +281,11 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
 
         if (changedDevices.Count > 0)
         {
-            var task = Tasks.AddTask(SharedStrings.UpdatingDevices, false);
+            var task = Tasks.AddPage(SharedStrings.UpdatingDevices, false);
             task.AddLoader(() => ResetLocksAsync(changedDevices));
             // The limit equals the number of changed devices. The reset reports progress once per
             // device.
-            task.SetLimit(changedDevices.Count);
+            task.Limit = changedDevices.Count;
         }
     }
 
@@ -305,23 +305,23 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
 
     private void AddPrepareTask(IReadOnlyList<LockDevice3> devices)
     {
-        var task = Tasks.AddTask(SharedStrings.PrepairingProgramming, false);
+        var task = Tasks.AddPage(SharedStrings.PrepairingProgramming, false);
         task.AddLoader(() => PrepareDevicesAsync(devices.ToList()));
-        task.SetLimit(devices.Count);
+        task.Limit = devices.Count;
     }
 
     private void AddProgramTask(IReadOnlyList<LockDevice3> devices)
     {
-        var task = Tasks.AddTask(SharedStrings.ProgrammingLocks, false);
+        var task = Tasks.AddPage(SharedStrings.ProgrammingLocks, false);
         task.AddLoader(() => ProgramDevicesAsync(devices.ToList(), ProgrammingAction.Program));
-        task.SetLimit(devices.Count);
+        task.Limit = devices.Count;
     }
 
     private void AddTransferTask(IReadOnlyList<LockDevice3> devices)
     {
-        var task = Tasks.AddTask(SharedStrings.TransferringToProgrammingKey, false);
+        var task = Tasks.AddPage(SharedStrings.TransferringToProgrammingKey, false);
         task.AddLoader(() => ProgramDevicesAsync(devices.ToList(), ProgrammingAction.TransferToKey));
-        task.SetLimit(devices.Count);
+        task.Limit = devices.Count;
     }
 
     private async Task<List<ErrorReport>> PrepareDevicesAsync(List<LockDevice3> devices)

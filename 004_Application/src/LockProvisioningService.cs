@@ -308,6 +308,107 @@ internal partial class LockProvisioningService : INetworkModuleClient
         }
     }
 
+    /// <summary>
+    /// Moves each online module to the network module, keeping its other fields. INetworkModuleClient
+    /// declares it; the first commit left it out of this class.
+    /// </summary>
+    public async Task AssignModules(Guid networkModuleId, List<Guid> onlineModuleIds)
+    {
+        foreach (var onlineModuleId in onlineModuleIds)
+        {
+            var module = await _locksProvider.GetOnlineModule(onlineModuleId);
+            await _locksProvider.UpdateOnlineModule(onlineModuleId, networkModuleId, module.Name, module.Cylinder,
+                module.CylinderExtension, module.SerialNumber, module.BlocklistId);
+        }
+    }
+
+    /// <summary>
+    /// Creates an online module on an existing network module with one access-control relay and
+    /// its relay locks, as CreateAttachedLockAsync does, with the cylinder, blocklist and audit
+    /// trail choice the caller gives. INetworkModuleClient declares it; the first commit left it
+    /// out of this class. Parameters are named after what CylinderLockSync passes.
+    /// </summary>
+    public async Task CreateLockAsync(
+        Guid lockId,
+        Guid networkModuleId,
+        string name,
+        string cylinder,
+        string cylinderExtension,
+        OnlineDeviceProductCode productCode,
+        string serialNumber,
+        Guid? blocklistId,
+        ICollection<JaldaTra.Domain.Locks.Create.RelayLockParameters> relayLockParameters,
+        bool isAuditTrailCollected,
+        int relayNumber,
+        string timeZoneId,
+        Guid? premiseId
+    )
+    {
+        var onlineModule = await _locksProvider.CreateOnlineModule(blocklistId, cylinder, cylinderExtension, name, networkModuleId, serialNumber);
+        var onlineModuleVersionId = onlineModule.Versions.Single().Id;
+
+        await _locksProvider.UpdateOnlineModuleVersionOptions(onlineModule.Id, onlineModuleVersionId, isAuditTrailCollected, false, false, false);
+
+        var relay = await _locksProvider.CreateRelay(onlineModule.Id, DesiredRelayMode.AccessControl, $"{name}Relay", relayNumber);
+
+        await Task.WhenAll(
+            relayLockParameters
+                .Select(rlParams => CreateRelayLock(onlineModule.Id, relay.Id, rlParams.ControlDuration, RelayMode.Default,
+                    rlParams.CanBeOpenedRemotely, rlParams.Name, rlParams.PlacementCode, rlParams.PremiseId))
+                .ToList()
+        );
+
+        if (premiseId.HasValue)
+        {
+            await _keyUpdater.UpdateKey(premiseId.Value, timeZoneId);
+        }
+    }
+
+    /// <summary>
+    /// Sends the network module's settings again, built as CreateNetworkModuleAsync builds them.
+    /// INetworkModuleClient declares it; the first commit left it out of this class. Parameters
+    /// are named after what CylinderLockSync passes.
+    /// </summary>
+    public async Task UpdateNetworkModuleAsync(
+        Guid networkModuleId,
+        bool useDhcp,
+        string ipAddress,
+        string networkMask,
+        string name,
+        string gatewayAddress,
+        string primaryDnsAddress,
+        string secondaryDnsAddress,
+        bool useAutomaticDnsResolution,
+        Guid premiseId,
+        string serviceLabel,
+        NetworkModulePinningMode pinningMode,
+        string timeZoneId,
+        string certificatePublicKey,
+        int settingsApplyTime
+    )
+    {
+        await _networkModulesProvider.UpdateNetworkModule(
+            networkModuleId,
+            new JaldaTra.Domain.NetworkModules.Create.CreateNetworkModuleDto(
+                AuditTrailCollectionIntervalType.Max7Days,
+                CreateDnsSettings(useAutomaticDnsResolution, primaryDnsAddress, secondaryDnsAddress),
+                true,
+                name,
+                CreateNetworkSettings(gatewayAddress, networkMask, ipAddress, useDhcp, false),
+                premiseId,
+                int.TryParse(serviceLabel, out var serviceLabelInt) ? serviceLabelInt : null,
+                CreateServerPinningSettings(certificatePublicKey, pinningMode),
+                timeZoneId,
+                NetworkModuleType.ConnectedToOnlineDevice,
+                new JaldaTra.Domain.NetworkModules.Create.UpdateSettingsDto(
+                    isActive: true,
+                    updateTimeFromMidnightInSeconds: settingsApplyTime,
+                    defaultResponseTimeoutInSeconds: 3 * 60 * 60
+                )
+            )
+        );
+    }
+
     private async Task CreateStandaloneLockAsync(
         Guid? lockId,
         string name,

@@ -16,7 +16,7 @@ public class ManageProgrammingKeysWorker : ScheduleMatcher<ManageProgrammingKeys
 	private readonly IProgrammingKeyService keyService;
 	private readonly ILockManager lockManager;
 	private readonly IClientEvents clientEvents;
-	public TaskQueue ProgressRoot = new TaskQueue();
+	public EntryPager ProgressRoot = new EntryPager();
 	private readonly List<SessionState> sessionStates = new List<SessionState>();
 
 	public ManageProgrammingKeysWorker(IDeviceSession deviceSession, IProgrammingKeyService keyService, ILockManager lockManager, IClientEvents clientEvents)
@@ -29,12 +29,12 @@ public class ManageProgrammingKeysWorker : ScheduleMatcher<ManageProgrammingKeys
 
 	public override List<TextBlock> FindMatches(ManageProgrammingKeysRouteParameters newParameters, ManageProgrammingKeysRouteParameters cachedParameters)
 	{
-		TextBlock root = Primary().AddBlock(SharedStrings.ProgrammingKeys);
+		TextBlock root = Primary.AddBlock(SharedStrings.ProgrammingKeys);
 		newParameters.AddedProgrammingKeys.ForEach(key => DescribeAddedKey(root, key, newParameters.ProgrammingKeyUsers));
 		newParameters.UpdatedProgrammingKeys.ForEach(key => DescribeEditedKey(root, key, cachedParameters.ExistingProgrammingKeys.FirstOrDefault(existing => existing.Id == key.Id), newParameters.ProgrammingKeyUsers));
 		newParameters.ReprogrammingProgrammingKeys.ForEach(key => DescribeReprogrammedKey(root, key));
 		newParameters.DeletedProgrammingKeys.ForEach(key => DescribeDeletedKey(root, key, newParameters.ProgrammingKeyUsers));
-		return Primary().Build();
+		return Primary.TakePendingBlocks();
 	}
 
 	private void DescribeAddedKey(TextBlock root, ProgrammingKey key, List<ProgrammingTarget> users)
@@ -232,7 +232,7 @@ public class ManageProgrammingKeysWorker : ScheduleMatcher<ManageProgrammingKeys
 			return;
 		}
 		string title = requests.Count > 1 ? SharedStrings.AddingProgrammingKeys : SharedStrings.AddingProgrammingKey;
-		PageLoaderBuilder group = ProgressRoot.AddGroup(title, false);
+		PageLoaderBuilder group = ProgressRoot.AddPage(title, false);
 		group.AddLoader(() => ProgramKeysAsync(requests));
 		// The group limit equals the number of requests, even though they all run as one loader.
 		group.Limit = requests.Count;
@@ -260,7 +260,7 @@ public class ManageProgrammingKeysWorker : ScheduleMatcher<ManageProgrammingKeys
 			return;
 		}
 		string title = loaders.Count > 1 ? SharedStrings.EditingProgrammingKeys : SharedStrings.EditingProgrammingKey;
-		PageLoaderBuilder group = ProgressRoot.AddGroup(title, true);
+		PageLoaderBuilder group = ProgressRoot.AddPage(title, true);
 		loaders.ForEach(loader => group.AddLoader(loader));
 		group.Limit = loaders.Count;
 	}
@@ -299,14 +299,14 @@ public class ManageProgrammingKeysWorker : ScheduleMatcher<ManageProgrammingKeys
 		if (loaders.Count > 0)
 		{
 			string title = loaders.Count > 1 ? SharedStrings.EditingProgrammingKeys : SharedStrings.EditingProgrammingKey;
-			PageLoaderBuilder group = ProgressRoot.AddGroup(title, true);
+			PageLoaderBuilder group = ProgressRoot.AddPage(title, true);
 			loaders.ForEach(loader => group.AddLoader(loader));
 			group.Limit = loaders.Count;
 		}
 		if (requests.Count > 0)
 		{
 			string title = requests.Count > 1 ? SharedStrings.ReprogrammingProgrammingKeys : SharedStrings.ReprogrammingProgrammingKey;
-			PageLoaderBuilder group = ProgressRoot.AddGroup(title, true);
+			PageLoaderBuilder group = ProgressRoot.AddPage(title, true);
 			group.AddLoader(() => ProgramKeysAsync(requests));
 			group.Limit = requests.Count;
 		}
@@ -318,7 +318,7 @@ public class ManageProgrammingKeysWorker : ScheduleMatcher<ManageProgrammingKeys
 		{
 			return;
 		}
-		PageLoaderBuilder group = ProgressRoot.AddGroup((keys.Count > 1) ? SharedStrings.ClearingProgrammingKeys : SharedStrings.ClearingProgrammingKey, true);
+		PageLoaderBuilder group = ProgressRoot.AddPage((keys.Count > 1) ? SharedStrings.ClearingProgrammingKeys : SharedStrings.ClearingProgrammingKey, true);
 		group.AddLoader(() => ClearKeysAsync(keys));
 		group.Limit = keys.Count;
 	}

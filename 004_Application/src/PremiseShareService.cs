@@ -61,7 +61,7 @@ public partial class PremiseShareService : IRoleTagLoader
 
     private async Task<List<RoleShare>> GetRoleSharesAsync(Guid premiseId, string? shareName = null)
     {
-        var roleShares = await _roleRepository.GetRoleMembers(premiseId);
+        var roleShares = await _roleRepository.GetRolesForPremisesBySharedPremiseId(premiseId);
         // A null name keeps every share, and otherwise the display name must match ignoring case.
         if (shareName != null)
             return roleShares.Where(x => x.DisplayName.Equals(shareName, StringComparison.OrdinalIgnoreCase)).ToList();

@@ -18,7 +18,7 @@ public partial class RoleService2 : IRoleRepository
         return response.Data.Where(r => r.RoleType == roleType).Select(MapUserRolesSecondary);
     }
 
-    public async Task<List<RoleWithValidityPeriod>> LoadRole(Guid userId)
+    public async Task<List<RoleWithValidityPeriod>> GetByUserId(Guid userId)
     {
         // A null managementFilter lists roles regardless of management rights; system roles are
         // removed after the call.
@@ -28,32 +28,6 @@ public partial class RoleService2 : IRoleRepository
                 ));
 
         return response.Data.Where(IsNotSystemRole).Select(MapUserRole).ToList();
-    }
-
-    public async Task<IEnumerable<DataRecord>> LoadRoles()
-    {
-        var cameras = await roleProvider.GetAllRoles(new RoleQueryParameters
-        {
-            Order = OrderBy.Ascending,
-            RoleType = RoleType.Camera,
-            ManagementFilter = RoleManagementFilter.Public,
-        });
-
-        return cameras.Data.Select(MapRoleToItem);
-    }
-
-    public async Task<IEnumerable<RoleWithDetails>> LoadSummary()
-    {
-
-        var locks = await roleProvider.GetAllRoles(new RoleQueryParameters
-        {
-            Order = OrderBy.Ascending,
-            RoleType = RoleType.Lock,
-            ManagementFilter = RoleManagementFilter.All
-        });
-
-        // Only locks whose PermissionName is exactly "Online" pass, compared case-sensitively.
-        return locks.Data.Where(l => l.PermissionName == "Online").Select(l => new RoleWithDetails(l.RoleType, l.RoleIdentifier, l.Address, l.PermissionName, l.IsAssigned));
     }
 
     public async Task<IList<RoleSummary>> LoadPremises(Guid roleId)

@@ -1,4 +1,3 @@
-using JaldaTra.Shared.Constants;
 using JaldaTra.Domain.Roles;
 using JaldaTra.Shared.Roles;
 using JaldaTra.Domain.Roles.Create;

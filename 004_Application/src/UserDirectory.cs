@@ -1,6 +1,3 @@
-using JaldaTra.Domain.Members;
-using JaldaTra.Domain.Settings;
-using JaldaTra.Domain.Subscriptions;
 using JaldaTra.Domain.Users;
 using JaldaTra.Domain.Users.Get;
 using JaldaTra.Shared;

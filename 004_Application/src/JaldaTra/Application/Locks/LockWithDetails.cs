@@ -6,7 +6,7 @@ using JaldaTra.Application.Locks.Mappers;
 
 namespace JaldaTra.Application.Locks;
 
-public sealed class LockWithDetails : IEquatable<LockWithDetails>, ICloneable, ILockDetails
+public sealed class LockWithDetails : IEquatable<LockWithDetails>, ICloneable, IIdentifiedItem
 {
     public LockWithDetails(Guid id, string name, string? placementCode, LockType type, bool inUse, DateTime createdAt, Guid createdBy, DateTime modifiedAt, Guid modifiedBy, LockPremise premise, List<AccessType> accessTypes, LockDevice? device, DisplayDeviceState? displayDeviceState, bool hasRemoteOpen = false)
     {

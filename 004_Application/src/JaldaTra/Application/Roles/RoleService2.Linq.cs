@@ -1,4 +1,4 @@
-namespace JaldaTra.Application.Roles;
+using JaldaTra.Application.Roles;
 
 public partial class RoleService2 : IRoleRepository
 {

@@ -1,0 +1,36 @@
+using JaldaTra.Application.Roles;
+using JaldaTra.Domain.Roles.Get;
+using JaldaTra.Shared;
+using JaldaTra.Shared.Roles;
+using System.Linq;
+
+// Moved out of RoleService2.4.cs: twins of LoadRoles() in RoleService2.Linq.cs and of
+// LoadSummary() in RoleService2.5.cs (same names and parameters, other results).
+public partial class RoleService2 : IRoleRepository
+{
+    public async Task<IEnumerable<DataRecord>> LoadRoles()
+    {
+        var cameras = await roleProvider.GetAllRoles(new RoleQueryParameters
+        {
+            Order = OrderBy.Ascending,
+            RoleType = RoleType.Camera,
+            ManagementFilter = RoleManagementFilter.Public,
+        });
+
+        return cameras.Data.Select(MapRoleToItem);
+    }
+
+    public async Task<IEnumerable<RoleWithDetails>> LoadSummary()
+    {
+
+        var locks = await roleProvider.GetAllRoles(new RoleQueryParameters
+        {
+            Order = OrderBy.Ascending,
+            RoleType = RoleType.Lock,
+            ManagementFilter = RoleManagementFilter.All
+        });
+
+        // Only locks whose PermissionName is exactly "Online" pass, compared case-sensitively.
+        return locks.Data.Where(l => l.PermissionName == "Online").Select(l => new RoleWithDetails(l.RoleType, l.RoleIdentifier, l.Address, l.PermissionName, l.IsAssigned));
+    }
+}
