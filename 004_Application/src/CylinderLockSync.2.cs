@@ -16,40 +16,40 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 	{
 		// Every later step reads S50DeviceInformation without its own null check, so it must be
 		// present.
-		if (currentState.S50DeviceInformation() is null)
+		if (currentState.S50DeviceInformation is null)
 		{
 			throw new ArgumentNullException("S50DeviceInformation");
 		}
 
-		var item = textBlock.AddItem(LockNameMapper.MapPlacementCodeAndNameToString(currentState.S50DeviceInformation().PlacementCode(), currentState.Name) ?? string.Empty, TaskType.Delete, null, null, true, false, true, false, true);
+		var item = textBlock.AddItem(LockNameMapper.MapPlacementCodeAndNameToString(currentState.S50DeviceInformation.PlacementCode(), currentState.Name) ?? string.Empty, TaskType.Delete, null, null, true, false, true, false, true);
 
 		// Any device type other than S50 is labelled Hybrid.
-		var typeString = currentState.DeviceType() == DeviceType.S50 ? SharedStrings.S50Lock : SharedStrings.Hybrid;
+		var typeString = currentState.DeviceType == DeviceType.S50 ? SharedStrings.S50Lock : SharedStrings.Hybrid;
 		item.AddStyledRun(new StyledText("(" + typeString + ")", null, null, null));
 
-		if (!string.IsNullOrEmpty(currentState.S50DeviceInformation().PlacementCode()))
+		if (!string.IsNullOrEmpty(currentState.S50DeviceInformation.PlacementCode()))
 		{
-			item.AddTextItem(SharedStrings.PlacementCode, null, null, true, false, false).AddLabeledText(string.Empty, currentState.S50DeviceInformation()?.PlacementCode() ?? string.Empty, null);
+			item.AddTextItem(SharedStrings.PlacementCode, null, null, true, false, false).AddLabeledText(string.Empty, currentState.S50DeviceInformation?.PlacementCode() ?? string.Empty, null);
 		}
 
 		item.AddTextItem(SharedStrings.Name, null, null, true, false, false).AddLabeledText(string.Empty, currentState.Name, null);
 
-		item.AddTextItem(SharedStrings.Premises, null, null, true, false, false).AddLabeledText(string.Empty, currentState.PremiseName() ?? string.Empty, currentState.PremiseIcon());
+		item.AddTextItem(SharedStrings.Premises, null, null, true, false, false).AddLabeledText(string.Empty, currentState.PremiseName ?? string.Empty, currentState.PremiseIcon);
 		item.AddTextItem(SharedStrings.Type, null, null, true, false, false).AddLabeledText(string.Empty, typeString, null);
 
 		// Whitespace-only product codes are left out, while the placement code above is skipped
 		// only when null or empty.
-		if (!string.IsNullOrWhiteSpace(currentState.ProductCode()))
+		if (!string.IsNullOrWhiteSpace(currentState.ProductCode))
 		{
-			item.AddTextItem(SharedStrings.ProductCode, null, null, true, false, false).AddLabeledText(string.Empty, currentState.ProductCode(), null);
+			item.AddTextItem(SharedStrings.ProductCode, null, null, true, false, false).AddLabeledText(string.Empty, currentState.ProductCode, null);
 		}
 
-		if (currentState.IsCollectAuditTrailsSelected())
+		if (currentState.IsCollectAuditTrailsSelected)
 		{
 			item.AddTextItem(SharedStrings.Features, null, null, true, false, false).AddLabeledText(string.Empty, SharedStrings.CollectAuditTrails, null);
 		}
 
-		item.AddTextItem(SharedStrings.Status, null, null, true, false, false).AddLabeledText(string.Empty, currentState.StatusText(), null);
+		item.AddTextItem(SharedStrings.Status, null, null, true, false, false).AddLabeledText(string.Empty, currentState.StatusText, null);
 	}
 
 	/// <summary>
@@ -59,18 +59,18 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 	/// </summary>
 	private static void AddLockChanges(TextBlock textBlock, DeviceInformation currentState, DeviceInformation? previousState)
 	{
-		if (currentState.S50DeviceInformation() is null)
+		if (currentState.S50DeviceInformation is null)
 		{
 			throw new ArgumentNullException("S50DeviceInformation");
 		}
 
-		var item = textBlock.AddItem(LockNameMapper.MapPlacementCodeAndNameToString(currentState.S50DeviceInformation().PlacementCode(), currentState.Name) ?? string.Empty, TaskType.Edit, null, null, true, false, true, false, true);
+		var item = textBlock.AddItem(LockNameMapper.MapPlacementCodeAndNameToString(currentState.S50DeviceInformation.PlacementCode(), currentState.Name) ?? string.Empty, TaskType.Edit, null, null, true, false, true, false, true);
 
-		var typeString = currentState.DeviceType() == DeviceType.S50 ? SharedStrings.S50Lock : SharedStrings.Hybrid;
+		var typeString = currentState.DeviceType == DeviceType.S50 ? SharedStrings.S50Lock : SharedStrings.Hybrid;
 		item.AddStyledRun(new StyledText("(" + typeString + ")", null, null, null));
 
-		var currentType = currentState.DeviceType();
-		DeviceType? previousType = previousState?.DeviceType();
+		var currentType = currentState.DeviceType;
+		DeviceType? previousType = previousState?.DeviceType;
 		if (!currentType.Equals(previousType))
 		{
 			var previousTypeString = previousType is null
@@ -79,9 +79,9 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 			item.AddTextItem(SharedStrings.Type, null, null, true, false, false).AddLabeledText(typeString, previousTypeString, null);
 		}
 
-		if (!currentState.S50DeviceInformation().PlacementCode().Equals(previousState?.S50DeviceInformation()?.PlacementCode()))
+		if (!currentState.S50DeviceInformation.PlacementCode().Equals(previousState?.S50DeviceInformation?.PlacementCode()))
 		{
-			item.AddTextItem(SharedStrings.PlacementCode, null, null, true, false, false).AddLabeledText(currentState.S50DeviceInformation().PlacementCode(), previousState?.S50DeviceInformation()?.PlacementCode() ?? string.Empty, null);
+			item.AddTextItem(SharedStrings.PlacementCode, null, null, true, false, false).AddLabeledText(currentState.S50DeviceInformation.PlacementCode(), previousState?.S50DeviceInformation?.PlacementCode() ?? string.Empty, null);
 		}
 
 		if (!currentState.Name.Equals(previousState?.Name, StringComparison.CurrentCulture))
@@ -91,39 +91,39 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 
 		// Premises are compared by id, so a renamed premise with the same id adds no row. The
 		// names are only displayed.
-		Guid? premiseId = currentState.PremiseId();
-		if (!premiseId.Equals(previousState?.PremiseId()))
+		Guid? premiseId = currentState.PremiseId;
+		if (!premiseId.Equals(previousState?.PremiseId))
 		{
-			item.AddTextItem(SharedStrings.Premises, null, null, true, false, false).AddLabeledText(currentState.PremiseName() ?? string.Empty, previousState?.PremiseName() ?? string.Empty, currentState.PremiseIcon());
+			item.AddTextItem(SharedStrings.Premises, null, null, true, false, false).AddLabeledText(currentState.PremiseName ?? string.Empty, previousState?.PremiseName ?? string.Empty, currentState.PremiseIcon);
 		}
 
 		// Product codes are compared ignoring case, so a change in letter case alone adds no row.
 		// The name comparison above is case-sensitive.
-		if (!currentState.ProductCode().Equals(previousState?.ProductCode(), StringComparison.InvariantCultureIgnoreCase))
+		if (!currentState.ProductCode.Equals(previousState?.ProductCode, StringComparison.InvariantCultureIgnoreCase))
 		{
-			item.AddTextItem(SharedStrings.ProductCode, null, null, true, false, false).AddLabeledText(currentState.ProductCode(), previousState?.ProductCode() ?? string.Empty, null);
+			item.AddTextItem(SharedStrings.ProductCode, null, null, true, false, false).AddLabeledText(currentState.ProductCode, previousState?.ProductCode ?? string.Empty, null);
 		}
 
 		// Compared by group id, so a renamed group adds no row.
-		Guid? blocklistGroupId = currentState.BlocklistGroupId();
-		if (!blocklistGroupId.Equals(previousState?.BlocklistGroupId()))
+		Guid? blocklistGroupId = currentState.BlocklistGroupId;
+		if (!blocklistGroupId.Equals(previousState?.BlocklistGroupId))
 		{
-			item.AddTextItem(SharedStrings.KeyBlockingGroup, null, null, true, false, false).AddLabeledText(currentState.BlocklistGroupName() ?? string.Empty, previousState?.BlocklistGroupName() ?? string.Empty, null);
+			item.AddTextItem(SharedStrings.KeyBlockingGroup, null, null, true, false, false).AddLabeledText(currentState.BlocklistGroupName ?? string.Empty, previousState?.BlocklistGroupName ?? string.Empty, null);
 		}
 
-		if (!currentState.TimeZone().Equals(previousState?.TimeZone()))
+		if (!currentState.TimeZone.Equals(previousState?.TimeZone))
 		{
-			item.AddTextItem(SharedStrings.TimeZone, null, null, true, false, false).AddLabeledText(currentState.TimeZone(), previousState?.TimeZone() ?? string.Empty, null);
+			item.AddTextItem(SharedStrings.TimeZone, null, null, true, false, false).AddLabeledText(currentState.TimeZone, previousState?.TimeZone ?? string.Empty, null);
 		}
 
-		bool? previousCollectingAuditTrails = previousState?.IsCollectAuditTrailsSelected();
+		bool? previousCollectingAuditTrails = previousState?.IsCollectAuditTrailsSelected;
 		// Compared as bool?, so with no previous state the Features row is added whichever way the
 		// flag is set.
-		if (previousCollectingAuditTrails != currentState.IsCollectAuditTrailsSelected())
+		if (previousCollectingAuditTrails != currentState.IsCollectAuditTrailsSelected)
 		{
 			var fieldSection = item.AddTextItem(SharedStrings.Features, null, null, true, false, false);
 
-			if (currentState.IsCollectAuditTrailsSelected())
+			if (currentState.IsCollectAuditTrailsSelected)
 			{
 				fieldSection.AddLabeledText(SharedStrings.CollectAuditTrails, string.Empty, null);
 			}
@@ -133,9 +133,9 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 			}
 		}
 
-		if (!currentState.S50DeviceInformation().CylinderExtension().Equals(previousState?.S50DeviceInformation()?.CylinderExtension()))
+		if (!currentState.S50DeviceInformation.CylinderExtension().Equals(previousState?.S50DeviceInformation?.CylinderExtension()))
 		{
-			item.AddTextItem(SharedStrings.CylinderExtension, null, null, true, false, false).AddLabeledText(currentState.S50DeviceInformation().CylinderExtension(), previousState?.S50DeviceInformation()?.CylinderExtension() ?? string.Empty, null);
+			item.AddTextItem(SharedStrings.CylinderExtension, null, null, true, false, false).AddLabeledText(currentState.S50DeviceInformation.CylinderExtension(), previousState?.S50DeviceInformation?.CylinderExtension() ?? string.Empty, null);
 		}
 	}
 }

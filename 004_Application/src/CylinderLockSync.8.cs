@@ -9,11 +9,11 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 
     private sealed partial class DelegateCache {
         internal bool IsKeyDevice(DeviceInformation device) {
-            return device.DeviceType() == DeviceType.NetworkModule;
+            return device.DeviceType == DeviceType.NetworkModule;
         }
 
         internal bool IsEligibleDevice(DeviceInformation device) {
-            DeviceType type = device.DeviceType();
+            DeviceType type = device.DeviceType;
             // Network modules are left out here; they are picked out separately as key devices.
             return type == DeviceType.Cylinder || type == DeviceType.Padlock || type == DeviceType.OnlineDevice;
         }
@@ -25,7 +25,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
         internal bool MatchesTarget(DeviceInformation item) {
             // Both Id and device type must match, so an entry with the same Id but a different
             // type is not treated as the target.
-            return item.Id.Equals(Target.Id) && item.DeviceType() == Target.DeviceType();
+            return item.Id.Equals(Target.Id) && item.DeviceType == Target.DeviceType;
         }
     }
 
@@ -35,10 +35,10 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
         internal bool OwnerDiffers(DeviceInformation item) {
             // Devices without online module information never count as having a different owner,
             // so they stay in whatever set this filter keeps.
-            if (item.OnlineModuleInformation() == null) {
+            if (item.OnlineModuleInformation == null) {
                 return false;
             }
-            Guid ownerId = item.OnlineModuleInformation().GetOwner().GetId();
+            Guid ownerId = item.OnlineModuleInformation.GetOwner().GetId();
             return !ownerId.Equals(Owner.Id);
         }
     }
@@ -61,13 +61,13 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
             await Owner.moduleSource.UpdateLock(
                 Request.Id,
                 Request.Name,
-                Request.ProductCode(),
-                Request.TimeZone(),
-                Request.PremiseId().Value,
-                Request.BlocklistGroupId(),
-                Request.S50DeviceInformation()?.Primary(),
-                Request.S50DeviceInformation()?.Secondary(),
-                Request.IsCollectAuditTrailsSelected());
+                Request.ProductCode,
+                Request.TimeZone,
+                Request.PremiseId.Value,
+                Request.BlocklistGroupId,
+                Request.S50DeviceInformation?.Primary,
+                Request.S50DeviceInformation?.Secondary,
+                Request.IsCollectAuditTrailsSelected);
         }
     }
 
@@ -80,20 +80,20 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
             // Id, Name, premise and time zone is read from it.
             await Owner.changeWriter.UpdateNetworkModuleAsync(
                 Request.Id,
-                Request.NetworkModuleInformation().IsDhcpEnabled(),
-                Request.NetworkModuleInformation().IpAddress(),
-                Request.NetworkModuleInformation().SubnetMask(),
+                Request.NetworkModuleInformation.IsDhcpEnabled(),
+                Request.NetworkModuleInformation.IpAddress(),
+                Request.NetworkModuleInformation.SubnetMask(),
                 Request.Name,
-                Request.NetworkModuleInformation().Gateway(),
-                Request.NetworkModuleInformation().PrimaryDns(),
-                Request.NetworkModuleInformation().SecondaryDns(),
-                Request.NetworkModuleInformation().IsProxyEnabled(),
-                Request.PremiseId().Value,
-                Request.NetworkModuleInformation().ProxyAddress(),
-                Request.NetworkModuleInformation().PinningMode(),
-                Request.TimeZone(),
-                Request.NetworkModuleInformation().PinnedCertificate(),
-                Request.NetworkModuleInformation().ProxyPort());
+                Request.NetworkModuleInformation.Gateway(),
+                Request.NetworkModuleInformation.PrimaryDns(),
+                Request.NetworkModuleInformation.SecondaryDns(),
+                Request.NetworkModuleInformation.IsProxyEnabled(),
+                Request.PremiseId.Value,
+                Request.NetworkModuleInformation.ProxyAddress(),
+                Request.NetworkModuleInformation.PinningMode(),
+                Request.TimeZone,
+                Request.NetworkModuleInformation.PinnedCertificate(),
+                Request.NetworkModuleInformation.ProxyPort());
         }
     }
 
@@ -107,18 +107,18 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
             // from the request's cylinder product code rather than taken from the request.
             await Owner.changeWriter.CreateLockAsync(
                 Request.Id,
-                Request.OnlineModuleInformation().GetOwner().GetId(),
+                Request.OnlineModuleInformation.GetOwner().GetId(),
                 Request.Name,
-                Request.ProductCode(),
-                Request.OnlineModuleInformation().GetTitle(),
-                CylinderOptions.CylinderToOnlineProductCode(Request.ProductCode()),
-                Request.OnlineModuleInformation().GetCode(),
-                Request.BlocklistGroupId(),
+                Request.ProductCode,
+                Request.OnlineModuleInformation.GetTitle(),
+                CylinderOptions.CylinderToOnlineProductCode(Request.ProductCode),
+                Request.OnlineModuleInformation.GetCode(),
+                Request.BlocklistGroupId,
                 Parameters,
-                Request.IsCollectAuditTrailsSelected(),
-                Request.OnlineModuleInformation().GetOrder(),
-                Request.TimeZone(),
-                Request.PremiseId());
+                Request.IsCollectAuditTrailsSelected,
+                Request.OnlineModuleInformation.GetOrder(),
+                Request.TimeZone,
+                Request.PremiseId);
         }
     }
 

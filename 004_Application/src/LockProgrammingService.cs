@@ -51,12 +51,12 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
 
     private static Level GetLevel(ErrorReport report)
     {
-        if (report.IsReportable())
+        if (report.IsReportable)
         {
             return Level.Low;
         }
 
-        if (report.IsRetryable())
+        if (report.IsRetryable)
         {
             return Level.Medium;
         }
@@ -64,7 +64,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
         // The order of these checks decides the level. A reportable report maps to Low even if it
         // also wraps an OperationCanceledException; Critical applies only when neither earlier
         // check matched.
-        if (report.InnerException() is OperationCanceledException)
+        if (report.InnerException is OperationCanceledException)
         {
             return Level.Critical;
         }
@@ -87,9 +87,9 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
     private static string GetTypeText(LockDevice3 device)
     {
         // Locked devices show the hybrid lock label in place of their model.
-        if (!device.IsLocked())
+        if (!device.IsLocked)
         {
-            return device.Model();
+            return device.Model;
         }
 
         return SharedStrings.HybridLock;
@@ -99,7 +99,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
     {
         AddDevicesSection(parameters.SelectedDevices, parameters.SelectedAction);
         AddActionSection(parameters.SelectedAction);
-        return Primary().GetBlocks();
+        return Primary.GetBlocks();
     }
 
     public override IItemProvider Resolve(ProgramLocksRouteParameters parameters, ProgramLocksRouteParameters? previousParameters)
@@ -131,78 +131,78 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
 
     private void AddDevicesSection(IReadOnlyList<LockDevice3> devices, ProgrammingAction action)
     {
-        var section = Primary().AddGroup(SharedStrings.Devices);
+        var section = Primary.AddGroup(SharedStrings.Devices);
 
         foreach (var device in devices)
         {
             var block = section.AddTextItem(string.Empty, $"{device}", null, true, false, false);
-            AddStatusNote(block, device.Id());
+            AddStatusNote(block, device.Id);
 
-            if (!string.IsNullOrEmpty(device.PlacementCode()))
+            if (!string.IsNullOrEmpty(device.PlacementCode))
             {
-                block.AddTextItem(SharedStrings.PlacementCode, device.PlacementCode(), null, true, false, false);
+                block.AddTextItem(SharedStrings.PlacementCode, device.PlacementCode, null, true, false, false);
             }
 
-            block.AddTextItem(SharedStrings.Name, device.PlacementName(), null, true, false, false);
-            block.AddTextItem(SharedStrings.Premises, device.Description(), null, true, false, false);
+            block.AddTextItem(SharedStrings.Name, device.PlacementName, null, true, false, false);
+            block.AddTextItem(SharedStrings.Premises, device.Description, null, true, false, false);
             block.AddTextItem(SharedStrings.Type, GetTypeText(device), null, true, false, false);
 
             // For an active device the address is shown as labelled text under an empty value
             // instead of as the item's value.
-            if (device.IsActive())
+            if (device.IsActive)
             {
                 block.AddTextItem(SharedStrings.ProductCode, null, null, true, false, false)
-                    .AddLabeledText(device.Address(), string.Empty, null);
+                    .AddLabeledText(device.Address, string.Empty, null);
             }
             else
             {
-                block.AddTextItem(SharedStrings.ProductCode, device.Address(), null, true, false, false);
+                block.AddTextItem(SharedStrings.ProductCode, device.Address, null, true, false, false);
             }
 
-            if (!string.IsNullOrEmpty(device.Version()))
+            if (!string.IsNullOrEmpty(device.Version))
             {
-                block.AddTextItem(SharedStrings.SerialNumber, device.Version(), null, true, false, false);
+                block.AddTextItem(SharedStrings.SerialNumber, device.Version, null, true, false, false);
             }
 
             // One tag is shown inline. Several are shown as a count line, such as "3 features",
             // with each tag nested under it.
-            if (device.Tags().Length != 0)
+            if (device.Tags.Length != 0)
             {
-                if (device.Tags().Length == 1)
+                if (device.Tags.Length == 1)
                 {
-                    block.AddTextItem(SharedStrings.Features, device.Tags()[0], null, true, false, false);
+                    block.AddTextItem(SharedStrings.Features, device.Tags[0], null, true, false, false);
                 }
                 else
                 {
                     var features = block.AddTextItem(SharedStrings.Features,
-                        $"{device.Tags().Length} {SharedStrings.Features.ToLower()}", null, true, false, false);
-                    foreach (var feature in device.Tags())
+                        $"{device.Tags.Length} {SharedStrings.Features.ToLower()}", null, true, false, false);
+                    foreach (var feature in device.Tags)
                     {
                         features.AddTextItem(string.Empty, feature, null, true, false, false);
                     }
                 }
             }
 
-            if (!string.IsNullOrEmpty(device.Label()))
+            if (!string.IsNullOrEmpty(device.Label))
             {
-                block.AddTextItem(SharedStrings.KeyBlockingGroup, device.Label(), null, true, false, false);
+                block.AddTextItem(SharedStrings.KeyBlockingGroup, device.Label, null, true, false, false);
             }
 
             // A device with no recorded level, or with level Low, counts as completed. So a device
             // never run through programming also shows the completed status text.
-            var completed = !deviceLevels.TryGetValue(device.Id(), out var level) || level == Level.Low;
+            var completed = !deviceLevels.TryGetValue(device.Id, out var level) || level == Level.Low;
             var statusText = GetStatusText(action, completed);
 
             // When the status text equals the serial number, one plain value is shown; otherwise
             // both appear as a labelled pair.
-            if (statusText == device.SerialNumber())
+            if (statusText == device.SerialNumber)
             {
                 block.AddTextItem(SharedStrings.Status, statusText, null, true, false, false);
             }
             else
             {
                 block.AddTextItem(SharedStrings.Status, null, null, true, false, false)
-                    .AddLabeledText(statusText, device.SerialNumber(), null);
+                    .AddLabeledText(statusText, device.SerialNumber, null);
             }
         }
     }
@@ -262,7 +262,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
                 break;
         }
 
-        Primary().AddGroup(SharedStrings.Action).AddTextItem(string.Empty, actionText, null, true, false, false);
+        Primary.AddGroup(SharedStrings.Action).AddTextItem(string.Empty, actionText, null, true, false, false);
     }
 
     private void AddResetLocksTask(IReadOnlyList<LockDevice3> devices, IReadOnlyList<LockDevice3>? previousDevices)
@@ -275,8 +275,8 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
         // A lock counts as changed when a previous selection holds the same Id but the two objects
         // are not equal. Devices new to this selection, and non-lock devices, are never reset.
         var changedDevices = devices
-            .Where(device => device.DeviceType() == DeviceType.Lock
-                && previousDevices.Any(previous => device.Id() == previous.Id() && !device.Equals(previous)))
+            .Where(device => device.DeviceType == DeviceType.Lock
+                && previousDevices.Any(previous => device.Id == previous.Id && !device.Equals(previous)))
             .ToList();
 
         if (changedDevices.Count > 0)
@@ -295,7 +295,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
 
         foreach (var device in devices)
         {
-            await lockCommandService.RenameLock(device.Id(), device.Address());
+            await lockCommandService.RenameLock(device.Id, device.Address);
             clientEvents.ReportProgress();
             results.Add(ErrorReport.Empty());
         }
@@ -335,7 +335,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
             {
                 // Only New devices go through preparation. Any other status is counted as done,
                 // with an empty report.
-                if (device.Status() != DeviceStatus.New)
+                if (device.Status != DeviceStatus.New)
                 {
                     // Progress is reported here only for devices settled inside the loop. A
                     // submitted device gets no ReportProgress call in this method, so its result
@@ -345,35 +345,35 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
                     continue;
                 }
 
-                var blocklistId = device.ExpiresOn();
+                var blocklistId = device.ExpiresOn;
                 // An Empty Guid is treated the same as a missing value and produces a
                 // BlocklistNotSet report instead of a request.
                 if (blocklistId.HasValue && blocklistId.Value != Guid.Empty)
                 {
-                    var request = new LockRequest(device.Id(), device.ParentId(), device.PlacementName(),
-                        device.PlacementCode(), device.Address(), device.Status(), device.DeviceType(),
-                        device.Version(), string.Empty, device.WorkType());
+                    var request = new LockRequest(device.Id, device.ParentId, device.PlacementName,
+                        device.PlacementCode, device.Address, device.Status, device.DeviceType,
+                        device.Version, string.Empty, device.WorkType);
                     operation.Submit(request);
                 }
                 else
                 {
                     clientEvents.ReportProgress();
                     results.Add(ErrorReport.Create(string.Format(SharedStrings.PrepareFeedbackText, device),
-                        device.Id(), SharedStrings.BlocklistNotSet));
+                        device.Id, SharedStrings.BlocklistNotSet));
                 }
             }
             catch (IxneZoRestException exception)
             {
                 clientEvents.ReportProgress();
                 results.Add(ErrorReport.CreateFromRestException(string.Format(SharedStrings.PrepareFeedbackText, device),
-                    device.Id(), exception));
+                    device.Id, exception));
             }
         }
 
         // This runs even when nothing was submitted. Operation results are appended after the
         // per-device reports.
         await operation.ExecuteAsync();
-        results.AddRange(operation.GetOperationLocks());
+        results.AddRange(operation.GetOperationLocks);
 
         return results;
     }
@@ -391,11 +391,11 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
                 IDevice lockDevice;
                 if (isTransfer)
                 {
-                    lockDevice = await lockDisplayService.GetDeviceDisplayInfo(device.Id());
+                    lockDevice = await lockDisplayService.GetDeviceDisplayInfo(device.Id);
                 }
                 else
                 {
-                    lockDevice = await lockQueryService.GetDeviceInstance(device.Id(), device.DeviceType());
+                    lockDevice = await lockQueryService.GetDeviceInstance(device.Id, device.DeviceType);
                 }
 
                 // This check runs for every fetched device, before the programmed and ready
@@ -406,7 +406,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
                 {
                     clientEvents.ReportProgress();
                     results.Add(ErrorReport.Create(string.Format(SharedStrings.ProgramFeedbackText, device),
-                        device.Id(), SharedStrings.LockAlreadyProgrammed));
+                        device.Id, SharedStrings.LockAlreadyProgrammed));
                     continue;
                 }
 
@@ -414,7 +414,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
                 {
                     clientEvents.ReportProgress();
                     results.Add(ErrorReport.Create(string.Format(SharedStrings.ProgramFeedbackText, device),
-                        device.Id(), SharedStrings.LockInIncorrectState));
+                        device.Id, SharedStrings.LockInIncorrectState));
                     continue;
                 }
 
@@ -432,9 +432,9 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
                     // For Program, the name, placement, address, status and version come from the
                     // selected device rather than the fetched instance. The type becomes Cylinder
                     // whenever the lock code checks as valid.
-                    request = new LockRequest(lockDevice.Id, lockDevice.VersionId, device.PlacementName(),
-                        device.PlacementCode(), device.Address(), device.Status(),
-                        isLockCodeValid ? DeviceType.Cylinder : lockDevice.Type, device.Version(),
+                    request = new LockRequest(lockDevice.Id, lockDevice.VersionId, device.PlacementName,
+                        device.PlacementCode, device.Address, device.Status,
+                        isLockCodeValid ? DeviceType.Cylinder : lockDevice.Type, device.Version,
                         lockDevice.TimeZoneId, lockDevice.WorkType);
                 }
 
@@ -444,7 +444,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
             {
                 clientEvents.ReportProgress();
                 results.Add(ErrorReport.CreateFromRestException(string.Format(SharedStrings.ProgramFeedbackText, device),
-                    device.Id(), exception));
+                    device.Id, exception));
             }
         }
 
@@ -454,15 +454,15 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
         {
             // This receives the ids of every device passed in, including those skipped or failed
             // above. It runs only for Program, after ExecuteAsync, and never for a transfer.
-            lockCommandService.DeleteLocks(devices.Select(device => device.Id()).ToList());
+            lockCommandService.DeleteLocks(devices.Select(device => device.Id).ToList());
         }
 
-        var operationResults = operation.GetOperationLocks();
+        var operationResults = operation.GetOperationLocks;
         results.AddRange(operationResults);
 
         // Only reports carrying a RequestId set a level. Errors added earlier in the loop have
         // none, so they leave no entry, and the summary treats those devices as completed.
-        foreach (var report in operationResults.Where(report => report.RequestId().HasValue))
+        foreach (var report in operationResults.Where(report => report.RequestId.HasValue))
         {
             deviceLevels[report.RequestId()!.Value] = GetLevel(report);
         }

@@ -101,7 +101,7 @@ public sealed class LockQueryService : ILockRepository
 
         return _cylinderCache
             .Select(x => new TagCollection(x.Value, x.Key))
-            .OrderBy(x => x.LabelText(), new NaturalStringComparer())
+            .OrderBy(x => x.LabelText, new NaturalStringComparer())
             .ToList();
     }
 

@@ -329,7 +329,7 @@ public class ManageProgrammingKeysWorker : ScheduleMatcher<ManageProgrammingKeys
 		IProgrammingOperation<ProgrammingRequest> operation = lockManager.GetActionLocks(ProgrammingAction.Program);
 		requests.ForEach(operation.Submit);
 		await operation.ExecuteAsync();
-		IReadOnlyList<ErrorReport> results = operation.GetOperationLocks();
+		IReadOnlyList<ErrorReport> results = operation.GetOperationLocks;
 		reports.AddRange(results);
 		// Results without a RequestId are still returned to the caller, but they leave no per-key
 		// status.
@@ -350,7 +350,7 @@ public class ManageProgrammingKeysWorker : ScheduleMatcher<ManageProgrammingKeys
 		IProgrammingOperation<ProgrammingRequest> operation = lockManager.GetActionLocks(ProgrammingAction.Clear);
 		keys.ForEach(key => operation.Submit(new ProgrammingRequest(key.Id, key, false, WorkType.Clear)));
 		await operation.ExecuteAsync();
-		IReadOnlyList<ErrorReport> results = operation.GetOperationLocks();
+		IReadOnlyList<ErrorReport> results = operation.GetOperationLocks;
 		reports.AddRange(results);
 		foreach (ErrorReport report in results.Where(result => result.RequestId.HasValue))
 		{

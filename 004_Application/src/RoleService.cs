@@ -21,7 +21,7 @@ public class RoleService(IRolesProvider rolesProvider, IPermissionChecker2 permi
     /// </summary>
     private static CreateRoleAccessesDto MapCreateAccesses(List<AccessTime> accessTimes, List<(Guid, List<AccessType>)> locks, List<LockGroupWithAccessTimes> lockGroups, bool usesCustomTimes)
     {
-        var lockIds = lockGroups.SelectMany(lg => lg.Locks().Select(l => l.Id));
+        var lockIds = lockGroups.SelectMany(lg => lg.Locks.Select(l => l.Id));
         // Materialised before the loop, because the loop removes items from locks and enumerating
         // it lazily would then fail.
         var bypassLocks = locks
@@ -31,7 +31,7 @@ public class RoleService(IRolesProvider rolesProvider, IPermissionChecker2 permi
         foreach (var bypassedLock in bypassLocks)
         {
             // If the same lock id sits in several groups, only the first match is overwritten.
-            var lockItem = lockGroups.SelectMany(lg => lg.Locks()).First(l => l.Id.Equals(bypassedLock.Item1));
+            var lockItem = lockGroups.SelectMany(lg => lg.Locks).First(l => l.Id.Equals(bypassedLock.Item1));
             lockItem.GetRequiredAccessTypes().Clear();
             bypassedLock.Item2.ForEach(accessType => lockItem.GetRequiredAccessTypes().Add(accessType));
             // Tuple equality compares the Guid and the list reference, so this removes the entry
@@ -49,9 +49,9 @@ public class RoleService(IRolesProvider rolesProvider, IPermissionChecker2 permi
             }).ToList(),
             LockGroups = lockGroups.Select(lg => new CreateRoleLockGroupDto
             {
-                LockGroupId = lg.Id(),
+                LockGroupId = lg.Id,
                 AccessTimes = usesCustomTimes ? [] : MapAccessTimes(accessTimes),
-                LockAccessTypes = lg.Locks().Select(l => new CreateRoleLockGroupLockAccessTypeDto()
+                LockAccessTypes = lg.Locks.Select(l => new CreateRoleLockGroupLockAccessTypeDto()
                 {
                     LockId = l.Id,
                     AccessTypes = l.GetRequiredAccessTypes().ToList(),
@@ -70,15 +70,15 @@ public class RoleService(IRolesProvider rolesProvider, IPermissionChecker2 permi
             {
                 Locks = locks.Select(l => new CreateRoleLockDto
                 {
-                    AccessTimes = l.AccessTimes().Select(RoleMappings.ToAccessTime),
+                    AccessTimes = l.AccessTimes.Select(RoleMappings.ToAccessTime),
                     AccessTypes = l.GetRequiredAccessTypes(),
                     LockId = l.Id
                 }).ToList(),
                 LockGroups = lockGroups.Select(lg => new CreateRoleLockGroupDto
                 {
-                    LockGroupId = lg.Id(),
-                    AccessTimes = lg.AccessTimes().Select(RoleMappings.ToAccessTime).ToList(),
-                    LockAccessTypes = lg.Locks().Select(l => new CreateRoleLockGroupLockAccessTypeDto
+                    LockGroupId = lg.Id,
+                    AccessTimes = lg.AccessTimes.Select(RoleMappings.ToAccessTime).ToList(),
+                    LockAccessTypes = lg.Locks.Select(l => new CreateRoleLockGroupLockAccessTypeDto
                     {
                         LockId = l.Id,
                         AccessTypes = l.GetRequiredAccessTypes()
