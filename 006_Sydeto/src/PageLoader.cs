@@ -1,6 +1,6 @@
 using System.Threading;
 
-public partial class PageLoader : EventSourceBase, System.IDisposable, IPageSource
+public partial class PageLoader : EventSourceBase, System.IDisposable
 {
     public DefaultErrorScope OpenSession2()
     {
@@ -78,7 +78,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable, IPageSour
         return result;
     }
 
-    public override ValueErrorScope<string> GetConfigValue(string key, string defaultValue = "")
+    public ValueErrorScope<string> GetConfigValue(string key, string defaultValue = "")
     {
         var result = new ValueErrorScope<string>();
         var wasUnset = label == null;
@@ -100,18 +100,18 @@ public partial class PageLoader : EventSourceBase, System.IDisposable, IPageSour
         return result;
     }
 
-    public override ValueErrorScope<string> GetText(string name)
+    public ValueErrorScope<string> GetText(string name)
     {
         var result = new ValueErrorScope<string>();
         result = backend.SendRaw(name);
         if (result.HasError())
         {
-            result.Error.a(-1, "");
+            result.Error.Report(-1, "");
             return result;
         }
         else if (result.Value == null)
         {
-            result.Error.a(-1, "");
+            result.Error.Report(-1, "");
             return result;
         }
         else if (result.Value.Length <= 10)
@@ -125,7 +125,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable, IPageSour
         return result;
     }
 
-    public override ValueErrorScope<string[]> GetTextList(string name)
+    public ValueErrorScope<string[]> GetTextList(string name)
     {
         string[] parts;
         string[] pair;
@@ -134,17 +134,17 @@ public partial class PageLoader : EventSourceBase, System.IDisposable, IPageSour
         response = backend.Query(name);
         if (response.HasError())
         {
-            result.Error.a(response.Error);
+            result.Error.CopyFrom(response.Error);
             return result;
         }
         else if (response.Value == null)
         {
-            result.Error.a(response.Error);
+            result.Error.CopyFrom(response.Error);
             return result;
         }
         else if (response.Value.Length <= 10)
         {
-            result.Error.a(response.Error);
+            result.Error.CopyFrom(response.Error);
             return result;
         }
         else
@@ -185,7 +185,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable, IPageSour
         return backend.GetVersion();
     }
 
-    public override ValueErrorScope<string> GetLocalName(string name)
+    public ValueErrorScope<string> GetLocalName(string name)
     {
         var result = new ValueErrorScope<string>();
         result = backend.ReadRecord(name);
@@ -199,7 +199,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable, IPageSour
         }
         else if (result.Value.Length <= 10)
         {
-            result.Error.a(-1, "");
+            result.Error.Report(-1, "");
             return result;
         }
         q(result.Value.Substring(6, result.Value.Length - 10));
@@ -246,7 +246,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable, IPageSour
         }
         else
         {
-            result.Error.a(-1, "Error in Header data");
+            result.Error.Report(-1, "Error in Header data");
         }
         parser.Dispose();
         return result;
@@ -257,7 +257,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable, IPageSour
         var result = new ValueErrorScope<int>();
         if (!backend.IsConnected)
         {
-            result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+            result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
         }
         else
         {

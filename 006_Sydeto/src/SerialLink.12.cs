@@ -3,19 +3,7 @@ using System.Threading;
 
 public partial class SerialLink : EventSourceBase, IDisposable
 {
-	public CacheStats Notifier;
-
-	private Thread workerThread;
-
-	private StateChangedHandler stateChangedHandler;
-
-	private LoadState progressChangedHandler;
-
-	private CancelledHandler errorRaisedHandler;
-
-	private volatile int baudRate;
-
-	public override event StateChangedHandler StateChanged
+	public event StateChangedHandler StateChanged
 	{
 		add
 		{
@@ -52,7 +40,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		}
 	}
 
-	public override event LoadState ProgressChanged
+	public event LoadState ProgressChanged
 	{
 		add
 		{
@@ -85,7 +73,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		}
 	}
 
-	public override event CancelledHandler ErrorRaised
+	public event CancelledHandler ErrorRaised3
 	{
 		add
 		{
