@@ -19,8 +19,8 @@ public sealed class AccessReportBuilder : IRoleLockProjector
         // with Assign.
         return
         [
-            new RolePermission(PermissionType.ChangeDeviceMobile, PermissionValue.Yes,   SharedStrings.Permissions_ChangeDeviceMobile),
-            new RolePermission(PermissionType.LockProgrammingMobile, PermissionValue.Assign, SharedStrings.Permissions_LockProgrammingMobile),
+            new RolePermission(PermissionType.UserCanChangeMobileDevice, PermissionValue.Allow,   SharedStrings.Permissions_ChangeDeviceMobile),
+            new RolePermission(PermissionType.CanProgramRoleLocksMobile, PermissionValue.Allow, SharedStrings.Permissions_LockProgrammingMobile),
         ];
     }
 
@@ -33,18 +33,18 @@ public sealed class AccessReportBuilder : IRoleLockProjector
         // required. It warns only when Mobile is required but not allowed. The name becomes
         // "PlacementCode, Name", or just Name when the placement code is null or empty.
         roles.AddRange(
-            role.AllLocksWithAccessTimes.Where(x => x.GetAllowedAccessTypes().Contains(AccessType.Mobile) 
-             || x.GetRequiredAccessTypes().Contains(AccessType.Mobile))
+            role.AllLocksWithAccessTimes.Where(x => x.GetAllowedAccessTypes().Contains(AccessType.Remote) 
+             || x.GetRequiredAccessTypes().Contains(AccessType.Remote))
             .Select(x => new
             {
                 roleDetailsLock = x,
-                isSelected = x.GetRequiredAccessTypes().Contains(AccessType.Mobile),
+                isSelected = x.GetRequiredAccessTypes().Contains(AccessType.Remote),
             })
 
             .Select(x => new
             {
                 x,
-                warning = x.roleDetailsLock.GetAllowedAccessTypes().Contains(AccessType.Mobile) ? false : x.isSelected,
+                warning = x.roleDetailsLock.GetAllowedAccessTypes().Contains(AccessType.Remote) ? false : x.isSelected,
             })
 
             .Select(x => new
@@ -73,7 +73,7 @@ public sealed class AccessReportBuilder : IRoleLockProjector
         // duplicates give repeated rows with the same Id. Rows are never selected or warned.
         roles.AddRange(
             lockWithDetails.AccessTypes
-            .Where(x => x == AccessType.Mobile)
+            .Where(x => x == AccessType.Remote)
 
             .Select(x => new
             {

@@ -395,7 +395,7 @@ public class AdminRoleRouteWorker : ScheduleMatcher<RouteParameters<AccessProfil
     }
 
     /// <summary>
-    /// A new role always gets AccessTimeType.Required and RoleType.Administrator. A null code is
+    /// A new role always gets AccessTimeType.Required and RoleType.Admin. A null code is
     /// sent as an empty string, and the remaining permission, lock-group, access-time and id
     /// collections are sent empty.
     /// </summary>
@@ -405,7 +405,7 @@ public class AdminRoleRouteWorker : ScheduleMatcher<RouteParameters<AccessProfil
             newParameter.GetName(),
             newParameter.GetCode() ?? string.Empty,
             AccessTimeType.Required,
-            RoleType.Administrator,
+            RoleType.Admin,
             newParameter.GetGroupIds().ToList(),
             newParameter.GetRights().Select(right => right.Name).ToList(),
             new List<RolePermission>(),

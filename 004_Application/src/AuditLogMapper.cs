@@ -41,7 +41,7 @@ public static class AuditLogMapper
             return "-";
         }
         // A master key with no full name shows "-", never its email.
-        if (auditTrail.Key.KeyType == KeyType.RSA_Master)
+        if (auditTrail.Key.KeyType == KeyType.RemoteOpeningKey)
         {
             return "-";
         }
@@ -55,26 +55,26 @@ public static class AuditLogMapper
         var keyType = entry.Subject?.KeyType;
         // Only RSA_StandardPlus and RSA_Master keys get implied events; every other key type, or
         // an entry with no key type, is left unchanged.
-        if (keyType is not (KeyType.RSA_StandardPlus or KeyType.RSA_Master))
+        if (keyType is not (KeyType.SnapOpenKey or KeyType.RemoteOpeningKey))
         {
             return;
         }
-        if (entry.AdditionalEventTypes.Contains(AuditLogEntryLogAdditionalEventType.KeyPacketReceived))
+        if (entry.AdditionalEventTypes.Contains(AuditLogEntryLogAdditionalEventType.KeyProgrammingTask))
         {
-            entry.AdditionalEventTypes.Add(AuditLogEntryLogAdditionalEventType.KeyDiscovered);
+            entry.AdditionalEventTypes.Add(AuditLogEntryLogAdditionalEventType.ProgrammingDetailKeyProgramming);
         }
-        if (entry.AdditionalEventTypes.Contains(AuditLogEntryLogAdditionalEventType.CalibrationPacketSent))
+        if (entry.AdditionalEventTypes.Contains(AuditLogEntryLogAdditionalEventType.ProgrammingDetailTimeProgramming))
         {
-            entry.AdditionalEventTypes.Add(AuditLogEntryLogAdditionalEventType.SetupPacketSent);
+            entry.AdditionalEventTypes.Add(AuditLogEntryLogAdditionalEventType.ProgrammingDetailLockProgramming);
         }
     }
 
     private static AuditTrailLogEntryEventType GetLockEntryLog(AuditTrailDto auditTrail)
     {
         // A master key overrides the recorded event type.
-        if (auditTrail.Key?.KeyType == KeyType.RSA_Master)
+        if (auditTrail.Key?.KeyType == KeyType.RemoteOpeningKey)
         {
-            return AuditTrailLogEntryEventType.RecognisedKeyUserCard;
+            return AuditTrailLogEntryEventType.AccessGranted;
         }
         return auditTrail.Type;
     }
@@ -142,7 +142,7 @@ public static class AuditLogMapper
     private static bool IsManagedBySydetoEvent(AuditTrailDto auditTrail)
     {
         // Master-key events always count as managed, whatever the lock.
-        if (auditTrail.Key?.KeyType == KeyType.RSA_Master)
+        if (auditTrail.Key?.KeyType == KeyType.RemoteOpeningKey)
         {
             return true;
         }

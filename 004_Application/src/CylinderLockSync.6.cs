@@ -10,7 +10,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
         // modules.
         var updatingDevices = this.Secondary.ScopedIndeterminate(SharedStrings.UpdatingDevices);
 
-        var locksToProcess = action.UpdatedDevices.Where(d => d.DeviceType == DeviceType.Lock);
+        var locksToProcess = action.UpdatedDevices.Where(d => d.DeviceType == DeviceType.S50);
         foreach (var lockToProcess in locksToProcess)
         {
             // A device that fails validation throws at once, but devices checked before it are
@@ -60,7 +60,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
     {
         var updatingDevices = this.Secondary.ScopedIndeterminate(SharedStrings.RemovingDevices);
 
-        var locks = action.DeletedDevices.Where(d => d.DeviceType == DeviceType.Lock);
+        var locks = action.DeletedDevices.Where(d => d.DeviceType == DeviceType.S50);
         foreach (var lockToRemove in locks)
         {
             updatingDevices.Enqueue(() => this.DeleteLock(lockToRemove));

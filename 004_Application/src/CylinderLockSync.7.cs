@@ -76,14 +76,14 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
         {
             // IsInputDeviceGroup, IsSomeDeviceType, IsRelayDeviceOpenable and IsControllable test
             // the same three types. Changing the set here does not change theirs.
-            return device.DeviceType is DeviceType.Lock or DeviceType.S50Device or DeviceType.OnlineModule;
+            return device.DeviceType is DeviceType.S50 or DeviceType.S50 or DeviceType.OnlineModule;
         }
 
         internal bool IsUnspecifiedDevice(DeviceInformation device)
         {
             // Only the exact Unspecified value matches. The other Is…Unspecified… methods repeat
             // this test independently.
-            return device.DeviceType == DeviceType.Unspecified;
+            return device.DeviceType == DeviceType.Unknown;
         }
 
         internal bool IsDeviceTypeThree(DeviceInformation device)
@@ -105,12 +105,12 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 
         internal bool IsInputDeviceGroup(DeviceInformation device)
         {
-            return device.DeviceType is DeviceType.Lock or DeviceType.S50Device or DeviceType.OnlineModule;
+            return device.DeviceType is DeviceType.S50 or DeviceType.S50 or DeviceType.OnlineModule;
         }
 
         internal bool IsUnspecifiedDeviceAlt(DeviceInformation device)
         {
-            return device.DeviceType == DeviceType.Unspecified;
+            return device.DeviceType == DeviceType.Unknown;
         }
 
         internal bool IsDeviceTypeThreeAlt(DeviceInformation device)
@@ -125,12 +125,12 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 
         internal bool IsSomeDeviceType(DeviceInformation device)
         {
-            return device.DeviceType is DeviceType.Lock or DeviceType.S50Device or DeviceType.OnlineModule;
+            return device.DeviceType is DeviceType.S50 or DeviceType.S50 or DeviceType.OnlineModule;
         }
 
         internal bool IsUnspecifiedDeviceThird(DeviceInformation device)
         {
-            return device.DeviceType == DeviceType.Unspecified;
+            return device.DeviceType == DeviceType.Unknown;
         }
 
         internal bool IsDeviceTypeThreeThird(DeviceInformation device)
@@ -140,12 +140,12 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 
         internal bool IsRelayDeviceOpenable(DeviceInformation device)
         {
-            return device.DeviceType is DeviceType.Lock or DeviceType.S50Device or DeviceType.OnlineModule;
+            return device.DeviceType is DeviceType.S50 or DeviceType.S50 or DeviceType.OnlineModule;
         }
 
         internal bool IsUnspecifiedDeviceFourth(DeviceInformation device)
         {
-            return device.DeviceType == DeviceType.Unspecified;
+            return device.DeviceType == DeviceType.Unknown;
         }
 
         internal bool IsDeviceTypeThreeFourth(DeviceInformation device)
@@ -173,12 +173,12 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 
         internal bool IsControllable(DeviceInformation device)
         {
-            return device.DeviceType is DeviceType.Lock or DeviceType.S50Device or DeviceType.OnlineModule;
+            return device.DeviceType is DeviceType.S50 or DeviceType.S50 or DeviceType.OnlineModule;
         }
 
         internal bool IsUnspecifiedDeviceFifth(DeviceInformation device)
         {
-            return device.DeviceType == DeviceType.Unspecified;
+            return device.DeviceType == DeviceType.Unknown;
         }
 
         internal IEnumerable<ModuleSegment> GetLinkedItems(DeviceInformation device)
@@ -198,7 +198,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 
         internal bool IsUnspecifiedDeviceSixth(DeviceInformation device)
         {
-            return device.DeviceType == DeviceType.Unspecified;
+            return device.DeviceType == DeviceType.Unknown;
         }
 
         internal Guid GetLinkEntityIdAlt(ModuleSegment segment)
@@ -230,7 +230,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 
         internal bool IsUnspecifiedDeviceSeventh(DeviceInformation device)
         {
-            return device.DeviceType == DeviceType.Unspecified;
+            return device.DeviceType == DeviceType.Unknown;
         }
 
         internal bool IsDeviceTypeThreeSeventh(DeviceInformation device)

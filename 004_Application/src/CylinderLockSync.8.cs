@@ -15,7 +15,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
         internal bool IsEligibleDevice(DeviceInformation device) {
             DeviceType type = device.DeviceType;
             // Network modules are left out here; they are picked out separately as key devices.
-            return type == DeviceType.Cylinder || type == DeviceType.Padlock || type == DeviceType.OnlineDevice;
+            return type == DeviceType.S50 || type == DeviceType.OnlineModule || type == DeviceType.OnlineModule;
         }
     }
 

@@ -23,7 +23,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 
         // Any device type other than S50Lock is shown as Hybrid. The same text feeds both the
         // header and the Type row.
-        string typeText = source.DeviceType == JaldaTra.Shared.Locks.DeviceType.S50Lock ? SharedStrings.S50Lock : SharedStrings.Hybrid;
+        string typeText = source.DeviceType == JaldaTra.Shared.Locks.DeviceType.S50 ? SharedStrings.S50Lock : SharedStrings.Hybrid;
 
         // S50/Hybrid/Mode-header
         deviceItem.AddStyledRun(new StyledText($"({typeText})", null, null, null));

@@ -43,7 +43,7 @@ public sealed class DeviceConnectionInfo
             BlockListVersion = BlockListVersion,
             HardwareVersion = HardwareVersion,
             SoftwareVersion = SoftwareVersion,
-            Type = isSystemKey? KeyType.System: KeyType.User
+            Type = isSystemKey? KeyType.K5Key: KeyType.KeyFob
         };
     }
 }

@@ -60,11 +60,11 @@ public class DeviceGateway(
                 var isLockInUse =
                     await lockRepository.IsLockInUse(lockDto.Device.Cylinder);
                 return lockDto.MapS50Lock(isLockNameTaken, isLockInUse);
-            case DeviceType.SubDevice:
+            case DeviceType.OnlineModule:
                 return await lockDisplayService.GetDeviceDisplayInfo(deviceId);
-            case DeviceType.AccessMedia:
-            case DeviceType.S50Card:
-            case DeviceType.S50Stick:
+            case DeviceType.Hybrid:
+            case DeviceType.Maximus:
+            case DeviceType.NetworkModule:
             // Card, stick and access-media types have no instance loader. Listing them with
             // default makes any other enum value throw as well.
             default:
@@ -86,13 +86,13 @@ public class DeviceGateway(
             case DeviceType.S50:
                 var s50ProgrammingPacket = await locksProvider.GetS50ProgrammingPacketData(deviceId, licenseId);
                 return s50ProgrammingPacket.MapPacketData();
-            case DeviceType.SubDevice:
+            case DeviceType.OnlineModule:
                 var subDeviceProgrammingPacket =
                     await locksProvider.GetOnlineModuleProgrammingPacketData(deviceId, licenseId);
                 return subDeviceProgrammingPacket.MapPacketData();
-            case DeviceType.S50Card:
-            case DeviceType.S50Stick:
-            case DeviceType.AccessMedia:
+            case DeviceType.Maximus:
+            case DeviceType.NetworkModule:
+            case DeviceType.Hybrid:
             default:
                 throw new ArgumentOutOfRangeException(nameof(deviceDeviceType), deviceDeviceType, null);
         }
@@ -103,15 +103,15 @@ public class DeviceGateway(
             // Unlike GetLockDevice, this accepts card and stick types, which share the S50 packet
             // path.
             case DeviceType.S50:
-            case DeviceType.S50Card:
-            case DeviceType.S50Stick:
+            case DeviceType.Maximus:
+            case DeviceType.NetworkModule:
                 var s50ProgrammingPacket = await locksProvider.GetS50ProgrammingPacket(deviceId, licenseId);
                 return s50ProgrammingPacket.MapPacket();
-            case DeviceType.SubDevice:
+            case DeviceType.OnlineModule:
                 var subDeviceProgrammingPacket =
                     await locksProvider.GetOnlineModuleProgrammingPacket(deviceId, licenseId);
                 return subDeviceProgrammingPacket.MapPacket();
-            case DeviceType.AccessMedia:
+            case DeviceType.Hybrid:
             default:
                 throw new ArgumentOutOfRangeException(nameof(deviceType), deviceType, null);
         }

@@ -17,9 +17,9 @@ public class DeviceIdResolver : IOnlineDeviceProvisioner
         // returns Guid.Empty.
         switch (productCode)
         {
-            case OnlineDeviceProductCode.Lock:
+            case OnlineDeviceProductCode.N501:
                 return deviceId;
-            case OnlineDeviceProductCode.Gateway:
+            case OnlineDeviceProductCode.N502:
                 var device = await lockDisplayService.GetDeviceDisplayInfo(deviceId);
                 return device.Schedule.Id;
             default:

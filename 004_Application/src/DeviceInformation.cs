@@ -271,7 +271,7 @@ public sealed record DeviceInformation(
                         entryPremise.Type.Icon,
                         entryPremise.Name,
                         entry.Mode,
-                        entry.AccessTypes.Contains(AccessType.RemoteOpen));
+                        entry.AccessTypes.Contains(AccessType.Remote));
                 }).ToList(),
                 module.QueueLength),
             module.IsOnline,

@@ -54,21 +54,21 @@ public static class DeviceMappers
         {
             DeviceStatus.Planned => workType switch
             {
-                WorkType.Programming => DisplayDeviceState.Draft,
-                WorkType.Changes => DisplayDeviceState.ChangesPlanned,
-                WorkType.Clearing => DisplayDeviceState.ClearingPlanned,
+                WorkType.Program => DisplayDeviceState.Draft,
+                WorkType.Utilize => DisplayDeviceState.ChangesPlanned,
+                WorkType.Clear => DisplayDeviceState.ClearingPlanned,
                 _ => throw new ArgumentOutOfRangeException(nameof(workType), workType, null)
             },
-            DeviceStatus.Prepared => workType == WorkType.Clearing
+            DeviceStatus.PacketCreated => workType == WorkType.Clear
                 ? DisplayDeviceState.ClearingPrepared
                 : DisplayDeviceState.ProgrammingPrepared,
-            DeviceStatus.Pending => workType == WorkType.Clearing
+            DeviceStatus.PacketRetrieved => workType == WorkType.Clear
                 ? DisplayDeviceState.ClearingPending
                 : DisplayDeviceState.ProgrammingPending,
-            DeviceStatus.Incomplete => workType == WorkType.Clearing
+            DeviceStatus.ProgrammingStarted => workType == WorkType.Clear
                 ? DisplayDeviceState.ClearingIncomplete
                 : DisplayDeviceState.ProgrammingIncomplete,
-            DeviceStatus.Completed => DisplayDeviceState.Programmed,
+            DeviceStatus.Programmed => DisplayDeviceState.Programmed,
             _ => throw new ArgumentException($"Combination unknown, DeviceStatus: {status}, WorkType: {workType}"),
         };
     }
@@ -88,10 +88,10 @@ public static class DeviceMappers
             OnlineDeviceProductCode.N505 => "N505",
             OnlineDeviceProductCode.N506 => "N506",
             OnlineDeviceProductCode.N507 => "N507",
-            OnlineDeviceProductCode.N510100 => "N510.100",
-            OnlineDeviceProductCode.N510110 => "N510.110",
-            OnlineDeviceProductCode.N510200 => "N510.200",
-            OnlineDeviceProductCode.N510220 => "N510.220",
+            OnlineDeviceProductCode.N510_100 => "N510.100",
+            OnlineDeviceProductCode.N510_110 => "N510.110",
+            OnlineDeviceProductCode.N510_200 => "N510.200",
+            OnlineDeviceProductCode.N510_220 => "N510.220",
             _ => SharedStrings.Unknown
         };
     }

@@ -61,7 +61,7 @@ public class FobChangeCalculator : IBlocklistService {
     /// The current key comes first in each pair.
     /// </summary>
     public List<Pair<BlocklistKey>> GroupSubscriptions ( InvitationContext previous, InvitationContext current ) {
-        List<BlocklistKey> unprogrammedKeys = current.GetInvitees ().Where ( key => key.ProgrammingState == KeyProgrammingState.None ).ToList ();
+        List<BlocklistKey> unprogrammedKeys = current.GetInvitees ().Where ( key => key.ProgrammingState == KeyProgrammingState.Draft ).ToList ();
 
         return previous.GetInvitees ()
             .Where ( previousKey => unprogrammedKeys.Select ( key => key.KeyGuid ).Contains ( previousKey.KeyGuid ) )
@@ -245,13 +245,13 @@ public class FobChangeCalculator : IBlocklistService {
     }
 
     public ICollection<BlocklistKey> GetAllSubscriptions ( InvitationContext context ) =>
-        GetKeysByAction ( context, KeyProgramActionType.Add );
+        GetKeysByAction ( context, KeyProgramActionType.Program );
 
     public ICollection<BlocklistKey> GetPendingSubscriptions ( InvitationContext context ) =>
-        GetKeysByAction ( context, KeyProgramActionType.Remove );
+        GetKeysByAction ( context, KeyProgramActionType.Clear );
 
     public ICollection<BlocklistKey> GetActiveSubscriptions ( InvitationContext context ) =>
-        GetKeysByAction ( context, KeyProgramActionType.Replace );
+        GetKeysByAction ( context, KeyProgramActionType.ProgramOta );
 
     public RecordBuckets GetBlocklist ( InvitationContext previous, InvitationContext current ) {
         // Diffs by the Id of default entries only, then returns every current entry carrying an

@@ -324,7 +324,7 @@ public class LockDevice2 : IDevice
     {
         // Always Padlock, whatever the constructor was given, so this type only ever stands for
         // padlocks.
-        get => DeviceType.Padlock;
+        get => DeviceType.OnlineModule;
     }
 
     #endregion [ IDevice § Kind ]

@@ -11,7 +11,7 @@ public class LockGroupsService : ILockGroupService {
     }
 
     public async Task<List<Document>> GetAllLockGroups() {
-        var parameters = new LockGroupsQueryParameters(LockQueryViewFilter.OnlyAssigned);
+        var parameters = new LockGroupsQueryParameters(LockQueryViewFilter.Roles);
         var groups = await GetLockGroupsFiltered(parameters);
 
         // Groups with an empty item list are dropped, so this list can be shorter than the
@@ -20,7 +20,7 @@ public class LockGroupsService : ILockGroupService {
     }
 
     public async Task<LockGroupDetails> GetFirstLockGroup() {
-        var parameters = new LockGroupsQueryParameters(LockQueryViewFilter.All) { Sort = "Name", Order = OrderBy.Ascending };
+        var parameters = new LockGroupsQueryParameters(LockQueryViewFilter.Edit) { Sort = "Name", Order = OrderBy.Asc };
         return await GetLockGroupsFiltered(parameters);
     }
 
@@ -33,7 +33,7 @@ public class LockGroupsService : ILockGroupService {
 
     public async Task<int> GetLockGroupCount() {
         // Only TotalCount is read here, so a one-item page keeps the returned data small.
-        var parameters = new LockGroupsQueryParameters(LockQueryViewFilter.All) { Page = 1, PageSize = 1 };
+        var parameters = new LockGroupsQueryParameters(LockQueryViewFilter.Edit) { Page = 1, PageSize = 1 };
         var groups = await _locksProvider.GetLockGroups(parameters);
 
         return groups.TotalCount;

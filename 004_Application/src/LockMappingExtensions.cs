@@ -66,7 +66,7 @@ public static class LockMappingExtensions
             premise,
             version.IsAuditTrailCollected,
             version.IsNetworkModuleAuditTrailsSaved,
-            dto.Device.Versions.All(lv => lv.State == DeviceStatus.New),
+            dto.Device.Versions.All(lv => lv.State == DeviceStatus.Planned),
             version.IsOnlineOpeningRequired,
             isReadyForProgramming,
             version.IsProgrammed,
@@ -78,7 +78,7 @@ public static class LockMappingExtensions
     /// </summary>
     public static bool HasFullAccess(LockDto dto)
     {
-        return dto.AccessTypes.Contains(AccessType.UserDefinedOpening);
+        return dto.AccessTypes.Contains(AccessType.Calendar);
     }
 
     public static LockTaskHolder MapLockTask(this LockTaskDto dto)

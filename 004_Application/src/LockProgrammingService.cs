@@ -42,7 +42,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
                 return SharedStrings.ProgrammingPrepared;
             case ProgrammingAction.Program:
                 return SharedStrings.Programmed;
-            case ProgrammingAction.TransferToKey:
+            case ProgrammingAction.Transfer:
                 return SharedStrings.ProgrammingIncomplete;
             default:
                 return string.Empty;
@@ -119,7 +119,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
                     AddPrepareTask(parameters.SelectedDevices);
                     AddProgramTask(parameters.SelectedDevices);
                     break;
-                case ProgrammingAction.TransferToKey:
+                case ProgrammingAction.Transfer:
                     AddPrepareTask(parameters.SelectedDevices);
                     AddTransferTask(parameters.SelectedDevices);
                     break;
@@ -248,7 +248,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
         string actionText;
         switch (action)
         {
-            case ProgrammingAction.TransferToKey:
+            case ProgrammingAction.Transfer:
                 actionText = SharedStrings.TransferToProgrammingKeyAction;
                 break;
             case ProgrammingAction.Program:
@@ -275,7 +275,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
         // A lock counts as changed when a previous selection holds the same Id but the two objects
         // are not equal. Devices new to this selection, and non-lock devices, are never reset.
         var changedDevices = devices
-            .Where(device => device.DeviceType == DeviceType.Lock
+            .Where(device => device.DeviceType == DeviceType.S50
                 && previousDevices.Any(previous => device.Id == previous.Id && !device.Equals(previous)))
             .ToList();
 
@@ -320,7 +320,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
     private void AddTransferTask(IReadOnlyList<LockDevice3> devices)
     {
         var task = Tasks.AddPage(SharedStrings.TransferringToProgrammingKey, false);
-        task.AddLoader(() => ProgramDevicesAsync(devices.ToList(), ProgrammingAction.TransferToKey));
+        task.AddLoader(() => ProgramDevicesAsync(devices.ToList(), ProgrammingAction.Transfer));
         task.Limit = devices.Count;
     }
 
@@ -335,7 +335,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
             {
                 // Only New devices go through preparation. Any other status is counted as done,
                 // with an empty report.
-                if (device.Status != DeviceStatus.New)
+                if (device.Status != DeviceStatus.Planned)
                 {
                     // Progress is reported here only for devices settled inside the loop. A
                     // submitted device gets no ReportProgress call in this method, so its result
@@ -381,7 +381,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
     private async Task<List<ErrorReport>> ProgramDevicesAsync(List<LockDevice3> devices, ProgrammingAction action)
     {
         var operation = lockManager.GetLockState(action);
-        var isTransfer = action == ProgrammingAction.TransferToKey;
+        var isTransfer = action == ProgrammingAction.Transfer;
         var results = new List<ErrorReport>();
 
         foreach (var device in devices)
@@ -434,7 +434,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
                     // whenever the lock code checks as valid.
                     request = new LockRequest(lockDevice.Id, lockDevice.VersionId, device.PlacementName,
                         device.PlacementCode, device.Address, device.Status,
-                        isLockCodeValid ? DeviceType.Cylinder : lockDevice.Type, device.Version,
+                        isLockCodeValid ? DeviceType.S50 : lockDevice.Type, device.Version,
                         lockDevice.TimeZoneId, lockDevice.WorkType);
                 }
 

@@ -157,7 +157,7 @@ internal partial class LockProvisioningService : INetworkModuleClient
     {
         var networkModule = await _networkModulesProvider.CreateNetworkModule(
             new JaldaTra.Domain.NetworkModules.Create.CreateNetworkModuleDto(
-                AuditTrailCollectionIntervalType.Max7Days,
+                AuditTrailCollectionIntervalType.Week,
                 CreateDnsSettings(useAutomaticDnsResolution, primaryDnsAddress, secondaryDnsAddress),
                 true,
                 name,
@@ -166,7 +166,7 @@ internal partial class LockProvisioningService : INetworkModuleClient
                 int.TryParse(serviceLabel, out var serviceLabelInt) ? serviceLabelInt : null,
                 CreateServerPinningSettings(certificatePublicKey, pinningMode),
                 token,
-                NetworkModuleType.ConnectedToOnlineDevice,
+                NetworkModuleType.N500,
                 new JaldaTra.Domain.NetworkModules.Create.UpdateSettingsDto(
                     isActive: true,
                     updateTimeFromMidnightInSeconds: settingsApplyTime,
@@ -209,7 +209,7 @@ internal partial class LockProvisioningService : INetworkModuleClient
 
         // A planned version that is not an out-of-service plan is discarded. The newest version is
         // then read again, because deleting it changes which version is newest.
-        if (newestVersion.State == DeviceStatus.Planned && newestVersion.WorkType != WorkType.OutOfService)
+        if (newestVersion.State == DeviceStatus.Planned && newestVersion.WorkType != WorkType.Clear)
         {
             await _locksProvider.DeleteOnlineModuleVersion(onlineModuleId, newestVersion.Id);
             newestVersion = (await _locksProvider.GetOnlineModule(onlineModuleId)).Versions.Single(v => v.IsNewest);
@@ -219,7 +219,7 @@ internal partial class LockProvisioningService : INetworkModuleClient
         // an out-of-service plan is created.
         if (newestVersion.State != DeviceStatus.Planned)
         {
-            await _locksProvider.SetOnlineModuleToPlannedState(onlineModuleId, WorkType.OutOfService);
+            await _locksProvider.SetOnlineModuleToPlannedState(onlineModuleId, WorkType.Clear);
         }
     }
 
@@ -349,11 +349,11 @@ internal partial class LockProvisioningService : INetworkModuleClient
 
         await _locksProvider.UpdateOnlineModuleVersionOptions(onlineModule.Id, onlineModuleVersionId, isAuditTrailCollected, false, false, false);
 
-        var relay = await _locksProvider.CreateRelay(onlineModule.Id, DesiredRelayMode.AccessControl, $"{name}Relay", relayNumber);
+        var relay = await _locksProvider.CreateRelay(onlineModule.Id, DesiredRelayMode.Active, $"{name}Relay", relayNumber);
 
         await Task.WhenAll(
             relayLockParameters
-                .Select(rlParams => CreateRelayLock(onlineModule.Id, relay.Id, rlParams.ControlDuration, RelayMode.Default,
+                .Select(rlParams => CreateRelayLock(onlineModule.Id, relay.Id, rlParams.ControlDuration, RelayMode.Relay,
                     rlParams.CanBeOpenedRemotely, rlParams.Name, rlParams.PlacementCode, rlParams.PremiseId))
                 .ToList()
         );
@@ -390,7 +390,7 @@ internal partial class LockProvisioningService : INetworkModuleClient
         await _networkModulesProvider.UpdateNetworkModule(
             networkModuleId,
             new JaldaTra.Domain.NetworkModules.Create.CreateNetworkModuleDto(
-                AuditTrailCollectionIntervalType.Max7Days,
+                AuditTrailCollectionIntervalType.Week,
                 CreateDnsSettings(useAutomaticDnsResolution, primaryDnsAddress, secondaryDnsAddress),
                 true,
                 name,
@@ -399,7 +399,7 @@ internal partial class LockProvisioningService : INetworkModuleClient
                 int.TryParse(serviceLabel, out var serviceLabelInt) ? serviceLabelInt : null,
                 CreateServerPinningSettings(certificatePublicKey, pinningMode),
                 timeZoneId,
-                NetworkModuleType.ConnectedToOnlineDevice,
+                NetworkModuleType.N500,
                 new JaldaTra.Domain.NetworkModules.Create.UpdateSettingsDto(
                     isActive: true,
                     updateTimeFromMidnightInSeconds: settingsApplyTime,
@@ -425,7 +425,7 @@ internal partial class LockProvisioningService : INetworkModuleClient
         // pinning and the ConnectedToLock type, so no caller network settings apply here.
         var networkModule = await _networkModulesProvider.CreateNetworkModule(
             new JaldaTra.Domain.NetworkModules.Create.CreateNetworkModuleDto(
-                AuditTrailCollectionIntervalType.Max7Days,
+                AuditTrailCollectionIntervalType.Week,
                 new JaldaTra.Domain.NetworkModules.DnsSettingsDto(string.Empty, string.Empty, true),
                 true,
                 name,
@@ -441,10 +441,10 @@ internal partial class LockProvisioningService : INetworkModuleClient
                 int.TryParse(serviceLabel, out var serviceLabelInt) ? serviceLabelInt : null,
                 new JaldaTra.Domain.NetworkModules.ServerPinningSettingsDto(
                     string.Empty,
-                    NetworkModulePinningMode.TrustAny
+                    NetworkModulePinningMode.None
                 ),
                 token,
-                NetworkModuleType.ConnectedToLock,
+                NetworkModuleType.N501,
                 new JaldaTra.Domain.NetworkModules.Create.UpdateSettingsDto(
                     isActive: true,
                     updateTimeFromMidnightInSeconds: updateTimeFromMidnightInSeconds,
@@ -481,7 +481,7 @@ internal partial class LockProvisioningService : INetworkModuleClient
         await _locksProvider.CreateBasicRelayControls(
             onlineModule.Id,
             onlineModuleVersionId,
-            RelayControlMode.NotActive,
+            RelayControlMode.Unknown,
             ExternalRelayConnectionMode.Unknown,
             8,
             relayLockParameters.Max(x => x.ControlDuration),
@@ -490,7 +490,7 @@ internal partial class LockProvisioningService : INetworkModuleClient
 
         var relay = await _locksProvider.CreateRelay(
             onlineModule.Id,
-            DesiredRelayMode.AccessControl,
+            DesiredRelayMode.Active,
             $"{name}Relay",
             relayNumber
         );
@@ -505,7 +505,7 @@ internal partial class LockProvisioningService : INetworkModuleClient
                         onlineModule.Id,
                         relay.Id,
                         rlParams.ControlDuration,
-                        RelayMode.Default,
+                        RelayMode.Relay,
                         rlParams.CanBeOpenedRemotely,
                         rlParams.Name,
                         rlParams.PlacementCode,
@@ -559,7 +559,7 @@ internal partial class LockProvisioningService : INetworkModuleClient
         await _locksProvider.CreateBasicRelayControls(
             onlineModule.Id,
             onlineModuleVersionId,
-            RelayControlMode.NotActive,
+            RelayControlMode.Unknown,
             ExternalRelayConnectionMode.Unknown,
             8,
             relayLockParameters.Max(x => x.ControlDuration),
@@ -568,7 +568,7 @@ internal partial class LockProvisioningService : INetworkModuleClient
 
         var relay = await _locksProvider.CreateRelay(
             onlineModule.Id,
-            DesiredRelayMode.AccessControl,
+            DesiredRelayMode.Active,
             $"{name}Relay",
             relayNumber
         );
@@ -582,7 +582,7 @@ internal partial class LockProvisioningService : INetworkModuleClient
                         onlineModule.Id,
                         relay.Id,
                         rlParams.ControlDuration,
-                        RelayMode.Default,
+                        RelayMode.Relay,
                         rlParams.CanBeOpenedRemotely,
                         rlParams.Name,
                         rlParams.PlacementCode,
@@ -619,7 +619,7 @@ internal partial class LockProvisioningService : INetworkModuleClient
     private List<AccessType> ConvertToAccessTypes(bool isRemotelyControllable)
     {
         // Local access is always granted; Remote is only added on top of it.
-        List<AccessType> accessTypes = [AccessType.Local];
+        List<AccessType> accessTypes = [AccessType.Key];
 
         if (isRemotelyControllable)
         {
@@ -692,7 +692,7 @@ internal partial class LockProvisioningService : INetworkModuleClient
 
         // Only the first attached lock is considered. A module with no lock, or a lock without an
         // online module id, is treated as an error.
-        var attachedDevice = networkModule.AttachedDevices.FirstOrDefault(d => d.Type == OnlineDeviceType.Lock);
+        var attachedDevice = networkModule.AttachedDevices.FirstOrDefault(d => d.Type == OnlineDeviceType.OnlineModule);
 
         if (attachedDevice is null || !attachedDevice.OnlineModuleId.HasValue)
         {
@@ -721,22 +721,22 @@ internal partial class LockProvisioningService : INetworkModuleClient
         // planned version is returned unchanged.
         if (existingOnlineModuleVersionDto.State == DeviceStatus.Planned)
         {
-            if (existingOnlineModuleVersionDto.WorkType == WorkType.OutOfService)
+            if (existingOnlineModuleVersionDto.WorkType == WorkType.Clear)
             {
                 await _locksProvider.DeleteOnlineModuleVersion(onlineModuleId, existingOnlineModuleVersionDto.Id);
-                return await _locksProvider.SetOnlineModuleToPlannedState(onlineModuleId, WorkType.Service);
+                return await _locksProvider.SetOnlineModuleToPlannedState(onlineModuleId, WorkType.Program);
             }
 
             return existingOnlineModuleVersionDto;
         }
 
-        WorkType toWorkType = WorkType.Service;
+        WorkType toWorkType = WorkType.Program;
 
         // An active version that is not in use is planned as InService. Every other non-planned
         // state is planned as Service.
-        if (existingOnlineModuleVersionDto.State == DeviceStatus.Active && !inUse)
+        if (existingOnlineModuleVersionDto.State == DeviceStatus.Programmed && !inUse)
         {
-            toWorkType = WorkType.InService;
+            toWorkType = WorkType.Utilize;
         }
 
         return await _locksProvider.SetOnlineModuleToPlannedState(onlineModuleId, toWorkType);

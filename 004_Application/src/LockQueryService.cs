@@ -20,7 +20,7 @@ public sealed class LockQueryService : ILockRepository
 
     public async Task<List<IIdentifiedItem>> GetLockIdentifiers(Guid premiseId)
     {
-        var locks = await _locksProvider.GetAllLocks(new LockQueryParameters(LockQueryViewFilter.Simple) { Premises = [premiseId] });
+        var locks = await _locksProvider.GetAllLocks(new LockQueryParameters(LockQueryViewFilter.Roles) { Premises = [premiseId] });
         // Mapping runs synchronously; Task.WhenAll only gathers the results into an array.
         var summaries = await Task.WhenAll(locks.Data.Select(x => Task.FromResult(LockMappingExtensions.MapLockSummary(x))));
 
@@ -29,7 +29,7 @@ public sealed class LockQueryService : ILockRepository
 
     public async Task<List<IIdentifiedItem>> GetAllLockIdentifiers()
     {
-        var locks = await _locksProvider.GetAllLocks(new LockQueryParameters(LockQueryViewFilter.Simple));
+        var locks = await _locksProvider.GetAllLocks(new LockQueryParameters(LockQueryViewFilter.Roles));
         var summaries = await Task.WhenAll(locks.Data.Select(x => Task.FromResult(LockMappingExtensions.MapLockSummary(x))));
 
         return summaries.Cast<IIdentifiedItem>().ToList();
@@ -40,7 +40,7 @@ public sealed class LockQueryService : ILockRepository
         var locks = await _locksProvider.GetLocks(queries);
 
         // The Simple view skips cylinder lookups and maps both flags as false.
-        if (queries.View == LockQueryViewFilter.Simple)
+        if (queries.View == LockQueryViewFilter.Roles)
         {
             return (locks.TotalCount, locks.Data.Select(x => LockMappingExtensions.MapLockWithDetails(x, false, false)).ToList());
         }
@@ -51,7 +51,7 @@ public sealed class LockQueryService : ILockRepository
     }
 
     public Task<List<LockWithDetails>> GetAllLocks()
-        => GetAllLocks(new LockQueryParameters(LockQueryViewFilter.Full));
+        => GetAllLocks(new LockQueryParameters(LockQueryViewFilter.Edit));
 
     public async Task<List<LockTaskHolder>> GetLockGroups(Guid lockId, LockGroupsQueryParameters queries)
         => (await _locksProvider.GetS50LockTasks(lockId, queries)).Data
@@ -64,7 +64,7 @@ public sealed class LockQueryService : ILockRepository
         .ToList();
 
     public async Task<List<LockWithDetails>> GetActiveLocks()
-        => (await GetAllLocks(new LockQueryParameters(LockQueryViewFilter.Simple))).Where(x => x.InUse).ToList();
+        => (await GetAllLocks(new LockQueryParameters(LockQueryViewFilter.Roles))).Where(x => x.InUse).ToList();
 
     public async Task<LockedDevice> GetLockById(Guid lockId)
     {
@@ -109,7 +109,7 @@ public sealed class LockQueryService : ILockRepository
     /// Page size 1 keeps the response minimal, since only TotalCount is read.
     /// </summary>
     public async Task<int> GetLockCount()
-        => (await _locksProvider.GetLocks(new LockQueryParameters(LockQueryViewFilter.Full) { Page = 1, PageSize = 1 })).TotalCount;
+        => (await _locksProvider.GetLocks(new LockQueryParameters(LockQueryViewFilter.Edit) { Page = 1, PageSize = 1 })).TotalCount;
 
     public async Task<bool> IsLockNameTaken(string type)
     {
@@ -159,7 +159,7 @@ public sealed class LockQueryService : ILockRepository
 
         // Same rule as the paged query: the Simple view maps both flags as false without any
         // cylinder lookups.
-        if (queries.View == LockQueryViewFilter.Simple)
+        if (queries.View == LockQueryViewFilter.Roles)
         {
             return locks.Select(x => LockMappingExtensions.MapLockWithDetails(x, false, false)).ToList();
         }

@@ -111,7 +111,7 @@ internal class LockService : ILockCommandService
         if (!assignment.GetRole().Locks.ToList().Any(x => x.Id == lockDto.Id))
         {
             // A new entry starts with no access times and Normal access.
-            assignment.GetRole().Locks.Add(new LockWithAccessTimes(lockDto.Id, lockDto.Name, lockDto.Placement, placeId, lockDto.Device.SerialNumber, [], [AccessType.Normal], [AccessType.Normal]));
+            assignment.GetRole().Locks.Add(new LockWithAccessTimes(lockDto.Id, lockDto.Name, lockDto.Placement, placeId, lockDto.Device.SerialNumber, [], [AccessType.Key], [AccessType.Key]));
             await RefreshRoleAccess(assignment.GetRole());
         }
     }
@@ -171,23 +171,23 @@ internal class LockService : ILockCommandService
         var newestVersion = lockDto.Device.Versions.Single(x => x.IsNewest);
         if (newestVersion.State == DeviceStatus.Planned)
         {
-            if (newestVersion.WorkType == WorkType.Remove)
+            if (newestVersion.WorkType == WorkType.Clear)
             {
                 await _locksProvider.DeleteS50Version(lockDto.Id, newestVersion.Id);
-                return await _locksProvider.SetS50LockToPlannedState(lockDto.Id, WorkType.Reprogram);
+                return await _locksProvider.SetS50LockToPlannedState(lockDto.Id, WorkType.Program);
             }
 
             return newestVersion;
         }
 
-        var workType = WorkType.Reprogram;
+        var workType = WorkType.Program;
         // Install is planned only when the lock has never reached any state from Programming to
         // Installed. This range check depends on those DeviceStatus values being declared in that
         // order.
-        if (newestVersion.State == DeviceStatus.NotInstalled
-            && !lockDto.Device.Versions.Any(x => x.State is >= DeviceStatus.Programming and <= DeviceStatus.Installed))
+        if (newestVersion.State == DeviceStatus.Planned
+            && !lockDto.Device.Versions.Any(x => x.State is >= DeviceStatus.PacketCreated and <= DeviceStatus.Programmed))
         {
-            workType = WorkType.Install;
+            workType = WorkType.Utilize;
         }
 
         return await _locksProvider.SetS50LockToPlannedState(lockDto.Id, workType);

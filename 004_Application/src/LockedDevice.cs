@@ -30,7 +30,7 @@ public class LockedDevice : IDevice
         Description = description;
         IsSelected = isSelected;
         // Offline unless isOnline is passed; Kind stays settable after construction.
-        Kind = isOnline ? DeviceType.Online : DeviceType.Offline;
+        Kind = isOnline ? DeviceType.OnlineModule : DeviceType.S50;
         Premise = premise;
         IsScheduled = isScheduled;
         IsRecurring = isRecurring;

@@ -415,11 +415,11 @@ public class ManageBlocklistGroupsWorkflow : ScheduleMatcher<ManageBlocklistGrou
     private async Task LockDeviceAsync(DeviceLock device, Guid? groupId)
     {
         LockDeviceType deviceType = device.DeviceType;
-        if (deviceType == LockDeviceType.Lock)
+        if (deviceType == LockDeviceType.S50)
         {
             await UpdateLockBlocklistAsync(device.Id, groupId);
         }
-        else if (deviceType == LockDeviceType.NetworkModule)
+        else if (deviceType == LockDeviceType.Online)
         {
             await UpdateNetworkModuleBlocklistAsync(device.Id, groupId);
         }

@@ -40,8 +40,8 @@ public class NetworkModuleConfig(
 	/// it; rebuild the object to refresh the display state.
 	/// </summary>
 	public DisplayDeviceState DisplayState { get; } = isLocked
-		                                                  ? DisplayDeviceState.Actuate
-		                                                  : DisplayDeviceState.OpenLock;
+		                                                  ? DisplayDeviceState.Programmed
+		                                                  : DisplayDeviceState.Draft;
 
 	public DateTime UpdatedAt { get; set; } = updatedAt;
 	public Guid OwnerId { get; set; } = ownerId;

@@ -29,13 +29,13 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
     {
         switch (mode)
         {
-            case NetworkModulePinningMode.PublicKey:
+            case NetworkModulePinningMode.PublicKeyCheck:
                 return SharedStrings.PublicKeyCheck;
 
-            case NetworkModulePinningMode.Domain:
+            case NetworkModulePinningMode.DomainCheck:
                 return SharedStrings.DomainCheck;
 
-            case NetworkModulePinningMode.PublicKeyAndDomain:
+            case NetworkModulePinningMode.PublicKeyAndDomainCheck:
                 return SharedStrings.PublicKeyAndDomainCheck;
 
             case NetworkModulePinningMode.None:

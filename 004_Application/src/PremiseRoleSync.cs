@@ -167,7 +167,7 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 	private async Task CreatePrivatePremise(CreatePrivatePremiseInformation information) {
 		// Existing and newly linked locks both get Open access on the new role.
 		List<Guid> lockIds = information.ExistingLocks.Select(item => item.Id).Concat(information.LinkedLocks.Select(item => item.Id)).ToList();
-		LicenseType licenseType = LicenseType.V2withSignature;
+		LicenseType licenseType = LicenseType.Type2;
 		LicenseContext licenseContext = await historyService.GetUserProfile();
 		if (licenseContext.CustomerSystem?.Type != null) {
 			licenseType = licenseContext.CustomerSystem.Type.Value;
@@ -175,7 +175,7 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 
 		// Read access is permitted only under V2withSignature. When the profile has no customer
 		// system type, that license is assumed, so read access is permitted.
-		PermissionValue permissionValue = licenseType == LicenseType.V2withSignature ? PermissionValue.Permitted : PermissionValue.NoInformation;
+		PermissionValue permissionValue = licenseType == LicenseType.Type2 ? PermissionValue.Allow : PermissionValue.Unspecified;
 		PremiseSnapshot premise = information.Premise;
 		// The premise is flagged (last argument true) before its role exists, which is why the
 		// catch below must reset it.
@@ -183,9 +183,9 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 		try {
 			PersistedEntity role = await resourceStore.CreateResource(premise.Name, string.Empty, AccessTimeType.TimeSchedule, RoleType.Premises, [premise.Id],
 				[],
-				[new RolePermission(PermissionType.ReadAccess, permissionValue, null), new RolePermission(PermissionType.Include, PermissionValue.Permitted, null), new RolePermission(PermissionType.AutomaticInclude, PermissionValue.Permitted, null)],
+				[new RolePermission(PermissionType.ReadAccess, permissionValue, null), new RolePermission(PermissionType.Include, PermissionValue.Allow, null), new RolePermission(PermissionType.AutomaticInclude, PermissionValue.Allow, null)],
 				[],
-				lockIds.Select(lockId => (lockId, new List<AccessType> { AccessType.Open })).ToList(),
+				lockIds.Select(lockId => (lockId, new List<AccessType> { AccessType.Key })).ToList(),
 				[],
 				[],
 				premise.Id,
@@ -223,7 +223,7 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 		await rolesProvider.ReplaceRoleLinks(privateRoleId, update.AllAssignedRoleIds);
 		// Lock access is replaced with the full lock list, each lock opened, and access time is
 		// set to Always, while creation uses TimeSchedule.
-		await resourceStore.UpdateResourceAccess(privateRoleId, [], update.AllLinkedLocks.Select(lockId => (lockId, new List<AccessType> { AccessType.Open })).ToList(), AccessTimeType.Always, []);
+		await resourceStore.UpdateResourceAccess(privateRoleId, [], update.AllLinkedLocks.Select(lockId => (lockId, new List<AccessType> { AccessType.Key })).ToList(), AccessTimeType.Always, []);
 	}
 
 	private async Task EndRemovedRoleValidityPeriods(PrivatePremiseUpdate update) {
@@ -232,9 +232,9 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 			return;
 		}
 
-		List<UserRoleDto> users = (await rolesProvider.GetUsersByRoleId(privateRoleId, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.Valid))).Data;
+		List<UserRoleDto> users = (await rolesProvider.GetUsersByRoleId(privateRoleId, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.Active))).Data;
 		foreach (UserRoleDto user in users) {
-			List<UsersRolesDto> userRoles = (await rolesProvider.GetRolesByUserId(user.UserId, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.Valid))).Data;
+			List<UsersRolesDto> userRoles = (await rolesProvider.GetRolesByUserId(user.UserId, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.Active))).Data;
 			List<LinkedRoleDto> linkedRolesOfOtherPremises = userRoles
 				.Where(role => role.Type == RoleType.Premises && role.Id != privateRoleId)
 				.SelectMany(role => role.LinkedRoles)
@@ -259,9 +259,9 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 			return;
 		}
 
-		List<UserRoleDto> users = (await rolesProvider.GetUsersByRoleId(privateRoleId, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.Valid))).Data;
+		List<UserRoleDto> users = (await rolesProvider.GetUsersByRoleId(privateRoleId, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.Active))).Data;
 		foreach (UserRoleDto user in users) {
-			List<UsersRolesDto> userRoles = (await rolesProvider.GetRolesByUserId(user.UserId, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.Valid))).Data;
+			List<UsersRolesDto> userRoles = (await rolesProvider.GetRolesByUserId(user.UserId, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.Active))).Data;
 			// Single throws unless the user holds this premise role exactly once among their valid
 			// roles, which should hold since the user came from GetUsersByRoleId for the same
 			// role.

@@ -19,7 +19,7 @@ public class PremiseService(
     /// </summary>
     private static List<RoleAssignment> MapLinkedRoles(IEnumerable<LinkedRoleDto> linkedRoles)
     {
-        return linkedRoles.Select(x => new RoleAssignment(x.Id, x.Name, JaldaTra.Shared.Roles.RoleType.Public)).ToList();
+        return linkedRoles.Select(x => new RoleAssignment(x.Id, x.Name, JaldaTra.Shared.Roles.RoleType.Basic)).ToList();
     }
 
     public async Task<PremiseRoleAssignment?> GetDevice(Guid id)
@@ -29,8 +29,8 @@ public class PremiseService(
         {
             PrivatePremiseId = id,
             RoleType = JaldaTra.Shared.Roles.RoleType.Private,
-            Order = OrderBy.Ascending,
-            ManagementFilter = RoleManagementFilter.All
+            Order = OrderBy.Asc,
+            ManagementFilter = RoleManagementFilter.None
         });
         // More than one matching role makes SingleOrDefault throw. No role yields null.
         var role = roles.Data.SingleOrDefault();
@@ -45,7 +45,7 @@ public class PremiseService(
         // current validity period are returned.
         if (permissionChecker.HasRole("ManageUsers"))
         {
-            var roles = await rolesProvider.GetUsersByRoleId(id, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.Current));
+            var roles = await rolesProvider.GetUsersByRoleId(id, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.CurrentlyActive));
             return roles.Data.Select(x => x.UserId).ToList();
         }
         return [];
@@ -59,7 +59,7 @@ public class PremiseService(
         {
             PrivatePremiseId = id,
             RoleType = JaldaTra.Shared.Roles.RoleType.Private,
-            ManagementFilter = RoleManagementFilter.OnlyAdmins
+            ManagementFilter = RoleManagementFilter.EditableAdminRoles
         };
 
         var roles = await rolesProvider.GetAllRoles(parameters);
@@ -91,9 +91,9 @@ public class PremiseService(
 
         var parameters = new RoleQueryParameters
         {
-            Order = OrderBy.Ascending,
+            Order = OrderBy.Asc,
             RoleType = JaldaTra.Shared.Roles.RoleType.Private,
-            ManagementFilter = RoleManagementFilter.All
+            ManagementFilter = RoleManagementFilter.None
         };
 
         var roles = await rolesProvider.GetAllRoles(parameters);

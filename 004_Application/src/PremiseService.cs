@@ -24,7 +24,7 @@ public class PremiseService(
     /// </summary>
     private static List<RoleAssignment> MapLinkedRoles(IEnumerable<LinkedRoleDto> linkedRoles)
     {
-        return linkedRoles.Select(x => new RoleAssignment(x.Id, x.Name, JaldaTra.Shared.Roles.RoleType.Public)).ToList();
+        return linkedRoles.Select(x => new RoleAssignment(x.Id, x.Name, JaldaTra.Shared.Roles.RoleType.Basic)).ToList();
     }
 
     public async Task<PremiseRoleAssignment?> GetDevice(Guid id)
@@ -34,8 +34,8 @@ public class PremiseService(
         {
             PrivatePremiseId = id,
             RoleType = JaldaTra.Shared.Roles.RoleType.Private,
-            Order = OrderBy.Ascending,
-            ManagementFilter = RoleManagementFilter.All
+            Order = OrderBy.Asc,
+            ManagementFilter = RoleManagementFilter.None
         });
         // SingleOrDefault throws if more than one role comes back for this premise. If none does,
         // the result is null.
@@ -51,7 +51,7 @@ public class PremiseService(
         // still build.
         if (permissionChecker.HasRole("ManageUsers"))
         {
-            var roles = await rolesProvider.GetUsersByRoleId(id, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.Current));
+            var roles = await rolesProvider.GetUsersByRoleId(id, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.CurrentlyActive));
             return roles.Data.Select(x => x.UserId).ToList();
         }
         return [];
@@ -65,7 +65,7 @@ public class PremiseService(
         {
             PrivatePremiseId = id,
             RoleType = JaldaTra.Shared.Roles.RoleType.Private,
-            ManagementFilter = RoleManagementFilter.OnlyAdmins
+            ManagementFilter = RoleManagementFilter.EditableAdminRoles
         };
 
         var roles = await rolesProvider.GetAllRoles(parameters);
@@ -97,9 +97,9 @@ public class PremiseService(
 
         var parameters = new RoleQueryParameters
         {
-            Order = OrderBy.Ascending,
+            Order = OrderBy.Asc,
             RoleType = JaldaTra.Shared.Roles.RoleType.Private,
-            ManagementFilter = RoleManagementFilter.All
+            ManagementFilter = RoleManagementFilter.None
         };
 
         var roles = await rolesProvider.GetAllRoles(parameters);

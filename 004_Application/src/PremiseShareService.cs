@@ -29,7 +29,7 @@ public partial class PremiseShareService : IRoleTagLoader
             var premise = await _premiseQueries.GetPremiseAsync(premiseId);
             var roleShares = await GetRoleSharesAsync(premiseId, roleName);
             // Only accepted shares are grouped; any other status is dropped before grouping.
-            combinedShares.AddRange(await GroupSharesAsync(roleShares.Where(x => x.Status == RoleShareStatus.Accepted).ToList(), premise));
+            combinedShares.AddRange(await GroupSharesAsync(roleShares.Where(x => x.Status == RoleShareStatus.Completed).ToList(), premise));
         }
 
         return combinedShares;
@@ -52,7 +52,7 @@ public partial class PremiseShareService : IRoleTagLoader
             "",
             [share.Premises],
             [share.ValidityPeriod],
-            RoleType.Shared,
+            RoleType.SharedAccess,
             share.ValidityPeriod.TimeZone,
             items.Where(x => share.Locks.Contains(x.Name)).ToList(),
             share.SharedBy

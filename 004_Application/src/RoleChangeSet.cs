@@ -141,17 +141,17 @@ public sealed class RoleChangeSet : ScheduleMatcher<UserRoleParametersList>
 
         var otherRemoteLocks = otherUser.LockGroups
             .SelectMany(x => x.Locks)
-            .Where(x => x.GetRequiredAccessTypes() != null && x.GetRequiredAccessTypes().Contains(AccessType.RemoteUnlock))
+            .Where(x => x.GetRequiredAccessTypes() != null && x.GetRequiredAccessTypes().Contains(AccessType.Remote))
             .Cast<ILockAccessInfo>()
             .ToList();
-        otherRemoteLocks.AddRange(otherUser.Locks.Where(x => x.GetRequiredAccessTypes().Contains(AccessType.RemoteUnlock)));
+        otherRemoteLocks.AddRange(otherUser.Locks.Where(x => x.GetRequiredAccessTypes().Contains(AccessType.Remote)));
 
         var remoteLocks = user.LockGroups
             .SelectMany(x => x.Locks)
-            .Where(x => x.GetRequiredAccessTypes() != null && x.GetRequiredAccessTypes().Contains(AccessType.RemoteUnlock))
+            .Where(x => x.GetRequiredAccessTypes() != null && x.GetRequiredAccessTypes().Contains(AccessType.Remote))
             .Cast<ILockAccessInfo>()
             .ToList();
-        remoteLocks.AddRange(user.Locks.Where(x => x.GetRequiredAccessTypes().Contains(AccessType.RemoteUnlock)));
+        remoteLocks.AddRange(user.Locks.Where(x => x.GetRequiredAccessTypes().Contains(AccessType.Remote)));
 
         var addedPermissions = permissions.Except(otherPermissions).ToList();
         var removedPermissions = otherPermissions.Except(permissions).ToList();
@@ -333,7 +333,7 @@ public sealed class RoleChangeSet : ScheduleMatcher<UserRoleParametersList>
             permissions.RemoveAll(x => x.GetPermission() == PermissionType.None);
             // Only direct locks count toward remote unlock here. Locks inside groups are left out,
             // unlike the lock list above, which uses AllLocks.
-            var remoteLocks = role.Locks.Where(x => x.GetRequiredAccessTypes().Contains(AccessType.RemoteUnlock)).ToList();
+            var remoteLocks = role.Locks.Where(x => x.GetRequiredAccessTypes().Contains(AccessType.Remote)).ToList();
             // For example, two permissions and one direct remote-unlock lock give "3" with the
             // plural label.
             var count = permissions.Count + remoteLocks.Count;
@@ -460,7 +460,7 @@ public sealed class RoleChangeSet : ScheduleMatcher<UserRoleParametersList>
             var permissions = role.Permissions.ToList();
             permissions.RemoveAll(x => x.GetPermission() == PermissionType.None);
             // As with adds, remote-unlock locks are taken from direct Locks only.
-            var remoteLocks = role.Locks.Where(x => x.GetRequiredAccessTypes().Contains(AccessType.RemoteUnlock)).ToList();
+            var remoteLocks = role.Locks.Where(x => x.GetRequiredAccessTypes().Contains(AccessType.Remote)).ToList();
             var count = permissions.Count + remoteLocks.Count;
 
             if (count <= 0)

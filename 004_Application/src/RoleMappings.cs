@@ -92,7 +92,7 @@ internal static class RoleMappings
     private static RoleAssignment ToLinkedRole(this LinkedRoleDto role)
     {
         // Linked roles are always mapped as Standard, whatever their type on the backend.
-        return new RoleAssignment(role.Id, role.Name, Shared.Roles.RoleType.Standard);
+        return new RoleAssignment(role.Id, role.Name, Shared.Roles.RoleType.Basic);
     }
 
     private static ValidityPeriod ToValidityPeriod(this UserRoleValidityPeriodDto validityPeriod)
@@ -123,8 +123,8 @@ internal static class RoleMappings
         // Only MOBILE and USER_INVITATION get a help text. Every other permission gets an empty
         // string.
         var hintText = permission.Name switch {
-            Shared.Users.PermissionType.MOBILE => Shared.SharedStrings.Permissions_ChangeDeviceMobile,
-            Shared.Users.PermissionType.USER_INVITATION => Shared.SharedStrings.Permissions_LockProgrammingMobile,
+            Shared.Users.PermissionType.UserCanChangeMobileDevice => Shared.SharedStrings.Permissions_ChangeDeviceMobile,
+            Shared.Users.PermissionType.CanShareAccess => Shared.SharedStrings.Permissions_LockProgrammingMobile,
             _ => string.Empty
         };
 
@@ -140,16 +140,16 @@ internal static class RoleMappings
     /// </summary>
     private static int Sum(List<RoleLockDto> locks, List<RoleLockGroupDto> lockGroups)
     {
-        return locks.Count(l => l.AccessTypesInRole.Contains(Shared.Locks.AccessType.LOCK)) +
-               lockGroups.SelectMany(lg => lg.Locks).Count(l => l.AccessTypesInRole.Contains(Shared.Locks.AccessType.LOCK));
+        return locks.Count(l => l.AccessTypesInRole.Contains(Shared.Locks.AccessType.Key)) +
+               lockGroups.SelectMany(lg => lg.Locks).Count(l => l.AccessTypesInRole.Contains(Shared.Locks.AccessType.Key));
     }
 
     private static bool Any(List<RoleLockDto> locks, List<RoleLockGroupDto> lockGroups)
     {
         // True when any direct or grouped lock grants LOCK through the role while the lock itself
         // lacks LOCK. The non-short-circuit | evaluates both sides.
-        return locks.Any(l => l.AccessTypesInRole.Contains(Shared.Locks.AccessType.LOCK) && !l.AccessTypesInLock.Contains(Shared.Locks.AccessType.LOCK)) |
-               lockGroups.SelectMany(lg => lg.Locks).Any(l => l.AccessTypesInRole.Contains(Shared.Locks.AccessType.LOCK) && !l.AccessTypesInLock.Contains(Shared.Locks.AccessType.LOCK));
+        return locks.Any(l => l.AccessTypesInRole.Contains(Shared.Locks.AccessType.Key) && !l.AccessTypesInLock.Contains(Shared.Locks.AccessType.Key)) |
+               lockGroups.SelectMany(lg => lg.Locks).Any(l => l.AccessTypesInRole.Contains(Shared.Locks.AccessType.Key) && !l.AccessTypesInLock.Contains(Shared.Locks.AccessType.Key));
     }
 
     private static LockGroupWithAccessTimes ToRoleLockGroupAccess(RoleLockGroupDto roleLockGroup)

@@ -14,7 +14,7 @@ public class RoleQueryService(IPermissionChecker2 permissionChecker, IRolesProvi
             return [];
         }
 
-        var usersRolesDtos = (await rolesProvider.GetRolesByUserId(userId, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.CurrentlyValid, null))).Data;
+        var usersRolesDtos = (await rolesProvider.GetRolesByUserId(userId, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.CurrentlyActive, null))).Data;
 
         var manageableUserRoles = usersRolesDtos
             .Where(HasManageRights);

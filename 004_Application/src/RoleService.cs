@@ -125,7 +125,7 @@ public class RoleService(IRolesProvider rolesProvider, IPermissionChecker2 permi
     public Task<PersistedEntity> CreateRoleAsync(string roleName, string roleDescription, AccessTimeType accessTimeType, RoleType roleType, List<Guid> premises, List<string> userRights,
         List<RolePermission> permissions, List<LockGroupWithAccessTimes> lockGroups, List<(Guid, List<AccessType>)> locks, List<AccessTime> accessTimes, List<Guid> linkedRoles, Guid? privatePremiseId, bool? mfaRequired)
     {
-        var usesCustomTimes = accessTimeType == AccessTimeType.Custom;
+        var usesCustomTimes = accessTimeType == AccessTimeType.Unique;
 
         var request = new CreateRoleDto
         {
@@ -167,7 +167,7 @@ public class RoleService(IRolesProvider rolesProvider, IPermissionChecker2 permi
 
     private async Task EndValidityPeriods(Guid roleId)
     {
-        var users = await rolesProvider.GetUsersByRoleId(roleId, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.Ignore, null));
+        var users = await rolesProvider.GetUsersByRoleId(roleId, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.Any, null));
         // One provider call per period, in sequence. If one fails, the periods before it stay
         // ended.
         foreach (var validityPeriod in users.Data.SelectMany(u => u.ValidityPeriods))

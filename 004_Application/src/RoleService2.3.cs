@@ -18,8 +18,8 @@ public partial class RoleService2 : IRoleRepository
     {
         var parameters = new RoleQueryParameters()
         {
-            Order = OrderBy.Descending,
-            ManagementFilter = RoleManagementFilter.NonDefault
+            Order = OrderBy.Desc,
+            ManagementFilter = RoleManagementFilter.EditableEndUserRoles
         };
 
         var data = (await roleProvider.GetAllRoles(parameters)).Data;
@@ -49,9 +49,9 @@ public partial class RoleService2 : IRoleRepository
     {
         var parameters = new RoleQueryParameters()
         {
-            Order = OrderBy.Descending,
-            ManagementFilter = RoleManagementFilter.Custom,
-            RoleType = RoleType.RightsBased
+            Order = OrderBy.Desc,
+            ManagementFilter = RoleManagementFilter.AssignableEndUserRoles,
+            RoleType = RoleType.Admin
         };
 
         var data = (await roleProvider.GetAllRoles(parameters)).Data;

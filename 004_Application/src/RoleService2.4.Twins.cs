@@ -12,9 +12,9 @@ public partial class RoleService2 : IRoleRepository
     {
         var cameras = await roleProvider.GetAllRoles(new RoleQueryParameters
         {
-            Order = OrderBy.Ascending,
+            Order = OrderBy.Asc,
             RoleType = RoleType.Camera,
-            ManagementFilter = RoleManagementFilter.Public,
+            ManagementFilter = RoleManagementFilter.AssignableEndUserRoles,
         });
 
         return cameras.Data.Select(MapRoleToItem);
@@ -25,9 +25,9 @@ public partial class RoleService2 : IRoleRepository
 
         var locks = await roleProvider.GetAllRoles(new RoleQueryParameters
         {
-            Order = OrderBy.Ascending,
+            Order = OrderBy.Asc,
             RoleType = RoleType.Lock,
-            ManagementFilter = RoleManagementFilter.All
+            ManagementFilter = RoleManagementFilter.None
         });
 
         // Only locks whose PermissionName is exactly "Online" pass, compared case-sensitively.

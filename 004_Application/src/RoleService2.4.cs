@@ -9,8 +9,8 @@ public partial class RoleService2 : IRoleRepository
     public async Task<IEnumerable<RoleWithValidityPeriod>> SearchUserRoles(Guid userId, RoleType? roleType)
     {
         var response = await roleProvider.GetRolesByUserId(userId, new RoleValidityPeriodQueryParameters(
-                status: ValidityPeriodStatus.All,
-                managementFilter: RoleManagementFilter.CanManage
+                status: ValidityPeriodStatus.Any,
+                managementFilter: RoleManagementFilter.EditableEndUserRoles
                 ));
 
         // A null roleType is compared like any other value, not read as "all types", so roles with
@@ -23,7 +23,7 @@ public partial class RoleService2 : IRoleRepository
         // A null managementFilter lists roles regardless of management rights; system roles are
         // removed after the call.
         var response = await roleProvider.GetRolesByUserId(userId, new RoleValidityPeriodQueryParameters(
-                status: ValidityPeriodStatus.All,
+                status: ValidityPeriodStatus.Any,
                 managementFilter: null
                 ));
 

@@ -11,7 +11,7 @@ public partial class RoleService2 : IRoleRepository
     {
         var res = await roleProvider.GetAllRoles(new RoleQueryParameters
         {
-            RoleType = RoleType.APP,
+            RoleType = RoleType.Basic,
         });
 
         var roles = res.Data;
@@ -51,7 +51,7 @@ public partial class RoleService2 : IRoleRepository
     {
         var res = await roleProvider.GetAllRoles(new RoleQueryParameters
         {
-            RoleType = RoleType.APP,
+            RoleType = RoleType.Basic,
         });
 
         // Default when the server returns no roles.

@@ -18,7 +18,7 @@ public partial class RoleService2 : IRoleRepository
 
         // The premise name is looked up only for supplementary roles that have a private premise;
         // otherwise it stays null.
-        if (role is not null && role.Type == RoleType.Supplementary && role.PrivatePremiseId.HasValue)
+        if (role is not null && role.Type == RoleType.Private && role.PrivatePremiseId.HasValue)
         {
             PremiseFullDto premise = await premisesProvider.GetPremise(role.PrivatePremiseId.Value);
 

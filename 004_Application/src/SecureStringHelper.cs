@@ -52,26 +52,26 @@ public class SecureStringHelper : ISecureStringHelper
         string? passwordValue = ToPlainString(password);
 
         if (passwordValue.Length < 8)
-            requirements.Add(PasswordRequirementErrors.MinLength);
+            requirements.Add(PasswordRequirementErrors.TooShort);
 
         if (!passwordValue.Any(char.IsUpper))
-            requirements.Add(PasswordRequirementErrors.Uppercase);
+            requirements.Add(PasswordRequirementErrors.NoUppercase);
 
         if (!passwordValue.Any(char.IsLower))
-            requirements.Add(PasswordRequirementErrors.Lowercase);
+            requirements.Add(PasswordRequirementErrors.NoLowercase);
 
         if (!passwordValue.Any(char.IsDigit))
-            requirements.Add(PasswordRequirementErrors.Number);
+            requirements.Add(PasswordRequirementErrors.NoDigit);
 
         if (!passwordValue.Any(char.IsSymbol) && !passwordValue.Any(char.IsPunctuation))
-            requirements.Add(PasswordRequirementErrors.Special);
+            requirements.Add(PasswordRequirementErrors.NoSpecialCharacter);
 
         // An empty password skips the pattern check and reports exactly the five rules above.
         if (passwordValue.Length <= 0)
             return requirements;
 
         if (RegexValidation.IsValidPassword(passwordValue) == false)
-            requirements.Add(PasswordRequirementErrors.Attribute);
+            requirements.Add(PasswordRequirementErrors.InvalidCharacters);
 
         return requirements;
     }

@@ -38,14 +38,14 @@ internal static class UserMapper
 	{
 		// Role ids and role assignments are built from the same roles list, so they keep the same
 		// order.
-		return new User(dto.Id, dto.Email, dto.FirstName, dto.LastName, dto.Company, dto.EmploymentEndDate, dto.Info1, dto.Info2, dto.Language, dto.Title, dto.PhoneNumber, dto.Roles.Any(r => r.Type == RoleType.Administration), dto.Allowed, dto.State, dto.Roles.Select(r => r.Id).ToList(), dto.Roles.Select(r => r.ToRoleAssignment()).ToList());
+		return new User(dto.Id, dto.Email, dto.FirstName, dto.LastName, dto.Company, dto.EmploymentEndDate, dto.Info1, dto.Info2, dto.Language, dto.Title, dto.PhoneNumber, dto.Roles.Any(r => r.Type == RoleType.Admin), dto.Allowed, dto.State, dto.Roles.Select(r => r.Id).ToList(), dto.Roles.Select(r => r.ToRoleAssignment()).ToList());
 	}
 
 	public static User ToOwnUser(this OwnUserDetailsDto dto)
 	{
 		// Own-user details carry no company, employment or role data, so those fields are empty;
 		// the admin flag still comes from the roles.
-		return new User(dto.Id, dto.Email, dto.FirstName, dto.LastName, string.Empty, string.Empty, string.Empty, string.Empty, dto.Language, string.Empty, dto.PhoneNumber, dto.Roles.Any(r => r.Type == RoleType.Administration), [], dto.State, [], []);
+		return new User(dto.Id, dto.Email, dto.FirstName, dto.LastName, string.Empty, string.Empty, string.Empty, string.Empty, dto.Language, string.Empty, dto.PhoneNumber, dto.Roles.Any(r => r.Type == RoleType.Admin), [], dto.State, [], []);
 	}
 
 	public static UserRole2 ToRoleAssignment(this UserRoleDto dto)

@@ -270,12 +270,12 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
 
         internal bool IsPrimaryRole(GroupKey record)
         {
-            return record.Role == RoleType.Primary;
+            return record.Role == RoleType.Basic;
         }
 
         internal bool IsPrimaryRoleCheck(GroupKey record)
         {
-            return record.Role == RoleType.Primary;
+            return record.Role == RoleType.Basic;
         }
 
         /// <summary>
@@ -283,7 +283,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         /// </summary>
         internal bool IsNotSecondaryRole(GroupKey record)
         {
-            return !(record.Role == RoleType.Secondary);
+            return !(record.Role == RoleType.Admin);
         }
 
         internal Guid GetTeamId(GroupKey record)
@@ -302,12 +302,12 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
 
         internal bool IsSecondaryRole(GroupKey record)
         {
-            return record.Role == RoleType.Secondary;
+            return record.Role == RoleType.Admin;
         }
 
         internal bool IsSecondaryRoleCheck(GroupKey record)
         {
-            return record.Role == RoleType.Secondary;
+            return record.Role == RoleType.Admin;
         }
 
         internal Guid GetDepartmentId(GroupKey record)
@@ -335,7 +335,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         /// </summary>
         internal bool IsNotPrimaryRole(GroupKey record)
         {
-            return !(record.Role == RoleType.Primary);
+            return !(record.Role == RoleType.Basic);
         }
 
         internal Guid GetGroupId(GroupKey record)
@@ -360,17 +360,17 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
 
         internal bool IsNotPrimaryRoleB(GroupKey record)
         {
-            return !(record.Role == RoleType.Primary);
+            return !(record.Role == RoleType.Basic);
         }
 
         internal bool IsNotPrimaryRoleC(GroupKey record)
         {
-            return !(record.Role == RoleType.Primary);
+            return !(record.Role == RoleType.Basic);
         }
 
         internal bool IsNotPrimaryRoleD(GroupKey record)
         {
-            return !(record.Role == RoleType.Primary);
+            return !(record.Role == RoleType.Basic);
         }
 
         /// <summary>
@@ -388,12 +388,12 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
 
         internal bool IsPrimaryRoleB(GroupKey record)
         {
-            return record.Role == RoleType.Primary;
+            return record.Role == RoleType.Basic;
         }
 
         internal bool IsNotPrimaryRoleE(GroupKey record)
         {
-            return !(record.Role == RoleType.Primary);
+            return !(record.Role == RoleType.Basic);
         }
     }
 }

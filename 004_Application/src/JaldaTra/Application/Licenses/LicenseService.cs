@@ -30,7 +30,7 @@ public sealed class LicenseService(ILicensesProvider licensesProvider) : IHistor
       {
          // Any IxneZoRestException, not only a missing system, yields this inactive
          // placeholder instead of an error; other exceptions still propagate.
-         return new LicenseContext(new CustomerSystem(string.Empty, "CUSTOMER_SYSTEM_NOT_FOUND_IN_LICENSE_SERVICE", DateTime.MaxValue, string.Empty, Status.Inactive, LicenseType.Core, Segment.Mystery));
+         return new LicenseContext(new CustomerSystem(string.Empty, "CUSTOMER_SYSTEM_NOT_FOUND_IN_LICENSE_SERVICE", DateTime.MaxValue, string.Empty, Status.INACTIVE, LicenseType.Unknown, Segment.Unknown));
       }
    }
 }

@@ -69,12 +69,12 @@ namespace JaldaTra.Application.Roles
                 {
                     case AccessTimeType.None:
                         return TimeRestrictionType.None;
-                    case AccessTimeType.Single:
-                        return TimeRestrictionType.SingleTime;
+                    case AccessTimeType.Unknown:
+                        return TimeRestrictionType.Unknown;
                     case AccessTimeType.Common:
-                        return TimeRestrictionType.MultipleTime;
+                        return TimeRestrictionType.Common;
                     case AccessTimeType.Unique:
-                        return TimeRestrictionType.UniqueTime;
+                        return TimeRestrictionType.AccessRightSpecific;
                     default:
                         // Any value outside the four named members throws.
                         throw new ArgumentOutOfRangeException();

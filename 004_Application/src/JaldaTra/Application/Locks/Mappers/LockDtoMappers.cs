@@ -22,7 +22,7 @@ public static class LockDtoMappers
     internal static RelayLockDescriptor ToRelayLock(this JaldaTra.Domain.Locks.Get.RelayLockDto relayLock)
     {
         // The final flag is true only when AccessTypes includes RelayLockFromLocalModule.
-        return new RelayLockDescriptor(relayLock.AccessTypes, relayLock.Id, relayLock.Name, relayLock.ControlDuration, relayLock.ControlMode, relayLock.CreatedAt, relayLock.CreatedBy, relayLock.ModifiedAt, relayLock.ModifiedBy, relayLock.PlacementCode, relayLock.PremiseId, relayLock.RelayId, relayLock.AccessTypes.Contains(JaldaTra.Shared.Locks.AccessType.RelayLockFromLocalModule));
+        return new RelayLockDescriptor(relayLock.AccessTypes, relayLock.Id, relayLock.Name, relayLock.ControlDuration, relayLock.ControlMode, relayLock.CreatedAt, relayLock.CreatedBy, relayLock.ModifiedAt, relayLock.ModifiedBy, relayLock.PlacementCode, relayLock.PremiseId, relayLock.RelayId, relayLock.AccessTypes.Contains(JaldaTra.Shared.Locks.AccessType.Key));
     }
 
     internal static RelayTransition ToRelay(this JaldaTra.Domain.Locks.Get.RelayDto relay)
