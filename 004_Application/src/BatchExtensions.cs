@@ -12,7 +12,7 @@ public static class BatchExtensions
     }
 
     public static async Task<List<TResult>> SelectBatchesAsync<TInput, TResult>(
-        IEnumerable<TInput> source, int batchSize,
+        this IEnumerable<TInput> source, int batchSize,
         Func<List<TInput>, Task<IEnumerable<TResult>>> mapper)
     {
         // All batches start at once; Task.WhenAll keeps batch order, so merged results follow

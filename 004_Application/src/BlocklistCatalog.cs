@@ -128,7 +128,7 @@ public class BlocklistCatalog(
             .Select(b => new KeyedRecord(
                 b.Id,
                 b.Name,
-                GuidCount.CountGroups(blocklistIds).Single(g => g.Id == b.Id).Count()))
+                GuidCount.CountGroups(blocklistIds).Single(g => g.Id == b.Id).Count))
             .ToList();
     }
 

@@ -74,7 +74,7 @@ public class DeviceGateway(
 
     public async Task<List<LockDescriptor>> GetLockList() {
         // Only Sort is set here, so Page and PageSize keep their default values.
-        var response = await locksProvider.GetDeviceHeaders(queryParams: new PaginationQueryParameters {
+        var response = await locksProvider.GetDeviceHeaders(queryParameters: new PaginationQueryParameters {
             Sort = "name"
         });
         return response.Data.Select(device => device.ToDeviceHeader()).ToList();

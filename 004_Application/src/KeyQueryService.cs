@@ -38,7 +38,7 @@ public class KeyQueryService : IKeyQueryService
 
     public async Task<IEnumerable<Key>> GetKeysByType(Guid userId, params KeyType[] keyTypes)
     {
-        var responseKeysProvider = await this.keysProvider.GetKeysForUser(userId);
+        var responseKeysProvider = await this.keysProvider.GetUserKeys(userId);
         var keys = new List<Key>();
 
         // An empty keyTypes array matches nothing and yields an empty list. Roles are fetched one

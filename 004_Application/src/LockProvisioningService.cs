@@ -168,9 +168,9 @@ internal partial class LockProvisioningService : INetworkModuleClient
                 token,
                 NetworkModuleType.N500,
                 new JaldaTra.Domain.NetworkModules.Create.UpdateSettingsDto(
-                    isActive: true,
+                    automaticUpdateInUse: true,
                     updateTimeFromMidnightInSeconds: settingsApplyTime,
-                    defaultResponseTimeoutInSeconds: 3 * 60 * 60
+                    updateWindowLengthInSeconds: 3 * 60 * 60
                 )
             )
         );
@@ -401,9 +401,9 @@ internal partial class LockProvisioningService : INetworkModuleClient
                 timeZoneId,
                 NetworkModuleType.N500,
                 new JaldaTra.Domain.NetworkModules.Create.UpdateSettingsDto(
-                    isActive: true,
+                    automaticUpdateInUse: true,
                     updateTimeFromMidnightInSeconds: settingsApplyTime,
-                    defaultResponseTimeoutInSeconds: 3 * 60 * 60
+                    updateWindowLengthInSeconds: 3 * 60 * 60
                 )
             )
         );
@@ -446,9 +446,9 @@ internal partial class LockProvisioningService : INetworkModuleClient
                 token,
                 NetworkModuleType.N501,
                 new JaldaTra.Domain.NetworkModules.Create.UpdateSettingsDto(
-                    isActive: true,
+                    automaticUpdateInUse: true,
                     updateTimeFromMidnightInSeconds: updateTimeFromMidnightInSeconds,
-                    defaultResponseTimeoutInSeconds: 3 * 60 * 60
+                    updateWindowLengthInSeconds: 3 * 60 * 60
                 )
             )
         );
@@ -675,9 +675,9 @@ internal partial class LockProvisioningService : INetworkModuleClient
                 token,
                 networkModule.Type,
                 new JaldaTra.Domain.NetworkModules.Create.UpdateSettingsDto(
-                    isActive: true,
+                    automaticUpdateInUse: true,
                     updateTimeFromMidnightInSeconds: updateTimeFromMidnightInSeconds,
-                    defaultResponseTimeoutInSeconds: 3 * 60 * 60
+                    updateWindowLengthInSeconds: 3 * 60 * 60
                 )
             )
         );

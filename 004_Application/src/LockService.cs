@@ -108,11 +108,11 @@ internal class LockService : ILockCommandService
 
         // Prevents a duplicate entry. Role access is rewritten only when the list actually
         // changes.
-        if (!assignment.GetRole().Locks.ToList().Any(x => x.Id == lockDto.Id))
+        if (!assignment.Role.Locks.ToList().Any(x => x.Id == lockDto.Id))
         {
             // A new entry starts with no access times and Normal access.
-            assignment.GetRole().Locks.Add(new LockWithAccessTimes(lockDto.Id, lockDto.Name, lockDto.Placement, placeId, lockDto.Device.SerialNumber, [], [AccessType.Key], [AccessType.Key]));
-            await RefreshRoleAccess(assignment.GetRole());
+            assignment.Role.Locks.Add(new LockWithAccessTimes(lockDto.Id, lockDto.Name, lockDto.Placement, placeId, lockDto.Device.SerialNumber, [], [AccessType.Key], [AccessType.Key]));
+            await RefreshRoleAccess(assignment.Role);
         }
     }
 
@@ -154,11 +154,11 @@ internal class LockService : ILockCommandService
         }
 
         // Throws if the role lists the same lock twice.
-        var currentEntry = assignment.GetRole().Locks.ToList().SingleOrDefault(x => x.Id == lockId);
+        var currentEntry = assignment.Role.Locks.ToList().SingleOrDefault(x => x.Id == lockId);
         if (currentEntry != null)
         {
-            assignment.GetRole().Locks.Remove(currentEntry);
-            await RefreshRoleAccess(assignment.GetRole());
+            assignment.Role.Locks.Remove(currentEntry);
+            await RefreshRoleAccess(assignment.Role);
         }
     }
 

@@ -64,10 +64,10 @@ public class RestGetKeyAndEntityIdMutation : IExecutableItem
                 // is the group id, parent id is the entity's KeyId, and session id is the entity
                 // id argument.
                 TraceContext id = new TraceContext();
-                id.SetTraceId(entity.Id);
-                id.SetSpanId(_groupId);
-                id.SetParentId(entity.KeyId);
-                id.SetSessionId(_entityGroupId);
+                id.TraceId = entity.Id;
+                id.SpanId = _groupId;
+                id.ParentId = entity.KeyId;
+                id.SessionId = _entityGroupId;
                 // Process runs before the delay. Exceptions it throws are not caught here unless
                 // they are IxneZoRestException.
                 _process(id);

@@ -117,7 +117,7 @@ public class RoleService(IRolesProvider rolesProvider, IPermissionChecker2 permi
     {
         // Three separate provider calls with no rollback. If a later one fails, the earlier
         // changes remain.
-        await rolesProvider.UpdateRole(roleId, roleName, roleDescription);
+        await rolesProvider.UpdateRole(roleId, roleName, roleDescription, mfaRequired);
         await rolesProvider.UpdateRolePremises(roleId, premises);
         await rolesProvider.UpdateRoleUserRights(roleId, userRights);
     }
@@ -160,7 +160,7 @@ public class RoleService(IRolesProvider rolesProvider, IPermissionChecker2 permi
     {
         // Details, permissions and accesses are replaced one after another. A failure part-way
         // leaves the earlier steps applied.
-        await rolesProvider.UpdateRole(roleId, roleName, roleDescription);
+        await rolesProvider.UpdateRole(roleId, roleName, roleDescription, null);
         await ReplaceRolePermissions(roleId, permissions);
         await ReplaceAccessesWithTimes(roleId, lockGroups, locks, accessTimeType, accessTimes);
     }

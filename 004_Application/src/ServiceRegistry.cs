@@ -1,6 +1,7 @@
 using Autofac;
 using JaldaTra.Application.Common.SecureString;
 using JaldaTra.Application.Premises;
+using JaldaTra.Application.Licenses;
 
 /// <summary>
 /// Registers application services and dependencies in the Autofac container.

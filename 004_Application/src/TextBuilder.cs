@@ -49,7 +49,7 @@ public sealed class TextBuilder
     public TextBuilder AddPlainText(string text)
     {
         if (!string.IsNullOrEmpty(text))
-            _items.Add(StyledTextItem.SetForegroundBrushKey(text));
+            _items.Add(StyledTextItem.CreatePlain(text));
         return this;
     }
 
