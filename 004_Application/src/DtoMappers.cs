@@ -35,9 +35,9 @@ internal static class DtoMappers
     public static ConfigEntry ToDnsSettings(this DnsSettingsDto dto)
         => new()
         {
-            PrimaryAddress = dto.PrimaryAddress,
-            SecondaryAddress = dto.SecondaryAddress,
-            UseAutomaticDnsResolution = dto.UseAutomaticDnsResolution
+            Label = dto.PrimaryAddress,
+            Value = dto.SecondaryAddress,
+            IsActive = dto.UseAutomaticDnsResolution
         };
 
     /// <summary>
@@ -114,17 +114,17 @@ internal static class DtoMappers
     private static SessionState2 ToResponse(this NetworkSettingsDto settings)
         => new()
         {
-            DefaultGateway = settings.DefaultGateway,
-            NetworkMask = settings.NetworkMask,
-            StaticIpAddress = settings.StaticIpAddress,
-            UseDhcp = settings.UseDhcp,
-            UseWirelessNetwork = settings.UseWirelessNetwork
+            Code = settings.DefaultGateway,
+            Key = settings.NetworkMask,
+            Path = settings.StaticIpAddress,
+            IsLocked = settings.UseDhcp,
+            IsReady = settings.UseWirelessNetwork
         };
 
     private static ModuleIdentity ToResponse(this ServerPinningSettingsDto settings)
         => new()
         {
-            CertificatePublicKey = settings.CertificatePublicKey,
+            Identifier = settings.CertificatePublicKey,
             PinningMode = settings.PinningMode
         };
 }

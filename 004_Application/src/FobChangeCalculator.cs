@@ -4,6 +4,7 @@ using JaldaTra.Application.Common.Tasks;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Keys;
 using JaldaTra.Application;
+using JaldaTra.Application.Shares;
 
 /// <summary>
 /// Computes differences between a previous and a current InvitationContext and renders period
@@ -268,9 +269,9 @@ public class FobChangeCalculator : IBlocklistService {
 
         RecordBuckets buckets = new RecordBuckets ();
         buckets.SetBackups ( addedBackups.ToList () );
-        buckets.SetArchived ( addedPending.ToList () );
+        buckets.SetPending ( addedPending.ToList () );
         buckets.SetEntries ( addedEntries.ToList () );
-        buckets.SetArchived ( previous.GetSender ()?.GetCompleted () ?? new List<CombinedShare> () );
+        buckets.SetCompleted ( previous.GetSender ()?.GetCompleted () ?? new List<CombinedShare> () );
         return buckets;
     }
 
@@ -290,8 +291,8 @@ public class FobChangeCalculator : IBlocklistService {
         List<GroupKey> removedEntries = GetSenderEntries ( previous ).Where ( entry => removedEntryIds.Contains ( entry.Id ) ).ToList ();
 
         return new UserAndAdminRoles {
-            Backups = removedBackups,
-            Entries = removedEntries
+            UserRoles = removedBackups,
+            AdministratorRoles = removedEntries
         };
     }
 
@@ -301,17 +302,17 @@ public class FobChangeCalculator : IBlocklistService {
     /// </summary>
     public UserAndAdminRoles UpdateRule ( InvitationContext previous, InvitationContext current, UserAndAdminRoles excluded ) {
         List<GroupKey> backups = GetSenderBackups ( previous ).Except ( GetSenderBackups ( current ), new GroupKeyComparer () )
-            .Where ( entry => !excluded.Backups.Select ( excludedEntry => excludedEntry.Id ).Contains ( entry.Id ) )
+            .Where ( entry => !excluded.UserRoles.Select ( excludedEntry => excludedEntry.Id ).Contains ( entry.Id ) )
             .Where ( entry => entry.IsDefault )
             .ToList ();
         List<GroupKey> entries = GetSenderEntries ( previous ).Except ( GetSenderEntries ( current ), new GroupKeyComparer () )
-            .Where ( entry => !excluded.Entries.Select ( excludedEntry => excludedEntry.Id ).Contains ( entry.Id ) )
+            .Where ( entry => !excluded.AdministratorRoles.Select ( excludedEntry => excludedEntry.Id ).Contains ( entry.Id ) )
             .Where ( entry => entry.IsDefault )
             .ToList ();
 
         return new UserAndAdminRoles {
-            Backups = backups,
-            Entries = entries
+            UserRoles = backups,
+            AdministratorRoles = entries
         };
     }
 

@@ -43,7 +43,7 @@ public class KeyQueryService : IKeyQueryService
 
         // An empty keyTypes array matches nothing and yields an empty list. Roles are fetched one
         // key at a time, in provider order.
-        foreach (var key in responseKeysProvider.KeyKeeping.Where(s => keyTypes.Contains(s.KeyType)))
+        foreach (var key in responseKeysProvider.Keys.Where(s => keyTypes.Contains(s.KeyType)))
         {
             keys.Add(KeyExtensions.ToApplicationKey(await this.keysProvider.GetRolesForKey(key.KeyId), key));
         }

@@ -16,17 +16,7 @@ public partial class RoleService2 : IRoleRepository
 
         var roles = res.Data;
 
-        return [.. roles.Select(q => new RoleWithDetails(
-            q.Id,
-            q.Name,
-            q.RoleInactive,
-            q.CreatedBy,
-            q.CreatedAt,
-            q.ChangedBy,
-            q.ChangedAt,
-            q.Active,
-            q.RoleTypeId
-        ))];
+        return [.. roles.Select(q => q.ToRoleWithDetails())];
     }
 
     public async Task<IList<RoleSummary>> GetRoleSummaries(IList<Guid> roleIds)
@@ -55,7 +45,7 @@ public partial class RoleService2 : IRoleRepository
         });
 
         // Default when the server returns no roles.
-        return res.Data.Select(MapRoleDto).FirstOrDefault();
+        return res.Data.Select(RoleMappings.ToRole).FirstOrDefault();
     }
 
     public async Task<RoleListResult> GetNextPage()
@@ -80,7 +70,7 @@ public partial class RoleService2 : IRoleRepository
 
         return new RoleListResult(
             res.Data.Count,
-            res.Data.Select(MapRoleDescriptor).ToList()
+            res.Data.Select(RoleMappings.ToRole).ToList()
         );
     }
 }

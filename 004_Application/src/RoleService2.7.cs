@@ -16,6 +16,6 @@ public partial class RoleService2 : IRoleRepository
         filter = result.PrevPageToken;
 
         // Lazy, so each enumeration builds new wrappers.
-        return result.Data.Select(r => new RoleWithDetails(r));
+        return result.Data.Select(r => r.ToRoleWithDetails());
     }
 }

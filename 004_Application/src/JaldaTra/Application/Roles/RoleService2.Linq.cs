@@ -15,11 +15,7 @@ public partial class RoleService2 : IRoleRepository
         filter = rolesResponse.PrevPageToken;
 
         // The projection is lazy and runs only when the caller enumerates the result.
-        var finalFullRoles = rolesResponse.Data.Select(role => new RoleWithDetails(
-            role.Id.ToString(),
-            role.Name,
-            role.Description
-        ));
+        var finalFullRoles = rolesResponse.Data.Select(role => role.ToRoleWithDetails());
         return finalFullRoles;
     }
 
