@@ -85,7 +85,7 @@ public class AdminRoleRouteWorker : ScheduleMatcher<RouteParameters<AccessProfil
             AddChildEditDetails(editedPair, ref block);
         }
 
-        return Primary.GetBlocks();
+        return Primary.TakePendingBlocks();
     }
 
     public override IItemProvider Resolve(RouteParameters<AccessProfile> newParameters, RouteParameters<AccessProfile> originalParameters)
@@ -99,27 +99,27 @@ public class AdminRoleRouteWorker : ScheduleMatcher<RouteParameters<AccessProfil
         var addedParameters = GetAddedParameters(newParameters, originalParameters).ToList();
         // A workflow is added even when its list is empty. A count of 0 or 1 picks the singular
         // title.
-        var addWorkflow = Secondary.AddWorkflow(addedParameters.Count > 1 ? SharedStrings.AddingAdministratorRoles : SharedStrings.AddingAdministratorRole, false, false);
+        var addWorkflow = Secondary.AddSection(addedParameters.Count > 1 ? SharedStrings.AddingAdministratorRoles : SharedStrings.AddingAdministratorRole, false, false);
         foreach (var addedParameter in addedParameters)
         {
             // The foreach variable is a fresh variable on each iteration, so each queued task
             // captures its own profile.
-            addWorkflow.AddTask(() => CreateRoleAsync(addedParameter), 0);
+            addWorkflow.Add(() => CreateRoleAsync(addedParameter), 0);
         }
 
         // Workflows are queued in this order: add, then edit, then remove.
         var editedPairs = GetEditedParameters(newParameters, originalParameters).ToList();
-        var editWorkflow = Secondary.AddWorkflow(editedPairs.Count > 1 ? SharedStrings.EditingAdministratorRoles : SharedStrings.EditingAdministratorRole, false, false);
+        var editWorkflow = Secondary.AddSection(editedPairs.Count > 1 ? SharedStrings.EditingAdministratorRoles : SharedStrings.EditingAdministratorRole, false, false);
         foreach (var editedPair in editedPairs)
         {
-            editWorkflow.AddTask(() => UpdateRoleAsync(editedPair.First), 0);
+            editWorkflow.Add(() => UpdateRoleAsync(editedPair.First), 0);
         }
 
         var removedParameters = GetRemovedParameters(newParameters, originalParameters).ToList();
-        var removeWorkflow = Secondary.AddWorkflow(removedParameters.Count > 1 ? SharedStrings.RemoveAdministratorRoles : SharedStrings.RemoveAdministratorRole, false, false);
+        var removeWorkflow = Secondary.AddSection(removedParameters.Count > 1 ? SharedStrings.RemoveAdministratorRoles : SharedStrings.RemoveAdministratorRole, false, false);
         foreach (var removedParameter in removedParameters)
         {
-            removeWorkflow.AddTask(() => DeleteRoleAsync(removedParameter), 0);
+            removeWorkflow.Add(() => DeleteRoleAsync(removedParameter), 0);
         }
 
         return Secondary;
@@ -395,7 +395,7 @@ public class AdminRoleRouteWorker : ScheduleMatcher<RouteParameters<AccessProfil
     }
 
     /// <summary>
-    /// A new role always gets AccessTimeType.Required and RoleType.Admin. A null code is
+    /// A new role always gets AccessTimeType.Common and RoleType.Admin. A null code is
     /// sent as an empty string, and the remaining permission, lock-group, access-time and id
     /// collections are sent empty.
     /// </summary>
@@ -404,7 +404,7 @@ public class AdminRoleRouteWorker : ScheduleMatcher<RouteParameters<AccessProfil
         await resourceStore_.CreateResource(
             newParameter.GetName(),
             newParameter.GetCode() ?? string.Empty,
-            AccessTimeType.Required,
+            AccessTimeType.Common,
             RoleType.Admin,
             newParameter.GetGroupIds().ToList(),
             newParameter.GetRights().Select(right => right.Name).ToList(),

@@ -18,7 +18,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
         AppendInterfaceChanges(presentValue, _, general);
         VisitChildren(presentValue, general);
         
-        return Primary.GetFormTexts();
+        return Primary.FormTexts;
     }
 
     public override IItemProvider Resolve(ManageDevicesRouteParameters presentValue, ManageDevicesRouteParameters _)

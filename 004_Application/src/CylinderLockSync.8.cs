@@ -38,7 +38,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
             if (item.OnlineModuleInformation == null) {
                 return false;
             }
-            Guid ownerId = item.OnlineModuleInformation.GetOwner().GetId();
+            Guid ownerId = item.OnlineModuleInformation.GetOwner().Id;
             return !ownerId.Equals(Owner.Id);
         }
     }
@@ -107,7 +107,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
             // from the request's cylinder product code rather than taken from the request.
             await Owner.changeWriter.CreateLockAsync(
                 Request.Id,
-                Request.OnlineModuleInformation.GetOwner().GetId(),
+                Request.OnlineModuleInformation.GetOwner().Id,
                 Request.Name,
                 Request.ProductCode,
                 Request.OnlineModuleInformation.GetTitle(),

@@ -11,19 +11,19 @@ public sealed class LockGroupSyncer(IPersistenceService PersistenceService, ICon
 {
     public override List<TextBlock> FindMatches(ManageLockGroupsRouteParameters Incoming, ManageLockGroupsRouteParameters Original)
     {
-        TextBlock section = Primary.AddSection(SharedStrings.LockGroups);
+        TextBlock section = Primary.AddBlock(SharedStrings.LockGroups);
         DescribeCreatedGroups(Incoming, ref section);
         DescribeModifiedGroups(Incoming, Original, ref section);
         DescribeDeletedGroups(Incoming, ref section);
-        return Primary.Build();
+        return Primary.TakePendingBlocks();
     }
 
     public override IItemProvider Resolve(ManageLockGroupsRouteParameters Incoming, ManageLockGroupsRouteParameters Original)
     {
         // The singular label is used only for exactly one group. Zero groups still get a workflow,
         // with the plural label.
-        var addProgress = Secondary.AddWorkflow(Incoming.AddedLockGroups.Count == 1 ? SharedStrings.AddingLockGroup : SharedStrings.AddingLockGroups, false, false);
-        Incoming.AddedLockGroups.ForEach(group => addProgress.AddStep(async () =>
+        var addProgress = Secondary.AddSection(Incoming.AddedLockGroups.Count == 1 ? SharedStrings.AddingLockGroup : SharedStrings.AddingLockGroups, false, false);
+        Incoming.AddedLockGroups.ForEach(group => addProgress.Add(async () =>
         {
             // The group's Id is set from the found entity before linking, because LinkEntities
             // reads group.Id.
@@ -35,14 +35,14 @@ public sealed class LockGroupSyncer(IPersistenceService PersistenceService, ICon
             }
         }, 0));
 
-        var updateProgress = Secondary.AddWorkflow(Incoming.UpdatedLockGroups.Count == 1 ? SharedStrings.UpdatingLockGroup : SharedStrings.UpdatingLockGroups, false, false);
+        var updateProgress = Secondary.AddSection(Incoming.UpdatedLockGroups.Count == 1 ? SharedStrings.UpdatingLockGroup : SharedStrings.UpdatingLockGroups, false, false);
         Incoming.UpdatedLockGroups.ForEach(group =>
         {
             // The lock diff is worked out now, when the step is queued, not when it runs. With no
             // Original, the group is matched against its own entry in Incoming.ExistingLockGroups, so both
             // lists come out empty and only the name and description are written.
             var (locksToAdd, locksToRemove) = GetLocksFollowingChanges(group, Original != null ? Original.ExistingLockGroups : Incoming.ExistingLockGroups);
-            updateProgress.AddStep(async () =>
+            updateProgress.Add(async () =>
             {
                 await PersistenceService.UpdateEntity(group.Id, group.Name, group.GetDescription());
                 foreach (var placement in locksToAdd)
@@ -56,8 +56,8 @@ public sealed class LockGroupSyncer(IPersistenceService PersistenceService, ICon
             }, 0);
         });
 
-        var deleteProgress = Secondary.AddWorkflow(Incoming.DeletedLockGroups.Count == 1 ? SharedStrings.DeletingLockGroup : SharedStrings.DeletingLockGroups, false, false);
-        Incoming.DeletedLockGroups.ForEach(group => deleteProgress.AddStep(async () =>
+        var deleteProgress = Secondary.AddSection(Incoming.DeletedLockGroups.Count == 1 ? SharedStrings.DeletingLockGroup : SharedStrings.DeletingLockGroups, false, false);
+        Incoming.DeletedLockGroups.ForEach(group => deleteProgress.Add(async () =>
         {
             // Each lock is unlinked before the group itself is deleted.
             foreach (var placement in group.GetItems())

@@ -99,7 +99,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
     {
         AddDevicesSection(parameters.SelectedDevices, parameters.SelectedAction);
         AddActionSection(parameters.SelectedAction);
-        return Primary.GetBlocks();
+        return Primary.TakePendingBlocks();
     }
 
     public override IItemProvider Resolve(ProgramLocksRouteParameters parameters, ProgramLocksRouteParameters? previousParameters)
@@ -131,7 +131,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
 
     private void AddDevicesSection(IReadOnlyList<LockDevice3> devices, ProgrammingAction action)
     {
-        var section = Primary.AddGroup(SharedStrings.Devices);
+        var section = Primary.AddBlock(SharedStrings.Devices);
 
         foreach (var device in devices)
         {
@@ -239,7 +239,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
 
         if (note is not null)
         {
-            block.GetNotes().Add(note);
+            block.Notes.Add(note);
         }
     }
 
@@ -262,7 +262,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
                 break;
         }
 
-        Primary.AddGroup(SharedStrings.Action).AddTextItem(string.Empty, actionText, null, true, false, false);
+        Primary.AddBlock(SharedStrings.Action).AddTextItem(string.Empty, actionText, null, true, false, false);
     }
 
     private void AddResetLocksTask(IReadOnlyList<LockDevice3> devices, IReadOnlyList<LockDevice3>? previousDevices)

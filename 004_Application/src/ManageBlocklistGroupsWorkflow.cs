@@ -182,7 +182,7 @@ public class ManageBlocklistGroupsWorkflow : ScheduleMatcher<ManageBlocklistGrou
         AddGroupItems(GetAddedGroups(current, previous), block, TaskType.Add);
         AddEditedGroups(GetEditedPairs(current, previous), ref block);
         AddGroupItems(GetDeletedGroups(current, previous), block, TaskType.Delete);
-        return Primary.GetBlocks();
+        return Primary.TakePendingBlocks();
     }
 
     /// <summary>
@@ -200,16 +200,16 @@ public class ManageBlocklistGroupsWorkflow : ScheduleMatcher<ManageBlocklistGrou
 
         if (addedGroups.Count > 0)
         {
-            Secondary.AddWorkflow(SharedStrings.AddingKeyBlockingGroups, false, false)
-                .AddStep(() => CreateBlocklistsAsync(addedGroups), 0);
+            Secondary.AddSection(SharedStrings.AddingKeyBlockingGroups, false, false)
+                .Add(() => CreateBlocklistsAsync(addedGroups), 0);
         }
 
         // RenameGroupsAsync checks each pair's name again, so pairs whose name did not change are
         // skipped there.
         if (updatedGroupPairs.Any(pair => pair.First.Name != pair.Second.Name))
         {
-            Secondary.AddWorkflow(SharedStrings.RenamingKeyBlockingGroups, false, false)
-                .AddStep(() => RenameGroupsAsync(updatedGroupPairs), 0);
+            Secondary.AddSection(SharedStrings.RenamingKeyBlockingGroups, false, false)
+                .Add(() => RenameGroupsAsync(updatedGroupPairs), 0);
         }
 
         // The device workflow is added only when at least one device will be reprogrammed. Once it
@@ -220,33 +220,33 @@ public class ManageBlocklistGroupsWorkflow : ScheduleMatcher<ManageBlocklistGrou
             || deletedGroups.Any(group => group.Members.Any())
             || current.UnassignedDevices.Any())
         {
-            Workflow workflow = Secondary.AddWorkflow(SharedStrings.UpdatingKeyBlockingGroupDevices, false, false);
+            Workflow workflow = Secondary.AddSection(SharedStrings.UpdatingKeyBlockingGroupDevices, false, false);
 
             if (addedGroups.Any())
             {
-                workflow.AddStep(() => SaveGroupDevicesAsync(addedGroups), 0);
+                workflow.Add(() => SaveGroupDevicesAsync(addedGroups), 0);
             }
 
             if (editedGroupPairs.Any())
             {
-                workflow.AddStep(() => UpdateGroupDevicesAsync(editedGroupPairs), 0);
+                workflow.Add(() => UpdateGroupDevicesAsync(editedGroupPairs), 0);
             }
 
             if (deletedGroups.Any())
             {
-                workflow.AddStep(() => ClearGroupDevicesAsync(deletedGroups), 0);
+                workflow.Add(() => ClearGroupDevicesAsync(deletedGroups), 0);
             }
 
             if (current.UnassignedDevices.Any())
             {
-                workflow.AddStep(() => UnassignDevicesAsync(current.UnassignedDevices), 0);
+                workflow.Add(() => UnassignDevicesAsync(current.UnassignedDevices), 0);
             }
         }
 
         if (deletedGroups.Any())
         {
-            Secondary.AddWorkflow(SharedStrings.DeletingKeyBlockingGroups, false, false)
-                .AddStep(() => DeleteBlocklistsAsync(deletedGroups), 0);
+            Secondary.AddSection(SharedStrings.DeletingKeyBlockingGroups, false, false)
+                .Add(() => DeleteBlocklistsAsync(deletedGroups), 0);
         }
 
         return Secondary;

@@ -166,7 +166,7 @@ public class ManageProgrammingKeysWorker : ScheduleMatcher<ManageProgrammingKeys
 		}
 		if (note != null)
 		{
-			item.GetNotes().Add(note);
+			item.Notes.Add(note);
 		}
 	}
 
@@ -274,7 +274,7 @@ public class ManageProgrammingKeysWorker : ScheduleMatcher<ManageProgrammingKeys
 			// While the flag is still set, a reprogrammed key whose serial number matches the key
 			// on the connected device is only marked Programmed, not programmed again. This uses
 			// up the flag.
-			if (firstKeyPending && deviceSession.IsConnected() && deviceSession.GetKeySerialNumber() == key.SerialNumber)
+			if (firstKeyPending && deviceSession.IsConnected() && deviceSession.KeySerialNumber == key.SerialNumber)
 			{
 				loaders.Add(() => MarkKeyProgrammedAsync(key.Id));
 				firstKeyPending = false;

@@ -128,12 +128,12 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
         // The linked module row applies only to product code N502, matched ignoring case in the
         // current culture, so "n502" also qualifies.
         if (string.Compare(LatestInformation.ProductCode, "N502", StringComparison.CurrentCultureIgnoreCase) == 0
-            && !LatestInformation.OnlineModuleInformation.GetOwner().GetName().Equals(PreviousInformation?.OnlineModuleInformation?.GetOwner().GetName()))
+            && !LatestInformation.OnlineModuleInformation.GetOwner().Name.Equals(PreviousInformation?.OnlineModuleInformation?.GetOwner().Name))
         {
             ModuleElement.AddTextItem(SharedStrings.LinkedNetworkModule, null, null, true, false, false)
                 .AddLabeledText(
-                    LatestInformation.OnlineModuleInformation.GetOwner().GetName(),
-                    PreviousInformation?.OnlineModuleInformation?.GetOwner().GetName() ?? string.Empty,
+                    LatestInformation.OnlineModuleInformation.GetOwner().Name,
+                    PreviousInformation?.OnlineModuleInformation?.GetOwner().Name ?? string.Empty,
                     null);
         }
 

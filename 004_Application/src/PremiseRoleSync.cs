@@ -58,7 +58,7 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 			AppendDeletedPremise(block, premise);
 		}
 
-		return Primary.GetBlocks();
+		return Primary.TakePendingBlocks();
 	}
 
 	/// <summary>
@@ -70,19 +70,19 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 	public override IItemProvider Resolve(PrivatePremisesCollection changes, PrivatePremisesCollection existing) {
 		// Workflows are registered delete, create, update. Each step captures its own loop
 		// variable.
-		Workflow deleteWorkflow = Secondary.AddWorkflow(SharedStrings.DeletePrivatePremises, false, false);
+		Workflow deleteWorkflow = Secondary.AddSection(SharedStrings.DeletePrivatePremises, false, false);
 		foreach (PremiseSnapshot premise in changes.Inspections) {
-			deleteWorkflow.AddStep(() => DeletePrivatePremise(premise.Id), 0);
+			deleteWorkflow.Add(() => DeletePrivatePremise(premise.Id), 0);
 		}
 
-		Workflow createWorkflow = Secondary.AddWorkflow(SharedStrings.CreatePrivatePremises, false, false);
+		Workflow createWorkflow = Secondary.AddSection(SharedStrings.CreatePrivatePremises, false, false);
 		foreach (CreatePrivatePremiseInformation information in changes.Premises) {
-			createWorkflow.AddStep(() => CreatePrivatePremise(information), 0);
+			createWorkflow.Add(() => CreatePrivatePremise(information), 0);
 		}
 
-		Workflow updateWorkflow = Secondary.AddWorkflow(SharedStrings.UpdatePrivatePremises, false, false);
+		Workflow updateWorkflow = Secondary.AddSection(SharedStrings.UpdatePrivatePremises, false, false);
 		foreach (PrivatePremiseUpdate update in changes.Occupants) {
-			updateWorkflow.AddStep(() => UpdatePrivatePremise(update), 0);
+			updateWorkflow.Add(() => UpdatePrivatePremise(update), 0);
 		}
 
 		return Secondary;
@@ -102,17 +102,17 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 		// A single lock is shown by name. Two or more are shown as a count with each lock listed
 		// as added.
 		if (linkedCount + existingCount == 1) {
-			block.AddTextItem(SharedStrings.Lock, linkedCount == 1 ? linkedLocks.First().GetName() : existingLocks.First().GetName(), null, true, false, false);
+			block.AddTextItem(SharedStrings.Lock, linkedCount == 1 ? linkedLocks.First().Name : existingLocks.First().Name, null, true, false, false);
 			return;
 		}
 
 		TextBlock locksBlock = block.AddTextItem(SharedStrings.Locks, $"{linkedCount + existingCount} {SharedStrings.Locks}", null, true, false, false);
 		foreach (IIdentifiedItem existingLock in existingLocks) {
-			locksBlock.AddItem(existingLock.GetName(), TaskType.Add, null, null, true, false, false, false, false);
+			locksBlock.AddItem(existingLock.Name, TaskType.Add, null, null, true, false, false, false, false);
 		}
 
 		foreach (IIdentifiedItem linkedLock in linkedLocks) {
-			locksBlock.AddItem(linkedLock.GetName(), TaskType.Add, null, null, true, false, false, false, false);
+			locksBlock.AddItem(linkedLock.Name, TaskType.Add, null, null, true, false, false, false, false);
 		}
 	}
 
@@ -153,7 +153,7 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 
 	private void AppendLockChanges(TextBlock block, PrivatePremiseUpdate update, ExistingPrivatePremisesInformation? existingInformation) {
 		List<IIdentifiedItem> existingLocks = existingInformation?.LinkedLocks.ToList() ?? new List<IIdentifiedItem>();
-		conflictResolver.ResolveConflicts<IIdentifiedItem>(block, update.AddedLinkedLocks, update.DeletedLinkedLocks, existingLocks, SharedStrings.Lock, SharedStrings.Locks, item => item.GetName());
+		conflictResolver.ResolveConflicts<IIdentifiedItem>(block, update.AddedLinkedLocks, update.DeletedLinkedLocks, existingLocks, SharedStrings.Lock, SharedStrings.Locks, item => item.Name);
 	}
 
 	private async Task UpdatePrivatePremise(PrivatePremiseUpdate update) {
@@ -210,8 +210,8 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 		}
 
 		// The role is deleted before the premise flag is cleared.
-		await resourceStore.DeleteResource(assignment.GetRole().Id);
-		await premisesProvider.UpdatePremise(assignment.GetAssignmentId(), assignment.GetDisplayName(), assignment.GetPremiseType().Id, assignment.GetNodeLocation(), assignment.GetDescription(), false);
+		await resourceStore.DeleteResource(assignment.Role.Id);
+		await premisesProvider.UpdatePremise(assignment.AssignmentId, assignment.DisplayName, assignment.PremiseType.Id, assignment.NodeLocation, assignment.Description, false);
 	}
 
 	private async Task UpdateRoleLinks(PrivatePremiseUpdate update) {

@@ -18,9 +18,9 @@ public class PremisesSyncer(IPremisesProvider premisesProvider) : ScheduleMatche
     /// <returns>The text blocks describing the requested changes.</returns>
     public override List<TextBlock> FindMatches(ManagePremisesRouteParameters values, ManagePremisesRouteParameters _)
     {
-        var logMessages = Primary.New(SharedStrings.Premises);
+        var logMessages = Primary.AddBlock(SharedStrings.Premises);
 
-        values.GetAddedPremises().ForEach(premise => logMessages.AddItem(
+        values.AddedPremises.ForEach(premise => logMessages.AddItem(
             premise.Name,
             TaskType.Add,
             premise.Type.Icon,
@@ -30,7 +30,7 @@ public class PremisesSyncer(IPremisesProvider premisesProvider) : ScheduleMatche
             true,
             false,
             false));
-        values.GetUpdatedPremises().ForEach(premise => logMessages.AddItem(
+        values.UpdatedPremises.ForEach(premise => logMessages.AddItem(
             premise.Name,
             TaskType.Edit,
             premise.Type.Icon,
@@ -40,7 +40,7 @@ public class PremisesSyncer(IPremisesProvider premisesProvider) : ScheduleMatche
             true,
             false,
             false));
-        values.GetDeletedPremises().ForEach(premise => logMessages.AddItem(
+        values.DeletedPremises.ForEach(premise => logMessages.AddItem(
             premise.Name,
             TaskType.Delete,
             premise.Type.Icon,
@@ -52,10 +52,10 @@ public class PremisesSyncer(IPremisesProvider premisesProvider) : ScheduleMatche
             false));
 
         // Links get their own block, separate from the premise block.
-        var linkMessages = Primary.New(SharedStrings.PremiseLinks);
+        var linkMessages = Primary.AddBlock(SharedStrings.PremiseLinks);
 
         // The label joins both end names, e.g. "Hall" and "Kitchen" give "Hall - Kitchen".
-        values.GetAddedPremiseLinks().ForEach(link => linkMessages.AddItem(
+        values.AddedPremiseLinks.ForEach(link => linkMessages.AddItem(
             link.SourcePremise.Name + " - " + link.TargetPremise.Name,
             TaskType.Add,
             default,
@@ -65,7 +65,7 @@ public class PremisesSyncer(IPremisesProvider premisesProvider) : ScheduleMatche
             false,
             false,
             false));
-        values.GetDeletedLinks().ForEach(link => linkMessages.AddItem(
+        values.DeletedLinks.ForEach(link => linkMessages.AddItem(
             link.SourcePremise.Name + " - " + link.TargetPremise.Name,
             TaskType.Delete,
             default,
@@ -76,7 +76,7 @@ public class PremisesSyncer(IPremisesProvider premisesProvider) : ScheduleMatche
             false,
             false));
 
-        return Primary.Get();
+        return Primary.TakePendingBlocks();
     }
 
     /// <summary>
@@ -89,12 +89,12 @@ public class PremisesSyncer(IPremisesProvider premisesProvider) : ScheduleMatche
         ManagePremisesRouteParameters @new,
         ManagePremisesRouteParameters current)
     {
-        var createPremise = Secondary.CreateTask(
+        var createPremise = Secondary.AddSection(
             SharedStrings.AddPremises, false, false);
         // Every created premise gets the same role id list, taken from the request as a whole
         // rather than from the premise.
-        foreach (var premise in @new.GetAddedPremises())
-            createPremise.AddUpdateTask(
+        foreach (var premise in @new.AddedPremises)
+            createPremise.Add(
                 () => _premisesProvider.CreatePremise(
                     premise.Name,
                     premise.Type.Id,
@@ -109,14 +109,14 @@ public class PremisesSyncer(IPremisesProvider premisesProvider) : ScheduleMatche
 
         // Queued after premise creation. Each lambda reads link.SourcePremise.Id and link.TargetPremise.Id only when
         // it runs, so a link can pick up an Id that the creation callback has already overwritten.
-        var createLinks = Secondary.CreateTask(SharedStrings.AddPremiseLinks, false, false);
-        @new.GetAddedPremiseLinks().ForEach(link => createLinks.AddUpdateTask(
+        var createLinks = Secondary.AddSection(SharedStrings.AddPremiseLinks, false, false);
+        @new.AddedPremiseLinks.ForEach(link => createLinks.AddUpdateTask(
             () => _premisesProvider.CreatePremiseLink(link.SourcePremise.Id, link.TargetPremise.Id),
             0));
 
-        var updatePremise = Secondary.CreateTask(SharedStrings.UpdatePremises, false, false);
-        foreach (var premise in @new.GetUpdatedPremises())
-            updatePremise.AddUpdateTask(
+        var updatePremise = Secondary.AddSection(SharedStrings.UpdatePremises, false, false);
+        foreach (var premise in @new.UpdatedPremises)
+            updatePremise.Add(
             async () =>
                 await _premisesProvider.UpdatePremise(
                     premise.Id,
@@ -129,17 +129,17 @@ public class PremisesSyncer(IPremisesProvider premisesProvider) : ScheduleMatche
 
         // Link removal is queued before premise removal, so each link is removed while both of its
         // premises still exist.
-        var removeLinks = Secondary.CreateTask(
+        var removeLinks = Secondary.AddSection(
             SharedStrings.DeletePremiseLinks, false, false);
-        @new.GetDeletedLinks().ForEach(link =>
+        @new.DeletedLinks.ForEach(link =>
             removeLinks.AddUpdateTask(
                 () => _premisesProvider.DeletePremiseLink(
                     link.Id),
                 0));
 
-        var removePremise = Secondary.CreateTask(
+        var removePremise = Secondary.AddSection(
             SharedStrings.DeletePremises, false, false);
-        @new.GetDeletedPremises().ForEach(premise => removePremise.AddUpdateTask(
+        @new.DeletedPremises.ForEach(premise => removePremise.AddUpdateTask(
             () => _premisesProvider.DeletePremise(premise.Id),
             0));
 

@@ -330,7 +330,7 @@ public sealed class RoleChangeSet : ScheduleMatcher<UserRoleParametersList>
 
             var permissions = role.Permissions.ToList();
             // Permissions of type None are neither counted nor listed.
-            permissions.RemoveAll(x => x.GetPermission() == PermissionType.None);
+            permissions.RemoveAll(x => x.GetPermission() == PermissionType.Unknown);
             // Only direct locks count toward remote unlock here. Locks inside groups are left out,
             // unlike the lock list above, which uses AllLocks.
             var remoteLocks = role.Locks.Where(x => x.GetRequiredAccessTypes().Contains(AccessType.Remote)).ToList();
@@ -458,7 +458,7 @@ public sealed class RoleChangeSet : ScheduleMatcher<UserRoleParametersList>
             }
 
             var permissions = role.Permissions.ToList();
-            permissions.RemoveAll(x => x.GetPermission() == PermissionType.None);
+            permissions.RemoveAll(x => x.GetPermission() == PermissionType.Unknown);
             // As with adds, remote-unlock locks are taken from direct Locks only.
             var remoteLocks = role.Locks.Where(x => x.GetRequiredAccessTypes().Contains(AccessType.Remote)).ToList();
             var count = permissions.Count + remoteLocks.Count;
@@ -499,13 +499,13 @@ public sealed class RoleChangeSet : ScheduleMatcher<UserRoleParametersList>
     {
         // Adds, updates and deletes all go under one root block in that order. GetBlocks returns
         // every block Primary holds.
-        var rootTask = Primary.CreateBlock(SharedStrings.UserRoles);
+        var rootTask = Primary.AddBlock(SharedStrings.UserRoles);
 
         HandleAdds(currentUserRoles, localUserRoles, ref rootTask);
         HandleUpdates(currentUserRoles, localUserRoles, ref rootTask);
         HandleDeletes(currentUserRoles, localUserRoles, ref rootTask);
 
-        return Primary.GetBlocks();
+        return Primary.TakePendingBlocks();
     }
 
     public override IItemProvider Resolve(
@@ -522,32 +522,32 @@ public sealed class RoleChangeSet : ScheduleMatcher<UserRoleParametersList>
         // it is empty, and only a count above one gets the plural title, so zero gets the
         // singular.
         var rolesToRemove = GetChangesToRemove(currentUserRoles, localUserRoles).ToList();
-        var deletingTask = Secondary.AddWorkflow(rolesToRemove.Count > 1 ? SharedStrings.DeletingUserRoles : SharedStrings.DeletingUserRole, false, false);
+        var deletingTask = Secondary.AddSection(rolesToRemove.Count > 1 ? SharedStrings.DeletingUserRoles : SharedStrings.DeletingUserRole, false, false);
 
         foreach (var userManagementRole in rolesToRemove)
         {
-            deletingTask.Queue(() =>
+            deletingTask.Add(() =>
             {
                 return _rolesProvider.DeleteRole(userManagementRole.RoleId);
             }, 0);
         }
 
         var rolesToAdd = GetChangesToAdd(currentUserRoles, localUserRoles).ToList();
-        var parentTask = Secondary.AddWorkflow(rolesToAdd.Count > 1 ? SharedStrings.AddingUserRoles : SharedStrings.AddingUserRole, false, false);
+        var parentTask = Secondary.AddSection(rolesToAdd.Count > 1 ? SharedStrings.AddingUserRoles : SharedStrings.AddingUserRole, false, false);
         
         foreach (var lockItem in rolesToAdd)
         {
-            parentTask.Queue(() => DoLocalRoleCreation(lockItem), 0);
+            parentTask.Add(() => DoLocalRoleCreation(lockItem), 0);
         }
 
-        var updatingLocksTask = Secondary.AddWorkflow(SharedStrings.UpdatingUserRoles, false, false);
+        var updatingLocksTask = Secondary.AddSection(SharedStrings.UpdatingUserRoles, false, false);
 
         // Every wanted role is checked for PerLock before it is matched, so a single such role,
         // even one that is only being added, throws here. By then the delete and add workflows are
         // already on Secondary.
         foreach (var role in currentUserRoles.Roles)
         {
-            if (role.AccessTimeType == AccessTimeType.PerLock)
+            if (role.AccessTimeType == AccessTimeType.Unique)
             {
                 throw new InvalidOperationException($"'{role.AccessTimeType}' type is not currently supported");
             }
@@ -566,7 +566,7 @@ public sealed class RoleChangeSet : ScheduleMatcher<UserRoleParametersList>
 
             // C# gives each foreach iteration its own variable, so each queued call writes its own
             // role. The data sent is the wanted role, keyed by its RoleId.
-            updatingLocksTask.Queue(() => _resourceStore.ReplaceResource(
+            updatingLocksTask.Add(() => _resourceStore.ReplaceResource(
                 role.RoleId,
                 role.Name,
                 role.Description,
@@ -579,17 +579,17 @@ public sealed class RoleChangeSet : ScheduleMatcher<UserRoleParametersList>
 
         // The title is set only after the loop, because the number of queued updates is known only
         // then. Zero or one update gives the singular.
-        updatingLocksTask.SetTitle(updatingLocksTask.Items.Count() > 1 ? SharedStrings.UpdatingUserRoles : SharedStrings.UpdatingUserRole);
+        updatingLocksTask.Title = updatingLocksTask.Items.Count() > 1 ? SharedStrings.UpdatingUserRoles : SharedStrings.UpdatingUserRole;
 
         return Secondary;
     }
     
     /// <summary>
-    /// A new role is created with RoleType.AnyProfile. Its permissions, lock groups, direct locks
+    /// A new role is created with RoleType.Unknown. Its permissions, lock groups, direct locks
     /// with their access types, and access times all come from the wanted role.
     /// </summary>
     private Task DoLocalRoleCreation(UserRoleParameters role)
     {
-        return _resourceStore.CreateResource(role.Name, role.Description, role.AccessTimeType, RoleType.AnyProfile, [], [], role.Permissions.ToList(), role.LockGroups.ToList(), role.Locks.Select(x => (x.Id, x.GetRequiredAccessTypes())).ToList(), role.AccessTimes.ToList(), [], null, null);
+        return _resourceStore.CreateResource(role.Name, role.Description, role.AccessTimeType, RoleType.Unknown, [], [], role.Permissions.ToList(), role.LockGroups.ToList(), role.Locks.Select(x => (x.Id, x.GetRequiredAccessTypes())).ToList(), role.AccessTimes.ToList(), [], null, null);
     }
 }
