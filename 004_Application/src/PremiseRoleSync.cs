@@ -58,7 +58,7 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 			AppendDeletedPremise(block, premise);
 		}
 
-		return Primary.GetBlocks();
+		return Primary.TakePendingBlocks();
 	}
 
 	/// <summary>
@@ -70,19 +70,19 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 	public override IItemProvider Resolve(PrivatePremisesCollection changes, PrivatePremisesCollection existing) {
 		// Workflows are registered delete, create, update. Each step captures its own loop
 		// variable.
-		Workflow deleteWorkflow = Secondary.AddWorkflow(SharedStrings.DeletePrivatePremises, false, false);
+		Workflow deleteWorkflow = Secondary.AddSection(SharedStrings.DeletePrivatePremises, false, false);
 		foreach (PremiseSnapshot premise in changes.Inspections) {
-			deleteWorkflow.AddStep(() => DeletePrivatePremise(premise.Id), 0);
+			deleteWorkflow.Add(() => DeletePrivatePremise(premise.Id), 0);
 		}
 
-		Workflow createWorkflow = Secondary.AddWorkflow(SharedStrings.CreatePrivatePremises, false, false);
+		Workflow createWorkflow = Secondary.AddSection(SharedStrings.CreatePrivatePremises, false, false);
 		foreach (CreatePrivatePremiseInformation information in changes.Premises) {
-			createWorkflow.AddStep(() => CreatePrivatePremise(information), 0);
+			createWorkflow.Add(() => CreatePrivatePremise(information), 0);
 		}
 
-		Workflow updateWorkflow = Secondary.AddWorkflow(SharedStrings.UpdatePrivatePremises, false, false);
+		Workflow updateWorkflow = Secondary.AddSection(SharedStrings.UpdatePrivatePremises, false, false);
 		foreach (PrivatePremiseUpdate update in changes.Occupants) {
-			updateWorkflow.AddStep(() => UpdatePrivatePremise(update), 0);
+			updateWorkflow.Add(() => UpdatePrivatePremise(update), 0);
 		}
 
 		return Secondary;
@@ -102,17 +102,17 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 		// A single lock is shown by name. Two or more are shown as a count with each lock listed
 		// as added.
 		if (linkedCount + existingCount == 1) {
-			block.AddTextItem(SharedStrings.Lock, linkedCount == 1 ? linkedLocks.First().GetName() : existingLocks.First().GetName(), null, true, false, false);
+			block.AddTextItem(SharedStrings.Lock, linkedCount == 1 ? linkedLocks.First().Name : existingLocks.First().Name, null, true, false, false);
 			return;
 		}
 
 		TextBlock locksBlock = block.AddTextItem(SharedStrings.Locks, $"{linkedCount + existingCount} {SharedStrings.Locks}", null, true, false, false);
 		foreach (IIdentifiedItem existingLock in existingLocks) {
-			locksBlock.AddItem(existingLock.GetName(), TaskType.Add, null, null, true, false, false, false, false);
+			locksBlock.AddItem(existingLock.Name, TaskType.Add, null, null, true, false, false, false, false);
 		}
 
 		foreach (IIdentifiedItem linkedLock in linkedLocks) {
-			locksBlock.AddItem(linkedLock.GetName(), TaskType.Add, null, null, true, false, false, false, false);
+			locksBlock.AddItem(linkedLock.Name, TaskType.Add, null, null, true, false, false, false, false);
 		}
 	}
 
@@ -153,7 +153,7 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 
 	private void AppendLockChanges(TextBlock block, PrivatePremiseUpdate update, ExistingPrivatePremisesInformation? existingInformation) {
 		List<IIdentifiedItem> existingLocks = existingInformation?.LinkedLocks.ToList() ?? new List<IIdentifiedItem>();
-		conflictResolver.ResolveConflicts<IIdentifiedItem>(block, update.AddedLinkedLocks, update.DeletedLinkedLocks, existingLocks, SharedStrings.Lock, SharedStrings.Locks, item => item.GetName());
+		conflictResolver.ResolveConflicts<IIdentifiedItem>(block, update.AddedLinkedLocks, update.DeletedLinkedLocks, existingLocks, SharedStrings.Lock, SharedStrings.Locks, item => item.Name);
 	}
 
 	private async Task UpdatePrivatePremise(PrivatePremiseUpdate update) {
@@ -167,7 +167,7 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 	private async Task CreatePrivatePremise(CreatePrivatePremiseInformation information) {
 		// Existing and newly linked locks both get Open access on the new role.
 		List<Guid> lockIds = information.ExistingLocks.Select(item => item.Id).Concat(information.LinkedLocks.Select(item => item.Id)).ToList();
-		LicenseType licenseType = LicenseType.V2withSignature;
+		LicenseType licenseType = LicenseType.Type2;
 		LicenseContext licenseContext = await historyService.GetUserProfile();
 		if (licenseContext.CustomerSystem?.Type != null) {
 			licenseType = licenseContext.CustomerSystem.Type.Value;
@@ -175,7 +175,7 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 
 		// Read access is permitted only under V2withSignature. When the profile has no customer
 		// system type, that license is assumed, so read access is permitted.
-		PermissionValue permissionValue = licenseType == LicenseType.V2withSignature ? PermissionValue.Permitted : PermissionValue.NoInformation;
+		PermissionValue permissionValue = licenseType == LicenseType.Type2 ? PermissionValue.Allow : PermissionValue.Unspecified;
 		PremiseSnapshot premise = information.Premise;
 		// The premise is flagged (last argument true) before its role exists, which is why the
 		// catch below must reset it.
@@ -183,9 +183,9 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 		try {
 			PersistedEntity role = await resourceStore.CreateResource(premise.Name, string.Empty, AccessTimeType.TimeSchedule, RoleType.Premises, [premise.Id],
 				[],
-				[new RolePermission(PermissionType.ReadAccess, permissionValue, null), new RolePermission(PermissionType.Include, PermissionValue.Permitted, null), new RolePermission(PermissionType.AutomaticInclude, PermissionValue.Permitted, null)],
+				[new RolePermission(PermissionType.ReadAccess, permissionValue, null), new RolePermission(PermissionType.Include, PermissionValue.Allow, null), new RolePermission(PermissionType.AutomaticInclude, PermissionValue.Allow, null)],
 				[],
-				lockIds.Select(lockId => (lockId, new List<AccessType> { AccessType.Open })).ToList(),
+				lockIds.Select(lockId => (lockId, new List<AccessType> { AccessType.Key })).ToList(),
 				[],
 				[],
 				premise.Id,
@@ -210,8 +210,8 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 		}
 
 		// The role is deleted before the premise flag is cleared.
-		await resourceStore.DeleteResource(assignment.GetRole().Id);
-		await premisesProvider.UpdatePremise(assignment.GetAssignmentId(), assignment.GetDisplayName(), assignment.GetPremiseType().Id, assignment.GetNodeLocation(), assignment.GetDescription(), false);
+		await resourceStore.DeleteResource(assignment.Role.Id);
+		await premisesProvider.UpdatePremise(assignment.AssignmentId, assignment.DisplayName, assignment.PremiseType.Id, assignment.NodeLocation, assignment.Description, false);
 	}
 
 	private async Task UpdateRoleLinks(PrivatePremiseUpdate update) {
@@ -223,7 +223,7 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 		await rolesProvider.ReplaceRoleLinks(privateRoleId, update.AllAssignedRoleIds);
 		// Lock access is replaced with the full lock list, each lock opened, and access time is
 		// set to Always, while creation uses TimeSchedule.
-		await resourceStore.UpdateResourceAccess(privateRoleId, [], update.AllLinkedLocks.Select(lockId => (lockId, new List<AccessType> { AccessType.Open })).ToList(), AccessTimeType.Always, []);
+		await resourceStore.UpdateResourceAccess(privateRoleId, [], update.AllLinkedLocks.Select(lockId => (lockId, new List<AccessType> { AccessType.Key })).ToList(), AccessTimeType.Always, []);
 	}
 
 	private async Task EndRemovedRoleValidityPeriods(PrivatePremiseUpdate update) {
@@ -232,9 +232,9 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 			return;
 		}
 
-		List<UserRoleDto> users = (await rolesProvider.GetUsersByRoleId(privateRoleId, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.Valid))).Data;
+		List<UserRoleDto> users = (await rolesProvider.GetUsersByRoleId(privateRoleId, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.Active))).Data;
 		foreach (UserRoleDto user in users) {
-			List<UsersRolesDto> userRoles = (await rolesProvider.GetRolesByUserId(user.UserId, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.Valid))).Data;
+			List<UsersRolesDto> userRoles = (await rolesProvider.GetRolesByUserId(user.UserId, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.Active))).Data;
 			List<LinkedRoleDto> linkedRolesOfOtherPremises = userRoles
 				.Where(role => role.Type == RoleType.Premises && role.Id != privateRoleId)
 				.SelectMany(role => role.LinkedRoles)
@@ -259,9 +259,9 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 			return;
 		}
 
-		List<UserRoleDto> users = (await rolesProvider.GetUsersByRoleId(privateRoleId, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.Valid))).Data;
+		List<UserRoleDto> users = (await rolesProvider.GetUsersByRoleId(privateRoleId, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.Active))).Data;
 		foreach (UserRoleDto user in users) {
-			List<UsersRolesDto> userRoles = (await rolesProvider.GetRolesByUserId(user.UserId, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.Valid))).Data;
+			List<UsersRolesDto> userRoles = (await rolesProvider.GetRolesByUserId(user.UserId, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.Active))).Data;
 			// Single throws unless the user holds this premise role exactly once among their valid
 			// roles, which should hold since the user came from GetUsersByRoleId for the same
 			// role.
