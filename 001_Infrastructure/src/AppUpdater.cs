@@ -8,12 +8,12 @@ internal class AppUpdater : UpdateServiceBase
 {
     private readonly IConfiguration _configuration;
     private readonly UpdateGate _updateGate;
-    private readonly DelayPolicy _delayPolicy;
+    private readonly IFlagProvider _delayPolicy;
     private UpdateManager? _manager;
     private UpdateInfo? _newVersion;
 
     public AppUpdater(IConfiguration configuration, UpdateGate updateGate,
-        DelayPolicy delayPolicy)
+        IFlagProvider delayPolicy)
     {
         _configuration = configuration;
         _updateGate = updateGate;

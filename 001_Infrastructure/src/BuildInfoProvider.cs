@@ -6,11 +6,11 @@ using JaldaTra.Shared;
 /// </summary>
 internal class BuildInfoProvider : IBuildInfoProvider {
     private readonly IConfiguration _configuration;
-    private readonly DelayPolicy _delayPolicy;
+    private readonly IFlagProvider _delayPolicy;
 
     public BuildInfoProvider(
         IConfiguration configuration,
-        DelayPolicy delayPolicy) {
+        IFlagProvider delayPolicy) {
         _configuration = configuration;
         _delayPolicy = delayPolicy;
     }

@@ -8,8 +8,6 @@ internal partial class CacheEvents : EventSourceBase
     /// Raises each notification to its handlers; the Add and Remove methods change the handler
     /// lists without locking.
     /// </summary>
-    private EventHandler Opened2;
-
     public void RemoveMessageReceived2(EventHandler<DeviceStatusCode> handler)
     {
         EventHandler<DeviceStatusCode> current = MessageReceived2;

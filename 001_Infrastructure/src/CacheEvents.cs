@@ -54,14 +54,6 @@ internal partial class CacheEvents : EventSourceBase
     private EventHandler? idle;
     private EventHandler? refreshed;
     private EventHandler<DataUpdatedArgs>? itemUpdated;
-    private EventHandler<KeyType>? keyTypeChanged;
-    private EventHandler<(string, KeyType)>? KeyAdded;
-    private EventHandler<(string, KeyType)>? KeyUpdated;
-    private EventHandler<(string, KeyType)>? KeyRemoved;
-    private EventHandler<(string, KeyType)>? KeyLocked;
-    private EventHandler<(string, KeyType)>? KeyReleased;
-    private EventHandler<KeyStatusReport>? Notified;
-    private EventHandler<(int, int)>? ProgressChanged;
     private EventHandler<(int, int, int)>? RangeChanged;
     private EventHandler<KeyContext>? StateChanged;
     private EventHandler<ProgrammingException>? Failed;

@@ -4,7 +4,7 @@ using Amazon.Extensions.CognitoAuthentication;
 using JaldaTra.Application.CustomerSystem;
 using JaldaTra.Domain.Identity;
 
-internal partial class CognitoAuthService : AuthServiceBase
+internal partial class CognitoAuthService : ICognitoAuthService
 {
     /// <summary>
     /// Revokes the token held by the current session.

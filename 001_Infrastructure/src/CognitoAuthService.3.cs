@@ -8,7 +8,7 @@ using System;
 using System.Net.Http;
 using System.Threading.Tasks;
 
-internal partial class CognitoAuthService : AuthServiceBase
+internal partial class CognitoAuthService : ICognitoAuthService
 {
     // ── Login ─────────────────────────────────────────────────────────────────
 

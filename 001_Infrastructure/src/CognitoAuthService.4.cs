@@ -7,7 +7,7 @@ using JaldaTra.Domain.Common.Exceptions;
 using JaldaTra.Domain.Identity;
 using JaldaTra.Domain.Users;
 
-internal partial class CognitoAuthService : AuthServiceBase
+internal partial class CognitoAuthService : ICognitoAuthService
 {
     public async Task ConfirmSignUpAsync(
         CognitoEnvironment environment,

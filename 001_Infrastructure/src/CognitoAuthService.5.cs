@@ -8,7 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-internal partial class CognitoAuthService : AuthServiceBase
+internal partial class CognitoAuthService : ICognitoAuthService
 {
 	public async Task<InitiateSoftwareTokenAssociationResponse> InitiateSoftwareTokenAssociationAsync()
 	{
@@ -46,7 +46,7 @@ internal partial class CognitoAuthService : AuthServiceBase
 
 	public async Task RefreshSessionAsync()
 	{
-		if (!await accessPolicy.ShouldRefreshAsync(sessionStore.Environment()))
+		if (!await accessPolicy.ValidateCognitoEnvironment(sessionStore.Environment()))
 		{
 			return;
 		}

@@ -12,7 +12,7 @@ using System.Security.Cryptography;
 using System.Threading.Tasks;
 using ChallengeName = JaldaTra.Domain.Identity.ChallengeName;
 
-internal partial class CognitoAuthService : AuthServiceBase
+internal partial class CognitoAuthService : ICognitoAuthService
 {
     private async Task ForgetDeviceAsync()
     {

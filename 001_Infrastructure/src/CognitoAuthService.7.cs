@@ -5,7 +5,7 @@ using Amazon.CognitoIdentityProvider.Model;
 using JaldaTra.Domain.Identity;
 using Amazon.CognitoIdentityProvider;
 
-internal partial class CognitoAuthService : AuthServiceBase
+internal partial class CognitoAuthService : ICognitoAuthService
 {
     public async Task<AuthenticationResponse> SendRespondToMfaChallengeRequestAsync(VerifySoftwareTokenParam param)
     {

@@ -17,7 +17,7 @@ using Polly;
 /// <summary>
 /// Service to communicate with Cognito.
 /// </summary>
-internal partial class CognitoAuthService : AuthServiceBase
+internal partial class CognitoAuthService : ICognitoAuthService
 {
     const string TemporarilyLockedMessage = "temporarily locked";
 
@@ -25,15 +25,15 @@ internal partial class CognitoAuthService : AuthServiceBase
     readonly IEndpointClientProvider authConfig;
     readonly ISecureStringHelper secureStringHelper;
     readonly IMessenger messenger;
-    readonly AccessPolicy accessPolicy;
-    readonly DelayPolicy featureFlags;
+    readonly ICognitoAvailability accessPolicy;
+    readonly IFlagProvider featureFlags;
     readonly ICognitoAuthenticator sessionGuard;
     IAmazonCognitoIdentityProvider cognitoClient;
 
     [NonSerialized]
     string cachedToken;
 
-    public CognitoAuthService(IEndpointClientProvider authConfig, JaldaTra.Infrastructure.AWS.SessionState sessionStore, ISecureStringHelper secureStringHelper, IAmazonCognitoIdentityProvider cognitoClient, IMessenger messenger, AccessPolicy accessPolicy, DelayPolicy featureFlags, ICognitoAuthenticator sessionGuard)
+    public CognitoAuthService(IEndpointClientProvider authConfig, JaldaTra.Infrastructure.AWS.SessionState sessionStore, ISecureStringHelper secureStringHelper, IAmazonCognitoIdentityProvider cognitoClient, IMessenger messenger, ICognitoAvailability accessPolicy, IFlagProvider featureFlags, ICognitoAuthenticator sessionGuard)
     {
         this.authConfig = authConfig;
         this.sessionStore = sessionStore;
@@ -224,7 +224,7 @@ internal partial class CognitoAuthService : AuthServiceBase
     /// </summary>
     public List<EnvironmentOption> GetSelectableEnvironments()
     {
-        if (featureFlags.IsProductionOnly())
+        if (featureFlags.IsEnabled)
         {
             return
             [

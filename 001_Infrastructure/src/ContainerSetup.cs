@@ -37,7 +37,7 @@ public static class ContainerSetup
         builder.RegisterType<BlocklistsProvider>().As<IBlocklistsProvider>().SingleInstance();
         builder.RegisterType<KeysApiClient>().As<IKeysProvider>().SingleInstance();
         builder.RegisterType<JaldaTra.Infrastructure.AWS.SessionState>().As<AppSettings>().AsSelf().SingleInstance();
-        builder.RegisterType<CognitoAuthService>().As<AuthServiceBase>().SingleInstance();
+        builder.RegisterType<CognitoAuthService>().As<ICognitoAuthService>().SingleInstance();
         builder.RegisterType<SrpAuthenticator>().As<ICognitoAuthenticator>().SingleInstance();
         builder.RegisterType<CustomerSystemIdProvider>().As<GuidFactory>().SingleInstance();
         builder.RegisterType<AuditLogsProvider>().As<IAuditLogsProvider>().SingleInstance();
@@ -98,12 +98,12 @@ public static class ContainerSetup
         builder.RegisterType<FileSystemAccess>().As<IFileSystem>();
         builder.RegisterType<RegistryProvider>().As<IRegistryProvider>();
         builder.RegisterType<AppUpdater>().As<UpdateServiceBase>().SingleInstance();
-        builder.RegisterType<ReachabilityChecker>().As<AccessPolicy>();
+        builder.RegisterType<ReachabilityChecker>().As<ICognitoAvailability>();
         builder.RegisterType<NetworkSource>().As<INetworkStatus>();
         builder.RegisterType<UriSchemeRegistrar>().As<SchemeRegistrarBase>().SingleInstance();
         builder.RegisterType<PipeNotifier>().As<CallbackListener>().SingleInstance();
         builder.RegisterType<FileProbe>().As<LockedFlagBase>().SingleInstance();
-        builder.RegisterType<FeatureSettings2>().As<DelayPolicy>();
+        builder.RegisterType<FeatureSettings2>().As<IFlagProvider>();
         builder.RegisterType<LinkHandler>().As<HandlerBase>().SingleInstance();
         builder.RegisterType<LanguageCatalog>().As<CatalogBase>();
     }

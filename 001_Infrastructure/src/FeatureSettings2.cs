@@ -3,7 +3,7 @@ using Microsoft.Extensions.Configuration;
 /// <summary>
 /// A type for providing a switch read from the configuration
 /// </summary>
-internal class FeatureSettings2 : DelayPolicy {
+internal class FeatureSettings2 : IFlagProvider {
     private readonly IConfiguration _configuration;
     public FeatureSettings2(IConfiguration configuration) {
         _configuration = configuration;

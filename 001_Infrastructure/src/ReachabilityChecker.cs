@@ -5,7 +5,7 @@ using System.Net.Http;
 using System.Net.NetworkInformation;
 using System.Threading.Tasks;
 
-public class ReachabilityChecker : AccessPolicy
+public class ReachabilityChecker : ICognitoAvailability
 {
     readonly INetworkStatus networkStatus;
 
@@ -33,7 +33,7 @@ public class ReachabilityChecker : AccessPolicy
         return endpoint;
     }
 
-    public async Task<bool> CheckReachabilityAsync(CognitoEnvironment environment)
+    public async Task<bool> ValidateCognitoEnvironment(CognitoEnvironment environment)
     {
         try
         {
@@ -64,7 +64,7 @@ public class ReachabilityChecker : AccessPolicy
         }
     }
 
-    public bool IsNetworkReady()
+    public bool IsCognitoAvailable()
     {
         try
         {

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Text.Json;
-using JaldaTra.Application.Abstractions;
 using JaldaTra.Application.Abstractions.Configuration;
 using JaldaTra.Domain.Projects.Models;
 using NuGet.Versioning;

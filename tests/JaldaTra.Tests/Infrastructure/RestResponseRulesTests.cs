@@ -1,0 +1,49 @@
+using System.Net;
+using JaldaTra.Shared;
+using JaldaTra.Shared.Locks;
+using Newtonsoft.Json;
+using Xunit;
+
+namespace JaldaTra.Tests.Infrastructure;
+
+public class RestResponseRulesTests
+{
+	[Fact]
+	public void ErrorBodyOfTheServerIsKept()
+	{
+		using var response = new HttpResponseMessage(HttpStatusCode.Conflict);
+
+		var error = ErrorResponseReader.ParseErrorResponse(response, "{\"detail\":\"taken\",\"errorCode\":\"E1\",\"status\":409}", "CreateUser");
+
+		Assert.Equal("taken", error.Detail);
+		Assert.Equal("E1", error.ErrorCode);
+		Assert.Equal(409, error.Status);
+	}
+
+	[Theory]
+	[InlineData("{\"errorCode\":\"E1\"}", 0)]
+	[InlineData("<html>bad gateway</html>", 502)]
+	public void MissingOrUnreadableErrorBodyNamesTheCallAndStatus(string body, int status)
+	{
+		using var response = new HttpResponseMessage(HttpStatusCode.BadGateway);
+
+		var error = ErrorResponseReader.ParseErrorResponse(response, body, "GetUsers");
+
+		Assert.StartsWith("GetUsers -> StatusCode: BadGateway-", error.Detail);
+		Assert.Equal(status, error.Status);
+	}
+
+	[Theory]
+	[InlineData("\"programmed\"", DeviceStatus.Programmed)]
+	[InlineData("\"NoSuchStatus\"", DeviceStatus.Unknown)]
+	public void EnumNamesAreReadCaseInsensitivelyElseAsUnknown(string json, DeviceStatus expected)
+	{
+		Assert.Equal(expected, JsonConvert.DeserializeObject<DeviceStatus>(json, new FlexibleEnumConverter()));
+	}
+
+	[Fact]
+	public void EnumWithoutUnknownRejectsAStrangeName()
+	{
+		Assert.ThrowsAny<Exception>(() => JsonConvert.DeserializeObject<OrderBy>("\"Sideways\"", new FlexibleEnumConverter()));
+	}
+}
