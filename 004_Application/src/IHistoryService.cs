@@ -1,3 +1,4 @@
+using JaldaTra.Application.Licenses;
 public interface IHistoryService
 {
     /// <summary>

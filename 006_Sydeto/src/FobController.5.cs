@@ -4,8 +4,7 @@ using System.Threading;
 
 public partial class FobController :
     EventSourceBase,
-    IDisposable,
-    IDocumentSession
+    IDisposable
 {
     public ValueErrorScope<string> BuildFramedRequest(string send, string soft, int timeout, bool resJson = false)
     {
@@ -104,7 +103,7 @@ public partial class FobController :
         // Checked before BuildPayload, which needs DeviceId.
         if (DeviceId == null)
         {
-            res.Error.Set(-1, "No communication crypt key");
+            res.Error.Report(-1, "No communication crypt key");
             return res;
         }
 

@@ -4,9 +4,8 @@ using System.IO;
 using System.IO.Ports;
 using System.Linq;
 
-namespace Sydeto.P10if
-{
-	public partial class FobController : EventSourceBase, IDisposable, IDocumentSession
+using Sydeto.P10if;
+	public partial class FobController : EventSourceBase, IDisposable
 	{
 		/// <summary>
 		/// Waits for the device, probes it with command 10 and tries other fob kinds while error
@@ -48,17 +47,17 @@ namespace Sydeto.P10if
 					{
 						isDisposed = true;
 					}
-					else if (result.Error.e() == 4363)
+					else if (result.Error.Code == 4363)
 					{
 						Kind = eFobType.KeyFob;
 						result = BuildFramedRequest("10", "", 10, false);
 					}
-					if (result.Error.e() == 4363)
+					if (result.Error.Code == 4363)
 					{
 						Kind = eFobType.AdminFob;
 						result = BuildFramedRequest("10", "", 10, false);
 					}
-					if (result.Error.e() == 4363)
+					if (result.Error.Code == 4363)
 					{
 						Kind = eFobType.FobTester;
 						result = BuildFramedRequest("10", "", 10, false);
@@ -72,12 +71,12 @@ namespace Sydeto.P10if
 			catch (IOException ex)
 			{
 				errorText = ex.ToString();
-				result.Error.a(-1, errorText);
+				result.Error.Report(-1, errorText);
 			}
 			catch (AdapterException ex2)
 			{
 				errorText = ex2.ToString();
-				result.Error.a(-1, errorText);
+				result.Error.Report(-1, errorText);
 			}
 			// A reply of 24 characters or fewer has no data after the header, so nothing is
 			// parsed.
@@ -109,7 +108,7 @@ namespace Sydeto.P10if
 			return result;
 		}
 
-		public override ValueErrorScope<string> BuildDeviceInfoRequest(LookupMode mode)
+		public ValueErrorScope<string> BuildDeviceInfoRequest(LookupMode mode)
 		{
 			return BuildFramedRequest("08", "", 25, false);
 		}
@@ -124,7 +123,7 @@ namespace Sydeto.P10if
 			ValueErrorScope<string> result = new ValueErrorScope<string>();
 			if (!IsConnected())
 			{
-				result.Error.a(307, ErrorMessages.GetErrorMessage(307));
+				result.Error.Report(307, ErrorMessages.GetErrorMessage(307));
 				return result;
 			}
 			result = BuildFramedRequest("04", cardNumber, 25, false);
@@ -136,12 +135,12 @@ namespace Sydeto.P10if
 			ValueErrorScope<string> result = new ValueErrorScope<string>();
 			if (!IsConnected() || DeviceId == null)
 			{
-				result.Error.a(423, ErrorMessages.GetErrorMessage(423));
+				result.Error.Report(423, ErrorMessages.GetErrorMessage(423));
 				return result;
 			}
 			result = BuildSignedRequest("81", part1 + part2 + part3 + part4 + part5 + part6, 25);
 			// On 4108 the auth token is rebuilt and the request is retried once.
-			if (result.Error.e() == 4108)
+			if (result.Error.Code == 4108)
 			{
 				result = BuildAuthToken();
 				result = BuildSignedRequest("81", part1 + part2 + part3 + part4 + part5 + part6, 25);
@@ -154,7 +153,7 @@ namespace Sydeto.P10if
 			ValueErrorScope<string> result = new ValueErrorScope<string>();
 			if (!IsConnected())
 			{
-				result.Error.a(423, ErrorMessages.GetErrorMessage(423));
+				result.Error.Report(423, ErrorMessages.GetErrorMessage(423));
 				return result;
 			}
 			result = BuildFramedRequest("95", command, 149, false);
@@ -166,7 +165,7 @@ namespace Sydeto.P10if
 			ValueErrorScope<string> result = new ValueErrorScope<string>();
 			if (!IsConnected())
 			{
-				result.Error.a(423, ErrorMessages.GetErrorMessage(423));
+				result.Error.Report(423, ErrorMessages.GetErrorMessage(423));
 				return result;
 			}
 			// The slot goes first as two uppercase hex digits, e.g. 10 becomes "0A".
@@ -232,4 +231,3 @@ namespace Sydeto.P10if
 			return packet + high + low;
 		}
 	}
-}

@@ -1,9 +1,8 @@
 using System;
 using System.Collections;
 
-namespace Sydeto.P10if
-{
-    public partial class FobController : EventSourceBase, IDisposable, IDocumentSession
+using Sydeto.P10if;
+    public partial class FobController : EventSourceBase, IDisposable
     {
         // SetTime
         // input param datetime  ( UTC time)
@@ -22,7 +21,7 @@ namespace Sydeto.P10if
 
             if (!IsConnected())
             {
-                le_return.Error.Set(307, ErrorMessages.GetErrorMessage(307));
+                le_return.Error.Report(307, ErrorMessages.GetErrorMessage(307));
                 return le_return;
             }
 
@@ -45,9 +44,9 @@ namespace Sydeto.P10if
             if (lr_result.HasError() || lr_result.Value == null || lr_result.Value.Length < 32)
             {
                 if (ParentSession != null)
-                    ParentSession.StartWorker(ParentSession, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.GetCode().ToString("X4")));
+                    ParentSession.StartWorker(ParentSession, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
                 else
-                    StartWorker(this, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.GetCode().ToString("X4")));
+                    StartWorker(this, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
             }
             else
             {
@@ -101,7 +100,7 @@ namespace Sydeto.P10if
 
             if (!IsConnected())
             {
-                le_return.Error.Set(307, ErrorMessages.GetErrorMessage(307));
+                le_return.Error.Report(307, ErrorMessages.GetErrorMessage(307));
                 return le_return;
             }
 
@@ -117,9 +116,9 @@ namespace Sydeto.P10if
             if (lr_result.HasError() || lr_result.Value == null || lr_result.Value.Length < 32)
             {
                 if (ParentSession != null)
-                    ParentSession.StartWorker(ParentSession, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.GetCode().ToString("X4")));
+                    ParentSession.StartWorker(ParentSession, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
                 else
-                    StartWorker(this, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.GetCode().ToString("X4")));
+                    StartWorker(this, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
                 // A failed read is logged but returned with no error set in le_return.
                 return le_return;
             }
@@ -158,7 +157,7 @@ namespace Sydeto.P10if
         /// sends them after the current clock in one write. A null or empty list sends the clock
         /// alone.
         /// </summary>
-        public override DefaultErrorScope WriteDaylightChanges(ArrayList daylightChanges = null)
+        public DefaultErrorScope WriteDaylightChanges(ArrayList daylightChanges = null)
         {
             ValueErrorScope<string> lr_result;
             DefaultErrorScope le_return = new DefaultErrorScope();
@@ -220,7 +219,7 @@ namespace Sydeto.P10if
 
             if (!IsConnected())
             {
-                le_return.Error.Set(307, ErrorMessages.GetErrorMessage(307));
+                le_return.Error.Report(307, ErrorMessages.GetErrorMessage(307));
                 return le_return;
             }
 
@@ -238,9 +237,9 @@ namespace Sydeto.P10if
             if (lr_result.HasError() || lr_result.Value == null || lr_result.Value.Length < 32)
             {
                 if (ParentSession != null)
-                    ParentSession.StartWorker(ParentSession, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.GetCode().ToString("X4")));
+                    ParentSession.StartWorker(ParentSession, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
                 else
-                    StartWorker(this, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.GetCode().ToString("X4")));
+                    StartWorker(this, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
             }
             else
             {
@@ -273,4 +272,3 @@ namespace Sydeto.P10if
             return le_return;
         }
     }
-}
