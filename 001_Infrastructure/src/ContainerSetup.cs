@@ -85,7 +85,7 @@ public static class ContainerSetup
         builder.RegisterType<RequestPacketProcessor>().As<IPageService>().SingleInstance();
         builder.RegisterType<BlocklistSyncer>().As<IRefreshService>().SingleInstance();
         builder.RegisterType<DeviceDriverDetector>().As<DriverDetector>().SingleInstance();
-        builder.RegisterType<DataProtector>().As<CredentialSource>().SingleInstance();
+        builder.RegisterType<DataProtector>().As<IEnvironmentSecretStore>().SingleInstance();
         builder.RegisterType<CredentialStore>().As<IUserCredentialManager>().SingleInstance();
         builder.RegisterType<RememberMeStore>().As<IRememberMeStore>().SingleInstance();
         builder.RegisterType<QrCodeRenderer>().As<BarcodeProviderBase>();

@@ -5,11 +5,11 @@ using JaldaTra.Application.Common.SecureString;
 
 public class CredentialStore : IUserCredentialManager {
     private static readonly string _target = "JaldaTra";
-    private readonly CredentialSource _accountConverter;
+    private readonly IEnvironmentSecretStore _accountConverter;
     private readonly ISecureStringHelper _secureStringHelper;
 
     public CredentialStore(
-        CredentialSource accountConverter,
+        IEnvironmentSecretStore accountConverter,
         ISecureStringHelper secureStringHelper) {
         _accountConverter = accountConverter;
         _secureStringHelper = secureStringHelper;
@@ -52,7 +52,7 @@ public class CredentialStore : IUserCredentialManager {
             return null;
         }
 
-        return _secureStringHelper.CreateSecureString(_accountConverter.GetNonSecureAccountInfo(account.Serialize()));
+        return _secureStringHelper.ToSecureString(_accountConverter.UnprotectValue(account.Serialize()));
     }
 
     public void SaveCredential(string username, string password) {
@@ -69,7 +69,7 @@ public class CredentialStore : IUserCredentialManager {
     public void StoreCredential(string username, string password) {
         var nonSecureString = string.Empty;
         if (!string.IsNullOrEmpty(password)) {
-            nonSecureString = _accountConverter.ConvertToStoredValue(password);
+            nonSecureString = _accountConverter.ProtectValue(password);
         }
 
         SaveCredential(username, nonSecureString);

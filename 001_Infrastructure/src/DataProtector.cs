@@ -3,14 +3,14 @@ using System.Security.Cryptography;
 using System.Runtime.InteropServices;
 using JaldaTra.Application.CustomerSystem;
 
-public class DataProtector : CredentialSource
+public class DataProtector : IEnvironmentSecretStore
 {
     public DataProtector() { }
 
     /// <summary>
     /// Encrypts the dictionary using Windows DPAPI and returns a Base64 encoded string.
     /// </summary>
-    public string EncryptEnvironments(Dictionary<CognitoEnvironment, Guid> dictionary)
+    public string SerializeEnvironmentMap(Dictionary<CognitoEnvironment, Guid> dictionary)
     {
         ArgumentNullException.ThrowIfNull(dictionary);
 
@@ -24,7 +24,7 @@ public class DataProtector : CredentialSource
     /// <summary>
     /// Decrypts a standard Base64 string back into a Dictionary using Windows DPAPI.
     /// </summary>
-    public Dictionary<CognitoEnvironment, Guid> DecryptEnvironments(string secureString)
+    public Dictionary<CognitoEnvironment, Guid> DeserializeEnvironmentMap(string secureString)
     {
         if (string.IsNullOrEmpty(secureString))
             throw new ArgumentNullException(nameof(secureString));
@@ -40,7 +40,7 @@ public class DataProtector : CredentialSource
     /// <summary>
     /// Decrypts a Base64 encoded string back into a readable string using Windows DPAPI.
     /// </summary>
-    public string DecryptString(string encryptedBase64)
+    public string UnprotectValue(string encryptedBase64)
     {
         var encryptedBytes = Convert.FromBase64String(encryptedBase64);
         var decryptedBytes = ProtectedData.Unprotect(encryptedBytes, null, DataProtectionScope.CurrentUser);
@@ -50,7 +50,7 @@ public class DataProtector : CredentialSource
     /// <summary>
     /// Decrypts a Base64 encoded string using Windows DPAPI with the Base64 encoded entropy held in the secure string.
     /// </summary>
-    public string DecryptWithEntropy(string base64String, SecureString optionalEntropy)
+    public string ProtectSecureValue(string base64String, SecureString optionalEntropy)
     {
         if (string.IsNullOrEmpty(base64String))
             throw new ArgumentNullException(nameof(base64String));
@@ -81,14 +81,14 @@ public class DataProtector : CredentialSource
     /// <summary>
     /// Encrypt a secure string using Windows DPAPI and return as Base64 encoded string.
     /// </summary>
-    public string EncryptSecureString(SecureString secureString)
+    public string UnprotectSecureValue(SecureString secureString)
     {
         IntPtr ptr = IntPtr.Zero;
         try
         {
             ptr = Marshal.SecureStringToGlobalAllocUnicode(secureString);
             System.Span<byte> plaintext = System.Text.Encoding.UTF8.GetBytes(Marshal.PtrToStringUni(ptr)!);
-            var encryptedData = ProtectedData.Protect(plaintext.ToArray(), entropy: null, DataProtectionScope.CurrentUser);
+            var encryptedData = ProtectedData.Protect(plaintext.ToArray(), optionalEntropy: null, DataProtectionScope.CurrentUser);
 
             return Convert.ToBase64String(encryptedData);
         }
@@ -100,16 +100,16 @@ public class DataProtector : CredentialSource
 
     }
 
-    public string EncryptString(string encrypted)
+    public string ProtectValue(string encrypted)
     {
         if (string.IsNullOrEmpty(encrypted))
             throw new ArgumentNullException(nameof(encrypted));
 
-        var encryptedBytes = ProtectedData.Protect(System.Text.Encoding.UTF8.GetBytes(encrypted), entropy: null, DataProtectionScope.CurrentUser);
+        var encryptedBytes = ProtectedData.Protect(System.Text.Encoding.UTF8.GetBytes(encrypted), optionalEntropy: null, DataProtectionScope.CurrentUser);
         return Convert.ToBase64String(encryptedBytes);
     }
 
-    public (string encrypted, string salt) EncryptWithRandomEntropy(string plaintext, int saltSize)
+    public (string, string) SplitValue(string plaintext, int saltSize)
     {
         if (string.IsNullOrEmpty(plaintext))
             return (string.Empty, string.Empty);
@@ -123,7 +123,7 @@ public class DataProtector : CredentialSource
         var saltString = Convert.ToBase64String(salt);
         var encryptedData = ProtectedData.Protect(
                 System.Text.Encoding.UTF8.GetBytes(plaintext),
-                entropy: salt,
+                optionalEntropy: salt,
                 DataProtectionScope.CurrentUser);
 
         var encrypted = Convert.ToBase64String(encryptedData);

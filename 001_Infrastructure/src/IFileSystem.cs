@@ -7,6 +7,10 @@ public interface IFileSystem
 {
     string ReadAllText(string path);
 
+    void WriteAllText(string path, string contents);
+
+    void CreateDirectory(string path);
+
     bool DirectoryExists(string path);
 
     bool FileExists(string path);

@@ -3,11 +3,11 @@ using Newtonsoft.Json;
 using JaldaTra.Application.LocalStorage;
 
 
-public class RememberMeStore(CredentialSource cryptographyService, IFileSystem fileSystem) : IRememberMeStore
+public class RememberMeStore(IEnvironmentSecretStore cryptographyService, IFileSystem fileSystem) : IRememberMeStore
 {
     #region Users Cache files methods
 
-    private readonly CredentialSource _cryptographyService = cryptographyService;
+    private readonly IEnvironmentSecretStore _cryptographyService = cryptographyService;
     private readonly IFileSystem _fileSystem = fileSystem;
 
     public void StoreEnvironment(CognitoEnvironment environmentType, Guid userId)
@@ -39,7 +39,7 @@ public class RememberMeStore(CredentialSource cryptographyService, IFileSystem f
             UserGuids = new Dictionary<CognitoEnvironment, Guid>()
         };
         var filePath = AppPaths.ConfigFilePath;
-        if (!_fileSystem.DirectoryExists(filePath))
+        if (!_fileSystem.FileExists(filePath))
             return secureStorage;
 
         var localData = JsonConvert.DeserializeObject<RememberMeEncryptedData>(_fileSystem.ReadAllText(filePath));
@@ -47,12 +47,12 @@ public class RememberMeStore(CredentialSource cryptographyService, IFileSystem f
         {
 
             if (!string.IsNullOrEmpty(localData.EncryptedUserName))
-                secureStorage.UserName = _cryptographyService.DecryptString(localData.EncryptedUserName);
+                secureStorage.UserName = _cryptographyService.UnprotectValue(localData.EncryptedUserName);
 
             if (!string.IsNullOrEmpty(localData.EncryptedRegion))
-                secureStorage.Region = _cryptographyService.DecryptString(localData.EncryptedRegion);
-            if (!string.IsNullOrEmpty(localData.EncryptedUserGuid))
-                secureStorage.UserGuids = _cryptographyService.DecryptEnvironments(localData.EncryptedUserGuid);
+                secureStorage.Region = _cryptographyService.UnprotectValue(localData.EncryptedRegion);
+            if (!string.IsNullOrEmpty(localData.PreviouslySelectedCustomerSystems))
+                secureStorage.UserGuids = _cryptographyService.DeserializeEnvironmentMap(localData.PreviouslySelectedCustomerSystems);
 
             secureStorage.RememberMe = localData.RememberMe;
             secureStorage.SsoLogin = localData.SsoLogin;
@@ -69,17 +69,17 @@ public class RememberMeStore(CredentialSource cryptographyService, IFileSystem f
         string encryptedUserGuidsArray = string.Empty;
 
         if (!string.IsNullOrEmpty(secureStorage.Region))
-            encryptedRegion = _cryptographyService.EncryptString(secureStorage.Region);
+            encryptedRegion = _cryptographyService.ProtectValue(secureStorage.Region);
 
         if (!string.IsNullOrEmpty(secureStorage.UserName))
-            encryptedUserName = _cryptographyService.EncryptString(secureStorage.UserName);
+            encryptedUserName = _cryptographyService.ProtectValue(secureStorage.UserName);
 
         // Encrypt the dictionary (serializes to JSON and encrypts to a Base64 string)
         if (secureStorage.UserGuids != null && secureStorage.UserGuids.Count > 0)
-            encryptedUserGuidsArray = _cryptographyService.EncryptEnvironments(secureStorage.UserGuids);
+            encryptedUserGuidsArray = _cryptographyService.SerializeEnvironmentMap(secureStorage.UserGuids);
 
         if (!_fileSystem.DirectoryExists(AppPaths.AppDataDirectory))
-            _fileSystem.DeleteFile(AppPaths.AppDataDirectory);
+            _fileSystem.CreateDirectory(AppPaths.AppDataDirectory);
 
         var filePath = AppPaths.ConfigFilePath;
 
@@ -93,11 +93,11 @@ public class RememberMeStore(CredentialSource cryptographyService, IFileSystem f
 
         currentData.LanguageCode = secureStorage.LanguageCode ?? string.Empty;
         currentData.HasDismissedHelpBanner = secureStorage.HasDismissedHelpBanner;
-        currentData.EncryptedUserGuid = encryptedUserGuidsArray;
+        currentData.PreviouslySelectedCustomerSystems = encryptedUserGuidsArray;
 
         try
         {
-            if (_fileSystem.DirectoryExists(filePath))
+            if (_fileSystem.FileExists(filePath))
             {
                 var existingData = JsonConvert.DeserializeObject<RememberMeEncryptedData>(_fileSystem.ReadAllText(filePath));
                 if (existingData != null)
@@ -109,15 +109,15 @@ public class RememberMeStore(CredentialSource cryptographyService, IFileSystem f
                     existingData.EncryptedUserName = encryptedUserName;
                     existingData.LanguageCode = secureStorage.LanguageCode ?? string.Empty;
                     existingData.HasDismissedHelpBanner = secureStorage.HasDismissedHelpBanner;
-                    existingData.EncryptedUserGuid = encryptedUserGuidsArray;
+                    existingData.PreviouslySelectedCustomerSystems = encryptedUserGuidsArray;
                     var jsonData = JsonConvert.SerializeObject(existingData, Formatting.Indented);
-                    this._fileSystem.CopyFile(filePath, jsonData);
+                    this._fileSystem.WriteAllText(filePath, jsonData);
                 }
             }
             else
             {
                 // Create a new one
-                _fileSystem.CopyFile(filePath, JsonConvert.SerializeObject(currentData, Formatting.Indented));
+                _fileSystem.WriteAllText(filePath, JsonConvert.SerializeObject(currentData, Formatting.Indented));
             }
         }
         catch (Exception ex)
