@@ -1,0 +1,7 @@
+/// <summary>
+/// Renders the QR code of an authenticator-app set-up address; implemented by QrCodeRenderer.
+/// </summary>
+public interface BarcodeProviderBase
+{
+    byte[] GenerateQrCode(string url);
+}
