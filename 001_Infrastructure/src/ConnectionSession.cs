@@ -87,7 +87,7 @@ public class ConnectionSession : IAuthSession, IDisposable
                 return result.d;
             }
 
-            var translated = _errorTranslator.a6(result.a.e());
+            var translated = _errorTranslator.TranslateCode(result.a.e());
             var text = string.IsNullOrEmpty(translated) ? result.a.c() : translated;
             var separator = EnabledGate.DecodeString("", 15, "FISHT83V4BZE4H36D0HMCJOK5VQOCZD7H890DKH2WY20JMMYLNWRS");
             var message = $"{result.a.e()}{separator}{text}";

@@ -283,7 +283,7 @@ public class KeyDeviceSession : KeyStore
             false);
         if (result.HasError)
         {
-            throw new ProgrammingException(_errorTranslator.Translate(result.Error.Code));
+            throw new ProgrammingException(_errorTranslator.GetMessage(result.Error.Code));
         }
         return result.Value;
     }
@@ -316,7 +316,7 @@ public class KeyDeviceSession : KeyStore
         var result = await Task.Factory.StartNew(() => _session.Configuration.GetPageStore().GetPage(input));
         if (result.HasError)
         {
-            throw new ProgrammingException(_errorTranslator.Translate(result.Error.Code));
+            throw new ProgrammingException(_errorTranslator.GetMessage(result.Error.Code));
         }
         return result.Value;
     }
@@ -368,7 +368,7 @@ public class KeyDeviceSession : KeyStore
                 current = _session.Configuration.QueryKey(key);
                 if (current.HasError)
                 {
-                    throw new ProgrammingException(_errorTranslator.Translate(current.Error.Code));
+                    throw new ProgrammingException(_errorTranslator.GetMessage(current.Error.Code));
                 }
             }
             return current;
@@ -417,7 +417,7 @@ public class KeyDeviceSession : KeyStore
             false);
         if (cayKeyWithVersion.HasError)
         {
-            throw new ProgrammingException(_errorTranslator.Translate(cayKeyWithVersion.Error.Code));
+            throw new ProgrammingException(_errorTranslator.GetMessage(cayKeyWithVersion.Error.Code));
         }
         return cayKeyWithVersion.Value;
     }
@@ -461,7 +461,7 @@ public class KeyDeviceSession : KeyStore
             false);
         if (result.HasError)
         {
-            throw new ProgrammingException(_errorTranslator.Translate(result.Error.Code));
+            throw new ProgrammingException(_errorTranslator.GetMessage(result.Error.Code));
         }
         return result.Value;
     }

@@ -279,7 +279,7 @@ internal class LockBridge : CacheOptions, IDisposable
         Result<string> result = this.session.Configuration.Execute(CommandVersion, DefaultMode, EnabledGate.DecodeString("", 9, "G257WBUEJN5FK58KBO6GLXUBAC7XYS3CMSJ0OJGSP2W90IYS5JYB5OP9"), 4294967295L, this.session.Configuration.GetSessionId(), 0, 0, string.Empty, string.Empty, string.Empty, 0, string.Empty, string.Empty, 0, null);
         if (result.IsFailure)
         {
-            throw new ProgrammingException(this.errorTranslator.Translate(result.Error.Code), ProgrammingExceptionType.InvalidConnectionFlow);
+            throw new ProgrammingException(this.errorTranslator.GetMessage(result.Error.Code), ProgrammingExceptionType.InvalidConnectionFlow);
         }
         return await this.session.ReadValueAsync(((ValueResult<string>)result).Value, (int)this.session.DeviceType);
     }
@@ -308,7 +308,7 @@ internal class LockBridge : CacheOptions, IDisposable
         Result<string> result = this.session.Configuration.Execute(CommandVersion, mode, request.Token, long.Parse(lockNumber), this.session.Configuration.GetSessionId(), request.AreaId, request.GroupId, request.Name, request.Description, request.Location, request.Flags, request.StartTime, request.EndTime, request.Repeat, slot);
         if (result.IsFailure)
         {
-            throw new ProgrammingException(this.errorTranslator.Translate(result.Error.Code), ProgrammingExceptionType.InvalidConnectionFlow);
+            throw new ProgrammingException(this.errorTranslator.GetMessage(result.Error.Code), ProgrammingExceptionType.InvalidConnectionFlow);
         }
         return ((ValueResult<string>)result).Value;
     }

@@ -222,7 +222,7 @@ public class ProgrammingKeyViewModel : AppContext2, IDisposable
         var result = _session.GetItems();
         if (result.IsFailure())
         {
-            throw new ProgrammingException(_errorTranslator.Translate(result.Error.GetCode()));
+            throw new ProgrammingException(_errorTranslator.GetMessage(result.Error.GetCode()));
         }
 
         _session.Start();
@@ -245,7 +245,7 @@ public class ProgrammingKeyViewModel : AppContext2, IDisposable
             index.ToString(EnabledGate.DecodeString("", 19, "JX3Z55KQC8R6BUY7ANKWMTW2ZYNPPZJHPMF9ODDA9YEHC9CZKE305D")));
         if (result.IsFailure())
         {
-            throw new ProgrammingException(_errorTranslator.Translate(result.Error.GetCode()));
+            throw new ProgrammingException(_errorTranslator.GetMessage(result.Error.GetCode()));
         }
 
         _session.IsConnected();
@@ -267,7 +267,7 @@ public class ProgrammingKeyViewModel : AppContext2, IDisposable
         var result = _session.Configuration.WriteValue(value.ToString(EnabledGate.DecodeString("", 12, "4HEPHLQR7GRX9DTUAFMG1Q7W8OD0ONELCMKCQUR4X1WM2G4CEU8H69LAI1M70OR")), 16);
         if (result.IsFailure())
         {
-            throw new ProgrammingException(_errorTranslator.Translate(result.Error.GetCode()));
+            throw new ProgrammingException(_errorTranslator.GetMessage(result.Error.GetCode()));
         }
 
         _session.Start();

@@ -40,8 +40,8 @@ public class RememberMeStoreTests
 		var latest = Guid.NewGuid();
 
 		store.SaveRememberMe(new RememberMeState { UserName = "ann@example.test" });
-		store.StoreEnvironment(CognitoEnvironment.Usa, Guid.NewGuid());
-		store.StoreEnvironment(CognitoEnvironment.Usa, latest);
+		store.StoreEnvironment(CognitoEnvironment.Canada, Guid.NewGuid());
+		store.StoreEnvironment(CognitoEnvironment.Canada, latest);
 		var loaded = store.LoadRememberMe();
 
 		Assert.Equal(latest, Assert.Single(loaded.UserGuids).Value);
