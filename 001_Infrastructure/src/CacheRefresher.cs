@@ -13,7 +13,7 @@ public class CacheRefresher : IDeviceConnection, IDisposable
         session = sessionState;
 
         timer = new System.Timers.Timer();
-        timer.Interval = sessionState.Timeout().TotalMilliseconds;
+        timer.Interval = sessionState.Timeout.TotalMilliseconds;
         timer.AutoReset = true;
         timer.Elapsed += OnElapsed;
     }
@@ -56,7 +56,7 @@ public class CacheRefresher : IDeviceConnection, IDisposable
     {
         // Renews once remaining time drops below one default lifetime, e.g. 4 minutes left against
         // 5.
-        return session.ExpiresAt() - DateTime.UtcNow < session.DefaultLifetime();
+        return session.ExpiresAt - DateTime.UtcNow < session.DefaultLifetime;
     }
 
     private async Task LoadAsync()
@@ -64,9 +64,9 @@ public class CacheRefresher : IDeviceConnection, IDisposable
         await loadLock.WaitAsync();
         try
         {
-            if (ShouldRefresh() && session.TokenFactory() is not null)
+            if (ShouldRefresh() && session.TokenFactory is not null)
             {
-                await session.TokenFactory().Invoke();
+                await session.TokenFactory.Invoke();
             }
         }
         finally
