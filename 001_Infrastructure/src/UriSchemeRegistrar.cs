@@ -11,7 +11,7 @@ public class UriSchemeRegistrar : SchemeRegistrarBase
     [NonSerialized]
     internal string SchemeTag;
 
-    private static string[] GetUriSchemes()
+    public static string[] GetUriSchemes()
     {
         if (VersionInfo.IsProductionBuild)
         {
