@@ -43,13 +43,13 @@ public partial class App
 			Splash.Show(false);
 		}
 
-		IoCConfig.Setup();
+		IoCConfig.Build();
 
 		// With no container, the single-instance check is skipped and startup goes on.
 		if (IoCConfig.Container != null)
 		{
 			var singleInstanceManager = IoCConfig.Container.Resolve<ISingleInstanceManager>();
-			var installationManager = IoCConfig.Container.Resolve<IInstallationManager>();
+			var installationManager = IoCConfig.Container.Resolve<SsoProviderBase>();
 
 			ServiceLocator.Initialize(IoCConfig.Container);
 			CustomRequired.LocalizationService = IoCConfig.Container.Resolve<ILocalizationService>();
@@ -61,7 +61,7 @@ public partial class App
 			{
 				if (IsUriActivation(args))
 				{
-					installationManager.SendUri(args[0]);
+					installationManager.IsCallbackUrl(args[0]);
 				}
 
 				return;
@@ -85,7 +85,7 @@ public partial class App
 	private static bool IsUriActivation(string[] args)
 	{
 		// Only the first argument counts, scheme match ignores case, and empty args give false.
-		return args.Length != 0 && UriSchemes.All.Any(scheme => args[0].StartsWith(scheme + "://", StringComparison.OrdinalIgnoreCase));
+		return args.Length != 0 && UriSchemeRegistrar.GetUriSchemes().Any(scheme => args[0].StartsWith(scheme + "://", StringComparison.OrdinalIgnoreCase));
 	}
 
 	private static void OnExit(object? sender, EventArgs e)
@@ -153,20 +153,20 @@ public partial class App
 				var mainWindow = new MainWindow(
 					IoCConfig.Container.Resolve<IDispatcherHelper>(),
 					IoCConfig.Container.Resolve<ILocalizationService>(),
-					IoCConfig.Container.Resolve<ISettingsCollection>(),
-					IoCConfig.Container.Resolve<IDialogCoordinator>(),
-					IoCConfig.Container.Resolve<IMessageDialogService>(),
-					IoCConfig.Container.Resolve<IKeyService>(),
-					IoCConfig.Container.Resolve<IFileDialog>(),
-					IoCConfig.Container.Resolve<IViewHandler>(),
-					IoCConfig.Container.Resolve<IConfiguration>(),
+					IoCConfig.Container.Resolve<IAppTerminator>(),
+					IoCConfig.Container.Resolve<UpdateServiceBase>(),
+					IoCConfig.Container.Resolve<IVelopackOperationRetriever>(),
+					IoCConfig.Container.Resolve<IAppNetworkStatusManager>(),
+					IoCConfig.Container.Resolve<IUpdateCheckSettings>(),
+					IoCConfig.Container.Resolve<IPageableGridSettingsManager>(),
+					IoCConfig.Container.Resolve<CatalogBase>(),
 					IoCConfig.Container.Resolve<IMessenger>(),
-					IoCConfig.Container.Resolve<IWindowsSystem>(),
+					IoCConfig.Container.Resolve<ISessionExpiredState>(),
 					this);
 				// The splash stays up until the window reports it is shown, then closes with no
 				// fade.
-				mainWindow.Displayed += (_, _) => Splash.Close(TimeSpan.Zero);
-				mainWindow.ApplicationReady();
+				mainWindow.WindowOpenEvent += (_, _) => Splash.Close(TimeSpan.Zero);
+				mainWindow.Initialize();
 				this.MainWindow = mainWindow;
 			}
 
@@ -194,7 +194,7 @@ public partial class App
 		}
 
 		var launchUri = commandLine[0];
-		if (UriSchemes.All.Any(scheme => launchUri.StartsWith(scheme + "://", StringComparison.OrdinalIgnoreCase)))
+		if (UriSchemeRegistrar.GetUriSchemes().Any(scheme => launchUri.StartsWith(scheme + "://", StringComparison.OrdinalIgnoreCase)))
 		{
 			Properties["LaunchUri"] = launchUri;
 		}
@@ -287,8 +287,8 @@ public partial class App
 			return;
 		}
 
-		// The first scheme contained in the source wins, so the order of UriSchemes.All matters.
-		var scheme = UriSchemes.All.FirstOrDefault(candidate => e.GetSource().Contains(candidate));
+		// The first scheme contained in the source wins, so the order of UriSchemeRegistrar.GetUriSchemes() matters.
+		var scheme = UriSchemeRegistrar.GetUriSchemes().FirstOrDefault(candidate => e.GetSource().Contains(candidate));
 		if (scheme == null)
 		{
 			return;
@@ -301,12 +301,12 @@ public partial class App
 			uri = uri + "&state=" + state;
 		}
 
-		var installationManager = IoCConfig.Container?.Resolve<IInstallationManager>();
+		var installationManager = IoCConfig.Container?.Resolve<SsoProviderBase>();
 		if (installationManager == null)
 		{
 			return;
 		}
 
-		installationManager.OpenUri(uri);
+		installationManager.ProcessCallback(uri);
 	}
 }

@@ -37,6 +37,14 @@ namespace JaldaTra
             var builder = new ContainerBuilder();
 
             builder.RegisterType<SingleInstanceManager>().As<ISingleInstanceManager>().SingleInstance();
+            builder.RegisterType<UserPath>().As<IPath>();
+            builder.RegisterType<UpdateCheckService>().As<IUpdateCheckService>().SingleInstance();
+            builder.RegisterType<AppNetworkStatusManager>().As<IAppNetworkStatusManager>().SingleInstance();
+            builder.RegisterType<UpdateCheckSettings>().As<IUpdateCheckSettings>();
+            builder.RegisterType<PageableGridSettingsManager>().As<IPageableGridSettingsManager>();
+            builder.RegisterType<SessionExpiredState>().As<ISessionExpiredState>();
+            builder.RegisterType<AppTerminator>().As<IAppTerminator>();
+            builder.RegisterType<VelopackOperationRetriever>().As<IVelopackOperationRetriever>();
             // The shared static messenger is wrapped so every resolve returns the same one. It
             // holds recipients weakly, so they can be collected without unregistering.
             builder.Register(_ => WeakReferenceMessenger.Default).As<IMessenger>().SingleInstance();

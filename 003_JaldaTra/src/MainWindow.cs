@@ -1,6 +1,7 @@
 using Autofac;
 
 using CommunityToolkit.Mvvm.Messaging;
+using dalbeNia.wpf;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo;
 using dalbeNia.wpf.IxneZo.Common.Dialogs;
@@ -12,6 +13,8 @@ using JaldaTra.Application.Common;
 using JaldaTra.Presentation;
 
 using JaldaTra.Shared;
+
+using MaterialDesignThemes.Wpf;
 
 using System;
 using System.Linq;
@@ -29,21 +32,21 @@ namespace JaldaTra
    public partial class MainWindow : Window
    {
       private readonly IAppTerminator at;
-      private readonly IApplicationUpdateManager aum;
+      private readonly UpdateServiceBase aum;
       private readonly IVelopackOperationRetriever vor;
       private readonly IAppNetworkStatusManager ansm;
       private readonly IUpdateCheckSettings ucs;
       private readonly ILocalizationService lts;
       private readonly IPageableGridSettingsManager pgsm;
-      private readonly ICultureService culture;
+      private readonly CatalogBase culture;
       private IxneZoLoginWindow? miw;
       private JaldaTraView miv;
       private ILifetimeScope? ils;
       private ILifetimeScope? ils2;
 
-      public MainWindow(IDispatcherHelper idh, ILocalizationService lts, IAppTerminator at, IApplicationUpdateManager aum,
+      public MainWindow(IDispatcherHelper idh, ILocalizationService lts, IAppTerminator at, UpdateServiceBase aum,
          IVelopackOperationRetriever vor, IAppNetworkStatusManager ansm, IUpdateCheckSettings ucs,
-         IPageableGridSettingsManager pgsm, ICultureService culture,
+         IPageableGridSettingsManager pgsm, CatalogBase culture,
          IMessenger messenger, ISessionExpiredState ses, App app)
       {
          this.lts = lts;
@@ -56,7 +59,7 @@ namespace JaldaTra
          this.culture = culture;
 
          InitializeComponent();
-         app.NetworkErrorOccurred += (_, _) => messenger.Send(new NetworkErrorMessage());
+         app.HttpRequestFailed += (_, _) => messenger.Send(new NetworkErrorMessage());
          // Only a lost connection sends a message; reconnecting sends nothing.
          ansm.NetworkStatusChanged += (_, args) =>
          {
@@ -64,8 +67,8 @@ namespace JaldaTra
                messenger.Send(new NetworkErrorMessage());
          };
 
-         messenger.Register<MainWindow, SessionExpiredRequestMessage>(this, (recipient, message) =>
-            idh.InvokeIfRequired(Application.Current.Dispatcher, () => message.Reply(recipient.ShowSessionExpiredDialog())));
+         messenger.Register<MainWindow, SessionReLoginRequest>(this, (recipient, message) =>
+            idh.InvokeIfRequired(System.Windows.Application.Current.Dispatcher, () => message.Reply(recipient.ShowSessionExpiredDialog())));
 
          // In non-production builds, Ctrl+Alt+L replaces an existing session token and opens the
          // session-expired dialog.
@@ -146,7 +149,7 @@ namespace JaldaTra
             {
                GenericDialogHandler.ShowErrorDialog(ex);
             }
-            catch (UpdateOperationException ex)
+            catch (UpdateException ex)
             {
                GenericDialogHandler.ShowErrorDialog(ex);
             }
@@ -166,10 +169,10 @@ namespace JaldaTra
          var settings = pgsm.GetSettings();
          // The language saved in the grid settings wins. Otherwise the closest match to the system
          // language is used, and that choice is written back.
-         Language? language = culture.GetAvailableLanguages().FirstOrDefault(i => i.Culture.Equals(settings.LanguageCultureCode))
-            ?? culture.GetClosestLanguageByCurrentCulture(systemLanguageCode);
+         Language? language = culture.GetLanguages().FirstOrDefault(i => i.LanguageCode.Equals(settings.LanguageCultureCode))
+            ?? culture.FindLanguage(systemLanguageCode);
 
-         pgsm.SetLanguage(language.Culture);
+         pgsm.SetLanguage(language.LanguageCode);
          this.lts.SetLanguage(language);
       }
 
@@ -192,7 +195,7 @@ namespace JaldaTra
                // WaitAsync stops waiting after 3 seconds but does not cancel the check itself.
                // Only a timeout is caught here, so any other exception from the check leaves this
                // method.
-               await aum.CheckForAvailableUpdatesAsync().WaitAsync(TimeSpan.FromSeconds(3));
+               await aum.CheckForUpdateAsync().WaitAsync(TimeSpan.FromSeconds(3));
                // Set only when the check call finishes within the timeout. Nothing here depends on
                // whether an update was found.
                isAvailableUpdate = true;
@@ -213,7 +216,7 @@ namespace JaldaTra
 
       private void ApplicationExitRequested(object? sender, EventArgs e)
       {
-         Application.Current.Shutdown();
+         System.Windows.Application.Current.Shutdown();
          ils?.Dispose();
       }
 
@@ -302,6 +305,41 @@ namespace JaldaTra
          miv = null;
       }
 
+      /// <summary>
+      /// Opens the login window in a lifetime scope of its own (ils2), which LoginSuccessfullyFinished
+      /// disposes before the main view opens. After the sydeTo ID was deleted, the remembered sign-in
+      /// is cleared first.
+      /// </summary>
+      private void Show(bool clearRememberMe)
+      {
+         ils2 = IoCConfig.Container.BeginLifetimeScope();
+         miw = ils2.Resolve<IxneZoLoginWindow>();
+         if (clearRememberMe && miw.DataContext is IxneZoLoginViewModel loginViewModel)
+            loginViewModel.ClearRememberMeData();
+
+         miw.Loaded += OnLoginWindowLoaded;
+         miw.LoginSuccessfullyFinished += LoginSuccessfullyFinished;
+         miw.ApplicationExitRequested += ApplicationExitRequested;
+         System.Windows.Application.Current.MainWindow = miw;
+         miw.Show();
+      }
+
+      /// <summary>
+      /// Shows the session-expired dialog in the dialog host of the active window and answers the
+      /// re-login request with its result; closing it without a result counts as Cancel.
+      /// </summary>
+      private async Task<SessionReLoginResponse> ShowSessionExpiredDialog()
+      {
+         string dialogIdentifier = GetMessengerRegistrationString(
+            System.Windows.Application.Current.Windows.OfType<Window>().FirstOrDefault(window => window.IsActive));
+         ILifetimeScope scope = ils ?? ils2 ?? IoCConfig.Container;
+         using var viewModel = scope.Resolve<IViewModelLocator>().Resolve<SessionExpiredDialogViewModel>(dialogIdentifier);
+         viewModel.Initialize();
+
+         object? result = await DialogHost.Show(new SessionExpiredDialog { DataContext = viewModel }, dialogIdentifier);
+         return new SessionReLoginResponse((SessionExpiredReLoginResult)(result ?? SessionExpiredReLoginResult.Cancel), viewModel.AccessToken);
+      }
+
       private void Show((WindowState state, Rect rect)? bounds = null)
       {
          // Each session gets its own lifetime scope, and so a fresh view and view model.
@@ -322,7 +360,7 @@ namespace JaldaTra
          miv.ApplicationExitRequested += ApplicationExitRequested;
          SetWindowBounds(miv, bounds);
 
-         Application.Current.MainWindow = miv;
+         System.Windows.Application.Current.MainWindow = miv;
 
          miv.Show();
       }

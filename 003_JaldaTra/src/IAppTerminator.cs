@@ -1,0 +1,6 @@
+namespace JaldaTra;
+
+public interface IAppTerminator
+{
+	void Reset();
+}

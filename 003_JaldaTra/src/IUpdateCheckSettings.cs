@@ -1,0 +1,6 @@
+namespace JaldaTra;
+
+public interface IUpdateCheckSettings
+{
+	bool IsUpdateCheckDisabled { get; }
+}

@@ -1,0 +1,6 @@
+namespace JaldaTra;
+
+public sealed class PageableGridSettings
+{
+	public string? LanguageCultureCode { get; set; }
+}

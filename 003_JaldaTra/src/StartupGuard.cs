@@ -1,0 +1,45 @@
+using System.Diagnostics;
+
+namespace JaldaTra;
+
+public enum StartupGuardMode
+{
+	Strict,
+}
+
+/// <summary>
+/// The guard App.Main consults before it builds the application. Strict refuses a start under an
+/// attached debugger, and a registered timeout runs its action when the process was held still
+/// (as at a debugger break) for longer than the timeout. A normal start passes both.
+/// </summary>
+public static class StartupGuard
+{
+	private const int CheckIntervalMilliseconds = 500;
+
+	public static bool ShouldExit(StartupGuardMode mode)
+	{
+		return mode == StartupGuardMode.Strict && Debugger.IsAttached;
+	}
+
+	public static void RegisterTimeout(Action onTimeout, int timeoutMilliseconds, CancellationToken cancellationToken)
+	{
+		var thread = new Thread(() =>
+		{
+			var stopwatch = Stopwatch.StartNew();
+			while (!cancellationToken.WaitHandle.WaitOne(CheckIntervalMilliseconds))
+			{
+				if (stopwatch.ElapsedMilliseconds > timeoutMilliseconds)
+				{
+					onTimeout();
+					return;
+				}
+
+				stopwatch.Restart();
+			}
+		})
+		{
+			IsBackground = true,
+		};
+		thread.Start();
+	}
+}
