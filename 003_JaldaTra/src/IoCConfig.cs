@@ -4,6 +4,7 @@ using MaterialDesignThemes.Wpf;
 using JaldaTra.Presentation;
 using dalbeNia.wpf;
 using dalbeNia.wpf.Common;
+using dalbeNia.wpf.Controls.Behaviors;
 using dalbeNia.wpf.IxneZo;
 using dalbeNia.wpf.IxneZo.AuditTrails;
 using dalbeNia.wpf.IxneZo.Common;
@@ -86,7 +87,7 @@ namespace JaldaTra
             ViewModelLocator.RegisterTypes(builder);
 
             builder.RegisterType<IsBusyInterceptor>().AsSelf();
-            builder.RegisterType<UserRouteChecker>().As<IUserRouteChecker>();
+            builder.RegisterType<UserRouteValidationHelper>().As<IUserRouteValidationHelper>();
 
             // Each call to Build replaces Container with a new container.
             Container = builder.Build();
