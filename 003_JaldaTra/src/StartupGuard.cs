@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Windows.Threading;
 
 namespace JaldaTra;
 
@@ -9,8 +10,9 @@ public enum StartupGuardMode
 
 /// <summary>
 /// The guard App.Main consults before it builds the application. Strict refuses a start under an
-/// attached debugger, and a registered timeout runs its action when the process was held still
-/// (as at a debugger break) for longer than the timeout. A normal start passes both.
+/// attached debugger. A registered timeout watches the start on a thread of its own and runs its
+/// action when the process was held still (as at a debugger break) for longer than the timeout;
+/// the watch ends once the application's dispatcher first goes idle. A normal start passes both.
 /// </summary>
 public static class StartupGuard
 {
@@ -23,10 +25,13 @@ public static class StartupGuard
 
 	public static void RegisterTimeout(Action onTimeout, int timeoutMilliseconds, CancellationToken cancellationToken)
 	{
+		var started = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken);
+		Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle, new Action(started.Cancel));
+
 		var thread = new Thread(() =>
 		{
 			var stopwatch = Stopwatch.StartNew();
-			while (!cancellationToken.WaitHandle.WaitOne(CheckIntervalMilliseconds))
+			while (!started.Token.WaitHandle.WaitOne(CheckIntervalMilliseconds))
 			{
 				if (stopwatch.ElapsedMilliseconds > timeoutMilliseconds)
 				{
