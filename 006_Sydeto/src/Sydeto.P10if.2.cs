@@ -3,7 +3,7 @@ using System.Drawing;
 using System.IO.Ports;
 using System.Threading;
 
-public partial class FobController : EventSourceBase, IDisposable, IDocumentSession
+public partial class FobController : EventSourceBase, IDisposable
 {
 
     public volatile int Port;
@@ -118,9 +118,8 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 
     private string code;
 
-    public volatile bool IsActive;
 
-    private IDocumentSession parent;
+    private FobController parent;
 
     private int width;
 
@@ -140,7 +139,6 @@ public partial class FobController : EventSourceBase, IDisposable, IDocumentSess
 
     private DateTime updated;
 
-    public string Label;
 
     private int revision;
 
