@@ -1,3 +1,5 @@
+namespace JaldaTra.Application;
+
 /// <summary>
 /// Progress of a long-running application task: its running and paused state, current value and
 /// maximum. ServiceRegistry registers it as the single IProgressTracker; written for that

@@ -1,4 +1,5 @@
 using Autofac;
+using JaldaTra.Application;
 using JaldaTra.Application.Common.SecureString;
 using JaldaTra.Application.Premises;
 using JaldaTra.Application.Licenses;
