@@ -17,19 +17,19 @@ namespace dalbeNia.wpf.Controls.Wizard;
 /// Wizard base that gets a route worker of type T from the locator and fills the summary and done
 /// pages from that worker's summary and feedback for parameters of type TY.
 /// </summary>
-public abstract class IxneZoRouteViewModelBase<T, TY> : IxneZoRouteViewModelBase where T : IRouteWorker<TY>
+public abstract class IxneZoRouteViewModelBase<T, TY> : IxneZoRouteViewModelBase where T : ScheduleMatcher<TY>
 {
     private readonly IMessenger _messenger;
 
     protected IxneZoRouteViewModelBase(
-        IRouteWorkLocator routeWorkLocator,
+        IValueFactory routeWorkLocator,
         IMessenger messenger,
         ISnackbarMessageQueue snackbarMessageQueue,
         IDispatcherHelper dispatcherHelper,
         IxneZo.ILocalizationService localizationService)
         : base(snackbarMessageQueue, dispatcherHelper, localizationService)
     {
-        RouteWorker = routeWorkLocator.Locate<T>();
+        RouteWorker = routeWorkLocator.Create<T>();
         _messenger = messenger;
         // Dispose unregisters both handlers; until then every message of these types raises a
         // snackbar on this instance.
@@ -65,7 +65,7 @@ public abstract class IxneZoRouteViewModelBase<T, TY> : IxneZoRouteViewModelBase
         var donePage = GetPage<IxneZoDonePageViewModel>();
         // The task only begins at feedback.Start below, so Finished is subscribed first and its
         // completion cannot go unobserved.
-        var feedback = new WizardFeedbackControlViewModel(RouteWorker.DoFeedback(GetParameters(), GetCachedParameters()));
+        var feedback = new WizardFeedbackControlViewModel(RouteWorker.Resolve(GetParameters(), GetCachedParameters()));
         feedback.Finished += OnFeedbackFinished;
         donePage.FeedbackContent = feedback;
 
@@ -81,7 +81,7 @@ public abstract class IxneZoRouteViewModelBase<T, TY> : IxneZoRouteViewModelBase
     }
 
     protected virtual Task<IxneZoWizardSummaryControlViewModel> GetSummaryContent() =>
-        Task.FromResult(RouteWorker.GetSummary(GetParameters(), GetCachedParameters()).ToSummaryContent());
+        Task.FromResult(RouteWorker.FindMatches(GetParameters(), GetCachedParameters()).ToSummaryContent());
 
     protected override async Task PageChanged(IxneZoWizardPageBase? previousPage = null)
     {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using dalbeNia.wpf.Controls.Wizard.Summaries;
+using JaldaTra.Application;
 using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardSummary;
 using dalbeNia.wpf.IxneZo.Common.Mappers;
@@ -14,7 +14,7 @@ namespace dalbeNia.wpf.Controls.Wizard.Mappers;
 
 public static class SummaryFeedbackExtensions
 {
-    public static IxneZoWizardSummaryControlViewModel ToSummaryContent(this List<SummaryItem> items)
+    public static IxneZoWizardSummaryControlViewModel ToSummaryContent(this List<TextBlock> items)
     {
         return new IxneZoWizardSummaryControlViewModel()
         {
@@ -31,20 +31,20 @@ public static class SummaryFeedbackExtensions
 
                     var outRes = new SummaryItemBase()
                     {
-                        Title = summaryItem.DataTextItems.Count == 1 &&
-                                summaryItem.DataTextItems[0].TaskType == TaskType.None
-                            ? summaryItem.DataTextItems[0].OriginalDataText
+                        Title = summaryItem.Spans.Count == 1 &&
+                                summaryItem.Spans[0].TaskType == TaskType.Default
+                            ? summaryItem.Spans[0].Text
                             : string.Empty,
-                        StyledContent = summaryItem.DataTextItems.Count > 1 ? GetStyledContent(summaryItem) : [],
+                        StyledContent = summaryItem.Spans.Count > 1 ? GetStyledContent(summaryItem) : [],
                         PostExpanderStyledContent = GetPostExpanderStyledContent(summaryItem),
                         PostExpanderErrorTag = CreatePostExpanderErrorTag(summaryItem),
-                        IsExpanded = !summaryItem.IsCollapsed,
+                        IsExpanded = summaryItem.IsExpanded,
                         ShowBulletDecoration = false,
-                        ShowHideButton = summaryItem.IsCollapsed,
-                        IconAfterText = summaryItem.DataTextItems.Any(x => x.Icon != null)
-                            ? summaryItem.DataTextItems
-                                .Find(x => x.Icon != null)
-                                .Icon.Value.GeneralIconToFullSvgPath()
+                        ShowHideButton = !summaryItem.IsExpanded,
+                        IconAfterText = summaryItem.Spans.Any(x => x.GeneralIcon != null)
+                            ? summaryItem.Spans
+                                .Find(x => x.GeneralIcon != null)
+                                .GeneralIcon.Value.GeneralIconToFullSvgPath()
                             : string.Empty,
                         Items = RecursivelyToSummaryItemBase(summaryItem.Children, -1).ToObservableCollection<IWizardSummaryItem>()
                     };
@@ -53,29 +53,29 @@ public static class SummaryFeedbackExtensions
         };
     }
 
-    private static IReadOnlyList<InlineContent> GetStyledContent(SummaryItem summaryItem)
+    private static IReadOnlyList<StyledInlineItem> GetStyledContent(TextBlock summaryItem)
     {
-        var writer = new StyledInlineWriter();
-        if (summaryItem.DataTextItems.Count == 0) return [];
+        var writer = TextBuilder.Create();
+        if (summaryItem.Spans.Count == 0) return [];
         // The uppercase action prefix, such as "EDIT: ", is added only for expanded items and
         // comes from the first text's task type.
         if (summaryItem.IsExpanded)
         {
-            var prefix = GetTypeTextPrefix(summaryItem.DataTextItems[0]);
+            var prefix = GetTypeTextPrefix(summaryItem.Spans[0]);
             if (!string.IsNullOrEmpty(prefix))
             {
-                writer.Text(prefix);
+                writer.AddPlainText(prefix);
             }
         }
 
         // Position counts plain texts only, because styled texts continue before the increment.
         // The Count checks below still include styled texts.
         var position = 1;
-        foreach (var dataText in summaryItem.DataTextItems)
+        foreach (var dataText in summaryItem.Spans)
         {
             if (dataText.StyledText != null)
             {
-                writer.Append(dataText.StyledText.ToInline());
+                writer.Add(dataText.StyledText.ToInlineItem());
                 continue;
             }
 
@@ -84,65 +84,65 @@ public static class SummaryFeedbackExtensions
             // "3" medium, " added to" regular and "Area" medium.
             switch (position)
             {
-                case 1 when summaryItem.DataTextItems.Count > 1 &&
-                            !string.IsNullOrEmpty(dataText.OriginalDataText) && !dataText.OmitSeparator:
-                    textDecorated = $"{dataText.OriginalDataText}: ";
+                case 1 when summaryItem.Spans.Count > 1 &&
+                            !string.IsNullOrEmpty(dataText.Text) && !dataText.SuppressColon:
+                    textDecorated = $"{dataText.Text}: ";
                     break;
                 // Reached when the first text has OmitSeparator set, so it gets a trailing space
                 // but no colon.
-                case 1 when summaryItem.DataTextItems.Count > 1 &&
-                            !string.IsNullOrEmpty(dataText.OriginalDataText):
-                    textDecorated = $"{dataText.OriginalDataText} ";
+                case 1 when summaryItem.Spans.Count > 1 &&
+                            !string.IsNullOrEmpty(dataText.Text):
+                    textDecorated = $"{dataText.Text} ";
                     break;
                 case 3:
-                    textDecorated = $" {dataText.OriginalDataText}";
+                    textDecorated = $" {dataText.Text}";
                     break;
                 default:
-                    textDecorated = dataText.OriginalDataText;
+                    textDecorated = dataText.Text;
                     break;
             }
 
-            writer.FormattedText(textDecorated, GetFontWeight(dataText, position));
+            writer.AddStyledText(textDecorated, GetFontWeight(dataText, position));
             position++;
         }
 
-        return writer.ToArray();
+        return writer.ToReadOnlyList();
     }
 
-    private static IReadOnlyList<InlineContent> GetPostExpanderStyledContent(SummaryItem summaryItem)
+    private static IReadOnlyList<StyledInlineItem> GetPostExpanderStyledContent(TextBlock summaryItem)
     {
-        var styledInline = new StyledInlineWriter();
-        if (summaryItem.Errors.Count == 0) return [];
-        foreach (var dataText in summaryItem.Errors)
+        var styledInline = TextBuilder.Create();
+        if (summaryItem.Notes.Count == 0) return [];
+        foreach (var dataText in summaryItem.Notes)
         {
             if (dataText.StyledText != null)
             {
-                styledInline.Append(dataText.StyledText.ToInline());
+                styledInline.Add(dataText.StyledText.ToInlineItem());
             }
-            else if (string.IsNullOrEmpty(dataText.Text) && string.IsNullOrEmpty(dataText.AbortedText))
+            else if (string.IsNullOrEmpty(dataText.ErrorTagText) && string.IsNullOrEmpty(dataText.AbortedTagText))
             {
-                styledInline.FormattedText(dataText.OriginalDataText, InlineFontWeight.Regular);
+                styledInline.AddStyledText(dataText.Text, InlineFontWeight.Normal);
             }
         }
 
-        return styledInline.ToArray();
+        return styledInline.ToReadOnlyList();
     }
 
-    private static Tag? CreatePostExpanderErrorTag(SummaryItem summaryItem)
+    private static Tag? CreatePostExpanderErrorTag(TextBlock summaryItem)
     {
         // An aborted tag wins over an error tag. SingleOrDefault throws if more than one error has
         // AbortedText, or later more than one has Text.
-        var abortedDataText = summaryItem.Errors.SingleOrDefault(t => !string.IsNullOrEmpty(t.AbortedText));
+        var abortedDataText = summaryItem.Notes.SingleOrDefault(t => !string.IsNullOrEmpty(t.AbortedTagText));
         if (abortedDataText != null)
         {
             // When no original text is set, the displayed text is used in its place.
-            return new Tag(abortedDataText.AbortedText,
-                abortedDataText.AbortedOriginalText ?? abortedDataText.AbortedText, TagType.Aborted);
+            return new Tag(abortedDataText.AbortedTagText,
+                abortedDataText.AbortedTagTooltip ?? abortedDataText.AbortedTagText, TagType.Aborted);
         }
 
-        var summaryMessage = summaryItem.Errors.SingleOrDefault(t => !string.IsNullOrEmpty(t.Text));
+        var summaryMessage = summaryItem.Notes.SingleOrDefault(t => !string.IsNullOrEmpty(t.ErrorTagText));
         return summaryMessage != null
-            ? new Tag(summaryMessage.Text, summaryMessage.OriginalText ?? summaryMessage.Text, TagType.Error)
+            ? new Tag(summaryMessage.ErrorTagText, summaryMessage.ErrorTagTooltip ?? summaryMessage.ErrorTagText, TagType.Error)
             : null;
     }
 
@@ -152,10 +152,10 @@ public static class SummaryFeedbackExtensions
         var taskType = dataText.TaskType;
         switch (taskType)
         {
-            // These task types are always Medium at any position. AddFromTask and RemoveFromTask
+            // These task types are always Medium at any position. AddWithType and DeleteGroupHeader
             // are not in this list, so they follow the positional rule.
-            case TaskType.AddTask or TaskType.EditTask or TaskType.RemoveTask or TaskType.ClearTask
-                or TaskType.ReprogramTask:
+            case TaskType.Add or TaskType.Edit or TaskType.Delete or TaskType.Clear
+                or TaskType.Reprogram:
                 isMatchedData = true;
                 break;
             default:
@@ -167,34 +167,34 @@ public static class SummaryFeedbackExtensions
             }
         }
 
-        return isMatchedData ? InlineFontWeight.Medium : InlineFontWeight.Regular;
+        return isMatchedData ? InlineFontWeight.Medium : InlineFontWeight.Normal;
     }
 
     private static IEnumerable<SummaryItemBase> RecursivelyToSummaryItemBase(
-        IEnumerable<SummaryItem> items, int depth)
+        IEnumerable<TextBlock> items, int depth)
     {
         depth++;
         return items.Select(summaryItem => ToSummaryItemBase(summaryItem, depth));
     }
     
-    private static SummaryItemBase ToSummaryItemBase(SummaryItem summaryItem, int depth)
+    private static SummaryItemBase ToSummaryItemBase(TextBlock summaryItem, int depth)
     {
         // The first text with a PremiseIcon decides the placement: before the text when it sets
         // ShowIconBeforeText, otherwise after it.
-        var dataText = summaryItem.DataTextItems.FirstOrDefault(o => o.PremiseIcon != null);
+        var dataText = summaryItem.Spans.FirstOrDefault(o => o.PremiseIcon != null);
         switch (dataText == null)
         {
-            case false when dataText.ShowIconBeforeText:
+            case false when dataText.ShowPremiseIconBeforeText:
                 return new SummaryItemBase()
                 {
                     StyledContent = GetStyledContent(summaryItem),
                     PostExpanderStyledContent = GetPostExpanderStyledContent(summaryItem),
                     PostExpanderErrorTag = CreatePostExpanderErrorTag(summaryItem),
-                    IsExpanded = !summaryItem.IsCollapsed,
+                    IsExpanded = summaryItem.IsExpanded,
                     ShowBulletDecoration = true,
-                    ShowHideButton = summaryItem.IsCollapsed,
-                    IconBeforeText = summaryItem.DataTextItems.Any(x => x.PremiseIcon != null)
-                        ? summaryItem.DataTextItems
+                    ShowHideButton = !summaryItem.IsExpanded,
+                    IconBeforeText = summaryItem.Spans.Any(x => x.PremiseIcon != null)
+                        ? summaryItem.Spans
                             .First(x => x.PremiseIcon != null)
                             .PremiseIcon.Value.PremiseIconToFullSvgPath()
                         : string.Empty,
@@ -207,11 +207,11 @@ public static class SummaryFeedbackExtensions
                     StyledContent = GetStyledContent(summaryItem),
                     PostExpanderStyledContent = GetPostExpanderStyledContent(summaryItem),
                     PostExpanderErrorTag = CreatePostExpanderErrorTag(summaryItem),
-                    IsExpanded = !summaryItem.IsCollapsed,
+                    IsExpanded = summaryItem.IsExpanded,
                     ShowBulletDecoration = true,
-                    ShowHideButton = summaryItem.IsCollapsed,
-                    IconAfterText = summaryItem.DataTextItems.Any(x => x.PremiseIcon != null)
-                        ? summaryItem.DataTextItems
+                    ShowHideButton = !summaryItem.IsExpanded,
+                    IconAfterText = summaryItem.Spans.Any(x => x.PremiseIcon != null)
+                        ? summaryItem.Spans
                             .First(x => x.PremiseIcon != null)
                             .PremiseIcon.Value.PremiseIconToFullSvgPath()
                         : string.Empty,
@@ -221,10 +221,10 @@ public static class SummaryFeedbackExtensions
         }
     }
 
-    private static string GetIconBrush(SummaryItem summaryItem)
+    private static string GetIconBrush(TextBlock summaryItem)
     {
         var isMatchedData = false;
-        var dataText = summaryItem.DataTextItems.FirstOrDefault(x => x.PremiseIcon != null);
+        var dataText = summaryItem.Spans.FirstOrDefault(x => x.PremiseIcon != null);
         switch (dataText)
         {
             case null:
@@ -243,9 +243,9 @@ public static class SummaryFeedbackExtensions
         if (!isMatchedData) return string.Empty;
         // The icon text's own TextStyle overrides the brush. Without it, the fallback uses the
         // first text's task type, which may be a different text from the one holding the icon.
-        return !string.IsNullOrEmpty(dataText.TextStyle)
-            ? dataText.TextStyle
-            : TypeToIconAfterTextFillBrush(summaryItem.DataTextItems[0].TaskType);
+        return !string.IsNullOrEmpty(dataText.IconBrush)
+            ? dataText.IconBrush
+            : TypeToIconAfterTextFillBrush(summaryItem.Spans[0].TaskType);
     }
 
     private static string TypeToIconAfterTextFillBrush(TaskType? taskType)
@@ -253,7 +253,7 @@ public static class SummaryFeedbackExtensions
         string outputOverrideIconBrush;
         switch (taskType)
         {
-            case TaskType.RemoveTask:
+            case TaskType.Delete:
                 outputOverrideIconBrush = "OnSurfaceVariantBrush";
                 break;
             // Every task type except RemoveTask yields an empty brush name.
@@ -269,12 +269,12 @@ public static class SummaryFeedbackExtensions
     {
         return data.TaskType switch
         {
-            TaskType.AddTask or TaskType.AddFromTask => $"{CommonStrings.Add.ToUpper()}: ",
-            TaskType.EditTask => $"{CommonStrings.Edit.ToUpper()}: ",
-            TaskType.RemoveTask => $"{CommonStrings.Delete.ToUpper()}: ",
-            TaskType.ClearTask => $"{JaldaTra.Shared.SharedStrings.Clear.ToUpper()}: ",
-            TaskType.RemoveFromTask => $"{CommonStrings.Remove.ToUpper()}: ",
-            TaskType.ReprogramTask => $"{CommonStrings.Reprogram.ToUpper()}: ",
+            TaskType.Add or TaskType.AddWithType => $"{CommonStrings.Add.ToUpper()}: ",
+            TaskType.Edit => $"{CommonStrings.Edit.ToUpper()}: ",
+            TaskType.Delete => $"{CommonStrings.Delete.ToUpper()}: ",
+            TaskType.Clear => $"{JaldaTra.Shared.SharedStrings.Clear.ToUpper()}: ",
+            TaskType.DeleteGroupHeader => $"{CommonStrings.Remove.ToUpper()}: ",
+            TaskType.Reprogram => $"{CommonStrings.Reprogram.ToUpper()}: ",
             _ => string.Empty
         };
     }
