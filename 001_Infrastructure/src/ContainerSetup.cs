@@ -36,7 +36,7 @@ public static class ContainerSetup
         builder.RegisterType<LocksProvider>().As<ILocksProvider>().SingleInstance();
         builder.RegisterType<BlocklistsProvider>().As<IBlocklistsProvider>().SingleInstance();
         builder.RegisterType<KeysApiClient>().As<IKeysProvider>().SingleInstance();
-        builder.RegisterType<SessionState>().As<AppSettings>().AsSelf().SingleInstance();
+        builder.RegisterType<JaldaTra.Infrastructure.AWS.SessionState>().As<AppSettings>().AsSelf().SingleInstance();
         builder.RegisterType<CognitoAuthService>().As<AuthServiceBase>().SingleInstance();
         builder.RegisterType<SrpAuthenticator>().As<ICognitoAuthenticator>().SingleInstance();
         builder.RegisterType<CustomerSystemIdProvider>().As<GuidFactory>().SingleInstance();
@@ -47,10 +47,10 @@ public static class ContainerSetup
         builder.RegisterType<VersionInfoClient>().As<IVersionInfoProvider>().SingleInstance();
         builder.RegisterType<NetworkModuleClient>().As<INetworkModulesProvider>().SingleInstance();
 
-        builder.Register<Func<SessionState>>(c =>
+        builder.Register<Func<JaldaTra.Infrastructure.AWS.SessionState>>(c =>
         {
             var context = c.Resolve<IComponentContext>();
-            return () => context.Resolve<SessionState>();
+            return () => context.Resolve<JaldaTra.Infrastructure.AWS.SessionState>();
         });
         builder.RegisterType<SsoAuthenticationService>().As<SsoProviderBase>().SingleInstance();
 
@@ -86,7 +86,7 @@ public static class ContainerSetup
         builder.RegisterType<BlocklistSyncer>().As<IRefreshService>().SingleInstance();
         builder.RegisterType<DeviceDriverDetector>().As<DriverDetector>().SingleInstance();
         builder.RegisterType<DataProtector>().As<CredentialSource>().SingleInstance();
-        builder.RegisterType<CredentialStore>().As<CredentialStoreBase>().SingleInstance();
+        builder.RegisterType<CredentialStore>().As<IUserCredentialManager>().SingleInstance();
         builder.RegisterType<RememberMeStore>().As<IRememberMeStore>().SingleInstance();
         builder.RegisterType<QrCodeRenderer>().As<BarcodeProviderBase>();
         builder.RegisterType<TimeZonesClient>().As<ITimeZonesProvider>();
@@ -97,7 +97,7 @@ public static class ContainerSetup
         builder.RegisterType<StartupTask>().As<IStartable>();
         builder.RegisterType<FileSystemAccess>().As<IFileSystem>();
         builder.RegisterType<RegistryProvider>().As<IRegistryProvider>();
-        builder.RegisterType<AppUpdater>().As<UpdateServiceBase>().SingleInstance();
+        builder.RegisterType<AppUpdater>().As<IUpdateProvider>().SingleInstance();
         builder.RegisterType<ReachabilityChecker>().As<AccessPolicy>();
         builder.RegisterType<NetworkSource>().As<INetworkStatus>();
         builder.RegisterType<UriSchemeRegistrar>().As<SchemeRegistrarBase>().SingleInstance();
@@ -105,6 +105,6 @@ public static class ContainerSetup
         builder.RegisterType<FileProbe>().As<LockedFlagBase>().SingleInstance();
         builder.RegisterType<FeatureSettings2>().As<DelayPolicy>();
         builder.RegisterType<LinkHandler>().As<HandlerBase>().SingleInstance();
-        builder.RegisterType<LanguageCatalog>().As<CatalogBase>();
+        builder.RegisterType<LanguageCatalog>().As<ILanguageCatalog>();
     }
 }

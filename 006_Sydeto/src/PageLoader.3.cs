@@ -1,6 +1,6 @@
 using System;
 
-public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
+public partial class PageLoader : EventSourceBase, IDisposable
 {
 	public ValueErrorScope<string> ReadPage(string text, ref int remaining)
 	{
@@ -9,7 +9,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		// calls do.
 		if (!backend.IsConnected)
 		{
-			result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
 		// Carriage returns are dropped so CRLF and LF text split the same way. Empty text still
@@ -32,7 +32,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 			// 210 failure is not retried, and the loop moves on to the next line. The returned
 			// result is the one from the last line sent.
 			result = backend.TransmitText(lines[index]);
-			if (result.HasError() && result.Error.e() != 210)
+			if (result.HasError() && result.Error.Code != 210)
 			{
 				result = backend.TransmitText(lines[index]);
 				if (result.HasError())
@@ -44,49 +44,49 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		return result;
 	}
 
-	public override ValueErrorScope<string> GetEntryById(int code, Guid primary, Guid secondary, string extra)
+	public ValueErrorScope<string> GetEntryById(int code, Guid primary, Guid secondary, string extra)
 	{
 		// The code becomes six lowercase hex digits: 255 gives "0000ff". A value with more than
 		// six digits keeps its leading six, so 0x1234567 gives "123456".
 		return GetEntryByKey(Convert.ToString(code, 16).PadLeft(6, '0').Substring(0, 6).ToLower(), primary.ToString(), secondary.ToString(), extra);
 	}
 
-	public override ValueErrorScope<string> GetEntry(int code, string primary, string secondary, string extra)
+	public ValueErrorScope<string> GetEntry(int code, string primary, string secondary, string extra)
 	{
 		return GetEntryByKey(Convert.ToString(code, 16).PadLeft(6, '0').Substring(0, 6).ToLower(), primary, secondary, extra);
 	}
 
-	public override ValueErrorScope<string> GetEntryByGuid(string key, Guid primary, Guid secondary, string extra)
+	public ValueErrorScope<string> GetEntryByGuid(string key, Guid primary, Guid secondary, string extra)
 	{
 		return GetEntryByKey(key, primary.ToString(), secondary.ToString(), extra);
 	}
 
-	public override ValueErrorScope<string> LookupEntryById(int code, Guid primary, Guid secondary, string extra)
+	public ValueErrorScope<string> LookupEntryById(int code, Guid primary, Guid secondary, string extra)
 	{
 		return LookupEntryByKey(Convert.ToString(code, 16).PadLeft(6, '0').Substring(0, 6).ToLower(), primary.ToString(), secondary.ToString(), extra);
 	}
 
-	public override ValueErrorScope<string> LookupEntry(int code, string primary, string secondary, string extra)
+	public ValueErrorScope<string> LookupEntry(int code, string primary, string secondary, string extra)
 	{
 		return LookupEntryByKey(Convert.ToString(code, 16).PadLeft(6, '0').Substring(0, 6).ToLower(), primary, secondary, extra);
 	}
 
-	public override ValueErrorScope<string> LookupEntryByGuid(string key, Guid primary, Guid secondary, string extra)
+	public ValueErrorScope<string> LookupEntryByGuid(string key, Guid primary, Guid secondary, string extra)
 	{
 		return LookupEntryByKey(key, primary.ToString(), secondary.ToString(), extra);
 	}
 
-	public override ValueErrorScope<string> FindEntryById(int code, Guid primary, Guid secondary, string extra)
+	public ValueErrorScope<string> FindEntryById(int code, Guid primary, Guid secondary, string extra)
 	{
 		return FindEntryByKey(Convert.ToString(code, 16).PadLeft(6, '0').Substring(0, 6).ToLower(), primary.ToString(), secondary.ToString(), extra);
 	}
 
-	public override ValueErrorScope<string> FindEntry(int code, string primary, string secondary, string extra)
+	public ValueErrorScope<string> FindEntry(int code, string primary, string secondary, string extra)
 	{
 		return FindEntryByKey(Convert.ToString(code, 16).PadLeft(6, '0').Substring(0, 6).ToLower(), primary, secondary, extra);
 	}
 
-	public override ValueErrorScope<string> FindEntryByGuid(string key, Guid primary, Guid secondary, string extra)
+	public ValueErrorScope<string> FindEntryByGuid(string key, Guid primary, Guid secondary, string extra)
 	{
 		return FindEntryByKey(key, primary.ToString(), secondary.ToString(), extra);
 	}
@@ -96,43 +96,43 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		if (!backend.IsConnected)
 		{
-			result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
 		result = backend.StoreItem(value);
 		return result;
 	}
 
-	public override ValueErrorScope<string> GetSerial(string value)
+	public ValueErrorScope<string> GetSerial(string value)
 	{
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		if (!backend.IsConnected)
 		{
-			result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
 		result = backend.AcquireLock(value);
 		return result;
 	}
 
-	public override ValueErrorScope<string> GetVendor(string value)
+	public ValueErrorScope<string> GetVendor(string value)
 	{
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		if (!backend.IsConnected)
 		{
-			result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
 		result = backend.DeleteItem(value);
 		return result;
 	}
 
-	public override ValueErrorScope<string> GetByPath(string value)
+	public ValueErrorScope<string> GetByPath(string value)
 	{
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		if (!backend.IsConnected)
 		{
-			result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
 		result = backend.VerifyChecksum(value);
@@ -144,7 +144,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		ValueErrorScope<CacheEntry> result = new ValueErrorScope<CacheEntry>();
 		if (!backend.IsConnected)
 		{
-			result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
 		// A status entry is built only when the backend reports a nonzero code; zero is reported
@@ -155,24 +155,24 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		}
 		else
 		{
-			result.Error.a(344, DeviceFrameArgs.GetErrorMessage(344));
+			result.Error.Report(344, DeviceFrameArgs.GetErrorMessage(344));
 		}
 		return result;
 	}
 
-	public override ValueErrorScope<string> GetAll()
+	public ValueErrorScope<string> GetAll()
 	{
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		if (!backend.IsConnected)
 		{
-			result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
 		result = backend.ResetState();
 		return result;
 	}
 
-	public override ValueErrorScope<string> Refresh()
+	public ValueErrorScope<string> Refresh()
 	{
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		// isClosed is set while ReadUid runs, and a call arriving meanwhile returns an empty
@@ -183,7 +183,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		}
 		if (!backend.IsConnected)
 		{
-			result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
 		isClosed = true;
@@ -192,31 +192,31 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		return result;
 	}
 
-	public override ValueErrorScope<string> GetChecksum(string value)
+	public ValueErrorScope<string> GetChecksum(string value)
 	{
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		if (!backend.IsConnected)
 		{
-			result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
 		result = backend.Source.a(base.a(), value);
 		return result;
 	}
 
-	public override ValueErrorScope<string> ResolveWithSuffix(string value, string suffix)
+	public ValueErrorScope<string> ResolveWithSuffix(string value, string suffix)
 	{
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		if (!backend.IsConnected)
 		{
-			result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
 		result = backend.Source.a(base.a(), value, suffix);
 		return result;
 	}
 
-	public override ValueErrorScope<string> GetEntryByKey(string key, string primary, string secondary, string extra)
+	public ValueErrorScope<string> GetEntryByKey(string key, string primary, string secondary, string extra)
 	{
 		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		string request = key;
@@ -232,7 +232,7 @@ public partial class PageLoader : EventSourceBase, IDisposable, IPageSource
 		request += extra;
 		if (!backend.IsConnected)
 		{
-			result.Error.a(307, DeviceFrameArgs.GetErrorMessage(307));
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 		}
 		else
 		{

@@ -11,7 +11,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 {
 	#region GwConect_Serial
 
-	public override ValueErrorScope<string> QueryStatus()
+	public ValueErrorScope<string> QueryStatus()
 	{
 
 		ValueErrorScope<string> AnswData = new ValueErrorScope<string>();
@@ -24,7 +24,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		}
 		else
 		{
-			AnswData.Error.addstatus(307, DeviceFrameArgs.GetErrorMessage(307));
+			AnswData.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 		}
 
 		return AnswData;
@@ -34,7 +34,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 
 	#region GwConectUART_Fucntions
 
-	public override ValueErrorScope<string> Connect(string commConnectUARTString, string NetDevice = "")
+	public ValueErrorScope<string> Connect(string commConnectUARTString, string NetDevice = "")
 	{
 		ValueErrorScope<string> ret = new ValueErrorScope<string>();
 
@@ -148,14 +148,14 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		}
 	}
 
-	public override ValueErrorScope<string> StopAndReport()
+	public ValueErrorScope<string> StopAndReport()
 	{
 		ValueErrorScope<string> ret = new ValueErrorScope<string>();
 		ValueErrorScope<bool> closeResult = Disconnect();
 
 		if (closeResult.HasError())
 		{
-			ret.Error.add(closeResult.Error);
+			ret.Error.CopyFrom(closeResult.Error);
 		}
 
 		return ret;
@@ -186,7 +186,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		if (disposeRequested)
 		{
 			// An error here makes Connect close the port instead of keeping it during disposal.
-			retR.Error.addstatus(9999, "");
+			retR.Error.Report(9999, "");
 			return retR;
 		}
 
