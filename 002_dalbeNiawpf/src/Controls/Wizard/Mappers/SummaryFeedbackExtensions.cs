@@ -9,6 +9,7 @@ using dalbeNia.wpf.IxneZo.Premises.Mappers;
 using JaldaTra.Application.Common.StyledInline;
 using JaldaTra.Application.Common.Tasks;
 using JaldaTra.Application.Common.Wizards;
+using JaldaTra.Application.Services;
 
 namespace dalbeNia.wpf.Controls.Wizard.Mappers;
 
