@@ -75,7 +75,7 @@ public static partial class RichTextParser
         {
             "b" or "bold"           => StyledTextItem.CreateBold(content),
             "i" or "italic"         => StyledTextItem.CreateItalic(content),
-            "u" or "underline"      => StyledTextItem.CreateUnderline(content),
+            "u" or "underline"      => StyledTextItem.CreateUnderlined(content),
             "s" or "strikethrough"  => new StyledTextItem(content, InlineFontWeight.Normal, InlineFontStyle.Normal, InlineTextDecoration.Strikethrough, null),
             _                       => StyledTextItem.CreatePlain(content)
         };
