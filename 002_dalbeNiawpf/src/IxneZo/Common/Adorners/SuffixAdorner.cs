@@ -1,3 +1,4 @@
+using System.Windows.Controls;
 using System.Globalization;
 using System.Windows.Documents;
 using System.Windows.Media;

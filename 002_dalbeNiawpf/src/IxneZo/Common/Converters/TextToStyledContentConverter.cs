@@ -1,8 +1,7 @@
 using System;
 using System.Globalization;
 using System.Windows.Data;
-using JaldaTra.Presentation.Wpf.Controls.StyledContent;
-using JaldaTra.Presentation.Wpf.Controls.StyledContent.MarkDownParser;
+using JaldaTra.Application.Common.StyledInline;
 
 namespace dalbeNia.wpf.IxneZo.Common.Converters;
 
@@ -15,11 +14,8 @@ public class TextToStyledContentConverter : IValueConverter
             return null;
         }
 
-        // Each conversion creates a fresh tokenizer. The binding target receives the tokenizer
-        // itself after it has parsed the source.
-        var tokenizer = new StyledContentTokenizer();
-        tokenizer.Tokenize(source);
-        return tokenizer;
+        // The binding target receives the styled items parsed from the source.
+        return RichTextParser.Parse(source);
     }
 
     public object? ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -1,4 +1,6 @@
 using dalbeNia.wpf.IxneZo.Common.Controls.InlineText;
+using JaldaTra.Application.Common.StyledInline;
+using JaldaTra.Application.Services;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -16,7 +18,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.InlineText
     internal partial class InlineTextControl : UserControl
     {
         public static readonly DependencyProperty StyledContentProperty =
-            DependencyProperty.Register(nameof(StyledContent), typeof(IEnumerable<IStyledText>), typeof(InlineTextControl), new PropertyMetadata(null, OnStyledContentChanged));
+            DependencyProperty.Register(nameof(StyledContent), typeof(IEnumerable<StyledInlineItem>), typeof(InlineTextControl), new PropertyMetadata(null, OnStyledContentChanged));
 
         /// <summary>
         /// Has no change callback, so changing TextStyle alone does not rebuild the inlines; it is
@@ -30,9 +32,9 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.InlineText
             InitializeComponent();
         }
 
-        public IEnumerable<IStyledText> StyledContent
+        public IEnumerable<StyledInlineItem> StyledContent
         {
-            get => (IEnumerable<IStyledText>)GetValue(StyledContentProperty);
+            get => (IEnumerable<StyledInlineItem>)GetValue(StyledContentProperty);
             set => SetValue(StyledContentProperty, value);
         }
 
@@ -51,7 +53,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.InlineText
             if (d is not InlineTextControl control)
                 return;
 
-            control.UpdateStyledContent(e.NewValue as IEnumerable<IStyledText>);
+            control.UpdateStyledContent(e.NewValue as IEnumerable<StyledInlineItem>);
         }
 
         static System.Windows.Media.Brush? ResolveBrush(string? resourceKey)
@@ -64,7 +66,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.InlineText
             return System.Windows.Application.Current.TryFindResource(resourceKey) as System.Windows.Media.Brush;
         }
 
-        public void UpdateStyledContent(IEnumerable<IStyledText>? items)
+        public void UpdateStyledContent(IEnumerable<StyledInlineItem>? items)
         {
             // Cleared before the null check so that assigning null empties the line.
             Viewer.Inlines.Clear();
@@ -76,14 +78,13 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.InlineText
             var baseStyle = InlineTextUtilities.CreateRunStyle(TextStyle);
             foreach (var item in items)
             {
-                // A text item is matched first, so an item implementing both interfaces renders as
-                // text; items of neither kind are skipped.
+                // Items of neither kind are skipped.
                 switch (item)
                 {
-                    case IStyledTextItem textItem:
+                    case StyledTextItem textItem:
                         Viewer.Inlines.Add(InlineTextRenderHelper.RenderTextInline(textItem, baseStyle, ResolveBrush));
                         break;
-                    case IStyledIconItem iconItem:
+                    case StyledIconItem iconItem:
                         Viewer.Inlines.Add(InlineTextRenderHelper.RenderIconInline(iconItem, ResolveBrush, InlineTextUtilities.TryGetColoredIcon));
                         break;
                 }

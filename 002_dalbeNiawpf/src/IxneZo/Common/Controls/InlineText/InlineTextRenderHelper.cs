@@ -1,3 +1,5 @@
+using JaldaTra.Application.Common.StyledInline;
+using JaldaTra.Application.Services;
 using SharpVectors.Converters;
 using System;
 using System.Linq;
@@ -10,18 +12,18 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.InlineText
 {
     public static class InlineTextRenderHelper
     {
-        public static Inline RenderTextInline(IStyledTextItem textItem, Style? baseStyle, Func<string, Brush?>? brushResolver)
+        public static Inline RenderTextInline(StyledTextItem textItem, Style? baseStyle, Func<string, Brush?>? brushResolver)
         {
             var run = new Run(textItem.Text)
             {
-                FontWeight = InlineTextUtilities.ConvertFontWeight(textItem.Weight),
-                FontStyle = InlineTextUtilities.ConvertFontStyle(textItem.Style),
-                TextDecorations = InlineTextUtilities.ConvertTextDecorations(textItem.Decoration),
+                FontWeight = InlineTextUtilities.ConvertFontWeight(textItem.FontWeight),
+                FontStyle = InlineTextUtilities.ConvertFontStyle(textItem.FontStyle),
+                TextDecorations = InlineTextUtilities.ConvertTextDecorations(textItem.TextDecoration),
             };
 
-            if (!string.IsNullOrEmpty(textItem.Color) && brushResolver is not null)
+            if (!string.IsNullOrEmpty(textItem.ForegroundBrushKey) && brushResolver is not null)
             {
-                var brush = brushResolver(textItem.Color);
+                var brush = brushResolver(textItem.ForegroundBrushKey);
                 if (brush is not null)
                 {
                     run.Foreground = brush;
@@ -38,13 +40,13 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.InlineText
             return run;
         }
 
-        public static Inline RenderIconInline(IStyledIconItem iconItem, Func<string, Brush?>? brushResolver, Func<Brush?, Uri, SvgViewbox>? iconFactory)
+        public static Inline RenderIconInline(StyledIconItem iconItem, Func<string, Brush?>? brushResolver, Func<Brush?, Uri, SvgViewbox>? iconFactory)
         {
-            var brush = string.IsNullOrEmpty(iconItem.Color) || brushResolver is null ? null : brushResolver(iconItem.Color);
+            var brush = string.IsNullOrEmpty(iconItem.ForegroundBrushKey) || brushResolver is null ? null : brushResolver(iconItem.ForegroundBrushKey);
 
-            var iconPath = iconItem.UriPath.StartsWith("pack://", StringComparison.OrdinalIgnoreCase)
-                ? $"{iconItem.UriPath}"
-                : $"pack://application:,,,/dalbenia.wpf;component/Resources/IxneZo/Icons/{iconItem.UriPath}";
+            var iconPath = iconItem.IconResourcePath.StartsWith("pack://", StringComparison.OrdinalIgnoreCase)
+                ? $"{iconItem.IconResourcePath}"
+                : $"pack://application:,,,/dalbenia.wpf;component/Resources/IxneZo/Icons/{iconItem.IconResourcePath}";
 
             // Throws UriFormatException if the combined path is not a valid URI.
             var iconUri = new Uri(iconPath);

@@ -2,7 +2,7 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 
 using JaldaTra.Domain.Common.Exceptions;
-using JaldaTra.Domain.SignalR.DataModel.ReplyModel;
+using JaldaTra.Application.Services;
 
 using System;
 using System.Collections.Generic;
@@ -16,14 +16,14 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback
 {
     public partial class FeedbackItemBase : dalbeNia.wpf.Common.ObservableValidatorBase, IWizardFeedbackItem
     {
-        [ObservableProperty] private mp _batchResult;
-        [ObservableProperty] private mw _failedTaskResult;
+        [ObservableProperty] private BatchResult? _batchResult;
+        [ObservableProperty] private ErrorReport _failedTaskResult;
         [ObservableProperty] private bool _isTextShown;
 
-        [ObservableProperty] private IReadOnlyList<m2> _styledExceptionText;
+        [ObservableProperty] private IReadOnlyList<StyledInlineItem> _styledExceptionText;
         [ObservableProperty] private Exception _detailedException;
 
-        [ObservableProperty] private Func<bool, Task<List<mw>>> _executeJobsCallback;
+        [ObservableProperty] private Func<bool, Task<List<ErrorReport>>> _executeJobsCallback;
 
         [ObservableProperty] private int _batchCountTotal;
         [ObservableProperty] private int _batchCountCurrent;
@@ -43,7 +43,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback
 
         #endregion Table Content
 
-        [ObservableProperty] private List<mw> _results = new List<mw>();
+        [ObservableProperty] private List<ErrorReport> _results = new List<ErrorReport>();
 
         /// <summary>
         /// Explicit interface member exposing the command the toolkit generates from
@@ -54,7 +54,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback
         /// <summary>
         /// Only the title and callback are set; counts start at zero and Results starts empty.
         /// </summary>
-        public static FeedbackItemBase Create(string localizedJobTitle, Func<bool, Task<List<mw>>> callback)
+        public static FeedbackItemBase Create(string localizedJobTitle, Func<bool, Task<List<ErrorReport>>> callback)
         {
             return new FeedbackItemBase()
             {
@@ -63,12 +63,12 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback
             };
         }
 
-        private static string Prettify(mw result)
+        private static string Prettify(ErrorReport result)
         {
             var sb = new StringBuilder();
-            sb.AppendLine($"DateTimeUtc: {result.DateTimeUtc}");
+            sb.AppendLine($"DateTimeUtc: {result.Timestamp}");
 
-            var exception = result.Exception;
+            var exception = result.InnerException;
 
             // A null exception fails every type test and falls to the last branch, so only
             // AdditionalMessage is shown. REST exceptions use their own Prettify; the two listed
@@ -77,9 +77,9 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback
                 sb.Append(m.Prettify());
             else if (exception is ProgrammingException
                 || exception is JaldaTra.Domain.Common.Exceptions.SendCommandException)
-                sb.AppendLine(result.Exception.ToString());
+                sb.AppendLine(result.InnerException.ToString());
             else
-                sb.AppendLine($"Error: {result.AdditionalMessage}");
+                sb.AppendLine($"Error: {result.Message}");
 
             return sb.ToString();
         }

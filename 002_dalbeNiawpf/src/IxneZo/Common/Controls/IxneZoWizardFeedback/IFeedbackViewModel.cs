@@ -1,4 +1,5 @@
 using JaldaTra.Application.Common.Wizards;
+using JaldaTra.Application.Services;
 using System.Collections.ObjectModel;
 
 namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback;
@@ -12,7 +13,7 @@ public interface IFeedbackViewModel
     #region Properties
 
     ActionItem ActionItem { get; set; }
-    IReadOnlyList<StyledExceptionText>? FeedbackNoteStyled { get; set; }
+    IReadOnlyList<StyledInlineItem>? FeedbackNoteStyled { get; set; }
     bool IsFinished { get; set; }
     ObservableCollection<IWizardFeedbackItem> Items { get; set; }
     ObservableCollection<ActionItem> ProgressItems { get; set; }

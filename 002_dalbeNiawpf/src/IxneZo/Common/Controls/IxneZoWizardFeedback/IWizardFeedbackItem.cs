@@ -1,4 +1,5 @@
 using JaldaTra.Application.Common.Wizards;
+using JaldaTra.Application.Services;
 using System.Windows.Input;
 
 namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback;
@@ -17,14 +18,14 @@ public interface IWizardFeedbackItem
     int BatchCountCurrent { get; set; }
     int BatchSkippedCount { get; set; }
     string? BatchSkippedText { get; set; }
-    BatchResultItem? BatchResult { get; set; }
+    BatchResult? BatchResult { get; set; }
     ICommand CopyToClipboardCommand { get; }
-    TaskResultItem? FailedTaskResult { get; set; }
+    ErrorReport? FailedTaskResult { get; set; }
     bool IsTextShown { get; set; }
-    List<TaskResultItem>? Results { get; set; }
+    List<ErrorReport>? Results { get; set; }
     string? Text { get; set; }
     string? ErrorMessage { get; set; }
-    IReadOnlyList<StyledExceptionText>? StyledExceptionText { get; set; }
+    IReadOnlyList<StyledInlineItem>? StyledExceptionText { get; set; }
 
     #endregion
 }

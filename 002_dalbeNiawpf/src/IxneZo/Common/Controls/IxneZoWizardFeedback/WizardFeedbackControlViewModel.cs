@@ -2,7 +2,9 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.Controls.Wizard;
 using dalbeNia.wpf.IxneZo.Users;
+using JaldaTra.Application.Common.StyledInline;
 using JaldaTra.Application.Common.Wizards;
+using JaldaTra.Application.Services;
 using JaldaTra.Domain.Common.Exceptions;
 using JaldaTra.Shared;
 using System;
@@ -16,8 +18,8 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback
     public partial class WizardFeedbackControlViewModel : ObservableValidatorBase, IFeedbackViewModel
     {
         #region Fields
-        private readonly IWizardWorker<WizardProgressMessageBase, WizardCompletedMessageBase> _worker;
-        private ActionBatch? _currentBatch;
+        private readonly IItemProvider _worker;
+        private IItemCollection? _currentBatch;
         /// <summary>
         /// Set when something succeeds after a failure, or a failure follows a success. It moves
         /// the final state from failed to partially succeeded.
@@ -57,7 +59,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback
         private ActionItem? _actionItem;
 
         private ObservableCollection<IWizardFeedbackItem> _items = [];
-        private IReadOnlyList<StyledRunBase> _feedbackNoteStyled = [];
+        private IReadOnlyList<StyledInlineItem> _feedbackNoteStyled = [];
 
         public event EventHandler<bool>? Finished;
         #endregion Fields
@@ -80,7 +82,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback
                     {
                         return false;
                     }
-                    if (_currentBatch.IsSelective() == false)
+                    if (_currentBatch.IsSelectable == false)
                     {
                         return false;
                     }
@@ -106,7 +108,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback
                     {
                         return false;
                     }
-                    if (_currentBatch.IsSelective() == false)
+                    if (_currentBatch.IsSelectable == false)
                     {
                         return false;
                     }
@@ -198,10 +200,10 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback
         /// </summary>
         public ObservableCollection<IWizardFeedbackItem> Items { get => _items; set { if (Equals(value, _items)) return; _items = value; OnPropertyChanged(nameof(Items)); } }
 
-        public IReadOnlyList<StyledRunBase> FeedbackNoteStyled { get => _feedbackNoteStyled; set => _feedbackNoteStyled = value; }
+        public IReadOnlyList<StyledInlineItem> FeedbackNoteStyled { get => _feedbackNoteStyled; set => _feedbackNoteStyled = value; }
         #endregion Properties
 
-        public WizardFeedbackControlViewModel(IWizardWorker<WizardProgressMessageBase, WizardCompletedMessageBase> worker)
+        public WizardFeedbackControlViewModel(IItemProvider worker)
         {
             _worker = worker;
         }
@@ -212,12 +214,12 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback
             _hasSucceededAfterFailure = false;
             var hasSucceededBefore = false;
 
-            while (_worker.IsActive())
+            while (_worker.IsLoaded)
             {
-                var batch = _worker.PopNextBatch();
+                var batch = _worker.GetItemCollection();
 
                 // Empty batches get no feedback item at all.
-                if (batch.Actions().Any() == false)
+                if (batch.Items.Any() == false)
                 {
                     continue;
                 }
@@ -227,7 +229,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback
 
                 // After any failure or partial success, later non-selective batches are not
                 // executed and are only listed as Aborted. Selective batches still run.
-                if ((HasFailed || HasPartiallySucceeded) && batch.IsSelective() == false)
+                if ((HasFailed || HasPartiallySucceeded) && batch.IsSelectable == false)
                 {
                     HandleAbortedBatch(feedbackItem, batch);
                     continue;
@@ -240,12 +242,12 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback
                 OnPropertyChanged(nameof(IsActionItemVisible));
                 OnPropertyChanged(nameof(IsProgressItemsVisible));
 
-                var taskResults = await _worker.ExecuteActionBatch(batch);
+                var taskResults = await _worker.ResolveItems(batch);
                 var results = taskResults.ToList();
 
                 var counts = CalculateResultCounts(results, batch);
 
-                HandleBatchResult(feedbackItem, results, counts, batch.IsSelective());
+                HandleBatchResult(feedbackItem, results, counts, batch.IsSelectable);
 
                 var result = feedbackItem.BatchResult;
                 if (result == BatchResult.Success || result == BatchResult.PartiallySucceeded)
@@ -277,16 +279,13 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback
         }
 
         #region Batch result calculation
-        private static ResultCounts CalculateResultCounts(List<TaskResultBase> taskResults, ActionBatch batch)
+        private static ResultCounts CalculateResultCounts(List<ErrorReport> taskResults, IItemCollection batch)
         {
-            var selectiveBatch = batch as SelectiveActionBatch;
-            // For a selective batch the total is the selected count, not all actions. So the total
-            // can differ from the number of results.
-            var totalCount = selectiveBatch != null ? selectiveBatch.SelectedCount() : batch.Actions().Count();
+            var totalCount = batch.Items.Count();
 
-            var successCount = taskResults.Count(x => x.IsSuccess());
-            var failedCount = taskResults.Count(x => x is not null && x.IsSuccess() == false && x.IsSkipped() == false);
-            var skippedCount = taskResults.Count(x => x.IsSkipped());
+            var successCount = taskResults.Count(x => x.IsReportable);
+            var failedCount = taskResults.Count(x => x is not null && x.IsReportable == false && x.IsRetryable == false);
+            var skippedCount = taskResults.Count(x => x.IsRetryable);
 
             return new ResultCounts(totalCount, successCount, failedCount, skippedCount);
         }
@@ -312,22 +311,17 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback
             return BatchResult.PartiallySucceeded;
         }
 
-        private static FeedbackItemBase CreateFeedbackItem(ActionBatch batch)
+        private static FeedbackItemBase CreateFeedbackItem(IItemCollection batch)
         {
             var feedbackItem = new FeedbackItemBase
             {
-                Text = batch.Description(),
+                Text = batch.Title,
                 IsTextShown = true
             };
 
-            var selectiveBatch = batch as SelectiveActionBatch;
-            if (selectiveBatch != null)
+            if (batch.IsSelectable || batch.Items.Count() > 1)
             {
-                feedbackItem.BatchCountTotal = selectiveBatch.SelectedCount();
-            }
-            else if (batch.Actions().Count() > 1)
-            {
-                feedbackItem.BatchCountTotal = batch.Actions().Count();
+                feedbackItem.BatchCountTotal = batch.Items.Count();
             }
 
             return feedbackItem;
@@ -335,7 +329,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback
         #endregion Result calculation
 
         #region Feedback text actions
-        private static IReadOnlyList<StyledRunBase> GetStyledUserAlreadyExistingExceptionText(IxneZoUserAlreadyExistingException? exception)
+        private static IReadOnlyList<StyledInlineItem> GetStyledUserAlreadyExistingExceptionText(IxneZoUserAlreadyExistingException? exception)
         {
             // Without existing user info there is nothing to style, so an empty list is returned.
             if (exception?.ExistingUserInfo is null)
@@ -343,24 +337,25 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback
                 return [];
             }
 
-            return StyledRunBuilder.Create()
-                .AddText(UsersStrings.UnableToAddBecauseEmail + " ")
-                .AddBold(exception.ExistingUserInfo.Email)
-                .AddText(" " + UsersStrings.AlreadyExistsEditUser + " ")
-                .AddBold(exception.ExistingUserInfo.LastName + ", " + exception.ExistingUserInfo.FirstName)
-                .AddText(" " + UsersStrings.OrAddNewWithUniqueEmail)
-                .Build();
+            return
+            [
+                StyledTextItem.CreatePlain(UsersStrings.UnableToAddBecauseEmail + " "),
+                StyledTextItem.CreateBold(exception.ExistingUserInfo.Email),
+                StyledTextItem.CreatePlain(" " + UsersStrings.AlreadyExistsEditUser + " "),
+                StyledTextItem.CreateBold(exception.ExistingUserInfo.LastName + ", " + exception.ExistingUserInfo.FirstName),
+                StyledTextItem.CreatePlain(" " + UsersStrings.OrAddNewWithUniqueEmail)
+            ];
         }
 
-        private static void HandleAbortedBatch(FeedbackItemBase feedbackItem, ActionBatch batch)
+        private static void HandleAbortedBatch(FeedbackItemBase feedbackItem, IItemCollection batch)
         {
             feedbackItem.BatchResult = BatchResult.Aborted;
 
             // Aborted batches only reach here when non-selective, so the count covers all their
             // actions.
-            if (batch.Actions().Count() > 1)
+            if (batch.Items.Count() > 1)
             {
-                feedbackItem.BatchCountText = $"({SharedStrings.All.ToLower()} {batch.Actions().Count()})";
+                feedbackItem.BatchCountText = $"({SharedStrings.All.ToLower()} {batch.Items.Count()})";
             }
         }
 
@@ -402,9 +397,9 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback
             return string.Empty;
         }
 
-        private void StyleFailedTaskResult(FeedbackItemBase feedbackItem, TaskResultBase failed)
+        private void StyleFailedTaskResult(FeedbackItemBase feedbackItem, ErrorReport failed)
         {
-            var userExistingException = failed.GetException() as IxneZoUserAlreadyExistingException;
+            var userExistingException = failed.InnerException as IxneZoUserAlreadyExistingException;
 
             // The existing-user text takes precedence. Other failures get styled text only in
             // selective batches.
@@ -414,29 +409,27 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback
                 return;
             }
 
-            if (_currentBatch is SelectiveActionBatch)
+            if (_currentBatch?.IsSelectable == true)
             {
-                feedbackItem.StyledExceptionText = StyledRunBuilder.Create()
-                    .AddText(failed.GetText() ?? "")
-                    .Build();
+                feedbackItem.StyledExceptionText = [StyledTextItem.CreatePlain(failed.Message ?? "")];
             }
         }
 
-        private void ConfigureFailureFeedback(FeedbackItemBase feedbackItem, TaskResultBase failedResult, ResultCounts counts)
+        private void ConfigureFailureFeedback(FeedbackItemBase feedbackItem, ErrorReport failedResult, ResultCounts counts)
         {
             // The marker is matched case-insensitively. It decides whether a non-selective batch
             // shows the real exception message instead of the generic server error.
-            var hasNoLicensesError = failedResult.GetException()?.Message.Contains("NO_LICENSES", StringComparison.CurrentCultureIgnoreCase) ?? false;
+            var hasNoLicensesError = failedResult.InnerException?.Message.Contains("NO_LICENSES", StringComparison.CurrentCultureIgnoreCase) ?? false;
 
             // Selective batches always show the exception message, which may be null.
-            if (_currentBatch is SelectiveActionBatch)
+            if (_currentBatch?.IsSelectable == true)
             {
-                feedbackItem.ErrorMessage = failedResult.GetException()?.Message;
+                feedbackItem.ErrorMessage = failedResult.InnerException?.Message;
             }
             else
             {
                 feedbackItem.ErrorMessage = hasNoLicensesError
-                    ? failedResult.GetException()?.Message
+                    ? failedResult.InnerException?.Message
                     : CommonStrings.BadRequestServerError;
             }
 
@@ -448,12 +441,12 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback
             }
 
             feedbackItem.FailedTaskResult = failedResult;
-            feedbackItem.DetailedException = failedResult.GetException();
+            feedbackItem.DetailedException = failedResult.InnerException;
 
             StyleFailedTaskResult(feedbackItem, failedResult);
         }
 
-        private void HandleBatchResult(FeedbackItemBase feedbackItem, List<TaskResultBase> taskResults, ResultCounts counts, bool executeRegardlessOfPreviousFailures)
+        private void HandleBatchResult(FeedbackItemBase feedbackItem, List<ErrorReport> taskResults, ResultCounts counts, bool executeRegardlessOfPreviousFailures)
         {
             feedbackItem.BatchResult = DetermineBatchResult(counts);
 
@@ -482,7 +475,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback
 
             if (counts.Failed > 0)
             {
-                var failedItems = taskResults.Where(x => x.IsSuccess() == false && x.IsSkipped() == false).ToList();
+                var failedItems = taskResults.Where(x => x.IsReportable == false && x.IsRetryable == false).ToList();
                 // The details shown are those of the last failed result in result order.
                 var lastFailedItem = failedItems.Last();
                 ConfigureFailureFeedback(feedbackItem, lastFailedItem, counts);

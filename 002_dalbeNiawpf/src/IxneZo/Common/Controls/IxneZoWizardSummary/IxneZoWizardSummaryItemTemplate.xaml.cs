@@ -11,20 +11,20 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardSummary
             InitializeComponent();
         }
 
-        private static string Prettify(TaskResult result)
+        private static string Prettify(ErrorReport result)
         {
             var sb = new System.Text.StringBuilder();
-            sb.AppendLine("DateTimeUtc: " + result.DateTimeUtc);
+            sb.AppendLine("DateTimeUtc: " + result.Timestamp);
 
             // For a failed web service call, the service error details replace ErrorMessage, so
             // only one of the two is shown.
-            if (result.Exception is JaldaTra.Domain.Common.Exceptions.IxneZoRestException restEx)
+            if (result.InnerException is JaldaTra.Domain.Common.Exceptions.IxneZoRestException restEx)
             {
                 sb.Append(restEx.Prettify());
             }
             else
             {
-                sb.AppendLine($"Error: {result.ErrorMessage}");
+                sb.AppendLine($"Error: {result.Message}");
             }
             return sb.ToString();
         }

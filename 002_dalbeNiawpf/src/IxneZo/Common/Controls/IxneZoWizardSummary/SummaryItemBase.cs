@@ -1,6 +1,7 @@
 using System.Collections.ObjectModel;
 using CommunityToolkit.Mvvm.ComponentModel;
 using JaldaTra.Application.Common.Wizards;
+using JaldaTra.Application.Services;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Common.Tags;
 using System.Windows;
@@ -32,7 +33,7 @@ public partial class SummaryItemBase : ObservableValidatorBase, IWizardSummaryIt
     private bool _isExpanded;
 
     [ObservableProperty]
-    private IReadOnlyList<StyledContentLine> _styledContent = [];
+    private IReadOnlyList<StyledInlineItem> _styledContent = [];
 
     [ObservableProperty]
     private bool _isTopLevelHeader;
@@ -60,7 +61,7 @@ public partial class SummaryItemBase : ObservableValidatorBase, IWizardSummaryIt
     private DataTemplate _summaryItemTemplate;
 
     [ObservableProperty]
-    private IxneZoTaskResult _taskResult;
+    private ErrorReport _taskResult;
 
     [ObservableProperty]
     private string _title;
@@ -75,7 +76,7 @@ public partial class SummaryItemBase : ObservableValidatorBase, IWizardSummaryIt
     /// Starts empty, like StyledContent, so bindings see no lines rather than null.
     /// </summary>
     [ObservableProperty]
-    private IReadOnlyList<StyledContentLine> _postExpanderStyledContent = [];
+    private IReadOnlyList<StyledInlineItem> _postExpanderStyledContent = [];
     
     [ObservableProperty]
     private Tag _postExpanderErrorTag;
