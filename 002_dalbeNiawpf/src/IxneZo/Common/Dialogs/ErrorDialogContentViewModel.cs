@@ -1,6 +1,4 @@
-using dalbeNia.Domain.Helpers;
 using dalbeNia.wpf.Common;
-using dalbeNia.wpf.IxneZo.Common.Messengers;
 using JaldaTra.Shared;
 using CommunityToolkit.Mvvm.Input;
 using System;

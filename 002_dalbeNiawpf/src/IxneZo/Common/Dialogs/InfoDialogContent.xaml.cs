@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 
-using JaldaTra.Presentation.Models.General;
+using JaldaTra.Application.Services;
 
 namespace dalbeNia.wpf.IxneZo.Common.Dialogs;
 
@@ -28,7 +28,7 @@ internal partial class InfoDialogContent
     /// Styled Message
     /// </summary>
     public static readonly DependencyProperty StyledMessageProperty =
-        DependencyProperty.Register(nameof(StyledMessage), typeof(IEnumerable<StyledTextMessageInlinePart>),
+        DependencyProperty.Register(nameof(StyledMessage), typeof(IEnumerable<StyledInlineItem>),
             typeof(InfoDialogContent), new PropertyMetadata(null));
 
     /// <summary>
@@ -63,11 +63,11 @@ internal partial class InfoDialogContent
     /// <summary>
     /// Styled Message
     /// </summary>
-    public IEnumerable<StyledTextMessageInlinePart> StyledMessage
+    public IEnumerable<StyledInlineItem> StyledMessage
     {
         // Until assigned, the property holds its null default, so the cast and this getter return
         // null.
-        get => (IEnumerable<StyledTextMessageInlinePart>)GetValue(StyledMessageProperty);
+        get => (IEnumerable<StyledInlineItem>)GetValue(StyledMessageProperty);
         set => SetValue(StyledMessageProperty, value);
     }
 }
