@@ -41,4 +41,12 @@ public interface ICognitoAuthService
     /// lifetimeSeconds counts seconds, so 300 is five minutes.
     /// </summary>
     void CacheAuthValue(string key, string value, int lifetimeSeconds);
+
+    Task ConfirmSignUpAsync(CognitoEnvironment environment, string confirmationCode, string username);
+    Task<AuthenticationResponse> ReauthenticateAsync(SecureString password);
+    Task ResendVerificationCodeAsync();
+    Task<string> SendUpdateUserAttributesRequestAsync(string name);
+    Task<AuthenticationResponse> SendVerifyUserAttributeRequestAsync(string code);
+    List<EnvironmentOption> GetAvailableEnvironments();
+    List<EnvironmentOption> GetSelectableEnvironments();
 }
