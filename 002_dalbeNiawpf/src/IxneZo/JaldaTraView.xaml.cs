@@ -51,7 +51,7 @@ namespace dalbeNia.wpf.IxneZo;
 
 public partial class JaldaTraView : Window, IDisposable
 {
-    private readonly IAuthenticationProvider _authenticationProvider;
+    private readonly ICognitoAuthService _authenticationProvider;
     private readonly IIxneZoEventNotifier _eventNotifier;
     private readonly IPermissionChecker2 _authorizationProvider;
     private readonly IMessenger _messenger;
@@ -80,7 +80,7 @@ public partial class JaldaTraView : Window, IDisposable
     public JaldaTraView(
         IWindowLocator windowLocator,
         IViewModelLocator viewModelLocator,
-        IAuthenticationProvider authenticationProvider,
+        ICognitoAuthService authenticationProvider,
         ISnackbarMessageQueue snackbarMessageQueue,
         IIxneZoEventNotifier eventNotifier,
         IPermissionChecker2 authorizationProvider,

@@ -32,7 +32,7 @@ namespace dalbeNia.wpf.IxneZo.Login;
 public partial class IxneZoLoginViewModel : LoginObservableValidatorBase
 {
     private readonly IMessenger _messenger;
-    private readonly ILoginHelper _loginHelper;
+    private readonly IAuthenticationService _loginHelper;
     private readonly ICustomerSystemQueries _customerSystemQueries;
     private readonly ICustomerSystemCache _customerSystemCache;
     private readonly IUserCredentialManager _credentialManager;
@@ -137,7 +137,7 @@ public partial class IxneZoLoginViewModel : LoginObservableValidatorBase
 
     public IxneZoLoginViewModel(
         IMessageService messageService,
-        IAuthenticationProvider authenticationProvider,
+        ICognitoAuthService authenticationProvider,
         IRememberMeStore rememberMeService,
         IViewModelLocator viewModelLocator,
         ISnackbarMessageQueue snackbarMessageQueue,
@@ -145,7 +145,7 @@ public partial class IxneZoLoginViewModel : LoginObservableValidatorBase
         IPermissionChecker2 authorizationProvider,
         ICustomerSystemQueries customerSystemQueries,
         ICustomerSystemCache customerSystemCache,
-        ILoginHelper loginHelper,
+        IAuthenticationService loginHelper,
         IMessenger messenger,
         ISharedLoginDataService sharedLoginDataService,
         IUpdateProvider updateProvider,
@@ -211,14 +211,14 @@ public partial class IxneZoLoginViewModel : LoginObservableValidatorBase
         // applied to it also affects other bindings to that collection.
         AvailableLanguagesCollectionView = CollectionViewSource.GetDefaultView(availableLanguages);
 
-        var regions = authenticationProvider.GetRegions();
+        var regions = authenticationProvider.GetAvailableEnvironments();
         // Name and DisplayName both come from the region identifier.
         _regions = new ObservableCollection<IRegionItemViewModel>(
             regions.Select(x => new RegionItemViewModel
             {
-                Name = x.Identifier(),
-                DisplayName = x.Identifier(),
-                CognitoEnvironment = x.Environment()
+                Name = x.Name,
+                DisplayName = x.Name,
+                CognitoEnvironment = x.CognitoEnvironment
             }));
         TryToRememberUserNameAndRegion();
 

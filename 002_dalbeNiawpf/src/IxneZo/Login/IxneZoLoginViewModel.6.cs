@@ -11,7 +11,7 @@ namespace dalbeNia.wpf.IxneZo.Login
     {
         private async Task<bool> LoginSucceeded()
         {
-            var authResult = await _loginHelper.AuthenticateUserAsync(
+            var authResult = await _loginHelper.AuthenticateWithPassword(
                 CurrentSelectedRegion?.CognitoEnvironment ?? null,
                 CurrentUsername,
                 CurrentPassword
@@ -48,7 +48,7 @@ namespace dalbeNia.wpf.IxneZo.Login
                 throw new InvalidOperationException("Current region is null");
             }
 
-            await AuthenticationProvider.ForgotPasswordAsync(CurrentSelectedRegion.CognitoEnvironment, CurrentUsername);
+            await AuthenticationProvider.RequestPasswordReset(CurrentUsername, CurrentSelectedRegion.CognitoEnvironment);
         }
     }
 }

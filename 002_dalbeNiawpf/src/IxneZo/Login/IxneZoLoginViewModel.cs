@@ -290,7 +290,7 @@ namespace dalbeNia.wpf.IxneZo.Login
                 return;
             }
 
-            AuthenticationProvider.ConfigureCognitoProvider(newValue.CognitoEnvironment);
+            AuthenticationProvider.SetEnvironment(newValue.CognitoEnvironment);
         }
 
         private void CollapseAllViewModels()

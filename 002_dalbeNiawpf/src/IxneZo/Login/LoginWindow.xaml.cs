@@ -16,7 +16,7 @@ public partial class IxneZoLoginWindow : Window, IDisposable
         LoginViewModel.LoginFinished -= ViewModel_LoginFinished;
         LoginViewModel.LoginFinished += ViewModel_LoginFinished;
 
-        Common.WinApiHelper.SetWindowTitleBarColor(this, "SurfaceContainerHighestColor");
+        dalbeNia.wpf.Common.WinApiHelper.SetWindowTitleBarColor(this, "SurfaceContainerHighestColor");
     }
 
 

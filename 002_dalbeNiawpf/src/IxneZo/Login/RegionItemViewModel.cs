@@ -1,9 +1,10 @@
 using CommunityToolkit.Mvvm.ComponentModel;
+using dalbeNia.wpf.Common;
 using JaldaTra.Application.CustomerSystem;
 
 namespace dalbeNia.wpf.IxneZo.Login;
 
-public partial class RegionItemViewModel : Common.ObservableValidatorBase, IRegionItemViewModel
+public partial class RegionItemViewModel : ObservableValidatorBase, IRegionItemViewModel
 {
     /// <summary>
     /// Generates observable CognitoEnvironment, DisplayName and Name properties with change

@@ -1,6 +1,5 @@
 using System;
 using System.Security;
-using dalbeNia.Presentation.ViewModelContracts;
 
 namespace dalbeNia.wpf.IxneZo.Login;
 

@@ -12,7 +12,7 @@ public partial class BootstrapperViewModel : LoginObservableValidatorBase
 {
     private readonly IUpdateProvider _updateProvider;
 
-    public BootstrapperViewModel(IAuthenticationProvider authenticationProvider, IMessageService messageService,
+    public BootstrapperViewModel(ICognitoAuthService authenticationProvider, IMessageService messageService,
         ILocalizationService localizationService, ISharedLoginDataService sharedLoginDataService,
         IUpdateProvider updateProvider, ISnackbarMessageQueue snackbarMessageQueue,
         IDispatcherHelper dispatcherHelper) : base(authenticationProvider, messageService, sharedLoginDataService,

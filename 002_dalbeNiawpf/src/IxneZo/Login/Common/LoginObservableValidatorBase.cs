@@ -63,7 +63,7 @@ public partial class LoginObservableValidatorBase : ObservableValidatorWithSnack
     private string _continueText = LoginStrings.Continue;
 
     public LoginObservableValidatorBase(
-        IAuthenticationProvider authenticationProvider,
+        ICognitoAuthService authenticationProvider,
         IMessageService messageService, 
         ISharedLoginDataService sharedLoginDataService,
         ISnackbarMessageQueue snackbarMessageQueue,
@@ -85,7 +85,7 @@ public partial class LoginObservableValidatorBase : ObservableValidatorWithSnack
     /// Differs only in passing the messenger through to the base.
     /// </summary>
     public LoginObservableValidatorBase(
-        IAuthenticationProvider authenticationProvider,
+        ICognitoAuthService authenticationProvider,
         IMessageService messageService, 
         ISharedLoginDataService sharedLoginDataService, 
         ISnackbarMessageQueue snackbarMessageQueue,
@@ -117,7 +117,7 @@ public partial class LoginObservableValidatorBase : ObservableValidatorWithSnack
     
     public IRegionItemViewModel? CurrentSelectedRegion => _sharedLoginDataService.CurrentRegion;
 
-    protected IAuthenticationProvider AuthenticationProvider
+    protected ICognitoAuthService AuthenticationProvider
     {
         get => _authenticationProvider;
     }
@@ -257,9 +257,9 @@ public partial class LoginObservableValidatorBase : ObservableValidatorWithSnack
         // at the last region chosen.
         if (value != null)
         {
-            AuthenticationProvider.SetCognitoEnvironment(value.CognitoEnvironment);
+            AuthenticationProvider.SetEnvironment(value.CognitoEnvironment);
         }
     }
 
-    private readonly IAuthenticationProvider _authenticationProvider;
+    private readonly ICognitoAuthService _authenticationProvider;
 }

@@ -25,7 +25,7 @@ public partial class CustomerSystemSelectionViewModel : LoginObservableValidator
     private readonly IRememberMeStore _rememberMeService;
     private readonly ICustomerSystemCache _customerSystemCache;
 
-    public CustomerSystemSelectionViewModel(IAuthenticationProvider authenticationProvider,
+    public CustomerSystemSelectionViewModel(ICognitoAuthService authenticationProvider,
                                             IMessageService messageService,
                                             IPermissionChecker2 authorizationProvider,
                                             IViewModelLocator viewModelLocator,
@@ -144,9 +144,9 @@ public partial class CustomerSystemSelectionViewModel : LoginObservableValidator
     {
         // The re-authentication is awaited before the screen switches, so the login screen appears
         // only after it has finished.
-        await AuthenticationProvider.ReAuthenticateAsync(CurrentUsername, ForceChangePasswordPassword, isRefreshExpected: false);
+        await AuthenticationProvider.ReauthenticateAsync(CurrentPassword);
 
-        InvokeChangeScreenStateEvent(LoginScreenStates.Login, isHeartBeat: false);
+        InvokeChangeScreenStateEvent(LoginScreenStates.Login, clearInputs: false);
     }
 
     [RelayCommand]
@@ -164,10 +164,10 @@ public partial class CustomerSystemSelectionViewModel : LoginObservableValidator
         if (result is DeleteSydetoIdDialog.DeleteSydetoIdStatus.DeletionSucceeded)
         {
             // Remember-me data is cleared before going back to login. Unlike cancel, this switch
-            // is raised with isHeartBeat set to true.
+            // is raised with clearInputs set to true.
             InvokeClearRememberMeDataEvent();
 
-            InvokeChangeScreenStateEvent(LoginScreenStates.Login, isHeartBeat: true);
+            InvokeChangeScreenStateEvent(LoginScreenStates.Login, clearInputs: true);
         }
     }
 }

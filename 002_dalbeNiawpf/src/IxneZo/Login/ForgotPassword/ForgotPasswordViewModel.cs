@@ -24,7 +24,7 @@ namespace dalbeNia.wpf.IxneZo.Login.ForgotPassword
 
         #region Constructors
 
-        public ForgotPasswordViewModel(IAuthenticationProvider authenticationProvider, IMessageService messageService, ILocalizationService localizationService, ISharedLoginDataService sharedLoginDataService, ISnackbarMessageQueue snackbarMessageQueue, IDispatcherHelper dispatcherHelper) : base(authenticationProvider, messageService, sharedLoginDataService, snackbarMessageQueue, dispatcherHelper, localizationService)
+        public ForgotPasswordViewModel(ICognitoAuthService authenticationProvider, IMessageService messageService, ILocalizationService localizationService, ISharedLoginDataService sharedLoginDataService, ISnackbarMessageQueue snackbarMessageQueue, IDispatcherHelper dispatcherHelper) : base(authenticationProvider, messageService, sharedLoginDataService, snackbarMessageQueue, dispatcherHelper, localizationService)
         {
         }
 
@@ -65,7 +65,7 @@ namespace dalbeNia.wpf.IxneZo.Login.ForgotPassword
 
             try
             {
-                await AuthenticationProvider.ForgotPasswordAsync(CurrentUsername, CurrentSelectedRegion.CognitoEnvironment);
+                await AuthenticationProvider.RequestPasswordReset(CurrentUsername, CurrentSelectedRegion.CognitoEnvironment);
                 // Reached only when the request does not throw; failures keep this screen shown.
                 InvokeChangeScreenStateEvent(LoginScreenStates.ConfirmForgotPassword, false);
             }

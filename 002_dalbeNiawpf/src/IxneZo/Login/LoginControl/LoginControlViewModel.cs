@@ -78,12 +78,12 @@ public partial class LoginControlViewModel : LoginObservableValidatorBase
 
         if (value)
         {
-            var validRegions = AuthenticationProvider.GetValidCognitoEnvironments();
+            var validRegions = AuthenticationProvider.GetAvailableEnvironments();
             regions = validRegions.Select(x => new RegionItemViewModel { Name = x.Name, DisplayName = x.DisplayName, CognitoEnvironment = x.CognitoEnvironment }).ToList();
         }
         else
         {
-            var regionsWithoutSso = AuthenticationProvider.GetValidCognitoEnvironmentsWithoutSsoSupport();
+            var regionsWithoutSso = AuthenticationProvider.GetSelectableEnvironments();
             regions = regionsWithoutSso.Select(x => new RegionItemViewModel { Name = x.Name, DisplayName = x.DisplayName, CognitoEnvironment = x.CognitoEnvironment }).ToList();
         }
 
@@ -180,7 +180,7 @@ public partial class LoginControlViewModel : LoginObservableValidatorBase
     async Task DoSsoLogin()
     {
         // The environment is stored before the browser opens, so it is kept even if opening fails.
-        AuthenticationProvider.SetLastUsedCognitoEnvironment(LoginCurrentRegion.CognitoEnvironment);
+        AuthenticationProvider.SetEnvironment(LoginCurrentRegion.CognitoEnvironment);
         // This in-progress state stays after the method returns. Only SsoLoginComplete resets it,
         // through cancel or a caller.
         IsSsoLoginInProgress = true;

@@ -15,7 +15,7 @@ namespace dalbeNia.wpf.IxneZo.Login.MFA;
 
 public partial class ConfirmMfaViewModel : LoginObservableValidatorBase
 {
-    private readonly LoginHelper _loginHelper;
+    private readonly IAuthenticationService _loginHelper;
 
     [ObservableProperty]
     private string _infoText = LoginStrings.SoftwareTokenChallengeInfoText;
@@ -61,9 +61,9 @@ public partial class ConfirmMfaViewModel : LoginObservableValidatorBase
     }
 
     public ConfirmMfaViewModel(
-        IAuthenticationProvider authenticationProvider,
+        ICognitoAuthService authenticationProvider,
         IMessageService messageService,
-        LoginHelper loginHelper,
+        IAuthenticationService loginHelper,
         ILocalizationService localizationService,
         ISharedLoginDataService sharedLoginDataService,
         ISnackbarMessageQueue snackbarMessageQueue,
@@ -108,7 +108,7 @@ public partial class ConfirmMfaViewModel : LoginObservableValidatorBase
 
         // Resending repeats the whole first login step with the stored credentials. On MfaRequired
         // the new challenge replaces the old one, so the confirm step uses the latest challenge.
-        var response = await _loginHelper.InitiateLoginAsync(CurrentSelectedRegion.CognitoEnvironment, CurrentUsername, CurrentPassword);
+        var response = await _loginHelper.AuthenticateWithPassword(CurrentSelectedRegion.CognitoEnvironment, CurrentUsername, CurrentPassword);
         if (response != null && response.AuthResult == AuthResult.MfaRequired)
         {
             MfaChallenge = response.Challenge;
@@ -140,7 +140,7 @@ public partial class ConfirmMfaViewModel : LoginObservableValidatorBase
 
         try
         {
-            var response = await _loginHelper.RespondToMfaChallengeAsync(CurrentSelectedRegion?.CognitoEnvironment, MfaChallenge, MfaCode);
+            var response = await _loginHelper.AuthenticateWithMfaChallenge(CurrentSelectedRegion?.CognitoEnvironment, MfaChallenge, MfaCode);
             InvokeAuthenticationResponseEvent(new AuthenticationResponseEventArgs(response));
             if (!response.IsSuccessful)
             {

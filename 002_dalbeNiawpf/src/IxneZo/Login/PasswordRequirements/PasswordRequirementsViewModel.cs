@@ -35,7 +35,7 @@ public partial class PasswordRequirementsViewModel : LoginObservableValidatorBas
     private readonly ISecureStringHelper _secureStringHelper;
     
     public PasswordRequirementsViewModel(ISecureStringHelper secureStringHelper, 
-        IAuthenticationProvider authenticationProvider,
+        ICognitoAuthService authenticationProvider,
         IMessageService messageService,
         ISharedLoginDataService sharedLoginDataService,
         ISnackbarMessageQueue snackbarMessageQueue, 

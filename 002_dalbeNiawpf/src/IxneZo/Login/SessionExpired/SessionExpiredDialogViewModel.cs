@@ -19,7 +19,7 @@ namespace dalbeNia.wpf.IxneZo.Login.SessionExpired
 {
     public partial class SessionExpiredDialogViewModel : ObservableValidatorBase, IDisposable
     {
-        private readonly ILoginHelper _loginHelper;
+        private readonly IAuthenticationService _loginHelper;
         private readonly IRememberMeService _rememberMeService;
         private readonly ISsoProvider _ssoProvider;
         private readonly IMessenger _messenger;
@@ -49,7 +49,7 @@ namespace dalbeNia.wpf.IxneZo.Login.SessionExpired
         [ObservableProperty] private int _currentPage;
         private AuthenticationResponse _authenticationResponse;
 
-        public SessionExpiredDialogViewModel(ILoginHelper loginHelper, IRememberMeService rememberMeService, ISsoProvider ssoProvider, IMessenger messenger, IDispatcherHelper dispatcherHelper, string dialogIdentifier)
+        public SessionExpiredDialogViewModel(IAuthenticationService loginHelper, IRememberMeService rememberMeService, ISsoProvider ssoProvider, IMessenger messenger, IDispatcherHelper dispatcherHelper, string dialogIdentifier)
         {
             _loginHelper = loginHelper;
             _rememberMeService = rememberMeService;
@@ -111,7 +111,7 @@ namespace dalbeNia.wpf.IxneZo.Login.SessionExpired
             if (IsConfirmationCodeTextBoxVisible && string.IsNullOrEmpty(ConfirmationCode))
                 return;
 
-            _authenticationResponse = await _loginHelper.LogIn(Password);
+            _authenticationResponse = await _loginHelper.AuthenticateWithSecurePassword(Password);
 
             if (_authenticationResponse.IsSuccessful)
             {
@@ -192,7 +192,7 @@ namespace dalbeNia.wpf.IxneZo.Login.SessionExpired
             if (_authenticationResponse?.Challenge is null)
                 return;
 
-            AuthenticationResponse response = await _loginHelper.LogIn(_authenticationResponse.Challenge, ConfirmationCode);
+            AuthenticationResponse response = await _loginHelper.AuthenticateWithMfaCode(_authenticationResponse.Challenge, ConfirmationCode);
 
             if (response is null)
                 return;
@@ -217,7 +217,7 @@ namespace dalbeNia.wpf.IxneZo.Login.SessionExpired
             // new one. A null password clears it, so RenewSession then returns early.
             _authenticationResponse = Password is null
                 ? null
-                : await _loginHelper.LogIn(Password);
+                : await _loginHelper.AuthenticateWithSecurePassword(Password);
         }
 
         [RelayCommand]

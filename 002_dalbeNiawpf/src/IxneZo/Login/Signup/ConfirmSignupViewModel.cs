@@ -54,7 +54,7 @@ namespace dalbeNia.wpf.IxneZo.Login.Signup
 
             try
             {
-                await AuthenticationProvider.ResendConfirmationCodeAsync(CurrentSelectedRegion.CognitoEnvironment, CurrentUsername);
+                await AuthenticationProvider.ResendConfirmationCode(CurrentSelectedRegion.CognitoEnvironment, CurrentUsername);
 
                 InvokeCloseSnackbarMessageEvent();
             }
@@ -85,16 +85,16 @@ namespace dalbeNia.wpf.IxneZo.Login.Signup
                 try
                 {
                     //Confirm signup using provided confirmation code
-                    await AuthenticationProvider.ConfirmAsync(CurrentSelectedRegion.CognitoEnvironment,
+                    await AuthenticationProvider.ConfirmSignUpAsync(CurrentSelectedRegion.CognitoEnvironment,
                         ConfirmationCode, CurrentUsername);
 
                     //And login
-                    var response = await AuthenticationProvider.LoginAsync(CurrentSelectedRegion.CognitoEnvironment,
+                    var response = await AuthenticationProvider.SignInWithPassword(CurrentSelectedRegion.CognitoEnvironment,
                         CurrentUsername, CurrentPassword);
 
                     // Checked after LoginAsync so the decision reflects the response of the
                     // sign-in that just completed.
-                    if (AuthenticationProvider.IsRegisterMfaRequired())
+                    if (!AuthenticationProvider.IsMfaEnabled())
                     {
                         InvokeChangeScreenStateEvent(LoginScreenStates.RegisterMfa);
                     }
@@ -152,7 +152,7 @@ namespace dalbeNia.wpf.IxneZo.Login.Signup
         private string _finishButtonText = CommonStrings.Finish;
         #endregion
 
-        public ConfirmSignupViewModel(IAuthenticationProvider authenticationProvider,
+        public ConfirmSignupViewModel(ICognitoAuthService authenticationProvider,
             IMessageService messageService,
             ISharedLoginDataService sharedLoginDataService,
             ISnackbarMessageQueue snackbarMessageQueue,

@@ -63,7 +63,7 @@ namespace dalbeNia.wpf.IxneZo.Login.Signup
         #endregion properties
 
         public SignupViewModel(IMessageService messageService,
-            IAuthenticationProvider authenticationProvider,
+            ICognitoAuthService authenticationProvider,
             IViewModelLocator locator,
             ISecureStringHelper secureStringHelper,
             ISharedLoginDataService sharedLoginDataService,
@@ -156,7 +156,7 @@ namespace dalbeNia.wpf.IxneZo.Login.Signup
 
             // The password is converted to a plain string only for this call. The username is
             // passed in two argument positions.
-            SignupResponse response = await AuthenticationProvider.SignUpAsync(CurrentSelectedRegion.CognitoEnvironment, CurrentUsername, SecureStringHelper.ConvertToString(CurrentPassword), CurrentUsername);
+            SignupResponse response = await AuthenticationProvider.SignUp(CurrentSelectedRegion.CognitoEnvironment, CurrentUsername, CurrentUsername, SecureStringHelper.ConvertToString(CurrentPassword));
             SignupResult result = response.Result;
 
             // A result not listed here leaves the screen unchanged and shows no message.

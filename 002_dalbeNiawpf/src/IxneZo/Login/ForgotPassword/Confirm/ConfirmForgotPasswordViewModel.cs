@@ -32,7 +32,7 @@ public partial class ConfirmForgotPasswordViewModel : LoginObservableValidatorBa
     [ObservableProperty]
     private string _newPasswordHintText = LoginStrings.NewPassword;
 
-    public ConfirmForgotPasswordViewModel(IAuthenticationProvider authenticationProvider, IMessageService messageService,
+    public ConfirmForgotPasswordViewModel(ICognitoAuthService authenticationProvider, IMessageService messageService,
         IViewModelLocator locator, ISharedLoginDataService sharedLoginDataService,
         ISnackbarMessageQueue snackbarMessageQueue, IDispatcherHelper dispatcherHelper, 
         ILocalizationService localizationService)

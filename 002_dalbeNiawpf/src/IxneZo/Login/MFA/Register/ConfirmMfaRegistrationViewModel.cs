@@ -25,7 +25,7 @@ namespace dalbeNia.wpf.IxneZo.Login.MFA.Register
         [ObservableProperty]
         private string _smsMfaPhoneNumberDestination;
 
-        public ConfirmMfaRegistrationViewModel(ILoginAuthenticationService authenticationProvider, IMessageService messageService, ISharedLoginDataService sharedLoginDataService, ISnackbarMessageQueue snackbarMessageQueue, IDispatcherHelper dispatcherHelper, ILocalizationService localizationService)
+        public ConfirmMfaRegistrationViewModel(ICognitoAuthService authenticationProvider, IMessageService messageService, ISharedLoginDataService sharedLoginDataService, ISnackbarMessageQueue snackbarMessageQueue, IDispatcherHelper dispatcherHelper, ILocalizationService localizationService)
             : base(authenticationProvider, messageService, sharedLoginDataService, snackbarMessageQueue, dispatcherHelper, localizationService)
         {
         }
@@ -42,7 +42,7 @@ namespace dalbeNia.wpf.IxneZo.Login.MFA.Register
                 return;
             }
 
-            JaldaTra.Domain.Identity.AuthenticationResponse? authenticationResponse = await this.AuthenticationProvider.ConfirmMfaRegistrationAsync(this.MfaCode);
+            JaldaTra.Domain.Identity.AuthenticationResponse? authenticationResponse = await this.AuthenticationProvider.SendVerifyUserAttributeRequestAsync(this.MfaCode);
 
             // Only a response that exists and reports failure stops here. A null response carries
             // on as a success.
@@ -54,7 +54,7 @@ namespace dalbeNia.wpf.IxneZo.Login.MFA.Register
 
             // The SMS configuration passes true for both flags, and the email and software-token
             // configurations pass false. This runs only after the code is confirmed.
-            await this.AuthenticationProvider.SetMfaPreferenceAsync(new MfaConfiguration(new MfaEmailConfiguration(false, false), new MfaSoftwareTokenConfiguration(false, false), new MfaSmsConfiguration(true, true)));
+            await this.AuthenticationProvider.SetMfaPreference(new MfaConfiguration(new MfaEmailConfiguration(false, false), new MfaSoftwareTokenConfiguration(false, false), new MfaSmsConfiguration(true, true)));
 
             this.InvokeSnackbarMessageEvent(LoginStrings.SignUpCompletedLogInToProceed, UserInterfaceConstants.DefaultSnackbarDuration);
             // After registration the user goes back to the login screen to sign in again.
@@ -70,7 +70,7 @@ namespace dalbeNia.wpf.IxneZo.Login.MFA.Register
                 return;
             }
 
-            await this.AuthenticationProvider.ResendAdminConfirmationCodeAsync(this.SmsMfaPhoneNumber);
+            await this.AuthenticationProvider.ResendVerificationCodeAsync();
 
             this.InvokeSnackbarMessageEvent(LoginStrings.CodeSentSuccessfully, UserInterfaceConstants.DefaultSnackbarDuration);
         }

@@ -18,7 +18,7 @@ public partial class MfaRegistrationViewModel : LoginObservableValidatorBase
 	[ObservableProperty] private bool _isSoftwareTokenMfaRegistrationVisible;
 	[ObservableProperty] private string _selectMultiFactorAuthenticationMfaMethodAndEnterRequiredDetailsText = LoginStrings.SelectMultiFactorAuthenticationMfaMethodAndEnterRequiredDetails;
 
-	public MfaRegistrationViewModel(IAuthenticationProvider authenticationProvider, IMessageService messageService,
+	public MfaRegistrationViewModel(ICognitoAuthService authenticationProvider, IMessageService messageService,
 		ISharedLoginDataService sharedLoginDataService, ISnackbarMessageQueue snackbarMessageQueue,
 		IDispatcherHelper dispatcherHelper, ILocalizationService localizationService) :
 		base(authenticationProvider, messageService, sharedLoginDataService, snackbarMessageQueue, dispatcherHelper, localizationService)

@@ -15,7 +15,7 @@ public partial class SmsMfaRegistrationViewModel : LoginObservableValidatorBase
 {
     #region Constructors
 
-    public SmsMfaRegistrationViewModel(IAuthenticationProvider authenticationProvider, IMessageService messageService, ISharedLoginDataService sharedLoginDataService, ISnackbarMessageQueue snackbarMessageQueue, IDispatcherHelper dispatcherHelper, ILocalizationService localizationService)
+    public SmsMfaRegistrationViewModel(ICognitoAuthService authenticationProvider, IMessageService messageService, ISharedLoginDataService sharedLoginDataService, ISnackbarMessageQueue snackbarMessageQueue, IDispatcherHelper dispatcherHelper, ILocalizationService localizationService)
         : base(authenticationProvider, messageService, sharedLoginDataService, snackbarMessageQueue, dispatcherHelper, localizationService)
     {
     }
@@ -48,7 +48,7 @@ public partial class SmsMfaRegistrationViewModel : LoginObservableValidatorBase
 
         // Only spaces are stripped, so "+1 555 0100" is sent as "+15550100"; other separators pass
         // through.
-        var setupAccessToken = await AuthenticationProvider.RegisterSmsMfa(SmsMfaPhoneNumber.Replace(" ", ""));
+        var setupAccessToken = await AuthenticationProvider.SendUpdateUserAttributesRequestAsync(SmsMfaPhoneNumber.Replace(" ", ""));
 
         // Listeners receive the returned value before the screen switches, so the confirmation
         // step already has it.

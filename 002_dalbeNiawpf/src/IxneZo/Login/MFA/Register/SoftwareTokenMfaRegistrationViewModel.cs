@@ -28,7 +28,7 @@ public class SoftwareTokenMfaRegistrationViewModel : LoginObservableValidatorBas
         LoginStrings.ScanTheQrWithYourAuthenticationAppAndEnterTheVerificationCode;
 
     public SoftwareTokenMfaRegistrationViewModel(
-        ICognitoAuthenticationProvider authenticationProvider,
+        ICognitoAuthService authenticationProvider,
         IMessageService messageService,
         IQRCodeService qrCodeService,
         ISharedLoginDataService sharedLoginDataService,
@@ -41,7 +41,7 @@ public class SoftwareTokenMfaRegistrationViewModel : LoginObservableValidatorBas
     }
     public virtual async Task InitiateSoftwareTokenAssociationAsync()
     {
-        InitiateSoftwareTokenAssociationResponse response = await AuthenticationProvider.InitiateSoftwareTokenAssociationAsync();
+        InitiateSoftwareTokenAssociationResponse response = await AuthenticationProvider.InitiateSoftwareTokenAssociation();
 
         GenerateQrCode(response.SecretCode);
 
@@ -71,7 +71,7 @@ public class SoftwareTokenMfaRegistrationViewModel : LoginObservableValidatorBas
         var authenticationParams = new VerifySoftwareTokenParam("JaldaTra", MfaCode);
 
         AuthenticationResponse authenticationResponse =
-             await AuthenticationProvider.VerifySoftwareTokenAsync(authenticationParams);
+             await AuthenticationProvider.VerifySoftwareToken(authenticationParams);
 
         if (authenticationResponse is { IsSuccessful: false })
         {
@@ -84,7 +84,7 @@ public class SoftwareTokenMfaRegistrationViewModel : LoginObservableValidatorBas
         var mfaConfiguration = new MfaConfiguration(new MfaEmailConfiguration(false, false), new MfaSoftwareTokenConfiguration(true, true), new MfaSmsConfiguration(false, false));
         // Runs only after the typed code verifies, so the factor is never switched on for an
         // unconfirmed secret.
-        await AuthenticationProvider.SetupMfaConfigurationAsync(mfaConfiguration);
+        await AuthenticationProvider.SetMfaPreference(mfaConfiguration);
 
         InvokeSnackbarMessageEvent(LoginStrings.SignUpCompletedLogInToProceed, UserInterfaceConstants.DefaultSnackbarDuration);
 
