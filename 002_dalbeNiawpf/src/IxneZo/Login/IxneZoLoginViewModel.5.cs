@@ -95,7 +95,7 @@ namespace dalbeNia.wpf.IxneZo.Login
 
             switch (response.AuthResult)
             {
-                case AuthResult.UserNotConfirmed:
+                case AuthResult.NotConfirmed:
                     ShowSnackbar(response.Error + "\n" + LoginStrings.ConfirmationCodeEnterInfo);
                     IsAutoLoginEnabled = true;
                     await ResendConfirmationCodeAsync();
@@ -104,7 +104,7 @@ namespace dalbeNia.wpf.IxneZo.Login
                 case AuthResult.NotAuthorized:
                     ShowSnackbar(LoginStrings.NotAuthorizedError);
                     break;
-                case AuthResult.UnableToConnect:
+                case AuthResult.ConnectionError:
                     ShowSnackbar(LoginStrings.UnableToConnectToTheServerPleaseTryAgainLater);
                     break;
                 case AuthResult.PasswordExpired:
@@ -116,16 +116,16 @@ namespace dalbeNia.wpf.IxneZo.Login
                 case AuthResult.GeneralError:
                     ShowSnackbar(LoginStrings.GeneralAuthenticationError);
                     break;
-                case AuthResult.ChallengeRequired:
+                case AuthResult.RequiresRespondingToChallenge:
                     // The challenge is stored before the screen changes, so it is already set when
                     // that step is shown.
                     MfaChallenge = response.Challenge;
                     await ChangeScreenState(LoginScreenStates.ResponseToChallenge, false);
                     break;
-                case AuthResult.MfaRegistrationRequired:
+                case AuthResult.RequiresSettingUpMfa:
                     await ChangeScreenState(LoginScreenStates.RegisterMfa, false);
                     break;
-                case AuthResult.CodeMismatch:
+                case AuthResult.IncorrectConfirmationCode:
                     ShowSnackbar(LoginStrings.IncorrectConfirmationCode);
                     break;
                 // Unlisted results show the response's own error text in a dialog rather than a

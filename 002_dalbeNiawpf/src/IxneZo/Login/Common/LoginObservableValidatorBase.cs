@@ -185,10 +185,10 @@ public partial class LoginObservableValidatorBase : ObservableValidatorWithSnack
     {
         switch(response.AuthResult)
         {
-            case AuthResult.NotifyConfirmationCodeIncorrect:
+            case AuthResult.IncorrectConfirmationCode:
                 InvokeSnackbarMessageEvent(LoginStrings.IncorrectConfirmationCode, null);
                 break;
-            case AuthResult.InvalidCredentials:
+            case AuthResult.NotAuthorized:
                 // Uses the response's own error text, unlike the other notices.
                 InvokeSnackbarMessageEvent(response.Error, null);
                 break;
