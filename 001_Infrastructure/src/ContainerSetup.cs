@@ -88,7 +88,7 @@ public static class ContainerSetup
         builder.RegisterType<DataProtector>().As<CredentialSource>().SingleInstance();
         builder.RegisterType<CredentialStore>().As<IUserCredentialManager>().SingleInstance();
         builder.RegisterType<RememberMeStore>().As<IRememberMeStore>().SingleInstance();
-        builder.RegisterType<QrCodeRenderer>().As<BarcodeProviderBase>();
+        builder.RegisterType<QrCodeRenderer>().As<IQRCodeService>();
         builder.RegisterType<TimeZonesClient>().As<ITimeZonesProvider>();
         builder.RegisterType<ValidityPeriodValidator>().As<IValidityPeriodValidator>();
         builder.RegisterType<ResourceMessages>().As<ErrorTranslator>().SingleInstance();

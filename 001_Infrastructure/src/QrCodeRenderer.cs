@@ -1,6 +1,6 @@
 using QRCoder;
 
-public class QrCodeRenderer : BarcodeProviderBase
+public class QrCodeRenderer : IQRCodeService
 {
     public byte[] GenerateQrCode(string url)
     {
