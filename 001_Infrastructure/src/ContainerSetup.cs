@@ -52,7 +52,7 @@ public static class ContainerSetup
             var context = c.Resolve<IComponentContext>();
             return () => context.Resolve<JaldaTra.Infrastructure.AWS.SessionState>();
         });
-        builder.RegisterType<SsoAuthenticationService>().As<SsoProviderBase>().SingleInstance();
+        builder.RegisterType<SsoAuthenticationService>().As<ISsoProvider>().SingleInstance();
 
         // AWS Cognito Identity Provider Client
         builder.Register(c => new AmazonCognitoIdentityProviderClient(

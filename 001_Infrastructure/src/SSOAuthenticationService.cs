@@ -7,7 +7,7 @@ using JaldaTra.Application.CustomerSystem;
 using JaldaTra.Domain.Identity;
 using JaldaTra.Shared;
 
-public class SsoAuthenticationService : SsoProviderBase, IDisposable
+public class SsoAuthenticationService : ISsoProvider, IDisposable
 {
     private const string CODE_RESPONSE_TYPE = "code";
     private const string PREVIEW_SCOPES = "email+openid+profile";  // URL-encoded with plus
