@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using JaldaTra.Domain.Associations;
 using JaldaTra.Domain.CustomerSystem;
 
-internal class AssociationCustomerSystemProvider : IAssociationCustomerSystemProvider
+internal class AssociationCustomerSystemProvider : IItemListProvider
 {
     private readonly IAssociationsProvider associationsProvider;
 
@@ -17,13 +17,13 @@ internal class AssociationCustomerSystemProvider : IAssociationCustomerSystemPro
     /// Lists only associations that have both a customer system id and a region. A missing name
     /// becomes an empty string.
     /// </summary>
-    public async Task<List<CustomerSystemInfo>> GetCustomerSystems()
+    public async Task<List<CustomerSite>> LoadItems()
     {
         var associations = (await associationsProvider.GetAssociations()).Data;
 
         return associations
             .Where(x => x.CustomerSystemId.HasValue && x.Region != null)
-            .Select(x => new CustomerSystemInfo(x.CustomerSystemId!.Value, x.CustomerSystemName ?? string.Empty, x.Region))
+            .Select(x => new CustomerSite(x.CustomerSystemId!.Value, x.CustomerSystemName ?? string.Empty, x.Region))
             .ToList();
     }
 }

@@ -92,7 +92,7 @@ public static class ContainerSetup
         builder.RegisterType<TimeZonesClient>().As<ITimeZonesProvider>();
         builder.RegisterType<ValidityPeriodValidator>().As<IValidityPeriodValidator>();
         builder.RegisterType<ResourceMessages>().As<ErrorTranslator>().SingleInstance();
-        builder.RegisterType<AssociationCustomerSystemProvider>().As<IAssociationCustomerSystemProvider>();
+        builder.RegisterType<AssociationCustomerSystemProvider>().As<IItemListProvider>();
         builder.RegisterType<CacheRefresher>().As<IDeviceConnection>().SingleInstance();
         builder.RegisterType<StartupTask>().As<IStartable>();
         builder.RegisterType<FileSystemAccess>().As<IFileSystem>();
