@@ -56,7 +56,7 @@ public partial class JaldaTraView : Window, IDisposable
     private readonly IPermissionChecker2 _authorizationProvider;
     private readonly IMessenger _messenger;
     private readonly ILocalizationService _localizationService;
-    private readonly ICustomerSystemCache _customerSystemCache;
+    private readonly ISelectionState _customerSystemCache;
     private readonly IRememberMeService _rememberMeService;
     private readonly NavigationBarViewModel _viewModel;
     private readonly IViewModelLocator _viewModelLocator;
@@ -86,7 +86,7 @@ public partial class JaldaTraView : Window, IDisposable
         IPermissionChecker2 authorizationProvider,
         IMessenger messenger,
         ILocalizationService localizationService,
-        ICustomerSystemCache customerSystemCache,
+        ISelectionState customerSystemCache,
         IRememberMeService rememberMeService
         )
     {
@@ -589,7 +589,7 @@ public partial class JaldaTraView : Window, IDisposable
 
         if (authenticationResponse.IsSuccessful)
         {
-            _customerSystemCache.Clear();
+            _customerSystemCache.ClearSelection();
             UnregisterEventsAndMessenger();
             LogOutRequested?.Invoke(this, EventArgs.Empty);
             return (true, false);
@@ -621,7 +621,7 @@ public partial class JaldaTraView : Window, IDisposable
 
         // The switch is recorded only after authentication succeeds. The remember-me entry is
         // updated with the authentication data id read after the switch.
-        _customerSystemCache.SetCurrentCustomerSystem(item.CustomerSystemId);
+        _customerSystemCache.SetSelectedId(item.CustomerSystemId);
         _rememberMeService.TryUpdateCustomerSystemId(_customerSystemCache.GetCustomerSystemAuthenticationDataId(), item.CustomerSystemId);
 
         // Listening stops before CustomerSystemChangeRequested fires, so this window handles no
@@ -792,7 +792,7 @@ public partial class JaldaTraView : Window, IDisposable
                     // session is torn down whatever LogOut returns. An exception from the dialog
                     // or from LogOut ends in the snackbar instead.
                     await _authenticationProvider.LogOut();
-                    _customerSystemCache.Clear();
+                    _customerSystemCache.ClearSelection();
                     UnregisterEventsAndMessenger();
                     this.LogOutWhenSydetoIdDeletedRequested?.Invoke(this, EventArgs.Empty);
                     return;

@@ -33,8 +33,8 @@ public partial class IxneZoLoginViewModel : LoginObservableValidatorBase
 {
     private readonly IMessenger _messenger;
     private readonly IAuthenticationService _loginHelper;
-    private readonly ICustomerSystemQueries _customerSystemQueries;
-    private readonly ICustomerSystemCache _customerSystemCache;
+    private readonly IItemListProvider _customerSystemQueries;
+    private readonly ISelectionState _customerSystemCache;
     private readonly IUserCredentialManager _credentialManager;
     private readonly IPermissionChecker2 _authorizationProvider;
     private readonly IRememberMeStore _rememberMeService;
@@ -143,8 +143,8 @@ public partial class IxneZoLoginViewModel : LoginObservableValidatorBase
         ISnackbarMessageQueue snackbarMessageQueue,
         IUserCredentialManager userCredentialManager,
         IPermissionChecker2 authorizationProvider,
-        ICustomerSystemQueries customerSystemQueries,
-        ICustomerSystemCache customerSystemCache,
+        IItemListProvider customerSystemQueries,
+        ISelectionState customerSystemCache,
         IAuthenticationService loginHelper,
         IMessenger messenger,
         ISharedLoginDataService sharedLoginDataService,

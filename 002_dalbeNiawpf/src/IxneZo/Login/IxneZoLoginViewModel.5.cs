@@ -30,12 +30,12 @@ namespace dalbeNia.wpf.IxneZo.Login
             // Removes any failure message left from an earlier attempt.
             CloseSnackbar();
 
-            var customerSystems = await _customerSystemQueries.l7();
+            var customerSystems = await _customerSystemQueries.LoadItems();
             customerSystems = await FilterCustomerSystemsByLoginAccessAsync(customerSystems);
 
             // The cache and the displayed items both take the filtered list, not the unfiltered
             // result of l7.
-            _customerSystemCache.st(
+            _customerSystemCache.SetSelectedItems(
                 customerSystems,
                 LoginControlViewModel.CurrentRegion.CognitoEnvironment);
 
@@ -62,7 +62,7 @@ namespace dalbeNia.wpf.IxneZo.Login
                     customerSystems[0].b(),
                     customerSystems[0].a());
 
-                _customerSystemCache.su(customerSystems[0].c());
+                _customerSystemCache.SetSelectedId(customerSystems[0].CustomerSystemId);
 
                 // When aw() is false the user is sent back to the login screen with the admin-role
                 // message instead of finishing the login.

@@ -23,7 +23,7 @@ public partial class CustomerSystemSelectionViewModel : LoginObservableValidator
     private readonly IViewModelLocator _viewModelLocator;
     private readonly IMessenger _messenger;
     private readonly IRememberMeStore _rememberMeService;
-    private readonly ICustomerSystemCache _customerSystemCache;
+    private readonly ISelectionState _customerSystemCache;
 
     public CustomerSystemSelectionViewModel(ICognitoAuthService authenticationProvider,
                                             IMessageService messageService,
@@ -35,7 +35,7 @@ public partial class CustomerSystemSelectionViewModel : LoginObservableValidator
                                             IDispatcherHelper dispatcherHelper,
                                             ILocalizationService localizationService,
                                             IRememberMeStore rememberMeService,
-                                            ICustomerSystemCache customerSystemCache)
+                                            ISelectionState customerSystemCache)
         : base(authenticationProvider,
                messageService,
                sharedLoginDataService,

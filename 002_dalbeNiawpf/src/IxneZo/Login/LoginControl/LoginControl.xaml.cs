@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using dalbeNia.wpf.IxneZo.Login.LoginControl.Logic;
 
 namespace dalbeNia.wpf.IxneZo.Login.LoginControl
 {

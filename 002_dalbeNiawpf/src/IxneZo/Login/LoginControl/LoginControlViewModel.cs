@@ -10,7 +10,6 @@ using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Common.ValidationAttributes;
 using dalbeNia.wpf.IxneZo.Login.Common;
 using MaterialDesignThemes.Wpf;
-using JaldaTra.Application.Constants;
 using JaldaTra.Presentation;
 
 namespace dalbeNia.wpf.IxneZo.Login.LoginControl;
@@ -18,14 +17,14 @@ namespace dalbeNia.wpf.IxneZo.Login.LoginControl;
 public partial class LoginControlViewModel : LoginObservableValidatorBase
 {
     private readonly IMessenger _messenger;
-    private readonly JaldaTra.Application.Sso.ISsoProvider _ssoProvider;
+    private readonly ISsoProvider _ssoProvider;
     private readonly IWebHelperWrapper _webHelperWrapper;
 
     public event EventHandler? PasswordCleared;
 
-    public LoginControlViewModel(JaldaTra.Application.Provider.Authentication.AuthenticationProvider authenticationProvider, IMessageService messageService, ILocalizationService localizationService,
+    public LoginControlViewModel(ICognitoAuthService authenticationProvider, IMessageService messageService, ILocalizationService localizationService,
         ISharedLoginDataService sharedLoginDataService, IMessenger messenger, ISnackbarMessageQueue snackbarMessageQueue, IDispatcherHelper dispatcherHelper,
-        JaldaTra.Application.Sso.ISsoProvider ssoProvider, IWebHelperWrapper webHelperWrapper)
+        ISsoProvider ssoProvider, IWebHelperWrapper webHelperWrapper)
         : base(authenticationProvider, messageService, sharedLoginDataService, snackbarMessageQueue, dispatcherHelper, localizationService)
     {
         _messenger = messenger;
@@ -189,7 +188,7 @@ public partial class LoginControlViewModel : LoginObservableValidatorBase
 
         try
         {
-            var authorizationUrl = _ssoProvider.PrepareAuthorizationUrl(LoginUsername);
+            var authorizationUrl = _ssoProvider.BuildAuthorizeUrl(LoginUsername);
 
             // Opening the browser runs off the calling thread. Exceptions from it come out at the
             // await and reach the catch below.

@@ -10,7 +10,6 @@ using CommunityToolkit.Mvvm.Messaging;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Common;
 using MaterialDesignThemes.Wpf;
-using JaldaTra.Application.Identity;
 using JaldaTra.Domain.Identity;
 using JaldaTra.Shared;
 using AuthResult = JaldaTra.Domain.Identity.AuthResult;
@@ -20,7 +19,7 @@ namespace dalbeNia.wpf.IxneZo.Login.SessionExpired
     public partial class SessionExpiredDialogViewModel : ObservableValidatorBase, IDisposable
     {
         private readonly IAuthenticationService _loginHelper;
-        private readonly IRememberMeService _rememberMeService;
+        private readonly IRememberMeStore _rememberMeService;
         private readonly ISsoProvider _ssoProvider;
         private readonly IMessenger _messenger;
         private readonly IDispatcherHelper _dispatcherHelper;
@@ -49,7 +48,7 @@ namespace dalbeNia.wpf.IxneZo.Login.SessionExpired
         [ObservableProperty] private int _currentPage;
         private AuthenticationResponse _authenticationResponse;
 
-        public SessionExpiredDialogViewModel(IAuthenticationService loginHelper, IRememberMeService rememberMeService, ISsoProvider ssoProvider, IMessenger messenger, IDispatcherHelper dispatcherHelper, string dialogIdentifier)
+        public SessionExpiredDialogViewModel(IAuthenticationService loginHelper, IRememberMeStore rememberMeService, ISsoProvider ssoProvider, IMessenger messenger, IDispatcherHelper dispatcherHelper, string dialogIdentifier)
         {
             _loginHelper = loginHelper;
             _rememberMeService = rememberMeService;
@@ -86,7 +85,7 @@ namespace dalbeNia.wpf.IxneZo.Login.SessionExpired
                 // The authorization URL is built from the stored refresh token. The browser is
                 // opened on a thread-pool task, and the result arrives later as an
                 // SsoAuthenticationCompletedMessage, not here.
-                string authorizationUrl = _ssoProvider.GetAuthorizationUrl(_rememberMeService.RetrieveFromSecureStorage().RefreshToken);
+                string authorizationUrl = _ssoProvider.BuildAuthorizeUrl(_rememberMeService.LoadRememberMe().UserName);
 
                 await Task.Factory.StartNew(() =>
                 {
@@ -143,7 +142,7 @@ namespace dalbeNia.wpf.IxneZo.Login.SessionExpired
         /// </summary>
         public void Initialize()
         {
-            if (_rememberMeService.RetrieveFromSecureStorage().IsSsoLogin)
+            if (_rememberMeService.LoadRememberMe().SsoLogin)
             {
                 UpdateInfoAndControlsForSso();
 

@@ -134,7 +134,7 @@ namespace dalbeNia.wpf.IxneZo.Login.Signup
         /// Confirmation code provided from cognito service
         /// </summary>
         [NotifyCanExecuteChangedFor(nameof(ConfirmSignupCommand))]
-        [CustomRequired(nameof(LoginStrings.Validation_Required))]
+        [CustomRequired("Validation_Required")]
         [NotifyDataErrorInfo]
         [ObservableProperty]
         private string _confirmationCode = string.Empty;

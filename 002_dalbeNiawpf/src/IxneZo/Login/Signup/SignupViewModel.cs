@@ -7,7 +7,6 @@ using dalbeNia.wpf.IxneZo.Login.PasswordRequirements;
 using MaterialDesignThemes.Wpf;
 using JaldaTra.Application.Common.SecureString;
 using JaldaTra.Domain.Identity;
-using JaldaTra.Domain.Environment;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Security;

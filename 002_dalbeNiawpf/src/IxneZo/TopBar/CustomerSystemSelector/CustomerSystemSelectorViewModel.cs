@@ -7,13 +7,12 @@ using CommunityToolkit.Mvvm.Messaging;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Login;
 using dalbeNia.wpf.IxneZo.Login.CustomerSystemSelection.Mappers;
-using dalbeNia.wpf.IxneZo.Login.CustomerSystemSelection.Selection;
 
 namespace dalbeNia.wpf.IxneZo.TopBar.CustomerSystemSelector;
 
 public partial class CustomerSystemSelectorViewModel : LocalizableObservableValidator
 {
-    private readonly ICustomerSystemSelectionCacheManagementService _customerSystemCache;
+    private readonly ISelectionState _customerSystemCache;
 
     public event EventHandler<CustomerSystemItem>? CustomerSystemChangeRequested;
 
@@ -36,7 +35,7 @@ public partial class CustomerSystemSelectorViewModel : LocalizableObservableVali
     private bool _isPopupOpen;
 
     public CustomerSystemSelectorViewModel(IMessenger messenger, ILocalizationService localizationService,
-        ICustomerSystemSelectionCacheManagementService customerSystemCache)
+        ISelectionState customerSystemCache)
         : base(messenger, localizationService)
     {
         _customerSystemCache = customerSystemCache;
@@ -60,7 +59,7 @@ public partial class CustomerSystemSelectorViewModel : LocalizableObservableVali
         if (value == null) return;
 
         var customerSystemId = value.CustomerSystemId;
-        var currentId = _customerSystemCache.GetCurrentCustomerSystemId();
+        var currentId = _customerSystemCache.GetSelectedId();
         // Picking the current system does nothing: no event is raised and the name stays.
         if (currentId.HasValue && customerSystemId == currentId.Value) return;
 
@@ -75,10 +74,10 @@ public partial class CustomerSystemSelectorViewModel : LocalizableObservableVali
     /// </summary>
     private void PopulateCustomerSystems()
     {
-        var environment = _customerSystemCache.GetCurrentEnvironment();
-        var currentId = _customerSystemCache.GetCurrentCustomerSystemId();
+        var environment = _customerSystemCache.GetSelectedEnvironment();
+        var currentId = _customerSystemCache.GetSelectedId();
         // Materialised once because the list is read three times below.
-        var customerSystems = _customerSystemCache.GetCustomerSystems().ToList();
+        var customerSystems = _customerSystemCache.GetSelectedItems().ToList();
 
         // Only the other systems are listed; with no current id, every system is listed.
         AvailableCustomerSystems = new ObservableCollection<CustomerSystemItem>(customerSystems
@@ -91,6 +90,6 @@ public partial class CustomerSystemSelectorViewModel : LocalizableObservableVali
 
         var currentSystem = customerSystems.FirstOrDefault(c => currentId.HasValue && c.CustomerSystemId == currentId.Value);
         // Keeps the previous name when there is no current id or it matches no system.
-        CustomerSystemName = currentSystem?.Name ?? CustomerSystemName;
+        CustomerSystemName = currentSystem?.CustomerSystemName ?? CustomerSystemName;
     }
 }

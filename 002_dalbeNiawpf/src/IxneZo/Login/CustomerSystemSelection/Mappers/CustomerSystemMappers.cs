@@ -7,7 +7,7 @@ public static class CustomerSystemMappers
     /// <summary>
     /// Every mapped item gets false as its third argument, whatever the source data holds.
     /// </summary>
-    public static CustomerSystemItem ToCustomerSystemItem(this CustomerSystemData customerSystem,
+    public static CustomerSystemItem ToCustomerSystemItem(this CustomerSite customerSystem,
         CognitoEnvironment environment) =>
-        new(customerSystem.Id(), customerSystem.Name(), false, customerSystem.AbbreviatedName(), environment);
+        new(customerSystem.CustomerSystemName, customerSystem.CustomerSystemId, false, customerSystem.Region, environment);
 }

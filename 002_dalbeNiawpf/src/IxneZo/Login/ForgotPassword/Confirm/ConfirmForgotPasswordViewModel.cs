@@ -8,7 +8,6 @@ using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Common.ValidationAttributes;
 using dalbeNia.wpf.IxneZo.Login.Common;
 using dalbeNia.wpf.IxneZo.Login.PasswordRequirements;
-using dalbeNia.wpf.IxneZo.Login.WarningsToPerform;
 using MaterialDesignThemes.Wpf;
 using JaldaTra.Domain.Identity;
 using JaldaTra.Presentation;
@@ -18,10 +17,10 @@ namespace dalbeNia.wpf.IxneZo.Login.ForgotPassword.Confirm;
 public partial class ConfirmForgotPasswordViewModel : LoginObservableValidatorBase
 {
     [ObservableProperty]
-    [CustomRequired(nameof(dalbeNia.wpf.Properties.Translations.Validation_Required))]
+    [CustomRequired("Validation_Required")]
     private SecureString _selectedPassword;
 
-    [CustomRequired(nameof(dalbeNia.wpf.Properties.Translations.Validation_Required))]
+    [CustomRequired("Validation_Required")]
     [ObservableProperty]
     private string _confirmationCode;
 
@@ -58,7 +57,7 @@ public partial class ConfirmForgotPasswordViewModel : LoginObservableValidatorBa
         }
 
         var authenticationResponse = await AuthenticationProvider
-            .AnswerCustomChallengeAsync(ConfirmationCode, CurrentUsername, CurrentPassword,
+            .SignInWithCredentials(CurrentUsername, ConfirmationCode, CurrentPassword,
                 CurrentSelectedRegion.CognitoEnvironment);
 
         if (authenticationResponse.IsSuccessful)
@@ -71,11 +70,11 @@ public partial class ConfirmForgotPasswordViewModel : LoginObservableValidatorBa
         // Any other failure result shows no message.
         switch (authenticationResponse.AuthResult)
         {
-            case AuthResult.CustomChallengeAnswerIncorrect:
-                InvokeSnackbarMessageEvent(LoginStrings.IncorrectConfirmationCode);
+            case AuthResult.IncorrectConfirmationCode:
+                InvokeSnackbarMessageEvent(LoginStrings.IncorrectConfirmationCode, null);
                 break;
-            case AuthResult.CustomChallengeAnswerIncorrectTooOften:
-                InvokeSnackbarMessageEvent(LoginStrings.CodeEnteredIncorrectlyTooOften);
+            case AuthResult.LimitExceeded:
+                InvokeSnackbarMessageEvent(LoginStrings.CodeEnteredIncorrectlyTooOften, null);
                 break;
         }
     }

@@ -3,6 +3,7 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Common;
+using dalbeNia.wpf.IxneZo.Common.ValidationAttributes;
 using dalbeNia.wpf.IxneZo.Login.Common;
 using MaterialDesignThemes.Wpf;
 using JaldaTra.Domain.Identity;
@@ -16,7 +17,7 @@ namespace dalbeNia.wpf.IxneZo.Login.MFA.Register
 
         [ObservableProperty]
         [NotifyCanExecuteChangedFor(nameof(ConfirmSmsMfaCommand))]
-        [ValidationAttributes.CustomRequired("Validation_Required")]
+        [CustomRequired("Validation_Required")]
         private string _mfaCode;
 
         [ObservableProperty]

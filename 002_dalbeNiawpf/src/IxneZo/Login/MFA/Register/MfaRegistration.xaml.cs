@@ -1,4 +1,3 @@
-using dalbeNia.wpf.Common.Commands;
 
 namespace dalbeNia.wpf.IxneZo.Login.MFA.Register;
 

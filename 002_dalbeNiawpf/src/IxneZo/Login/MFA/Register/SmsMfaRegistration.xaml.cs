@@ -1,4 +1,3 @@
-using dalbeNia.wpf.Common.Commands;
 using dalbeNia.wpf.IxneZo.Common.Controls;
 using System.Windows.Controls;
 

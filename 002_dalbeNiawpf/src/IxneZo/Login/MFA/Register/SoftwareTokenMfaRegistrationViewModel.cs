@@ -13,7 +13,7 @@ using System.Threading.Tasks;
 
 namespace dalbeNia.wpf.IxneZo.Login.MFA.Register;
 
-public class SoftwareTokenMfaRegistrationViewModel : LoginObservableValidatorBase
+public partial class SoftwareTokenMfaRegistrationViewModel : LoginObservableValidatorBase
 {
     private readonly IQRCodeService _qrCodeService;
 
@@ -98,7 +98,7 @@ public class SoftwareTokenMfaRegistrationViewModel : LoginObservableValidatorBas
         string text =
             $"otpauth://totp/sydeTo:{CurrentUsername}?secret={secretCode}&issuer=sydeTo&algorithm=SHA1&digits=6&period=30";
 
-        using MemoryStream img = new MemoryStream(_qrCodeService.GenerateQRCode(text));
+        using MemoryStream img = new MemoryStream(_qrCodeService.GenerateQrCode(text));
 
         // The MemoryStream is disposed when this method returns, so the Bitmap is built from bytes
         // already fully read.
