@@ -20,11 +20,6 @@ namespace dalbeNia.wpf.IxneZo.Users
 {
     public partial class UsersPageViewModel : PremisesFilterPage
     {
-        [ObservableProperty]
-        private string _premisesFilterButtonText;
-
-        [ObservableProperty]
-        private string _premisesFilterSubTitle;
 
         partial void OnContextMenuItemsChanged(ObservableCollection<MenuItem> oldValue, ObservableCollection<MenuItem> newValue)
         {
@@ -59,53 +54,9 @@ namespace dalbeNia.wpf.IxneZo.Users
         }
 
         [RelayCommand]
-        private void CloseEndlessSnackbar(object? obj)
-        {
-            // The parameter must be a boxed Guid; null or any other type throws here.
-            var guid = (Guid) obj;
-            Snackbar.GetSnackbarMessageQueue().TryRemove(guid);
-        }
-
-        [RelayCommand]
         private Task BlockKeyDialog(Guid keyFobTagId)
         {
-            return BlockKeyDialogAsync(keyFobTagId);
-        }
-
-        [RelayCommand]
-        private Task ClearKey()
-        {
-            return ClearKeyCommandAsync();
-        }
-
-        [RelayCommand]
-        private Task ResetMfaMethod()
-        {
-            return ResetMfaMethodCommandAsync();
-        }
-
-        [RelayCommand]
-        private Task RemoveUser()
-        {
-            return RemoveUserCommandAsync();
-        }
-
-        [RelayCommand]
-        private void EditUser()
-        {
-            EditUserCommandAsync();
-        }
-
-        [RelayCommand]
-        private void AddUser()
-        {
-            AddUserCommandAsync();
-        }
-
-        [RelayCommand]
-        private Task ReadKeyFobAuditTrails()
-        {
-            return ReadKeyFobAuditTrailsCommandAsync();
+            return BlockKey(keyFobTagId);
         }
 
         /// <summary>
@@ -114,7 +65,7 @@ namespace dalbeNia.wpf.IxneZo.Users
         [RelayCommand]
         private Task OnGridSearch(string? str)
         {
-            return OnGridSearchAsync(str);
+            return Search(str ?? string.Empty);
         }
 
         private void ClearUsersList()

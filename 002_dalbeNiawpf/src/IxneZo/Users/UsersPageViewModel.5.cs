@@ -63,7 +63,7 @@ public partial class UsersPageViewModel : PremisesFilterPage
     {
         var menuItems = new List<MenuItem>();
 
-        KeysForCurrentUser = await _keyQueries.GetKeysByUserId(userId, new[] { KeyType.KeyFob, KeyType.K5 });
+        KeysForCurrentUser = await _keyQueries.GetKeysByType(userId, new[] { KeyType.KeyFob, KeyType.K5Key });
 
         foreach (var key in KeysForCurrentUser)
         {
@@ -76,8 +76,8 @@ public partial class UsersPageViewModel : PremisesFilterPage
             var menuItem = new MenuItem
             {
                 Header = key.Type == KeyType.KeyFob
-                    ? string.Format(UsersStrings.KeyFobContextMenuItem, key.Name)
-                    : string.Format(UsersStrings.K5KeyContextMenuItem, key.Name),
+                    ? string.Format(UsersStrings.KeyFobContextMenuItem, key.Label)
+                    : string.Format(UsersStrings.K5KeyContextMenuItem, key.Label),
                 DataContext = this,
                 Command = BlockKeyDialogCommand,
                 CommandParameter = key.Id
@@ -97,14 +97,14 @@ public partial class UsersPageViewModel : PremisesFilterPage
                             key.BlockingState == BlockingState.Blocked
                                 ? UsersStrings.KeyFobContextMenuItemBlocked
                                 : UsersStrings.KeyFobContextMenuItemBlockingRequested,
-                            key.Name);
+                            key.Label);
                         break;
-                    case KeyType.K5:
+                    case KeyType.K5Key:
                         menuItem.Header = string.Format(
                             key.BlockingState == BlockingState.Blocked
                                 ? UsersStrings.K5KeyContextMenuItemBlocked
                                 : UsersStrings.K5KeyContextMenuItemBlockingRequested,
-                            key.Name);
+                            key.Label);
                         break;
                 }
 
@@ -120,6 +120,7 @@ public partial class UsersPageViewModel : PremisesFilterPage
         return menuItems.OrderBy(m => m.Header).ToList();
     }
 
+    [RelayCommand]
     private async Task ReadKeyFobAuditTrails()
     {
         await GenericDialogHandler.ShowReadKeyFobAuditTrailsDialog(_viewModelLocator);

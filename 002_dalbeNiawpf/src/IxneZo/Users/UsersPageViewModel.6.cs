@@ -12,7 +12,7 @@ namespace dalbeNia.wpf.IxneZo.Users
         /// Paging, search text and premise filter are read when the call is made, so each refresh
         /// uses the current selections.
         /// </summary>
-        public async Task Refresh()
+        public override async Task Refresh()
         {
             // Sort is fixed to last name for every page.
             var paginationParameters = new UserQueryParameters
@@ -24,7 +24,7 @@ namespace dalbeNia.wpf.IxneZo.Users
                 Premises = PremiseIdsFilter
             };
 
-            await Refresh(paginationParameters);
+            await LoadPage(paginationParameters);
         }
     }
 }

@@ -13,11 +13,6 @@ namespace dalbeNia.wpf.IxneZo.Users;
 
 public partial class UsersPageViewModel : PremisesFilterPage
 {
-    private List<UserData> _currentPageUserDataList = [];
-    private readonly IDispatcherHelper _dispatcherHelper;
-    private readonly IUsersProvider _usersProvider;
-    private readonly IRoleQueries _roleQueries;
-    private readonly ISharedRolesQueries _sharedRolesQueries;
 
     private async Task LoadPage(UserQueryParameters paginationParameters)
     {

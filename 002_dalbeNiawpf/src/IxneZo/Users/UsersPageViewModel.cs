@@ -26,14 +26,14 @@ namespace dalbeNia.wpf.IxneZo.Users;
 
 public partial class UsersPageViewModel : PremisesFilterPage
 {
-    private readonly IUserQueries _userQueries;
-    private readonly IKeyQueries _keyQueries;
-    private readonly IKeyCommands _keyCommands;
+    private readonly IUserRepository _userQueries;
+    private readonly IKeyQueryService _keyQueries;
+    private readonly IKeyClearingService _keyCommands;
     private readonly IPremiseQueries _premiseQueries;
     private readonly IUsersProvider _usersProvider;
     private readonly IViewModelLocator _viewModelLocator;
     private readonly IWindowLocator _windowLocator;
-    private readonly IUserHelper _userHelper;
+    private readonly IAccountLookup _userHelper;
     private readonly ISharedRolesQueries _sharedRolesQueries;
     private readonly IRoleQueries _roleQueries;
     private readonly IDispatcherHelper _dispatcherHelper;
@@ -85,12 +85,12 @@ public partial class UsersPageViewModel : PremisesFilterPage
     public UsersPageViewModel(
         IUsersProvider usersProvider,
         IPremiseQueries premiseQueries,
-        IUserQueries userQueries,
-        IKeyQueries keyQueries,
-        IKeyCommands keyCommands,
+        IUserRepository userQueries,
+        IKeyQueryService keyQueries,
+        IKeyClearingService keyCommands,
         IMessenger messenger,
         IWindowLocator windowLocator,
-        IUserHelper userHelper,
+        IAccountLookup userHelper,
         ISnackbarMessageQueue snackbarMessageQueue,
         IViewModelLocator viewModelLocator,
         ILocalizationService localizationService,
@@ -127,7 +127,7 @@ public partial class UsersPageViewModel : PremisesFilterPage
 
         FilterPremisesButtonViewModel = new FilterPremisesButtonViewModel
         {
-            PremisesSelectedCommand = new RelayCommand<List<Guid>>(async premiseIds => await OnPremisesSelectedAsync(premiseIds)),
+            PremisesSelectedCommand = new RelayCommand<List<Guid>>(async premiseIds => await PremiseSelected(premiseIds ?? [])),
             PremisesProvider = premiseQueries
         };
 
@@ -154,31 +154,6 @@ public partial class UsersPageViewModel : PremisesFilterPage
     public ObservableCollection<UserGridItem> Users
     {
         get => _users;
-    }
-
-    public async override Task Refresh()
-    {
-        // Each refresh gets a new token source, and its token is what FindAsync receives.
-        RefreshCancellationSource = new CancellationTokenSource();
-
-        // With no client set, Guid.Empty is passed as the client id.
-        var clientId = JaldaTra.Client ?? Guid.Empty;
-
-        var users = await _usersProvider.FindAsync(
-            SearchText,
-            FilterPremisesButtonViewModel.SelectedPremiseIds,
-            clientId,
-            JaldaTra.IsAdministrator,
-            CurrentPageIndex,
-            ItemsPerPage,
-            RefreshCancellationSource.Token);
-
-        // Keeps the raw page data so UpdateLocalization can rebuild the rows without querying
-        // again.
-        _currentPageUserDataList = users.UserFilters;
-        TotalNumberOfItems = users.TotalCount;
-
-        await NotifyViewProviderForUpdate();
     }
 
     public override void UpdateLocalization()
