@@ -302,14 +302,5 @@ namespace dalbeNia.wpf.IxneZo.Users
         }
 
 
-        public void Dispose()
-        {
-            try
-            {
-                KeyFobAdminControl.Disconnect(RoleManager);
-            }
-            catch { }
-            GC.SuppressFinalize(this);
-        }
     }
 }

@@ -290,37 +290,6 @@ namespace dalbeNia.wpf.IxneZo.Users
             }
         }
 
-        public async override Task Initialize()
-        {
-            // Initialize is a full load, not a refresh, so the flag is cleared before loading
-            // starts.
-            _isRefreshing = false;
-            await InitializeCommonData();
-            // Containers from a previous load are dropped and the phone container is rebuilt with
-            // an empty key id, so no items from an earlier user carry over.
-            KeyFobItemContainerViewModels.Clear();
-            K5KeyItemContainerViewModels.Clear();
-            PhoneKeySourceItemContainerViewModel = new KeySourceItemContainerViewModel(Guid.Empty, BlockingState.Unblocked,
-                KeyProgrammingState.ProgrammingComplete, KeyType.Smartphone, _messenger);
-            if (PhoneKey != null)
-            {
-                await UpdatePhoneKeyRoles(PhoneKeySourceItemContainerViewModel);
-            }
-            // Only lists that are still empty at this point get the plural label, a zero count and
-            // a fresh collection view; a list already filled keeps its current view.
-            if (KeyFobItemContainerViewModels.Count == 0)
-            {
-                KeyFobCheckboxText = SharedStrings.KeyFobs;
-                KeyFobCount = 0;
-                KeyFobControlsCollectionView = new ListCollectionView(KeyFobItemContainerViewModels);
-            }
-            if (K5KeyItemContainerViewModels.Count == 0)
-            {
-                K5KeyCheckboxText = SharedStrings.K5Keys;
-                K5KeyCount = 0;
-                K5KeyControlsCollectionView = new ListCollectionView(K5KeyItemContainerViewModels);
-            }
-        }
         /// <summary>
         /// Fails only when the phone key is selected with no role as its source; an unselected
         /// phone key always passes.

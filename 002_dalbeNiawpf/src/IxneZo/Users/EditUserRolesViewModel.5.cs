@@ -13,15 +13,7 @@ namespace dalbeNia.wpf.IxneZo.Users
 {
     public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
     {
-        private readonly ValidityPeriodValidator _validityPeriodValidator;
-        private readonly TimeZoneHelper _timeZoneHelper = new TimeZoneHelper();
         private readonly List<Guid> unexpiredUserRoleIds = new List<Guid>();
-        private readonly ValidityPeriodHelper _validityPeriodHelper;
-        private readonly IMessenger _messenger;
-        private readonly HashSet<Guid> _originallySelectedRoleIds;
-        private readonly Dictionary<Guid, UserRoleControlViewModel> _linkedRoleHandlers = new Dictionary<Guid, UserRoleControlViewModel>();
-        private ILocalizationService _localizationService;
-        private List<(string DisplayName, string Timezone)> _timeZones;
         private bool disposedValue;
 
         public EditUserRolesViewModel(EditUserModel userModel, ValidityPeriodValidator validityPeriodValidator, RoleViewMode viewMode)
@@ -293,13 +285,6 @@ namespace dalbeNia.wpf.IxneZo.Users
 
                 disposedValue = true;
             }
-        }
-
-        public void Dispose()
-        {
-            // Do not change this code. Put cleanup code in 'Dispose(bool disposing)' method
-            Dispose(disposing: true);
-            GC.SuppressFinalize(this);
         }
 
         /// <summary>

@@ -14,9 +14,6 @@ namespace dalbeNia.wpf.IxneZo.Users;
 
 public partial class KeyFobItemContainerViewModel : ObservableValidatorBase
 {
-    [ObservableProperty]
-    [NotifyPropertyChangedFor(nameof(IsDetailsSectionsToggleButtonsEnabled))]
-    private KeyProgrammingState keyState = KeyProgrammingState.Unknown;
 
     /// <summary>
     /// Every key state change first clears all choice visibility and selection flags, so each case
@@ -178,10 +175,6 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase
         }
     }
 
-    [ObservableProperty]
-    [NotifyPropertyChangedFor(nameof(IsDetailsSectionsToggleButtonsEnabled))]
-    private BlockingState blockingState = BlockingState.Unknown;
-
     /// <summary>
     /// Unknown is handled like Blocked. Any other value leaves the flags untouched, so this never
     /// re-enables anything.
@@ -205,18 +198,6 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase
             }
         }
     }
-
-    [ObservableProperty]
-    [NotifyPropertyChangedFor(nameof(IsKeyFobGroupSelectionVisible))]
-    private ObservableCollection<BlocklistGroupSelectionViewModel> selectableBlocklistGroups = [];
-
-    [ObservableProperty]
-    [NotifyPropertyChangedFor(nameof(IsKeyFobGroupSelectionVisible))]
-    private BlocklistGroupSelectionViewModel? userSelectedBlocklistGroup;
-
-    [ObservableProperty]
-    [NotifyPropertyChangedFor(nameof(IsKeyFobGroupSelectionVisible))]
-    private ObservableCollection<BlocklistGroup> blocklistGroupsFilteredByRoles = [];
 
     partial void OnBlocklistGroupsFilteredByRolesChanged(ObservableCollection<BlocklistGroup> value)
     {
@@ -274,53 +255,5 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase
         }
     }
 
-    [ObservableProperty]
-    private bool isBlocklistGroupSelectionVisible;
 
-    [ObservableProperty]
-    [NotifyPropertyChangedFor(nameof(IsKeyFobGroupSelectionVisible))]
-    private bool isKeyBlockingGroupExplanationVisible;
-
-
-    [RelayCommand]
-    private void ShowHideKeyBlockingGroupExplanation()
-    {
-        IsKeyBlockingGroupExplanationVisible = !IsKeyBlockingGroupExplanationVisible;
-    }
-
-    [RelayCommand]
-    private void ExpandLocks()
-    {
-        IsKeyLockExpanderExpanded = !IsKeyLockExpanderExpanded;
-    }
-
-    [RelayCommand]
-    private void DeleteKeyFobControl()
-    {
-        // This only marks the control as removed, and UndoKeyFobControlDeletion reverses it.
-        IsKeyFobControlRemoved = true;
-    }
-
-    [RelayCommand]
-    private void ClearKeyFob()
-    {
-        // The form is marked as changed before clearing, and a full revalidation runs afterwards
-        // so the errors reflect the emptied values.
-        IsKeyFobControlUnchanged = false;
-        KeyFobSerialNumber = string.Empty;
-        KeyFobInformation = new AdminInformationViewModel();
-        ValidateAllProperties();
-    }
-
-    [RelayCommand]
-    private void UnblockKeyFob()
-    {
-        IsKeyToBeUnblocked = true;
-    }
-
-    [RelayCommand]
-    private void UndoKeyFobControlDeletion()
-    {
-        IsKeyFobControlRemoved = false;
-    }
 }

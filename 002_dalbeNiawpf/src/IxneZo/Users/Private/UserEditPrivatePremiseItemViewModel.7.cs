@@ -12,10 +12,8 @@ using NodaTime;
 
 namespace dalbeNia.wpf.IxneZo.Users.Private
 {
-    public partial class UserEditPrivatePremiseItemViewModel(
-        IMessenger messenger) : ObservableValidatorBase, ICloneable, IEquatable<UserEditPrivatePremiseItemViewModel>
+    public partial class UserEditPrivatePremiseItemViewModel : ObservableValidatorBase, ICloneable, IEquatable<UserEditPrivatePremiseItemViewModel>
     {
-        private readonly IMessenger _messenger = messenger;
 
         #region Observables
 
@@ -96,89 +94,6 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
 
         #endregion
 
-        [RelayCommand]
-        public void ExpandCollapseLocks()
-        {
-            // Collapses and locks every period but leaves this item's own IsExpanded unchanged.
-            foreach (var vp in ValidityPeriods)
-            {
-                vp.IsExpanded = false;
-                vp.IsLocked = true;
-            }
-        }
-        [RelayCommand]
-        public void ApplyValidityChanges()
-        {
-            // Apply copies each Temp value into its committed field, and Discard copies the other
-            // way. A field added to one method needs its pair in the other.
-            IsExpanded = false;
-            IsValidityPeriodsModified = false;
 
-            foreach (var validityPeriod in ValidityPeriods)
-            {
-                validityPeriod.ValidFrom = validityPeriod.ValidFromTemp;
-                validityPeriod.ValidUntil = validityPeriod.ValidUntilTemp;
-                validityPeriod.SelectedTimeZoneId = validityPeriod.SelectedTimeZoneIdTemp;
-                validityPeriod.IsLocked = true;
-                validityPeriod.IsExpanded = false;
-                validityPeriod.IsSelectedTemp = false;
-
-                foreach (var reveals in validityPeriod.Reveals)
-                {
-                    reveals.Note = reveals.NoteTemp;
-                    reveals.RevealType = reveals.RevealTypeTemp;
-                    reveals.BeginMinutesOfDay = reveals.BeginMinutesOfDayTemp;
-                    reveals.EndMinutesOfDay = reveals.EndMinutesOfDayTemp;
-                    reveals.BeginTimeStrap = reveals.BeginTimeStrapTemp;
-                    reveals.EndTimeStrap = reveals.EndTimeStrapTemp;
-                    reveals.IsLocked = true;
-                    reveals.IsExpanded = false;
-                    reveals.IsSelectedTemp = false;
-                    // Only Apply clears IsSelected on reveals; Discard leaves it unchanged.
-                    reveals.IsSelected = false;
-                }
-            }
-        }
-
-        [RelayCommand]
-        public void DiscardValidityChanges()
-        {
-            IsValidityPeriodsModified = false;
-
-            foreach (var validityPeriod in ValidityPeriods)
-            {
-                validityPeriod.ValidFromTemp = validityPeriod.ValidFrom;
-                validityPeriod.ValidUntilTemp = validityPeriod.ValidUntil;
-                validityPeriod.SelectedTimeZoneIdTemp = validityPeriod.SelectedTimeZoneId;
-                validityPeriod.IsLocked = true;
-
-                foreach (var reveals in validityPeriod.Reveals)
-                {
-                    reveals.NoteTemp = reveals.Note;
-                    reveals.RevealTypeTemp = reveals.RevealType;
-                    reveals.BeginMinutesOfDayTemp = reveals.BeginMinutesOfDay;
-                    reveals.EndMinutesOfDayTemp = reveals.EndMinutesOfDay;
-                    reveals.BeginTimeStrapTemp = reveals.BeginTimeStrap;
-                    reveals.EndTimeStrapTemp = reveals.EndTimeStrap;
-                    reveals.IsLocked = true;
-                    reveals.IsExpanded = false;
-                    reveals.IsSelectedTemp = false;
-                }
-            }
-        }
-
-        [RelayCommand]
-        public void ExpandCollapse()
-        {
-            switch (IsExpanded)
-            {
-                case true:
-                    IsExpanded = false;
-                    break;
-                default:
-                    IsExpanded = true;
-                    break;
-            }
-        }
     }
 }
