@@ -8,5 +8,5 @@ namespace dalbeNia.wpf.IxneZo.Users;
 /// </summary>
 public interface IUserRouteValidationHelper
 {
-    (bool isValid, string errorMessage) ValidateUserKeys(EditUserKeysViewModel keys, bool hadPreviouslyPhoneKey, EditUserRolesViewModel rolesPage, EditUserPrivatePremisesViewModel privatePremisesPage = null);
+    (bool isValid, string? errorMessage) ValidateUserKeys(EditUserKeysViewModel keys, bool hadPreviouslyPhoneKey, EditUserRolesViewModel rolesPage, EditUserPrivatePremisesViewModel? privatePremisesPage = null);
 }

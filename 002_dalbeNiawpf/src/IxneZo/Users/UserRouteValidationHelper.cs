@@ -6,7 +6,7 @@ using JaldaTra.Shared;
 namespace dalbeNia.wpf.IxneZo.Users;
 public class UserRouteValidationHelper : IUserRouteValidationHelper
 {
-    public (bool isValid, string? message) ValidateUserKeys(EditUserKeysViewModel keys, bool hadPreviouslyPhoneKey, EditUserRolesViewModel rolesPage, EditUserPrivatePremisesViewModel? privatePremisesPage=null)
+    public (bool isValid, string? errorMessage) ValidateUserKeys(EditUserKeysViewModel keys, bool hadPreviouslyPhoneKey, EditUserRolesViewModel rolesPage, EditUserPrivatePremisesViewModel? privatePremisesPage=null)
     {
         var hasPhoneUpdate = keys.IsPhoneKeyCorrectlyConfigured();
 

@@ -327,9 +327,9 @@ public class AddPrivatePremiseUserRoute :
                 // on the premises chosen.
                 var keyInformationValidation = new UserRouteValidationHelper().ValidateUserKeys(userKeysViewModel, false, null, GetPage<EditUserPrivatePremisesViewModel>());
 
-                if (!keyInformationValidation.IsValid)
+                if (!keyInformationValidation.isValid)
                 {
-                    ShowSnackbar(keyInformationValidation.ErrorMessage);
+                    ShowSnackbar(keyInformationValidation.errorMessage);
                     return false;
                 }
 
