@@ -4,6 +4,7 @@ using MaterialDesignThemes.Wpf;
 using JaldaTra.Presentation;
 using dalbeNia.wpf;
 using dalbeNia.wpf.Common;
+using dalbeNia.wpf.Controls.Behaviors;
 using dalbeNia.wpf.IxneZo;
 using dalbeNia.wpf.IxneZo.AuditTrails;
 using dalbeNia.wpf.IxneZo.Common;
@@ -37,6 +38,14 @@ namespace JaldaTra
             var builder = new ContainerBuilder();
 
             builder.RegisterType<SingleInstanceManager>().As<ISingleInstanceManager>().SingleInstance();
+            builder.RegisterType<UserPath>().As<IPath>();
+            builder.RegisterType<UpdateCheckService>().As<IUpdateCheckService>().SingleInstance();
+            builder.RegisterType<AppNetworkStatusManager>().As<IAppNetworkStatusManager>().SingleInstance();
+            builder.RegisterType<UpdateCheckSettings>().As<IUpdateCheckSettings>();
+            builder.RegisterType<PageableGridSettingsManager>().As<IPageableGridSettingsManager>();
+            builder.RegisterType<SessionExpiredState>().As<ISessionExpiredState>();
+            builder.RegisterType<AppTerminator>().As<IAppTerminator>();
+            builder.RegisterType<VelopackOperationRetriever>().As<IVelopackOperationRetriever>();
             // The shared static messenger is wrapped so every resolve returns the same one. It
             // holds recipients weakly, so they can be collected without unregistering.
             builder.Register(_ => WeakReferenceMessenger.Default).As<IMessenger>().SingleInstance();
@@ -78,7 +87,7 @@ namespace JaldaTra
             ViewModelLocator.RegisterTypes(builder);
 
             builder.RegisterType<IsBusyInterceptor>().AsSelf();
-            builder.RegisterType<UserRouteChecker>().As<IUserRouteChecker>();
+            builder.RegisterType<UserRouteValidationHelper>().As<IUserRouteValidationHelper>();
 
             // Each call to Build replaces Container with a new container.
             Container = builder.Build();
