@@ -11,6 +11,8 @@ using JaldaTra.Shared.Locks;
 using JaldaTra.Shared.Roles;
 using JaldaTra.Shared.Users;
 using JaldaTra.Application;
+using JaldaTra.Application.Licenses;
+using UserRoleDto = JaldaTra.Domain.Roles.Get.UserRoleDto;
 
 /// <summary>
 /// Builds the preview of the private premises changes and the workflows that apply them.
@@ -130,13 +132,13 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 
 		// One role is shown by name; several are shown as a count with each listed as added.
 		if (information.LinkedRoles.Count() == 1) {
-			premiseBlock.AddTextItem(SharedStrings.LinkedUserRole, information.LinkedRoles.First().Name, null, true, false, false);
+			premiseBlock.AddTextItem(SharedStrings.LinkedUserRole, information.LinkedRoles.First().Name(), null, true, false, false);
 			return;
 		}
 
 		TextBlock rolesBlock = premiseBlock.AddTextItem(SharedStrings.LinkedUserRoles, $"{information.LinkedRoles.Count()} {SharedStrings.LinkedUserRoles.ToLower()}", null, true, false, false);
 		foreach (ResourceKey role in information.LinkedRoles) {
-			rolesBlock.AddItem(role.Name, TaskType.Add, null, null, true, false, false, false, false);
+			rolesBlock.AddItem(role.Name(), TaskType.Add, null, null, true, false, false, false, false);
 		}
 	}
 
@@ -148,7 +150,7 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 
 	private void AppendRoleChanges(TextBlock block, PrivatePremiseUpdate update, ExistingPrivatePremisesInformation? existingInformation) {
 		List<ResourceKey> existingRoles = existingInformation?.LinkedRoles.ToList() ?? new List<ResourceKey>();
-		conflictResolver.ResolveConflicts<ResourceKey>(block, update.AddedLinkedRoles, update.DeletedLinkedRoles, existingRoles, SharedStrings.LinkedUserRole, SharedStrings.LinkedUserRoles, role => role.Name);
+		conflictResolver.ResolveConflicts<ResourceKey>(block, update.AddedLinkedRoles, update.DeletedLinkedRoles, existingRoles, SharedStrings.LinkedUserRole, SharedStrings.LinkedUserRoles, role => role.Name());
 	}
 
 	private void AppendLockChanges(TextBlock block, PrivatePremiseUpdate update, ExistingPrivatePremisesInformation? existingInformation) {
@@ -181,9 +183,9 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 		// catch below must reset it.
 		await premisesProvider.UpdatePremise(premise.Id, premise.Name, premise.Type.Id, premise.Location, premise.TimeZoneId, true);
 		try {
-			PersistedEntity role = await resourceStore.CreateResource(premise.Name, string.Empty, AccessTimeType.TimeSchedule, RoleType.Premises, [premise.Id],
+			PersistedEntity role = await resourceStore.CreateResource(premise.Name, string.Empty, AccessTimeType.Common, RoleType.Private, [premise.Id],
 				[],
-				[new RolePermission(PermissionType.ReadAccess, permissionValue, null), new RolePermission(PermissionType.Include, PermissionValue.Allow, null), new RolePermission(PermissionType.AutomaticInclude, PermissionValue.Allow, null)],
+				[new RolePermission(PermissionType.CanShareAccess, permissionValue, null), new RolePermission(PermissionType.CanRemoveUserDeviceRegistration, PermissionValue.Allow, null), new RolePermission(PermissionType.CanRemoveUserRegistration, PermissionValue.Allow, null)],
 				[],
 				lockIds.Select(lockId => (lockId, new List<AccessType> { AccessType.Key })).ToList(),
 				[],
@@ -191,7 +193,7 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 				premise.Id,
 				null);
 			if (information.LinkedRoles.Any()) {
-				await rolesProvider.ReplaceRoleLinks(role.Id, information.LinkedRoles.Select(linkedRole => linkedRole.Id));
+				await rolesProvider.ReplaceRoleLinks(role.Id, information.LinkedRoles.Select(linkedRole => linkedRole.Id()));
 			}
 		} catch (IxneZoRestException) {
 			// Rolls the premise flag set above back to false so a failed role creation or link
@@ -223,7 +225,7 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 		await rolesProvider.ReplaceRoleLinks(privateRoleId, update.AllAssignedRoleIds);
 		// Lock access is replaced with the full lock list, each lock opened, and access time is
 		// set to Always, while creation uses TimeSchedule.
-		await resourceStore.UpdateResourceAccess(privateRoleId, [], update.AllLinkedLocks.Select(lockId => (lockId, new List<AccessType> { AccessType.Key })).ToList(), AccessTimeType.Always, []);
+		await resourceStore.UpdateResourceAccess(privateRoleId, [], update.AllLinkedLocks.Select(lockId => (lockId, new List<AccessType> { AccessType.Key })).ToList(), AccessTimeType.None, []);
 	}
 
 	private async Task EndRemovedRoleValidityPeriods(PrivatePremiseUpdate update) {
@@ -236,14 +238,14 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 		foreach (UserRoleDto user in users) {
 			List<UsersRolesDto> userRoles = (await rolesProvider.GetRolesByUserId(user.UserId, new RoleValidityPeriodQueryParameters(ValidityPeriodStatus.Active))).Data;
 			List<LinkedRoleDto> linkedRolesOfOtherPremises = userRoles
-				.Where(role => role.Type == RoleType.Premises && role.Id != privateRoleId)
+				.Where(role => role.Type == RoleType.Private && role.Id != privateRoleId)
 				.SelectMany(role => role.LinkedRoles)
 				.ToList();
 			// A removed role is ended only if no other premise role the user holds also links it.
 			// For example, if premises A and B both link role R and R is removed from A, the user
 			// keeps R through B.
 			IEnumerable<UsersRolesDto> unlinkedRoles = userRoles.Where(role =>
-				update.DeletedLinkedRoles.Select(deleted => deleted.Id).Contains(role.Id)
+				update.DeletedLinkedRoles.Select(deleted => deleted.Id()).Contains(role.Id)
 				&& !linkedRolesOfOtherPremises.Select(linked => linked.Id).Contains(role.Id));
 			foreach (UsersRolesDto role in unlinkedRoles) {
 				foreach (UserRoleValidityPeriodDto period in role.ValidityPeriods) {
@@ -267,8 +269,8 @@ public class PremiseRoleSync(IPremisesProvider premisesProvider,
 			// role.
 			UsersRolesDto privateRole = userRoles.Single(role => role.Id == privateRoleId);
 			List<Guid> rolesToAssign = update.AddedLinkedRoles
-				.Where(role => !userRoles.Select(userRole => userRole.Id).Contains(role.Id))
-				.Select(role => role.Id)
+				.Where(role => !userRoles.Select(userRole => userRole.Id).Contains(role.Id()))
+				.Select(role => role.Id())
 				.ToList();
 			// Users who already hold every added role are skipped.
 			if (!rolesToAssign.Any()) {

@@ -100,17 +100,17 @@ public class PremisesSyncer(IPremisesProvider premisesProvider) : ScheduleMatche
                     premise.Type.Id,
                     premise.Location,
                     premise.TimeZoneId,
-                    @new.GetManagePremisesRoles().Select(static entry => entry.Id).ToList()),
+                    @new.ManagePremisesRoles.Select(static entry => entry.Id).ToList()),
                 premise.Id,
                 Guid.Empty,
-                persisted => @new.GetAddedPremises()
+                persisted => @new.AddedPremises
                     .Single(entry => entry.Id == persisted.SpanId).Id = persisted.TraceId,
                 0);
 
         // Queued after premise creation. Each lambda reads link.SourcePremise.Id and link.TargetPremise.Id only when
         // it runs, so a link can pick up an Id that the creation callback has already overwritten.
         var createLinks = Secondary.AddSection(SharedStrings.AddPremiseLinks, false, false);
-        @new.AddedPremiseLinks.ForEach(link => createLinks.AddUpdateTask(
+        @new.AddedPremiseLinks.ForEach(link => createLinks.Add(
             () => _premisesProvider.CreatePremiseLink(link.SourcePremise.Id, link.TargetPremise.Id),
             0));
 
@@ -132,14 +132,14 @@ public class PremisesSyncer(IPremisesProvider premisesProvider) : ScheduleMatche
         var removeLinks = Secondary.AddSection(
             SharedStrings.DeletePremiseLinks, false, false);
         @new.DeletedLinks.ForEach(link =>
-            removeLinks.AddUpdateTask(
+            removeLinks.Add(
                 () => _premisesProvider.DeletePremiseLink(
                     link.Id),
                 0));
 
         var removePremise = Secondary.AddSection(
             SharedStrings.DeletePremises, false, false);
-        @new.DeletedPremises.ForEach(premise => removePremise.AddUpdateTask(
+        @new.DeletedPremises.ForEach(premise => removePremise.Add(
             () => _premisesProvider.DeletePremise(premise.Id),
             0));
 

@@ -12,10 +12,10 @@ public class PremiseSyncBuilder(IPremisesProvider premisesProvider) : ScheduleMa
 
     public override List<TextBlock> FindMatches(CreatePremisesRouteParameters request, CreatePremisesRouteParameters response)
     {
-        var mods = Primary.Factory(JaldaTra.Shared.SharedStrings.PremiseTypes);
+        var mods = Primary.AddBlock(JaldaTra.Shared.SharedStrings.PremiseTypes);
         request.PremiseTypes.ForEach(a => mods.AddItem(a.Name, Common.Tasks.TaskType.Add, a.Icon));
 
-        var pMods = Primary.Factory(JaldaTra.Shared.SharedStrings.Premises);
+        var pMods = Primary.AddBlock(JaldaTra.Shared.SharedStrings.Premises);
         var pGrouped = request.Premises.GroupBy(a => a.Type.Id);
 
         foreach (var g in pGrouped)
@@ -30,18 +30,18 @@ public class PremiseSyncBuilder(IPremisesProvider premisesProvider) : ScheduleMa
                 m.AddItem(p.Name, Common.Tasks.TaskType.Default);
         }
 
-        var plMods = Primary.Factory(JaldaTra.Shared.SharedStrings.PremiseLinks);
+        var plMods = Primary.AddBlock(JaldaTra.Shared.SharedStrings.PremiseLinks);
         request.PremiseLinks.ForEach(a =>
             plMods.AddItem($"{a.SourcePremise.Name} - {a.TargetPremise.Name}", Common.Tasks.TaskType.Add));
 
-        return Primary.Factory();
+        return Primary.TakePendingBlocks();
     }
 
     public override IItemProvider Resolve(CreatePremisesRouteParameters request, CreatePremisesRouteParameters response)
     {
         // Types are queued first so that each creation callback rewrites premise type ids before
         // any premise is created.
-        var ptMods = Secondary.Factory(JaldaTra.Shared.SharedStrings.AddPremiseTypes, addParentHeader: false, addSiblingHeader: false);
+        var ptMods = Secondary.AddSection(JaldaTra.Shared.SharedStrings.AddPremiseTypes, false, false);
         request.PremiseTypes.ForEach(t =>
             ptMods.Add(() => _premisesProvider.CreatePremiseType(t.Name, t.Icon), t.Id, trace =>
             {
@@ -51,7 +51,7 @@ public class PremiseSyncBuilder(IPremisesProvider premisesProvider) : ScheduleMa
                     premise.Type.Id = trace.TraceId;
             }));
 
-        var pnMods = Secondary.Factory(JaldaTra.Shared.SharedStrings.AddPremises, addParentHeader: false, addSiblingHeader: false);
+        var pnMods = Secondary.AddSection(JaldaTra.Shared.SharedStrings.AddPremises, false, false);
         request.Premises.ForEach(t =>
             pnMods.Add(() => _premisesProvider.CreatePremise(t.Name, t.Type.Id, t.Location, t.TimeZoneId, request.ManagePremisesRoles.Select(a => a.Id).ToList()), t.Id, Guid.Empty, trace =>
             {
@@ -64,7 +64,7 @@ public class PremiseSyncBuilder(IPremisesProvider premisesProvider) : ScheduleMa
                     link.TargetPremise.Id = trace.TraceId;
             }));
 
-        var plMods = Secondary.Factory(JaldaTra.Shared.SharedStrings.AddPremiseLinks, addParentHeader: false, addSiblingHeader: false);
+        var plMods = Secondary.AddSection(JaldaTra.Shared.SharedStrings.AddPremiseLinks, false, false);
         request.PremiseLinks.ForEach(t =>
             plMods.Add(() => _premisesProvider.CreatePremiseLink(t.SourcePremise.Id, t.TargetPremise.Id)));
         
