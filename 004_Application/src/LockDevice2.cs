@@ -129,6 +129,26 @@ public class LockDevice2 : IDevice
 
     bool IDevice.IsProgrammed => _isVisible;
 
+    // The module's id, its newest version, name, serial number (label), time zone (code), state
+    // and work type; an online module carries no placement code.
+    Guid IDevice.Id => _identifier;
+
+    Guid IDevice.VersionId => _referenceId;
+
+    string IDevice.Name => _location;
+
+    string IDevice.Placement => string.Empty;
+
+    DeviceStatus IDevice.Status => _status;
+
+    DeviceType IDevice.Type => Kind;
+
+    string IDevice.SerialNumber => _label;
+
+    string IDevice.TimeZoneId => _code;
+
+    WorkType IDevice.WorkType => _mode;
+
     bool IDevice.IsCurrentlyReadyForProgramming => _isEnabled;
 
     #region [ IDevice § Label ]

@@ -296,7 +296,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
         foreach (var device in devices)
         {
             await lockCommandService.RenameLock(device.Id, device.Address);
-            clientEvents.ReportProgress();
+            clientEvents.OnProgrammingProgress(this, LogLevel.Information);
             results.Add(ErrorReport.Empty());
         }
 
@@ -340,7 +340,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
                     // Progress is reported here only for devices settled inside the loop. A
                     // submitted device gets no ReportProgress call in this method, so its result
                     // comes from the operation after ExecuteAsync.
-                    clientEvents.ReportProgress();
+                    clientEvents.OnProgrammingProgress(this, LogLevel.Information);
                     results.Add(ErrorReport.Empty());
                     continue;
                 }
@@ -357,14 +357,14 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
                 }
                 else
                 {
-                    clientEvents.ReportProgress();
+                    clientEvents.OnProgrammingProgress(this, LogLevel.Information);
                     results.Add(ErrorReport.Create(string.Format(SharedStrings.PrepareFeedbackText, device),
                         device.Id, SharedStrings.BlocklistNotSet));
                 }
             }
             catch (IxneZoRestException exception)
             {
-                clientEvents.ReportProgress();
+                clientEvents.OnProgrammingProgress(this, LogLevel.Information);
                 results.Add(ErrorReport.CreateFromRestException(string.Format(SharedStrings.PrepareFeedbackText, device),
                     device.Id, exception));
             }
@@ -404,7 +404,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
 
                 if (lockDevice.IsProgrammed)
                 {
-                    clientEvents.ReportProgress();
+                    clientEvents.OnProgrammingProgress(this, LogLevel.Information);
                     results.Add(ErrorReport.Create(string.Format(SharedStrings.ProgramFeedbackText, device),
                         device.Id, SharedStrings.LockAlreadyProgrammed));
                     continue;
@@ -412,7 +412,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
 
                 if (!lockDevice.IsCurrentlyReadyForProgramming)
                 {
-                    clientEvents.ReportProgress();
+                    clientEvents.OnProgrammingProgress(this, LogLevel.Information);
                     results.Add(ErrorReport.Create(string.Format(SharedStrings.ProgramFeedbackText, device),
                         device.Id, SharedStrings.LockInIncorrectState));
                     continue;
@@ -442,7 +442,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
             }
             catch (IxneZoRestException exception)
             {
-                clientEvents.ReportProgress();
+                clientEvents.OnProgrammingProgress(this, LogLevel.Information);
                 results.Add(ErrorReport.CreateFromRestException(string.Format(SharedStrings.ProgramFeedbackText, device),
                     device.Id, exception));
             }
@@ -464,7 +464,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
         // none, so they leave no entry, and the summary treats those devices as completed.
         foreach (var report in operationResults.Where(report => report.RequestId.HasValue))
         {
-            deviceLevels[report.RequestId()!.Value] = GetLevel(report);
+            deviceLevels[report.RequestId!.Value] = GetLevel(report);
         }
 
         return results;

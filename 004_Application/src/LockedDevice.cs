@@ -84,5 +84,16 @@ public class LockedDevice : IDevice
     // flag as isScheduled and its programmed flag as isRecurring.
     bool IDevice.IsProgrammed => IsRecurring;
 
+    // IDevice: MapS50Lock passes the lock's name as label and its placement as description.
+    Guid IDevice.Id => DeviceId;
+
+    Guid IDevice.VersionId => LockId;
+
+    string IDevice.Name => Label;
+
+    string IDevice.Placement => Description;
+
+    DeviceType IDevice.Type => Kind;
+
     bool IDevice.IsCurrentlyReadyForProgramming => IsScheduled;
 }

@@ -1,3 +1,5 @@
+using JaldaTra.Shared.Locks;
+
 namespace JaldaTra.Application.Devices;
 
 /// <summary>
@@ -7,6 +9,24 @@ namespace JaldaTra.Application.Devices;
 /// </summary>
 public interface IDevice
 {
+    Guid Id { get; }
+
+    Guid VersionId { get; }
+
+    string Name { get; }
+
+    string Placement { get; }
+
+    DeviceStatus Status { get; }
+
+    DeviceType Type { get; }
+
+    string SerialNumber { get; }
+
+    string TimeZoneId { get; }
+
+    WorkType WorkType { get; }
+
     string Cylinder { get; }
 
     bool IsProgrammed { get; }
