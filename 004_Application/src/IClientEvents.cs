@@ -60,6 +60,12 @@ public interface IClientEvents
 
     void NotifyReady();
 
+    /// <summary>
+    /// Tells subscribers that the programming keys changed (ManageProgrammingKeysWorker calls it
+    /// before saving a key); the first commit called it without declaring it.
+    /// </summary>
+    void NotifyKeysChanged();
+
     void OnKeyProgrammed(KeyRecord key);
 
     void OnKeyProgrammingStarted();

@@ -108,9 +108,9 @@ public class ManageProgrammingKeysWorker : ScheduleMatcher<ManageProgrammingKeys
 		{
 			case ProgrammingKeyState.Programmed:
 				return SharedStrings.Programmed;
-			case ProgrammingKeyState.ClearingFailed:
+			case ProgrammingKeyState.ClearingStarted:
 				return SharedStrings.ClearingFailed;
-			case ProgrammingKeyState.ProgrammingFailed:
+			case ProgrammingKeyState.ProgrammingStarted:
 				return SharedStrings.ProgrammingFailed;
 			default:
 				// Other states fall back to the enum member's name.
@@ -274,7 +274,7 @@ public class ManageProgrammingKeysWorker : ScheduleMatcher<ManageProgrammingKeys
 			// While the flag is still set, a reprogrammed key whose serial number matches the key
 			// on the connected device is only marked Programmed, not programmed again. This uses
 			// up the flag.
-			if (firstKeyPending && deviceSession.IsConnected() && deviceSession.KeySerialNumber == key.SerialNumber)
+			if (firstKeyPending && deviceSession.IsConnected() && deviceSession.SerialNumber == key.SerialNumber.ToString())
 			{
 				loaders.Add(() => MarkKeyProgrammedAsync(key.Id));
 				firstKeyPending = false;
@@ -335,10 +335,7 @@ public class ManageProgrammingKeysWorker : ScheduleMatcher<ManageProgrammingKeys
 		// status.
 		foreach (ErrorReport report in results.Where(result => result.RequestId.HasValue))
 		{
-			SessionState state = new SessionState();
-			state.Id = report.RequestId.Value;
-			state.Owner = Toggle.Off;
-			state.Target = Classify(report);
+			SessionState state = new SessionState { Id = report.RequestId.Value, Owner = Toggle.Off, Target = Classify(report) };
 			sessionStates.Add(state);
 		}
 		return reports;
@@ -354,10 +351,7 @@ public class ManageProgrammingKeysWorker : ScheduleMatcher<ManageProgrammingKeys
 		reports.AddRange(results);
 		foreach (ErrorReport report in results.Where(result => result.RequestId.HasValue))
 		{
-			SessionState state = new SessionState();
-			state.Id = report.RequestId.Value;
-			state.Owner = Toggle.On;
-			state.Target = Classify(report);
+			SessionState state = new SessionState { Id = report.RequestId.Value, Owner = Toggle.On, Target = Classify(report) };
 			sessionStates.Add(state);
 		}
 		return reports;
@@ -369,7 +363,7 @@ public class ManageProgrammingKeysWorker : ScheduleMatcher<ManageProgrammingKeys
 		await keyService.UpdateKeyState(ProgrammingKeyState.Programmed, keyId);
 		// Each direct service call reports a single ErrorReport.Empty so the group receives one
 		// result per loader.
-		return new List<ErrorReport>(1) { ErrorReport.Empty };
+		return new List<ErrorReport>(1) { ErrorReport.Empty() };
 	}
 
 	private async Task<List<ErrorReport>> EditKeyAsync(ProgrammingKey key, ProgrammingKey oldKey, bool isReprogram)
@@ -379,6 +373,6 @@ public class ManageProgrammingKeysWorker : ScheduleMatcher<ManageProgrammingKeys
 			clientEvents.NotifyKeysChanged();
 		}
 		await keyService.ReplaceProgrammingKey(key, oldKey);
-		return new List<ErrorReport>(1) { ErrorReport.Empty };
+		return new List<ErrorReport>(1) { ErrorReport.Empty() };
 	}
 }
