@@ -8,14 +8,14 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
             // lock group sends an empty code and name instead.
             await Owner.moduleSource.CreateLock(
                 Cylinder.Id,
-                Cylinder.LockNumber,
-                Cylinder.LockGroup?.Code ?? string.Empty,
-                string.Empty,
-                Cylinder.Description,
                 Cylinder.Name,
-                Cylinder.LockGroup?.Name ?? string.Empty,
+                Cylinder.ProductCode ?? string.Empty,
+                string.Empty,
+                Cylinder.TimeZone,
+                Cylinder.S50DeviceInformation?.Primary ?? string.Empty,
+                Cylinder.S50DeviceInformation?.Secondary ?? string.Empty,
                 Cylinder.PremiseId ?? throw new ArgumentException("Premise ID cannot be null"),
-                Cylinder.IsEnabled);
+                Cylinder.IsCollectAuditTrailsSelected);
         }
     }
 }

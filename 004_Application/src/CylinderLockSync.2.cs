@@ -21,15 +21,15 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 			throw new ArgumentNullException("S50DeviceInformation");
 		}
 
-		var item = textBlock.AddItem(LockNameMapper.MapPlacementCodeAndNameToString(currentState.S50DeviceInformation.PlacementCode(), currentState.Name) ?? string.Empty, TaskType.Delete, null, null, true, false, true, false, true);
+		var item = textBlock.AddItem(LockNameMapper.MapPlacementCodeAndNameToString(currentState.S50DeviceInformation.Primary, currentState.Name) ?? string.Empty, TaskType.Delete, null, null, true, false, true, false, true);
 
 		// Any device type other than S50 is labelled Hybrid.
 		var typeString = currentState.DeviceType == DeviceType.S50 ? SharedStrings.S50Lock : SharedStrings.Hybrid;
 		item.AddStyledRun(new StyledText("(" + typeString + ")", null, null, null));
 
-		if (!string.IsNullOrEmpty(currentState.S50DeviceInformation.PlacementCode()))
+		if (!string.IsNullOrEmpty(currentState.S50DeviceInformation.Primary))
 		{
-			item.AddTextItem(SharedStrings.PlacementCode, null, null, true, false, false).AddLabeledText(string.Empty, currentState.S50DeviceInformation?.PlacementCode() ?? string.Empty, null);
+			item.AddTextItem(SharedStrings.PlacementCode, null, null, true, false, false).AddLabeledText(string.Empty, currentState.S50DeviceInformation?.Primary ?? string.Empty, null);
 		}
 
 		item.AddTextItem(SharedStrings.Name, null, null, true, false, false).AddLabeledText(string.Empty, currentState.Name, null);
@@ -64,7 +64,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 			throw new ArgumentNullException("S50DeviceInformation");
 		}
 
-		var item = textBlock.AddItem(LockNameMapper.MapPlacementCodeAndNameToString(currentState.S50DeviceInformation.PlacementCode(), currentState.Name) ?? string.Empty, TaskType.Edit, null, null, true, false, true, false, true);
+		var item = textBlock.AddItem(LockNameMapper.MapPlacementCodeAndNameToString(currentState.S50DeviceInformation.Primary, currentState.Name) ?? string.Empty, TaskType.Edit, null, null, true, false, true, false, true);
 
 		var typeString = currentState.DeviceType == DeviceType.S50 ? SharedStrings.S50Lock : SharedStrings.Hybrid;
 		item.AddStyledRun(new StyledText("(" + typeString + ")", null, null, null));
@@ -79,9 +79,9 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 			item.AddTextItem(SharedStrings.Type, null, null, true, false, false).AddLabeledText(typeString, previousTypeString, null);
 		}
 
-		if (!currentState.S50DeviceInformation.PlacementCode().Equals(previousState?.S50DeviceInformation?.PlacementCode()))
+		if (!currentState.S50DeviceInformation.Primary.Equals(previousState?.S50DeviceInformation?.Primary))
 		{
-			item.AddTextItem(SharedStrings.PlacementCode, null, null, true, false, false).AddLabeledText(currentState.S50DeviceInformation.PlacementCode(), previousState?.S50DeviceInformation?.PlacementCode() ?? string.Empty, null);
+			item.AddTextItem(SharedStrings.PlacementCode, null, null, true, false, false).AddLabeledText(currentState.S50DeviceInformation.Primary, previousState?.S50DeviceInformation?.Primary ?? string.Empty, null);
 		}
 
 		if (!currentState.Name.Equals(previousState?.Name, StringComparison.CurrentCulture))
@@ -133,9 +133,9 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 			}
 		}
 
-		if (!currentState.S50DeviceInformation.CylinderExtension().Equals(previousState?.S50DeviceInformation?.CylinderExtension()))
+		if (!currentState.S50DeviceInformation.Secondary.Equals(previousState?.S50DeviceInformation?.Secondary))
 		{
-			item.AddTextItem(SharedStrings.CylinderExtension, null, null, true, false, false).AddLabeledText(currentState.S50DeviceInformation.CylinderExtension(), previousState?.S50DeviceInformation?.CylinderExtension() ?? string.Empty, null);
+			item.AddTextItem(SharedStrings.CylinderExtension, null, null, true, false, false).AddLabeledText(currentState.S50DeviceInformation.Secondary, previousState?.S50DeviceInformation?.Secondary ?? string.Empty, null);
 		}
 	}
 }

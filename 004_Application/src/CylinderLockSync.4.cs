@@ -14,7 +14,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
             .Where(context.OwnerDiffers)
             .Select(DelegateCache.Instance.GetDeviceId);
 
-        var segments = context.Owner.NetworkModuleInformation.Segments;
+        var segments = context.Owner.NetworkModuleInformation.GetSections();
         // ToList is needed because the query reads Segments lazily, and removing from that list
         // while it is still being enumerated would throw. Intersect also drops duplicate ids, so
         // each id is handled once.
@@ -27,7 +27,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
         {
             var holder = new EntryHolder { Expected = id };
             // RemoveAll drops every segment carrying this id, including repeated entries.
-            context.Owner.NetworkModuleInformation.Segments.RemoveAll(holder.MatchesGuid);
+            context.Owner.NetworkModuleInformation.GetSections().RemoveAll(holder.MatchesGuid);
         }
     }
 

@@ -10,7 +10,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 {
     public override List<TextBlock> FindMatches(ManageDevicesRouteParameters presentValue, ManageDevicesRouteParameters _)
     {
-        var general = Primary.AddHeader(SharedStrings.Devices);
+        var general = Primary.AddBlock(SharedStrings.Devices);
         
         // Sections are added to the Devices header in this order, and the form texts then come
         // back in that order.
@@ -18,7 +18,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
         AppendInterfaceChanges(presentValue, _, general);
         VisitChildren(presentValue, general);
         
-        return Primary.FormTexts;
+        return Primary.TakePendingBlocks();
     }
 
     public override IItemProvider Resolve(ManageDevicesRouteParameters presentValue, ManageDevicesRouteParameters _)
@@ -53,50 +53,50 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
         generalHeaderSubmenu.AddTextItem(SharedStrings.Name, null, null, true, false, false).AddLabeledText(string.Empty, device.Name, null);
         generalHeaderSubmenu.AddTextItem(SharedStrings.Premises, null, null, true, false, false).AddLabeledText(string.Empty, device.PremiseName ?? string.Empty, device.PremiseIcon);
         generalHeaderSubmenu.AddTextItem(SharedStrings.TimeZone, null, null, true, false, false).AddLabeledText(string.Empty, device.TimeZone, null);
-        generalHeaderSubmenu.AddTextItem(SharedStrings.SerialNumber, null, null, true, false, false).AddLabeledText(string.Empty, module.SerialNumber, null);
+        generalHeaderSubmenu.AddTextItem(SharedStrings.SerialNumber, null, null, true, false, false).AddLabeledText(string.Empty, module.GetName(), null);
         // Only the time of day is shown, formatted for the current culture. The date part of the
         // timestamp is dropped.
-        generalHeaderSubmenu.AddTextItem(SharedStrings.SoftwareUpdateTime, null, null, true, false, false).AddLabeledText(string.Empty, module.ImportedTimeStamp.ToShortTimeString(), null);
+        generalHeaderSubmenu.AddTextItem(SharedStrings.SoftwareUpdateTime, null, null, true, false, false).AddLabeledText(string.Empty, module.GetExpiryDate().ToShortTimeString(), null);
 
         // The network settings section appears only when DHCP or automatic DNS is turned off. With
         // both at their defaults the section is left out entirely, not shown empty.
-        if (!module.UsesDhcp || !module.ObtainsDnsAutomatically)
+        if (!module.GetIsEnabled() || !module.GetIsActive())
         {
             var form = generalHeaderSubmenu.AddTextItem(SharedStrings.NetworkSettings, null, null, true, false, false);
-            if (!module.UsesDhcp)
+            if (!module.GetIsEnabled())
             {
                 var dhcp = form.AddTextItem(SharedStrings.DoNotUseDhcp, null, null, true, false, false);
-                dhcp.AddTextItem(SharedStrings.StaticIpAddress, null, null, true, false, false).AddLabeledText(string.Empty, module.StaticIpAddress ?? string.Empty, null);
-                dhcp.AddTextItem(SharedStrings.NetworkMask, null, null, true, false, false).AddLabeledText(string.Empty, module.NetworkMask ?? string.Empty, null);
-                dhcp.AddTextItem(SharedStrings.DefaultGateway, null, null, true, false, false).AddLabeledText(string.Empty, module.DefaultGateway ?? string.Empty, null);
+                dhcp.AddTextItem(SharedStrings.StaticIpAddress, null, null, true, false, false).AddLabeledText(string.Empty, module.GetAddress() ?? string.Empty, null);
+                dhcp.AddTextItem(SharedStrings.NetworkMask, null, null, true, false, false).AddLabeledText(string.Empty, module.GetHost() ?? string.Empty, null);
+                dhcp.AddTextItem(SharedStrings.DefaultGateway, null, null, true, false, false).AddLabeledText(string.Empty, module.GetTag() ?? string.Empty, null);
             }
 
-            if (!module.ObtainsDnsAutomatically)
+            if (!module.GetIsActive())
             {
                 var dns = form.AddTextItem(SharedStrings.DoNotObtainDnsAutomatically, null, null, true, false, false);
-                dns.AddTextItem(SharedStrings.PreferredDnsServer, null, null, true, false, false).AddLabeledText(string.Empty, module.PrimaryDns ?? string.Empty, null);
-                dns.AddTextItem(SharedStrings.SecondaryDnsServer, null, null, true, false, false).AddLabeledText(string.Empty, module.SecondaryDns ?? string.Empty, null);
+                dns.AddTextItem(SharedStrings.PreferredDnsServer, null, null, true, false, false).AddLabeledText(string.Empty, module.GetUrl() ?? string.Empty, null);
+                dns.AddTextItem(SharedStrings.SecondaryDnsServer, null, null, true, false, false).AddLabeledText(string.Empty, module.GetCategory() ?? string.Empty, null);
             }
         }
 
         var certificate = generalHeaderSubmenu.AddTextItem(SharedStrings.ServerCertificationSettings, null, null, true, false, false);
-        certificate.AddLabeledText(string.Empty, PinningModeLabel(module.PinningMode), null);
+        certificate.AddLabeledText(string.Empty, PinningModeLabel(module.GetPinningMode()), null);
         // The public key line is shown only for a non-null, non-empty key.
-        if (!string.IsNullOrEmpty(module.PublicKey))
-            certificate.AddTextItem(SharedStrings.PublicKey, null, null, true, false, false).AddLabeledText(string.Empty, module.PublicKey ?? string.Empty, null);
+        if (!string.IsNullOrEmpty(module.GetLabel()))
+            certificate.AddTextItem(SharedStrings.PublicKey, null, null, true, false, false).AddLabeledText(string.Empty, module.GetLabel() ?? string.Empty, null);
 
         // Without linked locks there is no linked-modules header at all, and the summary ends
         // after the certificate settings.
-        if (!module.LinkedLocks.Any())
+        if (!module.GetSections().Any())
             return;
 
         // The plural format is used only when Count is above 1. With exactly 1 linked lock the
         // singular format gets 1.
         var linkedOnlineModules = generalHeaderSubmenu.AddTextItem(SharedStrings.LinkedOnlineModuleHeader, 
-            string.Format(module.LinkedLocks.Count > 1 ? SharedStrings.LinkedOnlineModules : SharedStrings.LinkedOnlineModule, 
-                module.LinkedLocks.Count), 
+            string.Format(module.GetSections().Count > 1 ? SharedStrings.LinkedOnlineModules : SharedStrings.LinkedOnlineModule, 
+                module.GetSections().Count), 
             null, true, false, false);
-        foreach (var linkedOnlineModule in module.LinkedLocks)
+        foreach (var linkedOnlineModule in module.GetSections())
         {
             var online = linkedOnlineModules.AddItem(linkedOnlineModule.GetPath(),
                 TaskType.Delete, null, null, true, false, true, false, false);
@@ -128,32 +128,32 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
         formText.AddTextItem(SharedStrings.Name, device.Name, null, true, false, false);
         formText.AddTextItem(SharedStrings.Premises, device.PremiseName, device.PremiseIcon, true, false, false);
         formText.AddTextItem(SharedStrings.TimeZone, device.TimeZone, null, true, false, false);
-        formText.AddTextItem(SharedStrings.SerialNumber, module.SerialNumber, null, true, false, false);
-        formText.AddTextItem(SharedStrings.SoftwareUpdateTime, module.ImportedTimeStamp.ToShortTimeString(), null, true, false, false);
+        formText.AddTextItem(SharedStrings.SerialNumber, module.GetName(), null, true, false, false);
+        formText.AddTextItem(SharedStrings.SoftwareUpdateTime, module.GetExpiryDate().ToShortTimeString(), null, true, false, false);
 
-        if (!module.UsesDhcp || !module.ObtainsDnsAutomatically)
+        if (!module.GetIsEnabled() || !module.GetIsActive())
         {
             var form = formText.AddTextItem(SharedStrings.NetworkSettings, null, null, true, false, false);
-            if (!module.UsesDhcp)
+            if (!module.GetIsEnabled())
             {
                 var dhcp = form.AddTextItem(SharedStrings.DoNotUseDhcp, null, null, true, false, false);
-                dhcp.AddTextItem(SharedStrings.StaticIpAddress, module.StaticIpAddress, null, true, false, false);
-                dhcp.AddTextItem(SharedStrings.NetworkMask, module.NetworkMask, null, true, false, false);
-                dhcp.AddTextItem(SharedStrings.DefaultGateway, module.DefaultGateway, null, true, false, false);
+                dhcp.AddTextItem(SharedStrings.StaticIpAddress, module.GetAddress(), null, true, false, false);
+                dhcp.AddTextItem(SharedStrings.NetworkMask, module.GetHost(), null, true, false, false);
+                dhcp.AddTextItem(SharedStrings.DefaultGateway, module.GetTag(), null, true, false, false);
             }
 
-            if (!module.ObtainsDnsAutomatically)
+            if (!module.GetIsActive())
             {
                 var dns = form.AddTextItem(SharedStrings.DoNotObtainDnsAutomatically, null, null, true, false, false);
-                dns.AddTextItem(SharedStrings.PreferredDnsServer, module.PrimaryDns, null, true, false, false);
-                dns.AddTextItem(SharedStrings.SecondaryDnsServer, module.SecondaryDns, null, true, false, false);
+                dns.AddTextItem(SharedStrings.PreferredDnsServer, module.GetUrl(), null, true, false, false);
+                dns.AddTextItem(SharedStrings.SecondaryDnsServer, module.GetCategory(), null, true, false, false);
             }
         }
 
         // Here the pinning mode label is the header's own value rather than a child text, as it is
         // in the removal summary.
-        var certificate = formText.AddTextItem(SharedStrings.ServerCertificationSettings, PinningModeLabel(module.PinningMode), null, true, false, false);
-        if (!string.IsNullOrEmpty(module.PublicKey))
-            certificate.AddTextItem(SharedStrings.PublicKey, module.PublicKey, null, true, false, false);
+        var certificate = formText.AddTextItem(SharedStrings.ServerCertificationSettings, PinningModeLabel(module.GetPinningMode()), null, true, false, false);
+        if (!string.IsNullOrEmpty(module.GetLabel()))
+            certificate.AddTextItem(SharedStrings.PublicKey, module.GetLabel(), null, true, false, false);
     }
 }

@@ -1,6 +1,7 @@
 using JaldaTra.Domain.Common;
 using JaldaTra.Domain.Locks.Create;
 using JaldaTra.Shared;
+using JaldaTra.Shared.Locks;
 
 public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParameters>
 {
@@ -8,7 +9,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
     {
         // One notification covers every update queued below, for locks, network modules and online
         // modules.
-        var updatingDevices = this.Secondary.ScopedIndeterminate(SharedStrings.UpdatingDevices);
+        var updatingDevices = this.Secondary.AddSection(SharedStrings.UpdatingDevices);
 
         var locksToProcess = action.UpdatedDevices.Where(d => d.DeviceType == DeviceType.S50);
         foreach (var lockToProcess in locksToProcess)
@@ -20,7 +21,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
                 throw new ArgumentNullException("PremiseId");
             }
 
-            updatingDevices.Enqueue(() => this.SubmitLock(lockToProcess));
+            updatingDevices.Add(() => this.SubmitLock(lockToProcess));
         }
 
         var networkModulesToProcess = action.UpdatedDevices.Where(d => d.DeviceType == DeviceType.NetworkModule);
@@ -31,7 +32,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
                 throw new ArgumentNullException("NetworkModuleInformation");
             }
 
-            updatingDevices.Enqueue(() => this.UpdateNetworkModule(networkModuleToProcess));
+            updatingDevices.Add(() => this.UpdateNetworkModule(networkModuleToProcess));
         }
 
         var modulesToProcess = action.UpdatedDevices.Where(d => d.DeviceType == DeviceType.OnlineModule);
@@ -48,22 +49,25 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
             // runs.
             var relayLockParameters = moduleToProcess.OnlineModuleInformation.GetItems().Select(l => new RelayLockParameters()
             {
-                LockId = l.Id,
-                LockScramblingKey = l.Key
+                ControlDuration = l.Id,
+                PremiseId = l.Key,
+                Name = l.Label,
+                PlacementCode = l.Code,
+                CanBeOpenedRemotely = l.IsForced
             }).ToList();
 
-            updatingDevices.Enqueue(() => this.UpdateOnlineModule(moduleToProcess, relayLockParameters));
+            updatingDevices.Add(() => this.UpdateOnlineModule(moduleToProcess, relayLockParameters));
         }
     }
 
     private void RemoveDevices(ManageDevicesRouteParameters action)
     {
-        var updatingDevices = this.Secondary.ScopedIndeterminate(SharedStrings.RemovingDevices);
+        var updatingDevices = this.Secondary.AddSection(SharedStrings.RemovingDevices);
 
         var locks = action.DeletedDevices.Where(d => d.DeviceType == DeviceType.S50);
         foreach (var lockToRemove in locks)
         {
-            updatingDevices.Enqueue(() => this.DeleteLock(lockToRemove));
+            updatingDevices.Add(() => this.DeleteLock(lockToRemove));
         }
 
         // Collects the online modules listed under network modules being deleted in this same
@@ -71,7 +75,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
         // NetworkModuleInformation throws NullReferenceException here.
         var linkedOnlineModuleIds = action.DeletedDevices
             .Where(d => d.DeviceType == DeviceType.NetworkModule)
-            .SelectMany(d => d.NetworkModuleInformation!.OnlineModules)
+            .SelectMany(d => d.NetworkModuleInformation!.GetSections())
             .Select(m => m.GetGuid()).ToList();
 
         var onlineModules = action.DeletedDevices.Where(d => d.DeviceType == DeviceType.OnlineModule);
@@ -84,19 +88,19 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
                 continue;
             }
 
-            updatingDevices.Enqueue(() => this.DeleteOnlineModule(onlineModule));
+            updatingDevices.Add(() => this.DeleteOnlineModule(onlineModule));
         }
 
         var networkModules = action.DeletedDevices.Where(d => d.DeviceType == DeviceType.NetworkModule);
         foreach (var networkModule in networkModules)
         {
-            updatingDevices.Enqueue(() => this.DeleteNetworkModule(networkModule));
+            updatingDevices.Add(() => this.DeleteNetworkModule(networkModule));
         }
     }
 
     private void AddDevices(ManageDevicesRouteParameters action)
     {
-        var updatingLocksNotification = this.Secondary.ScopedIndeterminate(SharedStrings.AddingDevices);
+        var updatingLocksNotification = this.Secondary.AddSection(SharedStrings.AddingDevices);
         // All three groups share one notification and are enqueued in this order: locks, network
         // modules, online modules.
         this.SyncLocks(action, updatingLocksNotification);
@@ -116,11 +120,14 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 
             var relayLockParameters = deviceWithModuleInformation.OnlineModuleInformation.GetItems().Select(l => new RelayLockParameters()
             {
-                LockId = l.Id,
-                LockScramblingKey = l.Key
+                ControlDuration = l.Id,
+                PremiseId = l.Key,
+                Name = l.Label,
+                PlacementCode = l.Code,
+                CanBeOpenedRemotely = l.IsForced
             }).ToList();
 
-            updatingDevices.Enqueue(() => this.AddModuleAndCreateRelayLocks(deviceWithModuleInformation, relayLockParameters));
+            updatingDevices.Add(() => this.AddModuleAndCreateRelayLocks(deviceWithModuleInformation, relayLockParameters));
         }
     }
 
@@ -137,7 +144,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 
             // Each network module is scheduled under its own Id, with AssignLockGroup given first
             // and AssignCylinderLocks given the trace context.
-            updatingDevices.ScheduleForSave(
+            updatingDevices.Add(
                 () => this.AssignLockGroup(deviceWithNetworkModule),
                 deviceWithNetworkModule.Id,
                 traceContext => this.AssignCylinderLocks(action, traceContext));

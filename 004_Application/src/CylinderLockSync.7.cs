@@ -27,7 +27,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
             var request = new CylinderRefreshRequest();
             request.Owner = this;
             request.Cylinder = device;
-            workflow.a(request.RefreshCylinderAsync, 0);
+            workflow.Add(request.RefreshCylinderAsync, 0);
         }
     }
 
@@ -183,7 +183,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 
         internal IEnumerable<ModuleSegment> GetLinkedItems(DeviceInformation device)
         {
-            return device.NetworkModuleInformation.a();
+            return device.NetworkModuleInformation.GetSections();
         }
 
         internal Guid GetLinkEntityId(ModuleSegment segment)

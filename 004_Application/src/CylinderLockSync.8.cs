@@ -80,20 +80,20 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
             // Id, Name, premise and time zone is read from it.
             await Owner.changeWriter.UpdateNetworkModuleAsync(
                 Request.Id,
-                Request.NetworkModuleInformation.IsDhcpEnabled(),
-                Request.NetworkModuleInformation.IpAddress(),
-                Request.NetworkModuleInformation.SubnetMask(),
+                Request.NetworkModuleInformation.GetIsEnabled(),
+                Request.NetworkModuleInformation.GetAddress(),
+                Request.NetworkModuleInformation.GetHost(),
                 Request.Name,
-                Request.NetworkModuleInformation.Gateway(),
-                Request.NetworkModuleInformation.PrimaryDns(),
-                Request.NetworkModuleInformation.SecondaryDns(),
-                Request.NetworkModuleInformation.IsProxyEnabled(),
+                Request.NetworkModuleInformation.GetTag(),
+                Request.NetworkModuleInformation.GetUrl(),
+                Request.NetworkModuleInformation.GetCategory(),
+                Request.NetworkModuleInformation.GetIsActive(),
                 Request.PremiseId.Value,
-                Request.NetworkModuleInformation.ProxyAddress(),
-                Request.NetworkModuleInformation.PinningMode(),
+                Request.NetworkModuleInformation.GetName(),
+                Request.NetworkModuleInformation.GetPinningMode(),
                 Request.TimeZone,
-                Request.NetworkModuleInformation.PinnedCertificate(),
-                Request.NetworkModuleInformation.ProxyPort());
+                Request.NetworkModuleInformation.GetLabel(),
+                Request.NetworkModuleInformation.GetSize());
         }
     }
 

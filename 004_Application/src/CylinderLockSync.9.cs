@@ -30,7 +30,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
             {
                 await Owner.changeWriter.AssignModules(
                     Device.Id,
-                    Device.NetworkModuleInformation.OnlineModules.Select(DelegateCache.Instance.GetLinkEntityIdAlt).ToList());
+                    Device.NetworkModuleInformation.GetSections().Select(DelegateCache.Instance.GetLinkEntityIdAlt).ToList());
             }
         }
     }
@@ -102,20 +102,20 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
         {
             var networkModule = Cylinder.NetworkModuleInformation;
             return await Updater.Service.changeWriter.CreateNetworkModuleAsync(
-                networkModule.Address,
-                networkModule.UseDhcp,
-                networkModule.IpAddress,
-                networkModule.SubnetMask,
+                networkModule.GetName(),
+                networkModule.GetIsEnabled(),
+                networkModule.GetAddress(),
+                networkModule.GetHost(),
                 Cylinder.Name,
-                networkModule.Gateway,
-                networkModule.PrimaryDns,
-                networkModule.SecondaryDns,
-                networkModule.UseProxy,
+                networkModule.GetTag(),
+                networkModule.GetUrl(),
+                networkModule.GetCategory(),
+                networkModule.GetIsActive(),
                 Cylinder.PremiseId.Value,
-                networkModule.ProxyAddress,
-                networkModule.PinningMode,
+                networkModule.GetName(),
+                networkModule.GetPinningMode(),
                 Cylinder.TimeZone,
-                networkModule.Port);
+                networkModule.GetSize());
         }
     }
 

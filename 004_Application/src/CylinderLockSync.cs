@@ -18,7 +18,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 
         // The title combines placement code and name. If the mapper returns null, the title
         // becomes an empty string.
-        var deviceItem = block.AddItem(LockNameMapper.MapPlacementCodeAndNameToString(source.S50DeviceInformation.PlacementCode, source.Name) ?? "",
+        var deviceItem = block.AddItem(LockNameMapper.MapPlacementCodeAndNameToString(source.S50DeviceInformation.Primary, source.Name) ?? "",
             TaskType.Add, null, null, true, false, true, false, true);
 
         // Any device type other than S50Lock is shown as Hybrid. The same text feeds both the
@@ -36,8 +36,8 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
             deviceItem.AddTextItem(SharedStrings.ProductCode, source.ProductCode, null, true, false, false);
 
         // Placement code (optional)
-        if (!string.IsNullOrWhiteSpace(source.S50DeviceInformation.PlacementCode))
-            deviceItem.AddTextItem(SharedStrings.PlacementCode, source.S50DeviceInformation.PlacementCode, null, true, false, false);
+        if (!string.IsNullOrWhiteSpace(source.S50DeviceInformation.Primary))
+            deviceItem.AddTextItem(SharedStrings.PlacementCode, source.S50DeviceInformation.Primary, null, true, false, false);
 
         // Name of device
         deviceItem.AddTextItem(SharedStrings.Name, source.Name, null, true, false, false);
@@ -57,8 +57,8 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
             deviceItem.AddTextItem(SharedStrings.Features, SharedStrings.CollectAuditTrails, null, true, false, false);
 
         // Cyllinder extension (optional)
-        if (!string.IsNullOrEmpty(source.S50DeviceInformation.CypherFileName))
-            deviceItem.AddTextItem(SharedStrings.CylinderExtension, source.S50DeviceInformation.CypherFileName, null, true, false, false);
+        if (!string.IsNullOrEmpty(source.S50DeviceInformation.Secondary))
+            deviceItem.AddTextItem(SharedStrings.CylinderExtension, source.S50DeviceInformation.Secondary, null, true, false, false);
     }
 
     /// <summary>
@@ -74,10 +74,10 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 
         // The plural text is used only for more than one relay. A count of 0 or 1 gets the
         // singular text lowercased, so 1 reads as "(…, 1 relay lock)".
-        string relayText = source.OnlineModuleInformation.RelayLockInformations.Count > 1 ? SharedStrings.RelayLocks : SharedStrings.RelayLock.ToLower();
+        string relayText = source.OnlineModuleInformation.GetItems().Count > 1 ? SharedStrings.RelayLocks : SharedStrings.RelayLock.ToLower();
 
         // Online module, {counter} locks
-        moduleItem.AddStyledRun(new StyledText($"({SharedStrings.OnlineModule}, {source.OnlineModuleInformation.RelayLockInformations.Count} {relayText})", null, null, null));
+        moduleItem.AddStyledRun(new StyledText($"({SharedStrings.OnlineModule}, {source.OnlineModuleInformation.GetItems().Count} {relayText})", null, null, null));
 
         //Type
         moduleItem.AddTextItem(SharedStrings.Type, SharedStrings.OnlineModule, null, true, false, false);
@@ -99,19 +99,19 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
         moduleItem.AddTextItem(SharedStrings.TimeZone, source.TimeZone, null, true, false, false);
 
         // Serial number
-        moduleItem.AddTextItem(SharedStrings.SerialNumber, source.OnlineModuleInformation.SerialNumber, null, true, false, false);
+        moduleItem.AddTextItem(SharedStrings.SerialNumber, source.OnlineModuleInformation.GetCode(), null, true, false, false);
 
         // N502 modules are matched case-insensitively under the current culture and show their
         // linked module's name instead of a software update time.
         if (string.Compare(source.ProductCode, "N502", StringComparison.CurrentCultureIgnoreCase) == 0)
         {
             // LinkedNetworkModule
-            moduleItem.AddTextItem(SharedStrings.LinkedNetworkModule, source.OnlineModuleInformation.LinkToSmartIntegrationModule.Name, null, true, false, false);
+            moduleItem.AddTextItem(SharedStrings.LinkedNetworkModule, source.OnlineModuleInformation.GetOwner().Name, null, true, false, false);
         }
         else
         {
             // Software Update Time
-            moduleItem.AddTextItem(SharedStrings.SoftwareUpdateTime, DateTime.Today.AddSeconds(source.OnlineModuleInformation.SoftwareUpdateTime).ToShortTimeString(), null, true, false, false);
+            moduleItem.AddTextItem(SharedStrings.SoftwareUpdateTime, DateTime.Today.AddSeconds(source.OnlineModuleInformation.GetOrder()).ToShortTimeString(), null, true, false, false);
         }
 
         // Collect audit trails
@@ -121,7 +121,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
         // Heading with no value of its own. Each relay is nested under it.
         var relaysItem = moduleItem.AddTextItem(SharedStrings.Relays, null, null, true, false, false);
 
-        using var iterator = source.OnlineModuleInformation.RelayLockInformations.GetEnumerator();
+        using var iterator = source.OnlineModuleInformation.GetItems().GetEnumerator();
 
         while (iterator.MoveNext())
         {
@@ -160,10 +160,10 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
         // Header is built like the add view but marks the module for deletion.
         var moduleItem = block.AddItem(source.Name ?? "", TaskType.Delete, null, null, true, false, true, false, true);
 
-        string relayText = source.OnlineModuleInformation.RelayLockInformations.Count > 1 ? SharedStrings.RelayLocks : SharedStrings.RelayLock.ToLower();
+        string relayText = source.OnlineModuleInformation.GetItems().Count > 1 ? SharedStrings.RelayLocks : SharedStrings.RelayLock.ToLower();
 
         // Online module, {counter} locks
-        moduleItem.AddStyledRun(new StyledText($"({SharedStrings.OnlineModule}, {source.OnlineModuleInformation.RelayLockInformations.Count} {relayText})", null, null, null));
+        moduleItem.AddStyledRun(new StyledText($"({SharedStrings.OnlineModule}, {source.OnlineModuleInformation.GetItems().Count} {relayText})", null, null, null));
 
         //Type
         moduleItem.AddTextItem(SharedStrings.Type, null, null, true, false, false).AddLabeledText(string.Empty, SharedStrings.NetworkModule, null);
@@ -185,17 +185,17 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
         moduleItem.AddTextItem(SharedStrings.TimeZone, null, null, true, false, false).AddLabeledText(string.Empty, source.TimeZone, null);
 
         // Serial number
-        moduleItem.AddTextItem(SharedStrings.SerialNumber, null, null, true, false, false).AddLabeledText(string.Empty, source.OnlineModuleInformation?.SerialNumber ?? string.Empty, null);
+        moduleItem.AddTextItem(SharedStrings.SerialNumber, null, null, true, false, false).AddLabeledText(string.Empty, source.OnlineModuleInformation?.GetCode() ?? string.Empty, null);
 
         // LinkedNetworkModule
         if (string.Compare(source.ProductCode, "N502", StringComparison.CurrentCultureIgnoreCase) == 0)
-            moduleItem.AddTextItem(SharedStrings.LinkedNetworkModule, null, null, true, false, false).AddLabeledText(string.Empty, source.OnlineModuleInformation?.LinkToSmartIntegrationModule.Name ?? string.Empty, null);
+            moduleItem.AddTextItem(SharedStrings.LinkedNetworkModule, null, null, true, false, false).AddLabeledText(string.Empty, source.OnlineModuleInformation?.GetOwner().Name ?? string.Empty, null);
 
         // Relays are numbered from 1 in the removal view, so index 0 is headed "Relay lock 1".
         // Audit trails are listed after the relays here, unlike the add view.
-        for (int i = 0; i < source.OnlineModuleInformation?.RelayLockInformations.Count; i++)
+        for (int i = 0; i < source.OnlineModuleInformation?.GetItems().Count; i++)
         {
-            var relay = source.OnlineModuleInformation.RelayLockInformations[i];
+            var relay = source.OnlineModuleInformation.GetItems()[i];
 
             var lockLevelItem = moduleItem.AddTextItem($"{SharedStrings.RelayLock} {i + 1}", null, null, true, false, false);
 
