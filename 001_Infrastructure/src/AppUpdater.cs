@@ -36,7 +36,7 @@ internal class AppUpdater : IUpdateProvider
     {
         get
         {
-            if (_delayPolicy.CheckCompleted())
+            if (_delayPolicy.IsEnabled)
             {
                 return false;
             }
@@ -47,7 +47,7 @@ internal class AppUpdater : IUpdateProvider
 
     public async Task<string?> CheckForUpdateAsync()
     {
-        if (_delayPolicy.CheckCompleted())
+        if (_delayPolicy.IsEnabled)
         {
             return null;
         }

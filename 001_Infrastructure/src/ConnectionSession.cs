@@ -35,9 +35,9 @@ public class ConnectionSession : IAuthSession, IDisposable
 
     #region 属性
 
-    public ConnectedKey ActiveSettings => Configuration.acg();
+    public FobController ActiveSettings => Configuration.acg();
 
-    public ConnectedKey Configuration { get; }
+    public FobController Configuration { get; }
 
     public PageCache PendingMode { get; set; }
 
@@ -55,7 +55,7 @@ public class ConnectionSession : IAuthSession, IDisposable
 
     #region 构建函数
 
-    public ConnectionSession (ConnectedKey connection, ErrorTranslator errorTranslator)
+    public ConnectionSession (FobController connection, ErrorTranslator errorTranslator)
     {
         Configuration = connection;
         _errorTranslator = errorTranslator;
@@ -69,7 +69,7 @@ public class ConnectionSession : IAuthSession, IDisposable
 
     #region 方法
 
-    public void BindConnection (ConnectedKey connection)
+    public void BindConnection (FobController connection)
     {
         connection.zy(new CallbackSet.RecordCallback(OnRecordReceived));
         connection.yq(new CallbackSet.StatusCallback(OnStatusChanged));
@@ -581,7 +581,7 @@ public class ConnectionSession : IAuthSession, IDisposable
         return kind == (eFobType)16;
     }
 
-    private void OnStatusChanged (StopReason reason)
+    private void OnStatusChanged (FobController reason)
     {
         _cancellation?.Cancel();
 

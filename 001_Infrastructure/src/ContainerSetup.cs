@@ -75,7 +75,6 @@ public static class ContainerSetup
         builder.RegisterType<KeyTypeResolver>().As<IKeyTypeResolver>();
         builder.RegisterType<EnabledGate>().As<Formatter>().SingleInstance();
         builder.RegisterType<CacheEvents>().As<EventSourceBase>().SingleInstance();
-        builder.RegisterType<StopReason>().As<ConnectedKey>().SingleInstance();
         builder.RegisterType<ConnectionSession>().As<IAuthSession>().SingleInstance();
         builder.RegisterType<ProgrammingKeyViewModel>().As<AppContext2>().SingleInstance();
         builder.RegisterType<LockBridge>().As<CacheOptions>().SingleInstance();

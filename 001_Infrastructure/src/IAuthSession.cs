@@ -19,10 +19,10 @@ public interface IAuthSession
     event EventHandler Reset;
 
     PageCache CurrentMode { get; set; }
-    ConnectedKey Configuration { get; }
+    FobController Configuration { get; }
     bool IsActive { get; set; }
     bool IsEnabled { get; set; }
-    ConnectedKey ActiveSettings { get; }
+    FobController ActiveSettings { get; }
     PageCache PendingMode { get; set; }
     ConnectionInfo CurrentSource { get; }
     eFobType DeviceType { get; }

@@ -326,7 +326,7 @@ internal class LockBridge : CacheOptions, IDisposable
             case DeviceType.Mowing_Locks:
             case DeviceType.Workshop:
                 {
-                    ConnectedKey connectedKey = this.session.ActiveSettings;
+                    FobController connectedKey = this.session.ActiveSettings;
                     if (connectedKey == null)
                     {
                         return false;

@@ -8,9 +8,9 @@ public partial class RequestKeyBuilder : IKeyClient
     private const string _XION_COMMAND_TYPE = "2B";
     private const string _XION_Command_Type_V3 = "2E";
     private const string _XION_Command_Type_V4 = "2F";
-    private readonly ConnectedKey _apiManager;
+    private readonly FobController _apiManager;
 
-    public RequestKeyBuilder(ConnectedKey apiManager)
+    public RequestKeyBuilder(FobController apiManager)
     {
         _apiManager = apiManager;
     }

@@ -1,5 +1,4 @@
 using Autofac;
-using Sydeto.P10if;
 
 namespace JaldaTra.Infrastructure;
 
