@@ -52,7 +52,7 @@ public static class ContainerSetup
             var context = c.Resolve<IComponentContext>();
             return () => context.Resolve<JaldaTra.Infrastructure.AWS.SessionState>();
         });
-        builder.RegisterType<SsoAuthenticationService>().As<SsoProviderBase>().SingleInstance();
+        builder.RegisterType<SsoAuthenticationService>().As<ISsoProvider>().SingleInstance();
 
         // AWS Cognito Identity Provider Client
         builder.Register(c => new AmazonCognitoIdentityProviderClient(
@@ -87,11 +87,11 @@ public static class ContainerSetup
         builder.RegisterType<DataProtector>().As<IEnvironmentSecretStore>().SingleInstance();
         builder.RegisterType<CredentialStore>().As<IUserCredentialManager>().SingleInstance();
         builder.RegisterType<RememberMeStore>().As<IRememberMeStore>().SingleInstance();
-        builder.RegisterType<QrCodeRenderer>().As<BarcodeProviderBase>();
+        builder.RegisterType<QrCodeRenderer>().As<IQRCodeService>();
         builder.RegisterType<TimeZonesClient>().As<ITimeZonesProvider>();
         builder.RegisterType<ValidityPeriodValidator>().As<IValidityPeriodValidator>();
         builder.RegisterType<ResourceMessages>().As<ErrorTranslator>().SingleInstance();
-        builder.RegisterType<AssociationCustomerSystemProvider>().As<IAssociationCustomerSystemProvider>();
+        builder.RegisterType<AssociationCustomerSystemProvider>().As<IItemListProvider>();
         builder.RegisterType<CacheRefresher>().As<IDeviceConnection>().SingleInstance();
         builder.RegisterType<StartupTask>().As<IStartable>();
         builder.RegisterType<FileSystemAccess>().As<IFileSystem>();

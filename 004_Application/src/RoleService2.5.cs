@@ -1,4 +1,3 @@
-using JaldaTra.Shared.Constants;
 using JaldaTra.Domain.Roles;
 using JaldaTra.Shared.Roles;
 using JaldaTra.Domain.Roles.Create;
@@ -12,22 +11,12 @@ public partial class RoleService2 : IRoleRepository
     {
         var res = await roleProvider.GetAllRoles(new RoleQueryParameters
         {
-            RoleType = RoleType.APP,
+            RoleType = RoleType.Basic,
         });
 
         var roles = res.Data;
 
-        return [.. roles.Select(q => new RoleWithDetails(
-            q.Id,
-            q.Name,
-            q.RoleInactive,
-            q.CreatedBy,
-            q.CreatedAt,
-            q.ChangedBy,
-            q.ChangedAt,
-            q.Active,
-            q.RoleTypeId
-        ))];
+        return [.. roles.Select(q => q.ToRoleWithDetails())];
     }
 
     public async Task<IList<RoleSummary>> GetRoleSummaries(IList<Guid> roleIds)
@@ -52,11 +41,11 @@ public partial class RoleService2 : IRoleRepository
     {
         var res = await roleProvider.GetAllRoles(new RoleQueryParameters
         {
-            RoleType = RoleType.APP,
+            RoleType = RoleType.Basic,
         });
 
         // Default when the server returns no roles.
-        return res.Data.Select(MapRoleDto).FirstOrDefault();
+        return res.Data.Select(RoleMappings.ToRole).FirstOrDefault();
     }
 
     public async Task<RoleListResult> GetNextPage()
@@ -81,7 +70,7 @@ public partial class RoleService2 : IRoleRepository
 
         return new RoleListResult(
             res.Data.Count,
-            res.Data.Select(MapRoleDescriptor).ToList()
+            res.Data.Select(RoleMappings.ToRole).ToList()
         );
     }
 }

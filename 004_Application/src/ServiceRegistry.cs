@@ -1,6 +1,8 @@
 using Autofac;
+using JaldaTra.Application;
 using JaldaTra.Application.Common.SecureString;
 using JaldaTra.Application.Premises;
+using JaldaTra.Application.Licenses;
 
 /// <summary>
 /// Registers application services and dependencies in the Autofac container.

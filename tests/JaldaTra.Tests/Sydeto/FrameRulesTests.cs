@@ -61,4 +61,48 @@ public class FrameRulesTests
 		cipher.EncryptBlocks(encrypted, back, 8);
 		Assert.Equal(plain, back);
 	}
+
+	[Theory]
+	[InlineData("00000000", "2007-01-01T00:00:00")]
+	[InlineData("00000E10", "2007-01-01T01:00:00")]
+	[InlineData("FFFFFFFF", "2006-12-31T23:59:59")]
+	public void TimestampsCountSecondsFrom2007(string hex, string expected)
+	{
+		var time = System.DateTime.Parse(expected, System.Globalization.CultureInfo.InvariantCulture);
+		Assert.Equal(time, EventSourceBase.HexToDateTime(hex));
+		if (time > new System.DateTime(2007, 1, 1))
+		{
+			Assert.Equal(hex.ToLowerInvariant(), EventSourceBase.FormatTimestamp(time));
+		}
+	}
+
+	[Fact]
+	public void RecordHeaderBits()
+	{
+		bool hasM1 = false, hasM2 = false;
+		int m1 = 0, m2 = 0, type = 0;
+		// First byte: bit 7 M2, bit 6 M1, low six bits the type; second byte: M2 and M1 nibbles.
+		Assert.Equal("T:0x1 M1:3 M2:2", HexCodec.ParseHeader("C123", ref hasM1, ref m1, ref hasM2, ref m2, ref type));
+		Assert.Equal((true, 3, true, 2, 1), (hasM1, m1, hasM2, m2, type));
+		Assert.Equal("T:0x3f  ", HexCodec.DescribeCode("3F00"));
+	}
+
+	[Fact]
+	public void IdeaFramesEncryptOnlyTheBlocksOfListedCodes()
+	{
+		var cipher = new IdeaCipher();
+		cipher.Initialize(new byte[8], new byte[8], Enumerable.Range(1, 16).Select(i => (byte)i).ToArray(), new byte[] { 9, 8, 7, 6 });
+		// Six header characters with the code at 4-5, whole 8-byte blocks, and a four-character tail.
+		string frame = "0A1B05" + "0011223344556677" + "8899AABBCCDDEEFF" + "CAFE";
+
+		string sent = cipher.NormalizeKey(frame);
+		Assert.Equal("0A1B05", sent.Substring(0, 6));
+		Assert.Equal("CAFE", sent.Substring(sent.Length - 4));
+		Assert.NotEqual(frame, sent);
+
+		// The reply path strips STX/ETX, decrypts the blocks and frames the result again.
+		Assert.Equal("\u0002" + "0A1B05" + frame.Substring(6, 32).ToLowerInvariant() + "CAFE\u0003", cipher.WrapKey("\u0002" + sent + "\u0003", 90));
+		// Code 0x04 is not a ciphered code, so the frame passes unchanged.
+		Assert.Equal("0A1B04" + "0011223344556677CAFE", cipher.NormalizeKey("0A1B04" + "0011223344556677CAFE"));
+	}
 }

@@ -10,7 +10,6 @@ using CommunityToolkit.Mvvm.Messaging;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Common;
 using MaterialDesignThemes.Wpf;
-using JaldaTra.Application.Identity;
 using JaldaTra.Domain.Identity;
 using JaldaTra.Shared;
 using AuthResult = JaldaTra.Domain.Identity.AuthResult;
@@ -19,8 +18,8 @@ namespace dalbeNia.wpf.IxneZo.Login.SessionExpired
 {
     public partial class SessionExpiredDialogViewModel : ObservableValidatorBase, IDisposable
     {
-        private readonly ILoginHelper _loginHelper;
-        private readonly IRememberMeService _rememberMeService;
+        private readonly IAuthenticationService _loginHelper;
+        private readonly IRememberMeStore _rememberMeService;
         private readonly ISsoProvider _ssoProvider;
         private readonly IMessenger _messenger;
         private readonly IDispatcherHelper _dispatcherHelper;
@@ -49,7 +48,7 @@ namespace dalbeNia.wpf.IxneZo.Login.SessionExpired
         [ObservableProperty] private int _currentPage;
         private AuthenticationResponse _authenticationResponse;
 
-        public SessionExpiredDialogViewModel(ILoginHelper loginHelper, IRememberMeService rememberMeService, ISsoProvider ssoProvider, IMessenger messenger, IDispatcherHelper dispatcherHelper, string dialogIdentifier)
+        public SessionExpiredDialogViewModel(IAuthenticationService loginHelper, IRememberMeStore rememberMeService, ISsoProvider ssoProvider, IMessenger messenger, IDispatcherHelper dispatcherHelper, string dialogIdentifier)
         {
             _loginHelper = loginHelper;
             _rememberMeService = rememberMeService;
@@ -86,7 +85,7 @@ namespace dalbeNia.wpf.IxneZo.Login.SessionExpired
                 // The authorization URL is built from the stored refresh token. The browser is
                 // opened on a thread-pool task, and the result arrives later as an
                 // SsoAuthenticationCompletedMessage, not here.
-                string authorizationUrl = _ssoProvider.GetAuthorizationUrl(_rememberMeService.RetrieveFromSecureStorage().RefreshToken);
+                string authorizationUrl = _ssoProvider.BuildAuthorizeUrl(_rememberMeService.LoadRememberMe().UserName);
 
                 await Task.Factory.StartNew(() =>
                 {
@@ -111,7 +110,7 @@ namespace dalbeNia.wpf.IxneZo.Login.SessionExpired
             if (IsConfirmationCodeTextBoxVisible && string.IsNullOrEmpty(ConfirmationCode))
                 return;
 
-            _authenticationResponse = await _loginHelper.LogIn(Password);
+            _authenticationResponse = await _loginHelper.AuthenticateWithSecurePassword(Password);
 
             if (_authenticationResponse.IsSuccessful)
             {
@@ -143,7 +142,7 @@ namespace dalbeNia.wpf.IxneZo.Login.SessionExpired
         /// </summary>
         public void Initialize()
         {
-            if (_rememberMeService.RetrieveFromSecureStorage().IsSsoLogin)
+            if (_rememberMeService.LoadRememberMe().SsoLogin)
             {
                 UpdateInfoAndControlsForSso();
 
@@ -192,7 +191,7 @@ namespace dalbeNia.wpf.IxneZo.Login.SessionExpired
             if (_authenticationResponse?.Challenge is null)
                 return;
 
-            AuthenticationResponse response = await _loginHelper.LogIn(_authenticationResponse.Challenge, ConfirmationCode);
+            AuthenticationResponse response = await _loginHelper.AuthenticateWithMfaCode(_authenticationResponse.Challenge, ConfirmationCode);
 
             if (response is null)
                 return;
@@ -217,7 +216,7 @@ namespace dalbeNia.wpf.IxneZo.Login.SessionExpired
             // new one. A null password clears it, so RenewSession then returns early.
             _authenticationResponse = Password is null
                 ? null
-                : await _loginHelper.LogIn(Password);
+                : await _loginHelper.AuthenticateWithSecurePassword(Password);
         }
 
         [RelayCommand]
