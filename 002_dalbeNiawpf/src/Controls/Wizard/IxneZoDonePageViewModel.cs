@@ -92,15 +92,15 @@ public class IxneZoDonePageViewModel : IxneZoWizardPageBase
                     StyledContent = new StyledString(x.Text).Build(),
                     Items = x.Results.Select(result => new SummaryItemBase
                     {
-                        StyledContent = new StyledString(result.Title)
-                            .BreakLine(!result.IsSuccess ? " " + result.Message : string.Empty)
+                        StyledContent = new StyledString(result.Origin)
+                            .BreakLine(!result.IsReportable ? " " + result.Message : string.Empty)
                             .Build(),
                         TaskResult = result,
-                        IconBeforeText = !result.IsSuccess
+                        IconBeforeText = !result.IsReportable
                             ? CommonIconMappers.GetAlertIcon()
                             : string.Empty,
-                        ShowTechnicalDetailsButton = result is not null && !result.IsSuccess &&
-                                                     result.ExceptionObject is IxneZoRestException,
+                        ShowTechnicalDetailsButton = result is not null && !result.IsReportable &&
+                                                     result.InnerException is IxneZoRestException,
                         IsExpanded = true,
                         ShowHideButton = false
                     }).ToObservableCollection<IWizardSummaryItem>()
