@@ -19,10 +19,10 @@ public static class SummaryFeedbackExtensions
     {
         return new IxneZoWizardSummaryControlViewModel()
         {
-            Items = items.Where(x => x.Children.Any() || x.IsDivider)
+            Items = items.Where(x => x.Children.Any() || x.IsReadOnly)
                 .Select(summaryItem =>
                 {
-                    if (summaryItem.IsDivider)
+                    if (summaryItem.IsReadOnly)
                     {
                         return new SummaryItemBase()
                         {
@@ -39,9 +39,9 @@ public static class SummaryFeedbackExtensions
                         StyledContent = summaryItem.Spans.Count > 1 ? GetStyledContent(summaryItem) : [],
                         PostExpanderStyledContent = GetPostExpanderStyledContent(summaryItem),
                         PostExpanderErrorTag = CreatePostExpanderErrorTag(summaryItem),
-                        IsExpanded = summaryItem.IsExpanded,
+                        IsExpanded = !summaryItem.IsEmphasized,
                         ShowBulletDecoration = false,
-                        ShowHideButton = !summaryItem.IsExpanded,
+                        ShowHideButton = summaryItem.IsEmphasized,
                         IconAfterText = summaryItem.Spans.Any(x => x.GeneralIcon != null)
                             ? summaryItem.Spans
                                 .Find(x => x.GeneralIcon != null)
@@ -191,9 +191,9 @@ public static class SummaryFeedbackExtensions
                     StyledContent = GetStyledContent(summaryItem),
                     PostExpanderStyledContent = GetPostExpanderStyledContent(summaryItem),
                     PostExpanderErrorTag = CreatePostExpanderErrorTag(summaryItem),
-                    IsExpanded = summaryItem.IsExpanded,
+                    IsExpanded = !summaryItem.IsEmphasized,
                     ShowBulletDecoration = true,
-                    ShowHideButton = !summaryItem.IsExpanded,
+                    ShowHideButton = summaryItem.IsEmphasized,
                     IconBeforeText = summaryItem.Spans.Any(x => x.PremiseIcon != null)
                         ? summaryItem.Spans
                             .First(x => x.PremiseIcon != null)
@@ -208,9 +208,9 @@ public static class SummaryFeedbackExtensions
                     StyledContent = GetStyledContent(summaryItem),
                     PostExpanderStyledContent = GetPostExpanderStyledContent(summaryItem),
                     PostExpanderErrorTag = CreatePostExpanderErrorTag(summaryItem),
-                    IsExpanded = summaryItem.IsExpanded,
+                    IsExpanded = !summaryItem.IsEmphasized,
                     ShowBulletDecoration = true,
-                    ShowHideButton = !summaryItem.IsExpanded,
+                    ShowHideButton = summaryItem.IsEmphasized,
                     IconAfterText = summaryItem.Spans.Any(x => x.PremiseIcon != null)
                         ? summaryItem.Spans
                             .First(x => x.PremiseIcon != null)
