@@ -38,12 +38,12 @@ public class KeyQueryService : IKeyQueryService
 
     public async Task<IEnumerable<Key>> GetKeysByType(Guid userId, params KeyType[] keyTypes)
     {
-        var responseKeysProvider = await this.keysProvider.GetKeysForUser(userId);
+        var responseKeysProvider = await this.keysProvider.GetUserKeys(userId);
         var keys = new List<Key>();
 
         // An empty keyTypes array matches nothing and yields an empty list. Roles are fetched one
         // key at a time, in provider order.
-        foreach (var key in responseKeysProvider.KeyKeeping.Where(s => keyTypes.Contains(s.KeyType)))
+        foreach (var key in responseKeysProvider.Keys.Where(s => keyTypes.Contains(s.KeyType)))
         {
             keys.Add(KeyExtensions.ToApplicationKey(await this.keysProvider.GetRolesForKey(key.KeyId), key));
         }
