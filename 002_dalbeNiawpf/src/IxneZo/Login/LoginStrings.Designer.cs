@@ -769,5 +769,17 @@ namespace dalbeNia.wpf.IxneZo.Login {
                 return ResourceManager.GetString("Version", resourceCulture);
             }
         }
+        
+        public static string ResendingCode {
+            get {
+                return ResourceManager.GetString("ResendingCode", resourceCulture);
+            }
+        }
+        
+        public static string VerifyingPleaseWait {
+            get {
+                return ResourceManager.GetString("VerifyingPleaseWait", resourceCulture);
+            }
+        }
     }
 }

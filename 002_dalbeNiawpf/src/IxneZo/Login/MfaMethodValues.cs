@@ -15,14 +15,14 @@ namespace dalbeNia.wpf.IxneZo.Login
             get
             {
                 bool res = false;
-                // Only Sms and UserApp can be chosen; every other value, including one not defined
+                // Only Sms and TimeBasedOneTimePassword can be chosen; every other value, including one not defined
                 // in the enum, leaves this false.
                 switch (MfaMethod)
                 {
                     case MfaMethod.Sms:
                         res = true;
                         break;
-                    case MfaMethod.UserApp:
+                    case MfaMethod.TimeBasedOneTimePassword:
                         res = true;
                         break;
                 }
@@ -36,7 +36,7 @@ namespace dalbeNia.wpf.IxneZo.Login
             {
                 case MfaMethod.Sms:
                     return LoginStrings.SMS;
-                case MfaMethod.UserApp:
+                case MfaMethod.TimeBasedOneTimePassword:
                     return LoginStrings.AuthenticationApp;
             }
             // Methods without a localized label show their raw enum member name.

@@ -44,7 +44,7 @@ public partial class UserPopupViewModel(IMessenger messenger) : ObservableValida
             // NoNetwork only chooses which failure text the error snackbar shows; nothing is shown
             // when sign-out succeeds.
             var message = logOutResponse.NoNetwork ? SharedStrings.LogOutFailedWithNetworkError : SharedStrings.LogOutFailed;
-            _messenger.Send(new ShowSnackbarMessage(message, isError: true));
+            _messenger.Send(new ShowSnackbarMessage(message));
         }
         // The popup closes whether or not sign-out succeeded.
         IsPopupOpen = false;

@@ -36,13 +36,13 @@ public partial class BootstrapperViewModel : LoginObservableValidatorBase
 
     public async Task UpdateAndRestart()
     {
-        // Only LocalizedException is caught and shown in an error dialog. Any other exception
+        // Only UpdateException is caught and shown in an error dialog. Any other exception
         // propagates to the awaiting caller.
         try
         {
-            await _updateProvider.CheckForNewUpdate(false);
+            await _updateProvider.InstallUpdateAsync(false);
         }
-        catch (LocalizedException le)
+        catch (UpdateException le)
         {
             GenericDialogHandler.ShowErrorDialog(le);
         }

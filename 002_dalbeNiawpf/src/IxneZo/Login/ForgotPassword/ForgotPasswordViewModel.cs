@@ -72,7 +72,7 @@ namespace dalbeNia.wpf.IxneZo.Login.ForgotPassword
             catch (JaldaTra.Domain.Common.Exceptions.IxneZoRestException e)
             {
                 // Only this exception type is caught; others propagate out of the command.
-                InvokeSnackbarMessageEvent(e.Message);
+                InvokeSnackbarMessageEvent(e.Message, null);
             }
             finally
             {

@@ -86,7 +86,7 @@ public partial class LoginControlViewModel : LoginObservableValidatorBase
             regions = regionsWithoutSso.Select(x => new RegionItemViewModel { Name = x.Name, DisplayName = x.DisplayName, CognitoEnvironment = x.CognitoEnvironment }).ToList();
         }
 
-        Regions = regions;
+        Regions = regions.ToList();
 
         // New item instances are built on every toggle, so the match is by CognitoEnvironment, not
         // by reference.

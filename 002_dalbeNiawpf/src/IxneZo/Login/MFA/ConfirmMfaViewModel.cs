@@ -109,7 +109,7 @@ public partial class ConfirmMfaViewModel : LoginObservableValidatorBase
         // Resending repeats the whole first login step with the stored credentials. On MfaRequired
         // the new challenge replaces the old one, so the confirm step uses the latest challenge.
         var response = await _loginHelper.AuthenticateWithPassword(CurrentSelectedRegion.CognitoEnvironment, CurrentUsername, CurrentPassword);
-        if (response != null && response.AuthResult == AuthResult.MfaRequired)
+        if (response != null && response.AuthResult == AuthResult.RequiresRespondingToChallenge)
         {
             MfaChallenge = response.Challenge;
 

@@ -44,11 +44,11 @@ public partial class PasswordRequirementsViewModel : LoginObservableValidatorBas
     {
         // All five rules start in the list, so every rule shows as unmet before anything is typed.
         _passwordRequirements = [
-            PasswordRequirementErrors.MinCharacters,
-            PasswordRequirementErrors.LowerCase,
-            PasswordRequirementErrors.UpperCase,
-            PasswordRequirementErrors.Special,
-            PasswordRequirementErrors.Number
+            PasswordRequirementErrors.TooShort,
+            PasswordRequirementErrors.NoLowercase,
+            PasswordRequirementErrors.NoUppercase,
+            PasswordRequirementErrors.NoSpecialCharacter,
+            PasswordRequirementErrors.NoDigit
         ];
         
         // The backing fields are set directly here, so construction raises no change
@@ -86,7 +86,7 @@ public partial class PasswordRequirementsViewModel : LoginObservableValidatorBas
         if (value is null) return;
         // A plain List does not report changes to its items, so the whole list is reassigned
         // through the property to notify bindings.
-        PasswordRequirements = SecureStringHelper.GetPasswordRequirementErrorsResult(value);
+        PasswordRequirements = SecureStringHelper.ValidatePassword(value);
         Password = value;
     }
 }

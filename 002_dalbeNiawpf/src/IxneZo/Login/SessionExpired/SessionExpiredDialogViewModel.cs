@@ -115,7 +115,7 @@ namespace dalbeNia.wpf.IxneZo.Login.SessionExpired
             if (_authenticationResponse.IsSuccessful)
             {
                 AccessToken = _authenticationResponse.AccessToken;
-                CloseDialog(SessionExpiredReLoginResult.Successful);
+                CloseDialog(SessionExpiredReLoginResult.Login);
                 return;
             }
 
@@ -127,7 +127,7 @@ namespace dalbeNia.wpf.IxneZo.Login.SessionExpired
                 IsPasswordSnackbarActive = true;
             }
 
-            if (_authenticationResponse.AuthResult == AuthResult.MfaRequired)
+            if (_authenticationResponse.AuthResult == AuthResult.RequiresRespondingToChallenge)
             {
                 UpdateInfoAndControlsForMfa(_authenticationResponse.Challenge);
 
@@ -200,7 +200,7 @@ namespace dalbeNia.wpf.IxneZo.Login.SessionExpired
 
             if (response.IsSuccessful)
             {
-                CloseDialog(SessionExpiredReLoginResult.Successful);
+                CloseDialog(SessionExpiredReLoginResult.Login);
             }
             else
             {
@@ -239,10 +239,10 @@ namespace dalbeNia.wpf.IxneZo.Login.SessionExpired
             // touched on the dispatcher.
             _dispatcherHelper.InvokeIfRequired(Application.Current.Dispatcher, () =>
             {
-                if (message.Response().IsSuccessful)
+                if (message.Response.IsSuccessful)
                 {
-                    AccessToken = message.Response().AccessToken;
-                    CloseDialog(SessionExpiredReLoginResult.Successful);
+                    AccessToken = message.Response.AccessToken;
+                    CloseDialog(SessionExpiredReLoginResult.Login);
                 }
                 else
                 {
@@ -251,7 +251,7 @@ namespace dalbeNia.wpf.IxneZo.Login.SessionExpired
                     SsoLoginButtonText = LoginStrings.LogInSso;
 
                     // Falls back to the generic text when the response carries no error.
-                    PasswordSnackbarMessage = message.Response().Error ?? LoginStrings.IncorrectPasswordTryAgain;
+                    PasswordSnackbarMessage = message.Response.Error ?? LoginStrings.IncorrectPasswordTryAgain;
                     IsPasswordSnackbarActive = true;
                 }
             });
@@ -318,15 +318,15 @@ namespace dalbeNia.wpf.IxneZo.Login.SessionExpired
 
             switch (challenge.ChallengeName)
             {
-                // SELECT_MFA_TYPE keeps the current info text. Any other unlisted challenge name
+                // EmailMfa keeps the current info text. Any other unlisted challenge name
                 // throws.
-                case ChallengeName.SELECT_MFA_TYPE:
+                case ChallengeName.EmailMfa:
                     break;
-                case ChallengeName.SMS_MFA:
+                case ChallengeName.SmsMfa:
                     InfoText = string.Format(LoginStrings.SmsChallengeInfoText, challenge.Parameters.CodeDeliveryDestination);
                     IsResendMfaCodeButtonVisible = true;
                     break;
-                case ChallengeName.SOFTWARE_TOKEN_MFA:
+                case ChallengeName.SoftwareTokenMfa:
                     InfoText = LoginStrings.SoftwareTokenChallengeInfoText;
                     break;
                 default:

@@ -102,7 +102,7 @@ namespace dalbeNia.wpf.IxneZo.Login.Signup
                     {
                         // The message is raised before switching to the login screen so it is
                         // queued when that screen appears.
-                        InvokeSnackbarMessageEvent(LoginStrings.SignUpCompletedLogInToProceed);
+                        InvokeSnackbarMessageEvent(LoginStrings.SignUpCompletedLogInToProceed, null);
                         InvokeChangeScreenStateEvent(LoginScreenStates.Login);
                     }
                 }
@@ -113,7 +113,7 @@ namespace dalbeNia.wpf.IxneZo.Login.Signup
                     // opens an error dialog.
                     if (ex.Message == "CodeMismatch")
                     {
-                        InvokeSnackbarMessageEvent(LoginStrings.IncorrectConfirmationCode);
+                        InvokeSnackbarMessageEvent(LoginStrings.IncorrectConfirmationCode, null);
                     }
                     else
                     {

@@ -155,22 +155,22 @@ namespace dalbeNia.wpf.IxneZo.Login.Signup
 
             // The password is converted to a plain string only for this call. The username is
             // passed in two argument positions.
-            SignupResponse response = await AuthenticationProvider.SignUp(CurrentSelectedRegion.CognitoEnvironment, CurrentUsername, CurrentUsername, SecureStringHelper.ConvertToString(CurrentPassword));
+            SignupResponse response = await AuthenticationProvider.SignUp(CurrentSelectedRegion.CognitoEnvironment, CurrentUsername, CurrentUsername, SecureStringHelper.ToPlainString(CurrentPassword));
             SignupResult result = response.Result;
 
             // A result not listed here leaves the screen unchanged and shows no message.
             switch (result)
             {
-                case SignupResult.Success:
+                case SignupResult.Ok:
                     ChangeScreenToSignUpConfirm();
                     break;
-                case SignupResult.UnknownRegion:
-                    InvokeSnackbarMessageEvent(LoginStrings.IncorrectRegionOrEmail);
+                case SignupResult.UserValidationError:
+                    InvokeSnackbarMessageEvent(LoginStrings.IncorrectRegionOrEmail, null);
                     break;
-                case SignupResult.UsernameExists:
-                    InvokeSnackbarMessageEvent(LoginStrings.UsernameExistsExceptionInfo);
+                case SignupResult.UsernameInUse:
+                    InvokeSnackbarMessageEvent(LoginStrings.UsernameExistsExceptionInfo, null);
                     break;
-                case SignupResult.ConfigError:
+                case SignupResult.SomethingWentWrong:
                     // A configuration error shows the service's own error text in a dialog instead
                     // of a snackbar.
                     MessageService.ShowError(response.Error);

@@ -61,7 +61,7 @@ public partial class MfaRegistrationViewModel : LoginObservableValidatorBase
 					InvokeChangeScreenStateEvent(LoginScreenStates.RegisterSmsMfa);
 					break;
 
-				case MfaMethod.SoftwareTokenMfa:
+				case MfaMethod.TimeBasedOneTimePassword:
 					InvokeChangeScreenStateEvent(LoginScreenStates.RegisterSoftwareTokenMfa);
 					break;
 			}
