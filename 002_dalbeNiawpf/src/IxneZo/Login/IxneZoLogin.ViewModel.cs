@@ -49,6 +49,8 @@ public partial class IxneZoLoginViewModel : LoginObservableValidatorBase
 
     private readonly ILanguageCatalog _languageService;
 
+    private LoginScreenStates _currentState;
+
     [ObservableProperty]
     private bool _isLoginGridVisible;
 

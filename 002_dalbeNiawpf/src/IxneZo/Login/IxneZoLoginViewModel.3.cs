@@ -1,29 +1,6 @@
 using System;
-using System.Net.Http;
 using System.Threading.Tasks;
-using CommunityToolkit.Mvvm.ComponentModel;
-using CommunityToolkit.Mvvm.Input;
-using dalbeNia.wpf.Core.Dialogs;
-using dalbeNia.wpf.Core.RegionManagerSettings;
-using dalbeNia.wpf.Core.StatusBar;
-using dalbeNia.wpf.DataContext;
-using dalbeNia.wpf.Domain.RegionService;
 using dalbeNia.wpf.IxneZo.Login.Common;
-using dalbeNia.wpf.Service;
-using JaldaTra.Application.Error;
-using JaldaTra.Application.Localisation;
-using JaldaTra.Application.RabbitMq.Interface;
-using JaldaTra.Application.Service;
-using JaldaTra.Domain.EventArgs.Account;
-using JaldaTra.Domain.Exceptions;
-using JaldaTra.Domain.Interfaces.Logging;
-using JaldaTra.Domain.Models.Authentication;
-using JaldaTra.Domain.Models.Enums.Authentication;
-using JaldaTra.Domain.Models.Enums.Region;
-using JaldaTra.Domain.Models.Region;
-using JaldaTra.Presentation.Language;
-using JaldaTra.Presentation.Windows;
-using MessageSeverity = JaldaTra.Presentation.Windows.MessageSeverity;
 
 namespace dalbeNia.wpf.IxneZo.Login
 {
@@ -39,19 +16,19 @@ namespace dalbeNia.wpf.IxneZo.Login
         /// Pairs the tenant id with its access result so each outcome can be matched back to its
         /// tenant.
         /// </summary>
-        private async Task<(Guid, bool)> ProcessTenantAccessAsync(TenantSettings cs)
+        private async Task<(Guid, bool)> ProcessTenantAccessAsync(CustomerSite cs)
         {
             try
             {
-                var token = await AuthenticationProvider.GetInitialCloudToken(cs.Id, cs.Uri); 
+                var token = await AuthenticationProvider.GetInitialCloudToken(cs.CustomerSystemId, cs.Region); 
             
-                return (cs.Id, _authorizationProvider.ValidateAuthorisationOfToken(token));
+                return (cs.CustomerSystemId, _authorizationProvider.ValidateAuthorisationOfToken(token));
             }
             catch
             {
                 // Any failure, whether fetching the token or validating it, denies only this
                 // tenant and yields false instead of an exception.
-                return (cs.Id, false);
+                return (cs.CustomerSystemId, false);
             }
         }
 

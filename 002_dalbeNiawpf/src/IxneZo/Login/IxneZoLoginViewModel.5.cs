@@ -1,13 +1,7 @@
 using dalbeNia.wpf.IxneZo.Login.Common;
 using dalbeNia.wpf.IxneZo.Login.CustomerSystemSelection;
 using dalbeNia.wpf.IxneZo.Login.CustomerSystemSelection.Mappers;
-using dalbeNia.wpf.IxneZo.Login.Helpers;
-using dalbeNia.wpf.IxneZo.Navigation;
-using JaldaTra.Application.Helpers;
-using JaldaTra.Application.Helpers.SnackBar;
 using JaldaTra.Domain.Identity;
-using JaldaTra.Presentation.Wpf.Services;
-using JaldaTra.Shared.Constants;
 using System;
 using System.Threading.Tasks;
 
@@ -98,7 +92,7 @@ namespace dalbeNia.wpf.IxneZo.Login
                 case AuthResult.NotConfirmed:
                     ShowSnackbar(response.Error + "\n" + LoginStrings.ConfirmationCodeEnterInfo);
                     IsAutoLoginEnabled = true;
-                    await ResendConfirmationCodeAsync();
+                    await AuthenticationProvider.ResendConfirmationCode(CurrentSelectedRegion.CognitoEnvironment, CurrentUsername);
                     await ChangeScreenState(LoginScreenStates.SignUpConfirm, false);
                     break;
                 case AuthResult.NotAuthorized:

@@ -1,27 +1,10 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
-using dalbeNia.Application.Application.Common.Enumeration;
 using dalbeNia.wpf.Common;
-using dalbeNia.wpf.IxneZo.Login.Background;
-using dalbeNia.wpf.IxneZo.Login.Base;
 using dalbeNia.wpf.IxneZo.Login.Common;
-using dalbeNia.wpf.IxneZo.Login.Components.ConfirmForgotPassword;
-using dalbeNia.wpf.IxneZo.Login.Components.ConfirmMfa;
-using dalbeNia.wpf.IxneZo.Login.Components.ConfirmMfaRegistration;
-using dalbeNia.wpf.IxneZo.Login.Components.ConfirmSignup;
-using dalbeNia.wpf.IxneZo.Login.Components.CustomerSystemSelection;
-using dalbeNia.wpf.IxneZo.Login.Components.ForgotPassword;
-using dalbeNia.wpf.IxneZo.Login.Components.Login;
-using dalbeNia.wpf.IxneZo.Login.Components.MfaRegistration;
-using dalbeNia.wpf.IxneZo.Login.Components.Signup;
-using dalbeNia.wpf.IxneZo.Login.Components.SmsMfaRegistration;
-using dalbeNia.wpf.IxneZo.Login.Components.SoftwareTokenMfaRegistration;
-using dalbeNia.wpf.IxneZo.Login.Resx;
 using dalbeNia.wpf.IxneZo.Messages;
 using JaldaTra.Application.Common;
-using JaldaTra.Application.Application.Common;
-using JaldaTra.Application.Application.Common.Exceptions;
 using JaldaTra.Domain.Identity;
 using JaldaTra.Shared;
 using System.ComponentModel;
@@ -125,7 +108,7 @@ namespace dalbeNia.wpf.IxneZo.Login
 
                 } while (!shouldFinish);
             };
-            // This is raised even if DoWork throws, so remember-me handling and LoginSucceed still
+            // This is raised even if DoWork throws, so remember-me handling and LoginFinished still
             // follow.
             bwCloseApplication.RunWorkerCompleted += (o, e) => { OnLoginFinished(); };
             bwCloseApplication.RunWorkerAsync();
@@ -155,62 +138,14 @@ namespace dalbeNia.wpf.IxneZo.Login
 
             // Raised only after remember-me data is stored or cleared, so listeners see the final
             // persisted state.
-            LoginSucceed?.Invoke(this, EventArgs.Empty);
+            LoginFinished?.Invoke(this, EventArgs.Empty);
             return true;
         }
-
-        private async Task HandleAuthenticationExceptions(AuthenticationResponse response)
-        {
-            var ex = response.GetRequiredAuthenticationException();
-
-            switch (ex)
-            {
-                case CognitoEnvironmentException cognitoEnvironmentException:
-                    break;
-                case PasswordChangedException passwordChangedException:
-                    break;
-                case NoPasswordChallengeAnswserException noPasswordChallengeAnswserException:
-                    break;
-                case UserNoLongerExistsException userNoLongerExistsException:
-                    break;
-                case CodeMismatchException codeMismatchException:
-                    break;
-                case UserNotConfirmedException userNotConfirmedException:
-                    break;
-                case NotAuthorizedException notAuthorizedException:
-                    break;
-                case UserNotFoundException userNotFoundException:
-                    break;
-                case EmailAlreadyExistException emailAlreadyExistException:
-                    break;
-                case TooMuchAttemptsException tooMuchAttemptsException:
-                    break;
-                case CustomerClientNotFoundException customerClientNotFoundException:
-                    break;
-                case CustomerAwsAccountException customerAwsAccountException:
-                    break;
-                case OperationCanceledException operationCanceledException:
-                    break;
-                case CustomerSystemNotFoundException customerSystemNotFoundException:
-                    break;
-                case UserNotEnabledException userNotEnabledException:
-                    break;
-                case SignupNotAllowedException signupNotAllowedException:
-                    break;
-                case InvalidVerificationCodeException invalidVerificationCode:
-                    break;
-                case VerificationCodeExpiredException verificationCodeExpired:
-                    break;
-                case SoftwareTokenSecretCodeException softwareTokenSecretCodeException:
-                    break;
-            }
-        }
-
 
         [RelayCommand]
         private void CopyVersionInfo()
         {
-            if (VersionInfo.IsProductionBuild)
+            if (JaldaTra.Shared.VersionInfo.IsProductionBuild)
             {
                 return;
             }
@@ -276,7 +211,7 @@ namespace dalbeNia.wpf.IxneZo.Login
             AuthenticationResponseEventArgs args
         )
         {
-            await HandleLoginOperations(args.GetAuthenticationResponse());
+            await HandleLoginOperations(args.GetResponse());
         }
 
         private void UpdateRegion(IRegionItemViewModel? newValue)
@@ -349,7 +284,7 @@ namespace dalbeNia.wpf.IxneZo.Login
 
         private async Task<bool> LoginAsync()
         {
-            return true;
+            return await LoginSucceeded();
         }
 
         private void TryToRememberUserNameAndRegion()
