@@ -9,4 +9,8 @@ public interface IPermissionChecker2
     bool HasAnyRole(string[] roles);
     Guid GetUserId();
     string GetUserName();
+    /// <summary>
+    /// Reads the rights from the given token rather than from the current session.
+    /// </summary>
+    bool HasAnyAdminRole(string token);
 }
