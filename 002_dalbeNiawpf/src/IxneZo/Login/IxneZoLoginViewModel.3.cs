@@ -22,7 +22,7 @@ namespace dalbeNia.wpf.IxneZo.Login
             {
                 var token = await AuthenticationProvider.GetInitialCloudToken(cs.CustomerSystemId, cs.Region); 
             
-                return (cs.CustomerSystemId, _authorizationProvider.ValidateAuthorisationOfToken(token));
+                return (cs.CustomerSystemId, _authorizationProvider.HasAnyAdminRole(token));
             }
             catch
             {

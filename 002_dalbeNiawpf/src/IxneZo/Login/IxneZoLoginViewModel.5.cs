@@ -2,6 +2,7 @@ using dalbeNia.wpf.IxneZo.Login.Common;
 using dalbeNia.wpf.IxneZo.Login.CustomerSystemSelection;
 using dalbeNia.wpf.IxneZo.Login.CustomerSystemSelection.Mappers;
 using JaldaTra.Domain.Identity;
+using JaldaTra.Shared.Users;
 using System;
 using System.Threading.Tasks;
 
@@ -28,7 +29,7 @@ namespace dalbeNia.wpf.IxneZo.Login
             customerSystems = await FilterCustomerSystemsByLoginAccessAsync(customerSystems);
 
             // The cache and the displayed items both take the filtered list, not the unfiltered
-            // result of l7.
+            // result of LoadItems.
             _customerSystemCache.SetSelectedItems(
                 customerSystems,
                 LoginControlViewModel.CurrentRegion.CognitoEnvironment);
@@ -58,9 +59,9 @@ namespace dalbeNia.wpf.IxneZo.Login
 
                 _customerSystemCache.SetSelectedId(customerSystems[0].CustomerSystemId);
 
-                // When aw() is false the user is sent back to the login screen with the admin-role
-                // message instead of finishing the login.
-                if (_authorizationProvider.aw())
+                // Without an admin role the user is sent back to the login screen with the
+                // admin-role message instead of finishing the login.
+                if (_authorizationProvider.HasAnyRole(UserRights.AdminRoles))
                 {
                     OnLoginFinished();
                     return;
