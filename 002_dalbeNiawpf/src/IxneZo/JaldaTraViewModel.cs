@@ -13,7 +13,7 @@ namespace dalbeNia.wpf.IxneZo;
 
 public partial class JaldaTraViewModel : LocalizableObservableValidator, IDisposable
 {
-    private readonly IUserQueries _userQueries;
+    private readonly IUserRepository _userQueries;
     private readonly ISessionInformation _sessionInformation;
     private readonly IProgrammingKeyProgrammingManager _programmingKeyProgrammingManager;
     private readonly IMessenger _messenger;
@@ -30,7 +30,7 @@ public partial class JaldaTraViewModel : LocalizableObservableValidator, IDispos
     [ObservableProperty]
     private bool _isProgressBarVisible;
 
-    public JaldaTraViewModel(TopBarViewModel topBarViewModel, IUserQueries userQueries, ISessionInformation sessionInformation, IProgrammingKeyProgrammingManager programmingKeyProgrammingManager, IMessenger messenger, ILocalizationService localizationService) : base(messenger, localizationService)
+    public JaldaTraViewModel(TopBarViewModel topBarViewModel, IUserRepository userQueries, ISessionInformation sessionInformation, IProgrammingKeyProgrammingManager programmingKeyProgrammingManager, IMessenger messenger, ILocalizationService localizationService) : base(messenger, localizationService)
     {
         _userQueries = userQueries;
         _sessionInformation = sessionInformation;
@@ -59,7 +59,7 @@ public partial class JaldaTraViewModel : LocalizableObservableValidator, IDispos
         TopBarViewModel.CustomerSystemSelectorViewModel.CustomerSystemName = _sessionInformation.GetCustomerSystemName();
         
         var userPopupViewModel = TopBarViewModel.UserPopupViewModel;
-        var user = await _userQueries.GetUser();
+        var user = await _userQueries.GetCurrentUser();
         userPopupViewModel.Initialize(user);
     }
 
