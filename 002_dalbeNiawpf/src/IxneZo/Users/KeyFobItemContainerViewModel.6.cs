@@ -2,6 +2,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
+using JaldaTra.Application.Blocklists;
 using JaldaTra.Domain.Users;
 using JaldaTra.Shared.Keys;
 using PhoneNumbers;

@@ -2,7 +2,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Common.Mappers;
-using dalbeNia.wpf.IxneZo.Users.KeySourceItem;
 using JaldaTra.Presentation;
 using JaldaTra.Presentation.NodeEditor;
 

@@ -407,7 +407,7 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
     ///     Gets or sets the blocklist groups filtered by the selected roles.
     /// </summary>
     [ObservableProperty]
-    private ObservableCollection<BlocklistGroupInfo> _blocklistGroupsFilteredByRoles = [];
+    private ObservableCollection<BlocklistGroup> _blocklistGroupsFilteredByRoles = [];
 
     /// <summary>
     ///     Gets or sets the blocklist groups the user can select.

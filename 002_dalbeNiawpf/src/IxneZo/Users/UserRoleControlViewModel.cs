@@ -45,7 +45,7 @@ public partial class UserRoleControlViewModel : ObservableValidatorBase, IClonea
     [ObservableProperty]
     private bool _isValidityPeriodControlContainerVisible;
     [ObservableProperty]
-    [CustomRequired(nameof(UsersStrings.Validation_Required))]
+    [CustomRequired(nameof(CommonStrings.Validation_Required))]
     private string _selectedTimeZone;
     [ObservableProperty]
     private ObservableCollection<ValidityPeriodViewModel> _validityPeriods = [];

@@ -66,7 +66,7 @@ public partial class UsersPageViewModel : PremisesFilterPage
 
     private Task UpdateOverflowButtonBarIsEnabled()
     {
-        return Task.CompletedTask;
+        return Init();
     }
 
     private void OnBlockKeyMenuItemMouseEnter(object sender, MouseEventArgs e)

@@ -9,7 +9,7 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.AuditTrails;
-using static JaldaTra.Shared.Constants.SegoeFluentIcons;
+
 using dalbeNia.wpf.IxneZo.Users.Mappers;
 using dalbeNia.wpf.IxneZo.Devices;
 using dalbeNia.wpf.IxneZo.Users.Helpers;

@@ -8,11 +8,11 @@ namespace dalbeNia.wpf.IxneZo.Users;
 public partial class UsersPageViewModel : PremisesFilterPage
 {
     /// <summary>
-    /// Runs when the page opens, before the toolbar state is known.
+    /// Runs after each page load, through UpdateOverflowButtonBarIsEnabled.
     /// </summary>
-    public override async Task Init()
+    public async Task Init()
     {
-        // Any nonzero user count enables the overflow toolbar; zero users leaves it disabled.
-        OverflowButtonBarIsEnabled = await _premiseQueries.GetUsersCountAsync() != 0;
+        // Any nonzero premise count enables the overflow toolbar; with no premises it stays disabled.
+        OverflowButtonBarIsEnabled = await _premiseQueries.CountPremisesAsync() != 0;
     }
 }
