@@ -1,12 +1,6 @@
 using System.Threading.Tasks;
 using System.Windows.Media;
 using CommunityToolkit.Mvvm.ComponentModel;
-using sydeto.manager.Application;
-using sydeto.manager.Application.Enums;
-using sydeto.manager.Domain.Featuring.Response;
-using sydeto.manager.Domain.Locks.Dtos.Response;
-using sydeto.manager.shared.Constants;
-using dalbeNia.wpf.IxneZo.Common.Dialogs.MyViewModels;
 using MaterialDesignThemes.Wpf;
 
 namespace dalbeNia.wpf.IxneZo.Devices

@@ -1,22 +1,6 @@
 using CommunityToolkit.Mvvm.Input;
 using dalbeNia.wpf.IxneZo.Common.Controls.OverflowButtonBar;
-using dalbeNia.wpf.IxneZo.Commons.Pages;
-using dalbeNia.wpf.IxneZo.Sites;
-using JaldaTra.Application.HistoryLog.Mappers;
 using JaldaTra.Application.Locks.Mappers;
-using JaldaTra.Application.Locks.Requests;
-using JaldaTra.Application.Locks.Responses;
-using JaldaTra.Application.Login.Mappers;
-using JaldaTra.Presentation.CommonControl.Commmands.Base;
-using JaldaTra.Presentation.Controls.PopupBox.Base.Base;
-using JaldaTra.Presentation.Controls.UserDialogs;
-using JaldaTra.Presentation.Controls.UserDialogs.Contexts;
-using JaldaTra.Presentation.Features.Devices.Pages.Popups;
-using JaldaTra.Presentation.Infrastrucutre;
-using JaldaTra.Presentation.Mapper;
-using JaldaTra.Presentation.Navigation.Navigation.Base.Base;
-using JaldaTra.Presentation.Shared.Remaining;
-using JaldaTra.Shared.Utility;
 using System.Threading.Tasks;
 
 namespace dalbeNia.wpf.IxneZo.Devices;

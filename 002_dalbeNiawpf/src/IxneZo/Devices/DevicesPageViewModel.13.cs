@@ -1,17 +1,9 @@
 using CommunityToolkit.Mvvm.Messaging;
 using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.Common.Dialogs;
-using dalbeNia.wpf.IxneZo.Common.Messages;
-using dalbeNia.wpf.IxneZo.Common.Parsers;
-using dalbeNia.wpf.IxneZo.Common.UiLogs.Mappers;
 using dalbeNia.wpf.IxneZo.Devices.Mappers;
-using dalbeNia.wpf.IxneZo.Filters;
-using JaldaTra.Application.BlockLists;
-using JaldaTra.Application.Logs;
 using JaldaTra.Application.Locks;
 using JaldaTra.Application.Locks.Mappers;
-using JaldaTra.Application.OnlineDevices;
-using JaldaTra.Presentation.Common.SignalR;
 using JaldaTra.Shared.Locks;
 using JaldaTra.Shared.OnlineDevices;
 using System.Collections.Concurrent;

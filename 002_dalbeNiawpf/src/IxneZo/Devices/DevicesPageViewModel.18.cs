@@ -5,16 +5,6 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.Common.Dialogs;
-using dalbeNia.wpf.IxneZo.Common.Dialogs.Responses;
-using dalbeNia.wpf.IxneZo.CommonLoading;
-using dalbeNia.wpf.IxneZo.Dashboard;
-using JaldaTra.Application.NetworkModules;
-using JaldaTra.Domain.Locks.Component;
-using JaldaTra.Domain.Locks.Features.GetLocks;
-using JaldaTra.Presentation.Features.GetLocks;
-using JaldaTra.Presentation.Features.GetIxneZoTerm;
-using JaldaTra.Presentation.Features.GetNetworkModuleTasks;
-using JaldaTra.Presentation.Premises;
 using JaldaTra.Shared.NetworkModules;
 
 namespace dalbeNia.wpf.IxneZo.Devices;

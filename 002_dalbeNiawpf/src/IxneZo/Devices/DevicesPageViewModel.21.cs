@@ -1,33 +1,10 @@
-using dalbeNia.wpf.Controls.Buttons.SplitButton;
-using dalbeNia.wpf.Controls.Interfaces;
-using dalbeNia.wpf.Identity;
-using dalbeNia.wpf.Infrastructure;
-using dalbeNia.wpf.Infrastructure.Contexts;
-using dalbeNia.wpf.Infrastructure.Language;
-using dalbeNia.wpf.Infrastructure.Navigation;
 using dalbeNia.wpf.IxneZo.Premises;
-using dalbeNia.wpf.IxneZo.Rights;
-using dalbeNia.wpf.Windows;
-using dalbeNia.wpf.Windows.BarcodeScanningWindow;
-using JaldaTra.Application.Interfaces;
-using JaldaTra.Domain.Queries.Cards;
-using JaldaTra.Domain.Queries.NetworkModules;
-using JaldaTra.Domain.Queries.OnlineDevices;
-using JaldaTra.Domain.Queries.Premises;
-using JaldaTra.Presentation.Localization.Resources;
-using JaldaTra.Shared.Models.Devices.Commands.ClearOnlineDevice;
-using JaldaTra.Shared.Models.Devices.Commands.SoftResetOnlineDevice;
-using JaldaTra.Shared.Models.Devices.Commands.UpdateOnlineDeviceTimestamp;
-using JaldaTra.Shared.Models.Devices.GridParameters;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using JaldaTra.Domain.Queries.Localization;
 using JaldaTra.Shared;
-using JaldaTra.Shared.Models.NetworkModules.Commands.RequestNetworkModuleSoftwareUpdate;
 using JaldaTra.Shared.NetworkModules;
 using JaldaTra.Shared.OnlineDevices;
-using JaldaTra.Shared.SharedModels;
 
 namespace dalbeNia.wpf.IxneZo.Devices;
 

@@ -11,17 +11,13 @@ using dalbeNia.wpf.IxneZo.Devices.ClearLocksDialog;
 using dalbeNia.wpf.IxneZo.Common.Mappers;
 using dalbeNia.wpf.IxneZo.Common;
 using JaldaTra.Application.Locks;
-using JaldaTra.Domain.Enums.Locks;
 using System.Linq;
 using JaldaTra.Application;
 using System.Diagnostics;
 using dalbeNia.wpf.IxneZo.Common.Helpers;
-using dalbeNia.wpf.IxneZo.Common.Extensions;
-using JaldaTra.Domain.Exceptions.Bluetooth;
 using System.Windows;
 using dalbeNia.wpf.IxneZo.Common.Dialogs;
 using NodaTime;
-using JaldaTra.Domain.Enums;
 
 namespace dalbeNia.wpf.IxneZo.Devices
 {

@@ -1,9 +1,7 @@
 using CommunityToolkit.Mvvm.ComponentModel;
-using JaldaTra.Lock.Domain.Entities;
 using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
-using dalbeNia.wpf.IxneZo.Devices.TableView;
 using System.Collections.ObjectModel;
 
 namespace dalbeNia.wpf.IxneZo.Devices

@@ -6,9 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using dalbeNia.wpf.Messages;
 using dalbeNia.wpf.IxneZo.Common;
-using dalbeNia.wpf.ViewModels;
 using JaldaTra.Shared;
 using ApplicationException = System.ApplicationException;
 

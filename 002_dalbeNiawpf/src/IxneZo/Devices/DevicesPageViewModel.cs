@@ -1,10 +1,5 @@
 using System.ComponentModel.Design;
 using CommunityToolkit.Mvvm.ComponentModel;
-using sydeto.manager.Application;
-using sydeto.manager.Application.Enums;
-using sydeto.manager.Domain.Common;
-using sydeto.manager.Domain.Derived;
-using Message.Application;
 
 
 

@@ -4,7 +4,6 @@ using System.ComponentModel.DataAnnotations;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.Common.Tags;
-using dalbeNia.wpf.IxneZo.Settings;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Locks;
 

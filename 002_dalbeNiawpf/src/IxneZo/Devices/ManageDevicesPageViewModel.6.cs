@@ -1,6 +1,5 @@
 using AutoMapper;
 
-using Common.Logging;
 
 using CommunityToolkit.Mvvm.Messaging;
 using CommunityToolkit.Mvvm.Messaging.Messages;
@@ -11,18 +10,9 @@ using dalbeNia.wpf.IxneZo.Devices.Manage;
 using dalbeNia.wpf.IxneZo.Devices.Messages;
 
 using JaldaTra.Application.Blocklists;
-using JaldaTra.Application.DeviceManagement;
-using JaldaTra.Domain.Entities;
-using JaldaTra.Domain.Providers.Network;
-using JaldaTra.Domain.Providers.Network.ACU;
-using JaldaTra.Domain.Providers.Network.ACU.Blocklist;
-using JaldaTra.Domain.Providers.Network.ACU.Timetables;
 using JaldaTra.Domain.Security;
-using JaldaTra.Domain.Utils;
-using JaldaTra.Domain.Utils.Blocklist;
 using JaldaTra.Presentation;
 using JaldaTra.Presentation.NodeEditor;
-using JaldaTra.Shared.Logging;
 
 #pragma warning disable IDE0052
 namespace dalbeNia.wpf.IxneZo.Devices

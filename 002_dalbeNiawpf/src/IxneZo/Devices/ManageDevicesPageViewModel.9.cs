@@ -1,22 +1,10 @@
 using System.Net.Http;
 using System.Windows;
 using CommunityToolkit.Mvvm.Input;
-using dalbeNia.wpf.Application.Query;
-using dalbeNia.wpf.Application.Repositories;
-using dalbeNia.wpf.Controls.Reactive;
 using dalbeNia.wpf.Controls.Wizard;
 using dalbeNia.wpf.IxneZo.Common;
-using dalbeNia.wpf.IxneZo.Common.Dialog;
-using dalbeNia.wpf.IxneZo.Construction;
-using dalbeNia.wpf.IxneZo.Construction.Mappers;
-using dalbeNia.wpf.IxneZo.Construction.Scanning;
-using dalbeNia.wpf.IxneZo.Devices.Controls;
 using dalbeNia.wpf.IxneZo.Devices.Manage;
-using dalbeNia.wpf.IxneZo.Devices.Repositories;
 using dalbeNia.wpf.IxneZo.Premises.Mappers;
-using dalbeNia.wpf.IxneZo.Rest;
-using dalbeNia.wpf.IxneZo.Rest.Devices;
-using JaldaTra.Infrastructure.Common.Interfaces;
 using JaldaTra.Presentation.NodeEditor;
 
 namespace dalbeNia.wpf.IxneZo.Devices;

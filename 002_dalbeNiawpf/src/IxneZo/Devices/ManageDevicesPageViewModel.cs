@@ -6,8 +6,6 @@ using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using JaldaTra.Application.Blocklists;
 using JaldaTra.Application.Premises;
-using JaldaTra.Domain.Devices;
-using JaldaTra.Domain.Enums;
 using JaldaTra.Presentation;
 using JaldaTra.Presentation.NodeEditor;
 using JaldaTra.Shared;

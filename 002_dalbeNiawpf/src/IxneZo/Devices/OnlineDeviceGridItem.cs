@@ -1,8 +1,6 @@
 using dalbeNia.wpf.IxneZo.Common.Tags;
 using dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties;
-using dalbeNia.wpf.IxneZo.Users.Premises;
 using JaldaTra.Shared;
-using JaldaTra.Shared.Devices;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

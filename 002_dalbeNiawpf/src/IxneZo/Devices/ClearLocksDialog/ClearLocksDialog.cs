@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using sydeto.manager.shared.Constants;
-using dalbeNia.wpf.IxneZo.Common.Dialogs.MyViewModels;
 using MaterialDesignThemes.Wpf;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;

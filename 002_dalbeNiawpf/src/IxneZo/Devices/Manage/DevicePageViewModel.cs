@@ -5,7 +5,6 @@ using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.Common.Dialogs;
 using dalbeNia.wpf.IxneZo.Common.ValidationAttributes;
 using dalbeNia.wpf.IxneZo.Devices.Mappers;
-using JaldaTra.Application.UseCases.Locks.Shared;
 using JaldaTra.Presentation;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Locks;

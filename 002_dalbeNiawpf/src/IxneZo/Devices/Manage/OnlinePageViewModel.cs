@@ -6,12 +6,9 @@ using System.Linq;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.Common.ValidationAttributes;
-using dalbeNia.wpf.IxneZo.Devices.Common;
 using JaldaTra.Domain.Common;
-using JaldaTra.Domain.Locks.Devices.Dto;
 using JaldaTra.Shared.Locks;
 using dalbeNia.wpf.IxneZo.Common.Controls;
-using JaldaTra.Domain.Premises.Services.Internal;
 using System;
 
 namespace dalbeNia.wpf.IxneZo.Devices.Manage;

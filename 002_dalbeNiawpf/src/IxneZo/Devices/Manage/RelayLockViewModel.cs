@@ -6,8 +6,6 @@ using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
 using System.Threading.Tasks;
 using dalbeNia.wpf.Common;
-using dalbeNia.wpf.IxneZo.Admin;
-using dalbeNia.wpf.IxneZo.Devices.Common;
 using dalbeNia.wpf.IxneZo.Common.Controls;
 using JaldaTra.Shared;
 using Autofac;

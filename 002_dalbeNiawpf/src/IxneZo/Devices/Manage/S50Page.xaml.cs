@@ -1,14 +1,7 @@
 using System.Windows;
 using System.Windows.Markup;
 using CommunityToolkit.Mvvm.Messaging;
-using dalbeNia.wpf.App.Services;
-using dalbeNia.wpf.Domain.Resources.Localize;
-using dalbeNia.wpf.IxneZo.Common.Controls.DevicePage;
 using dalbeNia.wpf.IxneZo.Common.Controls.EditWizard;
-using dalbeNia.wpf.IxneZo.Common.Messages;
-using dalbeNia.wpf.IxneZo.Common.ViewModel;
-using dalbeNia.wpf.IxneZo.Locks.Manage;
-using JaldaTra.Domain.Core;
 
 namespace dalbeNia.wpf.IxneZo.Devices.Manage;
 

@@ -3,7 +3,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.Common.ValidationAttributes;
-using JaldaTra.Application.Locks.Manage;
 using JaldaTra.Application.Locks.Mappers;
 using JaldaTra.Shared.Locks;
 

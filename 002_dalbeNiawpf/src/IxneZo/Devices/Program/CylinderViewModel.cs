@@ -1,8 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using dalbeNia.wpf.Common;
-using dalbeNia.wpf.IxneZo.Logs.Events;
 using JaldaTra.Application.Common;
-using JaldaTra.Shared.Devices;
 using System.Runtime.InteropServices;
 
 namespace dalbeNia.wpf.IxneZo.Devices.Program

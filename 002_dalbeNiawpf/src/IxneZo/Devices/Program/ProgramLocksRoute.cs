@@ -9,7 +9,6 @@ using dalbeNia.wpf.IxneZo.Common.Mappers;
 using dalbeNia.wpf.IxneZo.Devices.Mappers;
 using dalbeNia.wpf.IxneZo.Messages;
 using MaterialDesignThemes.Wpf;
-using JaldaTra.Domain.Locking;
 using JaldaTra.Presentation;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Locks;

@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using dalbeNia.wpf.IxneZo.Events;
-using JaldaTra.Shared.Devices.Sydeto2;
 
 namespace dalbeNia.wpf.IxneZo.Devices.Program;
 

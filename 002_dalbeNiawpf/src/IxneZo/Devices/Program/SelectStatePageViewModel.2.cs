@@ -1,11 +1,7 @@
 using CommunityToolkit.Mvvm.Input;
-using dalbeNia.wpf.Controls.Locks.ListItems;
 using dalbeNia.wpf.Controls.Wizard;
-using dalbeNia.wpf.Dialogs.ModuleMatingCheck;
 using JaldaTra.Application.Common.Wizards;
-using JaldaTra.Domain.Repositories;
 using JaldaTra.Shared.Locks;
-using JaldaTra.Shared.Utilities;
 
 namespace dalbeNia.wpf.IxneZo.Devices.Program;
 

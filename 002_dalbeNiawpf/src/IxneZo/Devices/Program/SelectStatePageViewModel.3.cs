@@ -1,7 +1,6 @@
 using CommunityToolkit.Mvvm.Input;
 using dalbeNia.wpf.Controls.Wizard;
 using dalbeNia.wpf.IxneZo.Common.Mappers;
-using JaldaTra.Presentation.Projektis.Locks;
 using JaldaTra.Shared.Locks;
 using System;
 using System.Collections.ObjectModel;

@@ -2,11 +2,7 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using MaterialDesignThemes.Wpf;
 using JaldaTra.Application.Blocklists;
-using JaldaTra.Application.Localization.Keys;
-using JaldaTra.Application.OnlineDevices;
 using JaldaTra.Application.Premises;
-using JaldaTra.Domain.DeviceTypes.Enums;
-using JaldaTra.Presentation.Utils.Security;
 using JaldaTra.Shared.OnlineDevices;
 
 namespace dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties;

@@ -1,9 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using JaldaTra.Application;
-using JaldaTra.Application.ExchangeModels;
-using JaldaTra.Domain.Enums;
-using JaldaTra.Shared.Extensions;
 using wpf = System.Windows.Media;
 
 namespace dalbeNia.wpf.IxneZo.OnlineDevices.OnlineModuleProperties;

@@ -1,6 +1,5 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using dalbeNia.wpf.IxneZo.Elements.ElementsProperties;
 using dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties;
 using JaldaTra.Application.Premises;
 using JaldaTra.Shared.OnlineDevices;

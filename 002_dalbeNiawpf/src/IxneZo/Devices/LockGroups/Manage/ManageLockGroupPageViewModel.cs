@@ -1,14 +1,7 @@
 using CommunityToolkit.Mvvm.ComponentModel;
-using sydeto.manager.Domain.Common;
-using sydeto.manager.Domain.ExtensionMethods;
-using sydeto.manager.Domain.LockGroups.Api;
-using sydeto.manager.shared;
-using sydeto.manager.shared.Dtos;
 using dalbeNia.wpf.Converters;
 using dalbeNia.wpf.IxneZo.Common;
-using Message.Application.LockGroups;
 using Microsoft.VisualBasic;
-using static sydeto.manager.Domain.Common.WriteSydeto;
 using Attribute = sydeto.manager.shared.Attribute;
 using System.ComponentModel.DataAnnotations;
 

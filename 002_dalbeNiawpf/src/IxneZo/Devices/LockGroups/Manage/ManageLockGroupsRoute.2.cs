@@ -3,7 +3,6 @@ using dalbeNia.wpf.Common;
 using dalbeNia.wpf.Controls.Wizard;
 using dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardFeedback;
 using dalbeNia.wpf.IxneZo.Common.Controls.IxneZoWizardSummary;
-using dalbeNia.wpf.ViewModels;
 using MaterialDesignThemes.Wpf;
 using JaldaTra.Presentation;
 using System;

@@ -1,6 +1,4 @@
 using CommunityToolkit.Mvvm.ComponentModel;
-using sydeto.manager.Domain.Common.Dtos;
-using RentezaClassLibrary.Common.Route;
 using NodaTime;
 
 

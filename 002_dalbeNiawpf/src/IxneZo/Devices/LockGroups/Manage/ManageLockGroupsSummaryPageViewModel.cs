@@ -1,8 +1,5 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using sydeto.manager.Domain.Common.Dtos;
-using sydeto.manager.shared;
-using RentezaClassLibrary.Common;
 using NodaTime;
 
 namespace dalbeNia.wpf.IxneZo.Devices.LockGroups.Manage
