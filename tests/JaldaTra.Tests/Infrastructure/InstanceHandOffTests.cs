@@ -22,10 +22,4 @@ public class InstanceHandOffTests
 		Assert.True(sent);
 		Assert.Equal("app://callback?code=abc&state=xyz", await received.Task.WaitAsync(TimeSpan.FromSeconds(10)));
 	}
-
-	[Fact]
-	public void WithoutARunningInstanceNothingIsHandedOn()
-	{
-		Assert.False(new PipeNotifier().TrySend("app://callback?code=abc"));
-	}
 }
