@@ -1,13 +1,8 @@
 using dalbeNia.wpf.IxneZo.Login.Common;
 using dalbeNia.wpf.IxneZo.Login.CustomerSystemSelection;
 using dalbeNia.wpf.IxneZo.Login.CustomerSystemSelection.Mappers;
-using dalbeNia.wpf.IxneZo.Login.Helpers;
-using dalbeNia.wpf.IxneZo.Navigation;
-using JaldaTra.Application.Helpers;
-using JaldaTra.Application.Helpers.SnackBar;
 using JaldaTra.Domain.Identity;
-using JaldaTra.Presentation.Wpf.Services;
-using JaldaTra.Shared.Constants;
+using JaldaTra.Shared.Users;
 using System;
 using System.Threading.Tasks;
 
@@ -34,7 +29,7 @@ namespace dalbeNia.wpf.IxneZo.Login
             customerSystems = await FilterCustomerSystemsByLoginAccessAsync(customerSystems);
 
             // The cache and the displayed items both take the filtered list, not the unfiltered
-            // result of l7.
+            // result of LoadItems.
             _customerSystemCache.SetSelectedItems(
                 customerSystems,
                 LoginControlViewModel.CurrentRegion.CognitoEnvironment);
@@ -64,9 +59,9 @@ namespace dalbeNia.wpf.IxneZo.Login
 
                 _customerSystemCache.SetSelectedId(customerSystems[0].CustomerSystemId);
 
-                // When aw() is false the user is sent back to the login screen with the admin-role
-                // message instead of finishing the login.
-                if (_authorizationProvider.aw())
+                // Without an admin role the user is sent back to the login screen with the
+                // admin-role message instead of finishing the login.
+                if (_authorizationProvider.HasAnyRole(UserRights.AdminRoles))
                 {
                     OnLoginFinished();
                     return;
@@ -98,7 +93,7 @@ namespace dalbeNia.wpf.IxneZo.Login
                 case AuthResult.NotConfirmed:
                     ShowSnackbar(response.Error + "\n" + LoginStrings.ConfirmationCodeEnterInfo);
                     IsAutoLoginEnabled = true;
-                    await ResendConfirmationCodeAsync();
+                    await AuthenticationProvider.ResendConfirmationCode(CurrentSelectedRegion.CognitoEnvironment, CurrentUsername);
                     await ChangeScreenState(LoginScreenStates.SignUpConfirm, false);
                     break;
                 case AuthResult.NotAuthorized:
