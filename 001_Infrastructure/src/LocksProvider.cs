@@ -225,7 +225,7 @@ internal class LocksProvider : PageQueryClient, ILocksProvider
 
     public Task SetS50VersionState(Guid lockId, Guid versionId, string serialNumber, DeviceStatus state)
     {
-        if (state != DeviceStatus.LoggedUpdateExpected && state != DeviceStatus.UpdateSentAndFeedbackReceived)
+        if (state != DeviceStatus.ProgrammingStarted && state != DeviceStatus.Programmed)
         {
             throw new ArgumentException($"State {state} is is invalid.");
         }

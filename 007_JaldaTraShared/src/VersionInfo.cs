@@ -11,6 +11,8 @@ public static class VersionInfo
 {
     private static string? _cachedBuildHash;
 
+    public const string LicenseKey = "";
+
     public static string ApplicationName => "sydeTo Manager+";
 
     public static Version Version

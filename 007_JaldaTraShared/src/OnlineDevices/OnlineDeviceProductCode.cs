@@ -17,5 +17,18 @@ public enum OnlineDeviceProductCode
     N510_200 = 9,
     N510_220 = 10,
 
-    Unknown = 11
+    Unknown = 11,
+
+    UniCuBG11 = 12,
+    UniCuBG35 = 13,
+    BOG11 = 14,
+    BOG35 = 15,
+    UniCuBKG11 = 16,
+    UniCuBKG35 = 17,
+    BKG11 = 18,
+    BKG35 = 19,
+    UFC22_G11 = 20,
+    UFC22_G35 = 21,
+    Other = 22,
+    UNKNOWN = Unknown
 }
