@@ -16,4 +16,11 @@ public enum CognitoEnvironment
     Australia,
     Frankfurt,
     Ring,
+    Production,
+    ProductionUs,
+    Nordic,
+    Local,
+    Mock,
+    Preview,
+    Acceptance,
 }
