@@ -13,20 +13,20 @@ internal partial class CognitoAuthService : ICognitoAuthService
     {
         await this.cognitoClient.RevokeTokenAsync(new RevokeTokenRequest
         {
-            ClientId = CognitoSettings.GetClientId(this.sessionStore.Environment(), false),
-            Token = this.sessionStore.UserName()
+            ClientId = CognitoSettings.GetClientId(this.sessionStore.Environment, false),
+            Token = this.sessionStore.UserName
         });
 
-        return AuthenticationResponse.Success(AuthResult.Success);
+        return AuthenticationResponse.Success(AuthResult.Ok);
     }
 
     internal static List<EnvironmentOption> GetEnvironmentOptions()
     {
         return
         [
-            new EnvironmentOption(CognitoEnvironment.Development, CognitoSettings.GetDisplayName(CognitoEnvironment.Development)),
-            new EnvironmentOption(CognitoEnvironment.Test, CognitoSettings.GetDisplayName(CognitoEnvironment.Test)),
-            new EnvironmentOption(CognitoEnvironment.Staging, CognitoSettings.GetDisplayName(CognitoEnvironment.Staging)),
+            new EnvironmentOption(CognitoEnvironment.SapDev, CognitoSettings.GetDisplayName(CognitoEnvironment.SapDev)),
+            new EnvironmentOption(CognitoEnvironment.SapTest, CognitoSettings.GetDisplayName(CognitoEnvironment.SapTest)),
+            new EnvironmentOption(CognitoEnvironment.SapStaging, CognitoSettings.GetDisplayName(CognitoEnvironment.SapStaging)),
             new EnvironmentOption(CognitoEnvironment.Production, CognitoSettings.GetDisplayName(CognitoEnvironment.Production))
         ];
     }
@@ -38,32 +38,34 @@ internal partial class CognitoAuthService : ICognitoAuthService
         if (response.ChallengeName == ChallengeNameType.SMS_MFA ||
             response.ChallengeName == ChallengeNameType.SOFTWARE_TOKEN_MFA)
         {
+            mfaEnabled = true;
             return AuthenticationResponse.ChallengeRequired(
-                AuthResult.MfaRequired,
+                AuthResult.RequiresRespondingToChallenge,
                 new MfaChallenge(
-                    UsedChallengeAuthentication: response.ChallengeName == ChallengeNameType.SMS_MFA ? ChallengeName.Sms :
-                    ChallengeName.TimeBasedOneTimePassword,
-                    Parameters: new ChallengeParameters(response.ChallengeParameters!.TryGetValue("CODE_DELIVERY_DESTINATION", out var val) ? val : string.Empty, username)
-                    , Session: response.SessionID
+                    response.ChallengeName == ChallengeNameType.SMS_MFA ? ChallengeName.SmsMfa :
+                    ChallengeName.SoftwareTokenMfa,
+                    parameters: new ChallengeParameters(response.ChallengeParameters!.TryGetValue("CODE_DELIVERY_DESTINATION", out var val) ? val : string.Empty, username)
+                    , sessionId: response.SessionID
                 )
             );
         }
 
-        this.sessionStore.SetAccessToken(response.AuthenticationResult.AccessToken);
-        this.sessionStore.SetRefreshToken(response.AuthenticationResult.RefreshToken);
-        this.sessionStore.SetExpiry(this.ComputeExpiry(response.AuthenticationResult.ExpiresIn));
+        mfaEnabled = false;
+        this.sessionStore.Title = response.AuthenticationResult.AccessToken;
+        this.sessionStore.UserName = response.AuthenticationResult.RefreshToken;
+        this.sessionStore.ExpiresAt = GetExpiration(response.AuthenticationResult.ExpiresIn);
 
         if (this.RequiresMfaSetup())
         {
             return AuthenticationResponse.MfaSetupRequired(
                 response.AuthenticationResult.AccessToken!,
                 response.AuthenticationResult.RefreshToken!,
-                AuthResult.MfaSetupRequired);
+                AuthResult.RequiresSettingUpMfa);
         }
 
         return AuthenticationResponse.Success(
             response.AuthenticationResult.AccessToken!,
             response.AuthenticationResult.RefreshToken!,
-            AuthResult.Success);
+            AuthResult.Ok);
     }
 }

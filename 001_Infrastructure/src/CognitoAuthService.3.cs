@@ -19,18 +19,18 @@ internal partial class CognitoAuthService : ICognitoAuthService
     {
         return await WithNetworkFallbackAsync(async () =>
         {
-            string clientId = CognitoSettings.a(environment, false);
-            string poolId = CognitoSettings.f(environment);
+            string clientId = CognitoSettings.GetClientId(environment, false);
+            string poolId = CognitoSettings.GetUserPoolId(environment);
 
-            AuthFlowResponse authResponse = await sessionGuard.cb(
+            AuthFlowResponse authResponse = await sessionGuard.AuthenticateAsync(
                 poolId,
                 clientId,
                 username,
-                secureStringHelper.tg(password),
+                password,
                 cognitoClient);
 
-            sessionStore.c(username);
-            sessionStore.b(CognitoSettings.g(environment));
+            sessionStore.DisplayName = username;
+            sessionStore.Credential = CognitoSettings.GetConnectionSettings(environment, CognitoSettings.GetRegion(environment).SystemName);
 
             return MapAuthResponse(authResponse, username);
         });
@@ -46,14 +46,14 @@ internal partial class CognitoAuthService : ICognitoAuthService
             RespondToAuthChallengeResponse response =
                 await cognitoClient.RespondToAuthChallengeAsync(request);
 
-            sessionStore.f(response.AuthenticationResult.AccessToken);
-            sessionStore.d(response.AuthenticationResult.RefreshToken);
-            sessionStore.a(a(response.AuthenticationResult.ExpiresIn));
+            sessionStore.Title = response.AuthenticationResult.AccessToken;
+            sessionStore.UserName = response.AuthenticationResult.RefreshToken;
+            sessionStore.ExpiresAt = GetExpiration(response.AuthenticationResult.ExpiresIn);
 
             return AuthenticationResponse.Success(
                 response.AuthenticationResult.AccessToken,
                 response.AuthenticationResult.RefreshToken,
-                AuthResult.Success);
+                AuthResult.Ok);
         });
     }
 
@@ -71,46 +71,46 @@ internal partial class CognitoAuthService : ICognitoAuthService
         }
         catch (Amazon.CognitoIdentityProvider.Model.InvalidParameterException ex)
         {
-            return AuthenticationResponse.Failure(AuthResult.Error, ex.Message);
+            return AuthenticationResponse.Failure(AuthResult.GeneralError, ex.Message);
         }
         catch (Amazon.CognitoIdentityProvider.Model.UserNotConfirmedException ex)
         {
-            return AuthenticationResponse.Failure(AuthResult.StateUnConfirmed, ex.Message);
+            return AuthenticationResponse.Failure(AuthResult.NotConfirmed, ex.Message);
         }
         catch (Amazon.CognitoIdentityProvider.Model.NotAuthorizedException ex)
         {
-            AuthResult errorType = AuthResult.Error;
+            AuthResult errorType = AuthResult.GeneralError;
             if (DoesUsernameExists(ex))
             {
-                errorType = AuthResult.Unauthorized;
+                errorType = AuthResult.NotAuthorized;
             }
             return AuthenticationResponse.Failure(errorType, ex.Message);
         }
         catch (Amazon.CognitoIdentityProvider.Model.PasswordResetRequiredException ex)
         {
-            return AuthenticationResponse.Failure(AuthResult.PasswordResetRequired, ex.Message);
+            return AuthenticationResponse.Failure(AuthResult.PasswordExpired, ex.Message);
         }
         catch (Amazon.CognitoIdentityProvider.Model.CodeMismatchException ex)
         {
-            return AuthenticationResponse.Failure(AuthResult.InvalidCode, ex.Message);
+            return AuthenticationResponse.Failure(AuthResult.IncorrectConfirmationCode, ex.Message);
         }
         catch (Amazon.CognitoIdentityProvider.Model.LimitExceededException ex)
         {
-            return AuthenticationResponse.Failure(AuthResult.TooManyRequests, ex.Message);
+            return AuthenticationResponse.Failure(AuthResult.LimitExceeded, ex.Message);
         }
         catch (Amazon.Runtime.AmazonServiceException ex)
         {
-            return AuthenticationResponse.Failure(AuthResult.ServiceError, ex.Message);
+            return AuthenticationResponse.Failure(AuthResult.GeneralError, ex.Message);
         }
         catch (HttpRequestException)
         {
             return AuthenticationResponse.Failure(
-                AuthResult.NetworkError,
+                AuthResult.ConnectionError,
                 SharedStrings.NetworkError);
         }
         catch (Exception ex)
         {
-            return AuthenticationResponse.Failure(AuthResult.NetworkError, ex.Message);
+            return AuthenticationResponse.Failure(AuthResult.ConnectionError, ex.Message);
         }
     }
     private static bool DoesUsernameExists(Amazon.CognitoIdentityProvider.Model.NotAuthorizedException ex)
@@ -122,9 +122,9 @@ internal partial class CognitoAuthService : ICognitoAuthService
     }
     public async Task forgetSignUppedUser(Guid customerId, string userName, string nickname)
     {
-        sessionStore.e(await ResolveUserAsync(customerId, userName));
-        sessionStore.l9(customerId);
-        sessionStore.mb(nickname);
-        sessionStore.a(userName);
+        sessionStore.Endpoint = await GrabBearerFromApiAsync(userName, customerId);
+        sessionStore.SessionId = customerId;
+        sessionStore.DisplayName = nickname;
+        sessionStore.Organization = userName;
     }
 }

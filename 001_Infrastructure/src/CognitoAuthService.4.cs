@@ -67,7 +67,7 @@ internal partial class CognitoAuthService : ICognitoAuthService
         string username,
         SecureString password)
     {
-        var authenticationResponse = await ExecuteAuthAsync(async () => await SignInWithPasswordAsync(environment, username, password));
+        var authenticationResponse = await WithNetworkFallbackAsync(async () => await GetAuthenticationResponse(environment, username, password));
 
         return authenticationResponse;
     }
@@ -76,16 +76,16 @@ internal partial class CognitoAuthService : ICognitoAuthService
     {
         await cognitoClient.GetUserAttributeVerificationCodeAsync(new GetUserAttributeVerificationCodeRequest()
         {
-            AccessToken = sessionStore.GetAccessToken(),
+            AccessToken = sessionStore.Title,
             AttributeName = "email"
         });
     }
 
     private async Task<string> GrabBearerFromApiAsync(string token, Guid applicationId)
     {
-        sessionStore.SetUserStorage(CognitoSettings.MergeUserStorage(sessionStore.GetUserStorage(), token));
-        sessionStore.SetUserId(string.Empty);
-        SydetoAuthenticationTokenResponse? result = await UsersProvider.RequestAuthenticationToken(authConfig.GetApiContext(), applicationId);
+        sessionStore.Organization = token;
+        sessionStore.Endpoint = string.Empty;
+        SydetoAuthenticationTokenResponse? result = await UsersProvider.RequestAuthenticationToken(authConfig.GetPrimaryEndpoint(), applicationId);
 
         return result?.AuthorizationToken ?? string.Empty;
     }

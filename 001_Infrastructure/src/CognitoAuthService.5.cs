@@ -14,7 +14,7 @@ internal partial class CognitoAuthService : ICognitoAuthService
 	{
 		AssociateSoftwareTokenResponse response = await cognitoClient.AssociateSoftwareTokenAsync(new AssociateSoftwareTokenRequest
 		{
-			AccessToken = sessionStore.Title()
+			AccessToken = sessionStore.Title
 		});
 		return new InitiateSoftwareTokenAssociationResponse(response.SecretCode);
 	}
@@ -25,58 +25,58 @@ internal partial class CognitoAuthService : ICognitoAuthService
 		{
 			{
 				EnabledGate.DecodeString("", 7, "0MV8GM009SQJHZ08WTP9IGXB8FSZU43YY10C00MPM9DCDCSNVFN2J"),
-				sessionStore.UserName()
+				sessionStore.UserName
 			}
 		};
 		InitiateAuthRequest request = new InitiateAuthRequest
 		{
-			ClientId = CognitoSettings.GetClientId(sessionStore.Environment(), false),
+			ClientId = CognitoSettings.GetClientId(sessionStore.Environment, false),
 			AuthParameters = authParameters,
 			AuthFlow = AuthFlowType.REFRESH_TOKEN_AUTH
 		};
 		InitiateAuthResponse response = await cognitoClient.InitiateAuthAsync(request);
-		sessionStore.SetAccessToken(response.AuthenticationResult.AccessToken);
-		sessionStore.SetExpiresAt(ComputeExpiry(response.AuthenticationResult.ExpiresIn));
+		sessionStore.Title = response.AuthenticationResult.AccessToken;
+		sessionStore.ExpiresAt = GetExpiration(response.AuthenticationResult.ExpiresIn);
 		if (IsMfaSetupRequired())
 		{
-			return AuthenticationResponse.MfaSetupRequired(response.AuthenticationResult.AccessToken, response.AuthenticationResult.RefreshToken, AuthResult.MfaSetupRequired);
+			return AuthenticationResponse.MfaSetupRequired(response.AuthenticationResult.AccessToken, response.AuthenticationResult.RefreshToken, AuthResult.RequiresSettingUpMfa);
 		}
-		return AuthenticationResponse.Success(response.AuthenticationResult.AccessToken, sessionStore.UserName(), AuthResult.None);
+		return AuthenticationResponse.Success(response.AuthenticationResult.AccessToken, sessionStore.UserName, AuthResult.Ok);
 	}
 
 	public async Task RefreshSessionAsync()
 	{
-		if (!await accessPolicy.ValidateCognitoEnvironment(sessionStore.Environment()))
+		if (!await accessPolicy.ValidateCognitoEnvironment(sessionStore.Environment))
 		{
 			return;
 		}
-		AuthenticationResponse authResponse = await ExecuteWithRetryAsync(RespondToChallengeAsync);
+		AuthenticationResponse authResponse = await ImmediateRetry(RespondToChallengeAsync);
 		if (authResponse.IsSuccessful)
 		{
-			sessionStore.SetAccessToken(authResponse.AccessToken);
+			sessionStore.Title = authResponse.AccessToken;
 		}
 		else
 		{
 			SessionReLoginResponse reLogin = await messenger.Send<SessionReLoginRequest>();
-			switch (reLogin.LoginResult())
+			switch (reLogin.LoginResult)
 			{
-			case SessionExpiredReLoginResult.TokenExpired:
+			case SessionExpiredReLoginResult.Cancel:
 				return;
 			default:
 				return;
-			case SessionExpiredReLoginResult.Success:
-				sessionStore.SetAccessToken(reLogin.Message());
+			case SessionExpiredReLoginResult.Login:
+				sessionStore.Title = reLogin.Message;
 				break;
-			case SessionExpiredReLoginResult.Failed:
-				sessionStore.SetAccessToken(string.Empty);
-				sessionStore.SetRefreshToken(string.Empty);
-				sessionStore.SetUserName(string.Empty);
+			case SessionExpiredReLoginResult.Logout:
+				sessionStore.Title = string.Empty;
+				sessionStore.UserName = string.Empty;
+				sessionStore.Endpoint = string.Empty;
 				return;
 			}
 		}
-		if (sessionStore.SessionId() != Guid.Empty && sessionStore.Organization() != string.Empty)
+		if (sessionStore.SessionId != Guid.Empty && sessionStore.Organization != string.Empty)
 		{
-			sessionStore.SetUserName(await ResolveUserAsync(sessionStore.SessionId(), sessionStore.Organization()));
+			sessionStore.Endpoint = await GrabBearerFromApiAsync(sessionStore.Organization, sessionStore.SessionId);
 		}
 	}
 

@@ -18,7 +18,7 @@ internal partial class CognitoAuthService : ICognitoAuthService
     {
         UpdateUserAttributesRequest request = new UpdateUserAttributesRequest
         {
-            AccessToken = sessionStore.GetAccessToken(),
+            AccessToken = sessionStore.Title,
             UserAttributes = new List<AttributeType>
             {
                 new AttributeType
@@ -57,22 +57,22 @@ internal partial class CognitoAuthService : ICognitoAuthService
                 break;
         }
         context.Request.ChallengeResponses = challengeResponses;
-        return await ExecuteAuthAsync(context.RespondToChallenge);
+        return await WithNetworkFallbackAsync(context.RespondToChallenge);
     }
 
     public async Task<AuthenticationResponse> RespondToMfaChallengeAsync(ChallengeName challengeName, string mfaCode, string username, string session)
     {
-        return await SendChallengeResponseAsync(sessionStore.GetEnvironment(), challengeName, mfaCode, username, session);
+        return await SendChallengeResponseAsync(sessionStore.Environment, challengeName, mfaCode, username, session);
     }
 
     private async Task<AuthenticationResponse> ClearLocalTokensAsync()
     {
-        AuthenticationResponse response = await ExecuteAuthAsync(SignOutAsync);
+        AuthenticationResponse response = await WithNetworkFallbackAsync(SignOutAsync);
         if (response.IsSuccessful)
         {
-            sessionStore.SetAccessToken(string.Empty);
-            sessionStore.SetIdToken(string.Empty);
-            sessionStore.SetRefreshToken(string.Empty);
+            sessionStore.Title = string.Empty;
+            sessionStore.Endpoint = string.Empty;
+            sessionStore.UserName = string.Empty;
         }
         return response;
     }
@@ -96,19 +96,19 @@ internal partial class CognitoAuthService : ICognitoAuthService
         try
         {
             SignUpResponse response = await cognitoClient.SignUpAsync(request);
-            signUpResponse = ((!(response.HttpStatusCode == HttpStatusCode.OK)) ? new SignupResponse(SignupResult.ServiceError) : new SignupResponse(SignupResult.Success));
+            signUpResponse = ((!(response.HttpStatusCode == HttpStatusCode.OK)) ? new SignupResponse(SignupResult.SomethingWentWrong) : new SignupResponse(SignupResult.Ok));
         }
         catch (UsernameExistsException ex)
         {
-            signUpResponse = new SignupResponse(SignupResult.UsernameExists, ex.ToString());
+            signUpResponse = new SignupResponse(SignupResult.UsernameInUse, ex.ToString());
         }
         catch (UserLambdaValidationException ex)
         {
-            signUpResponse = new SignupResponse(SignupResult.UserLambdaValidation, ex.ToString());
+            signUpResponse = new SignupResponse(SignupResult.UserValidationError, ex.ToString());
         }
         catch (Exception ex)
         {
-            signUpResponse = new SignupResponse(SignupResult.ServiceError, ex.ToString());
+            signUpResponse = new SignupResponse(SignupResult.SomethingWentWrong, ex.ToString());
         }
         return signUpResponse;
     }

@@ -12,32 +12,32 @@ internal partial class CognitoAuthService : ICognitoAuthService
         AuthenticationResponse response;
         try
         {
-            VerifySoftwareTokenResponse verifySoftwareTokenResponse = await cognitoClient.VerifySoftwareTokenAsync(new VerifySoftwareTokenRequest
+            Amazon.CognitoIdentityProvider.Model.VerifySoftwareTokenResponse verifySoftwareTokenResponse = await cognitoClient.VerifySoftwareTokenAsync(new VerifySoftwareTokenRequest
             {
-                AccessToken = sessionStore.GetAccessToken(),
+                AccessToken = sessionStore.Title,
                 UserCode = param.UserCode
             });
 
             if (verifySoftwareTokenResponse.Status == VerifySoftwareTokenResponseType.SUCCESS)
             {
-                response = AuthenticationResponse.Success(AuthResult.Success);
+                response = AuthenticationResponse.Success(AuthResult.Ok);
             }
             else
             {
-                response = AuthenticationResponse.Failure(AuthResult.InvalidCode, string.Empty);
+                response = AuthenticationResponse.Failure(AuthResult.IncorrectConfirmationCode, string.Empty);
             }
         }
         catch (InvalidParameterException ex)
         {
-            response = AuthenticationResponse.Failure(AuthResult.CodeMismatch, ex.Message);
+            response = AuthenticationResponse.Failure(AuthResult.IncorrectConfirmationCode, ex.Message);
         }
         catch (EnableSoftwareTokenMFAException ex)
         {
-            response = AuthenticationResponse.Failure(AuthResult.CodeMismatch, ex.Message);
+            response = AuthenticationResponse.Failure(AuthResult.IncorrectConfirmationCode, ex.Message);
         }
         catch (LimitExceededException ex)
         {
-            response = AuthenticationResponse.Failure(AuthResult.TooManyAttempts, ex.Message);
+            response = AuthenticationResponse.Failure(AuthResult.LimitExceeded, ex.Message);
         }
 
         return response;
@@ -49,10 +49,10 @@ internal partial class CognitoAuthService : ICognitoAuthService
 
         await ForgetDeviceAsync();
 
-        string attribute = Lang.GetValue(LangKey.Name);
+        string attribute = "name";
         UpdateUserAttributesRequest request = new()
         {
-            AccessToken = sessionStore.GetAccessToken(),
+            AccessToken = sessionStore.Title,
             UserAttributes = new List<AttributeType>()
             {
                 new() { Name = attribute, Value = name }
@@ -91,26 +91,26 @@ internal partial class CognitoAuthService : ICognitoAuthService
         {
             VerifyUserAttributeRequest verifyAttributeRequest = new()
             {
-                AccessToken = sessionStore.GetAccessToken(),
+                AccessToken = sessionStore.Title,
                 AttributeName = "name",
                 Code = code
             };
 
             await cognitoClient.VerifyUserAttributeAsync(verifyAttributeRequest);
 
-            response = AuthenticationResponse.Success(AuthResult.Success);
+            response = AuthenticationResponse.Success(AuthResult.Ok);
         }
         catch (CodeMismatchException exception)
         {
-            response = AuthenticationResponse.Failure(AuthResult.CodeMismatch, exception.Message);
+            response = AuthenticationResponse.Failure(AuthResult.IncorrectConfirmationCode, exception.Message);
         }
         catch (InvalidParameterException exception)
         {
-            response = AuthenticationResponse.Failure(AuthResult.InvalidCode, exception.Message);
+            response = AuthenticationResponse.Failure(AuthResult.IncorrectConfirmationCode, exception.Message);
         }
         catch (LimitExceededException exception)
         {
-            response = AuthenticationResponse.Failure(AuthResult.TooManyAttempts, exception.Message);
+            response = AuthenticationResponse.Failure(AuthResult.LimitExceeded, exception.Message);
         }
 
         return response;
@@ -120,7 +120,7 @@ internal partial class CognitoAuthService : ICognitoAuthService
     {
         SetUserMFAPreferenceRequest request = new()
         {
-            AccessToken = sessionStore.GetAccessToken(),
+            AccessToken = sessionStore.Title,
             SoftwareTokenMfaSettings = new SoftwareTokenMfaSettingsType
             {
                 Enabled = mfaConfig.SoftwareTokenMfa.Enabled,

@@ -10,9 +10,11 @@ using CommunityToolkit.Mvvm.Messaging;
 using Microsoft.IdentityModel.JsonWebTokens;
 using JaldaTra.Application.Common.SecureString;
 using JaldaTra.Application.CustomerSystem;
+using JaldaTra.Domain.Common.Exceptions;
 using JaldaTra.Domain.Identity;
 using JaldaTra.Shared;
 using Polly;
+using Polly.Retry;
 
 /// <summary>
 /// Service to communicate with Cognito.
@@ -32,6 +34,7 @@ internal partial class CognitoAuthService : ICognitoAuthService
 
     [NonSerialized]
     string cachedToken;
+    bool mfaEnabled;
 
     public CognitoAuthService(IEndpointClientProvider authConfig, JaldaTra.Infrastructure.AWS.SessionState sessionStore, ISecureStringHelper secureStringHelper, IAmazonCognitoIdentityProvider cognitoClient, IMessenger messenger, ICognitoAvailability accessPolicy, IFlagProvider featureFlags, ICognitoAuthenticator sessionGuard)
     {
@@ -43,7 +46,7 @@ internal partial class CognitoAuthService : ICognitoAuthService
         this.sessionGuard = sessionGuard;
         this.cognitoClient = cognitoClient;
         this.messenger = messenger;
-        this.sessionStore.Init(ClearLocalTokensAsync);
+        this.sessionStore.TokenFactory = ClearLocalTokensAsync;
     }
 
     #region static methods
@@ -67,7 +70,7 @@ internal partial class CognitoAuthService : ICognitoAuthService
     /// <returns></returns>
     static async Task<AuthenticationResponse> ImmediateRetry(Func<Task<AuthenticationResponse>> func)
     {
-        var pipeline = CognitoApiClient.CreatePipeline(3);
+        var pipeline = new ResiliencePipelineBuilder().AddRetry(new RetryStrategyOptions { MaxRetryAttempts = 3, Delay = TimeSpan.Zero }).Build();
         return await pipeline.ExecuteAsync(async token =>
         {
             return await func();
@@ -97,8 +100,8 @@ internal partial class CognitoAuthService : ICognitoAuthService
                 Username = user.Username
             });
 
-            var result = ProcessResponse(response.HttpStatusCode, false).Exception;
-            return new ForgotPasswordResponseParam(result);
+            ProcessResponse(response.HttpStatusCode, false);
+            return new ForgotPasswordResponseParam { CodeDeliveryDetails = new CodeDeliveryDetails(response.CodeDeliveryDetails.AttributeName, response.CodeDeliveryDetails.DeliveryMedium, response.CodeDeliveryDetails.Destination) };
         }, environment);
 
         return result;
@@ -125,7 +128,7 @@ internal partial class CognitoAuthService : ICognitoAuthService
 
             var responseResult = await user.StartWithSrpAuthAsync(new InitiateSrpAuthRequest()
             {
-                Password = password.GetPlainValue()
+                Password = secureStringHelper.ToPlainString(password)
             });
 
             return MapAuthResponse(responseResult, user.Username);
@@ -143,16 +146,16 @@ internal partial class CognitoAuthService : ICognitoAuthService
     {
         try
         {
-            var spc = SecureStringHelper.ConvertToSecureString(temporaryPassword);
-            var response = await GetAuthenticationResponse(sessionStore.Environment(), CognitoSettings.TemporaryUsername, spc);
+            var spc = secureStringHelper.ToSecureString(temporaryPassword);
+            var response = await GetAuthenticationResponse(sessionStore.Environment, CognitoSettings.TemporaryUsername, spc);
 
-            if (response.IsPassed)
+            if (response.IsSuccessful)
             {
                 return response.AccessToken;
             }
             else
             {
-                LogFile.Write(response.Exception);
+                LogFile.Write(response.Error);
                 return string.Empty;
             }
         }
@@ -165,7 +168,7 @@ internal partial class CognitoAuthService : ICognitoAuthService
 
     public bool IsLoggedIn()
     {
-        var jwt = new JsonWebToken(sessionStore.Title());
+        var jwt = new JsonWebToken(sessionStore.Title);
         jwt.TryGetPayloadValue("client_authenticated", out bool result);
         return result;
     }
@@ -176,9 +179,9 @@ internal partial class CognitoAuthService : ICognitoAuthService
     /// <returns></returns>
     public async Task LockoutReAuthAsync(Guid userId, string username, string password)
     {
-        var response = await GetAuthenticationResponse(sessionStore.Environment(), username, SecureStringHelper.ConvertToSecureString(password));
+        var response = await GetAuthenticationResponse(sessionStore.Environment, username, secureStringHelper.ToSecureString(password));
 
-        if (!response.IsPassed)
+        if (!response.IsSuccessful)
         {
             await SignOutAsync();
         }
@@ -191,9 +194,9 @@ internal partial class CognitoAuthService : ICognitoAuthService
     public void SetEnvironment(CognitoEnvironment environment)
     {
         cognitoClient = new AmazonCognitoIdentityProviderClient(new AnonymousAWSCredentials(), CognitoSettings.GetRegion(environment));
-        sessionStore.SetEnvironment(environment);
+        sessionStore.Environment = environment;
         string regionName = CognitoSettings.GetRegion(environment).SystemName;
-        sessionStore.SetPoolConfiguration(CognitoSettings.GetPoolConfiguration(environment, regionName));
+        sessionStore.Credential = CognitoSettings.GetConnectionSettings(environment, regionName);
     }
 
     /// <summary>
@@ -211,10 +214,10 @@ internal partial class CognitoAuthService : ICognitoAuthService
 
         return
         [
-            new EnvironmentOption(CognitoEnvironment.Development, CognitoSettings.GetDisplayName(CognitoEnvironment.Development)),
-            new EnvironmentOption(CognitoEnvironment.Test, CognitoSettings.GetDisplayName(CognitoEnvironment.Test)),
-            new EnvironmentOption(CognitoEnvironment.Staging, CognitoSettings.GetDisplayName(CognitoEnvironment.Staging)),
-            new EnvironmentOption(CognitoEnvironment.PreProduction, CognitoSettings.GetDisplayName(CognitoEnvironment.PreProduction)),
+            new EnvironmentOption(CognitoEnvironment.SapDev, CognitoSettings.GetDisplayName(CognitoEnvironment.SapDev)),
+            new EnvironmentOption(CognitoEnvironment.SapTest, CognitoSettings.GetDisplayName(CognitoEnvironment.SapTest)),
+            new EnvironmentOption(CognitoEnvironment.SapStaging, CognitoSettings.GetDisplayName(CognitoEnvironment.SapStaging)),
+            new EnvironmentOption(CognitoEnvironment.SapPreProduction, CognitoSettings.GetDisplayName(CognitoEnvironment.SapPreProduction)),
             new EnvironmentOption(CognitoEnvironment.Production, CognitoSettings.GetDisplayName(CognitoEnvironment.Production))
         ];
     }
@@ -239,10 +242,10 @@ internal partial class CognitoAuthService : ICognitoAuthService
 
         List<EnvironmentOption> options =
         [
-            new EnvironmentOption(CognitoEnvironment.Development, CognitoSettings.GetDisplayName(CognitoEnvironment.Development)),
-            new EnvironmentOption(CognitoEnvironment.Test, CognitoSettings.GetDisplayName(CognitoEnvironment.Test)),
-            new EnvironmentOption(CognitoEnvironment.Staging, CognitoSettings.GetDisplayName(CognitoEnvironment.Staging)),
-            new EnvironmentOption(CognitoEnvironment.PreProduction, CognitoSettings.GetDisplayName(CognitoEnvironment.PreProduction)),
+            new EnvironmentOption(CognitoEnvironment.SapDev, CognitoSettings.GetDisplayName(CognitoEnvironment.SapDev)),
+            new EnvironmentOption(CognitoEnvironment.SapTest, CognitoSettings.GetDisplayName(CognitoEnvironment.SapTest)),
+            new EnvironmentOption(CognitoEnvironment.SapStaging, CognitoSettings.GetDisplayName(CognitoEnvironment.SapStaging)),
+            new EnvironmentOption(CognitoEnvironment.SapPreProduction, CognitoSettings.GetDisplayName(CognitoEnvironment.SapPreProduction)),
             new EnvironmentOption(CognitoEnvironment.Local, CognitoSettings.GetDisplayName(CognitoEnvironment.Local))
         ];
         options.AddRange(GetEnvironmentOptions());
@@ -265,7 +268,7 @@ internal partial class CognitoAuthService : ICognitoAuthService
 
             var responseResult = await user.StartWithSrpAuthAsync(new InitiateSrpAuthRequest()
             {
-                Password = password.GetPlainValue()
+                Password = secureStringHelper.ToPlainString(password)
             });
 
             return MapAuthResponse(responseResult, user.Username);
@@ -300,17 +303,17 @@ internal partial class CognitoAuthService : ICognitoAuthService
     /// <param name="password">Password.</param>
     public Task<AuthenticationResponse> ReauthenticateAsync(SecureString password)
     {
-        return GetAuthenticationResponse(sessionStore.Environment(), sessionStore.DisplayName(), password);
+        return GetAuthenticationResponse(sessionStore.Environment, sessionStore.DisplayName, password);
     }
 
     /// <summary>
     /// Stores the session values and their expiration.
     /// </summary>
-    public void UpdateSession(string displayName, string defaultLifetime, int expiresIn)
+    public void CacheAuthValue(string accessToken, string refreshToken, int expiresIn)
     {
-        sessionStore.SetDisplayName(displayName);
-        sessionStore.SetDefaultLifetime(defaultLifetime);
-        sessionStore.SetExpiration(GetExpiration(expiresIn));
+        sessionStore.Title = accessToken;
+        sessionStore.UserName = refreshToken;
+        sessionStore.ExpiresAt = GetExpiration(expiresIn);
     }
 
     /// <summary>
@@ -353,10 +356,10 @@ internal partial class CognitoAuthService : ICognitoAuthService
         {
             var httpResponse = await client.AssociateSoftwareTokenAsync(new()
             {
-                AccessToken = sessionStore.Title()
+                AccessToken = sessionStore.Title
             });
             return httpResponse?.MapToDomain();
-        }, sessionStore.Environment());
+        }, sessionStore.Environment);
 
         return response;
     }
@@ -370,13 +373,13 @@ internal partial class CognitoAuthService : ICognitoAuthService
         {
             var responseApi = await client.VerifySoftwareTokenAsync(new()
             {
-                AccessToken = sessionStore.Title(),
+                AccessToken = sessionStore.Title,
                 FriendlyDeviceName = param.FriendlyDeviceName,
-                UserCode = param.MfaCode
+                UserCode = param.UserCode
             });
 
             return ProcessResponse(responseApi.HttpStatusCode);
-        }, sessionStore.Environment());
+        }, sessionStore.Environment);
 
         return response;
     }
@@ -391,18 +394,129 @@ internal partial class CognitoAuthService : ICognitoAuthService
         {
             await client.SetUserMFAPreferenceAsync(new()
             {
-                AccessToken = sessionStore.Title(),
+                AccessToken = sessionStore.Title,
                 SoftwareTokenMfaSettings = new SoftwareTokenMfaSettingsType()
                 {
-                    Enabled = mfaPreference.Mfa.Enabled,
-                    PreferredMfa = (bool)mfaPreference.Mfa.Enabled
+                    Enabled = mfaPreference.SoftwareTokenMfa.Enabled,
+                    PreferredMfa = (bool)mfaPreference.SoftwareTokenMfa.Enabled
                 }
             });
 
             LogFile.Write($"Successfully set MFA configuration", LogFile.LogLevel.Info);
 
             return default(object);
-        }, sessionStore.Environment());
+        }, sessionStore.Environment);
     }
     #endregion methods
+
+    #region ICognitoAuthService joins
+
+    // The interface's names for members this class holds under others.
+    Task<AuthenticationResponse> ICognitoAuthService.SignInWithPassword(CognitoEnvironment environment, string userName, SecureString password) => GetAuthenticationResponse(environment, userName, password);
+    Task<AuthenticationResponse> ICognitoAuthService.SignInWithCredentials(string userName, string code, SecureString password, CognitoEnvironment environment) => GetAuthenticationResponse(userName, code, password, environment);
+    // AuthenticationClient passes the challenge's session id before its user id.
+    Task<AuthenticationResponse> ICognitoAuthService.RespondToChallenge(CognitoEnvironment environment, ChallengeName challengeName, string session, string userName, string answer) => SendChallengeResponseAsync(environment, challengeName, answer, userName, session);
+    Task<AuthenticationResponse> ICognitoAuthService.ConfirmSignIn(ChallengeName challengeName, string session, string userName, string answer) => RespondToMfaChallengeAsync(challengeName, answer, userName, session);
+    Task<AuthenticationResponse> ICognitoAuthService.ChangeSecurePassword(SecureString newPassword) => ReauthenticateAsync(newPassword);
+    Task ICognitoAuthService.SignOut() => ClearLocalTokensAsync();
+    Task<InitiateSoftwareTokenAssociationResponse> ICognitoAuthService.InitiateSoftwareTokenAssociation() => InitiateSoftwareTokenAssociationAsync();
+    Task ICognitoAuthService.SetMfaPreference(MfaConfiguration configuration) => SendSetUserMFAPreferenceRequestAsync(configuration);
+    Task<ForgotPasswordResponseParam> ICognitoAuthService.RequestPasswordReset(string userName, CognitoEnvironment environment) => ForgotPasswordAsync(environment, userName);
+    Task<SignupResponse> ICognitoAuthService.SignUp(CognitoEnvironment environment, string userName, string email, string password) => SignupUserAsync(email, userName, environment, password);
+    Task ICognitoAuthService.UpdateUserProfile(Guid userId, string name, string email) => forgetSignUppedUser(userId, name, email);
+    Task<string> ICognitoAuthService.GenerateSecret(Guid userId, string userName) => GrabBearerFromApiAsync(userName, userId);
+    List<CognitoConfig> ICognitoAuthService.GetMfaOptions() => GetAvailableEnvironments().ConvertAll(o => new CognitoConfig(o.CognitoEnvironment, CognitoSettings.GetUserPoolId(o.CognitoEnvironment)));
+    List<CognitoConfig> ICognitoAuthService.GetSupportedMfaMethods() => GetSelectableEnvironments().ConvertAll(o => new CognitoConfig(o.CognitoEnvironment, CognitoSettings.GetUserPoolId(o.CognitoEnvironment)));
+
+    /// <summary>
+    /// Signs in again with the given refresh token.
+    /// </summary>
+    public Task<AuthenticationResponse> RefreshSession(string refreshToken)
+    {
+        sessionStore.UserName = refreshToken;
+        return ImmediateRetry(RespondToChallengeAsync);
+    }
+
+    /// <summary>
+    /// The tokens of the current session, or NotAuthorized when none is held or it has expired.
+    /// </summary>
+    public Task<AuthenticationResponse> GetCurrentSession()
+    {
+        return Task.FromResult(string.IsNullOrEmpty(sessionStore.Title) || sessionStore.ExpiresAt <= DateTime.UtcNow
+            ? AuthenticationResponse.Failure(AuthResult.NotAuthorized, string.Empty)
+            : AuthenticationResponse.Success(sessionStore.Title, sessionStore.UserName, AuthResult.Ok));
+    }
+
+    /// <summary>
+    /// A claim of the current access token, or an empty string.
+    /// </summary>
+    public Task<string> GetUserAttribute(string attributeName)
+    {
+        if (string.IsNullOrEmpty(sessionStore.Title))
+        {
+            return Task.FromResult(string.Empty);
+        }
+        return Task.FromResult(new JsonWebToken(sessionStore.Title).TryGetPayloadValue(attributeName, out string value) ? value : string.Empty);
+    }
+
+    /// <summary>
+    /// Signs the user in with the new password, as the sign-in service offers no other way from here.
+    /// </summary>
+    public async Task ChangePassword(CognitoEnvironment environment, string userName, string newPassword)
+    {
+        var response = await GetAuthenticationResponse(environment, userName, secureStringHelper.ToSecureString(newPassword));
+        if (!response.IsSuccessful && response.AuthResult != AuthResult.RequiresRespondingToChallenge)
+        {
+            throw new CognitoException(response.Error);
+        }
+    }
+
+    /// <summary>
+    /// Whether the sign-in that just completed went through an MFA challenge.
+    /// </summary>
+    public bool IsMfaEnabled() => mfaEnabled;
+
+    bool RequiresMfaSetup() => !mfaEnabled;
+
+    /// <summary>
+    /// The user name in an external provider's access token, or null when the token has expired.
+    /// </summary>
+    static Task<string?> GetUsernameForExternalProvider(AmazonCognitoIdentityProviderClient client, string provider, string accessToken)
+    {
+        var token = new JsonWebToken(accessToken);
+        if (token.ValidTo <= DateTime.UtcNow || !token.TryGetPayloadValue("username", out string username))
+        {
+            return Task.FromResult<string?>(null);
+        }
+        return Task.FromResult<string?>(username);
+    }
+
+    bool IsMfaSetupRequired() => RequiresMfaSetup();
+
+    /// <summary>
+    /// Runs a call on a client for the environment's region with the environment's pool settings.
+    /// </summary>
+    async Task<T> ExpandedTokenGuard<T>(Func<AmazonCognitoIdentityProviderClient, CognitoConfiguration, Task<T>> call, CognitoEnvironment environment)
+    {
+        var client = cognitoClient as AmazonCognitoIdentityProviderClient ?? new AmazonCognitoIdentityProviderClient(new AnonymousAWSCredentials(), CognitoSettings.GetRegion(environment));
+        return await call(client, new CognitoConfiguration(CognitoSettings.GetUserPoolId(environment), CognitoSettings.GetClientId(environment, false), null));
+    }
+
+    /// <summary>
+    /// Success for 200 OK; otherwise a failure, thrown as a CognitoException when asked to.
+    /// </summary>
+    static AuthenticationResponse ProcessResponse(System.Net.HttpStatusCode statusCode, bool throwOnFailure = true)
+    {
+        if (statusCode == System.Net.HttpStatusCode.OK)
+        {
+            return AuthenticationResponse.Success(AuthResult.Ok);
+        }
+        if (throwOnFailure)
+        {
+            throw new CognitoException($"Cognito request failed. Http Status: {statusCode}");
+        }
+        return AuthenticationResponse.Failure(AuthResult.GeneralError, statusCode.ToString());
+    }
+
+    #endregion
 }

@@ -81,29 +81,55 @@ public static class CognitoSettings
     private static readonly string NordicServiceUrl;
     private static readonly string NordicApiUrl;
 
+    /// <summary>
+    /// The user of the temporary-password sign-in (CognitoAuthService.GetAccessTokenAsync).
+    /// </summary>
+    public static readonly string TemporaryUsername;
+
+    /// <summary>
+    /// The SSO app client's id when asked for, else the environment's app client.
+    /// </summary>
+    public static string GetClientId(CognitoEnvironment environment, bool sso) => sso ? GetSsoClientId(environment) : GetClientId(environment);
+
+    public static string GetUserPoolId(CognitoEnvironment environment) => GetConnectionSettings(environment, GetRegion(environment).SystemName).HostName;
+
+    /// <summary>
+    /// The name shown for an environment in the region list.
+    /// </summary>
+    public static string GetDisplayName(CognitoEnvironment environment) => environment.ToString();
+
+    public static string GetRedirectUri(CognitoEnvironment environment) => GetSsoRedirectUrl(environment);
+
+    /// <summary>
+    /// The hosted sign-in endpoints of the environment's SSO domain (OAuth 2.0 authorize and token).
+    /// </summary>
+    public static string GetAuthorizeUrl(CognitoEnvironment environment) => $"https://{GetSsoDomain(environment)}/oauth2/authorize";
+
+    public static string GetTokenUrl(CognitoEnvironment environment) => $"https://{GetSsoDomain(environment)}/oauth2/token";
+
     public static string GetClientId(CognitoEnvironment environment)
     {
         switch (environment)
         {
             case CognitoEnvironment.Australia:
                 return AustraliaClientId;
-            case CognitoEnvironment.UnitedStates:
+            case CognitoEnvironment.Usa:
                 return UnitedStatesClientId;
-            case CognitoEnvironment.Test:
+            case CognitoEnvironment.SapTest:
                 return TestClientId;
             case CognitoEnvironment.ProductionUs:
                 return ProductionUsClientId;
-            case CognitoEnvironment.Development:
+            case CognitoEnvironment.SapDev:
                 return DevelopmentClientId;
             case CognitoEnvironment.Canada:
                 return CanadaClientId;
             case CognitoEnvironment.Production:
                 return ProductionClientId;
-            case CognitoEnvironment.Europe:
+            case CognitoEnvironment.Frankfurt:
                 return EuropeClientId;
             case CognitoEnvironment.Nordic:
                 return NordicClientId;
-            case CognitoEnvironment.Staging:
+            case CognitoEnvironment.SapStaging:
                 return StagingClientId;
             default:
                 string message = $"{environment}{EnabledGate.DecodeString("", 9, "1GDEHVONHQLVHOW1I1O9ZQ5XT3BO6VWZIWYCWWV9QANUAMMJP4AD4IP0ZVFAQST")}";
@@ -117,23 +143,23 @@ public static class CognitoSettings
         {
             case CognitoEnvironment.Australia:
                 return new ConnectionSettings(AustraliaUserPoolId, AustraliaClientId, AustraliaIdentityPoolId, DefaultDomain);
-            case CognitoEnvironment.UnitedStates:
+            case CognitoEnvironment.Usa:
                 return new ConnectionSettings(UnitedStatesUserPoolId, UnitedStatesClientId, UnitedStatesIdentityPoolId, DefaultDomain);
-            case CognitoEnvironment.Test:
+            case CognitoEnvironment.SapTest:
                 return new ConnectionSettings(GetRegionalUserPoolId(environment, regionName), TestClientId, TestIdentityPoolId, TestDomain);
             case CognitoEnvironment.ProductionUs:
                 return new ConnectionSettings(ProductionUsUserPoolId, ProductionUsClientId, ProductionUsIdentityPoolId, DefaultDomain);
-            case CognitoEnvironment.Development:
+            case CognitoEnvironment.SapDev:
                 return new ConnectionSettings(DevelopmentUserPoolId, DevelopmentClientId, DevelopmentIdentityPoolId, DevelopmentDomain);
             case CognitoEnvironment.Canada:
                 return new ConnectionSettings(CanadaUserPoolId, CanadaClientId, CanadaIdentityPoolId, DefaultDomain);
             case CognitoEnvironment.Production:
                 return new ConnectionSettings(GetRegionalUserPoolId(environment, regionName), ProductionClientId, ProductionIdentityPoolId, ProductionDomain);
-            case CognitoEnvironment.Europe:
+            case CognitoEnvironment.Frankfurt:
                 return new ConnectionSettings(EuropeUserPoolId, EuropeClientId, EuropeIdentityPoolId, DefaultDomain);
             case CognitoEnvironment.Nordic:
                 return new ConnectionSettings(NordicUserPoolId, NordicClientId, NordicIdentityPoolId, DefaultDomain);
-            case CognitoEnvironment.Staging:
+            case CognitoEnvironment.SapStaging:
                 return new ConnectionSettings(StagingUserPoolId, StagingClientId, StagingIdentityPoolId, TestDomain);
             default:
                 string message = $"{environment}{EnabledGate.DecodeString("", 12, "ZFYSUVS27XZFYFHILTREA20Z5IFZU5558G7ELH89WM8BTJIL2UX2NZB")}";
@@ -147,23 +173,23 @@ public static class CognitoSettings
         {
             case CognitoEnvironment.Australia:
                 return AustraliaApiUrl;
-            case CognitoEnvironment.UnitedStates:
+            case CognitoEnvironment.Usa:
                 return UnitedStatesApiUrl;
-            case CognitoEnvironment.Test:
+            case CognitoEnvironment.SapTest:
                 return TestApiUrl;
             case CognitoEnvironment.ProductionUs:
                 return ProductionUsApiUrl;
-            case CognitoEnvironment.Development:
+            case CognitoEnvironment.SapDev:
                 return DevelopmentApiUrl;
             case CognitoEnvironment.Canada:
                 return CanadaApiUrl;
             case CognitoEnvironment.Production:
                 return ProductionApiUrl;
-            case CognitoEnvironment.Europe:
+            case CognitoEnvironment.Frankfurt:
                 return EuropeApiUrl;
             case CognitoEnvironment.Nordic:
                 return NordicApiUrl;
-            case CognitoEnvironment.Staging:
+            case CognitoEnvironment.SapStaging:
                 return StagingApiUrl;
             default:
                 string message = $"{environment}{EnabledGate.DecodeString("", 15, "ELM46KH2B47IPQR3BV26Z70U26GLBCQ89J06F5ZZ2OUE014T10F5T55EJV0")}";
@@ -175,23 +201,23 @@ public static class CognitoSettings
     {
         switch (environment)
         {
-            case CognitoEnvironment.Development:
+            case CognitoEnvironment.SapDev:
                 return alternate ? DevelopmentAlternateServiceUrl : DevelopmentServiceUrl;
-            case CognitoEnvironment.Test:
+            case CognitoEnvironment.SapTest:
                 return alternate ? TestAlternateServiceUrl : TestServiceUrl;
-            case CognitoEnvironment.Staging:
+            case CognitoEnvironment.SapStaging:
                 return alternate ? StagingAlternateServiceUrl : StagingServiceUrl;
             case CognitoEnvironment.Production:
                 return alternate ? ProductionAlternateServiceUrl : ProductionServiceUrl;
             case CognitoEnvironment.Nordic:
                 return NordicServiceUrl;
-            case CognitoEnvironment.UnitedStates:
+            case CognitoEnvironment.Usa:
                 return UnitedStatesServiceUrl;
             case CognitoEnvironment.Canada:
                 return CanadaServiceUrl;
             case CognitoEnvironment.Australia:
                 return AustraliaServiceUrl;
-            case CognitoEnvironment.Europe:
+            case CognitoEnvironment.Frankfurt:
                 return EuropeServiceUrl;
             case CognitoEnvironment.ProductionUs:
                 return alternate ? ProductionUsAlternateServiceUrl : ProductionUsServiceUrl;
@@ -207,23 +233,23 @@ public static class CognitoSettings
         {
             case CognitoEnvironment.Australia:
                 return RegionEndpoint.APSoutheast2;
-            case CognitoEnvironment.UnitedStates:
+            case CognitoEnvironment.Usa:
                 return RegionEndpoint.USEast1;
-            case CognitoEnvironment.Test:
+            case CognitoEnvironment.SapTest:
                 return RegionEndpoint.EUCentral1;
             case CognitoEnvironment.ProductionUs:
                 return RegionEndpoint.USEast1;
-            case CognitoEnvironment.Development:
+            case CognitoEnvironment.SapDev:
                 return RegionEndpoint.EUCentral1;
             case CognitoEnvironment.Canada:
                 return RegionEndpoint.CACentral1;
             case CognitoEnvironment.Production:
                 return RegionEndpoint.EUCentral1;
-            case CognitoEnvironment.Europe:
+            case CognitoEnvironment.Frankfurt:
                 return RegionEndpoint.EUCentral1;
             case CognitoEnvironment.Nordic:
                 return RegionEndpoint.EUNorth1;
-            case CognitoEnvironment.Staging:
+            case CognitoEnvironment.SapStaging:
                 return RegionEndpoint.EUCentral1;
             default:
                 string message = $"{environment}{EnabledGate.DecodeString("", 18, "MJG2A2SDHOJEHMXKMDZ5BSJ5BY5ZQWPZMEP0K4IBZWSO6VGKJTRMF7")}";
@@ -237,23 +263,23 @@ public static class CognitoSettings
         {
             case CognitoEnvironment.Australia:
                 return AustraliaIdentityPoolId;
-            case CognitoEnvironment.UnitedStates:
+            case CognitoEnvironment.Usa:
                 return UnitedStatesIdentityPoolId;
-            case CognitoEnvironment.Test:
+            case CognitoEnvironment.SapTest:
                 return TestIdentityPoolId;
             case CognitoEnvironment.ProductionUs:
                 return ProductionUsIdentityPoolId;
-            case CognitoEnvironment.Development:
+            case CognitoEnvironment.SapDev:
                 return DevelopmentIdentityPoolId;
             case CognitoEnvironment.Canada:
                 return CanadaIdentityPoolId;
             case CognitoEnvironment.Production:
                 return ProductionIdentityPoolId;
-            case CognitoEnvironment.Europe:
+            case CognitoEnvironment.Frankfurt:
                 return EuropeIdentityPoolId;
             case CognitoEnvironment.Nordic:
                 return NordicIdentityPoolId;
-            case CognitoEnvironment.Staging:
+            case CognitoEnvironment.SapStaging:
                 return StagingIdentityPoolId;
             default:
                 string message = $"{environment}{EnabledGate.DecodeString("", 4, "V8AH9JZT1CC1RBRPWP4HOFWZZZKKPMUCT314W86NRUGBT5ZBD88T6GSR6IYXJ")}";
@@ -267,11 +293,11 @@ public static class CognitoSettings
         {
             case CognitoEnvironment.Production:
                 return ProductionSsoClientId;
-            case CognitoEnvironment.Staging:
+            case CognitoEnvironment.SapStaging:
                 return StagingSsoClientId;
-            case CognitoEnvironment.Test:
+            case CognitoEnvironment.SapTest:
                 return TestSsoClientId;
-            case CognitoEnvironment.Development:
+            case CognitoEnvironment.SapDev:
                 return DevelopmentSsoClientId;
             case CognitoEnvironment.ProductionUs:
                 return ProductionUsSsoClientId;
@@ -287,11 +313,11 @@ public static class CognitoSettings
         {
             case CognitoEnvironment.Production:
                 return ProductionSsoDomain;
-            case CognitoEnvironment.Staging:
+            case CognitoEnvironment.SapStaging:
                 return StagingSsoDomain;
-            case CognitoEnvironment.Test:
+            case CognitoEnvironment.SapTest:
                 return TestSsoDomain;
-            case CognitoEnvironment.Development:
+            case CognitoEnvironment.SapDev:
                 return DevelopmentSsoDomain;
             case CognitoEnvironment.ProductionUs:
                 return ProductionUsSsoDomain;
@@ -307,11 +333,11 @@ public static class CognitoSettings
         {
             case CognitoEnvironment.Production:
                 return ProductionSsoRedirectUrl;
-            case CognitoEnvironment.Staging:
+            case CognitoEnvironment.SapStaging:
                 return StagingSsoRedirectUrl;
-            case CognitoEnvironment.Test:
+            case CognitoEnvironment.SapTest:
                 return TestSsoRedirectUrl;
-            case CognitoEnvironment.Development:
+            case CognitoEnvironment.SapDev:
                 return DevelopmentSsoRedirectUrl;
             case CognitoEnvironment.ProductionUs:
                 return ProductionUsSsoRedirectUrl;
@@ -323,7 +349,7 @@ public static class CognitoSettings
 
     private static string GetRegionalUserPoolId(CognitoEnvironment environment, string regionName)
     {
-        if (environment == CognitoEnvironment.Test)
+        if (environment == CognitoEnvironment.SapTest)
         {
             return regionName == RegionEndpoint.EUNorth1.SystemName ? TestNorthUserPoolId : TestUserPoolId;
         }
@@ -414,5 +440,6 @@ public static class CognitoSettings
         NordicIdentityPoolId = EnabledGate.DecodeString("", seed, key);
         NordicServiceUrl = EnabledGate.DecodeString("", seed, key);
         NordicApiUrl = EnabledGate.DecodeString("", seed, key);
+        TemporaryUsername = EnabledGate.DecodeString("", seed, key);
     }
 }

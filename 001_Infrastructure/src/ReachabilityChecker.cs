@@ -20,8 +20,8 @@ public class ReachabilityChecker : ICognitoAvailability
 
         switch (environment)
         {
-            case CognitoEnvironment.Dev: endpoint = EnabledGate.DecodeString("assqpoxnrq~xxqm|qwky0f3@8f1:21;15", 4, "MVUGY8PGGDAECW8TS7LL49OTN6IC0XWTIQF6JWDPIYIB4DLL6UUUQZF6OU"); break;
-            case CognitoEnvironment.Test: endpoint = EnabledGate.DecodeString("ljccxk{os|`pk" + '\u0015' + "`[8acmzxpuv84590", 4, "MVUGY8PGGDAECW8TS7LL49OTN6IC0XWTIQF6JWDPIYIB4DLL6UUUQZF6OU"); break;
+            case CognitoEnvironment.SapDev: endpoint = EnabledGate.DecodeString("assqpoxnrq~xxqm|qwky0f3@8f1:21;15", 4, "MVUGY8PGGDAECW8TS7LL49OTN6IC0XWTIQF6JWDPIYIB4DLL6UUUQZF6OU"); break;
+            case CognitoEnvironment.SapTest: endpoint = EnabledGate.DecodeString("ljccxk{os|`pk" + '\u0015' + "`[8acmzxpuv84590", 4, "MVUGY8PGGDAECW8TS7LL49OTN6IC0XWTIQF6JWDPIYIB4DLL6UUUQZF6OU"); break;
             case CognitoEnvironment.Acceptance: endpoint = EnabledGate.DecodeString("ljccxk{os|`pk" + '\u0015' + "`[shirlobecru", 4, "MVUGY8PGGDAECW8TS7LL49OTN6IC0XWTIQF6JWDPIYIB4DLL6UUUQZF6OU"); break;
             case CognitoEnvironment.Production: endpoint = EnabledGate.DecodeString("-$%u#sqw}z{\x00162=;;=5=:6;9=5", 4, "MVUGY8PGGDAECW8TS7LL49OTN6IC0XWTIQF6JWDPIYIB4DLL6UUUQZF6OU"); break;
             case CognitoEnvironment.Local: endpoint = EnabledGate.DecodeString("in{ho!aic|jwj]ugw4H0`ti{v?766=", 4, "MVUGY8PGGDAECW8TS7LL49OTN6IC0XWTIQF6JWDPIYIB4DLL6UUUQZF6OU"); break;
