@@ -187,7 +187,7 @@ public class SsoAuthenticationService : ISsoProvider, IDisposable
 
     public string BuildAuthorizeUrl(string email)
     {
-        var environment = _sessionState.Environment();
+        var environment = _sessionState.Environment;
         var state = GenerateCodeVerifier();
 
         _pendingAuthRequests[state] = (DateTime.UtcNow.Add(_authRequestExpiry), environment);
@@ -216,14 +216,14 @@ public class SsoAuthenticationService : ISsoProvider, IDisposable
             var ssoDto = GetAuthenticationResult();
             if (_tokenValidator.ValidateSsoToken(ssoDto) == false)
             {
-                return AuthenticationResponse.Failure(AuthResult.PasswordExpired, SharedStrings.SSOAuthenticationFailed);
+                return AuthenticationResponse.Failure(AuthResult.GeneralError, SharedStrings.SSOAuthenticationFailed);
             }
 
             return AuthenticationResponse.Success(ssoDto?.AccessToken ?? string.Empty, ssoDto?.RefreshToken ?? string.Empty, AuthResult.Ok);
         }
         catch (Exception ex)
         {
-            return AuthenticationResponse.Failure(AuthResult.PasswordExpired, ex.Message);
+            return AuthenticationResponse.Failure(AuthResult.GeneralError, ex.Message);
         }
     }
 
@@ -278,7 +278,7 @@ public class SsoAuthenticationService : ISsoProvider, IDisposable
             {
                 if (ValidateIdToken(e, out string code, out string state) == false)
                 {
-                    var failure = AuthenticationResponse.Failure(AuthResult.PasswordExpired, SharedStrings.SSOAuthenticationFailed);
+                    var failure = AuthenticationResponse.Failure(AuthResult.GeneralError, SharedStrings.SSOAuthenticationFailed);
                     _messenger.Send(new AuthenticationResultMessage(failure));
                     return;
                 }
@@ -286,7 +286,7 @@ public class SsoAuthenticationService : ISsoProvider, IDisposable
                 var pendingRequest = TryConsumeAuthRequest(state);
                 if (pendingRequest.IsEnabled == false)
                 {
-                    var failure = AuthenticationResponse.Failure(AuthResult.PasswordExpired, "Unknown or expired authentication request.");
+                    var failure = AuthenticationResponse.Failure(AuthResult.GeneralError, "Unknown or expired authentication request.");
                     _messenger.Send(new AuthenticationResultMessage(failure));
                     return;
                 }
@@ -296,7 +296,7 @@ public class SsoAuthenticationService : ISsoProvider, IDisposable
             }
             catch (Exception ex)
             {
-                var response = AuthenticationResponse.Failure(AuthResult.RequiresRespondingToChallenge, ex.Message);
+                var response = AuthenticationResponse.Failure(AuthResult.GeneralError, ex.Message);
                 _messenger.Send(new AuthenticationResultMessage(response));
             }
         });
