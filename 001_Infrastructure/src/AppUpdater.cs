@@ -108,7 +108,7 @@ internal class AppUpdater : IUpdateProvider
             await _manager.DownloadUpdatesAsync(_newVersion);
             if (restart)
             {
-                await _manager.WaitExitThenApplyUpdatesAsync(_newVersion, true, true);
+                _manager.WaitExitThenApplyUpdates(_newVersion, true, true);
             }
             else
             {
