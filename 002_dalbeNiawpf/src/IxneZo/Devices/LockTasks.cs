@@ -15,7 +15,7 @@ namespace dalbeNia.wpf.IxneZo.Devices
         /// <summary>
         /// Starts empty, so readers skip a null check unless null is assigned.
         /// </summary>
-        public ICollection<LockTask> LockTaskCollection { get; set; } = new List<LockTask>();
+        public ICollection<LockTaskHolder> LockTaskCollection { get; set; } = new List<LockTaskHolder>();
 
         public LockType Type
         {

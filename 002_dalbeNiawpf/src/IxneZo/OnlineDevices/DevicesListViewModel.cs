@@ -4,7 +4,7 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices
     using System.Collections.ObjectModel;
     using CommunityToolkit.Mvvm.ComponentModel;
     using CommunityToolkit.Mvvm.Input;
-    using Common;
+    using dalbeNia.wpf.Common;
     using System.Linq;
     public partial class DevicesListViewModel : ObservableValidatorBase
     {

@@ -10,7 +10,7 @@ namespace dalbeNia.wpf.IxneZo.Devices.Mappers;
 
 public static class DevicesDiagnosticsMappers
 {
-    public static MenuItemState? ToMenuItemState(INetworkModuleDataService device)
+    public static MenuItemState? ToMenuItemState(OnlineDevice device)
         => ToMenuItemState(ToMenuStateResult(device));
 
     /// <summary>
@@ -34,17 +34,17 @@ public static class DevicesDiagnosticsMappers
             case DiagnosticsState.Inactive:
                 return new MenuItemState(true, true, DevicesStrings.DiagnosticsLogs);
 
-            case DiagnosticsState.AbortRequested:
+            case DiagnosticsState.PendingDeactivation:
                 return new MenuItemState(true, false, string.Format(DevicesStrings.AbortDiagnosticsLogsRequestedAt, result.RequestedAt));
 
-            case DiagnosticsState.Requested:
+            case DiagnosticsState.PendingActivation:
                 return new MenuItemState(true, false, string.Format(DevicesStrings.DiagnosticsLogsRequestedAt, result.RequestedAt));
         }
 
         return null;
     }
 
-    public static DiagnosticsConfirmationData? ToConfirmationData(INetworkModuleDataService device)
+    public static DiagnosticsConfirmationData? ToConfirmationData(OnlineDevice device)
         => ToConfirmationData(ToConfirmationResult(device));
 
     public static DiagnosticsConfirmationData? ToConfirmationData(DiagnosticsConfirmationResult? result)
@@ -75,19 +75,19 @@ public static class DevicesDiagnosticsMappers
     public static string? ToActionMessage(DiagnosticsActionResult result)
     {
         var action = result.Action;
-        var isFailure = result.IsFailure;
+        var isFailure = result.IsError;
         var deviceType = result.DeviceType;
 
         switch (action)
         {
-            case DiagnosticsAction.Request:
+            case DiagnosticsAction.Activate:
                 if (isFailure)
                     return deviceType == OnlineDeviceType.NetworkModule ? string.Format(DevicesStrings.UnableToRequestDiagnosticsLogsForNetworkModule, result.DeviceName) : string.Format(DevicesStrings.UnableToRequestDiagnosticsLogsForOnlineModule, result.DeviceName);
 
                 var sentForNetworkModule = deviceType == OnlineDeviceType.NetworkModule;
                 return sentForNetworkModule ? string.Format(DevicesStrings.RequestDiagnosticsLogsForNetworkModuleSent, result.DeviceName) : string.Format(DevicesStrings.RequestDiagnosticsLogsForOnlineModuleSent, result.DeviceName);
 
-            case DiagnosticsAction.Abort:
+            case DiagnosticsAction.Deactivate:
                 if (isFailure)
                     return deviceType == OnlineDeviceType.NetworkModule ? string.Format(DevicesStrings.UnableToAbortDiagnosticsLogsForNetworkModule, result.DeviceName) : string.Format(DevicesStrings.UnableToAbortDiagnosticsLogsForOnlineModule, result.DeviceName);
 
@@ -173,33 +173,33 @@ public static class DevicesDiagnosticsMappers
         return message;
     }
 
-    public static DiagnosticsMenuStateResult? ToMenuStateResult(INetworkModuleDataService device)
+    public static DiagnosticsMenuStateResult? ToMenuStateResult(OnlineDevice device)
     {
         // None yields no menu item at all, which is different from Inactive.
-        if (device.DiagnosticsState == DiagnosticsState.None)
+        if (device.Diagnostics == DiagnosticsState.NotApplicable)
             return null;
 
         // Inactive returns before SubmitDateTime is read, so its submit time never matters.
-        if (device.DiagnosticsState == DiagnosticsState.Inactive)
+        if (device.Diagnostics == DiagnosticsState.Inactive)
             return new(DiagnosticsState.Inactive, default(TimeSpan?), null);
 
-        var localSubmitTime = device.SubmitDateTime.ToLocalTime();
+        var localSubmitTime = device.Link.StatusChangedAt.ToLocalTime();
 
         // Formatted with the current culture's short time pattern.
         var requestedAt = localSubmitTime.ToShortTimeString();
 
-        var licenseState = device.DiagnosticsState;
+        var licenseState = device.Diagnostics;
 
         switch (licenseState)
         {
-            case DiagnosticsState.Requested:
-                return new(DiagnosticsState.Requested, default(TimeSpan?), requestedAt);
+            case DiagnosticsState.PendingActivation:
+                return new(DiagnosticsState.PendingActivation, default(TimeSpan?), requestedAt);
 
             case DiagnosticsState.Active:
                 return new(DiagnosticsState.Active, GetDiagnosticsTimeLeft(device), null);
 
-            case DiagnosticsState.AbortRequested:
-                return new(DiagnosticsState.AbortRequested, default(TimeSpan?), requestedAt);
+            case DiagnosticsState.PendingDeactivation:
+                return new(DiagnosticsState.PendingDeactivation, default(TimeSpan?), requestedAt);
 
             default:
                 return null;
@@ -209,17 +209,17 @@ public static class DevicesDiagnosticsMappers
     /// <summary>
     /// Only Inactive and Active get a confirmation dialog. Every other state returns null.
     /// </summary>
-    public static DiagnosticsConfirmationResult? ToConfirmationResult(INetworkModuleDataService device)
+    public static DiagnosticsConfirmationResult? ToConfirmationResult(OnlineDevice device)
     {
-        var licenseState = device.DiagnosticsState;
+        var licenseState = device.Diagnostics;
 
         switch (licenseState)
         {
             case DiagnosticsState.Inactive:
-                return new(DiagnosticsState.Inactive, device.DeviceType, device.DeviceName, default(TimeSpan?));
+                return new(DiagnosticsState.Inactive, device.DeviceType, device.Name, default(TimeSpan?));
 
             case DiagnosticsState.Active:
-                return new DiagnosticsConfirmationResult(DiagnosticsState.Active, device.DeviceType, device.DeviceName, GetDiagnosticsTimeLeft(device));
+                return new DiagnosticsConfirmationResult(DiagnosticsState.Active, device.DeviceType, device.Name, GetDiagnosticsTimeLeft(device));
 
             default:
                 return null;
@@ -246,16 +246,16 @@ public static class DevicesDiagnosticsMappers
             _ => string.Format(OnlineModulesStrings.DiagnosticModeInfoHeader_LessThanOneMinute, timeLeft.Seconds)
         };
 
-    public static TimeSpan GetTimeLeft(INetworkModuleDataService device)
+    public static TimeSpan GetTimeLeft(OnlineDevice device)
         => GetDiagnosticsTimeLeft(device);
 
-    private static TimeSpan GetDiagnosticsTimeLeft(INetworkModuleDataService device)
+    private static TimeSpan GetDiagnosticsTimeLeft(OnlineDevice device)
     {
         var timeNow = DateTime.Now;
-        var localSubmitTime = device.SubmitDateTime.ToLocalTime();
+        var localSubmitTime = device.Link.StatusChangedAt.ToLocalTime();
 
         // Both sides are local time, so the subtraction below compares like with like.
-        var sentTime = localSubmitTime.AddMinutes(device.DiagnosticsfTtl);
+        var sentTime = localSubmitTime.AddMinutes(device.Link.ActiveDurationMinutes);
 
         // Past expiry the result is clamped to zero, never negative. TTL is in minutes: submitted
         // 10:00 local with TTL 90 ends at 11:30, so at 11:00 this returns 30 minutes.

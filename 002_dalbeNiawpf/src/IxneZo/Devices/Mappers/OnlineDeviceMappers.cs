@@ -17,9 +17,9 @@ namespace dalbeNia.wpf.IxneZo.Devices.Mappers
         /// display state, programmed blocklist version, audit-trail flag and relay locks.
         /// </summary>
         public static List<OnlineDeviceGridItem> ToOnlineDeviceGridItem(
-            List<OnlineDeviceDto> onlineDevices,
+            List<OnlineDevice> onlineDevices,
             List<BlocklistDto> blocklists,
-            Dictionary<Guid, (Guid?, DisplayDeviceState?, int?, bool, List<RelayLockDto>?)> onlineDeviceDetails
+            Dictionary<Guid, (Guid?, DisplayDeviceState?, int?, bool, List<RelayLockDescriptor>?)> onlineDeviceDetails
         )
         {
             return onlineDevices.Select(x =>
@@ -32,11 +32,11 @@ namespace dalbeNia.wpf.IxneZo.Devices.Mappers
                 return new OnlineDeviceGridItem
                 {
                     Id = x.Id,
-                    Type = EnumToStringConverter.Convert(x.Type),
+                    Type = EnumToStringConverter.Convert(x.DeviceType),
                     ProductCode = EnumToStringConverter.Convert(x.ProductCode),
                     Name = x.Name,
-                    Premise = x.Premise,
-                    SerialNumber = x.SerialNumber,
+                    Premise = x.Address,
+                    SerialNumber = x.Location,
                     Status = MapOnlineDeviceStatusToGridItemStatus(details.Item2, x.Status),
                     Blocklist = ResolveBlockListUpdateStatus(blocklists, details.Item1, details.Item3),
                     Tags = ResolveTags(
@@ -55,13 +55,13 @@ namespace dalbeNia.wpf.IxneZo.Devices.Mappers
         {
             return new OnlineDeviceGridItemStatus
             {
-                Status = displayState != null ? displayState.Value.ToDescription() : string.Empty,
-                IsOnline = status == OnlineDeviceStatus.Connected,
+                Status = displayState != null ? displayState.Value.GetStateText() : string.Empty,
+                IsOnline = status == OnlineDeviceStatus.Online,
                 IsDraftState = displayState.HasValue && displayState == DisplayDeviceState.Draft
             };
         }
 
-        private static List<Tag> ResolveTags(bool collectsAuditTrails, List<RelayLockDto>? relayLocks, OnlineDeviceDto onlineDevice)
+        private static List<Tag> ResolveTags(bool collectsAuditTrails, List<RelayLockDescriptor>? relayLocks, OnlineDevice onlineDevice)
         {
             var tags = new List<Tag>();
 
@@ -76,12 +76,12 @@ namespace dalbeNia.wpf.IxneZo.Devices.Mappers
                 tags.Add(new Tag(SharedStrings.AuditTrailsUppercase, DevicesStrings.DeviceCollectsAuditTrails, TagType.Light));
             }
 
-            if (onlineDevice.DiagnosticsSession != null)
+            if (onlineDevice.Link != null)
             {
-                var diagnostics = onlineDevice.DiagnosticsState;
+                var diagnostics = onlineDevice.Diagnostics;
 
                 // A session in any other state adds no tag.
-                if (diagnostics == NetworkModules.DiagnosticsState.Enabled || diagnostics == NetworkModules.DiagnosticsState.Disabling)
+                if (diagnostics == JaldaTra.Shared.NetworkModules.DiagnosticsState.Active || diagnostics == JaldaTra.Shared.NetworkModules.DiagnosticsState.PendingDeactivation)
                 {
                     var timeLeft = DevicesDiagnosticsMappers.GetTimeLeft(onlineDevice);
                     var hours = timeLeft.Hours;
