@@ -3,7 +3,7 @@ using System.Windows.Controls;
 
 namespace dalbeNia.wpf.IxneZo.Devices.LockGroups;
 
-internal partial class LockGroupsPage
+public partial class LockGroupsPage
 {
     private readonly IViewModelLocator _viewModelLocator;
 

@@ -23,7 +23,7 @@ namespace dalbeNia.wpf.IxneZo.Devices.LockGroups;
 
 public partial class LockGroupsPageViewModel : ManagerViewPageViewModelBase
 {
-    private readonly ILockGroupQueries _lockGroupQueries;
+    private readonly ILockGroupService _lockGroupQueries;
     private readonly IPremiseQueries _premiseQueries;
     private readonly IViewModelLocator _viewModelLocator;
     private readonly IWindowLocator _windowLocator;
@@ -38,7 +38,7 @@ public partial class LockGroupsPageViewModel : ManagerViewPageViewModelBase
 
     private readonly ObservableCollection<LockGroupsGridData> _lockGroupsGridData = new ObservableCollection<LockGroupsGridData>();
 
-    public LockGroupsPageViewModel(ILockGroupQueries lockGroupQueries, IPremiseQueries premiseQueries,
+    public LockGroupsPageViewModel(ILockGroupService lockGroupQueries, IPremiseQueries premiseQueries,
         IMessenger messenger, IViewModelLocator viewModelLocator, IWindowLocator windowLocator,
         ILocalizationService localizationService, IDispatcherHelper dispatcherHelper) :
         base(messenger, localizationService, Constants.LockGroupsTabId)
@@ -83,16 +83,16 @@ public partial class LockGroupsPageViewModel : ManagerViewPageViewModelBase
     /// <summary>
     /// Builds the lock count cell, with a tooltip for locks still waiting to be programmed.
     /// </summary>
-    public static IconAndText CreateLocksCountCell(ILockGroup lockGroup)
+    public static IconAndText CreateLocksCountCell(Document lockGroup)
     {
-        var pendingProgrammingCount = lockGroup.GetLocks()
-            .Count(x => x.GetLockStatus() is LockGroupLinkStatus.PendingLink or LockGroupLinkStatus.PendingUnlink);
-        var locksCount = lockGroup.GetLocksCount();
+        var pendingProgrammingCount = lockGroup.GetItems()
+            .Count(x => x.GetLinkStatus() is LockGroupLinkStatus.PendingLink or LockGroupLinkStatus.PendingUnlink);
+        var locksCount = lockGroup.TotalLockCount;
         // Linked count is the total minus locks pending unlink; locks pending link are already
         // counted as linked. Example: 5 locks, 1 pending unlink and 1 pending link show "4" with
         // the plural tooltip for 2.
-        var lockGroupLinkedLocksCount = locksCount - lockGroup.GetLocks()
-            .Count(x => x.GetLockStatus() == LockGroupLinkStatus.PendingUnlink);
+        var lockGroupLinkedLocksCount = locksCount - lockGroup.GetItems()
+            .Count(x => x.GetLinkStatus() == LockGroupLinkStatus.PendingUnlink);
 
         string tooltip;
         if (pendingProgrammingCount > 1)
@@ -119,14 +119,14 @@ public partial class LockGroupsPageViewModel : ManagerViewPageViewModelBase
         // loads.
         _dispatcherHelper.InvokeIfRequired(Application.Current.Dispatcher, () => LockGroupsGridData.Clear());
         // Fetches only the current page, ordered by name, using the default lock filter.
-        var lockGroupsResults = await _lockGroupQueries.GetLockGroupsAsync(new LockGroupsQueryParameters(default(LockQueryViewFilter))
+        var lockGroupsResults = await _lockGroupQueries.GetLockGroupsFiltered(new LockGroupsQueryParameters(default(LockQueryViewFilter))
         {
             Page = GridPage,
             PageSize = GridPageSize,
             Sort = "name"
         });
         _dispatcherHelper.InvokeIfRequired(Application.Current.Dispatcher, () =>
-            lockGroupsResults.GetLockGroups().ForEach(lockGroup => LockGroupsGridData.Add(new LockGroupsGridData
+            lockGroupsResults.GetGroups().ForEach(lockGroup => LockGroupsGridData.Add(new LockGroupsGridData
             {
                 Name = lockGroup.Name,
                 Description = lockGroup.GetDescription(),
@@ -134,7 +134,7 @@ public partial class LockGroupsPageViewModel : ManagerViewPageViewModelBase
             })));
 
         // Paging uses the total count from the server, not the number of rows on this page.
-        TotalCount = lockGroupsResults.GetTotalCount();
+        TotalCount = lockGroupsResults.TotalCount;
         await UpdateOverflowButtonBarIsEnabled();
     }
     
@@ -155,7 +155,7 @@ public partial class LockGroupsPageViewModel : ManagerViewPageViewModelBase
     private async Task UpdateOverflowButtonBarIsEnabled()
     {
         // Group management stays disabled until at least one premise exists.
-        OverflowButtonBarIsEnabled = (await _premiseQueries.GetPremisesCountAsync()) != 0;
+        OverflowButtonBarIsEnabled = (await _premiseQueries.CountPremisesAsync()) != 0;
     }
     
     private void ManageLockGroupsWizardFinished(object sender, EventArgs e)
