@@ -7,12 +7,6 @@ namespace dalbeNia.wpf.IxneZo.Devices.Program;
 
 public partial class SelectStatePageViewModel : IxneZoWizardPageBase
 {
-  public override async Task Initialize()
-  {
-    Refresh();
-    await Task.CompletedTask;
-  }
-
   public void Refresh()
   {
     Description = string.Format(ProgramLocksStrings.SelectActionPageDescription, SelectedLockingDevices.Count);
@@ -101,8 +95,8 @@ public partial class SelectStatePageViewModel : IxneZoWizardPageBase
       ShowProgramError = true;
       InvalidLocksListErrorText = new ActionItem()
       {
-        Title = ProgramLocksStrings.InvalidStateCannotProgramOnlineModules,
-        Type = ActionItemIconType.NoIcon
+        Text = ProgramLocksStrings.InvalidStateCannotProgramOnlineModules,
+        Type = ActionItemIconType.None
       };
     }
     else
@@ -110,8 +104,8 @@ public partial class SelectStatePageViewModel : IxneZoWizardPageBase
       ShowProgramError = false;
       InvalidLocksListErrorText = new ActionItem()
       {
-        Title = string.Empty,
-        Type = ActionItemIconType.NoIcon
+        Text = string.Empty,
+        Type = ActionItemIconType.None
       };
     }
   }
@@ -125,8 +119,8 @@ public partial class SelectStatePageViewModel : IxneZoWizardPageBase
       ShowTransferError = true;
       InvalidLocksListErrorText = new ActionItem()
       {
-        Title = ProgramLocksStrings.OnlyOnlineModulesCanBeTransferred,
-        Type = ActionItemIconType.NoIcon
+        Text = ProgramLocksStrings.OnlyOnlineModulesCanBeTransferred,
+        Type = ActionItemIconType.None
       };
     }
     else if (UtilizeOnlineModulesSelected.Count > 1)
@@ -134,8 +128,8 @@ public partial class SelectStatePageViewModel : IxneZoWizardPageBase
       ShowOnlyOneCanBeTransferredError = true;
       InvalidLocksListErrorText = new ActionItem()
       {
-        Title = ProgramLocksStrings.OnlyOneLockCanBeTransferred,
-        Type = ActionItemIconType.NoIcon
+        Text = ProgramLocksStrings.OnlyOneLockCanBeTransferred,
+        Type = ActionItemIconType.None
       };
     }
     else
@@ -144,8 +138,8 @@ public partial class SelectStatePageViewModel : IxneZoWizardPageBase
       ShowOnlyOneCanBeTransferredError = false;
       InvalidLocksListErrorText = new ActionItem()
       {
-        Title = string.Empty,
-        Type = ActionItemIconType.NoIcon
+        Text = string.Empty,
+        Type = ActionItemIconType.None
       };
     }
   }
@@ -159,24 +153,24 @@ public partial class SelectStatePageViewModel : IxneZoWizardPageBase
       case (true, _):
         InvalidLocksListErrorText = new ActionItem()
         {
-          Title = ProgramLocksStrings.ProgramDevicesOTAErrorDeviceList,
-          Type = ActionItemIconType.NoIcon
+          Text = ProgramLocksStrings.ProgramDevicesOTAErrorDeviceList,
+          Type = ActionItemIconType.None
         };
         ShowOtaError = true;
         break;
       case (_, true):
         InvalidLocksListErrorText = new ActionItem()
         {
-          Title = ProgramLocksStrings.ProgramDeviceOTAN501ClearingError,
-          Type = ActionItemIconType.NoIcon
+          Text = ProgramLocksStrings.ProgramDeviceOTAN501ClearingError,
+          Type = ActionItemIconType.None
         };
         ShowN501ClearingError = true;
         break;
       default:
         InvalidLocksListErrorText = new ActionItem()
         {
-          Title = string.Empty,
-          Type = ActionItemIconType.NoIcon
+          Text = string.Empty,
+          Type = ActionItemIconType.None
         };
         break;
     }
@@ -229,7 +223,7 @@ public partial class SelectStatePageViewModel : IxneZoWizardPageBase
   {
     // Only selected N501 locks with ClearKeys work are taken out. The list is kept so the undo
     // command can restore exactly these devices.
-    RemovedN501ClearingDevices = SelectedLockingDevices.Where(sa => sa.IsSelected && sa is { ProductCode: "N501", WorkType: WorkType.ClearKeys }).ToList();
+    RemovedN501ClearingDevices = SelectedLockingDevices.Where(sa => sa.IsSelected && sa is { ProductCode: "N501", WorkType: WorkType.Clear }).ToList();
 
     foreach (var device in RemovedN501ClearingDevices)
     {

@@ -8,30 +8,6 @@ using System.Linq;
 
 namespace dalbeNia.wpf.IxneZo.Devices.Program {
     public partial class SelectStatePageViewModel : IxneZoWizardPageBase {
-        public Action<LockViewModel> LockSelectionHandler { get; set; }
-        public ObservableCollection<LockViewModel> SelectedLockingDevices { get; set; }
-        public ProgrammingAction SelectedAction { get; set; }
-        public bool ShowTransferError { get; set; }
-        public bool ShowOnlyOneCanBeTransferredError { get; set; }
-        public bool ShowProgramError { get; set; }
-        public bool ShowOtaError { get; set; }
-        public bool ShowDraftLocksRemoved { get; set; }
-        public bool ShowUtilizationLocksRemoved { get; set; }
-        public bool ShowOnlineLocksRemoved { get; set; }
-        public bool ShowS50LocksRemoved { get; set; }
-        public bool ShowDraftLockList { get; set; }
-        public bool ShowOnlineLockList { get; set; }
-        public bool ShowMultipleUtilizationLockList { get; set; }
-        public string LinkToHideOrShowDraftLocks { get; set; }
-        public string LinkToHideOrShowOnlineLocks { get; set; }
-        public string LinkToHideOrShowUtilizationOnlineLocks { get; set; }
-        public string RemovedDaftLocksText { get; set; }
-        public string RemovedOnlineLocksText { get; set; }
-        public string RemovedUtilizationOnlineLocksText { get; set; }
-        public System.Collections.Generic.List<LockViewModel> RemovedDraftLocks { get; set; }
-        public ObservableCollection<LockViewModel> RemovedOnlineLocks { get; set; }
-        public System.Collections.Generic.List<LockViewModel> RemovedS50Locks { get; set; }
-        public System.Collections.Generic.List<LockViewModel> RemovedUtilizationOnlineLocks { get; set; }
 
         [RelayCommand]
         private void RemoveDraftStateLocks() {

@@ -11,38 +11,6 @@ namespace dalbeNia.wpf.IxneZo.Devices.Program;
 
 public partial class SelectStatePageViewModel : IxneZoWizardPageBase
 {
-    public string SelectedLockingDevicesCountText =>
-        $"{ProgramLocksStrings.ProgramDevicesListTitle} ({SelectedLockingDevices.Count})";
-
-    [ObservableProperty] private string _automationId;
-    [ObservableProperty] private string _description;
-
-    /// <summary>
-    /// The count text is re-raised only when the collection instance is replaced. Add and Remove on
-    /// the collection do not trigger this attribute.
-    /// </summary>
-    [NotifyPropertyChangedFor(nameof(SelectedLockingDevicesCountText))]
-    [ObservableProperty] private ObservableCollection<LockViewModel> _selectedLockingDevices;
-
-    public System.Action<LockViewModel> LockSelectionHandler { get; set; }
-    public ProgrammingAction SelectedAction { get; set; }
-    public bool ShowTransferError { get; set; }
-    public bool ShowOnlyOneCanBeTransferredError { get; set; }
-    public bool ShowS50LocksRemoved { get; set; }
-    public bool ShowDraftLockList { get; set; }
-    public bool ShowN501ClearingLockList { get; set; }
-    public bool ShowOnlineLockList { get; set; }
-    public bool ShowS50LockList { get; set; }
-    public bool ShowMultipleUtilizationLockList { get; set; }
-
-    public string LinkToHideOrShowDraftLocks { get; set; }
-    public string LinkToHideOrShowS50Locks { get; set; }
-    public string LinkToHideOrShowOnlineLocks { get; set; }
-    public string LinkToHideOrShowUtilizationOnlineLocks { get; set; }
-    public string LinkToHideOrShowMarkedForClearingN501Devices { get; set; }
-    public string RemovedS50LocksText { get; set; }
-    public List<LockViewModel> RemovedS50Locks { get; set; }
-
     [RelayCommand]
     private void RemoveS50Locks()
     {
@@ -108,11 +76,11 @@ public partial class SelectStatePageViewModel : IxneZoWizardPageBase
 
         // Only the transferring and programming actions are revalidated here. Any other action is
         // left unchecked.
-        if (SelectedAction == ProgrammingAction.Transferring)
+        if (SelectedAction == ProgrammingAction.Transfer)
         {
             ValidateTransferAction();
         }
-        if(SelectedAction == ProgrammingAction.Programming)
+        if(SelectedAction == ProgrammingAction.Program)
         {
             ValidateProgramAction();
         }

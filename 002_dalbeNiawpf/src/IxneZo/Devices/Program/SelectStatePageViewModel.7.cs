@@ -9,13 +9,6 @@ namespace dalbeNia.wpf.IxneZo.Devices.Program;
 
 public partial class SelectStatePageViewModel : IxneZoWizardPageBase
 {
-    [ExcludeFromCodeCoverage]
-    public IRelayCommand ShowUtilizationLocksClickedCommand
-    {
-        // Built on first read and cached, so every binding gets the same command instance.
-        get => showUtilizationLocksClickedCommand ??= new RelayCommand(ShowUtilizationLocksClicked);
-    }
-
     public override async Task Initialize()
     {
         // Refresh runs before the base initialization is awaited.

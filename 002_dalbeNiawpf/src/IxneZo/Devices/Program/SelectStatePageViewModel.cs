@@ -36,7 +36,7 @@ namespace dalbeNia.wpf.IxneZo.Devices.Program
         [ObservableProperty] private ActionItem? _invalidLocksListErrorText = new ActionItem
         {
             Text = string.Empty,
-            IconType = ActionItemIconType.None
+            Type = ActionItemIconType.None
         };
 
         [ObservableProperty] private bool _showTransferError;
@@ -166,7 +166,7 @@ namespace dalbeNia.wpf.IxneZo.Devices.Program
         public ObservableCollection<LockViewModel> N501ClearingTasksSelected
             => SelectedLockingDevices
                 .Where(sa => sa.IsSelected)
-                .Where(sa => sa is { ProductCode: "N501", WorkType: WorkType.ClearAdminCard })
+                .Where(sa => sa is { ProductCode: "N501", WorkType: WorkType.Clear })
                 .ToObservableCollection();
 
         public ObservableCollection<LockViewModel> OnlineModulesSelected
@@ -194,7 +194,7 @@ namespace dalbeNia.wpf.IxneZo.Devices.Program
                 {
                     switch (sa.LockType)
                     {
-                        case DeviceType.S50Lock:
+                        case DeviceType.S50:
                         case DeviceType.S50StandAloneReader:
                             return true;
                         default:

@@ -2,12 +2,11 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using dalbeNia.wpf.Converters;
 using dalbeNia.wpf.IxneZo.Common;
 using Microsoft.VisualBasic;
-using Attribute = sydeto.manager.shared.Attribute;
 using System.ComponentModel.DataAnnotations;
 
 namespace dalbeNia.wpf.IxneZo.Devices.LockGroups.Manage
 {
-    public partial class ManageLockGroupPageViewModel : ObservableValidator
+    public partial class ManageLockGroupPageViewModel
     {
         /// <summary>
         /// [Required] rejects null, empty and whitespace-only text. The limit is 23 characters, so

@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 
 namespace dalbeNia.wpf.IxneZo.Devices.LockGroups.Manage
 {
-    public class ManageLockGroupsRoute : IxneZoRouteViewModelBase<IManageLockGroupsWorker, ManageLockGroupsParameters>
+    public partial class ManageLockGroupsRoute : IxneZoRouteViewModelBase<IManageLockGroupsWorker, ManageLockGroupsParameters>
     {
         private readonly IViewModelLocator _viewModelLocator;
         private ManageLockGroupsParameters? _cachedParameters;

@@ -3,7 +3,7 @@ using JaldaTra.Presentation;
 
 namespace dalbeNia.wpf.IxneZo.Devices.LockGroups.Manage
 {
-    public class ManageLockGroupsSummaryPageViewModel : InformationBannerSummaryPageViewModel
+    public partial class ManageLockGroupsSummaryPageViewModel : InformationBannerSummaryPageViewModel
     {
         public ManageLockGroupsSummaryPageViewModel()
         {

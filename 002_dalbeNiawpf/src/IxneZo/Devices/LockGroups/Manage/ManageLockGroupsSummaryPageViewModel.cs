@@ -4,7 +4,7 @@ using NodaTime;
 
 namespace dalbeNia.wpf.IxneZo.Devices.LockGroups.Manage
 {
-    public partial class ManageLockGroupsSummaryPageViewModel : ObservableValidator
+    public partial class ManageLockGroupsSummaryPageViewModel
     {
         /// <summary>
         /// Starts false, so the from-date info stays hidden until this is set.
