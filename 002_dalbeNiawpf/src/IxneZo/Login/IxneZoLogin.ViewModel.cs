@@ -137,6 +137,13 @@ public partial class IxneZoLoginViewModel : LoginObservableValidatorBase
     [ObservableProperty]
     private string _versionLabel;
 
+    /// <summary>
+    /// The last exception a screen change raised, kept here instead of escaping the async void
+    /// handler.
+    /// </summary>
+    [ObservableProperty]
+    private Exception? _error;
+
     public IxneZoLoginViewModel(
         IMessageService messageService,
         ICognitoAuthService authenticationProvider,

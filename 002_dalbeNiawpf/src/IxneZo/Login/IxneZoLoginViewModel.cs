@@ -167,13 +167,13 @@ namespace dalbeNia.wpf.IxneZo.Login
             // Detaching before attaching keeps each handler attached at most once, even when the
             // locator returns an instance that was registered before. Removing a handler that is
             // not attached does nothing.
-            result.ChangeScreenStateEvent -= ChangeScreenStateEventHandler;
+            result.ChangeScreenStateEvent -= OnChangeScreenStateHandler;
             result.AuthenticationResponseEvent -= AuthenticationResponseEventReceived;
             result.SnackbarMessageEvent -= OnSnackbarMessageEvent;
             result.CloseSnackbarMessageEvent -= OnCloseSnackBarMessageEvent;
             result.ClearRememberMeDataEvent -= OnClearRememberMeDataEvent;
 
-            result.ChangeScreenStateEvent += ChangeScreenStateEventHandler;
+            result.ChangeScreenStateEvent += OnChangeScreenStateHandler;
             result.AuthenticationResponseEvent += AuthenticationResponseEventReceived;
             result.SnackbarMessageEvent += OnSnackbarMessageEvent;
             result.CloseSnackbarMessageEvent += OnCloseSnackBarMessageEvent;
@@ -199,11 +199,6 @@ namespace dalbeNia.wpf.IxneZo.Login
             }
 
             ShowSnackbar(args.GetMessage(), (double)args.GetDuration()!);
-        }
-
-        private async void ChangeScreenStateEventHandler(object? sender, ChangeScreenStateEventArgs args)
-        {
-            Screen = args.GetToScreen();
         }
 
         private async void AuthenticationResponseEventReceived(
