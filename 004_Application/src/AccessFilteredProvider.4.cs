@@ -29,12 +29,12 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         var sources = phone
             .AddTextItem(SharedStrings.SourcesOnKey, null, null, true, false, false)
             .AddLabeledText(
-                $"{current.GetOptions().Locks().Count} {GetSourceLabel(current.GetOptions().Locks().Count)}",
-                $"{previous.GetOptions().Locks().Count} {GetSourceLabel(previous.GetOptions().Locks().Count)}",
+                $"{current.GetOptions().Locks.Count} {GetSourceLabel(current.GetOptions().Locks.Count)}",
+                $"{previous.GetOptions().Locks.Count} {GetSourceLabel(previous.GetOptions().Locks.Count)}",
                 null);
 
         // Sources that were already there
-        foreach (var assignment in current.GetOptions().Locks().Except(added).OrderBy(x => x.GetUserName()))
+        foreach (var assignment in current.GetOptions().Locks.Except(added).OrderBy(x => x.GetUserName()))
         {
             sources
                 .AddTextItem(PageCache.RoleName(assignment.GetRole()), null, null, true, false, false)
@@ -58,7 +58,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         }
 
         // Lists the current keys against the previous keys.
-        PageCache.WriteItemList(phone, current.GetOptions().Keys(), previous.GetOptions().Keys(), false, false);
+        PageCache.WriteItemList(phone, current.GetOptions().Keys, previous.GetOptions().Keys, false, false);
     }
 
     private void AddKeyFobChanges(
@@ -106,16 +106,16 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         // A removed phone is reported only if the previous state had options with at least one
         // lock, a non-empty batch id, and a batch id that differs from the current one.
         var options = previous?.GetOptions();
-        if (options == null || !options.Locks().Any())
+        if (options == null || !options.Locks.Any())
             return;
 
-        var batchId = options.BatchId();
+        var batchId = options.BatchId;
         if (batchId.Equals(Guid.Empty))
             return;
 
         var currentOptions = current?.GetOptions();
         // If the current batch id matches, the phone was kept, so this is not a removal.
-        if (currentOptions != null && batchId.Equals(currentOptions.BatchId()))
+        if (currentOptions != null && batchId.Equals(currentOptions.BatchId))
             return;
 
         var removed = KeyQueryService.GetRemovedAssignments(current, previous);
@@ -124,7 +124,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         var sources = phone
             .AddTextItem(SharedStrings.SourcesOnKey, null, null, true, false, false)
             .AddStyledRun(new StyledText(
-                $"{options.Locks().Count} {GetSourceLabel(options.Locks().Count)}",
+                $"{options.Locks.Count} {GetSourceLabel(options.Locks.Count)}",
                 "medium",
                 "strikethrough",
                 null));
@@ -136,6 +136,6 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
                 .AddStyledRun(new StyledText(assignment.GetUserName(), "medium", "strikethrough", null));
         }
 
-        PageCache.WriteItemList(phone, new List<IIdentifiedItem>(), options.Keys(), false, true);
+        PageCache.WriteItemList(phone, new List<IIdentifiedItem>(), options.Keys, false, true);
     }
 }

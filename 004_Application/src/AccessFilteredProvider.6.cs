@@ -10,7 +10,7 @@ using JaldaTra.Shared.Keys;
 
 public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<InvitationContext>
 {
-    public async Task SaveChangesAsync(InvitationContext source, InvitationContext target)
+    public async Task SaveKeyChangesAsync(InvitationContext source, InvitationContext target)
     {
         var sender = new InviteSender { Manager = this, Context = source };
         var roleSet = KeyQueryService.ResolveSender(source, target);
@@ -21,7 +21,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         {
             var shareFilter = new InviteeShareFilter();
 
-            if (source.GetOptions().BatchId() != Guid.Empty)
+            if (source.GetOptions().BatchId != Guid.Empty)
             {
                 var removedRoles = KeyQueryService.GetRemovedLockRoles(source, target);
                 // Only removals are narrowed to the sender's role set. Added roles are not
@@ -30,15 +30,15 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
 
                 if (removedRoles.Count != 0)
                 {
-                    await keysProvider.ModifyKeyRoles(source.GetOptions().BatchId(), removedRoles.Select(PredicateCache.Instance.GetInviteeId), KeyModifyType.Remove);
+                    await keysProvider.ModifyKeyRoles(source.GetOptions().BatchId, removedRoles.Select(PredicateCache.Instance.GetInviteeId), KeyModifyType.Remove);
                 }
             }
 
             // Without a source batch, a phone key is created only when the target has no batch
             // either. If the target has one, that key is soft-deleted instead.
-            if (source.GetOptions().BatchId() == Guid.Empty)
+            if (source.GetOptions().BatchId == Guid.Empty)
             {
-                if (target?.GetOptions() != null && target.GetOptions().BatchId() == Guid.Empty)
+                if (target?.GetOptions() != null && target.GetOptions().BatchId == Guid.Empty)
                 {
                     var addedRoles = KeyQueryService.GetAddedLockRoles(source, target);
 
@@ -48,9 +48,9 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
                         await Task.Delay(TimeSpan.FromSeconds(10));
                     }
                 }
-                else if (target?.GetOptions() != null && target.GetOptions().BatchId() != Guid.Empty)
+                else if (target?.GetOptions() != null && target.GetOptions().BatchId != Guid.Empty)
                 {
-                    await keysProvider.SoftDeleteKey(target.GetOptions().BatchId());
+                    await keysProvider.SoftDeleteKey(target.GetOptions().BatchId);
                 }
             }
             else
@@ -59,18 +59,18 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
 
                 if (addedRoles.Count != 0)
                 {
-                    await keysProvider.ModifyKeyRoles(source.GetOptions().BatchId(), addedRoles.Select(PredicateCache.Instance.GetInviteeToken), KeyModifyType.Add);
+                    await keysProvider.ModifyKeyRoles(source.GetOptions().BatchId, addedRoles.Select(PredicateCache.Instance.GetInviteeToken), KeyModifyType.Add);
                 }
             }
 
             var roles = KeyQueryService.GetUserAndAdminRoles(source, target);
             shareFilter.ExcludedIds = KeyQueryService.GetSharedGroups(source, target, roles).Items().Select(PredicateCache.Instance.GetMemberId).ToHashSet();
-            var keyIds = source.GetOptions().Locks().Where(shareFilter.IsExcluded).Select(PredicateCache.Instance.GetInviteeRef).ToList();
+            var keyIds = source.GetOptions().Locks.Where(shareFilter.IsExcluded).Select(PredicateCache.Instance.GetInviteeRef).ToList();
 
             if (keyIds.Count != 0)
             {
                 await Task.Delay(TimeSpan.FromSeconds(2));
-                await keysProvider.ModifyKeyRoles(source.GetOptions().BatchId(), keyIds, KeyModifyType.Add);
+                await keysProvider.ModifyKeyRoles(source.GetOptions().BatchId, keyIds, KeyModifyType.Add);
             }
         }
 

@@ -7,7 +7,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
     /// Ends the validity of removed keys, unassigns the shared roles of owner roles
     /// and re-applies the validity periods of the affected user and admin roles.
     /// </summary>
-    public async Task SaveChangesAsync(InvitationContext input, InvitationContext output)
+    public async Task SaveRoleValidityAsync(InvitationContext input, InvitationContext output)
     {
         var primarySession = this.KeyQueryService.GetPrimarySession(input, output);
 

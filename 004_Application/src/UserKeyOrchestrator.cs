@@ -53,15 +53,15 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
     /// </summary>
     protected static Level ClassifyTaskOutcome(ErrorReport report)
     {
-        if (report.IsReportable())
+        if (report.IsReportable)
         {
             return Level.Low;
         }
-        else if (report.IsRetryable())
+        else if (report.IsRetryable)
         {
             return Level.Medium;
         }
-        else if (report.InnerException() is OperationCanceledException)
+        else if (report.InnerException is OperationCanceledException)
         {
             return Level.Critical;
         }
@@ -119,7 +119,7 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
         {
             return;
         }
-        block.GetNotes().Add(note);
+        block.Notes.Add(note);
     }
 
     protected void ApplyKeyValiditySchedules(UserProfile profile, List<GroupKey> grants, Workflow workflow)
@@ -128,9 +128,9 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
         // and zone share one AssignMultipleRoles call. For example, three grants where two share
         // start, end and zone give two calls.
         foreach (var assignmentGroup in grants.GroupBy(t => new ValidityKey<DateTime?, DateTime?, string>(
-            TimeZoneHelper.ConvertToUtc(t.StartDate(), t.Description()),
-            TimeZoneHelper.ConvertToUtc(t.EndDate(), t.Description()),
-            t.Description())))
+            TimeZoneHelper.ConvertToUtc(t.StartDate, t.Description),
+            TimeZoneHelper.ConvertToUtc(t.EndDate, t.Description),
+            t.Description)))
         {
             //We've grouped it by validFrom and validTo and timezone.
             var grantedIds = assignmentGroup.Select(t => t.Id()).ToList();
@@ -148,7 +148,7 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
     protected void QueuePhoneKeyCreation(UserProfile profile, IEnumerable<Guid> roleIds, Workflow workflow = null)
     {
         // When no workflow is given, a new one titled for adding a phone key is started.
-        workflow = workflow ?? Secondary().a(SharedStrings.AddPhoneKey, false, false);
+        workflow = workflow ?? Secondary.a(SharedStrings.AddPhoneKey, false, false);
         workflow.a(() => KeysProvider.CreatePhoneKey(profile.GetIdentifier(), roleIds), 10);
     }
 
@@ -159,23 +159,23 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
     {
         foreach (var assignment in keys)
         {
-            await KeysProvider.UpdateKeyFobBlocklist(assignment.KeyGuid(), assignment.Blocklist().Id);
+            await KeysProvider.UpdateKeyFobBlocklist(assignment.KeyGuid, assignment.Blocklist.Id);
         }
     }
 
     private async Task<PersistedEntity> CreateKeyAsync(UserProfile profile, BlocklistKey key)
     {
-        switch (key.KeyKind())
+        switch (key.KeyKind)
         {
             case KeyType.StandardKeyFob:
-                return await KeysProvider.CreateKeyFob(profile.GetIdentifier(), key.LinkedRecords().Select(t => t.GetUserId()), key.Blocklist().Id, null, null, null, null);
+                return await KeysProvider.CreateKeyFob(profile.GetIdentifier(), key.LinkedRecords.Select(t => t.GetUserId()), key.Blocklist.Id, null, null, null, null);
 
             case KeyType.K5Key:
-                return await KeysProvider.CreateK5Key(profile.GetIdentifier(), key.LinkedRecords().Select(t => t.GetUserId()), key.Blocklist().Id);
+                return await KeysProvider.CreateK5Key(profile.GetIdentifier(), key.LinkedRecords.Select(t => t.GetUserId()), key.Blocklist.Id);
 
             // Only standard fobs and K5 keys can be created.
             default:
-                throw new InvalidOperationException($"Unsupported key type: {key.KeyKind()}");
+                throw new InvalidOperationException($"Unsupported key type: {key.KeyKind}");
         }
     }
 
@@ -201,7 +201,7 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
         {
             return;
         }
-        Workflow s = workflow ?? Secondary().a(res.Count > 1
+        Workflow s = workflow ?? Secondary.a(res.Count > 1
           ? SharedStrings.CreateKeys
           : SharedStrings.CreateKey, false, false);
 
@@ -211,7 +211,7 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
             // holding it takes the persisted id, and the pair is recorded so ApplyTaskBatch can
             // still find results by the old id. Single throws unless exactly one invitee carries
             // the session id.
-            s.a(() => CreateKeyAsync(context.GetRepository(), key), Guid.Empty, key.KeyGuid(), t =>
+            s.a(() => CreateKeyAsync(context.GetRepository(), key), Guid.Empty, key.KeyGuid, t =>
             {
                 context.GetInvitees().Single(k => k.KeyGuid() == t.SessionId()).KeyGuid(t.ParentId());
                 RecordRoleMapping(t.SessionId(), t.ParentId());
@@ -222,13 +222,13 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
     protected void NotifyProgramKeyFobs(InvitationContext context)
     {
         // Only standard fobs marked ActiveKey are programmed. With none, no workflow is started.
-        var regulars = context.GetInvitees().Where(t => t.KeyKind() == KeyType.StandardKeyFob && t.ProgramAction() == KeyProgramActionType.ActiveKey).ToList();
+        var regulars = context.GetInvitees().Where(t => t.KeyKind == KeyType.StandardKeyFob && t.ProgramAction == KeyProgramActionType.ActiveKey).ToList();
 
         if (regulars.Count == 0)
         {
             return;
         }
-        var operation = Secondary().a(SharedStrings.ProgramKeyFob, false);
+        var operation = Secondary.a(SharedStrings.ProgramKeyFob, false);
 
         operation.AddLoader(() => ProgramKeyFobsAsync(regulars, context.GetRepository().GetIdentifier()));
 
@@ -237,15 +237,15 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
 
     protected void NotifyK5KeyHolders(InvitationContext context)
     {
-        var k5Keys = context.GetInvitees().Where(t => t.KeyKind() == KeyType.K5Key && t.ProgramAction() == KeyProgramActionType.ActiveKey).ToList();
+        var k5Keys = context.GetInvitees().Where(t => t.KeyKind == KeyType.K5Key && t.ProgramAction == KeyProgramActionType.ActiveKey).ToList();
 
         if (k5Keys.Count == 0)
         {
             return;
         }
         // The flag is true when active standard fobs are also being programmed.
-        var operation = Secondary().a(SharedStrings.ProgramK5Key,
-            context.GetInvitees().Any(t => t.KeyKind() == KeyType.StandardKeyFob && t.ProgramAction() == KeyProgramActionType.ActiveKey));
+        var operation = Secondary.a(SharedStrings.ProgramK5Key,
+            context.GetInvitees().Any(t => t.KeyKind == KeyType.StandardKeyFob && t.ProgramAction == KeyProgramActionType.ActiveKey));
 
         operation.AddLoader(() => ProgramK5KeysAsync(k5Keys, context.GetRepository().GetIdentifier()));
 
@@ -256,7 +256,7 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
     {
         // The identifier is only set by this callback, from TraceId. Every later step therefore
         // reads GetIdentifier() inside its lambda instead of when it is queued.
-        Secondary().a(SharedStrings.AddingUser, false, false).a(
+        Secondary.a(SharedStrings.AddingUser, false, false).a(
             () => UsersProvider.CreateUser(
                 context.GetRepository().GetReference(),
                 context.GetRepository().GetCity(),
@@ -280,8 +280,8 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
 
         if (grants.Count > 0)
         {
-            bool hasPrivatePremises = grants.Any(t => t.Role() == RoleType.PrivatePremise);
-            bool hasOtherRoles = grants.Any(t => t.Role() != RoleType.PrivatePremise);
+            bool hasPrivatePremises = grants.Any(t => t.Role == RoleType.PrivatePremise);
+            bool hasOtherRoles = grants.Any(t => t.Role != RoleType.PrivatePremise);
             string title;
             // Both kinds of role present selects the linked-roles title. Only private premises
             // selects the private-premises title.
@@ -297,11 +297,11 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
             {
                 title = SharedStrings.AssigningRoles;
             }
-            var roleWorkflow = Secondary().a(title, false, false);
+            var roleWorkflow = Secondary.a(title, false, false);
             ApplyKeyValiditySchedules(context.GetRepository(), grants, roleWorkflow);
         }
 
-        var keyWorkflow = Secondary().a(SharedStrings.AddingKeys, false, false);
+        var keyWorkflow = Secondary.a(SharedStrings.AddingKeys, false, false);
         // Phone keys are only queued when options are present.
         if (context.GetOptions() != null)
         {
@@ -312,18 +312,18 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
         // No invitation is sent when the method is None.
         if (context.GetInvitationMethod() != RegistrationInvitationMethod.None)
         {
-            Secondary().a(SharedStrings.SendingSignupInvitation, false, false).a(
+            Secondary.a(SharedStrings.SendingSignupInvitation, false, false).a(
                 () => UsersProvider.InviteUser(context.GetRepository().GetIdentifier(), PageCache.BuildInstructions(context.GetSender())), 0);
         }
 
         NotifyProgramKeyFobs(context);
         NotifyK5KeyHolders(context);
-        return Secondary();
+        return Secondary;
     }
 
     protected BlockBuilder ScheduleUserTasks(InvitationContext context, bool isReadOnly = false, Action<TextBlock, Guid> onBlock = null)
     {
-        return OperationScheduler.BuildUserDetails(Primary(), context, isReadOnly, onBlock);
+        return OperationScheduler.BuildUserDetails(Primary, context, isReadOnly, onBlock);
     }
 
     private async Task<List<ErrorReport>> ProgramKeyFobsAsync(ICollection<BlocklistKey> keys, Guid? userId)
@@ -340,23 +340,23 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
         foreach (var assignment in keys)
         {
             // A key missing from the user's keys throws before ExecuteAsync is reached.
-            var key = result.FirstOrDefault(t => t.KeyId == assignment.KeyGuid());
+            var key = result.FirstOrDefault(t => t.KeyId == assignment.KeyGuid);
             if (key == null)
             {
                 throw new ProgrammingException(SharedStrings.KeyFobNotFound);
             }
 
-            keyLock.Submit(new KeyRecord(assignment.KeyGuid(), key.Label,
+            keyLock.Submit(new KeyRecord(assignment.KeyGuid, key.Label,
                     key.SerialNumber, key.BlocklistId, KeyType.StandardKeyFob, key.ProgrammingState, key.IsActive, BlockingState.Unblocked));
         }
 
         await keyLock.ExecuteAsync();
 
-        var reports = keyLock.GetOperationLocks();
+        var reports = keyLock.GetOperationLocks;
 
         // Reports without a request id are returned but not recorded. A later report for the same
         // id overwrites the earlier one.
-        foreach (var report in reports.Where(t => t.RequestId().HasValue))
+        foreach (var report in reports.Where(t => t.RequestId.HasValue))
         {
             AccessResults[report.RequestId().Value] = ClassifyTaskOutcome(report);
         }
@@ -375,20 +375,20 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
 
         foreach (var key in keys)
         {
-            var si = result.FirstOrDefault(k => k.KeyId == key.KeyGuid());
+            var si = result.FirstOrDefault(k => k.KeyId == key.KeyGuid);
             if (si == null)
             {
                 throw new ProgrammingException(SharedStrings.KeyFobNotFound);
             }
 
-            keyLock.Submit(new KeyRecord(key.KeyGuid(), si.Label, si.SerialNumber, si.BlocklistId, KeyType.K5Key, si.ProgrammingState, si.IsActive, BlockingState.Unblocked));
+            keyLock.Submit(new KeyRecord(key.KeyGuid, si.Label, si.SerialNumber, si.BlocklistId, KeyType.K5Key, si.ProgrammingState, si.IsActive, BlockingState.Unblocked));
         }
 
         await keyLock.ExecuteAsync();
 
-        var reports = keyLock.GetOperationLocks();
+        var reports = keyLock.GetOperationLocks;
 
-        foreach (var report in reports.Where(t => t.RequestId().HasValue))
+        foreach (var report in reports.Where(t => t.RequestId.HasValue))
         {
             AccessResults[report.RequestId().Value] = ClassifyTaskOutcome(report);
         }
