@@ -8,12 +8,12 @@ internal class AppUpdater : IUpdateProvider
 {
     private readonly IConfiguration _configuration;
     private readonly UpdateGate _updateGate;
-    private readonly DelayPolicy _delayPolicy;
+    private readonly IFlagProvider _delayPolicy;
     private UpdateManager? _manager;
     private UpdateInfo? _newVersion;
 
     public AppUpdater(IConfiguration configuration, UpdateGate updateGate,
-        DelayPolicy delayPolicy)
+        IFlagProvider delayPolicy)
     {
         _configuration = configuration;
         _updateGate = updateGate;
@@ -36,7 +36,7 @@ internal class AppUpdater : IUpdateProvider
     {
         get
         {
-            if (_delayPolicy.CheckCompleted())
+            if (_delayPolicy.IsEnabled)
             {
                 return false;
             }
@@ -47,7 +47,7 @@ internal class AppUpdater : IUpdateProvider
 
     public async Task<string?> CheckForUpdateAsync()
     {
-        if (_delayPolicy.CheckCompleted())
+        if (_delayPolicy.IsEnabled)
         {
             return null;
         }

@@ -37,7 +37,7 @@ public static class ContainerSetup
         builder.RegisterType<BlocklistsProvider>().As<IBlocklistsProvider>().SingleInstance();
         builder.RegisterType<KeysApiClient>().As<IKeysProvider>().SingleInstance();
         builder.RegisterType<JaldaTra.Infrastructure.AWS.SessionState>().As<AppSettings>().AsSelf().SingleInstance();
-        builder.RegisterType<CognitoAuthService>().As<AuthServiceBase>().SingleInstance();
+        builder.RegisterType<CognitoAuthService>().As<ICognitoAuthService>().SingleInstance();
         builder.RegisterType<SrpAuthenticator>().As<ICognitoAuthenticator>().SingleInstance();
         builder.RegisterType<CustomerSystemIdProvider>().As<GuidFactory>().SingleInstance();
         builder.RegisterType<AuditLogsProvider>().As<IAuditLogsProvider>().SingleInstance();
@@ -52,7 +52,7 @@ public static class ContainerSetup
             var context = c.Resolve<IComponentContext>();
             return () => context.Resolve<JaldaTra.Infrastructure.AWS.SessionState>();
         });
-        builder.RegisterType<SsoAuthenticationService>().As<SsoProviderBase>().SingleInstance();
+        builder.RegisterType<SsoAuthenticationService>().As<ISsoProvider>().SingleInstance();
 
         // AWS Cognito Identity Provider Client
         builder.Register(c => new AmazonCognitoIdentityProviderClient(
@@ -75,7 +75,6 @@ public static class ContainerSetup
         builder.RegisterType<KeyTypeResolver>().As<IKeyTypeResolver>();
         builder.RegisterType<EnabledGate>().As<Formatter>().SingleInstance();
         builder.RegisterType<CacheEvents>().As<EventSourceBase>().SingleInstance();
-        builder.RegisterType<StopReason>().As<ConnectedKey>().SingleInstance();
         builder.RegisterType<ConnectionSession>().As<IAuthSession>().SingleInstance();
         builder.RegisterType<ProgrammingKeyViewModel>().As<AppContext2>().SingleInstance();
         builder.RegisterType<LockBridge>().As<CacheOptions>().SingleInstance();
@@ -85,25 +84,25 @@ public static class ContainerSetup
         builder.RegisterType<RequestPacketProcessor>().As<IPageService>().SingleInstance();
         builder.RegisterType<BlocklistSyncer>().As<IRefreshService>().SingleInstance();
         builder.RegisterType<DeviceDriverDetector>().As<DriverDetector>().SingleInstance();
-        builder.RegisterType<DataProtector>().As<CredentialSource>().SingleInstance();
+        builder.RegisterType<DataProtector>().As<IEnvironmentSecretStore>().SingleInstance();
         builder.RegisterType<CredentialStore>().As<IUserCredentialManager>().SingleInstance();
         builder.RegisterType<RememberMeStore>().As<IRememberMeStore>().SingleInstance();
-        builder.RegisterType<QrCodeRenderer>().As<BarcodeProviderBase>();
+        builder.RegisterType<QrCodeRenderer>().As<IQRCodeService>();
         builder.RegisterType<TimeZonesClient>().As<ITimeZonesProvider>();
         builder.RegisterType<ValidityPeriodValidator>().As<IValidityPeriodValidator>();
         builder.RegisterType<ResourceMessages>().As<ErrorTranslator>().SingleInstance();
-        builder.RegisterType<AssociationCustomerSystemProvider>().As<IAssociationCustomerSystemProvider>();
+        builder.RegisterType<AssociationCustomerSystemProvider>().As<IItemListProvider>();
         builder.RegisterType<CacheRefresher>().As<IDeviceConnection>().SingleInstance();
         builder.RegisterType<StartupTask>().As<IStartable>();
         builder.RegisterType<FileSystemAccess>().As<IFileSystem>();
         builder.RegisterType<RegistryProvider>().As<IRegistryProvider>();
         builder.RegisterType<AppUpdater>().As<IUpdateProvider>().SingleInstance();
-        builder.RegisterType<ReachabilityChecker>().As<AccessPolicy>();
+        builder.RegisterType<ReachabilityChecker>().As<ICognitoAvailability>();
         builder.RegisterType<NetworkSource>().As<INetworkStatus>();
         builder.RegisterType<UriSchemeRegistrar>().As<SchemeRegistrarBase>().SingleInstance();
         builder.RegisterType<PipeNotifier>().As<CallbackListener>().SingleInstance();
         builder.RegisterType<FileProbe>().As<LockedFlagBase>().SingleInstance();
-        builder.RegisterType<FeatureSettings2>().As<DelayPolicy>();
+        builder.RegisterType<FeatureSettings2>().As<IFlagProvider>();
         builder.RegisterType<LinkHandler>().As<HandlerBase>().SingleInstance();
         builder.RegisterType<LanguageCatalog>().As<ILanguageCatalog>();
     }

@@ -13,7 +13,7 @@ using System.Threading.Tasks;
 
 namespace dalbeNia.wpf.IxneZo.Login.MFA.Register;
 
-public class SoftwareTokenMfaRegistrationViewModel : LoginObservableValidatorBase
+public partial class SoftwareTokenMfaRegistrationViewModel : LoginObservableValidatorBase
 {
     private readonly IQRCodeService _qrCodeService;
 
@@ -28,7 +28,7 @@ public class SoftwareTokenMfaRegistrationViewModel : LoginObservableValidatorBas
         LoginStrings.ScanTheQrWithYourAuthenticationAppAndEnterTheVerificationCode;
 
     public SoftwareTokenMfaRegistrationViewModel(
-        ICognitoAuthenticationProvider authenticationProvider,
+        ICognitoAuthService authenticationProvider,
         IMessageService messageService,
         IQRCodeService qrCodeService,
         ISharedLoginDataService sharedLoginDataService,
@@ -41,7 +41,7 @@ public class SoftwareTokenMfaRegistrationViewModel : LoginObservableValidatorBas
     }
     public virtual async Task InitiateSoftwareTokenAssociationAsync()
     {
-        InitiateSoftwareTokenAssociationResponse response = await AuthenticationProvider.InitiateSoftwareTokenAssociationAsync();
+        InitiateSoftwareTokenAssociationResponse response = await AuthenticationProvider.InitiateSoftwareTokenAssociation();
 
         GenerateQrCode(response.SecretCode);
 
@@ -71,7 +71,7 @@ public class SoftwareTokenMfaRegistrationViewModel : LoginObservableValidatorBas
         var authenticationParams = new VerifySoftwareTokenParam("JaldaTra", MfaCode);
 
         AuthenticationResponse authenticationResponse =
-             await AuthenticationProvider.VerifySoftwareTokenAsync(authenticationParams);
+             await AuthenticationProvider.VerifySoftwareToken(authenticationParams);
 
         if (authenticationResponse is { IsSuccessful: false })
         {
@@ -84,7 +84,7 @@ public class SoftwareTokenMfaRegistrationViewModel : LoginObservableValidatorBas
         var mfaConfiguration = new MfaConfiguration(new MfaEmailConfiguration(false, false), new MfaSoftwareTokenConfiguration(true, true), new MfaSmsConfiguration(false, false));
         // Runs only after the typed code verifies, so the factor is never switched on for an
         // unconfirmed secret.
-        await AuthenticationProvider.SetupMfaConfigurationAsync(mfaConfiguration);
+        await AuthenticationProvider.SetMfaPreference(mfaConfiguration);
 
         InvokeSnackbarMessageEvent(LoginStrings.SignUpCompletedLogInToProceed, UserInterfaceConstants.DefaultSnackbarDuration);
 
@@ -98,7 +98,7 @@ public class SoftwareTokenMfaRegistrationViewModel : LoginObservableValidatorBas
         string text =
             $"otpauth://totp/sydeTo:{CurrentUsername}?secret={secretCode}&issuer=sydeTo&algorithm=SHA1&digits=6&period=30";
 
-        using MemoryStream img = new MemoryStream(_qrCodeService.GenerateQRCode(text));
+        using MemoryStream img = new MemoryStream(_qrCodeService.GenerateQrCode(text));
 
         // The MemoryStream is disposed when this method returns, so the Bitmap is built from bytes
         // already fully read.
