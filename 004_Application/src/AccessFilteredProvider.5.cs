@@ -23,17 +23,17 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         }
 
         await UsersProvider.UpdateUser(
-            source.GetRepository().g(),
-            source.GetRepository().h(),
-            source.GetRepository().c(),
-            source.GetRepository().j(),
-            source.GetRepository().b(),
-            source.GetRepository().d().LanguageCode,
-            source.GetRepository().k(),
-            source.GetRepository().a(),
-            source.GetRepository().i(),
-            source.GetRepository().f(),
-            source.GetRepository().e());
+            source.GetRepository().GetIdentifier(),
+            source.GetRepository().GetName(),
+            source.GetRepository().GetReference(),
+            source.GetRepository().GetEmail(),
+            source.GetRepository().GetPhone(),
+            source.GetRepository().GetPreferredLanguage().LanguageCode,
+            source.GetRepository().GetCity(),
+            source.GetRepository().GetTitle(),
+            source.GetRepository().GetExpiresAt(),
+            source.GetRepository().GetDescription(),
+            source.GetRepository().GetStreet());
 
         // The one-second pause runs only after the update call completes.
         await Task.Delay(TimeSpan.FromSeconds(1L));

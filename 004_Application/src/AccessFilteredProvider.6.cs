@@ -44,7 +44,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
 
                     if (addedRoles.Count != 0)
                     {
-                        await KeysProvider.CreatePhoneKey(source.GetRepository().OwnerId(), addedRoles.Select(PredicateCache.Instance.GetInviteeKey));
+                        await KeysProvider.CreatePhoneKey(source.GetRepository().GetIdentifier(), addedRoles.Select(PredicateCache.Instance.GetInviteeKey));
                         await Task.Delay(TimeSpan.FromSeconds(10));
                     }
                 }
@@ -89,11 +89,11 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
 
                     if (keyKind == KeyType.Fob)
                     {
-                        created = await KeysProvider.CreateKeyFob(source.GetRepository().OwnerId(), matcher.Account.LinkedRecords().Select(PredicateCache.Instance.GetInviteeIdentifier), matcher.Account.Blocklist().Id, null, null, null, null);
+                        created = await KeysProvider.CreateKeyFob(source.GetRepository().GetIdentifier(), matcher.Account.LinkedRecords().Select(PredicateCache.Instance.GetInviteeIdentifier), matcher.Account.Blocklist().Id, null, null, null, null);
                     }
                     else if (keyKind == KeyType.K5)
                     {
-                        created = await KeysProvider.CreateK5Key(source.GetRepository().OwnerId(), matcher.Account.LinkedRecords().Select(PredicateCache.Instance.GetInviteeGuid), matcher.Account.Blocklist().Id);
+                        created = await KeysProvider.CreateK5Key(source.GetRepository().GetIdentifier(), matcher.Account.LinkedRecords().Select(PredicateCache.Instance.GetInviteeGuid), matcher.Account.Blocklist().Id);
                     }
                     else
                     {

@@ -24,27 +24,27 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         TextBlock block = b().a(SharedStrings.BasicInformation);
 
         // LastName
-        if (!source.GetRepository().c().Equals(target.GetRepository().c(), StringComparison.InvariantCultureIgnoreCase))
+        if (!source.GetRepository().GetReference().Equals(target.GetRepository().GetReference(), StringComparison.InvariantCultureIgnoreCase))
         {
             hasChanges = true;
             // Names are compared ignoring case with invariant culture, so "smith" against "Smith"
             // adds no entry. The source value must not be null, because Equals is called on it.
             block.AddItem(SharedStrings.LastName, TaskType.Edit, default(PremiseIcon?), default(GeneralIcon?), true, false, true, false,
-                false).AddLabeledText(source.GetRepository().c(), target.GetRepository().c(), default(PremiseIcon?));
+                false).AddLabeledText(source.GetRepository().GetReference(), target.GetRepository().GetReference(), default(PremiseIcon?));
         }
 
         // FirstName
-        if (!source.GetRepository().h().Equals(target.GetRepository().h(), StringComparison.InvariantCultureIgnoreCase))
+        if (!source.GetRepository().GetName().Equals(target.GetRepository().GetName(), StringComparison.InvariantCultureIgnoreCase))
         {
             hasChanges = true;
             // This uses the same case-insensitive rule as the last name. The source first name
             // must likewise not be null.
             block.AddItem(SharedStrings.FirstName, TaskType.Edit, default(PremiseIcon?), default(GeneralIcon?), true, false, true, false,
-                false).AddLabeledText(source.GetRepository().h(), target.GetRepository().h(), default(PremiseIcon?));
+                false).AddLabeledText(source.GetRepository().GetName(), target.GetRepository().GetName(), default(PremiseIcon?));
         }
 
         // PhoneNumber
-        if (AccessQueries.m0(block, source.GetRepository().b(), target.GetRepository().b(), SharedStrings.PhoneNumber))
+        if (AccessQueries.m0(block, source.GetRepository().GetPhone(), target.GetRepository().GetPhone(), SharedStrings.PhoneNumber))
         {
             // From here on, m0 returns whether this field differs. Only that result decides the
             // flag.
@@ -52,31 +52,31 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         }
 
         // Company
-        if (AccessQueries.m0(block, source.GetRepository().k(), target.GetRepository().k(), SharedStrings.Company))
+        if (AccessQueries.m0(block, source.GetRepository().GetCity(), target.GetRepository().GetCity(), SharedStrings.Company))
         {
             hasChanges = true;
         }
 
         // Title
-        if (AccessQueries.m0(block, source.GetRepository().a(), target.GetRepository().a(), SharedStrings.Title))
+        if (AccessQueries.m0(block, source.GetRepository().GetTitle(), target.GetRepository().GetTitle(), SharedStrings.Title))
         {
             hasChanges = true;
         }
 
         // Info1
-        if (AccessQueries.m0(block, source.GetRepository().f(), target.GetRepository().f(), SharedStrings.Info1))
+        if (AccessQueries.m0(block, source.GetRepository().GetDescription(), target.GetRepository().GetDescription(), SharedStrings.Info1))
         {
             hasChanges = true;
         }
 
         // Info2
-        if (AccessQueries.m0(block, source.GetRepository().e(), target.GetRepository().e(), SharedStrings.Info2))
+        if (AccessQueries.m0(block, source.GetRepository().GetStreet(), target.GetRepository().GetStreet(), SharedStrings.Info2))
         {
             hasChanges = true;
         }
 
         // Language
-        if (AccessQueries.m0(block, source.GetRepository().d()?.DisplayName ?? string.Empty, target.GetRepository().d()?.DisplayName ?? string.Empty, SharedStrings.Language))
+        if (AccessQueries.m0(block, source.GetRepository().GetPreferredLanguage()?.DisplayName ?? string.Empty, target.GetRepository().GetPreferredLanguage()?.DisplayName ?? string.Empty, SharedStrings.Language))
         {
             // A missing language on either side is passed as an empty string, so m0 never receives
             // null for this field.
@@ -84,7 +84,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         }
 
         // EndDateOfEmployment
-        if (AccessQueries.mz(block, source.GetRepository().i(), target.GetRepository().i(), SharedStrings.EndDateOfEmployment))
+        if (AccessQueries.mz(block, source.GetRepository().GetExpiresAt(), target.GetRepository().GetExpiresAt(), SharedStrings.EndDateOfEmployment))
         {
             // The employment end date goes through mz, not m0.
             hasChanges = true;
