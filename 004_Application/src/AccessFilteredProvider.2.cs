@@ -14,7 +14,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         var roles = KeyQueryService.GetAdministratorRoles(source, target);
         var assignmentBuckets = KeyQueryService.GetUserAssignments(source, target, roleBuckets);
         var assignments = KeyQueryService.GetAdministratorAssignments(source, target, roles);
-        var privatesItem = GetOutput().GetTreeViewItemModel(SharedStrings.PrivatePremises);
+        var privatesItem = Primary.AddBlock(SharedStrings.PrivatePremises);
         var removedRoles = KeyQueryService.GetRemovedRoles(source, target).ToList();
         if (removedRoles.Count > 0)
         {
@@ -47,7 +47,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
             privatesItem,
             SharedStrings.PrivatePremises,
             target);
-        var rolesItem = GetOutput().GetTreeViewItemModel(SharedStrings.Roles);
+        var rolesItem = Primary.AddBlock(SharedStrings.Roles);
         if (roleBuckets.GetBackups().Any(PredicateCache.Instance.IsNotSecondaryRole))
         {
             var userRolesItem = rolesItem.AddItem(SharedStrings.UserRoles, TaskType.Delete, null, null, true, false, true, false, false);
@@ -108,18 +108,18 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
             rolesItem,
             SharedStrings.AdministratorRole,
             target);
-        var keysItem = GetOutput().GetTreeViewItemModel(SharedStrings.Keys);
+        var keysItem = Primary.AddBlock(SharedStrings.Keys);
         AddPhoneChanges(source, target, keysItem);
         OperationScheduler.AddOperations(source, target, keysItem);
         AddPremiseSourceChanges(source, target, keysItem);
-        OperationScheduler.AddOperations(source, target, GetOutput(), keysItem, ApplyTaskBatch);
+        OperationScheduler.AddOperations(source, target, Primary, keysItem, ApplyTaskBatch);
         AddKeyFobChanges(source, target, keysItem);
         // With no invitees in the source, the method returns before key changes, unblocked key
         // fobs and replaced blocklists are added. The roles and the key changes added above it
         // stay in the output.
         if (source.GetInvitees().Count == 0)
         {
-            return GetOutput().GetItems();
+            return Primary.TakePendingBlocks();
         }
         ApplyKeyChanges(source, target, keysItem);
         var selectedKeys = KeyQueryService.GetSelectedKeys(source);
@@ -140,6 +140,6 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
                 keysItem.AddStrikethroughPair(pair.First.Blocklist.Name, pair.Second.Blocklist.Name);
             }
         }
-        return GetOutput().GetItems();
+        return Primary.TakePendingBlocks();
     }
 }

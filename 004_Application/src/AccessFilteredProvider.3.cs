@@ -23,7 +23,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
 
         if (hasChanges)
         {
-            GetItems().AddStep(SharedStrings.EditingBasicInformation, false, false).AddTask(context.SendInvite, 0);
+            Secondary.AddSection(SharedStrings.EditingBasicInformation, false, false).Add(context.SendInvite, 0);
         }
 
         var groupKeys = new List<GroupKey>();
@@ -117,8 +117,8 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
                 title = SharedStrings.EditingRoles;
             }
 
-            var workflow = GetItems().AddStep(title, false, false);
-            workflow.AddTask(context.RevokeInvite, 0);
+            var workflow = Secondary.AddSection(title, false, false);
+            workflow.Add(context.RevokeInvite, 0);
 
             // The step can come from bucket changes alone, so schedules are applied only when some
             // group keys exist.
@@ -153,15 +153,15 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
 
         if (keysChanged)
         {
-            GetItems().AddStep(SharedStrings.EditingKeys, false, false).AddTask(context.ResendInvite, 0);
+            Secondary.AddSection(SharedStrings.EditingKeys, false, false).Add(context.ResendInvite, 0);
         }
 
-        if (source.GetInvitationMethod() != RegistrationInvitationMethod.None)
+        if (source.GetInvitationMethod() != RegistrationInvitationMethod.DoNotSend)
         {
-            GetItems().AddStep(SharedStrings.SendingSignupInvitation, false, false).AddTask(context.InviteNewUser, 0);
+            Secondary.AddSection(SharedStrings.SendingSignupInvitation, false, false).Add(context.InviteNewUser, 0);
         }
 
-        return GetItems();
+        return Secondary;
     }
 
     private void ApplyKeyChanges(InvitationContext source, InvitationContext target, TextBlock block)

@@ -76,7 +76,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         var parent = block ?? GetMessage().Section(SharedStrings.KeyFobs);
         foreach (var key in removedKeys)
         {
-            var label = key.KeyKind() == KeyType.K5 ? SharedStrings.K5Key : SharedStrings.KeyFob;
+            var label = key.KeyKind() == KeyType.K5Key ? SharedStrings.K5Key : SharedStrings.KeyFob;
             var item = parent.AddItem(label, TaskType.Delete, null, null, true, false, true, false, false);
             var sources = item
                 .AddTextItem(SharedStrings.SourcesOnKey, null, null, true, false, false)

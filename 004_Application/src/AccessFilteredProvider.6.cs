@@ -91,7 +91,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
                     {
                         created = await KeysProvider.CreateKeyFob(source.GetRepository().GetIdentifier(), matcher.Account.LinkedRecords().Select(PredicateCache.Instance.GetInviteeIdentifier), matcher.Account.Blocklist().Id, null, null, null, null);
                     }
-                    else if (keyKind == KeyType.K5)
+                    else if (keyKind == KeyType.K5Key)
                     {
                         created = await KeysProvider.CreateK5Key(source.GetRepository().GetIdentifier(), matcher.Account.LinkedRecords().Select(PredicateCache.Instance.GetInviteeGuid), matcher.Account.Blocklist().Id);
                     }
@@ -163,10 +163,10 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         NotifyProgramKeyFobs(source);
         NotifyK5KeyHolders(source);
 
-        if (source.GetInvitationMethod() != RegistrationInvitationMethod.None)
+        if (source.GetInvitationMethod() != RegistrationInvitationMethod.DoNotSend)
         {
             // The invitation is queued only after all key changes above have been awaited.
-            TaskQueue().Enqueue(SharedStrings.SendInvitation, false, false).Then(sender.Invite, 0);
+            Secondary.AddSection(SharedStrings.SendInvitation, false, false).Add(sender.Invite, 0);
         }
     }
 }

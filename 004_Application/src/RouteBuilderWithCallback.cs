@@ -17,7 +17,7 @@ public class RouteBuilderWithCallback(
     {
         // Each task batch from ScheduleUserTasks goes to ApplyTaskBatch; the flag is false here,
         // true in the builder without callback.
-        return ScheduleUserTasks(parameters, false, ApplyTaskBatch).Build();
+        return ScheduleUserTasks(parameters, false, ApplyTaskBatch).TakePendingBlocks();
     }
 
     public override IItemProvider Resolve(InvitationContext parameters, InvitationContext previousParameters)

@@ -17,7 +17,7 @@ public class RouteBuilderWithoutCallback(
     {
         // Same as RouteBuilderWithCallback except the flag is true and no batch callback is given;
         // previousParameters is not used.
-        return ScheduleUserTasks(parameters, true, null).Build();
+        return ScheduleUserTasks(parameters, true, null).TakePendingBlocks();
     }
 
     public override IItemProvider Resolve(InvitationContext parameters, InvitationContext previousParameters)

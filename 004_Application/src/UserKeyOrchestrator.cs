@@ -99,15 +99,15 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
         switch (level)
         {
             case Level.Medium:
-                note = new DataText(string.Empty, TaskType.Order, null, null, null, false, false, null, SharedStrings.ProgrammingSkipped, SharedStrings.ProgrammingSkipped, null, null, true);
+                note = new DataText(string.Empty, TaskType.Default, null, null, null, false, false, null, SharedStrings.ProgrammingSkipped, SharedStrings.ProgrammingSkipped, null, null, true);
                 break;
 
             case Level.High:
-                note = new DataText(string.Empty, TaskType.Order, null, null, null, false, false, null, SharedStrings.Failed, SharedStrings.Failed, null, null, true);
+                note = new DataText(string.Empty, TaskType.Default, null, null, null, false, false, null, SharedStrings.Failed, SharedStrings.Failed, null, null, true);
                 break;
 
             case Level.Critical:
-                note = new DataText(string.Empty, TaskType.Order, null, null, null, false, false, null, null, null, SharedStrings.Aborted, SharedStrings.Aborted, true);
+                note = new DataText(string.Empty, TaskType.Default, null, null, null, false, false, null, null, null, SharedStrings.Aborted, SharedStrings.Aborted, true);
                 break;
 
             // The note stays null here, and the check below returns without adding anything.
@@ -167,7 +167,7 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
     {
         switch (key.KeyKind)
         {
-            case KeyType.StandardKeyFob:
+            case KeyType.KeyFob:
                 return await KeysProvider.CreateKeyFob(profile.GetIdentifier(), key.LinkedRecords.Select(t => t.GetUserId()), key.Blocklist.Id, null, null, null, null);
 
             case KeyType.K5Key:
@@ -222,7 +222,7 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
     protected void NotifyProgramKeyFobs(InvitationContext context)
     {
         // Only standard fobs marked ActiveKey are programmed. With none, no workflow is started.
-        var regulars = context.GetInvitees().Where(t => t.KeyKind == KeyType.StandardKeyFob && t.ProgramAction == KeyProgramActionType.ActiveKey).ToList();
+        var regulars = context.GetInvitees().Where(t => t.KeyKind == KeyType.KeyFob && t.ProgramAction == KeyProgramActionType.Program).ToList();
 
         if (regulars.Count == 0)
         {
@@ -237,7 +237,7 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
 
     protected void NotifyK5KeyHolders(InvitationContext context)
     {
-        var k5Keys = context.GetInvitees().Where(t => t.KeyKind == KeyType.K5Key && t.ProgramAction == KeyProgramActionType.ActiveKey).ToList();
+        var k5Keys = context.GetInvitees().Where(t => t.KeyKind == KeyType.K5Key && t.ProgramAction == KeyProgramActionType.Program).ToList();
 
         if (k5Keys.Count == 0)
         {
@@ -245,7 +245,7 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
         }
         // The flag is true when active standard fobs are also being programmed.
         var operation = Secondary.a(SharedStrings.ProgramK5Key,
-            context.GetInvitees().Any(t => t.KeyKind == KeyType.StandardKeyFob && t.ProgramAction == KeyProgramActionType.ActiveKey));
+            context.GetInvitees().Any(t => t.KeyKind == KeyType.KeyFob && t.ProgramAction == KeyProgramActionType.Program));
 
         operation.AddLoader(() => ProgramK5KeysAsync(k5Keys, context.GetRepository().GetIdentifier()));
 
@@ -280,8 +280,8 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
 
         if (grants.Count > 0)
         {
-            bool hasPrivatePremises = grants.Any(t => t.Role == RoleType.PrivatePremise);
-            bool hasOtherRoles = grants.Any(t => t.Role != RoleType.PrivatePremise);
+            bool hasPrivatePremises = grants.Any(t => t.Role == RoleType.Private);
+            bool hasOtherRoles = grants.Any(t => t.Role != RoleType.Private);
             string title;
             // Both kinds of role present selects the linked-roles title. Only private premises
             // selects the private-premises title.
@@ -310,7 +310,7 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
         ApplyKeyChanges(context, null, keyWorkflow);
 
         // No invitation is sent when the method is None.
-        if (context.GetInvitationMethod() != RegistrationInvitationMethod.None)
+        if (context.GetInvitationMethod() != RegistrationInvitationMethod.DoNotSend)
         {
             Secondary.a(SharedStrings.SendingSignupInvitation, false, false).a(
                 () => UsersProvider.InviteUser(context.GetRepository().GetIdentifier(), PageCache.BuildInstructions(context.GetSender())), 0);
@@ -335,7 +335,7 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
         }
 
         var result = (await KeysProvider.GetUserKeys(userId.Value)).Keys;
-        var keyLock = lockManager.GetKeyLock(ProgrammingAction.Assignment, KeyType.StandardKeyFob);
+        var keyLock = lockManager.GetKeyLock(ProgrammingAction.Program, KeyType.KeyFob);
 
         foreach (var assignment in keys)
         {
@@ -347,7 +347,7 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
             }
 
             keyLock.Submit(new KeyRecord(assignment.KeyGuid, key.Label,
-                    key.SerialNumber, key.BlocklistId, KeyType.StandardKeyFob, key.ProgrammingState, key.IsActive, BlockingState.Unblocked));
+                    key.SerialNumber, key.BlocklistId, KeyType.KeyFob, key.ProgrammingState, key.IsActive, BlockingState.Unblocked));
         }
 
         await keyLock.ExecuteAsync();
@@ -358,7 +358,7 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
         // id overwrites the earlier one.
         foreach (var report in reports.Where(t => t.RequestId.HasValue))
         {
-            AccessResults[report.RequestId().Value] = ClassifyTaskOutcome(report);
+            AccessResults[report.RequestId.Value] = ClassifyTaskOutcome(report);
         }
         return reports.ToList();
     }
@@ -371,7 +371,7 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
         }
 
         var result = (await KeysProvider.GetUserKeys(userId.Value)).Keys;
-        var keyLock = lockManager.GetKeyLock(ProgrammingAction.Assignment, KeyType.K5Key);
+        var keyLock = lockManager.GetKeyLock(ProgrammingAction.Program, KeyType.K5Key);
 
         foreach (var key in keys)
         {
@@ -390,7 +390,7 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
 
         foreach (var report in reports.Where(t => t.RequestId.HasValue))
         {
-            AccessResults[report.RequestId().Value] = ClassifyTaskOutcome(report);
+            AccessResults[report.RequestId.Value] = ClassifyTaskOutcome(report);
         }
 
         return reports.ToList();
