@@ -1,5 +1,5 @@
 /// <summary>
-/// Tells whether an application update is available and installs it; implemented by
+/// Looks for an application update, tells whether one is available and installs it; implemented by
 /// Infrastructure's AppUpdater.
 /// </summary>
 public interface IUpdateProvider
@@ -7,6 +7,8 @@ public interface IUpdateProvider
     event EventHandler<string>? StatusChanged;
 
     bool HasUpdate { get; }
+
+    Task<string?> CheckForUpdateAsync();
 
     Task InstallUpdateAsync(bool restart = false);
 }
