@@ -49,7 +49,7 @@ public partial class App
 		if (IoCConfig.Container != null)
 		{
 			var singleInstanceManager = IoCConfig.Container.Resolve<ISingleInstanceManager>();
-			var installationManager = IoCConfig.Container.Resolve<SsoProviderBase>();
+			var installationManager = IoCConfig.Container.Resolve<ISsoProvider>();
 
 			ServiceLocator.Initialize(IoCConfig.Container);
 			CustomRequired.LocalizationService = IoCConfig.Container.Resolve<ILocalizationService>();
@@ -154,12 +154,12 @@ public partial class App
 					IoCConfig.Container.Resolve<IDispatcherHelper>(),
 					IoCConfig.Container.Resolve<ILocalizationService>(),
 					IoCConfig.Container.Resolve<IAppTerminator>(),
-					IoCConfig.Container.Resolve<UpdateServiceBase>(),
+					IoCConfig.Container.Resolve<IUpdateProvider>(),
 					IoCConfig.Container.Resolve<IVelopackOperationRetriever>(),
 					IoCConfig.Container.Resolve<IAppNetworkStatusManager>(),
 					IoCConfig.Container.Resolve<IUpdateCheckSettings>(),
 					IoCConfig.Container.Resolve<IPageableGridSettingsManager>(),
-					IoCConfig.Container.Resolve<CatalogBase>(),
+					IoCConfig.Container.Resolve<ILanguageCatalog>(),
 					IoCConfig.Container.Resolve<IMessenger>(),
 					IoCConfig.Container.Resolve<ISessionExpiredState>(),
 					this);
@@ -301,7 +301,7 @@ public partial class App
 			uri = uri + "&state=" + state;
 		}
 
-		var installationManager = IoCConfig.Container?.Resolve<SsoProviderBase>();
+		var installationManager = IoCConfig.Container?.Resolve<ISsoProvider>();
 		if (installationManager == null)
 		{
 			return;

@@ -32,21 +32,21 @@ namespace JaldaTra
    public partial class MainWindow : Window
    {
       private readonly IAppTerminator at;
-      private readonly UpdateServiceBase aum;
+      private readonly IUpdateProvider aum;
       private readonly IVelopackOperationRetriever vor;
       private readonly IAppNetworkStatusManager ansm;
       private readonly IUpdateCheckSettings ucs;
       private readonly ILocalizationService lts;
       private readonly IPageableGridSettingsManager pgsm;
-      private readonly CatalogBase culture;
+      private readonly ILanguageCatalog culture;
       private IxneZoLoginWindow? miw;
       private JaldaTraView miv;
       private ILifetimeScope? ils;
       private ILifetimeScope? ils2;
 
-      public MainWindow(IDispatcherHelper idh, ILocalizationService lts, IAppTerminator at, UpdateServiceBase aum,
+      public MainWindow(IDispatcherHelper idh, ILocalizationService lts, IAppTerminator at, IUpdateProvider aum,
          IVelopackOperationRetriever vor, IAppNetworkStatusManager ansm, IUpdateCheckSettings ucs,
-         IPageableGridSettingsManager pgsm, CatalogBase culture,
+         IPageableGridSettingsManager pgsm, ILanguageCatalog culture,
          IMessenger messenger, ISessionExpiredState ses, App app)
       {
          this.lts = lts;
@@ -170,7 +170,7 @@ namespace JaldaTra
          // The language saved in the grid settings wins. Otherwise the closest match to the system
          // language is used, and that choice is written back.
          Language? language = culture.GetLanguages().FirstOrDefault(i => i.LanguageCode.Equals(settings.LanguageCultureCode))
-            ?? culture.FindLanguage(systemLanguageCode);
+            ?? culture.GetLanguageByCode(systemLanguageCode);
 
          pgsm.SetLanguage(language.LanguageCode);
          this.lts.SetLanguage(language);
