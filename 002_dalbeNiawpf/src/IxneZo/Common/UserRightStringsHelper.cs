@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
 using JaldaTra.Application.Common;
+using JaldaTra.Application.Common.StyledInline;
 using JaldaTra.Shared;
 
 namespace dalbeNia.wpf.IxneZo.Common;
@@ -56,11 +57,11 @@ public class UserRightStringsHelper : IUserRightStringsHelper
         // separate runs.
         userRightDescriptions.Add("ManagePremises", [
             new UserRightDescription(UserRightStrings.UserRightDescription_ManagePremises,
-                RichTextBuilder.Create()
-                    .AddEmphasized(CommonStrings.NoteWithExclamationMark + " ")
-                    .AddText(UserRightStrings.UserRightDescription_ManagePremises_Note + " ")
-                    .AddEmphasized(SharedStrings.UserRight_ManageRoles)
-                    .Build(),
+                [
+                    StyledTextItem.CreateMedium(CommonStrings.NoteWithExclamationMark + " "),
+                    StyledTextItem.CreatePlain(UserRightStrings.UserRightDescription_ManagePremises_Note + " "),
+                    StyledTextItem.CreateMedium(SharedStrings.UserRight_ManageRoles)
+                ],
                 null),
             new UserRightDescription(UserRightStrings.UserRightDescription_ManageDevices),
             new UserRightDescription(dalbeNia.wpf.IxneZo.Devices.LockGroups.LockGroupsStrings.ManageLockGroups),

@@ -1,3 +1,4 @@
+using System.Windows;
 using System.Windows.Controls;
 using System.Globalization;
 using System.Windows.Documents;
@@ -12,6 +13,14 @@ internal sealed class SuffixAdorner : Adorner
     private TextBox _tb;
     private string _suffix;
     private Brush _brush;
+
+    public SuffixAdorner(TextBox textBox, string suffix, Brush brush)
+        : base(textBox)
+    {
+        _tb = textBox;
+        _suffix = suffix;
+        _brush = brush;
+    }
 
     public void Invalidate() => InvalidateVisual();
 
@@ -28,7 +37,7 @@ internal sealed class SuffixAdorner : Adorner
             _brush,
             VisualTreeHelper.GetDpi(this).PixelsPerDip);
 
-        double width = _tb.Text.GetTextWidth(_tb.FontSize);
+        double width = ControlHelpers.GetTextWidth(_tb.Text, _tb.FontSize);
         // The suffix starts 30 units past the measured text width, so a width of 40 gives x = 70.
         // It sits 4 below the bottom padding.
         dc.DrawText(text, new Point(width + 30, _tb.Padding.Bottom + 4));

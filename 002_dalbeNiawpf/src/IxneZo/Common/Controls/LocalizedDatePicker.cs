@@ -1,4 +1,5 @@
 using JaldaTra.Application.Common;
+using dalbeNia.wpf.Common;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
@@ -30,7 +31,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls
             if (e.NewValue is not Language language)
                 return;
 
-            datePicker.Language = XmlLanguage.GetLanguage(language.ToName());
+            datePicker.Language = XmlLanguage.GetLanguage(language.CultureName());
             datePicker.RefreshDateDisplay();
         }
 

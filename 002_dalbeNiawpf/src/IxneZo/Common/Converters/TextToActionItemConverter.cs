@@ -19,7 +19,7 @@ public class TextToActionItemConverter : IValueConverter
             return new ActionItem()
             {
                 Text = String.Format(format, value),
-                IconType = ActionItemIconType.OCP,
+                Type = ActionItemIconType.OCP,
             };
         }
 
@@ -32,7 +32,7 @@ public class TextToActionItemConverter : IValueConverter
         return new ActionItem()
         {
             Text = text,
-            IconType = ActionItemIconType.OCP,
+            Type = ActionItemIconType.OCP,
         };
     }
 

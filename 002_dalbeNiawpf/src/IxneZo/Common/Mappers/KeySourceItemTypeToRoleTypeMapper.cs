@@ -22,8 +22,8 @@ internal static class KeySourceItemTypeToRoleTypeMapper
         // new member needs a case here.
         return keySourceItemType switch
         {
-            KeySourceItemType.SharedRole => RoleType.SharedRole,
-            KeySourceItemType.UserRole => RoleType.UserRole,
+            KeySourceItemType.SharedRole => RoleType.SharedAccess,
+            KeySourceItemType.UserRole => RoleType.Basic,
             KeySourceItemType.PrivatePremise => RoleType.Unknown,
 
             _ => throw new ArgumentOutOfRangeException(nameof(keySourceItemType), keySourceItemType, null)

@@ -12,7 +12,7 @@ public partial class AddTimeZoneDialogViewModel : ObservableValidatorBase
 {
     public AddTimeZoneDialogViewModel(List<string> availableTimeZonesList)
     {
-        var timeZones = TimeZoneService.GetSupportedTimeZones();
+        var timeZones = TimeZoneCatalog.GetTimeZoneIds();
         // Drops every supported zone whose name is in the passed list, so only zones not already
         // in use are offered. The list must not be null.
         timeZones.RemoveAll(availableTimeZonesList.Contains);

@@ -33,12 +33,12 @@ public partial class BlockKeyDialogViewModel : ObservableValidatorBase
 
     partial void OnKeyTypeChanged(KeyType value)
     {
-        // Only Fob and K5 have warning text; any other key type throws, so a new KeyType value
+        // Only KeyFob and K5Key have warning text; any other key type throws, so a new KeyType value
         // needs a string here.
         BlockKeyText = value switch
         {
-            KeyType.Fob => UsersStrings.BlockKeyFob,
-            KeyType.K5 => UsersStrings.BlockK5Key,
+            KeyType.KeyFob => UsersStrings.BlockKeyFob,
+            KeyType.K5Key => UsersStrings.BlockK5Key,
             _ => throw new ArgumentOutOfRangeException(nameof(value), value, null)
         };
     }

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using dalbeNia.wpf.Common;
-using dalbeNia.wpf.Localization;
 using JaldaTra.Application.Common.Wizards;
 using JaldaTra.Domain.Associations;
 
@@ -69,8 +68,8 @@ public partial class DeleteSydetoIdDialogViewModel : ObservableValidatorBase
     /// </summary>
     public void InitializeDialog()
     {
-        Message = new ActionItem(string.Format(DialogStrings.DeleteSydetoIdDialog_AskSydetoIdDeletionConfirmation, UserName), ActionItemIconType.NotificationClear);
-        Note = new ActionItem(DialogStrings.DeleteSydetoIdDialog_Note, ActionItemIconType.NotificationClear);
+        Message = new ActionItem { Text = string.Format(DialogStrings.DeleteSydetoIdDialog_AskSydetoIdDeletionConfirmation, UserName) };
+        Note = new ActionItem { Text = DialogStrings.DeleteSydetoIdDialog_Note };
 
         IsQuestionIconVisible = true;
 
@@ -95,7 +94,7 @@ public partial class DeleteSydetoIdDialogViewModel : ObservableValidatorBase
             // set only after the awaited deletion completes.
             await _associationsProvider.DeleteCurrentUserSydetoId();
 
-            Message = new ActionItem(string.Format(DialogStrings.DeleteSydetoIdDialog_SydetoIdDeleted, UserName), ActionItemIconType.NotificationClear);
+            Message = new ActionItem { Text = string.Format(DialogStrings.DeleteSydetoIdDialog_SydetoIdDeleted, UserName) };
 
             IsQuestionIconVisible = false;
             IsDeleteButtonVisible = false;
@@ -106,9 +105,9 @@ public partial class DeleteSydetoIdDialogViewModel : ObservableValidatorBase
         }
         catch (Exception ex)
         {
-            Message = new ActionItem(DialogStrings.DeleteSydetoIdDialog_DeletionFailed, ActionItemIconType.NotificationClear);
+            Message = new ActionItem { Text = DialogStrings.DeleteSydetoIdDialog_DeletionFailed };
             // The exception text is shown to the user as is.
-            ErrorMessage = new ActionItem(ex.Message, ActionItemIconType.NotificationClear);
+            ErrorMessage = new ActionItem { Text = ex.Message };
 
             IsQuestionIconVisible = false;
             IsDeleteButtonVisible = false;

@@ -30,19 +30,18 @@ public partial class UnblockKeyDialogViewModel:ObservableValidatorBase
     {
         switch (value)
         {
-            case KeyType.Personal:
+            case KeyType.K5Key:
                 UnblockKeyText = SharedStrings.UnblockK5Key;
                 break;
-            case KeyType.User:
+            case KeyType.KeyFob:
                 UnblockKeyText = SharedStrings.UnblockKeyFob;
                 break;
-            case KeyType.Master:
-            case KeyType.Service:
-            case KeyType.Spare:
-            case KeyType.Update:
-            case KeyType.Event:
+            case KeyType.PhoneKey:
+            case KeyType.RemoteOpeningKey:
+            case KeyType.SnapOpenKey:
+            case KeyType.Unknown:
             default:
-                // Only Personal and User have wording; every other key type throws.
+                // Only K5Key and KeyFob have wording; every other key type throws.
                 throw new ArgumentOutOfRangeException(nameof(value), value, null);
         }
     }
