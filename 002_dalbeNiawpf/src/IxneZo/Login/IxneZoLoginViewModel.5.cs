@@ -1,13 +1,8 @@
 using dalbeNia.wpf.IxneZo.Login.Common;
 using dalbeNia.wpf.IxneZo.Login.CustomerSystemSelection;
 using dalbeNia.wpf.IxneZo.Login.CustomerSystemSelection.Mappers;
-using dalbeNia.wpf.IxneZo.Login.Helpers;
-using dalbeNia.wpf.IxneZo.Navigation;
-using JaldaTra.Application.Helpers;
-using JaldaTra.Application.Helpers.SnackBar;
 using JaldaTra.Domain.Identity;
-using JaldaTra.Presentation.Wpf.Services;
-using JaldaTra.Shared.Constants;
+using JaldaTra.Shared.Users;
 using System;
 using System.Threading.Tasks;
 
@@ -30,12 +25,12 @@ namespace dalbeNia.wpf.IxneZo.Login
             // Removes any failure message left from an earlier attempt.
             CloseSnackbar();
 
-            var customerSystems = await _customerSystemQueries.l7();
+            var customerSystems = await _customerSystemQueries.LoadItems();
             customerSystems = await FilterCustomerSystemsByLoginAccessAsync(customerSystems);
 
             // The cache and the displayed items both take the filtered list, not the unfiltered
-            // result of l7.
-            _customerSystemCache.st(
+            // result of LoadItems.
+            _customerSystemCache.SetSelectedItems(
                 customerSystems,
                 LoginControlViewModel.CurrentRegion.CognitoEnvironment);
 
@@ -62,11 +57,11 @@ namespace dalbeNia.wpf.IxneZo.Login
                     customerSystems[0].b(),
                     customerSystems[0].a());
 
-                _customerSystemCache.su(customerSystems[0].c());
+                _customerSystemCache.SetSelectedId(customerSystems[0].CustomerSystemId);
 
-                // When aw() is false the user is sent back to the login screen with the admin-role
-                // message instead of finishing the login.
-                if (_authorizationProvider.aw())
+                // Without an admin role the user is sent back to the login screen with the
+                // admin-role message instead of finishing the login.
+                if (_authorizationProvider.HasAnyRole(UserRights.AdminRoles))
                 {
                     OnLoginFinished();
                     return;
@@ -95,16 +90,16 @@ namespace dalbeNia.wpf.IxneZo.Login
 
             switch (response.AuthResult)
             {
-                case AuthResult.UserNotConfirmed:
+                case AuthResult.NotConfirmed:
                     ShowSnackbar(response.Error + "\n" + LoginStrings.ConfirmationCodeEnterInfo);
                     IsAutoLoginEnabled = true;
-                    await ResendConfirmationCodeAsync();
+                    await AuthenticationProvider.ResendConfirmationCode(CurrentSelectedRegion.CognitoEnvironment, CurrentUsername);
                     await ChangeScreenState(LoginScreenStates.SignUpConfirm, false);
                     break;
                 case AuthResult.NotAuthorized:
                     ShowSnackbar(LoginStrings.NotAuthorizedError);
                     break;
-                case AuthResult.UnableToConnect:
+                case AuthResult.ConnectionError:
                     ShowSnackbar(LoginStrings.UnableToConnectToTheServerPleaseTryAgainLater);
                     break;
                 case AuthResult.PasswordExpired:
@@ -116,16 +111,16 @@ namespace dalbeNia.wpf.IxneZo.Login
                 case AuthResult.GeneralError:
                     ShowSnackbar(LoginStrings.GeneralAuthenticationError);
                     break;
-                case AuthResult.ChallengeRequired:
+                case AuthResult.RequiresRespondingToChallenge:
                     // The challenge is stored before the screen changes, so it is already set when
                     // that step is shown.
                     MfaChallenge = response.Challenge;
                     await ChangeScreenState(LoginScreenStates.ResponseToChallenge, false);
                     break;
-                case AuthResult.MfaRegistrationRequired:
+                case AuthResult.RequiresSettingUpMfa:
                     await ChangeScreenState(LoginScreenStates.RegisterMfa, false);
                     break;
-                case AuthResult.CodeMismatch:
+                case AuthResult.IncorrectConfirmationCode:
                     ShowSnackbar(LoginStrings.IncorrectConfirmationCode);
                     break;
                 // Unlisted results show the response's own error text in a dialog rather than a

@@ -4,12 +4,10 @@ using CommunityToolkit.Mvvm.Messaging;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Common.Dialogs;
 using dalbeNia.wpf.IxneZo.Login.Common;
-using dalbeNia.wpf.IxneZo.Login.EnterCustomerUnitId;
 using MaterialDesignThemes.Wpf;
 using JaldaTra.Application.CustomerSystem;
 using JaldaTra.Domain.Identity;
 using JaldaTra.Presentation;
-using JaldaTra.Presentation.Login.Common;
 using JaldaTra.Shared;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -23,9 +21,9 @@ public partial class CustomerSystemSelectionViewModel : LoginObservableValidator
     private readonly IViewModelLocator _viewModelLocator;
     private readonly IMessenger _messenger;
     private readonly IRememberMeStore _rememberMeService;
-    private readonly ICustomerSystemCache _customerSystemCache;
+    private readonly ISelectionState _customerSystemCache;
 
-    public CustomerSystemSelectionViewModel(IAuthenticationProvider authenticationProvider,
+    public CustomerSystemSelectionViewModel(ICognitoAuthService authenticationProvider,
                                             IMessageService messageService,
                                             IPermissionChecker2 authorizationProvider,
                                             IViewModelLocator viewModelLocator,
@@ -35,7 +33,7 @@ public partial class CustomerSystemSelectionViewModel : LoginObservableValidator
                                             IDispatcherHelper dispatcherHelper,
                                             ILocalizationService localizationService,
                                             IRememberMeStore rememberMeService,
-                                            ICustomerSystemCache customerSystemCache)
+                                            ISelectionState customerSystemCache)
         : base(authenticationProvider,
                messageService,
                sharedLoginDataService,
@@ -144,9 +142,9 @@ public partial class CustomerSystemSelectionViewModel : LoginObservableValidator
     {
         // The re-authentication is awaited before the screen switches, so the login screen appears
         // only after it has finished.
-        await AuthenticationProvider.ReAuthenticateAsync(CurrentUsername, ForceChangePasswordPassword, isRefreshExpected: false);
+        await AuthenticationProvider.ReauthenticateAsync(CurrentPassword);
 
-        InvokeChangeScreenStateEvent(LoginScreenStates.Login, isHeartBeat: false);
+        InvokeChangeScreenStateEvent(LoginScreenStates.Login, clearInputs: false);
     }
 
     [RelayCommand]
@@ -164,10 +162,10 @@ public partial class CustomerSystemSelectionViewModel : LoginObservableValidator
         if (result is DeleteSydetoIdDialog.DeleteSydetoIdStatus.DeletionSucceeded)
         {
             // Remember-me data is cleared before going back to login. Unlike cancel, this switch
-            // is raised with isHeartBeat set to true.
+            // is raised with clearInputs set to true.
             InvokeClearRememberMeDataEvent();
 
-            InvokeChangeScreenStateEvent(LoginScreenStates.Login, isHeartBeat: true);
+            InvokeChangeScreenStateEvent(LoginScreenStates.Login, clearInputs: true);
         }
     }
 }

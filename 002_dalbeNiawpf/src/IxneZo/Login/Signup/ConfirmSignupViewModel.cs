@@ -54,7 +54,7 @@ namespace dalbeNia.wpf.IxneZo.Login.Signup
 
             try
             {
-                await AuthenticationProvider.ResendConfirmationCodeAsync(CurrentSelectedRegion.CognitoEnvironment, CurrentUsername);
+                await AuthenticationProvider.ResendConfirmationCode(CurrentSelectedRegion.CognitoEnvironment, CurrentUsername);
 
                 InvokeCloseSnackbarMessageEvent();
             }
@@ -85,16 +85,16 @@ namespace dalbeNia.wpf.IxneZo.Login.Signup
                 try
                 {
                     //Confirm signup using provided confirmation code
-                    await AuthenticationProvider.ConfirmAsync(CurrentSelectedRegion.CognitoEnvironment,
+                    await AuthenticationProvider.ConfirmSignUpAsync(CurrentSelectedRegion.CognitoEnvironment,
                         ConfirmationCode, CurrentUsername);
 
                     //And login
-                    var response = await AuthenticationProvider.LoginAsync(CurrentSelectedRegion.CognitoEnvironment,
+                    var response = await AuthenticationProvider.SignInWithPassword(CurrentSelectedRegion.CognitoEnvironment,
                         CurrentUsername, CurrentPassword);
 
                     // Checked after LoginAsync so the decision reflects the response of the
                     // sign-in that just completed.
-                    if (AuthenticationProvider.IsRegisterMfaRequired())
+                    if (!AuthenticationProvider.IsMfaEnabled())
                     {
                         InvokeChangeScreenStateEvent(LoginScreenStates.RegisterMfa);
                     }
@@ -102,7 +102,7 @@ namespace dalbeNia.wpf.IxneZo.Login.Signup
                     {
                         // The message is raised before switching to the login screen so it is
                         // queued when that screen appears.
-                        InvokeSnackbarMessageEvent(LoginStrings.SignUpCompletedLogInToProceed);
+                        InvokeSnackbarMessageEvent(LoginStrings.SignUpCompletedLogInToProceed, null);
                         InvokeChangeScreenStateEvent(LoginScreenStates.Login);
                     }
                 }
@@ -113,7 +113,7 @@ namespace dalbeNia.wpf.IxneZo.Login.Signup
                     // opens an error dialog.
                     if (ex.Message == "CodeMismatch")
                     {
-                        InvokeSnackbarMessageEvent(LoginStrings.IncorrectConfirmationCode);
+                        InvokeSnackbarMessageEvent(LoginStrings.IncorrectConfirmationCode, null);
                     }
                     else
                     {
@@ -134,7 +134,7 @@ namespace dalbeNia.wpf.IxneZo.Login.Signup
         /// Confirmation code provided from cognito service
         /// </summary>
         [NotifyCanExecuteChangedFor(nameof(ConfirmSignupCommand))]
-        [CustomRequired(nameof(LoginStrings.Validation_Required))]
+        [CustomRequired("Validation_Required")]
         [NotifyDataErrorInfo]
         [ObservableProperty]
         private string _confirmationCode = string.Empty;
@@ -152,7 +152,7 @@ namespace dalbeNia.wpf.IxneZo.Login.Signup
         private string _finishButtonText = CommonStrings.Finish;
         #endregion
 
-        public ConfirmSignupViewModel(IAuthenticationProvider authenticationProvider,
+        public ConfirmSignupViewModel(ICognitoAuthService authenticationProvider,
             IMessageService messageService,
             ISharedLoginDataService sharedLoginDataService,
             ISnackbarMessageQueue snackbarMessageQueue,
