@@ -13,7 +13,7 @@ public partial class AddUserWizardViewModel : IxneZoWizardViewModelBase, IDispos
 {
 	private readonly IViewModelLocator _viewModelLocator;
 	private readonly IMessenger _messenger;
-	private readonly IProgrammingKeyDriverHelper _driverHelper;
+	private readonly IDriverHelper _driverHelper;
 
 	[ObservableProperty]
 	private bool _isProgrammingKeyDriverMissing;
@@ -38,7 +38,7 @@ public partial class AddUserWizardViewModel : IxneZoWizardViewModelBase, IDispos
 		}
 	}
 
-	public AddUserWizardViewModel(IViewModelLocator viewModelLocator, IMessenger messenger, IProgrammingKeyDriverHelper driverHelper)
+	public AddUserWizardViewModel(IViewModelLocator viewModelLocator, IMessenger messenger, IDriverHelper driverHelper)
 	{
 		_viewModelLocator = viewModelLocator;
 		_messenger = messenger;
@@ -47,7 +47,7 @@ public partial class AddUserWizardViewModel : IxneZoWizardViewModelBase, IDispos
 		StartAddUserRouteCommand = new RelayCommand(StartAddUserRoute);
 		// Read only once here. After that, only the detection message changes it, and only to
 		// false.
-		IsProgrammingKeyDriverMissing = !_driverHelper.DriverProgrammingKeyDriverSoftwareIsPresent();
+		IsProgrammingKeyDriverMissing = !_driverHelper.IsMiniLinkProgrammingKeyDriverInstalled();
 		// Dispose removes this registration.
 		_messenger.Register<AddUserWizardViewModel, ProgrammingKeyDriversDetectedMessage>(this, (_, _) => OnProgrammingKeyDriversDetected());
 		UserGuide = UserInterfaceConstants.UserAddWizardUserGuide;
@@ -107,7 +107,7 @@ public partial class AddUserWizardViewModel : IxneZoWizardViewModelBase, IDispos
 	/// </summary>
 	private void OnProgrammingKeyDriversDetected()
 	{
-		_driverHelper.OpenProgrammingKeyDriverInfoDialog();
+		_driverHelper.PairMiniLinkProgrammingKeyDriver();
 		IsProgrammingKeyDriverMissing = false;
 	}
 

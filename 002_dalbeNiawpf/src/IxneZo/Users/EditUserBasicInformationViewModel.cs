@@ -19,7 +19,7 @@ namespace dalbeNia.wpf.IxneZo.Users;
 
 public partial class EditUserBasicInformationViewModel : IxneZoWizardPageBase, IDisposable
 {
-    private readonly UserQueries _userQueries;
+    private readonly IUserRepository _userQueries;
     private readonly IDebouncer _debouncer;
 
     [ObservableProperty]
@@ -160,9 +160,9 @@ public partial class EditUserBasicInformationViewModel : IxneZoWizardPageBase, I
             throw new ArgumentException("UserId needs to be set initialized before calling Initialize");
         }
 
-        var userData = await _userQueries.GetUserData(UserId.Value);
+        var userData = await _userQueries.GetUserById(UserId.Value);
 
-        HasSharedRoles = userData.RoleChangesList.Any(r => r.RoleType == RoleType.Shared);
+        HasSharedRoles = userData.Roles.Any(r => r.RoleKind == RoleType.SharedAccess);
 
         FirstName = userData.FirstName;
         LastName = userData.LastName;
@@ -171,9 +171,9 @@ public partial class EditUserBasicInformationViewModel : IxneZoWizardPageBase, I
         _initialLastNameWasEmpty = string.IsNullOrEmpty(userData.LastName);
         _initialFirstNameWasEmpty = string.IsNullOrEmpty(userData.FirstName);
         Email = userData.Email;
-        // EndData that is null or unparsable in the current culture gives a null date rather than
+        // An end date that is null or unparsable in the current culture gives a null date rather than
         // an exception.
-        DateTime? endDateOfEmployment = DateTime.TryParse(userData.EndData, out var result) ? result : null;
+        DateTime? endDateOfEmployment = DateTime.TryParse(userData.EmploymentEndDate, out var result) ? result : null;
 
         // Matching is case-insensitive; with no match the first language is used. SingleOrDefault
         // throws if two entries share a value.
@@ -216,7 +216,7 @@ public partial class EditUserBasicInformationViewModel : IxneZoWizardPageBase, I
     }
 
     public EditUserBasicInformationViewModel(
-        UserQueries userQueries,
+        IUserRepository userQueries,
         IDebouncerFactory debouncerFactory,
         ILanguageService languageService
     )

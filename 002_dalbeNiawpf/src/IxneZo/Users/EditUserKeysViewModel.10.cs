@@ -24,7 +24,7 @@ public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
 		// In add mode nothing is loaded, and every key list below stays empty.
 		if (UserId.HasValue)
 		{
-			var user = await _userQueries.GetUserByID(UserId.Value);
+			var user = await _userQueries.GetUserById(UserId.Value);
 			Email = user.Email;
 			
 			Description = UsersStrings.KeysAndRightsDescriptionEdit;

@@ -25,7 +25,7 @@ namespace dalbeNia.wpf.IxneZo.Users
         private readonly IMessenger _messenger;
         private readonly ISharedRolesQueries _sharedRolesQueries;
         private readonly IKeySourceItemHelper _keySourceItemHelper;
-        private readonly IUserQueries _userQueries;
+        private readonly IUserRepository _userQueries;
         private bool _isRefreshing;
 
         [ObservableProperty]
@@ -128,7 +128,7 @@ namespace dalbeNia.wpf.IxneZo.Users
             IViewModelLocator viewModelLocator,
             IBlocklistQueries blocklistsQueries,
             ISharedRolesQueries sharedRolesQueries,
-            IUserQueries userQueries,
+            IUserRepository userQueries,
             IMessenger messenger,
             IKeySourceItemHelper keySourceItemHelper)
         {

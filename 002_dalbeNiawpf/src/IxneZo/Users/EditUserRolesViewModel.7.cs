@@ -36,8 +36,8 @@ namespace dalbeNia.wpf.IxneZo.Users
 
             if (UserId != null)
             {
-                var user = await _userQueries.GetUserAsync(UserId.Value);
-                Email = user.EmailAddress;
+                var user = await _userQueries.GetUserById(UserId.Value);
+                Email = user.Email;
             }
             else
             {

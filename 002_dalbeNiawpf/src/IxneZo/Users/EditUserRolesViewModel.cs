@@ -32,7 +32,7 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
     private readonly RoleQueries _roleQueries;
     private readonly IValidityPeriodValidator _validityPeriodValidator;
     private readonly IMessenger _messenger;
-    private readonly UserQueries _userQueries;
+    private readonly IUserRepository _userQueries;
     private readonly IValidityPeriodHelper _validityPeriodHelper;
     private readonly ILocalizationService _localizationService;
 
@@ -112,7 +112,7 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
         RoleQueries roleQueries,
         TimeZoneHelper timeZoneHelper,
         IMessenger messenger,
-        UserQueries userQueries,
+        IUserRepository userQueries,
         SharedRolesQueries sharedRolesQueries,
         IValidityPeriodHelper validityPeriodHelper,
         ILocalizationService localizationService)
@@ -147,7 +147,7 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
             _timeZones = _timeZoneHelper.GetTimeZones();
 
             var roles = await _roleQueries.GetUserRoles();
-            var users = await _userQueries.GetUsers();
+            var users = await _userQueries.GetAllUsers();
             // The signed-in site user must be in the returned user list, because the match is
             // dereferenced without a null check.
             DefaultTimeZone = users.FirstOrDefault(x => x.Id == IxneZoClientConnection.SiteUser.Id).TimeZone;

@@ -17,12 +17,12 @@ public partial class EditUserWizardViewModel : IxneZoWizardViewModelBase, IDispo
 {
     private readonly IViewModelLocator _viewModelLocator;
     private readonly IMessenger _messenger;
-    private readonly IICarsDriverHelper _driverHelper;
+    private readonly IDriverHelper _driverHelper;
 
     public EditUserWizardViewModel(
         IViewModelLocator viewModelLocator,
         IMessenger messenger,
-        IICarsDriverHelper driverHelper)
+        IDriverHelper driverHelper)
     {
         _viewModelLocator = viewModelLocator;
         _messenger = messenger;
@@ -31,7 +31,7 @@ public partial class EditUserWizardViewModel : IxneZoWizardViewModelBase, IDispo
 
         // Read once at construction; afterwards only the detection message changes it, and only to
         // false.
-        IsProgrammingKeyDriverMissing = !_driverHelper.IsInstalled();
+        IsProgrammingKeyDriverMissing = !_driverHelper.IsMiniLinkProgrammingKeyDriverInstalled();
         // Dispose removes this registration so the messenger stops calling back into a discarded
         // wizard.
         _messenger.Register<ProgrammingKeyDriversDetectedMessage>(this, (_, _) => OnProgrammingKeyDriversDetected());
@@ -90,8 +90,8 @@ public partial class EditUserWizardViewModel : IxneZoWizardViewModelBase, IDispo
 
     private void OnProgrammingKeyDriversDetected()
     {
-        // The device list is refreshed before the flag is cleared.
-        _driverHelper.FetchInstalledDevices();
+        // The driver is paired before the flag is cleared.
+        _driverHelper.PairMiniLinkProgrammingKeyDriver();
         IsProgrammingKeyDriverMissing = false;
     }
 

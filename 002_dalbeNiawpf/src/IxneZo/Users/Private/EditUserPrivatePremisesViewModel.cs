@@ -29,7 +29,7 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
         private readonly IPremiseQueries _premiseQueries;
         private readonly IRoleQueries _roleQueries;
         private readonly IValidityPeriodValidator _validityPeriodValidator;
-        private readonly IUserQueries _userQueries;
+        private readonly IUserRepository _userQueries;
         private readonly ITimeZoneHelper _timeZoneHelper;
         private readonly IMessenger _messenger;
         private readonly IValidityPeriodHelper _validityPeriodHelper;
@@ -70,7 +70,7 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
             IPremiseQueries premiseQueries,
             IRoleQueries roleQueries,
             IValidityPeriodValidator validityPeriodValidator,
-            IUserQueries userQueries,
+            IUserRepository userQueries,
             ITimeZoneHelper timeZoneHelper,
             IMessenger messenger,
             IValidityPeriodHelper validityPeriodHelper,
@@ -131,7 +131,7 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
             await base.Initialize();
             // UserId must be set before Initialize. Value throws InvalidOperationException when it
             // is null.
-            var user = await _userQueries.GetUser(UserId.Value);
+            var user = await _userQueries.GetUserById(UserId.Value);
             var privatePremises = await _privatePremiseQueries.GetAll();
             var timeZone = await _timeZoneHelper.GetTimeZoneFromCountryCode();
             var premisesTimeZones = await _timeZoneHelper.GetPremisesTimeZone(UserInterfaceConstants.UserLanguage, String.Empty);
