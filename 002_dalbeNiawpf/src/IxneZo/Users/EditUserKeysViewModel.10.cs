@@ -52,7 +52,7 @@ public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
 				.Distinct()
 				.ToList();
 
-			var roleInformationForCombinedShares = await _sharedRolesQueries.GetRolesToBeIncludedUsingSharedRoles(
+			var roleInformationForCombinedShares = await _sharedRolesQueries.FilterRoleTags(
 				originalRoleIds, Email, originalAccessRights);
 
 			RoleInformationForCombinedShares = roleInformationForCombinedShares;
@@ -112,7 +112,7 @@ public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
 
 			foreach (var (key, type) in keyFobAndK5Keys)
 			{
-				var blocklistGroup = await _blocklistsQueries.GetLockingGroupForKey(key.LockingSystemId);
+				var blocklistGroup = await _blocklistsQueries.GetBlocklistGroup(key.LockingSystemId);
 
 				var keyFobItemContainerViewModel = new KeyFobItemContainerViewModel(key, _roleQueries,
 					_blocklistsQueries, blocklistGroup, _messenger, type);

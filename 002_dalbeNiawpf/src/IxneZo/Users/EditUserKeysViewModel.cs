@@ -20,10 +20,10 @@ namespace dalbeNia.wpf.IxneZo.Users
         private readonly IKeyQueries _keyQueries;
         private readonly IPrivatePremiseQueries _privatePremiseQueries;
         private readonly IPremiseQueries _premisesQueries;
-        private readonly IRoleQueries _roleQueries;
-        private readonly IBlocklistQueries _blocklistsQueries;
+        private readonly IRoleRepository _roleQueries;
+        private readonly IBlocklistService2 _blocklistsQueries;
         private readonly IMessenger _messenger;
-        private readonly ISharedRolesQueries _sharedRolesQueries;
+        private readonly IRoleTagLoader _sharedRolesQueries;
         private readonly IKeySourceItemHelper _keySourceItemHelper;
         private readonly IUserRepository _userQueries;
         private bool _isRefreshing;
@@ -121,13 +121,13 @@ namespace dalbeNia.wpf.IxneZo.Users
         private string _unblockButtonText = SharedStrings.Unblock;
 
         public EditUserKeysViewModel(
-            IRoleQueries roleQueries,
+            IRoleRepository roleQueries,
             IPrivatePremiseQueries privatePremiseQueries,
             IPremiseQueries premiseQueries,
             IKeyQueries keyQueries,
             IViewModelLocator viewModelLocator,
-            IBlocklistQueries blocklistsQueries,
-            ISharedRolesQueries sharedRolesQueries,
+            IBlocklistService2 blocklistsQueries,
+            IRoleTagLoader sharedRolesQueries,
             IUserRepository userQueries,
             IMessenger messenger,
             IKeySourceItemHelper keySourceItemHelper)

@@ -117,7 +117,7 @@ namespace dalbeNia.wpf.IxneZo.Users
                 var userRoleIds = assignedUserRoles.Select(o => o.RoleIds.FirstOrDefault()).Distinct().ToList();
                 // Email must already be loaded at this point, which is why the user is fetched
                 // first.
-                var sharedRolesData = await _sharedRolesQueries.GetPremiseRolesSharedWithUserAsync(userRoleIds, Email);
+                var sharedRolesData = await _sharedRolesQueries.GetTagsByIds(userRoleIds, Email);
                 CombinedShares = sharedRolesData;
 
                 SharedRoles = CreateShareViewModels(CombinedShares);

@@ -26,10 +26,10 @@ namespace dalbeNia.wpf.IxneZo.Users;
 public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
 {
     private readonly EditUserRolesHelper _editUserRolesHelper;
-    private readonly SharedRolesQueries _sharedRolesQueries;
+    private readonly IRoleTagLoader _sharedRolesQueries;
     private readonly TimeZoneHelper _timeZoneHelper;
     private readonly IPremiseQueries _premiseQueries;
-    private readonly RoleQueries _roleQueries;
+    private readonly IRoleRepository _roleQueries;
     private readonly IValidityPeriodValidator _validityPeriodValidator;
     private readonly IMessenger _messenger;
     private readonly IUserRepository _userQueries;
@@ -109,11 +109,11 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
         EditUserRolesHelper editUserRolesHelper,
         IPremiseQueries premiseQueries,
         IValidityPeriodValidator validityPeriodValidator,
-        RoleQueries roleQueries,
+        IRoleRepository roleQueries,
         TimeZoneHelper timeZoneHelper,
         IMessenger messenger,
         IUserRepository userQueries,
-        SharedRolesQueries sharedRolesQueries,
+        IRoleTagLoader sharedRolesQueries,
         IValidityPeriodHelper validityPeriodHelper,
         ILocalizationService localizationService)
     {

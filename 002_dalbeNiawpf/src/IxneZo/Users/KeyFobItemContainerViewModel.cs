@@ -20,12 +20,12 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
     /// <summary>
     ///     Gets or sets the keyfob add user role queries.
     /// </summary>
-    private readonly IUserRoleQueries _roleQueries;
+    private readonly IRoleRepository _roleQueries;
 
     /// <summary>
     ///     Gets or sets the keyfob add user blocklists queries.
     /// </summary>
-    private readonly IBlocklistsQueries _blocklistsQueries;
+    private readonly IBlocklistService2 _blocklistsQueries;
 
     /// <summary>
     ///     The messenger used to communicate with other view models.
@@ -259,8 +259,8 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
     /// </summary>
     public KeyFobItemContainerViewModel(
         Key keyFob,
-        IUserRoleQueries roleQueries,
-        IBlocklistsQueries blocklistsQueries,
+        IRoleRepository roleQueries,
+        IBlocklistService2 blocklistsQueries,
         BlocklistGroup blocklistGroup,
         IMessenger messenger,
         KeyType keyType = KeyType.Unknown

@@ -34,8 +34,8 @@ public partial class UsersPageViewModel : PremisesFilterPage
     private readonly IViewModelLocator _viewModelLocator;
     private readonly IWindowLocator _windowLocator;
     private readonly IAccountLookup _userHelper;
-    private readonly ISharedRolesQueries _sharedRolesQueries;
-    private readonly IRoleQueries _roleQueries;
+    private readonly IRoleTagLoader _sharedRolesQueries;
+    private readonly IRoleRepository _roleQueries;
     private readonly IDispatcherHelper _dispatcherHelper;
     [ObservableProperty] private string _snackbarMessage = string.Empty;
     [ObservableProperty] private bool _usersSnackbarActive;
@@ -94,8 +94,8 @@ public partial class UsersPageViewModel : PremisesFilterPage
         ISnackbarMessageQueue snackbarMessageQueue,
         IViewModelLocator viewModelLocator,
         ILocalizationService localizationService,
-        ISharedRolesQueries sharedRolesQueries,
-        IRoleQueries roleQueries,
+        IRoleTagLoader sharedRolesQueries,
+        IRoleRepository roleQueries,
         IDispatcherHelper dispatcherHelper)
         : base(messenger, localizationService, Constants.UsersTabId)
     {

@@ -27,7 +27,7 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
     {
         private readonly IPrivatePremiseQueries _privatePremiseQueries;
         private readonly IPremiseQueries _premiseQueries;
-        private readonly IRoleQueries _roleQueries;
+        private readonly IRoleRepository _roleQueries;
         private readonly IValidityPeriodValidator _validityPeriodValidator;
         private readonly IUserRepository _userQueries;
         private readonly ITimeZoneHelper _timeZoneHelper;
@@ -68,7 +68,7 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
         public EditUserPrivatePremisesViewModel(
             IPrivatePremiseQueries privatePremiseQueries,
             IPremiseQueries premiseQueries,
-            IRoleQueries roleQueries,
+            IRoleRepository roleQueries,
             IValidityPeriodValidator validityPeriodValidator,
             IUserRepository userQueries,
             ITimeZoneHelper timeZoneHelper,
