@@ -42,7 +42,7 @@ public partial class PropertiesPageBaseViewModel : ObservableValidatorBase, IDis
     private Timer _diagnosticModeTimer;
     private IReadOnlyCollection<RelayListViewModel> relays = [];
 
-    public PropertiesPageBaseViewModel(BaseOnlineDevice onlineDevice)
+    public PropertiesPageBaseViewModel(OnlineDevice onlineDevice)
     {
         ParseDiagnosticModeInfoHeader(onlineDevice);
 
@@ -147,7 +147,7 @@ public partial class PropertiesPageBaseViewModel : ObservableValidatorBase, IDis
         }
     }
 
-    private void ParseDiagnosticModeInfoHeader(BaseOnlineDevice onlineDevice)
+    private void ParseDiagnosticModeInfoHeader(OnlineDevice onlineDevice)
     {
         // Hidden first, so every early return below leaves the header hidden.
         IsDiagnosticModeHeaderVisible = false;
@@ -155,12 +155,12 @@ public partial class PropertiesPageBaseViewModel : ObservableValidatorBase, IDis
         if (onlineDevice is null)
             return;
 
-        var state = onlineDevice.State;
+        var state = onlineDevice.Diagnostics;
 
-        if (state is not (DiagnosticsState.Entering or DiagnosticsState.Entered))
+        if (state is not (DiagnosticsState.PendingActivation or DiagnosticsState.Active))
             return;
 
-        if (onlineDevice.ActiveDiagnosticsEndTime is null)
+        if (onlineDevice.Link is null)
             return;
 
         var timeLeft = DevicesDiagnosticsMappers.GetTimeLeft(onlineDevice);
