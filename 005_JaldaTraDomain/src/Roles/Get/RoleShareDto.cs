@@ -9,6 +9,7 @@ public class RoleShareDto
     public string? Nickname { get; set; }
     public Guid SharedBy { get; set; }
     public RoleShareStatus Status { get; set; }
+    public Guid? PrivatePremiseId { get; set; }
     /// <summary>
     /// Accesses and ValidityPeriod are null until assigned despite their non-nullable types, so
     /// whoever builds this DTO must set both.
