@@ -14,6 +14,6 @@ public partial class NetworkModuleProperties : Window
     {
         // Tints the title bar on Loaded, once the window exists, to the theme's
         // SurfaceContainerHighestColor.
-        Common.WinApiHelper.SetWindowTitleBarColor(this, "SurfaceContainerHighestColor");
+        dalbeNia.wpf.Common.WinApiHelper.SetWindowTitleBarColor(this, "SurfaceContainerHighestColor");
     }
 }
