@@ -37,7 +37,7 @@ public partial class DevicesPageViewModel : PremisesFilterPage
         // than one.
         if (menuDevice.GetDiagnosticsState() != JaldaTra.Shared.NetworkModules.DiagnosticsState.DiagnosticsEnabled)
         {
-            menuDevice = (await _onlineDeviceQueries.GetNetworkModulesAsync(new JaldaTra.Domain.NetworkModules.Get.NetworkModuleQueryParameters
+            menuDevice = (await _onlineDeviceQueries.GetNetworkModules(new JaldaTra.Domain.NetworkModules.Get.NetworkModuleQueryParameters
             {
                 Search = _pendingRequestMenuDevice.GetSerialNumber()
             })).Single();

@@ -43,13 +43,13 @@ namespace dalbeNia.wpf.IxneZo.Devices
             var blocklistResult = await _blocklistsProvider.GetBlocklists(new BlocklistQueryParameters());
             _blockLists = blocklistResult;
 
-            var (totalLockFilterCount, lockList) = await _lockQueries.GetPageLocks(lockQueryParameters);
+            var (totalLockFilterCount, lockList) = await _lockQueries.GetLocksPage(lockQueryParameters);
             // Copied into a new list so the page cache does not share the returned collection.
             _currentPageLocks = new List<LockWithDetails>(lockList);
 
             FilteredLockCount = totalLockFilterCount;
 
-            var (totalNetworkModuleCount, networkModuleList) = await _onlineDeviceQueries.GetPageNetworkModules(networkModuleQueryParameters);
+            var (totalNetworkModuleCount, networkModuleList) = await _onlineDeviceQueries.GetNetworkModulesWithCount(networkModuleQueryParameters);
 
             _currentPageOnlineDevices = networkModuleList;
             OnlineDevices = networkModuleList.ToObservableCollection();
@@ -66,7 +66,7 @@ namespace dalbeNia.wpf.IxneZo.Devices
             }
             else
             {
-                TotalLockCount = await _lockQueries.GetTotalLockCount();
+                TotalLockCount = await _lockQueries.GetLockCount();
             }
 
             await UpdateOverflowButtonBarIsEnabled();

@@ -29,12 +29,12 @@ namespace dalbeNia.wpf.IxneZo.Devices
 
                     if (lockGridItem != null)
                     {
-                        await _lockCommands.CreateSmartKeyTask(lockGridItem.DeviceId, LockTaskType.AuditTrail);
+                        await _lockCommands.CreateSmartKeyTask(lockGridItem.DeviceId, LockTaskType.ReadAuditTrail);
                     }
                 }
                 else
                 {
-                    await _lockCommands.CreateLockTask(lockId, LockTaskType.AuditTrail);
+                    await _lockCommands.StartLockTask(lockId, LockTaskType.ReadAuditTrail);
                 }
             }
         }
@@ -78,14 +78,14 @@ namespace dalbeNia.wpf.IxneZo.Devices
                     {
                         case LockType.Normal:
                         case LockType.ESeries:
-                            lockTask.LockTaskCollection = await _lockQueries.GetLockTasks(lockId, new LockGroupsQueryParameters(LockQueryViewFilter.All));
+                            lockTask.LockTaskCollection = await _lockQueries.GetLockGroups(lockId, new LockGroupsQueryParameters(LockQueryViewFilter.All));
                             break;
                         case LockType.Cilindric:
                         case LockType.SmartHandle:
                             // These types are not queried and keep their current task list.
                             break;
                         case LockType.SmartKey:
-                            lockTask.LockTaskCollection = await _lockQueries.GetSmartKeyTasks(lockGridItem.DeviceId, new LockGroupsQueryParameters(LockQueryViewFilter.All));
+                            lockTask.LockTaskCollection = await _lockQueries.GetLockGroupsPage(lockGridItem.DeviceId, new LockGroupsQueryParameters(LockQueryViewFilter.All));
                             break;
                     }
                 }

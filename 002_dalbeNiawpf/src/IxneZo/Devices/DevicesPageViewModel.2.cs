@@ -27,12 +27,12 @@ namespace dalbeNia.wpf.IxneZo.Devices;
 public partial class DevicesPageViewModel : PremisesFilterPage
 {
     private readonly IMessageService _messageService;
-    private readonly ILockCommands _lockCommands;
+    private readonly ILockCommandService _lockCommands;
     private readonly IPremiseQueries _premiseQueries;
-    private readonly ILockQueries _lockQueries;
+    private readonly ILockRepository _lockQueries;
     private readonly IBlocklistsProvider _blocklistsProvider;
     private readonly IOnlineDeviceCommands _onlineDeviceCommands;
-    private readonly IOnlineDeviceQueries _onlineDeviceQueries;
+    private readonly INetworkModuleService _onlineDeviceQueries;
     private readonly IOnlineModuleQueries _onlineModuleQueries;
     private readonly IViewModelLocator _viewModelLocator;
     private readonly dalbeNia.wpf.Common.IWindowLocator _windowLocator;
@@ -158,9 +158,9 @@ public partial class DevicesPageViewModel : PremisesFilterPage
         set => this._networkGridSearchText = value;
     }
 
-    public DevicesPageViewModel(ILockCommands lockCommands, IPremiseQueries premiseQueries,
-        ILockQueries lockQueries,
-        IBlocklistsProvider blocklistsProvider, IOnlineDeviceCommands onlineDeviceCommands, IOnlineDeviceQueries onlineDeviceQueries, IMessenger messenger,
+    public DevicesPageViewModel(ILockCommandService lockCommands, IPremiseQueries premiseQueries,
+        ILockRepository lockQueries,
+        IBlocklistsProvider blocklistsProvider, IOnlineDeviceCommands onlineDeviceCommands, INetworkModuleService onlineDeviceQueries, IMessenger messenger,
         IViewModelLocator viewModelLocator, dalbeNia.wpf.Common.IWindowLocator windowLocator, IOnlineModuleQueries onlineModuleQueries, IMessageService messageService,
         IAuthorizationProvider authorizationProvider, ILocalizationService localizationService,
         dalbeNia.wpf.Common.IDispatcherHelper dispatcherHelper, INetworkModuleIdResolver networkModuleIdResolver)
