@@ -9,7 +9,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         {
             // Two entries match only when their key identifiers are equal; other fields are not
             // compared.
-            return key.KeyGuid().Equals(Account.KeyGuid());
+            return key.KeyGuid.Equals(Account.KeyGuid());
         }
     }
 
@@ -23,17 +23,17 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         }
 
         await UsersProvider.UpdateUser(
-            source.GetRepository().g(),
-            source.GetRepository().h(),
-            source.GetRepository().c(),
-            source.GetRepository().j(),
-            source.GetRepository().b(),
-            source.GetRepository().d().LanguageCode,
-            source.GetRepository().k(),
-            source.GetRepository().a(),
-            source.GetRepository().i(),
-            source.GetRepository().f(),
-            source.GetRepository().e());
+            source.GetRepository().GetIdentifier(),
+            source.GetRepository().GetName(),
+            source.GetRepository().GetReference(),
+            source.GetRepository().GetEmail(),
+            source.GetRepository().GetPhone(),
+            source.GetRepository().GetPreferredLanguage().LanguageCode,
+            source.GetRepository().GetCity(),
+            source.GetRepository().GetTitle(),
+            source.GetRepository().GetExpiresAt(),
+            source.GetRepository().GetDescription(),
+            source.GetRepository().GetStreet());
 
         // The one-second pause runs only after the update call completes.
         await Task.Delay(TimeSpan.FromSeconds(1L));
