@@ -412,7 +412,7 @@ internal partial class CognitoAuthService : ICognitoAuthService
     #region ICognitoAuthService joins
 
     // The interface's names for members this class holds under others.
-    Task<AuthenticationResponse> ICognitoAuthService.SignInWithPassword(CognitoEnvironment environment, string userName, SecureString password) => GetAuthenticationResponse(environment, userName, password);
+    Task<AuthenticationResponse> ICognitoAuthService.SignInWithPassword(CognitoEnvironment environment, string userName, SecureString password) => SignInAsync(environment, userName, password);
     Task<AuthenticationResponse> ICognitoAuthService.SignInWithCredentials(string userName, string code, SecureString password, CognitoEnvironment environment) => GetAuthenticationResponse(userName, code, password, environment);
     // AuthenticationClient passes the challenge's session id before its user id.
     Task<AuthenticationResponse> ICognitoAuthService.RespondToChallenge(CognitoEnvironment environment, ChallengeName challengeName, string session, string userName, string answer) => SendChallengeResponseAsync(environment, challengeName, answer, userName, session);
