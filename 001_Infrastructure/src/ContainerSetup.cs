@@ -72,7 +72,7 @@ public static class ContainerSetup
         builder.RegisterType<AuthorizationChecks>().AsSelf().InstancePerLifetimeScope();
         builder.RegisterType<KeyClearingHandler>().AsSelf().InstancePerLifetimeScope();
         builder.RegisterType<KeyProcessor>().AsSelf().InstancePerLifetimeScope();
-        builder.RegisterType<KeyTypeResolver>().As<IKeyTypeResolver>();
+        builder.RegisterType<KeyInternalService>().As<IKeyTypeResolver>();
         builder.RegisterType<EnabledGate>().As<Formatter>().SingleInstance();
         builder.RegisterType<CacheEvents>().As<EventSourceBase>().SingleInstance();
         builder.RegisterType<ConnectionSession>().As<IAuthSession>().SingleInstance();
