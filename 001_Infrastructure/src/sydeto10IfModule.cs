@@ -12,5 +12,8 @@ public static class sydeto10IfModule
     {
         ContainerSetup.Configure(builder);
         builder.RegisterType<FobController>().AsSelf().SingleInstance();
+        // Taken by SsoAuthenticationService and AppUpdater, which ContainerSetup registers.
+        builder.RegisterType<TokenValidator>().AsSelf().SingleInstance();
+        builder.RegisterType<UpdateGate>().AsSelf().SingleInstance();
     }
 }
