@@ -28,7 +28,7 @@ public partial class
     private readonly IValidityPeriodValidator _validityPeriodValidator;
     private readonly TimeZoneHelper _timeZoneHelper;
 
-    [ObservableProperty] private DateTime _actualFromDateTime;
+    [ObservableProperty] private DateTime? _actualFromDateTime;
 
     [ObservableProperty] private DateTime? _actualToDateTime;
 
@@ -66,7 +66,7 @@ public partial class
 
     [ObservableProperty] private bool _hasMultiplePeriods;
 
-    [ObservableProperty] private ICollection<TimeZoneItem> _timeZones = new List<TimeZoneItem>();
+    [ObservableProperty] private ICollection<TimeZoneMapping> _timeZones = new List<TimeZoneMapping>();
 
     [ObservableProperty] private ICollection<TimeZoneListItemViewModel> _timeZoneListItems =
         new List<TimeZoneListItemViewModel>();
@@ -78,7 +78,7 @@ public partial class
     public ValidityPeriodViewModel(
         int automationId,
         IValidityPeriodValidator validityPeriodValidator,
-        IEnumerable<TimeZoneItem> timeZones,
+        IEnumerable<TimeZoneMapping> timeZones,
         string selectedTimeZone,
         bool use24HourClock,
         bool areTimeZonesVisible,
@@ -115,7 +115,7 @@ public partial class
         Guid id,
         int automationId,
         IValidityPeriodValidator validityPeriodValidator,
-        IEnumerable<TimeZoneItem> timeZones,
+        IEnumerable<TimeZoneMapping> timeZones,
         string selectedTimeZone,
         bool use24HourClock,
         DateTime? validFrom,
@@ -199,15 +199,15 @@ public partial class
             : TimeZoneInfo.ConvertTime(dateTime.Value, timeZone).ToLongTimeString();
     }
 
-    private static string GetFullDate(DateTime? date, DateTime? time, TimeZoneItem timeZone)
+    private static string GetFullDate(DateTime? date, DateTime? time, TimeZoneMapping timeZone)
     {
         // A missing date means the period is open-ended. A zone without a resolved TimeZoneInfo
         // shows its id with an unknown marker instead of a time.
-        return (date, timeZone.ActualTimeZone) switch
+        return (date, timeZone.WindowsZone) switch
         {
             (null, _) => SharedStrings.Indefinitely,
-            (_, null) => "UNKNOWN_TIMEZONE " + timeZone.TimeZoneId,
-            _ => GetDate(date, timeZone.ActualTimeZone) + " " + GetTime(time, timeZone.ActualTimeZone)
+            (_, null) => "UNKNOWN_TIMEZONE " + timeZone.Iana,
+            _ => GetDate(date, timeZone.WindowsZone) + " " + GetTime(time, timeZone.WindowsZone)
         };
     }
 
@@ -294,7 +294,7 @@ public partial class
         TimeZoneInfo timeZone;
         try
         {
-            timeZone = TimeZoneLookup.Find(SelectedTimeZoneId!);
+            timeZone = global::TimeZoneHelper.FindTimeZone(SelectedTimeZoneId!);
         }
         catch (ArgumentException)
         {
@@ -309,10 +309,10 @@ public partial class
         // to both ends. Any other result adds nothing.
         switch (result)
         {
-            case ValidityPeriodValidationResult.DateIsInPast:
+            case ValidityPeriodValidationResult.PastDate:
                 AddError(propertyName, UsersStrings.DateInThePast);
                 break;
-            case ValidityPeriodValidationResult.TimeIsInPast:
+            case ValidityPeriodValidationResult.PastTime:
                 AddError(propertyName, UsersStrings.TimeInThePast);
                 break;
             case ValidityPeriodValidationResult.OverlappingDates:
@@ -415,7 +415,7 @@ public partial class
         {
             try
             {
-                return TimeZoneInfo.ConvertTime(DateTime.Now, TimeZoneLookup.Find(SelectedTimeZoneId!));
+                return TimeZoneInfo.ConvertTime(DateTime.Now, global::TimeZoneHelper.FindTimeZone(SelectedTimeZoneId!));
             }
             catch (ArgumentException)
             {
@@ -577,13 +577,13 @@ public partial class
         }
     }
 
-    partial void OnTimeZonesChanged(ICollection<TimeZoneItem> value)
+    partial void OnTimeZonesChanged(ICollection<TimeZoneMapping> value)
     {
         // The per-zone rows are rebuilt from the current dates, so every value change calls this
         // with the existing list.
         TimeZoneListItems = value.Select(x => new TimeZoneListItemViewModel
         {
-            TimeZoneId = x.TimeZoneId,
+            TimeZoneId = x.Iana,
             StartTime = GetFullDate(ValidFromDate, ValidFromTime, x),
             EndTime = GetFullDate(ValidToDate, ValidToTime, x)
         }).ToObservableCollection();
