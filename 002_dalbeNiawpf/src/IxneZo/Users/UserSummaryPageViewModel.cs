@@ -4,6 +4,7 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using System.Collections.Generic;
 using dalbeNia.wpf.Controls.Wizard;
+using JaldaTra.Application.Services;
 using JaldaTra.Presentation;
 
 namespace dalbeNia.wpf.IxneZo.Users;
@@ -20,7 +21,7 @@ public partial class UserSummaryPageViewModel : IxneZoSummaryPageViewModel {
 	private bool _isSignupInvitationVisible;
 
 	[ObservableProperty]
-	private IReadOnlyList<ContentInfoTextContent> _emailInfoContent = Array.Empty<ContentInfoTextContent>();
+	private IReadOnlyList<StyledInlineItem> _emailInfoContent = Array.Empty<StyledInlineItem>();
 
 	 public override Task Initialize() {
         // IsEditMode must be set before this runs; the guide is chosen here, ahead of base setup.
@@ -35,9 +36,9 @@ public partial class UserSummaryPageViewModel : IxneZoSummaryPageViewModel {
         {
             return;
         }
-        EmailInfoContent = ContentInfoContentBlockBuilder.Create()
-            .Append(UsersStrings.InvitationWillBeSentTo + ": ")
-            .AppendHighlighted(value)
-        .Build();
+        EmailInfoContent = TextBuilder.Create()
+            .AddPlainText(UsersStrings.InvitationWillBeSentTo + ": ")
+            .AddHighlight(value)
+        .ToReadOnlyList();
     }
 }
