@@ -86,13 +86,13 @@ public partial class LockGroupsPageViewModel : ManagerViewPageViewModelBase
     public static IconAndText CreateLocksCountCell(Document lockGroup)
     {
         var pendingProgrammingCount = lockGroup.GetItems()
-            .Count(x => x.GetLinkStatus() is LockGroupLinkStatus.PendingLink or LockGroupLinkStatus.PendingUnlink);
+            .Count(x => x.GetLinkStatus() is LockGroupLinkStatus.PendingLinkProgramming or LockGroupLinkStatus.PendingUnlinkProgramming);
         var locksCount = lockGroup.TotalLockCount;
         // Linked count is the total minus locks pending unlink; locks pending link are already
         // counted as linked. Example: 5 locks, 1 pending unlink and 1 pending link show "4" with
         // the plural tooltip for 2.
         var lockGroupLinkedLocksCount = locksCount - lockGroup.GetItems()
-            .Count(x => x.GetLinkStatus() == LockGroupLinkStatus.PendingUnlink);
+            .Count(x => x.GetLinkStatus() == LockGroupLinkStatus.PendingUnlinkProgramming);
 
         string tooltip;
         if (pendingProgrammingCount > 1)
