@@ -17,7 +17,7 @@ namespace dalbeNia.wpf.IxneZo.Users
 {
     public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
     {
-        private readonly IKeyQueries _keyQueries;
+        private readonly IKeyQueryService _keyQueries;
         private readonly IPrivatePremiseQueries _privatePremiseQueries;
         private readonly IPremiseQueries _premisesQueries;
         private readonly IRoleRepository _roleQueries;
@@ -124,7 +124,7 @@ namespace dalbeNia.wpf.IxneZo.Users
             IRoleRepository roleQueries,
             IPrivatePremiseQueries privatePremiseQueries,
             IPremiseQueries premiseQueries,
-            IKeyQueries keyQueries,
+            IKeyQueryService keyQueries,
             IViewModelLocator viewModelLocator,
             IBlocklistService2 blocklistsQueries,
             IRoleTagLoader sharedRolesQueries,
