@@ -228,7 +228,7 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
     /// SingleOrDefault throws if more than one user holds the role, and it yields an empty list
     /// when none does. Each entry is the email address and its description joined by a space.
     /// </summary>
-    private static List<string> GetNames(Guid roleId, IEnumerable<JaldaTra.Domain.Users.User> users) =>
+    private static List<string> GetNames(Guid roleId, IEnumerable<JaldaTra.Application.Users.User> users) =>
         users.SingleOrDefault(u => u.Roles.Any(r => r.RoleId == roleId)) is { } user
             ? user.Emails.Select(x => x.EmailAddress + " " + x.Description).ToList()
             : [];
