@@ -43,9 +43,9 @@ public static class SummaryFeedbackExtensions
                         ShowBulletDecoration = false,
                         ShowHideButton = summaryItem.IsEmphasized,
                         IconAfterText = summaryItem.Spans.Any(x => x.GeneralIcon != null)
-                            ? summaryItem.Spans
+                            ? IconMappers.GeneralIconToFullSvgPath(summaryItem.Spans
                                 .Find(x => x.GeneralIcon != null)
-                                .GeneralIcon.Value.GeneralIconToFullSvgPath()
+                                .GeneralIcon.Value)
                             : string.Empty,
                         Items = RecursivelyToSummaryItemBase(summaryItem.Children, -1).ToObservableCollection<IWizardSummaryItem>()
                     };
