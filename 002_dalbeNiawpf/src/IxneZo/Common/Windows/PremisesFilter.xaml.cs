@@ -1,5 +1,4 @@
 using System.Windows;
-using dalbeNia.wpf.IxneZo.Common.Windows.ViewModels;
 
 namespace dalbeNia.wpf.IxneZo.Common.Windows;
 
