@@ -6,9 +6,7 @@ using System.Threading.Tasks;
 using dalbeNia.wpf.IxneZo.Users;
 using JaldaTra.Application.Common.Wizards;
 using JaldaTra.Application.Keys;
-using JaldaTra.Application.UserRoles;
 using JaldaTra.Application.Users;
-using JaldaTra.Application.Users.Queries;
 using JaldaTra.Shared.Keys;
 
 namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RemoveUserDialog
@@ -16,9 +14,9 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RemoveUserDialog
     public partial class RemoveUserDialogViewModel : ObservableObject
     {
         public RemoveUserDialogViewModel(
-            IUserQueries userQueries,
-            IUserHelper userHelper,
-            IKeyQueries keyQueries
+            IUserRepository userQueries,
+            IAccountLookup userHelper,
+            IKeyQueryService keyQueries
         )
         {
             _userQueries = userQueries;
@@ -32,7 +30,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RemoveUserDialog
         /// </summary>
         public async Task InitializeAsync()
         {
-            UserName = await _userQueries.GetUserNameAsync(UserId);
+            UserName = await _userQueries.GetUserEmail(UserId);
             await GetUserKeyFobsBlockingStates();
 
             // Blocked keys will become unassigned
@@ -53,13 +51,13 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RemoveUserDialog
 
             // The result is stored before the status changes. The failure branch of the status
             // handler reads RemoveUserResult to pick the detail text.
-            RemoveUserResult = await _userHelper.TrySetUserStatusToRemovedAsync(
+            RemoveUserResult = await _userHelper.GetAccountStatus(
                 UserId
             );
 
-            // OkUserIsAlreadyRemoved does not match here. It goes down the failure path and is
+            // Archived (the user was already removed) does not match here. It goes down the failure path and is
             // reported as an error with its own detail text.
-            if (RemoveUserResult == TrySetUserStatusToRemovedResult.Ok)
+            if (RemoveUserResult == AccountState.Pending)
             {
                 // WasUserRemoved is set only on a plain Ok.
                 WasUserRemoved = true;
@@ -74,27 +72,27 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RemoveUserDialog
         {
             // Materialised once so that the Any and Count below enumerate the same snapshot.
             var keyFobs = (
-                await _keyQueries.GetUserKeysAsync(UserId, KeyType.KeyFob)
+                await _keyQueries.GetKeysByType(UserId, KeyType.KeyFob)
             ).ToList();
 
             // Only active fobs count. A fob with an unblocking request still pending is treated as
             // unblocked, so it prevents removal.
             HasUserActiveUnblockedKeyFob = keyFobs.Any(
                 keyFob =>
-                    keyFob.IsActive()
-                    && keyFob.GetBlockingState()
-                        is BlockingState.NotBlocked
-                            or BlockingState.UnblockingPending
+                    keyFob.IsActive
+                    && keyFob.BlockingState
+                        is BlockingState.Unblocked
+                            or BlockingState.UnblockingRequested
             );
 
             // A fob with a blocking request still pending is counted with the blocked ones, which
             // become unassigned on removal. Inactive fobs are in neither group.
             ActiveBlockedKeyFobsCount = keyFobs.Count(
                 keyFob =>
-                    keyFob.IsActive()
-                    && keyFob.GetBlockingState()
+                    keyFob.IsActive
+                    && keyFob.BlockingState
                         is BlockingState.Blocked
-                            or BlockingState.BlockingPending
+                            or BlockingState.BlockingRequested
             );
         }
 
@@ -112,7 +110,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RemoveUserDialog
                     // other messages.
                     StatusMessage = new ActionItem
                     {
-                        Message = string.IsNullOrEmpty(
+                        Text = string.IsNullOrEmpty(
                             UserName ?? string.Empty
                         )
                             ? UsersStrings.RemovingUser_Without_Name
@@ -120,7 +118,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RemoveUserDialog
                                 UsersStrings.RemovingUser_With_Name,
                                 UserName
                             ),
-                        IconType = ActionItemIconType.None,
+                        Type = ActionItemIconType.None,
                     };
                     break;
                 case RemoveUserStatus.RemovalFailed:
@@ -130,7 +128,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RemoveUserDialog
                     IsSuccessIconVisible = true;
                     StatusMessage = new ActionItem
                     {
-                        Message = string.IsNullOrEmpty(
+                        Text = string.IsNullOrEmpty(
                             UserName ?? string.Empty
                         )
                             ? UsersStrings.UserRemoved_Without_Name
@@ -138,7 +136,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RemoveUserDialog
                                 UsersStrings.UserRemoved_With_Name,
                                 UserName
                             ),
-                        IconType = ActionItemIconType.None,
+                        Type = ActionItemIconType.None,
                     };
                     GetNoteMessageForRemovalSucceeded();
                     break;
@@ -149,8 +147,6 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RemoveUserDialog
         {
             IsErrorIconVisible = true;
 
-            var actionItem = new ActionItem();
-
             var unableToRemoveErrorMessage = string.IsNullOrEmpty(
                 UserName ?? string.Empty
             )
@@ -160,35 +156,34 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RemoveUserDialog
                     UserName
                 );
 
-            actionItem.Message = unableToRemoveErrorMessage;
-            actionItem.IconType = ActionItemIconType.None;
+            var actionItem = new ActionItem { Text = unableToRemoveErrorMessage, Type = ActionItemIconType.None };
             StatusMessage = actionItem;
 
             IsStatusMessageContVisible = true;
 
             switch (RemoveUserResult)
             {
-                case TrySetUserStatusToRemovedResult.OkUserIsAlreadyRemoved:
+                case AccountState.Archived:
                     StatusMessageCont =
                         UsersStrings.UserHasAlreadyBeenRemoved;
                     break;
-                case TrySetUserStatusToRemovedResult.UserHasOneOrMoreProgrammingKeys:
+                case AccountState.Suspended:
                     StatusMessageCont =
                         UsersStrings.UserHasOneOrMoreProgrammingKeys;
                     break;
-                case TrySetUserStatusToRemovedResult.UserHasOneOrMoreActiveRoles:
+                case AccountState.Active:
                     StatusMessageCont =
                         UsersStrings.UserHasOneOrMoreActiveRoles;
                     break;
-                case TrySetUserStatusToRemovedResult.NotAllowed:
+                case AccountState.Locked:
                     StatusMessageCont =
                         UsersStrings.YouDoNotHaveRightsToPerformThisAction;
                     break;
-                case TrySetUserStatusToRemovedResult.UserHasPhoneKey:
+                case AccountState.Expired:
                     StatusMessageCont =
                         UsersStrings.UserHasPhoneKey;
                     break;
-                case TrySetUserStatusToRemovedResult.YouCannotRemoveYourself:
+                case AccountState.Deleted:
                     StatusMessageCont =
                         UsersStrings.YouCannotRemoveYourself;
                     break;
@@ -211,14 +206,11 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RemoveUserDialog
                     // state keeps the Close text set by the status handler.
                     CloseButtonText = CommonStrings.Cancel;
 
-                    var actionItem = new ActionItem();
-
                     var question = string.IsNullOrEmpty(UserName ?? string.Empty)
                         ? UsersStrings.RemoveUser_AskConfirmation_Without_Name
                         : string.Format(UsersStrings.RemoveUser_AskConfirmation_With_Name, UserName);
 
-                    actionItem.Message = question;
-                    actionItem.IconType = ActionItemIconType.None;
+                    var actionItem = new ActionItem { Text = question, Type = ActionItemIconType.None };
                     StatusMessage = actionItem;
 
                     break;
@@ -226,8 +218,6 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RemoveUserDialog
                     CloseButtonText = CommonStrings.Close;
 
                     IsErrorIconVisible = true;
-
-                    var remoteUserAreSetActiveActionItem = new ActionItem();
 
                     var cannotRemoveUser = string.IsNullOrEmpty(
                         UserName ?? string.Empty
@@ -238,9 +228,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RemoveUserDialog
                             UserName
                         );
 
-                    remoteUserAreSetActiveActionItem.Message = cannotRemoveUser;
-                    remoteUserAreSetActiveActionItem.IconType =
-                        ActionItemIconType.None;
+                    var remoteUserAreSetActiveActionItem = new ActionItem { Text = cannotRemoveUser, Type = ActionItemIconType.None };
                     StatusMessage = remoteUserAreSetActiveActionItem;
 
                     break;
@@ -263,8 +251,6 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RemoveUserDialog
 
             IsNoteMessageVisible = true;
 
-            var actionItem = new ActionItem();
-
             // With 3 blocked fobs the plural text is formatted with 3. With exactly 1, the
             // singular text is used unformatted. Zero has already returned above.
             var userWillBecomeActionItem = ActiveBlockedKeyFobsCount > 1
@@ -272,9 +258,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RemoveUserDialog
                     ActiveBlockedKeyFobsCount)
                 : UsersStrings.UserHasOneBlockedKeys_KeyWillBecomeUnassigned;
 
-            actionItem.Message = userWillBecomeActionItem;
-
-            actionItem.IconType = ActionItemIconType.None;
+            var actionItem = new ActionItem { Text = userWillBecomeActionItem, Type = ActionItemIconType.None };
             NoteMessage = actionItem;
         }
 
@@ -289,16 +273,12 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RemoveUserDialog
 
             IsNoteMessageVisible = true;
 
-            var actionItem = new ActionItem();
-
             var userWasActionItem = ActiveBlockedKeyFobsCount > 1
                 ? string.Format(UsersStrings.UserHadSeveralBlockedKeys_KeysAreNowUnassigned,
                     ActiveBlockedKeyFobsCount)
                 : UsersStrings.UserHadOneBlockedKey_KeyIsNowUnassigned;
 
-            actionItem.Message = userWasActionItem;
-
-            actionItem.IconType = ActionItemIconType.None;
+            var actionItem = new ActionItem { Text = userWasActionItem, Type = ActionItemIconType.None };
             NoteMessage = actionItem;
         }
 
@@ -324,7 +304,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RemoveUserDialog
         [ObservableProperty] private Guid _userId;
         [ObservableProperty] private string _userName;
         [ObservableProperty] private RemoveUserStatus _removeUserStatus;
-        [ObservableProperty] private TrySetUserStatusToRemovedResult _removeUserResult;
+        [ObservableProperty] private AccountState _removeUserResult;
         [ObservableProperty] private bool _wasUserRemoved;
         [ObservableProperty] private bool _isErrorVisible;
         [ObservableProperty] private string _statusMessageCont;
@@ -341,8 +321,8 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RemoveUserDialog
         [ObservableProperty] private ActionItem _statusMessage;
         [ObservableProperty] private string _closeButtonText;
 
-        private readonly IUserQueries _userQueries;
-        private readonly IUserHelper _userHelper;
-        private readonly IKeyQueries _keyQueries;
+        private readonly IUserRepository _userQueries;
+        private readonly IAccountLookup _userHelper;
+        private readonly IKeyQueryService _keyQueries;
     }
 }

@@ -2,7 +2,6 @@ using System.ComponentModel.DataAnnotations;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using dalbeNia.wpf.Common;
-using dalbeNia.wpf.Common.Wizard;
 using dalbeNia.wpf.IxneZo.Users;
 using MaterialDesignThemes.Wpf;
 using JaldaTra.Application.Common.Wizards;
@@ -15,8 +14,8 @@ public partial class ResetUserMfaDialogViewModel : ObservableValidatorBase
 {
 #region Fields
 
-   private readonly UserHelper _userHelper;
-   private readonly IUserQueries _userQueries;
+   private readonly IAccountLookup _userHelper;
+   private readonly IUserRepository _userQueries;
 
    [ObservableProperty]
    private bool _isErrorIconVisible;
@@ -63,7 +62,7 @@ public partial class ResetUserMfaDialogViewModel : ObservableValidatorBase
 
 #region Constructors
 
-   public ResetUserMfaDialogViewModel(UserHelper userHelper, IUserQueries userQueries, Guid userId)
+   public ResetUserMfaDialogViewModel(IAccountLookup userHelper, IUserRepository userQueries, Guid userId)
    {
       _userHelper = userHelper;
       _userQueries = userQueries;
@@ -78,9 +77,9 @@ public partial class ResetUserMfaDialogViewModel : ObservableValidatorBase
    /// </summary>
    public async Task InitializeAsync()
    {
-      var user = await _userQueries.GetByIdAsync(UserId);
-      UserName = user.Username;
-      var isAdmin = UserRights.IsAdmin(user.Roles.ToArray());
+      var user = await _userQueries.GetUserById(UserId);
+      UserName = user.Email;
+      var isAdmin = UserRights.IsAdmin(user.UserRights.ToArray());
 
       // Set UserName before this status, because the change handler formats the message with
       // UserName.
@@ -99,12 +98,12 @@ public partial class ResetUserMfaDialogViewModel : ObservableValidatorBase
    {
       // Shows the spinner and hides the reset button while the reset call is awaited.
       ResetUserMfaStatus = ResetUserMfaStatus.ResetInProgress;
-      var resetResult = await _userHelper.ResetMfaMethodAsync(UserId);
+      var resetResult = await _userHelper.GetAccountKind(UserId);
       // Any result other than Success or NotAdmin counts as ResetFailed.
       var resetUserMfaStatus = resetResult switch
       {
-         ResetMfaMethodResult.Success => ResetUserMfaStatus.ResetSucceeded,
-         ResetMfaMethodResult.NotAdmin => ResetUserMfaStatus.NotAdmin,
+         AccountKind.Standard => ResetUserMfaStatus.ResetSucceeded,
+         AccountKind.Guest => ResetUserMfaStatus.NotAdmin,
          _ => ResetUserMfaStatus.ResetFailed
       };
 
@@ -134,7 +133,7 @@ public partial class ResetUserMfaDialogViewModel : ObservableValidatorBase
             StatusMessage = new ActionItem
             {
                Text = string.Format(UsersStrings.ResetMfaMethodDialog_Subtext, UserName),
-               ActionItemIconType = ActionItemIconType.None
+               Type = ActionItemIconType.None
             };
 
             DialogTitle = UsersStrings.ResetMfaMethodQuestion;
@@ -144,7 +143,7 @@ public partial class ResetUserMfaDialogViewModel : ObservableValidatorBase
             StatusMessage = new ActionItem
             {
                Text = string.Format(UsersStrings.ResetMfaMethodDialog_NotAdminSubtext, UserName),
-               ActionItemIconType = ActionItemIconType.None
+               Type = ActionItemIconType.None
             };
 
             IsErrorIconVisible = true;
