@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows;
-using dalbeNia.wpf.Common.Controls.MarkdownViewer;
 using dalbeNia.wpf.IxneZo.Common.Dialogs.AddTimeZoneDialog;
 using dalbeNia.wpf.IxneZo.Common.Dialogs.BlockKeyDialog;
 using dalbeNia.wpf.IxneZo.Common.Dialogs.DeleteSydetoIdDialog;
@@ -19,10 +18,10 @@ using dalbeNia.wpf.IxneZo.Keys.ClearKeyDialog;
 using dalbeNia.wpf.IxneZo.Login;
 using dalbeNia.wpf.IxneZo.VersionInfo;
 using MaterialDesignThemes.Wpf;
+using JaldaTra.Application.Common.StyledInline;
 using JaldaTra.Domain.Common.Exceptions;
 using JaldaTra.Shared;
 using JaldaTra.Shared.OnlineDevices;
-using InfoDialogContent = dalbeNia.wpf.Common.Dialogs.InfoDialogContent;
 using UserInterfaceConstants = JaldaTra.Presentation.UserInterfaceConstants;
 
 namespace dalbeNia.wpf.IxneZo.Common.Dialogs;
@@ -137,7 +136,7 @@ public static class GenericDialogHandler
     }
     
     /// <summary>
-    /// Only StyledMessage is filled, from the markdown conversion, and the plain Message stays
+    /// Only StyledMessage is filled, from the parsed markup, and the plain Message stays
     /// unset.
     /// </summary>
     public static async Task ShowFormattedInfoDialog(string dialogTitle, string formattedMessage, string dialogHost)
@@ -145,7 +144,7 @@ public static class GenericDialogHandler
         await DialogHost.Show(new InfoDialogContent
         {
             Title = dialogTitle,
-            StyledMessage = formattedMessage.ToMarkdown()
+            StyledMessage = RichTextParser.Parse(formattedMessage)
         }, dialogHost);
     }
     
@@ -236,10 +235,10 @@ public static class GenericDialogHandler
 
     public static async Task<bool> ShowReadAuditTrailDialog(IViewModelLocator viewModelLocator)
     {
-        var readAuditTrailDialogViewModel = viewModelLocator.Resolve<Keys.ReadAuditTrail.Dialog.ReadAuditTrailDialogViewModel>();
+        var readAuditTrailDialogViewModel = viewModelLocator.Resolve<ReadAuditTrailDialogViewModel>();
         
         object? result = await DialogHost.Show(
-            new Keys.ReadAuditTrail.Dialog.ReadAuditTrailDialog
+            new ReadAuditTrailDialog
             {
                 Width = DefaultDialogWidth,
                 DataContext = readAuditTrailDialogViewModel
@@ -292,8 +291,8 @@ public static class GenericDialogHandler
     
     public static async Task ShowReadKeyFobAuditTrailsDialog(IViewModelLocator viewModelLocator)
     {
-        var readKeyFobAuditTrailsDialogViewModel = viewModelLocator.Resolve<Keys.SearchAuditTrail.Dialog.ReadKeyFobAuditTrailsDialogViewModel>();
-        await DialogHost.Show(new Keys.SearchAuditTrail.Dialog.ReadKeyFobAuditTrailsDialog
+        var readKeyFobAuditTrailsDialogViewModel = viewModelLocator.Resolve<ReadKeyFobAuditTrailsDialogViewModel>();
+        await DialogHost.Show(new ReadKeyFobAuditTrailsDialog
         {
             Width = DefaultDialogWidth,
             DataContext = readKeyFobAuditTrailsDialogViewModel
