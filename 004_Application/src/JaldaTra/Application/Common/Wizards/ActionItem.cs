@@ -9,5 +9,9 @@ public sealed class ActionItem {
     public string Text { get; init; }
     public ActionItemIconType Type { get; init; }
     public bool IsSkippable { get; init; }
+    /// <summary>
+    /// Whether a skippable item's skip link can be used now; on unless cleared.
+    /// </summary>
+    public bool IsSkipEnabled { get; init; } = true;
     public Action? OnSkipCallback { get; init; }
 }

@@ -15,4 +15,18 @@ public enum ActionItemIconType
     ConnectFobKey,
     ConnectK5Key,
     Programming,
+
+    // The icons the UI's flow-document lines and converters name: a device without keys, in plain
+    // and in permission colour, the spinning and the static loading icon, and the OCP icon.
+    FobWithoutKeys,
+    PermissionFobWithoutKeys,
+    LockWithoutKeys,
+    PermissionLockWithoutKeys,
+    Key,
+    PermissionKey,
+    KeyWithoutKeys,
+    PermissionKeyWithoutKeys,
+    Loading,
+    LoadingAnimation,
+    OCP,
 }
