@@ -162,10 +162,10 @@ internal partial class FlowDocumentControl : UserControl
         };
 
         // Add icon
-        var image = _flowDocumentHelper.GetIcon(item.IconType);
+        var image = _flowDocumentHelper.GetIcon(item.Type);
 
         // Only the Loading icon spins. Every other icon type is static.
-        if (item.IconType == ActionItemIconType.Loading)
+        if (item.Type == ActionItemIconType.Loading)
         {
             _flowDocumentHelper.AddRotateAnimation(image);
         }
@@ -200,7 +200,7 @@ internal partial class FlowDocumentControl : UserControl
         }
 
         // Add text on click action (hyperlink) if present
-        if (item.IsSkipVisible && item.IsSkipEnabled && item.SkipAction is not null)
+        if (item.IsSkippable && item.IsSkipEnabled && item.OnSkipCallback is not null)
         {
             // Add separator which is needed for showing the text background
             IsDocumentEnabled = true;
@@ -221,9 +221,9 @@ internal partial class FlowDocumentControl : UserControl
 
             hyperlink.RequestNavigate += (_, e) =>
                                          {
-                                             // SkipAction was checked for null when the link was
+                                             // OnSkipCallback was checked for null when the link was
                                              // built, but it is read again at click time.
-                                             item.SkipAction!.Invoke();
+                                             item.OnSkipCallback!.Invoke();
                                              e.Handled = true;
                                          };
 
