@@ -4,7 +4,6 @@ using CommunityToolkit.Mvvm.Messaging;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Common.ValidationAttributes;
 using dalbeNia.wpf.IxneZo.Devices;
-using dalbeNia.wpf.IxneZo.Devices.Services;
 using dalbeNia.wpf.IxneZo.Messages;
 using MaterialDesignThemes.Wpf;
 using JaldaTra.Domain.Common.Exceptions;
@@ -23,7 +22,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RequestRebootDialog
   {
     private readonly IMessenger _messenger;
     private readonly IMessageService _messageService;
-    private readonly IOnlineDeviceCommands _onlineDeviceCommands;
+    private readonly INetworkModuleClient _onlineDeviceCommands;
 
     [ObservableProperty]
     private bool _areDeviceAndUserInDifferentTimeZones;
@@ -83,7 +82,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RequestRebootDialog
       DevicesStrings.SpecificTime
     ];
 
-    public RequestRebootDialogViewModel(IOnlineDeviceCommands onlineDeviceCommands, IMessageService messageService, IMessenger messenger)
+    public RequestRebootDialogViewModel(INetworkModuleClient onlineDeviceCommands, IMessageService messageService, IMessenger messenger)
     {
       _onlineDeviceCommands = onlineDeviceCommands;
       _messageService = messageService;
@@ -242,7 +241,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RequestRebootDialog
 
       try
       {
-        await _onlineDeviceCommands.RequestReboot(NetworkModuleId, rebootTime, null, null, NetworkModuleTaskType.Reboot);
+        await _onlineDeviceCommands.SetNetworkModuleTaskAsync(NetworkModuleId, rebootTime, null, null, NetworkModuleTaskType.Reboot);
         var message = string.Format(DevicesStrings.RequestRebootSucceeded, OnlineDeviceName);
         _messenger.Send(new ShowSnackbarMessage(message, false, TimeSpan.FromSeconds(UserInterfaceConstants.DefaultSnackbarDuration)));
       }

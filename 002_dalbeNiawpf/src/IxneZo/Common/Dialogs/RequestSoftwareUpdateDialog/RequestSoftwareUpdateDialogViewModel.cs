@@ -31,12 +31,12 @@ public partial class RequestSoftwareUpdateDialogViewModel : ObservableValidatorB
     /// <summary>
     /// Online device commands
     /// </summary>
-    private readonly IOnlineDeviceCommands _onlineDeviceCommands;
+    private readonly INetworkModuleClient _onlineDeviceCommands;
 
     /// <summary>
     /// Online device queries
     /// </summary>
-    private readonly IOnlineDeviceQueries _onlineDeviceQueries;
+    private readonly INetworkModuleService _onlineDeviceQueries;
 
     /// <summary>
     /// Main text property
@@ -124,9 +124,9 @@ public partial class RequestSoftwareUpdateDialogViewModel : ObservableValidatorB
 
     #endregion
 
-    public RequestSoftwareUpdateDialogViewModel(IOnlineDeviceCommands onlineDeviceCommands,
+    public RequestSoftwareUpdateDialogViewModel(INetworkModuleClient onlineDeviceCommands,
                                                  IMessageService messageService,
-                                                 IOnlineDeviceQueries onlineDeviceQueries,
+                                                 INetworkModuleService onlineDeviceQueries,
                                                  IMessenger messenger)
     {
         _onlineDeviceCommands = onlineDeviceCommands;
@@ -176,11 +176,11 @@ public partial class RequestSoftwareUpdateDialogViewModel : ObservableValidatorB
     {
         try
         {
-            var response = await _onlineDeviceQueries.GetNewSoftwareVersion(NetworkModuleId);
-            NewSoftwareVersion = response.Data;
+            var response = await _onlineDeviceQueries.GetNetworkModuleStatus(NetworkModuleId);
+            NewSoftwareVersion = response.RetryLimit;
             // Any positive version moves to the confirmation step. Zero or a negative value is
             // treated as "up to date".
-            DialogState = response.Data is > 0 ? RequestSoftwareUpdateDialogState.ConfirmUpdate : RequestSoftwareUpdateDialogState.SoftwareUpToDate;
+            DialogState = response.RetryLimit is > 0 ? RequestSoftwareUpdateDialogState.ConfirmUpdate : RequestSoftwareUpdateDialogState.SoftwareUpToDate;
         }
         catch (IxneZoRestException ex)
         {
@@ -273,7 +273,7 @@ public partial class RequestSoftwareUpdateDialogViewModel : ObservableValidatorB
     {
         try
         {
-            await _onlineDeviceCommands.RequestDeviceTaskAsync(NetworkModuleId, null, 7200, 10800, NetworkModuleTaskType.DfuPackageRetrievalWithPollRequest);
+            await _onlineDeviceCommands.SetNetworkModuleTaskAsync(NetworkModuleId, null, 7200, 10800, NetworkModuleTaskType.Update);
             var messageText = string.Format(DevicesStrings.RequestSoftwareUpdateSucceeded, OnlineDeviceName);
             // The snackbar is only sent after the device task request returned without an
             // exception.
