@@ -8,11 +8,20 @@ namespace dalbeNia.wpf.IxneZo.Common.ValidationAttributes
 {
     public class CustomRequired : RequiredAttribute
     {
-        private readonly string _localizedErrorMessageKey;
+        private string _localizedErrorMessageKey;
 
-        public CustomRequired(string localizedErrorMessageKey)
+        public CustomRequired(string localizedErrorMessageKey = null)
         {
             _localizedErrorMessageKey = localizedErrorMessageKey;
+        }
+
+        /// <summary>
+        /// The same key as the constructor argument, for callers that name it.
+        /// </summary>
+        public string ValidationMessageKey
+        {
+            get => _localizedErrorMessageKey;
+            set => _localizedErrorMessageKey = value;
         }
         public static ILocalizationService LocalizationService { get; set; }
         public static IDispatcherHelper DispatcherHelper { get; set; }
