@@ -1,8 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using dalbeNia.wpf.Converters;
-using dalbeNia.wpf.IxneZo.Common.Dialogs.MyViewModels;
-using MaterialDesignThemes.Wpf;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 
@@ -11,13 +8,14 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RequestSoftwareUpdateDialog
     /// <summary>
     /// Interaction logic for RequestSoftwareUpdateDialog.xaml
     /// </summary>
-    public partial class RequestSoftwareUpdateDialog : Window
+    public partial class RequestSoftwareUpdateDialog
     {
         /// <summary>
-        /// Typed ResultDataItem, so only that type is accepted as the attached result.
+        /// Attached and typed object, as in the other dialogs (nothing declares a ResultDataItem), so
+        /// any element can carry any result; it starts as null.
         /// </summary>
         public static DependencyProperty ResultDataContextProperty =
-            DependencyProperty.RegisterAttached("ResultDataContext", typeof(ResultDataItem), typeof(RequestSoftwareUpdateDialog), new PropertyMetadata(null));
+            DependencyProperty.RegisterAttached("ResultDataContext", typeof(object), typeof(RequestSoftwareUpdateDialog), new PropertyMetadata(null));
 
         public RequestSoftwareUpdateDialog()
         {
@@ -25,7 +23,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RequestSoftwareUpdateDialog
         }
     }
 
-    public partial class RequestSoftwareUpdateDialogViewModel : ObservableValidator
+    public partial class RequestSoftwareUpdateDialogViewModel
     {
         /// <summary>
         /// The dialog starts hidden; this view model holds nothing else.
