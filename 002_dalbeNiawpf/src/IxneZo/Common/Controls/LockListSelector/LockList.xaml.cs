@@ -1,5 +1,3 @@
-using dalbeNia.wpf.IxneZo.Common.Misc;
-using dalbeNia.wpf.IxneZo.Locks.Locks;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;

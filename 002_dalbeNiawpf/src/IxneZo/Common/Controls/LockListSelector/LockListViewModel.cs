@@ -79,14 +79,14 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.LockListSelector
 
             if (LocksCollectionView is ListCollectionView listCollectionView)
             {
-                // Sorts the view by lock Description. An item without a Lock compares with a null
+                // Sorts the view by lock Name. An item without a Lock compares with a null
                 // name.
                 listCollectionView.CustomSort = Comparer<SelectableLockViewModel>.Create((x, y) =>
                 {
-                    var xName = x.Lock?.Description;
-                    var yName = y.Lock?.Description;
+                    var xName = x.Lock?.Name;
+                    var yName = y.Lock?.Name;
 
-                    var stringComparer = new StringLogicalComparer(CultureInfo.CurrentCulture, true);
+                    var stringComparer = new NaturalStringComparer(CultureInfo.CurrentCulture, true);
                     return stringComparer.Compare(xName, yName);
                 });
             }
@@ -183,10 +183,10 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.LockListSelector
             {
                 listCollectionView.CustomSort = Comparer<SelectableLockViewModel>.Create((x, y) =>
                 {
-                    var xName = x.Lock?.Description;
-                    var yName = y.Lock?.Description;
+                    var xName = x.Lock?.Name;
+                    var yName = y.Lock?.Name;
 
-                    var stringComparer = new StringLogicalComparer(CultureInfo.CurrentCulture, true);
+                    var stringComparer = new NaturalStringComparer(CultureInfo.CurrentCulture, true);
                     return stringComparer.Compare(xName, yName);
                 });
             }
