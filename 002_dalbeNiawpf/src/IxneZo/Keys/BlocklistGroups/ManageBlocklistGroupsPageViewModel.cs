@@ -27,7 +27,7 @@ namespace dalbeNia.wpf.IxneZo.Keys.BlocklistGroups;
 /// <summary>
 /// Wizard page for key-blocking groups: one page per group plus an unassigned-devices page.
 /// </summary>
-public class ManageBlocklistGroupsPageViewModel
+public partial class ManageBlocklistGroupsPageViewModel
 	: WizardListPageBase<BlocklistGroupListControlPageBase, BlocklistGroup>
 {
 	readonly IDeviceQueries _deviceQueries;
