@@ -15,7 +15,7 @@ using System.Threading.Tasks;
 namespace dalbeNia.wpf.IxneZo.Keys.BlocklistGroups
 {
     public partial class ManageBlocklistGroupsRoute :
-        IxneZoRouteViewModelBase<ManageBlocklistGroupRouteWorkLocatorV21,
+        IxneZoRouteViewModelBase<ManageBlocklistGroupsWorkflow,
             ManageBlocklistGroupParameters>
     {
         private readonly IViewModelLocator _viewModelLocator;
@@ -29,7 +29,7 @@ namespace dalbeNia.wpf.IxneZo.Keys.BlocklistGroups
         private ManageBlocklistGroupParameters _cachedParameters;
 
         public ManageBlocklistGroupsRoute(
-            ManageBlocklistGroupRouteWorkLocatorV21 routeWorkLocator,
+            IValueFactory routeWorkLocator,
             IViewModelLocator viewModelLocator,
             IMessenger messenger,
             ISnackbarMessageQueue snackbarMessageQueue,
@@ -70,37 +70,34 @@ namespace dalbeNia.wpf.IxneZo.Keys.BlocklistGroups
                 .Where(x => x is ManageBlocklistGroupPageViewModel)
                 .Cast<ManageBlocklistGroupPageViewModel>()
                 .Select(x =>
-                    new ManageBlocklistGroupDataItem
+                    new LockGroup
                     {
-                        BlocklistGroupId = x.BlocklistGroupId,
-                        BlocklistGroupName = x.PageTitle,
-                        LocksInBlocklistGroup = x.Locks
+                        Id = x.BlocklistGroupId,
+                        Name = x.PageTitle,
+                        Members = x.Locks
                             .Select(y =>
-                                new SydetoLockDataItem
+                                new DeviceLock
                                 {
-                                    LockId = y.Lock.Id,
-                                    LockName = y.Lock.Name,
-                                    LockSerialNo = y.Lock.SerialNo.AsDbSyntax
+                                    Id = y.Lock.Id,
+                                    Name = y.Lock.Name
                                 }).ToList()
                         ,
                     })
                 .ToList();
 
             // Locks not assigned to any group come from the unassigned selector's available list.
-            // Their serials use the database syntax, the same as the grouped locks.
             var availableLocks = summaryPageViewModel.UnassignedLocksSelectorViewModel.AvailableLockListViewModel.Locks
                 .Select(x =>
-                    new SydetoLockDataItem
+                    new DeviceLock
                     {
-                        LockId = x.Lock.Id,
-                        LockName = x.Lock.Name,
-                        LockSerialNo = x.Lock.SerialNo.AsDbSyntax
+                        Id = x.Lock.Id,
+                        Name = x.Lock.Name
                     }).ToList();
 
             return new ManageBlocklistGroupParameters
             {
-                ManageBlocklistGroups = list,
-                AvailableLocksForGroups = availableLocks
+                BlocklistGroups = list,
+                UnassignedDevices = availableLocks
             };
         }
 

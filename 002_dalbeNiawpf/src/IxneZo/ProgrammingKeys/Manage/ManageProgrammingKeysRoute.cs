@@ -4,7 +4,6 @@ using dalbeNia.wpf.Common;
 using dalbeNia.wpf.Controls.Wizard;
 using MaterialDesignThemes.Wpf;
 using JaldaTra.Application.Programming;
-using JaldaTra.Application.Routing;
 using JaldaTra.Application.WizardRouteWorkers.ManageProgrammingKeys;
 using JaldaTra.Presentation;
 using JaldaTra.Shared.ProgrammingKeys;
@@ -12,12 +11,12 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Threading.Tasks;
-using AdminInfo = JaldaTra.Application.Users.AdministratorInformation;
+using AdminInfo = global::ProgrammingTarget;
 
 namespace dalbeNia.wpf.IxneZo.ProgrammingKeys.Manage
 {
     public partial class ManageProgrammingKeysRoute(
-        IRouteWorkLocator routeWorkLocator,
+        IValueFactory routeWorkLocator,
         IProgrammingKeyProgrammingEventHandler programmingKeyProgrammingEventHandler,
         IProgrammingQueueManager programmingQueueManager,
         IViewModelLocator viewModelLocator,
@@ -25,7 +24,7 @@ namespace dalbeNia.wpf.IxneZo.ProgrammingKeys.Manage
         ISnackbarMessageQueue snackbarMessageQueue,
         IDispatcherHelper dispatcherHelper,
         ILocalizationService localizationService
-        ) : IxneZoRouteViewModelBase<IManageProgrammingKeysRouteWorker, ManageProgrammingKeysRouteParameters>(
+        ) : IxneZoRouteViewModelBase<ManageProgrammingKeysWorker, ManageProgrammingKeysRouteParameters>(
             routeWorkLocator,
             messenger,
             snackbarMessageQueue,
@@ -133,10 +132,10 @@ namespace dalbeNia.wpf.IxneZo.ProgrammingKeys.Manage
 
             // Next is blocked only when all four lists are present and empty. A null list counts
             // as a change.
-            if (parameters?.Added?.Count == 0 &&
-                parameters.Deleted?.Count == 0 &&
-                parameters.Updated?.Count == 0 &&
-                parameters.ToBeProgrammedToDummy?.Count == 0)
+            if (parameters?.AddedProgrammingKeys?.Count == 0 &&
+                parameters.DeletedProgrammingKeys?.Count == 0 &&
+                parameters.UpdatedProgrammingKeys?.Count == 0 &&
+                parameters.ReprogrammingProgrammingKeys?.Count == 0)
             {
                 ShowSnackbar(WizardCommonStrings.WizardValidationFailedNoChangesSnackbar);
 
