@@ -11,7 +11,6 @@ using CommunityToolkit.Mvvm.Messaging;
 using dalbeNia.wpf.Common;
 using JaldaTra.Application.Keys;
 using JaldaTra.Domain.Common;
-using JaldaTra.Localization.Strings;
 using JaldaTra.Presentation;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Keys;
@@ -27,13 +26,13 @@ namespace dalbeNia.wpf.IxneZo.Keys;
 
 public partial class BlockedKeysPageViewModel : ManagerViewPageViewModelBase
 {
-    private readonly IKeyQueries _keyQueries;
-    private readonly IKeyCommands _keyCommands;
+    private readonly IKeyQueryService _keyQueries;
+    private readonly IKeyClearingService _keyCommands;
     private readonly IViewModelLocator _viewModelLocator;
     private readonly IDispatcherHelper _dispatcherHelper;
     private readonly IMessenger _messenger;
 
-    private List<BlockedKeysDto>? _blockedKeys;
+    private List<KeyRecord2>? _blockedKeys;
 
     [ObservableProperty]
     private ObservableCollection<BlockedKeysGridItem> _blockedKeysGridItems = new();
@@ -45,9 +44,9 @@ public partial class BlockedKeysPageViewModel : ManagerViewPageViewModelBase
     private string _blockedKeysHeader = KeysStrings.BlockedKeys;
 
     public BlockedKeysPageViewModel(IMessenger messenger,
-                                    IKeyQueries keyQueries,
+                                    IKeyQueryService keyQueries,
                                     IViewModelLocator viewModelLocator,
-                                    IKeyCommands keyCommands,
+                                    IKeyClearingService keyCommands,
                                     ILocalizationService localizationService,
                                     IDispatcherHelper dispatcherHelper)
         : base(messenger,
@@ -88,7 +87,7 @@ public partial class BlockedKeysPageViewModel : ManagerViewPageViewModelBase
         // Reloads the current page and page size, sorted ascending by Label.
         return Refresh(new PaginationQueryParameters
                        {
-                           Order = OrderBy.Ascending,
+                           Order = OrderBy.Asc,
                            Page = GridPage,
                            PageSize = GridPageSize,
                            Sort = "Label"
@@ -126,17 +125,17 @@ public partial class BlockedKeysPageViewModel : ManagerViewPageViewModelBase
         {
             // Any exception from the unblock call lands here; K5 keys get their own failure text
             // and every other key type gets the key fob text.
-            var snackbarMessage = requestedBlockedKeysDto.KeyType == KeyType.K5
+            var snackbarMessage = requestedBlockedKeysDto.KeyType == KeyType.K5Key
                                       ? KeysStrings.UnableToUnblockK5KeySnackbar
                                       : KeysStrings.UnableToUnblockKeyFobSnackbar;
 
-            _messenger.Send(new ShowSnackbarMessage(string.Format(snackbarMessage, requestedBlockedKeysDto.KeyId), true));
+            _messenger.Send(new ShowSnackbarMessage(string.Format(snackbarMessage, requestedBlockedKeysDto.KeyId), true, null));
         }
     }
 
     private Task UnblockKey(Guid keyId)
     {
-        return _keyCommands.UnblockKeyAsync(keyId);
+        return _keyCommands.StartKeyClearing(keyId);
     }
 
     [RelayCommand]
@@ -165,10 +164,10 @@ public partial class BlockedKeysPageViewModel : ManagerViewPageViewModelBase
                                                // property change, so the bound grid rebinds to the
                                                // new rows.
                                                BlockedKeysGridItems = _blockedKeys.Select(x => new BlockedKeysGridItem(x.Id,
-                                                                                                  x.User,
-                                                                                                  x.KeyId,
-                                                                                                  x.KeyType,
-                                                                                                  x.Label)).ToObservableCollection();
+                                                                                                  x.FullAddress,
+                                                                                                  x.FormattedTimestamp,
+                                                                                                  x.Name,
+                                                                                                  x.Type)).ToObservableCollection();
                                            });
     }
 
@@ -176,7 +175,7 @@ public partial class BlockedKeysPageViewModel : ManagerViewPageViewModelBase
     {
         // ConfigureAwait(true) resumes on the captured context, so PopulateGrid runs back on the
         // caller's context.
-        _blockedKeys = await _keyQueries.GetBlockedKeys(queryParameters).ConfigureAwait(true);
+        _blockedKeys = await _keyQueries.GetKeysPage(queryParameters).ConfigureAwait(true);
         PopulateGrid();
         TotalCount = 0;
     }

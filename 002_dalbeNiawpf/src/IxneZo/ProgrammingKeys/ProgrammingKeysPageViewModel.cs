@@ -12,7 +12,6 @@ using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.Common.Controls;
 using dalbeNia.wpf.IxneZo.Common.Controls.OverflowButtonBar;
-using dalbeNia.wpf.IxneZo.ProgrammingKeys.Get;
 using dalbeNia.wpf.IxneZo.ProgrammingKeys.Manage;
 using dalbeNia.wpf.IxneZo.ProgrammingKeys.Mappers;
 using JaldaTra.Application.Premises;
@@ -28,7 +27,7 @@ public partial class ProgrammingKeysPageViewModel : ManagerViewPageViewModelBase
 {
     private readonly IViewModelLocator _viewModelLocator;
     private readonly IPremiseQueries _premiseQueries;
-    private readonly IProgrammingKeysQueries _programmingKeyQueries;
+    private readonly IProgrammingKeyQuery _programmingKeyQueries;
     private readonly IUserQueries _userQueries;
     private readonly IWindowLocator _windowLocator;
     private readonly IDispatcherHelper _dispatcherHelper;
@@ -48,7 +47,7 @@ public partial class ProgrammingKeysPageViewModel : ManagerViewPageViewModelBase
         _programmingKeys = new ObservableCollection<VisibleProgrammingKeyInformation>();
 
     public ProgrammingKeysPageViewModel(IPremiseQueries premiseQueries, IUserQueries userQueries,
-        IProgrammingKeysQueries programmingKeyQueries, IMessenger messenger, ILocalizationService localizationService,
+        IProgrammingKeyQuery programmingKeyQueries, IMessenger messenger, ILocalizationService localizationService,
         IWindowLocator windowLocator, IViewModelLocator viewModelLocator, IDispatcherHelper dispatcherHelper)
         : base(messenger, localizationService, dalbeNia.wpf.IxneZo.Common.Constants.ProgrammingKeysTabId)
     {
@@ -140,7 +139,7 @@ public partial class ProgrammingKeysPageViewModel : ManagerViewPageViewModelBase
 
         // Fetches only the current grid page, sorted by label. TotalCount below is the count
         // across all pages, which the pager uses.
-        var programmingKeys = await _programmingKeyQueries.GetProgrammingKeys(new PaginationQueryParameters
+        var programmingKeys = await _programmingKeyQueries.GetPagedProgrammingKeys(new PaginationQueryParameters
         {
             Sort = "label",
             Page = GridPage,
