@@ -28,7 +28,7 @@ public partial class ProgrammingKeysPageViewModel : ManagerViewPageViewModelBase
     private readonly IViewModelLocator _viewModelLocator;
     private readonly IPremiseQueries _premiseQueries;
     private readonly IProgrammingKeyQuery _programmingKeyQueries;
-    private readonly IUserQueries _userQueries;
+    private readonly IUserRepository _userQueries;
     private readonly IWindowLocator _windowLocator;
     private readonly IDispatcherHelper _dispatcherHelper;
 
@@ -46,7 +46,7 @@ public partial class ProgrammingKeysPageViewModel : ManagerViewPageViewModelBase
     private readonly ObservableCollection<VisibleProgrammingKeyInformation>
         _programmingKeys = new ObservableCollection<VisibleProgrammingKeyInformation>();
 
-    public ProgrammingKeysPageViewModel(IPremiseQueries premiseQueries, IUserQueries userQueries,
+    public ProgrammingKeysPageViewModel(IPremiseQueries premiseQueries, IUserRepository userQueries,
         IProgrammingKeyQuery programmingKeyQueries, IMessenger messenger, ILocalizationService localizationService,
         IWindowLocator windowLocator, IViewModelLocator viewModelLocator, IDispatcherHelper dispatcherHelper)
         : base(messenger, localizationService, dalbeNia.wpf.IxneZo.Common.Constants.ProgrammingKeysTabId)

@@ -159,7 +159,7 @@ namespace dalbeNia.wpf.IxneZo.ProgrammingKeys.Manage
         /// <summary>
         /// Administrator editing is hidden only while clearing has failed.
         /// </summary>
-        public bool IsAdminEditingVisible => ProgrammingKey.State() != ProgrammingKeyState.ClearingFailed;
+        public bool IsAdminEditingVisible => ProgrammingKey.State() != ProgrammingKeyState.ClearingStarted;
 
         public int SerialNumber => ProgrammingKey.SerialNumber();
 
@@ -177,8 +177,8 @@ namespace dalbeNia.wpf.IxneZo.ProgrammingKeys.Manage
         public void UpdateProgrammingErrorVisibility()
         {
             // With no key both flags are false, so the key is treated as having no error.
-            var isProgrammingFailed = ProgrammingKey?.State() == ProgrammingKeyState.Failed;
-            var isClearingFailed = ProgrammingKey?.State() == ProgrammingKeyState.ClearingFailed;
+            var isProgrammingFailed = ProgrammingKey?.State() == ProgrammingKeyState.ProgrammingStarted;
+            var isClearingFailed = ProgrammingKey?.State() == ProgrammingKeyState.ClearingStarted;
 
             // Delete is hidden while programming or clearing has failed.
             IsDeleteCommandVisible = !isProgrammingFailed && !isClearingFailed;

@@ -15,7 +15,7 @@ public partial class ManageProgrammingKeysPageViewModel
         ManageProgrammingKeyPageViewModel,
         JaldaTra.Application.Programming.ProgrammingKey>
 {
-    private readonly IUserQueries _userQueries;
+    private readonly IUserRepository _userQueries;
     private readonly IProgrammingKeyQueries _programmingKeyQueries;
     private readonly IDebouncerFactory _debouncerFactory;
 
@@ -25,7 +25,7 @@ public partial class ManageProgrammingKeysPageViewModel
     private List<AdministratorInformationViewModel> _allLinkedNonAdminUsers = [];
 
     public ManageProgrammingKeysPageViewModel(
-        IUserQueries userQueries,
+        IUserRepository userQueries,
         IProgrammingKeyQueries programmingKeyQueries,
         IDebouncerFactory debouncerFactory)
         : base(ProgrammingKeysStrings.ProgrammingKeys, true)
@@ -100,7 +100,7 @@ public partial class ManageProgrammingKeysPageViewModel
 
     protected override async Task<IList<JaldaTra.Application.Programming.ProgrammingKey>> InitializeListWizard()
     {
-        var users = await _userQueries.GetUsersAsync();
+        var users = await _userQueries.GetAllUsers();
         AllAdminUsers = (from x in users
                 select new AdministratorInformationViewModel(x.Id, x.FullName, x.Email))
             .ToList();

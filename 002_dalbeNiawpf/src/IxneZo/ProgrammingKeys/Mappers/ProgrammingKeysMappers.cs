@@ -11,14 +11,14 @@ namespace dalbeNia.wpf.IxneZo.ProgrammingKeys.Mappers;
 public static class ProgrammingKeysMappers
 {
     /// <summary>
-    /// Error is shown as a programming failure. States without a case fall back to the unlocalized
+    /// A key left in ProgrammingStarted is shown as a programming failure, one left in ClearingStarted as a clearing failure. States without a case fall back to the unlocalized
     /// enum name; an undefined value such as (ProgrammingKeyState)42 shows "42".
     /// </summary>
-    public static string ProgrammingKeyStateToLocalizedString(ProgrammingKeyState state)
+    public static string ProgrammingKeyStateToLocalizedString(this ProgrammingKeyState state)
         => state switch
         {
-            ProgrammingKeyState.Error => CommonStrings.ProgrammingFailed,
-            ProgrammingKeyState.ClearingFailed => CommonStrings.ClearingFailed,
+            ProgrammingKeyState.ProgrammingStarted => CommonStrings.ProgrammingFailed,
+            ProgrammingKeyState.ClearingStarted => CommonStrings.ClearingFailed,
             ProgrammingKeyState.Programmed => SharedStrings.Programmed,
             ProgrammingKeyState.Created => ProgrammingKeysStrings.ProgrammingKeyState_Created,
             ProgrammingKeyState.Cleared => ProgrammingKeysStrings.ProgrammingKeyState_Cleared,
