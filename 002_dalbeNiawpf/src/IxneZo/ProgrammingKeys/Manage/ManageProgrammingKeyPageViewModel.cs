@@ -16,7 +16,6 @@ using JaldaTra.Application.Programming;
 using JaldaTra.Domain.Common.Validation;
 using JaldaTra.Shared;
 using JaldaTra.Shared.ProgrammingKeys;
-using JaldaTra.Shared.Resources;
 
 namespace dalbeNia.wpf.IxneZo.ProgrammingKeys.Manage
 {
@@ -42,7 +41,7 @@ namespace dalbeNia.wpf.IxneZo.ProgrammingKeys.Manage
         /// MinLength and MaxLength of 5 together require exactly five characters, on top of the
         /// format check in IsLabelValid.
         /// </summary>
-        [CustomRequired(nameof(ValidationResources.Validation_Required), AllowEmptyStrings = false)]
+        [CustomRequired(nameof(CommonStrings.Validation_Required), AllowEmptyStrings = false)]
         [RegexBasedInputValidation(RegexValidationType.Default)]
         [ObservableProperty]
         [CustomValidation(typeof(ManageProgrammingKeyPageViewModel), nameof(IsLabelValid))]
@@ -69,7 +68,7 @@ namespace dalbeNia.wpf.IxneZo.ProgrammingKeys.Manage
         {
             _pageTitleDebouncer = debouncerFactory.Create();
 
-            Label = programmingKey.Label();
+            Label = programmingKey.Label;
             ProgrammingKey = programmingKey;
             AvailableAdministrators = new List<AdministratorInformationViewModel>(availableAdministrators);
             // Each selector offers all available administrators except those held by the other
@@ -83,7 +82,7 @@ namespace dalbeNia.wpf.IxneZo.ProgrammingKeys.Manage
                                                                              AvailableAdministrators = AvailableAdministrators.Except(currentAdministrators.Where(y => y.Id != x.Id)).ToObservableCollection()
                                                                          })
                                                                  .ToObservableCollection();
-            IsAdministratorListRestricted = programmingKey.IsAdministratorListRestricted();
+            IsAdministratorListRestricted = programmingKey.HasRestrictedUsers;
 
             // An unrestricted key with no administrators starts with one empty selector. A
             // restricted key may start with none.
@@ -154,14 +153,14 @@ namespace dalbeNia.wpf.IxneZo.ProgrammingKeys.Manage
         /// <summary>
         /// The label can be edited only while the key is Programmed.
         /// </summary>
-        public bool IsLabelEditingEnabled => ProgrammingKey.State() == ProgrammingKeyState.Programmed;
+        public bool IsLabelEditingEnabled => ProgrammingKey.State == ProgrammingKeyState.Programmed;
 
         /// <summary>
         /// Administrator editing is hidden only while clearing has failed.
         /// </summary>
-        public bool IsAdminEditingVisible => ProgrammingKey.State() != ProgrammingKeyState.ClearingStarted;
+        public bool IsAdminEditingVisible => ProgrammingKey.State != ProgrammingKeyState.ClearingStarted;
 
-        public int SerialNumber => ProgrammingKey.SerialNumber();
+        public int SerialNumber => ProgrammingKey.SerialNumber;
 
         public static ValidationResult? IsLabelValid(string label)
         {
@@ -177,8 +176,8 @@ namespace dalbeNia.wpf.IxneZo.ProgrammingKeys.Manage
         public void UpdateProgrammingErrorVisibility()
         {
             // With no key both flags are false, so the key is treated as having no error.
-            var isProgrammingFailed = ProgrammingKey?.State() == ProgrammingKeyState.ProgrammingStarted;
-            var isClearingFailed = ProgrammingKey?.State() == ProgrammingKeyState.ClearingStarted;
+            var isProgrammingFailed = ProgrammingKey?.State == ProgrammingKeyState.ProgrammingStarted;
+            var isClearingFailed = ProgrammingKey?.State == ProgrammingKeyState.ClearingStarted;
 
             // Delete is hidden while programming or clearing has failed.
             IsDeleteCommandVisible = !isProgrammingFailed && !isClearingFailed;

@@ -3,7 +3,6 @@ using dalbeNia.wpf.Common;
 using dalbeNia.wpf.Controls.Wizard;
 using dalbeNia.wpf.IxneZo.Common.Mappers;
 using JaldaTra.Application.Programming;
-using JaldaTra.Application.Queries;
 using JaldaTra.Presentation;
 using JaldaTra.Shared;
 using JaldaTra.Shared.ProgrammingKeys;
@@ -16,7 +15,7 @@ public partial class ManageProgrammingKeysPageViewModel
         JaldaTra.Application.Programming.ProgrammingKey>
 {
     private readonly IUserRepository _userQueries;
-    private readonly IProgrammingKeyQueries _programmingKeyQueries;
+    private readonly IProgrammingKeyQuery _programmingKeyQueries;
     private readonly IDebouncerFactory _debouncerFactory;
 
     [ObservableProperty] private Guid _pageId;
@@ -26,7 +25,7 @@ public partial class ManageProgrammingKeysPageViewModel
 
     public ManageProgrammingKeysPageViewModel(
         IUserRepository userQueries,
-        IProgrammingKeyQueries programmingKeyQueries,
+        IProgrammingKeyQuery programmingKeyQueries,
         IDebouncerFactory debouncerFactory)
         : base(ProgrammingKeysStrings.ProgrammingKeys, true)
     {
@@ -56,7 +55,7 @@ public partial class ManageProgrammingKeysPageViewModel
         {
             // Pending and Programmed keys stay as loaded. Every other loaded key goes from
             // Existing to Updated so that it is saved again.
-            if (page.ProgrammingKey.State is ProgrammingKeyState.Pending or ProgrammingKeyState.Programmed)
+            if (page.ProgrammingKey.State is ProgrammingKeyState.Created or ProgrammingKeyState.Programmed)
                 continue;
 
             if (page.PageState == IxneZoControlPageState.Existing)
@@ -102,16 +101,16 @@ public partial class ManageProgrammingKeysPageViewModel
     {
         var users = await _userQueries.GetAllUsers();
         AllAdminUsers = (from x in users
-                select new AdministratorInformationViewModel(x.Id, x.FullName, x.Email))
+                select new AdministratorInformationViewModel(x.Id, x.FirstName, x.LastName))
             .ToList();
 
-        var programmingKeys = await _programmingKeyQueries.GetProgrammingKeysAsync();
+        var programmingKeys = await _programmingKeyQueries.GetKeyPage();
         // Runs after AllAdminUsers is set. It keeps linked users who are no longer administrators,
         // so keys linked to them still show them.
-        _allLinkedNonAdminUsers = (from user in programmingKeys.LinkedUsers.Where(user => AllAdminUsers.All(admin => admin.Id != user.Id))
-            select new AdministratorInformationViewModel(user.Id, user.FullName, user.Email)).ToList();
+        _allLinkedNonAdminUsers = (from user in programmingKeys.Entries.Where(user => AllAdminUsers.All(admin => admin.Id != user.Id))
+            select new AdministratorInformationViewModel(user.Id, user.Name, user.Label)).ToList();
 
-        return programmingKeys.ProgrammingKeys;
+        return programmingKeys.Keys;
     }
 
     protected override ManageProgrammingKeyPageViewModel DataToView(JaldaTra.Application.Programming.ProgrammingKey source,
@@ -120,7 +119,7 @@ public partial class ManageProgrammingKeysPageViewModel
         // Looks in both administrator lists, so a key keeps links to users who are no longer
         // administrators.
         var linkedAdmins = AllAdminUsers.Concat(_allLinkedNonAdminUsers)
-            .Where(o => source.AdministratorIds.Contains(o.Id)).ToList();
+            .Where(o => source.UserIds.Contains(o.Id)).ToList();
 
         // Each page gets its own copy of the administrator list.
         return new ManageProgrammingKeyPageViewModel(source, new List<AdministratorInformationViewModel>(AllAdminUsers),
@@ -133,11 +132,11 @@ public partial class ManageProgrammingKeysPageViewModel
         return new JaldaTra.Application.Programming.ProgrammingKey(
             view.PageId,
             view.ProgrammingKey.State,
-            view.ProgrammingKey.ProgrammingCylinder,
-            view.ProgrammingKey.KeyName,
-            view.ProgrammingKey.KeyId,
+            view.ProgrammingKey.SerialNumber,
+            view.ProgrammingKey.HardwareVersion,
+            view.ProgrammingKey.SoftwareVersion,
             view.Label,
-            view.ProgrammingKey.NotExpires,
+            view.ProgrammingKey.IsActive,
             (from x in view.AdministratorSelectionControls
                 where x.SelectedAdministrator != null
                 select x.SelectedAdministrator.Id).ToList(),
@@ -148,7 +147,7 @@ public partial class ManageProgrammingKeysPageViewModel
     {
         return new JaldaTra.Application.Programming.ProgrammingKey(
             Guid.NewGuid(),
-            ProgrammingKeyState.Empty,
+            ProgrammingKeyState.Created,
             0,
             string.Empty,
             string.Empty,

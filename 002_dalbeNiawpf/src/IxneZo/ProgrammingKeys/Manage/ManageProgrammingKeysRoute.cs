@@ -64,7 +64,7 @@ namespace dalbeNia.wpf.IxneZo.ProgrammingKeys.Manage
                         }
 
                         return x.State != ProgrammingKeyState.Programmed ||
-                               x.UpdateRevisionActionRequired(y);
+                               x.IsEquivalentTo(y);
                     }
                     return false;
                 }
@@ -77,7 +77,7 @@ namespace dalbeNia.wpf.IxneZo.ProgrammingKeys.Manage
         internal static List<ProgrammingKey> GetClearingRetryKeys(ManageProgrammingKeysPageViewModel manageProgrammingKeysPage)
             => [.. manageProgrammingKeysPage.Pages
                  .Where(
-                    p => p.ProgrammingKey.State == ProgrammingKeyState.Deleted &&
+                    p => p.ProgrammingKey.State == ProgrammingKeyState.ClearingStarted &&
                          p.ErrorState != ProgrammingKeyErrorState.ClearingRetryPostponed
                 ).Select(
                     p => p.ProgrammingKey
@@ -155,7 +155,7 @@ namespace dalbeNia.wpf.IxneZo.ProgrammingKeys.Manage
             // a revision action goes to toBeProgrammed and to toBeProgrammedToDummy.
             var toBeProgrammedToDummy = updatedFailing.Where(
                     x => initialEntities.SingleOrDefault(y => y.Id == x.Id) is { } y &&
-                         x.UpdateRevisionActionRequired(y)
+                         x.IsEquivalentTo(y)
                 ).ToList();
             var toBeProgrammed = updatedFailing.Where(
                     x => x.State != ProgrammingKeyState.Programmed
