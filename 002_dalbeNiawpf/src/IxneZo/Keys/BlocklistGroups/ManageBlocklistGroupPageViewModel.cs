@@ -33,7 +33,7 @@ public partial class ManageBlocklistGroupPageViewModel : BlocklistGroupListContr
 	[ObservableProperty]
 	private string _assignToText;
 	[ObservableProperty] 
-	private IReadOnlyList<MyTextBlock> _assignToWarnings = [];
+	private IReadOnlyList<JaldaTra.Application.Services.StyledInlineItem> _assignToWarnings = [];
 
 	public ManageBlocklistGroupPageViewModel(ObservableCollection<BlocklistGroupSelectionViewModel> availableBlocklists, IMessenger messenger)
 	{
@@ -175,9 +175,9 @@ public partial class ManageBlocklistGroupPageViewModel : BlocklistGroupListContr
 
 	private void UpdateWarning()
 	{
-		AssignToWarnings = MyStringBuilder.Create()
-			.AppendText(BlocklistGroupsStrings.DevicesCannotBeReassigned)
-			.Build();
+		AssignToWarnings = TextBuilder.Create()
+			.AddPlainText(BlocklistGroupsStrings.DevicesCannotBeReassigned)
+			.ToReadOnlyList();
 	}
 
 	private void UpdateAssignToText()
