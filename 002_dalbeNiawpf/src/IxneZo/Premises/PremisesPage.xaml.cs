@@ -1,8 +1,9 @@
-using dalbeNia.Application.IxneZo.Premises;
+using System;
+using System.Windows.Controls;
 
 namespace dalbeNia.wpf.IxneZo.Premises;
 
-internal partial class PremisesPage : UserControl
+public partial class PremisesPage : UserControl
 {
     private readonly IViewModelLocator _viewModelLocator;
 

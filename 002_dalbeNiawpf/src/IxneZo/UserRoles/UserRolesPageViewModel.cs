@@ -23,7 +23,7 @@ using dalbeNia.wpf.Controls.Wizard;
 
 namespace dalbeNia.wpf.IxneZo.UserRoles;
 
-public class UserRolesPageViewModel : ManagerViewPageViewModelBase
+public partial class UserRolesPageViewModel : ManagerViewPageViewModelBase
 {
     private readonly IPremiseQueries _premiseQueries;
     private readonly IViewModelLocator _viewModelLocator;
