@@ -1,4 +1,5 @@
 using dalbeNia.wpf.IxneZo.Common.Controls.EditableMultiItemSelector;
+using dalbeNia.wpf.IxneZo.UserRoles.ManageUserRolesTabPages;
 using System.Linq;
 
 namespace dalbeNia.wpf.IxneZo.UserRoles
@@ -6,7 +7,7 @@ namespace dalbeNia.wpf.IxneZo.UserRoles
 	public class LockGroupSelectorViewModel
 		: EditableMultiItemSelectorViewModelBase<SelectableLockGroupViewModel, object>
 	{
-		public void PopulateLockGroups(List<LockGroup> groups)
+		public void PopulateLockGroups(List<Document> groups)
 		{
 			// Items are appended in name order, and existing entries are kept.
 			foreach (SelectableLockGroupViewModel lockGroup in groups

@@ -12,7 +12,6 @@ using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.Common.Controls.OverflowButtonBar;
 using dalbeNia.wpf.IxneZo.Common.Tags;
-using dalbeNia.wpf.IxneZo.Wizards.Common;
 using JaldaTra.Application.Premises;
 using JaldaTra.Application.Roles;
 using JaldaTra.Domain.Roles.Get;
@@ -28,7 +27,7 @@ public partial class UserRolesPageViewModel : ManagerViewPageViewModelBase
     private readonly IPremiseQueries _premiseQueries;
     private readonly IViewModelLocator _viewModelLocator;
     private readonly IWindowLocator _windowLocator;
-    private readonly IRoleQueries _roleQueries;
+    private readonly IRoleRepository _roleQueries;
     private readonly IDispatcherHelper _dispatcherHelper;
 
     [ObservableProperty]
@@ -47,7 +46,7 @@ public partial class UserRolesPageViewModel : ManagerViewPageViewModelBase
     private readonly ObservableCollection<OverflowButtonBarItemViewModel> _overflowButtonBarItems;
 
     public UserRolesPageViewModel(
-        IRoleQueries roleQueries,
+        IRoleRepository roleQueries,
         IPremiseQueries premiseQueries,
         IMessenger messenger,
         IViewModelLocator viewModelLocator,
@@ -86,7 +85,7 @@ public partial class UserRolesPageViewModel : ManagerViewPageViewModelBase
     private static string ResolveTimeRestrictionsText(RoleWithDetails role)
     {
         // Every access-time type other than NotRestricted is shown as restricted.
-        return role.AccessTimeType != AccessTimeType.NotRestricted 
+        return role.AccessTimeType != AccessTimeType.None 
             ? UserRoleStrings.UserRolesTimeRestrictionsYes
             : UserRoleStrings.NotRestricted;
     }
@@ -95,24 +94,24 @@ public partial class UserRolesPageViewModel : ManagerViewPageViewModelBase
     {
         var result = new List<Tag>();
 
-        if (role.HasRemoteUnlockWarning)
+        if (role.HasRemoteOpenOnlyInRole)
         {
             // The warning branch wins whenever the flag is set, whatever Payload is. A Payload of
             // 1 uses the singular text; any other value, e.g. 3, is formatted into the plural
             // text.
-            var remoteLockWarningText = role.Payload == 1
+            var remoteLockWarningText = role.RemoteOpenableLockCount == 1
                 ? UserRoleStrings.TheRoleAllowsUnlockingOneLockRemotelyWithWarning
                 : string.Format(UserRoleStrings.TheRoleAllowsUnlockingMultipleLocksRemotelyWithWarning,
-                    role.Payload);
+                    role.RemoteOpenableLockCount);
 
             result.Add(new Tag(UserRoleStrings.RemoteUnlock, remoteLockWarningText, TagType.Warning));
         }
-        else if (role.Payload > 0)
+        else if (role.RemoteOpenableLockCount > 0)
         {
-            var remoteLockText = role.Payload == 1
+            var remoteLockText = role.RemoteOpenableLockCount == 1
                 ? UserRoleStrings.TheRoleAllowsUnlockingOneLockRemotely
                 : string.Format(UserRoleStrings.TheRoleAllowsUnlockingMultipleLocksRemotely,
-                    role.Payload);
+                    role.RemoteOpenableLockCount);
 
             result.Add(new Tag(UserRoleStrings.RemoteUnlock, remoteLockText, TagType.Light));
         }
@@ -161,7 +160,7 @@ public partial class UserRolesPageViewModel : ManagerViewPageViewModelBase
         _dispatcherHelper.InvokeIfRequired(Application.Current.Dispatcher,
             () => _userRoles.Clear());
 
-        var roles = await _roleQueries.NextPage();
+        var roles = await _roleQueries.LoadNextRoles();
         await PopulateUserRoles(roles);
     }
     
@@ -170,7 +169,7 @@ public partial class UserRolesPageViewModel : ManagerViewPageViewModelBase
         _dispatcherHelper.InvokeIfRequired(Application.Current.Dispatcher,
             () =>_userRoles.Clear());
 
-        var users = await _roleQueries.PreviousPage();
+        var users = await _roleQueries.LoadPreviousRoles();
         await PopulateUserRoles(users);
     }
 
@@ -179,9 +178,9 @@ public partial class UserRolesPageViewModel : ManagerViewPageViewModelBase
         _dispatcherHelper.InvokeIfRequired(Application.Current.Dispatcher,
             () => _userRoles.Clear());
 
-        _roles = await _roleQueries.Page(new RoleQueryParameters
+        _roles = await _roleQueries.GetRoles(new RoleQueryParameters
         {
-            RoleType = RoleType.UserRole,
+            RoleType = RoleType.Basic,
             PageSize = GridPageSize
         });
         
@@ -197,7 +196,7 @@ public partial class UserRolesPageViewModel : ManagerViewPageViewModelBase
             {
                 Name = role.Name,
                 Description = role.Description ?? string.Empty,
-                Locks = role.LockIds.Count,
+                Locks = role.AllLocks.Count,
                 TimeRestrictions = ResolveTimeRestrictionsText(role),
                 Tags = ResolveTags(role)
             });
@@ -216,8 +215,8 @@ public partial class UserRolesPageViewModel : ManagerViewPageViewModelBase
     {
         PopulateGrid(roles);
         // Read after the page has loaded, so the buttons reflect the query's new paging position.
-        IsNextButtonEnabled = _roleQueries.HasNextPage();
-        IsPreviousButtonEnabled = _roleQueries.HasPreviousPage();
+        IsNextButtonEnabled = _roleQueries.HasRoles();
+        IsPreviousButtonEnabled = _roleQueries.HasAnyRole();
         await UpdateOverflowButtonBarIsEnabled();
     }
 
@@ -237,7 +236,7 @@ public partial class UserRolesPageViewModel : ManagerViewPageViewModelBase
 
     private async Task UpdateOverflowButtonBarIsEnabled()
     {
-        var enabledButtons = await _premiseQueries.GetSelectedPremiseSupportsSms();
+        var enabledButtons = await _premiseQueries.CountPremisesAsync();
         // Any non-zero result enables the bar.
         OverflowButtonBarIsEnabled = enabledButtons != 0;
     }

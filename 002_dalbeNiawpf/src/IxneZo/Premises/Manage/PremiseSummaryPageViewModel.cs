@@ -1,6 +1,8 @@
 using dalbeNia.wpf.Controls.Wizard;
 using dalbeNia.wpf.IxneZo.Common;
+using JaldaTra.Application.Services;
 using JaldaTra.Presentation;
+using JaldaTra.Shared;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,11 +32,11 @@ namespace dalbeNia.wpf.IxneZo.Premises.Manage
         /// Rebuilt on every read. A count of 3 gives the admin-roles prefix, "3", the lowercased
         /// premises word, then the suffix.
         /// </summary>
-        public IReadOnlyList<MyText> Description => MyText.Start.Append(CommonStrings.ManagePremisesRoute_SelectAdminRoles + " ")
-                                                                .Append($"{NewPremisesCount}")
-                                                                .Append($" {SharedStrings.Premises.ToLower()} ")
-                                                                .Append(CommonStrings.ManagePremisesRoute_SelectAdminRolesSuffix)
-                                                                .Build();
+        public IReadOnlyList<StyledInlineItem> Description => TextBuilder.Create().AddPlainText(CommonStrings.ManagePremisesRoute_SelectAdminRoles + " ")
+                                                                .AddPlainText($"{NewPremisesCount}")
+                                                                .AddPlainText($" {SharedStrings.Premises.ToLower()} ")
+                                                                .AddPlainText(CommonStrings.ManagePremisesRoute_SelectAdminRolesSuffix)
+                                                                .ToReadOnlyList();
 
         /// <summary>
         /// Keeps the order of Roles and returns an empty list when nothing is selected.

@@ -4,7 +4,7 @@ using JaldaTra.Application.Common;
 
 namespace dalbeNia.wpf.IxneZo.UserRoles.ManageUserRolesTabPages;
 
-public partial class SelectableLockGroupViewModel(Domain.Management.Cylinders.LockGroup lockGroup)
+public partial class SelectableLockGroupViewModel(Document lockGroup)
     : ObservableObject, IDataEntity {
     [ObservableProperty] private bool _isSelected;
 
@@ -15,7 +15,7 @@ public partial class SelectableLockGroupViewModel(Domain.Management.Cylinders.Lo
     /// </summary>
     [ObservableProperty] private string _automationId = lockGroup.Name;
 
-    public Domain.Management.Cylinders.LockGroup LockGroup { get; } = lockGroup;
+    public Document LockGroup { get; } = lockGroup;
     public Guid Id => LockGroup.Id;
     public string Name => LockGroup.Name;
 }
