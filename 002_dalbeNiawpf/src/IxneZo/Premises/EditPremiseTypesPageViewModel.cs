@@ -26,7 +26,7 @@ public partial class EditPremiseTypesPageViewModel()
 
     protected override Task<IList<PremiseType>> InitializeListWizard()
     {
-        PremiseType outside = new() { Name = "Region", Icon = PremiseIcon.Outside };
+        PremiseType outside = new() { Name = "Region", Icon = PremiseIcon.Region };
             
         PremiseType country = new() { Name = "Country", Icon = PremiseIcon.Country };
             
@@ -34,7 +34,7 @@ public partial class EditPremiseTypesPageViewModel()
             
         PremiseType building = new() { Name = "Building", Icon = PremiseIcon.Building };
             
-        PremiseType stairCase = new() { Name = "Staircase", Icon = PremiseIcon.StairCase };
+        PremiseType stairCase = new() { Name = "Staircase", Icon = PremiseIcon.Staircase };
 
         PremiseType floor = new() { Name = "Floor", Icon = PremiseIcon.Floor };
             

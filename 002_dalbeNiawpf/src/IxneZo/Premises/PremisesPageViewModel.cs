@@ -4,7 +4,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using dalbeNia.wpf.Common;
-using dalbeNia.wpf.Common.Factories;
 using dalbeNia.wpf.Controls.Wizard;
 using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.Common.Controls.OverflowButtonBar;
@@ -22,7 +21,7 @@ namespace dalbeNia.wpf.IxneZo.Premises;
 public partial class PremisesPageViewModel : ManagerViewPageViewModelBase
 {
     private readonly IPremiseQueries _premiseQueries;
-    private readonly IAuthorizationProvider _authorizationProvider;
+    private readonly IPermissionChecker2 _authorizationProvider;
     private readonly IViewModelLocator _viewModelLocator;
     private readonly IWindowLocator _windowLocator;
     
@@ -42,13 +41,13 @@ public partial class PremisesPageViewModel : ManagerViewPageViewModelBase
     [ObservableProperty] private string _tagPrivatePremisesButtonText = PremiseStrings.TagPrivateAttributes;
     [ObservableProperty] private string _editAttributesButtonText = PremiseStrings.EditAttributes;
     
-    private List<Premise> _premises = null!;
+    private List<PremiseSnapshot> _premises = null!;
     
     public bool ShowPrivatePremises 
         => IsPremisesCreated && CurrentUserHaveAccessRightsToPrivatePremises;
 
 
-    public PremisesPageViewModel(IPremiseQueries premiseQueries, IMessenger messenger, IAuthorizationProvider authorizationProvider, 
+    public PremisesPageViewModel(IPremiseQueries premiseQueries, IMessenger messenger, IPermissionChecker2 authorizationProvider, 
         IViewModelLocator viewModelLocator, IWindowLocator windowLocator, ILocalizationService localizationService) 
         : base(messenger, localizationService, Constants.PremisesTabId)
     {
@@ -65,8 +64,8 @@ public partial class PremisesPageViewModel : ManagerViewPageViewModelBase
     public override async Task Refresh()
     {
         // Sorted by name, so the graph receives nodes in name order.
-        _premises = await _premiseQueries.GetAllWithAccessPoints(new PaginationQueryParameters { Sort = "name" });
-        var premiseTypes = await _premiseQueries.GetPremiseTypes();
+        _premises = await _premiseQueries.GetPremisesPageAsync(new PaginationQueryParameters { Sort = "name" });
+        var premiseTypes = await _premiseQueries.GetPremiseTypesAsync();
         // A site counts as set up once either premises or premise types exist. For example, 0
         // premises and 2 types gives IsPremisesCreated true and AreThereAnyPremises false, so the
         // Edit button shows but private premises stay disabled.
@@ -76,9 +75,9 @@ public partial class PremisesPageViewModel : ManagerViewPageViewModelBase
         NodeViewerViewModel.InitializeAsync(_premises.ToNodeViewModelList(), _premises.ToNodeLinkList());
 
         // Private premises need both permissions. Either one alone hides the button.
-        CurrentUserHaveAccessRightsToPrivatePremises = _authorizationProvider.IsAuthorized("ManageRoles")
+        CurrentUserHaveAccessRightsToPrivatePremises = _authorizationProvider.HasRight("ManageRoles")
                                                        &&
-                                                       _authorizationProvider.IsAuthorized("ManagePremises");
+                                                       _authorizationProvider.HasRight("ManagePremises");
 
         // ShowPrivatePremises is computed rather than generated, so bindings only see a change
         // when it is raised by hand. It must be raised after both IsPremisesCreated and the rights

@@ -35,7 +35,7 @@ public static class IconMappers
 	{
 		return generalIcon switch
 		{
-			GeneralIcon.Info => "pack://application:,,,/dalbeNia.wpf;component/Resources/IxneZo/Icons/info filled.svg", 
+			GeneralIcon.InfoFilled => "pack://application:,,,/dalbeNia.wpf;component/Resources/IxneZo/Icons/info filled.svg", 
 			GeneralIcon.Warning => "pack://application:,,,/dalbeNia.wpf;component/Resources/IxneZo/Icons/warning.svg", 
 			_ => throw new ArgumentOutOfRangeException("generalIcon", generalIcon, null), 
 		};
@@ -51,12 +51,12 @@ public static class IconMappers
 			select new IconButtonViewModel(PremiseIconToFullSvgPath(icon), icon, icon == preselected)).ToList();
 	}
 
-	public static string PremiseIconToFullSvgPath(PremiseIcon premiseIcon)
+	public static string PremiseIconToFullSvgPath(this PremiseIcon premiseIcon)
 	{
 		return premiseIcon switch
 		{
-			>= PremiseIcon.Arch and <= PremiseIcon.Floor => $"{DefaultIconPath}PremiseTypes/{premiseIcon}.svg", 
-			PremiseIcon.NoneSelected => $"{DefaultIconPath}PremiseTypes/{premiseIcon}.svg", 
+			>= PremiseIcon.Region and <= PremiseIcon.School => $"{DefaultIconPath}PremiseTypes/{premiseIcon}.svg", 
+			PremiseIcon.Unknown => $"{DefaultIconPath}PremiseTypes/{premiseIcon}.svg", 
 			_ => "pack://application:,,,/dalbeNia.wpf;component/Resources/IxneZo/Icons/PremiseTypes/Unknown.svg", 
 		};
 	}

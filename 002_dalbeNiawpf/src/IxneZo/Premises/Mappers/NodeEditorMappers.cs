@@ -18,13 +18,13 @@ namespace dalbeNia.wpf.IxneZo.Premises.Mappers
     /// </summary>
     public static class NodeEditorMappers
     {
-        public static List<JaldaTra.Presentation.NodeEditor.NodeTypeViewModel> ToNodeTypeViewModelList(this List<Premise> premises)
+        public static List<JaldaTra.Presentation.NodeEditor.NodeTypeViewModel> ToNodeTypeViewModelList(this List<PremiseSnapshot> premises)
         {
             List<PremiseType> types = new();
 
             // The filter runs lazily and checks the growing list, so only the first premise of
             // each type Id adds its Type and first-seen order is kept.
-            foreach (Premise premise in premises.Where(premise =>
+            foreach (PremiseSnapshot premise in premises.Where(premise =>
                 !types.Exists(x => x.Id == premise.Type.Id)))
             {
                 types.Add(premise.Type);
@@ -39,7 +39,19 @@ namespace dalbeNia.wpf.IxneZo.Premises.Mappers
                 x => x.ToNodeTypeViewModel()).ToList();
         }
 
-        public static List<NodeViewModel> ToNodeViewModelList(this IEnumerable<Premise> premises)
+        /// <summary>
+        /// One editor link per premise link (node under parent). Every premise of a page carries the
+        /// page's links, so a link shared by several premises is taken once, by its Identifier.
+        /// </summary>
+        public static List<NodeLink> ToNodeLinkList(this IEnumerable<PremiseSnapshot> premises)
+        {
+            return premises.SelectMany(x => x.Links)
+                .DistinctBy(x => x.Identifier)
+                .Select(x => new NodeLink(x.NodeId, x.ParentId))
+                .ToList();
+        }
+
+        public static List<NodeViewModel> ToNodeViewModelList(this IEnumerable<PremiseSnapshot> premises)
         {
             return premises.Select(ToNodeViewModel).ToList();
         }
@@ -61,7 +73,7 @@ namespace dalbeNia.wpf.IxneZo.Premises.Mappers
         /// <summary>
         /// Private premises show the private label as their description.
         /// </summary>
-        public static NodeViewModel ToNodeViewModel(this Premise premise)
+        public static NodeViewModel ToNodeViewModel(this PremiseSnapshot premise)
         {
             return new NodeViewModel
             {
@@ -69,14 +81,14 @@ namespace dalbeNia.wpf.IxneZo.Premises.Mappers
                 Title = premise.Name,
                 TimeZoneId = premise.TimeZoneId,
                 Links = premise.Links.Select(
-                    x => new NodeLink(x.SourceId, x.TargetId)).ToList(),
-                Location = new Point(premise.NodeLocation.X,
-                    premise.NodeLocation.Y),
-                IsEditable = premise.IsEditable,
+                    x => new NodeLink(x.NodeId, x.ParentId)).ToList(),
+                Location = new Point(premise.Location.X,
+                    premise.Location.Y),
+                IsEditable = premise.IsPrivate,
                 CurrentType = new JaldaTra.Presentation.NodeEditor.NodeTypeViewModel(premise.Type.Id,
                     premise.Type.Name,
                     IconMappers.PremiseIconToFullSvgPath(premise.Type.Icon)),
-                Description = premise.IsPrivate ? PremiseStrings.Private : string.Empty
+                Description = premise.IsActive ? PremiseStrings.Private : string.Empty
             };
         }
 
@@ -114,9 +126,9 @@ namespace dalbeNia.wpf.IxneZo.Premises.Mappers
             };
         }
 
-        private static Premise ToPremise(this JaldaTra.Presentation.NodeEditor.NodeViewModel node)
+        private static PremiseSnapshot ToPremise(this JaldaTra.Presentation.NodeEditor.NodeViewModel node)
         {
-            Premise premise = new();
+            PremiseSnapshot premise = new();
 
             premise.Id = node.Id;
             premise.Name = node.Title;
@@ -124,23 +136,23 @@ namespace dalbeNia.wpf.IxneZo.Premises.Mappers
             premise.Links = node.Links.Select(
                 x =>
                 {
-                    Link link = new();
+                    PremiseLink link = new();
 
-                    link.SourceId = x.SourceId;
-                    link.TargetId = x.TargetId;
+                    link.NodeId = x.SourceId;
+                    link.ParentId = x.TargetId;
 
                     return link;
                 }
             ).ToList();
 
             // The casts truncate toward zero, so X 12.7 is stored as 12 and -3.9 as -3.
-            premise.NodeLocation = new NodeLocation
+            premise.Location = new NodeLocation
             {
                 X = (int)node.Location.X,
                 Y = (int)node.Location.Y
             };
 
-            premise.IsEditable = node.IsEditable;
+            premise.IsPrivate = node.IsEditable;
 
             // The type is rebuilt from the node, with its icon turned back from the full SVG path.
             premise.Type = new PremiseType
@@ -154,14 +166,14 @@ namespace dalbeNia.wpf.IxneZo.Premises.Mappers
         }
 
         /// <summary>
-        /// Each call builds new Premise instances from the nodes.
+        /// Each call builds new PremiseSnapshot instances from the nodes.
         /// </summary>
-        public static ObservableCollection<Premise> ToPremiseCollection(this IEnumerable<NodeViewModel> nodes)
+        public static ObservableCollection<PremiseSnapshot> ToPremiseCollection(this IEnumerable<NodeViewModel> nodes)
         {
             return nodes.Select(x => x.ToPremise()).ToObservableCollection();
         }
 
-        public static List<Premise> ToPremises(this IEnumerable<NodeViewModel> nodes)
+        public static List<PremiseSnapshot> ToPremises(this IEnumerable<NodeViewModel> nodes)
         {
             return nodes.Select(
                 x => x.ToPremise()).ToList();
