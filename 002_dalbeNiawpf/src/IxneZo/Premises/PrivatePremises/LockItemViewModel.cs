@@ -16,14 +16,14 @@ public class LockItemViewModel : ObservableValidatorBase, IDataEntity
     /// <summary>
     /// Copies every value once, so later changes to the lock are not shown.
     /// </summary>
-    public LockItemViewModel(Lock @lock)
+    public LockItemViewModel(Lock2 @lock)
     {
-        _premiseDisplayName = @lock.PremiseDisplayName();
-        _premiseId = @lock.PremiseId();
+        _premiseDisplayName = @lock.GetDisplayName();
+        _premiseId = @lock.GetPremiseId();
 
         _id = @lock.Id;
         _name = @lock.Name;
-        _placementCode = @lock.GeneratedPlacementCode();
+        _placementCode = @lock.GetPlacementCode();
     }
     
     
