@@ -10,12 +10,12 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
     public override List<TextBlock> FindMatches(InvitationContext source, InvitationContext target)
     {
         CompareRecords(source, target);
-        var roleBuckets = KeyQueryService.GetUserRoles(source, target);
-        var roles = KeyQueryService.GetAdministratorRoles(source, target);
-        var assignmentBuckets = KeyQueryService.GetUserAssignments(source, target, roleBuckets);
-        var assignments = KeyQueryService.GetAdministratorAssignments(source, target, roles);
+        var roleBuckets = KeyQueryService.GetBlocklist(source, target);
+        var roles = KeyQueryService.GetRule(source, target);
+        var assignmentBuckets = KeyQueryService.UpdateBlocklist(source, target, roleBuckets);
+        var assignments = KeyQueryService.UpdateRule(source, target, roles);
         var privatesItem = Primary.AddBlock(SharedStrings.PrivatePremises);
-        var removedRoles = KeyQueryService.GetRemovedRoles(source, target).ToList();
+        var removedRoles = KeyQueryService.SearchEntries(source, target).ToList();
         if (removedRoles.Count > 0)
         {
             // The heading is created only when something was removed, so an empty section never
@@ -26,7 +26,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
                 removedRolesItem.AddStrikethroughPair(string.Empty, role.Name);
             }
         }
-        var addedRoles = KeyQueryService.GetAddedRoles(source, target).ToList();
+        var addedRoles = KeyQueryService.GetEntries(source, target).ToList();
         if (addedRoles.Count > 0)
         {
             foreach (var role in addedRoles)
@@ -35,13 +35,13 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
                 // single node.
                 var viewItem = privatesItem.AddItem(SharedStrings.PrivatePremises, TaskType.AddWithType, null, null, true, false, true, false, false);
                 viewItem.AddStyledRun(new StyledText(role.Name, "Medium", null, null));
-                var records = KeyQueryService.GetRecordsForRole(source, target, role.RoleId);
-                KeyQueryService.AddLinks(records.GetBackups(), viewItem);
+                var records = KeyQueryService.GetBlocklistById(source, target, role.RoleId);
+                KeyQueryService.AddEntries(records.GetBackups(), viewItem);
             }
         }
         // Primary-role assignments are linked under private premises. Non-primary ones are linked
         // under roles further down, so each assignment appears in only one section.
-        KeyQueryService.PrepareLinks(
+        KeyQueryService.ReplaceEntries(
             assignmentBuckets.GetBackups().Where(PredicateCache.Instance.IsPrimaryRole).ToList(),
             assignments.UserRoles.Where(PredicateCache.Instance.IsPrimaryRoleCheck).ToList(),
             privatesItem,
@@ -80,8 +80,8 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         {
             var viewItem = rolesItem.AddItem(SharedStrings.UserRole, TaskType.AddWithType, null, null, true, false, true, false, false);
             viewItem.AddStyledRun(new StyledText(group.Title, "Medium", null, null));
-            var records = KeyQueryService.GetRecordsForRole(source, target, group.Id);
-            KeyQueryService.AddLinks(records.GetBackups(), viewItem);
+            var records = KeyQueryService.GetBlocklistById(source, target, group.Id);
+            KeyQueryService.AddEntries(records.GetBackups(), viewItem);
         }
         if (roles.AdministratorRoles.Count > 0)
         {
@@ -89,20 +89,20 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
             foreach (var group in roles.AdministratorRoles.GroupBy(PredicateCache.Instance.GetUnitId).Select(PredicateCache.Instance.PickFirstRecordE))
             {
                 var viewItem = addedAdministratorRolesItem.AddItem(group.Title, TaskType.Add, null, null, true, false, false, false, false);
-                var records = KeyQueryService.GetRecordsForRole(source, target, group.Id);
+                var records = KeyQueryService.GetBlocklistById(source, target, group.Id);
                 // Administrator roles link their entries, while user roles and premises link their
                 // backups.
-                KeyQueryService.AddLinks(records.GetEntries(), viewItem);
+                KeyQueryService.AddEntries(records.GetEntries(), viewItem);
             }
         }
-        KeyQueryService.PrepareLinks(
+        KeyQueryService.ReplaceEntries(
             assignmentBuckets.GetBackups().Where(PredicateCache.Instance.IsNotPrimaryRoleB).ToList(),
             assignments.UserRoles.Where(PredicateCache.Instance.IsNotPrimaryRoleC).ToList(),
             rolesItem,
             SharedStrings.UserRole,
             target);
         // Administrator assignments are passed without a primary-role filter on the first list.
-        KeyQueryService.PrepareLinks(
+        KeyQueryService.ReplaceEntries(
             assignmentBuckets.GetEntries(),
             assignments.AdministratorRoles.Where(PredicateCache.Instance.IsNotPrimaryRoleD).ToList(),
             rolesItem,
@@ -122,7 +122,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
             return Primary.TakePendingBlocks();
         }
         ApplyKeyChanges(source, target, keysItem);
-        var selectedKeys = KeyQueryService.GetSelectedKeys(source);
+        var selectedKeys = KeyQueryService.GetPendingSubscriptions(source);
         if (selectedKeys.Count > 0)
         {
             // The count picks the text. For 3 selected keys, UnblockKeyFobs is formatted with 3.
@@ -132,7 +132,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
                 : SharedStrings.UnblockKeyFob;
             keysItem.AddItem(selectedItemsText, TaskType.Edit, null, null, true, false, false, false, false);
         }
-        var replacedKeys = KeyQueryService.GetReplacedKeys(source, target);
+        var replacedKeys = KeyQueryService.GroupSubscriptions(source, target);
         if (replacedKeys.Count > 0)
         {
             foreach (var pair in replacedKeys)

@@ -27,38 +27,38 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         }
 
         var groupKeys = new List<GroupKey>();
-        var roles = KeyQueryService.GetRoles(source, target);
+        var roles = KeyQueryService.GetRule(source, target);
         groupKeys.AddRange(roles.UserRoles);
-        groupKeys.AddRange(roles.AdminRoles);
+        groupKeys.AddRange(roles.AdministratorRoles);
 
-        var assignedRoles = KeyQueryService.GetAssignedRoles(source, target, roles);
-        groupKeys.AddRange(assignedRoles.UserRoles.Where(IsEnabled));
-        groupKeys.AddRange(assignedRoles.AdminRoles.Where(IsEnabledCheck));
+        var assignedRoles = KeyQueryService.UpdateRule(source, target, roles);
+        groupKeys.AddRange(assignedRoles.UserRoles.Where(PredicateCache.Instance.IsEnabled));
+        groupKeys.AddRange(assignedRoles.AdministratorRoles.Where(PredicateCache.Instance.IsEnabledCheck));
 
-        var sourceBuckets = KeyQueryService.GetSourceBuckets(source, target);
-        var targetBuckets = KeyQueryService.GetTargetBuckets(source, target, sourceBuckets);
+        var sourceBuckets = KeyQueryService.GetBlocklist(source, target);
+        var targetBuckets = KeyQueryService.UpdateBlocklist(source, target, sourceBuckets);
 
         // A single check can set both flags. The flags only choose the title: any true flag gives
         // one combined step, never two.
         bool premisesChanged = false;
         bool rolesChanged = false;
 
-        if (groupKeys.Any(IsPrimaryRoleB))
+        if (groupKeys.Any(PredicateCache.Instance.IsPrimaryRoleB))
         {
             premisesChanged = true;
         }
 
-        if (groupKeys.Any(IsNotPrimaryRoleE))
+        if (groupKeys.Any(PredicateCache.Instance.IsNotPrimaryRoleE))
         {
             rolesChanged = true;
         }
 
-        if (sourceBuckets.GetBackups().Any(IsAdmin))
+        if (sourceBuckets.GetBackups().Any(PredicateCache.Instance.IsPrimaryRole))
         {
             premisesChanged = true;
         }
 
-        if (sourceBuckets.GetBackups().Any(IsNotAdmin))
+        if (sourceBuckets.GetBackups().Any(PredicateCache.Instance.IsNotPrimaryRole))
         {
             rolesChanged = true;
         }
@@ -68,29 +68,29 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
             rolesChanged = true;
         }
 
-        var inactiveRoles = assignedRoles.UserRoles.Where(IsInactive).ToList();
+        var inactiveRoles = assignedRoles.UserRoles.Where(PredicateCache.Instance.IsDisabled).ToList();
 
-        if (inactiveRoles.Any(IsAdministrator))
+        if (inactiveRoles.Any(PredicateCache.Instance.IsPrimaryRole))
         {
             premisesChanged = true;
         }
 
-        if (inactiveRoles.Any(IsNotAdministrator))
+        if (inactiveRoles.Any(PredicateCache.Instance.IsNotPrimaryRole))
         {
             rolesChanged = true;
         }
 
-        if (assignedRoles.AdminRoles.Any(IsNotActive))
+        if (assignedRoles.AdministratorRoles.Any(PredicateCache.Instance.IsDisabled))
         {
             rolesChanged = true;
         }
 
-        if (targetBuckets.GetBackups().Any(IsAdminWithSkip))
+        if (targetBuckets.GetBackups().Any(PredicateCache.Instance.IsPrimaryRole))
         {
             premisesChanged = true;
         }
 
-        if (targetBuckets.GetBackups().Any(IsNotAdminOwner))
+        if (targetBuckets.GetBackups().Any(PredicateCache.Instance.IsNotPrimaryRole))
         {
             rolesChanged = true;
         }
@@ -146,7 +146,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         {
             keysChanged = true;
         }
-        else if (target != null && KeyQueryService.GetBlockedKeys(source, target).Any())
+        else if (target != null && KeyQueryService.ListSubscriptions(source, target).Any())
         {
             keysChanged = true;
         }
@@ -203,19 +203,19 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
                         null);
 
                 // Current records minus added ones are the unchanged records.
-                foreach (var record in state.Account.LinkedRecords.Except(addedRecords).OrderBy(GetName))
+                foreach (var record in state.Account.LinkedRecords.Except(addedRecords).OrderBy(PredicateCache.Instance.GetUserName))
                 {
                     sources.AddTextItem(PageCache.RoleName(record.GetRole()), null, null, true, false, false)
                         .AddStyledRun(new StyledText(record.GetUserName(), "medium", null, null));
                 }
 
-                foreach (var record in addedRecords.OrderBy(GetDisplayName))
+                foreach (var record in addedRecords.OrderBy(PredicateCache.Instance.GetUserName))
                 {
                     sources.AddTextItem(PageCache.RoleName(record.GetRole()), null, null, true, false, false)
                         .AddLabeledText(record.GetUserName(), string.Empty, null);
                 }
 
-                foreach (var record in removedRecords.OrderBy(GetLabel))
+                foreach (var record in removedRecords.OrderBy(PredicateCache.Instance.GetUserName))
                 {
                     sources.AddTextItem(PageCache.RoleName(record.GetRole()), null, null, true, false, false)
                         .AddStyledRun(new StyledText(record.GetUserName(), "medium", "strikethrough", null));

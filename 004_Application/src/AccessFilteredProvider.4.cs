@@ -18,8 +18,8 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         if (current.GetOptions() is null || previous.GetOptions() is null)
             return;
 
-        var added = KeyQueryService.GetAddedAssignments(current, previous);
-        var removed = KeyQueryService.GetRemovedAssignments(current, previous);
+        var added = KeyQueryService.FindBlocklists(current, previous);
+        var removed = KeyQueryService.FindBlocklistItems(current, previous);
         // With no added or removed assignments, no phone item is written at all.
         if (!added.Any() && !removed.Any())
             return;
@@ -67,26 +67,26 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         TextBlock block = null)
     {
         // Materialized so the removed keys are computed only once.
-        var removedKeys = KeyQueryService.GetRemovedKeys(current, previous).ToList();
+        var removedKeys = KeyQueryService.ListSubscriptions(current, previous).ToList();
         if (!removedKeys.Any())
             return;
 
         // The key fob section is created only when a key was removed, because the empty case
         // returns first.
-        var parent = block ?? GetMessage().Section(SharedStrings.KeyFobs);
+        var parent = block ?? Primary.AddBlock(SharedStrings.KeyFobs);
         foreach (var key in removedKeys)
         {
-            var label = key.KeyKind() == KeyType.K5Key ? SharedStrings.K5Key : SharedStrings.KeyFob;
+            var label = key.KeyKind == KeyType.K5Key ? SharedStrings.K5Key : SharedStrings.KeyFob;
             var item = parent.AddItem(label, TaskType.Delete, null, null, true, false, true, false, false);
             var sources = item
                 .AddTextItem(SharedStrings.SourcesOnKey, null, null, true, false, false)
                 .AddStyledRun(new StyledText(
-                    $"{key.LinkedRecords().Count} {GetSourceLabel(key.LinkedRecords().Count)}",
+                    $"{key.LinkedRecords.Count} {GetSourceLabel(key.LinkedRecords.Count)}",
                     "medium",
                     "strikethrough",
                     null));
 
-            foreach (var assignment in key.LinkedRecords())
+            foreach (var assignment in key.LinkedRecords)
             {
                 sources
                     .AddTextItem(PageCache.RoleName(assignment.GetRole()), null, null, true, false, false)
@@ -94,7 +94,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
             }
 
             // An empty first list puts every pending record on the previous side only.
-            PageCache.WriteItemList(item, new List<IIdentifiedItem>(), key.PendingRecords(), false, true);
+            PageCache.WriteItemList(item, new List<IIdentifiedItem>(), key.PendingRecords, false, true);
         }
     }
 
@@ -118,7 +118,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         if (currentOptions != null && batchId.Equals(currentOptions.BatchId))
             return;
 
-        var removed = KeyQueryService.GetRemovedAssignments(current, previous);
+        var removed = KeyQueryService.FindBlocklistItems(current, previous);
         var phone = block.AddItem(SharedStrings.PhoneKey, TaskType.Delete, null, null, true, false, true, false, false);
         // The count comes from the previous locks, since the whole phone is gone.
         var sources = phone

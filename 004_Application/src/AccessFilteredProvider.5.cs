@@ -9,7 +9,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         {
             // Two entries match only when their key identifiers are equal; other fields are not
             // compared.
-            return key.KeyGuid.Equals(Account.KeyGuid());
+            return key.KeyGuid.Equals(Account.KeyGuid);
         }
     }
 

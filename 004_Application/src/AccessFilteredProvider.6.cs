@@ -13,7 +13,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
     public async Task SaveKeyChangesAsync(InvitationContext source, InvitationContext target)
     {
         var sender = new InviteSender { Manager = this, Context = source };
-        var roleSet = KeyQueryService.ResolveSender(source, target);
+        var roleSet = KeyQueryService.GetBlocklist(source, target);
 
         // With no options, every lock-role and batch change is skipped and only the invitee steps
         // run.
@@ -23,14 +23,14 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
 
             if (source.GetOptions().BatchId != Guid.Empty)
             {
-                var removedRoles = KeyQueryService.GetRemovedLockRoles(source, target);
+                var removedRoles = KeyQueryService.FindBlocklistItems(source, target);
                 // Only removals are narrowed to the sender's role set. Added roles are not
                 // filtered.
                 removedRoles = FilterRoles(removedRoles, roleSet);
 
                 if (removedRoles.Count != 0)
                 {
-                    await keysProvider.ModifyKeyRoles(source.GetOptions().BatchId, removedRoles.Select(PredicateCache.Instance.GetInviteeId), KeyModifyType.Remove);
+                    await keysProvider.ModifyKeyRoles(source.GetOptions().BatchId, removedRoles.Select(PredicateCache.Instance.GetRoleId), KeyModifyType.Remove);
                 }
             }
 
@@ -40,11 +40,11 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
             {
                 if (target?.GetOptions() != null && target.GetOptions().BatchId == Guid.Empty)
                 {
-                    var addedRoles = KeyQueryService.GetAddedLockRoles(source, target);
+                    var addedRoles = KeyQueryService.FindBlocklists(source, target);
 
                     if (addedRoles.Count != 0)
                     {
-                        await KeysProvider.CreatePhoneKey(source.GetRepository().GetIdentifier(), addedRoles.Select(PredicateCache.Instance.GetInviteeKey));
+                        await KeysProvider.CreatePhoneKey(source.GetRepository().GetIdentifier(), addedRoles.Select(PredicateCache.Instance.GetRoleId));
                         await Task.Delay(TimeSpan.FromSeconds(10));
                     }
                 }
@@ -55,17 +55,17 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
             }
             else
             {
-                var addedRoles = KeyQueryService.GetAddedLockRoles(source, target);
+                var addedRoles = KeyQueryService.FindBlocklists(source, target);
 
                 if (addedRoles.Count != 0)
                 {
-                    await keysProvider.ModifyKeyRoles(source.GetOptions().BatchId, addedRoles.Select(PredicateCache.Instance.GetInviteeToken), KeyModifyType.Add);
+                    await keysProvider.ModifyKeyRoles(source.GetOptions().BatchId, addedRoles.Select(PredicateCache.Instance.GetRoleId), KeyModifyType.Add);
                 }
             }
 
-            var roles = KeyQueryService.GetUserAndAdminRoles(source, target);
-            shareFilter.ExcludedIds = KeyQueryService.GetSharedGroups(source, target, roles).Items().Select(PredicateCache.Instance.GetMemberId).ToHashSet();
-            var keyIds = source.GetOptions().Locks.Where(shareFilter.IsExcluded).Select(PredicateCache.Instance.GetInviteeRef).ToList();
+            var roles = KeyQueryService.GetRule(source, target);
+            shareFilter.ExcludedIds = KeyQueryService.UpdateRule(source, target, roles).UserRoles.Select(PredicateCache.Instance.GetRecordId).ToHashSet();
+            var keyIds = source.GetOptions().Locks.Where(shareFilter.IsExcluded).Select(PredicateCache.Instance.GetRoleId).ToList();
 
             if (keyIds.Count != 0)
             {
@@ -77,29 +77,29 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         if (source.GetInvitees().Count != 0)
         {
             // With no target, every source invitee counts as new and gets a key.
-            var invitees = (target == null ? source.GetInvitees() : KeyQueryService.GetNewInvitees(source, target)).ToList();
+            var invitees = (target == null ? source.GetInvitees() : KeyQueryService.GetSubscriptions(source, target)).ToList();
 
             if (invitees.Count != 0)
             {
                 foreach (var invitee in invitees)
                 {
                     var matcher = new AccountMatcher { Account = invitee };
-                    var keyKind = matcher.Account.KeyKind();
+                    var keyKind = matcher.Account.KeyKind;
                     PersistedEntity created;
 
-                    if (keyKind == KeyType.Fob)
+                    if (keyKind == KeyType.KeyFob)
                     {
-                        created = await KeysProvider.CreateKeyFob(source.GetRepository().GetIdentifier(), matcher.Account.LinkedRecords().Select(PredicateCache.Instance.GetInviteeIdentifier), matcher.Account.Blocklist().Id, null, null, null, null);
+                        created = await KeysProvider.CreateKeyFob(source.GetRepository().GetIdentifier(), matcher.Account.LinkedRecords.Select(PredicateCache.Instance.GetRoleId), matcher.Account.Blocklist.Id, null, null, null, null);
                     }
                     else if (keyKind == KeyType.K5Key)
                     {
-                        created = await KeysProvider.CreateK5Key(source.GetRepository().GetIdentifier(), matcher.Account.LinkedRecords().Select(PredicateCache.Instance.GetInviteeGuid), matcher.Account.Blocklist().Id);
+                        created = await KeysProvider.CreateK5Key(source.GetRepository().GetIdentifier(), matcher.Account.LinkedRecords.Select(PredicateCache.Instance.GetRoleId), matcher.Account.Blocklist.Id);
                     }
                     else
                     {
                         // Any kind other than Fob or K5 throws and ends the save, while keys
                         // already created earlier in this loop are kept.
-                        throw new InvalidOperationException($"Unsupported key type: {matcher.Account.KeyKind()}");
+                        throw new InvalidOperationException($"Unsupported key type: {matcher.Account.KeyKind}");
                     }
 
                     // SingleOrDefault throws if more than one source invitee matches the account,
@@ -110,39 +110,39 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
                     {
                         // Records the old key guid against the new key id before it is
                         // overwritten, so the mapping must come first.
-                        RecordRoleMapping(existing.KeyGuid(), created.KeyId);
-                        existing.KeyGuid(created.KeyId);
+                        RecordRoleMapping(existing.KeyGuid, created.KeyId);
+                        existing.KeyGuid = created.KeyId;
                     }
                 }
             }
         }
 
-        var removedInvitees = KeyQueryService.GetRemovedInvitees(source, target).ToList();
+        var removedInvitees = KeyQueryService.ListSubscriptions(source, target).ToList();
 
         foreach (var removed in removedInvitees)
         {
-            await KeysProvider.SoftDeleteKey(removed.KeyGuid());
+            await KeysProvider.SoftDeleteKey(removed.KeyGuid);
         }
 
-        var blockedInvitees = KeyQueryService.GetBlockedInvitees(source);
+        var blockedInvitees = KeyQueryService.GetPendingSubscriptions(source);
 
         foreach (var blocked in blockedInvitees)
         {
-            await KeysProvider.BlockOrUnblockKey(blocked.KeyGuid(), false);
+            await KeysProvider.BlockOrUnblockKey(blocked.KeyGuid, false);
         }
 
         // Blocklist and group updates need source invitees, but the deletes and block calls above
         // run either way.
         if (source.GetInvitees().Count != 0)
         {
-            var changedInvitees = KeyQueryService.GetChangedInvitees(source, target);
+            var changedInvitees = KeyQueryService.GroupSubscriptions(source, target);
 
             if (changedInvitees.Count != 0)
             {
-                await UpdateKeyBlocklistsAsync(changedInvitees.Select(PredicateCache.Instance.GetAccount).ToList());
+                await UpdateKeyBlocklistsAsync(changedInvitees.Select(PredicateCache.Instance.GetFirst).ToList());
             }
 
-            var removedGroups = KeyQueryService.GetRemovedKeyGroups(source, target).ToList();
+            var removedGroups = KeyQueryService.ListEvents(source, target).ToList();
             // As with lock roles, removed groups are filtered by the sender's role set and added
             // groups are not.
             removedGroups = FilterRoles(removedGroups, roleSet);
@@ -152,7 +152,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
                 await ModifyKeyRolesAsync(removedGroups, KeyModifyType.Remove);
             }
 
-            var addedGroups = KeyQueryService.GetAddedKeyGroups(source, target).ToList();
+            var addedGroups = KeyQueryService.FindEvents(source, target).ToList();
 
             if (addedGroups.Count != 0)
             {

@@ -9,35 +9,35 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
     /// </summary>
     public async Task SaveRoleValidityAsync(InvitationContext input, InvitationContext output)
     {
-        var primarySession = this.KeyQueryService.GetPrimarySession(input, output);
+        var primarySession = this.KeyQueryService.GetBlocklist(input, output);
 
         // Owner keys keep their validity here; only the other keys of the primary session are
         // ended.
-        var keys = primarySession.Keys.Where(IsNotOwner).ToList();
+        var keys = primarySession.GetBackups().Where(PredicateCache.Instance.IsNotOwner).ToList();
         foreach(var key in keys)
         {
             await this.rolesProvider.EndValidityPeriod(key.GroupId);
         }
 
-        foreach(var key in primarySession.RemovedKeys)
+        foreach(var key in primarySession.GetEntries())
         {
             await this.rolesProvider.EndValidityPeriod(key.GroupId);
         }
 
-        if(primarySession.Roles.Any(IsOwner))
+        if(primarySession.GetBackups().Any(PredicateCache.Instance.IsOwner))
         {
-            foreach(var owner in primarySession.Roles.Where(IsOwnerRole))
+            foreach(var owner in primarySession.GetBackups().Where(PredicateCache.Instance.IsOwner))
             {
-                var shares = primarySession.Shares;
+                var shares = primarySession.GetCompleted();
                 var unassignedShareIds = new List<Guid>();
-                // The query is deferred, so NotInList sees ids added to unassignedShareIds during
+                // The query is deferred, so the Contains check sees ids added to unassignedShareIds during
                 // the loop below. A share id repeated within this owner's shares is unassigned
                 // only once. The list starts empty for each owner.
                 var shareIds = shares
-                    .Where(share => Matches(share, owner))
-                    .SelectMany(GetShareIds, CreateShareRef)
-                    .Where(shareRef => NotInList(shareRef, unassignedShareIds))
-                    .Select(GetShareId);
+                    .Where(share => PredicateCache.Instance.IsShareOf(share, owner))
+                    .SelectMany(PredicateCache.Instance.GetShareIds, PredicateCache.Instance.CreateShareRef)
+                    .Where(shareRef => !unassignedShareIds.Contains(shareRef.Id))
+                    .Select(PredicateCache.Instance.GetShareId);
                 foreach(var shareId in shareIds)
                 {
                     await this.rolesProvider.UnAssignSharedRole(shareId);
@@ -46,23 +46,23 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
             }
         }
 
-        var handler = this.KeyQueryService.GetHandler(input, output);
+        var handler = this.KeyQueryService.GetRule(input, output);
         // The secondary session takes the primary session as input.
-        var secondarySession = this.KeyQueryService.GetSecondarySession(input, output, primarySession);
+        var secondarySession = this.KeyQueryService.UpdateBlocklist(input, output, primarySession);
 
-        foreach(var key in secondarySession.Keys)
+        foreach(var key in secondarySession.GetBackups())
         {
             await this.rolesProvider.EndValidityPeriod(key.GroupId);
         }
 
-        foreach(var key in secondarySession.RemovedKeys)
+        foreach(var key in secondarySession.GetEntries())
         {
             await this.rolesProvider.EndValidityPeriod(key.GroupId);
         }
 
-        var roles = this.KeyQueryService.GetUserAndAdminRoles(input, output, handler);
-        var userRoles = roles.UserRoles.Where(IsNotActiveUser).ToList();
-        var adminRoles = roles.AdminRoles.Where(IsInactiveUser).ToList();
+        var roles = this.KeyQueryService.UpdateRule(input, output, handler);
+        var userRoles = roles.UserRoles.Where(PredicateCache.Instance.IsDisabled).ToList();
+        var adminRoles = roles.AdministratorRoles.Where(PredicateCache.Instance.IsDisabled).ToList();
 
         // With no user or admin roles left after filtering, no validity period is re-applied.
         if(userRoles.Count == 0 && adminRoles.Count == 0)

@@ -249,7 +249,7 @@ public class FobChangeCalculator : IBlocklistService {
         GetKeysByAction ( context, KeyProgramActionType.Program );
 
     public ICollection<BlocklistKey> GetPendingSubscriptions ( InvitationContext context ) =>
-        GetKeysByAction ( context, KeyProgramActionType.Clear );
+        GetKeysByAction ( context, KeyProgramActionType.Unblock );
 
     public ICollection<BlocklistKey> GetActiveSubscriptions ( InvitationContext context ) =>
         GetKeysByAction ( context, KeyProgramActionType.ProgramOta );

@@ -115,7 +115,7 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
                 note = null;
                 break;
         }
-        if (!DataText.AreNotEqual(note, null))
+        if (note == null)
         {
             return;
         }
@@ -133,12 +133,12 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
             t.Description)))
         {
             //We've grouped it by validFrom and validTo and timezone.
-            var grantedIds = assignmentGroup.Select(t => t.Id()).ToList();
+            var grantedIds = assignmentGroup.Select(t => t.Id).ToList();
             var validFrom = assignmentGroup.Key.ValidFrom;
             var validTo = assignmentGroup.Key.ValidTo;
             var timeZone = assignmentGroup.Key.TimeZone;
 
-            workflow.a(() =>
+            workflow.Add(() =>
             {
                 return RolesProvider.AssignMultipleRoles(profile.GetIdentifier(), grantedIds, validFrom, validTo, timeZone);
             }, 0);
@@ -148,8 +148,8 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
     protected void QueuePhoneKeyCreation(UserProfile profile, IEnumerable<Guid> roleIds, Workflow workflow = null)
     {
         // When no workflow is given, a new one titled for adding a phone key is started.
-        workflow = workflow ?? Secondary.a(SharedStrings.AddPhoneKey, false, false);
-        workflow.a(() => KeysProvider.CreatePhoneKey(profile.GetIdentifier(), roleIds), 10);
+        workflow = workflow ?? Secondary.AddSection(SharedStrings.AddPhoneKey, false, false);
+        workflow.Add(() => KeysProvider.CreatePhoneKey(profile.GetIdentifier(), roleIds), 10);
     }
 
     /// <summary>
@@ -201,7 +201,7 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
         {
             return;
         }
-        Workflow s = workflow ?? Secondary.a(res.Count > 1
+        Workflow s = workflow ?? Secondary.AddSection(res.Count > 1
           ? SharedStrings.CreateKeys
           : SharedStrings.CreateKey, false, false);
 
@@ -211,10 +211,10 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
             // holding it takes the persisted id, and the pair is recorded so ApplyTaskBatch can
             // still find results by the old id. Single throws unless exactly one invitee carries
             // the session id.
-            s.a(() => CreateKeyAsync(context.GetRepository(), key), Guid.Empty, key.KeyGuid, t =>
+            s.Add(() => CreateKeyAsync(context.GetRepository(), key), Guid.Empty, key.KeyGuid, t =>
             {
-                context.GetInvitees().Single(k => k.KeyGuid() == t.SessionId()).KeyGuid(t.ParentId());
-                RecordRoleMapping(t.SessionId(), t.ParentId());
+                context.GetInvitees().Single(k => k.KeyGuid == t.SessionId).KeyGuid = t.ParentId;
+                RecordRoleMapping(t.SessionId, t.ParentId);
             }, 0);
         }
     }
@@ -228,11 +228,11 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
         {
             return;
         }
-        var operation = Secondary.a(SharedStrings.ProgramKeyFob, false);
+        var operation = Secondary.AddPage(SharedStrings.ProgramKeyFob, false);
 
         operation.AddLoader(() => ProgramKeyFobsAsync(regulars, context.GetRepository().GetIdentifier()));
 
-        operation.a(regulars.Count);
+        operation.Limit = regulars.Count;
     }
 
     protected void NotifyK5KeyHolders(InvitationContext context)
@@ -244,19 +244,19 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
             return;
         }
         // The flag is true when active standard fobs are also being programmed.
-        var operation = Secondary.a(SharedStrings.ProgramK5Key,
+        var operation = Secondary.AddPage(SharedStrings.ProgramK5Key,
             context.GetInvitees().Any(t => t.KeyKind == KeyType.KeyFob && t.ProgramAction == KeyProgramActionType.Program));
 
         operation.AddLoader(() => ProgramK5KeysAsync(k5Keys, context.GetRepository().GetIdentifier()));
 
-        operation.a(k5Keys.Count);
+        operation.Limit = k5Keys.Count;
     }
 
     protected IItemProvider BuildUserSetupPlan(InvitationContext context)
     {
         // The identifier is only set by this callback, from TraceId. Every later step therefore
         // reads GetIdentifier() inside its lambda instead of when it is queued.
-        Secondary.a(SharedStrings.AddingUser, false, false).a(
+        Secondary.AddSection(SharedStrings.AddingUser, false, false).Add(
             () => UsersProvider.CreateUser(
                 context.GetRepository().GetReference(),
                 context.GetRepository().GetCity(),
@@ -270,13 +270,13 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
                 context.GetRepository().GetPhone()),
             Guid.NewGuid(),
             Guid.Empty,
-            t => context.GetRepository().SetIdentifier(t.TraceId()),
+            t => context.GetRepository().SetIdentifier(t.TraceId),
             5);
 
         // Both grant lists are combined. When both are empty, no role workflow is created.
         var grants = new List<GroupKey>();
-        grants.AddRange(context.GetSender().d());
-        grants.AddRange(context.GetSender().e());
+        grants.AddRange(context.GetSender().GetBackups());
+        grants.AddRange(context.GetSender().GetEntries());
 
         if (grants.Count > 0)
         {
@@ -297,22 +297,22 @@ public abstract class UserKeyOrchestrator<T> : ScheduleMatcher<T>
             {
                 title = SharedStrings.AssigningRoles;
             }
-            var roleWorkflow = Secondary.a(title, false, false);
+            var roleWorkflow = Secondary.AddSection(title, false, false);
             ApplyKeyValiditySchedules(context.GetRepository(), grants, roleWorkflow);
         }
 
-        var keyWorkflow = Secondary.a(SharedStrings.AddingKeys, false, false);
+        var keyWorkflow = Secondary.AddSection(SharedStrings.AddingKeys, false, false);
         // Phone keys are only queued when options are present.
         if (context.GetOptions() != null)
         {
-            QueuePhoneKeyCreation(context.GetRepository(), context.GetOptions().b().Select(t => t.GetUserId()), keyWorkflow);
+            QueuePhoneKeyCreation(context.GetRepository(), context.GetOptions().Locks.Select(t => t.GetUserId()), keyWorkflow);
         }
         ApplyKeyChanges(context, null, keyWorkflow);
 
         // No invitation is sent when the method is None.
         if (context.GetInvitationMethod() != RegistrationInvitationMethod.DoNotSend)
         {
-            Secondary.a(SharedStrings.SendingSignupInvitation, false, false).a(
+            Secondary.AddSection(SharedStrings.SendingSignupInvitation, false, false).Add(
                 () => UsersProvider.InviteUser(context.GetRepository().GetIdentifier(), PageCache.BuildInstructions(context.GetSender())), 0);
         }
 

@@ -21,7 +21,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
     {
         // The block is created before any comparison, so an unchanged record still produces an
         // empty block.
-        TextBlock block = b().a(SharedStrings.BasicInformation);
+        TextBlock block = Primary.AddBlock(SharedStrings.BasicInformation);
 
         // LastName
         if (!source.GetRepository().GetReference().Equals(target.GetRepository().GetReference(), StringComparison.InvariantCultureIgnoreCase))
@@ -44,49 +44,49 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         }
 
         // PhoneNumber
-        if (AccessQueries.m0(block, source.GetRepository().GetPhone(), target.GetRepository().GetPhone(), SharedStrings.PhoneNumber))
+        if (KeyQueryService.IsDuplicate(block, source.GetRepository().GetPhone(), target.GetRepository().GetPhone(), SharedStrings.PhoneNumber))
         {
-            // From here on, m0 returns whether this field differs. Only that result decides the
+            // From here on, IsDuplicate returns whether this field differs. Only that result decides the
             // flag.
             hasChanges = true;
         }
 
         // Company
-        if (AccessQueries.m0(block, source.GetRepository().GetCity(), target.GetRepository().GetCity(), SharedStrings.Company))
+        if (KeyQueryService.IsDuplicate(block, source.GetRepository().GetCity(), target.GetRepository().GetCity(), SharedStrings.Company))
         {
             hasChanges = true;
         }
 
         // Title
-        if (AccessQueries.m0(block, source.GetRepository().GetTitle(), target.GetRepository().GetTitle(), SharedStrings.Title))
+        if (KeyQueryService.IsDuplicate(block, source.GetRepository().GetTitle(), target.GetRepository().GetTitle(), SharedStrings.Title))
         {
             hasChanges = true;
         }
 
         // Info1
-        if (AccessQueries.m0(block, source.GetRepository().GetDescription(), target.GetRepository().GetDescription(), SharedStrings.Info1))
+        if (KeyQueryService.IsDuplicate(block, source.GetRepository().GetDescription(), target.GetRepository().GetDescription(), SharedStrings.Info1))
         {
             hasChanges = true;
         }
 
         // Info2
-        if (AccessQueries.m0(block, source.GetRepository().GetStreet(), target.GetRepository().GetStreet(), SharedStrings.Info2))
+        if (KeyQueryService.IsDuplicate(block, source.GetRepository().GetStreet(), target.GetRepository().GetStreet(), SharedStrings.Info2))
         {
             hasChanges = true;
         }
 
         // Language
-        if (AccessQueries.m0(block, source.GetRepository().GetPreferredLanguage()?.DisplayName ?? string.Empty, target.GetRepository().GetPreferredLanguage()?.DisplayName ?? string.Empty, SharedStrings.Language))
+        if (KeyQueryService.IsDuplicate(block, source.GetRepository().GetPreferredLanguage()?.DisplayName ?? string.Empty, target.GetRepository().GetPreferredLanguage()?.DisplayName ?? string.Empty, SharedStrings.Language))
         {
-            // A missing language on either side is passed as an empty string, so m0 never receives
+            // A missing language on either side is passed as an empty string, so IsDuplicate never receives
             // null for this field.
             hasChanges = true;
         }
 
         // EndDateOfEmployment
-        if (AccessQueries.mz(block, source.GetRepository().GetExpiresAt(), target.GetRepository().GetExpiresAt(), SharedStrings.EndDateOfEmployment))
+        if (KeyQueryService.IsWithinPeriod(block, source.GetRepository().GetExpiresAt(), target.GetRepository().GetExpiresAt(), SharedStrings.EndDateOfEmployment))
         {
-            // The employment end date goes through mz, not m0.
+            // The employment end date goes through IsWithinPeriod, not IsDuplicate.
             hasChanges = true;
         }
     }
@@ -270,20 +270,20 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
 
         internal bool IsPrimaryRole(GroupKey record)
         {
-            return record.Role == RoleType.Basic;
+            return record.Role == RoleType.Private;
         }
 
         internal bool IsPrimaryRoleCheck(GroupKey record)
         {
-            return record.Role == RoleType.Basic;
+            return record.Role == RoleType.Private;
         }
 
         /// <summary>
-        /// This is true for Primary and for any role value other than Secondary.
+        /// True for every role but a role share (shared access).
         /// </summary>
         internal bool IsNotSecondaryRole(GroupKey record)
         {
-            return !(record.Role == RoleType.Admin);
+            return !(record.Role == RoleType.SharedAccess);
         }
 
         internal Guid GetTeamId(GroupKey record)
@@ -302,12 +302,12 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
 
         internal bool IsSecondaryRole(GroupKey record)
         {
-            return record.Role == RoleType.Admin;
+            return record.Role == RoleType.SharedAccess;
         }
 
         internal bool IsSecondaryRoleCheck(GroupKey record)
         {
-            return record.Role == RoleType.Admin;
+            return record.Role == RoleType.SharedAccess;
         }
 
         internal Guid GetDepartmentId(GroupKey record)
@@ -331,11 +331,11 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         }
 
         /// <summary>
-        /// This is true for Secondary and for any role value other than Primary.
+        /// True for every role but a private premise.
         /// </summary>
         internal bool IsNotPrimaryRole(GroupKey record)
         {
-            return !(record.Role == RoleType.Basic);
+            return !(record.Role == RoleType.Private);
         }
 
         internal Guid GetGroupId(GroupKey record)
@@ -360,21 +360,21 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
 
         internal bool IsNotPrimaryRoleB(GroupKey record)
         {
-            return !(record.Role == RoleType.Basic);
+            return !(record.Role == RoleType.Private);
         }
 
         internal bool IsNotPrimaryRoleC(GroupKey record)
         {
-            return !(record.Role == RoleType.Basic);
+            return !(record.Role == RoleType.Private);
         }
 
         internal bool IsNotPrimaryRoleD(GroupKey record)
         {
-            return !(record.Role == RoleType.Basic);
+            return !(record.Role == RoleType.Private);
         }
 
         /// <summary>
-        /// This reads IsEnabled only and ignores Role, so a disabled Primary record returns false.
+        /// This reads IsEnabled only and ignores Role, so a disabled private-premise record returns false.
         /// </summary>
         internal bool IsEnabled(GroupKey record)
         {
@@ -388,12 +388,78 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
 
         internal bool IsPrimaryRoleB(GroupKey record)
         {
-            return record.Role == RoleType.Basic;
+            return record.Role == RoleType.Private;
         }
 
         internal bool IsNotPrimaryRoleE(GroupKey record)
         {
-            return !(record.Role == RoleType.Basic);
+            return !(record.Role == RoleType.Private);
+        }
+
+        /// <summary>
+        /// A period that is not enabled is one the user already held with other dates: its window
+        /// is updated in place rather than assigned anew.
+        /// </summary>
+        internal bool IsDisabled(GroupKey record)
+        {
+            return !record.IsEnabled;
+        }
+
+        /// <summary>
+        /// The main user owns a private premise and is the one whose shares of it exist.
+        /// </summary>
+        internal bool IsOwner(GroupKey record)
+        {
+            return record.Role == RoleType.MainUser;
+        }
+
+        internal bool IsNotOwner(GroupKey record)
+        {
+            return !IsOwner(record);
+        }
+
+        /// <summary>
+        /// A share belongs to an owner role when it shares that role's premise.
+        /// </summary>
+        internal bool IsShareOf(CombinedShare share, GroupKey owner)
+        {
+            return share.Premises == owner.Id;
+        }
+
+        internal IEnumerable<Guid> GetShareIds(CombinedShare share)
+        {
+            return share.ShareIds;
+        }
+
+        internal ShareIdentity<CombinedShare, Guid> CreateShareRef(CombinedShare share, Guid id)
+        {
+            return new ShareIdentity<CombinedShare, Guid>(share, id);
+        }
+
+        internal Guid GetShareId(ShareIdentity<CombinedShare, Guid> shareRef)
+        {
+            return shareRef.Id;
+        }
+
+        /// <summary>
+        /// A role source's user id is the id of the role it grants, which the key calls take.
+        /// </summary>
+        internal Guid GetRoleId(RoleAssignment assignment)
+        {
+            return assignment.GetUserId();
+        }
+
+        internal string GetUserName(RoleAssignment assignment)
+        {
+            return assignment.GetUserName();
+        }
+
+        /// <summary>
+        /// The first of a pair is the key as now edited.
+        /// </summary>
+        internal BlocklistKey GetFirst(Pair<BlocklistKey> pair)
+        {
+            return pair.First;
         }
     }
 }
