@@ -12,7 +12,6 @@ using dalbeNia.wpf.IxneZo.AuditTrails;
 
 using dalbeNia.wpf.IxneZo.Users.Mappers;
 using dalbeNia.wpf.IxneZo.Devices;
-using dalbeNia.wpf.IxneZo.Users.Helpers;
 using System.Reflection.Metadata;
 using JaldaTra.Application.Services;
 
