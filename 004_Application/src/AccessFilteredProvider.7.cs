@@ -13,7 +13,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
 
         // Owner keys keep their validity here; only the other keys of the primary session are
         // ended.
-        var keys = primarySession.GetBackups().Where(PredicateCache.Instance.IsNotOwner).ToList();
+        var keys = primarySession.GetBackups().Where(PredicateCache.Instance.IsNotSecondaryRole).ToList();
         foreach(var key in keys)
         {
             await this.rolesProvider.EndValidityPeriod(key.GroupId);
@@ -24,9 +24,9 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
             await this.rolesProvider.EndValidityPeriod(key.GroupId);
         }
 
-        if(primarySession.GetBackups().Any(PredicateCache.Instance.IsOwner))
+        if(primarySession.GetBackups().Any(PredicateCache.Instance.IsSecondaryRole))
         {
-            foreach(var owner in primarySession.GetBackups().Where(PredicateCache.Instance.IsOwner))
+            foreach(var owner in primarySession.GetBackups().Where(PredicateCache.Instance.IsSecondaryRoleCheck))
             {
                 var shares = primarySession.GetCompleted();
                 var unassignedShareIds = new List<Guid>();

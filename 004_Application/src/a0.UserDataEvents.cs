@@ -406,24 +406,11 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
         }
 
         /// <summary>
-        /// The main user owns a private premise and is the one whose shares of it exist.
+        /// A shared role carries the id of the combined share that grants it.
         /// </summary>
-        internal bool IsOwner(GroupKey record)
+        internal bool IsShareOf(CombinedShare share, GroupKey sharedRole)
         {
-            return record.Role == RoleType.MainUser;
-        }
-
-        internal bool IsNotOwner(GroupKey record)
-        {
-            return !IsOwner(record);
-        }
-
-        /// <summary>
-        /// A share belongs to an owner role when it shares that role's premise.
-        /// </summary>
-        internal bool IsShareOf(CombinedShare share, GroupKey owner)
-        {
-            return share.Premises == owner.Id;
+            return share.Id == sharedRole.Id;
         }
 
         internal IEnumerable<Guid> GetShareIds(CombinedShare share)
