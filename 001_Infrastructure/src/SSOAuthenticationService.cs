@@ -279,7 +279,7 @@ public class SsoAuthenticationService : ISsoProvider, IDisposable
                 if (ValidateIdToken(e, out string code, out string state) == false)
                 {
                     var failure = AuthenticationResponse.Failure(AuthResult.GeneralError, SharedStrings.SSOAuthenticationFailed);
-                    _messenger.Send(new AuthenticationResultMessage(failure));
+                    _messenger.Send(new SsoAuthenticationCompletedMessage(failure));
                     return;
                 }
 
@@ -287,17 +287,17 @@ public class SsoAuthenticationService : ISsoProvider, IDisposable
                 if (pendingRequest.IsEnabled == false)
                 {
                     var failure = AuthenticationResponse.Failure(AuthResult.GeneralError, "Unknown or expired authentication request.");
-                    _messenger.Send(new AuthenticationResultMessage(failure));
+                    _messenger.Send(new SsoAuthenticationCompletedMessage(failure));
                     return;
                 }
 
                 var response = await LoginWithSSOAsync(code, pendingRequest.Environment);
-                _messenger.Send(new AuthenticationResultMessage(response));
+                _messenger.Send(new SsoAuthenticationCompletedMessage(response));
             }
             catch (Exception ex)
             {
                 var response = AuthenticationResponse.Failure(AuthResult.GeneralError, ex.Message);
-                _messenger.Send(new AuthenticationResultMessage(response));
+                _messenger.Send(new SsoAuthenticationCompletedMessage(response));
             }
         });
     }
