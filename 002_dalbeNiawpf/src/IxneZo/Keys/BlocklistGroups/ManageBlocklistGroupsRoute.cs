@@ -15,7 +15,7 @@ using System.Threading.Tasks;
 namespace dalbeNia.wpf.IxneZo.Keys.BlocklistGroups
 {
     public partial class ManageBlocklistGroupsRoute :
-        IxneZoRouteViewModelBase<ManageBlocklistGroupsWorkflow,
+        IxneZoRouteViewModelBase<ScheduleMatcher<ManageBlocklistGroupParameters>,
             ManageBlocklistGroupParameters>
     {
         private readonly IViewModelLocator _viewModelLocator;

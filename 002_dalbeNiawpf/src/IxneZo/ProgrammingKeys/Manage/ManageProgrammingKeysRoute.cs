@@ -24,7 +24,7 @@ namespace dalbeNia.wpf.IxneZo.ProgrammingKeys.Manage
         ISnackbarMessageQueue snackbarMessageQueue,
         IDispatcherHelper dispatcherHelper,
         ILocalizationService localizationService
-        ) : IxneZoRouteViewModelBase<ManageProgrammingKeysWorker, ManageProgrammingKeysRouteParameters>(
+        ) : IxneZoRouteViewModelBase<ScheduleMatcher<ManageProgrammingKeysRouteParameters>, ManageProgrammingKeysRouteParameters>(
             routeWorkLocator,
             messenger,
             snackbarMessageQueue,
