@@ -24,7 +24,7 @@ public partial class EnterBlocklistGroupNameViewModel : ObservableValidatorBase
 
     [ObservableProperty]
     [StringLength(255)]
-    [CustomRequired]
+    [CustomRequired(null!)]
     [RegexBasedInputValidation(RegexValidationType.Default)]
     [CustomValidation(typeof(EnterBlocklistGroupNameViewModel), nameof(NameIsUnique))]
     [NotifyDataErrorInfo]
@@ -61,8 +61,8 @@ public partial class EnterBlocklistGroupNameViewModel : ObservableValidatorBase
         {
             Description = new ActionItem
             {
-                Title = string.Format(EnterBlocklistGroupNameDialogStrings.BlockingGroupDescription, amountOfDevices),
-                IconType = ActionItemIconType.None
+                Text = string.Format(EnterBlocklistGroupNameDialogStrings.BlockingGroupDescription, amountOfDevices),
+                Type = ActionItemIconType.None
             };
         }
 
