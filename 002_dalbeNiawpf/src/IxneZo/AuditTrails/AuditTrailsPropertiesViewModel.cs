@@ -345,7 +345,7 @@ public partial class AuditTrailsPropertiesViewModel : ObservableValidatorBase
     {
         // Only relay events get an input section, and its access method is always the fixed relay
         // input text.
-        if (auditTrailLogItemViewModel.EventType != AuditTrailLogEntryEventType.RelayEvent)
+        if (auditTrailLogItemViewModel.EventType != AuditTrailLogEntryEventType.RelayInput)
         {
             return;
         }
@@ -479,7 +479,7 @@ public partial class AuditTrailsPropertiesViewModel : ObservableValidatorBase
         // The relay number is shown when it is non-zero or the entry is a relay event. This means
         // a relay event with relay number 0 still shows "0".
         if (auditTrailLogItemViewModel.RelayNumber is 0 && auditTrailLogItemViewModel.EventType !=
-            AuditTrailLogEntryEventType.RelayEvent)
+            AuditTrailLogEntryEventType.RelayInput)
         {
         }
         else
