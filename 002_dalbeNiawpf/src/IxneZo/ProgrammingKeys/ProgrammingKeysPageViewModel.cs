@@ -245,7 +245,7 @@ public partial class ProgrammingKeysPageViewModel : ManagerViewPageViewModelBase
 
     private async Task UpdateOverflowButtonBarIsEnabled()
     {
-        var response = await _premiseQueries.GetPremiseCount();
+        var response = await _premiseQueries.CountPremisesAsync();
         OverflowButtonBarIsEnabled = response != 0;
     }
 
