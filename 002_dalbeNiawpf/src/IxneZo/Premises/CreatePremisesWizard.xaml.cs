@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using dalbeNia.wpf.Common;
-using dalbeNia.wpf.Controls.Dialogs;
 using dalbeNia.wpf.Controls.Wizard;
 
 namespace dalbeNia.wpf.IxneZo.Premises;

@@ -1,15 +1,5 @@
 using dalbeNia.wpf.Common;
-using dalbeNia.wpf.models.NodeEditor.ViewModels;
 using dalbeNia.wpf.IxneZo.UserRoles.ManageUserRolesTabPages;
-using JaldaTra.Presentation.Application.AccessPoint;
-using JaldaTra.Presentation.Application.AccessRights;
-using JaldaTra.Presentation.Application.DbLogging;
-using JaldaTra.Presentation.Application.Location.City;
-using JaldaTra.Presentation.Application.Location.CountryData;
-using JaldaTra.Presentation.Application.Location.LockingSystem;
-using JaldaTra.Presentation.Application.Settings;
-using JaldaTra.Presentation.Application.Shared;
-using JaldaTra.Presentation.Application.Users;
 using JaldaTra.Shared;
 using System;
 
@@ -17,7 +7,7 @@ namespace dalbeNia.wpf.IxneZo.UserRoles
 {
     public class AccessPointGroupTimeProfiles : ObservableValidatorBase, ICloneable
     {
-        private DateTimeHelper _dateTimeHelper;
+        private TimeConverter _dateTimeHelper;
         private RoleAccessPointGroupViewModel _accessPointGroupViewModel;
         private bool _isAccessPointGroupSelected;
         private TimeProfilesControlViewModel _timeProfilesControlViewModel;
@@ -27,7 +17,7 @@ namespace dalbeNia.wpf.IxneZo.UserRoles
         /// a caller sets it to null.
         /// </summary>
         public AccessPointGroupTimeProfiles(
-            DateTimeHelper dateTimeHelper)
+            TimeConverter dateTimeHelper)
         {
             _dateTimeHelper = dateTimeHelper;
             _timeProfilesControlViewModel = new TimeProfilesControlViewModel(_dateTimeHelper);
@@ -82,7 +72,7 @@ namespace dalbeNia.wpf.IxneZo.UserRoles
         }
 
         /// <summary>
-        /// The DateTimeHelper is passed on as the same instance, not copied. The initializer runs
+        /// The TimeConverter is passed on as the same instance, not copied. The initializer runs
         /// after the constructor, so the cloned TimeProfilesControlViewModel replaces the one the
         /// constructor just created. Both view models are cloned so that edits to the copy leave
         /// the original unchanged. AccessPointGroupViewModel and TimeProfilesControlViewModel must

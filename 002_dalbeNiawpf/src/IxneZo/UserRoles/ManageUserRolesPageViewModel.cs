@@ -27,7 +27,7 @@ public partial class ManageUserRolesPageViewModel : WizardListPageBase<ManageUse
     private readonly IRolesHelper _rolesHelper;
     private readonly ILockGroupQueries _lockGroupQueries;
     private readonly ILockQueries _lockQueries;
-    private readonly IDateTimeHelper _dateTimeHelper;
+    private readonly ITimeConverter _dateTimeHelper;
     private readonly IViewModelLocator _viewModelLocator;
     private readonly IDebouncerFactory _debouncerFactory;
 
@@ -48,7 +48,7 @@ public partial class ManageUserRolesPageViewModel : WizardListPageBase<ManageUse
         ILockGroupQueries lockGroupQueries,
         IRoleQueries roleQueries,
         ILockQueries lockQueries,
-        IDateTimeHelper dateTimeHelper,
+        ITimeConverter dateTimeHelper,
         IRolesHelper rolesHelper,
         IDebouncerFactory debouncerFactory) : base(SharedStrings.UserRoles, true)
     {

@@ -6,7 +6,6 @@ using System.Linq;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using dalbeNia.wpf.Controls.Wizard.ListControl;
-using JaldaTra.Domain.AccessPointGroups;
 using JaldaTra.Domain.Common;
 using JaldaTra.Domain.Locks;
 using JaldaTra.Shared;
@@ -17,7 +16,7 @@ namespace dalbeNia.wpf.IxneZo.UserRoles.ManageUserRolesTabPages;
 
 public partial class AccessTimesViewModel : ListControlPageTabPageViewModelBase
 {
-  private readonly IDateTimeHelper            _dateTimeHelper;
+  private readonly ITimeConverter            _dateTimeHelper;
   private          ObservableCollection<AccessPointGroupTimeProfiles> _accessPointGroupTimeProfiles;
   private          ObservableCollection<AccessPointTimeProfiles>      _accessPointTimeProfiles;
   [ObservableProperty]
@@ -34,7 +33,7 @@ public partial class AccessTimesViewModel : ListControlPageTabPageViewModelBase
 
   public AccessTimesViewModel()
   {
-    _dateTimeHelper = new DateTimeHelper();
+    _dateTimeHelper = new TimeConverter();
     _commonTimeProfilesControlViewModel = new TimeProfilesControlViewModel(_dateTimeHelper);
     AccessPointGroupTimeProfiles = new ObservableCollection<AccessPointGroupTimeProfiles>();
     AccessPointTimeProfiles      = new ObservableCollection<AccessPointTimeProfiles>();
@@ -124,7 +123,7 @@ public partial class AccessTimesViewModel : ListControlPageTabPageViewModelBase
       // unchanged, so these mutual assignments cannot recurse.
       if (value)
       {
-        AccessTimeType                  = AccessTimeType.SameAsForUser;
+        AccessTimeType                  = AccessTimeType.Common;
         IsNoTimeRestrictionChecked      = false;
         IsSetupTimeRestrictionsForAccessPointGroupsChecked = false;
       }
@@ -143,7 +142,7 @@ public partial class AccessTimesViewModel : ListControlPageTabPageViewModelBase
 
       if (value)
       {
-        AccessTimeType                     = AccessTimeType.OnlyForLocks;
+        AccessTimeType                     = AccessTimeType.Unique;
         IsNoTimeRestrictionChecked         = false;
         IsSameTimeRestrictionForAllChecked = false;
       }
@@ -192,7 +191,7 @@ public partial class AccessTimesViewModel : ListControlPageTabPageViewModelBase
     timeProfileViewModel.PropertyChanged += TimeProfilesControlViewModelOnTimeProfilesChanged;
   }
 
-  public AccessPointTimeProfiles CreateAccessPointTimeProfiles(Lock @lock)
+  public AccessPointTimeProfiles CreateAccessPointTimeProfiles(LockWithAccessTimes @lock)
   {
     // A lock counts as selected when it already has access times.
     var accessPointTimeProfiles = new AccessPointTimeProfiles
@@ -202,7 +201,7 @@ public partial class AccessTimesViewModel : ListControlPageTabPageViewModelBase
         Id   = @lock.Id,
         Name = @lock.Name
       },
-      IsAccessPointGroupSelected = @lock.AccessTimes().Any(),
+      IsAccessPointGroupSelected = @lock.AccessTimes.Any(),
       TimeProfilesControlViewModel =
         new TimeProfilesControlViewModel(_dateTimeHelper)
     };

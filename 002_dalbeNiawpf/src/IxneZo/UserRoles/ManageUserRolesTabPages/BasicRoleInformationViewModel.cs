@@ -16,13 +16,13 @@ namespace dalbeNia.wpf.IxneZo.UserRoles.ManageUserRolesTabPages
 		private string _nameHelperText = CommonStrings.Required;
 
 		[StringLength(maximumLength: 255)]
-		[CustomRequired(ValidationMessageKey = "Validation_Required")]
+		[CustomRequired("Validation_Required")]
 		[ObservableProperty]
 		[NotifyDataErrorInfo]
-		[RegexBasedInputValidation(ValidationType = RegexValidationType.Default)]
+		[RegexBasedInputValidation(RegexValidationType.Default)]
 		private string _name = string.Empty;
 
-		[RegexBasedInputValidation(ValidationType = RegexValidationType.Default)]
+		[RegexBasedInputValidation(RegexValidationType.Default)]
 		[ObservableProperty]
 		private string _description = string.Empty;
 

@@ -9,7 +9,7 @@ public partial class TimeProfileViewModel : ObservableValidatorBase, IEquatable<
 {
     private const double DefaultTimeSpanInMinutes = 15;
 
-    private readonly IDateTimeHelper _dateTimeHelper;
+    private readonly ITimeConverter _dateTimeHelper;
     private readonly Guid _id = Guid.NewGuid();
 
     private readonly XmlLanguage _timePickerLanguage = XmlLanguage.GetLanguage(UserInterfaceConstants.LanguageName);
@@ -77,7 +77,7 @@ public partial class TimeProfileViewModel : ObservableValidatorBase, IEquatable<
     [ObservableProperty]
     public partial bool Use24HourClock { get; set; }
 
-    public TimeProfileViewModel(IDateTimeHelper dateTimeHelper, bool use24HourClock, bool isFirstTimeProfile)
+    public TimeProfileViewModel(ITimeConverter dateTimeHelper, bool use24HourClock, bool isFirstTimeProfile)
     {
         // The helper must be set before StartTime and EndTime are assigned, because their change
         // handlers call RoundUp.
@@ -206,7 +206,7 @@ public partial class TimeProfileViewModel : ObservableValidatorBase, IEquatable<
             // Writing the backing field skips the generated setter, so rounding does not re-enter
             // this handler. The property-changed notification raised after this hook then carries
             // the rounded value.
-            _endTime = _dateTimeHelper.RoundUp(newValue.Value, RoundUpTimeSpan);
+            _endTime = _dateTimeHelper.AddTimeOffset(newValue.Value, RoundUpTimeSpan);
             CheckValidity();
 
             return;
@@ -263,7 +263,7 @@ public partial class TimeProfileViewModel : ObservableValidatorBase, IEquatable<
 
         if (newValue.HasValue)
         {
-            _startTime = _dateTimeHelper.RoundUp(newValue.Value, RoundUpTimeSpan);
+            _startTime = _dateTimeHelper.AddTimeOffset(newValue.Value, RoundUpTimeSpan);
             CheckValidity();
 
             return;

@@ -6,7 +6,6 @@ using System.Linq;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using dalbeNia.wpf.Common;
-using JaldaTra.Domain.DataAccess;
 using JaldaTra.Presentation;
 using JaldaTra.Shared;
 
@@ -14,7 +13,7 @@ namespace dalbeNia.wpf.IxneZo.UserRoles.ManageUserRolesTabPages
 {
     public partial class TimeProfilesControlViewModel : ObservableValidatorBase, ICloneable
     {
-        private readonly DateTimeHelper _dateTimeHelper;
+        private readonly ITimeConverter _dateTimeHelper;
 
         [ObservableProperty]
         [CustomValidation(typeof(TimeProfilesControlViewModel), nameof(HasToBeValid))]
@@ -41,7 +40,7 @@ namespace dalbeNia.wpf.IxneZo.UserRoles.ManageUserRolesTabPages
 
         private readonly ObservableCollection<TimeProfileViewModel> _timeProfiles = new ObservableCollection<TimeProfileViewModel>();
 
-        public TimeProfilesControlViewModel(DateTimeHelper dateTimeHelper)
+        public TimeProfilesControlViewModel(ITimeConverter dateTimeHelper)
         {
             _dateTimeHelper = dateTimeHelper;
 
