@@ -5,7 +5,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using dalbeNia.wpf.Common.Localization;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.Controls.Wizard.ListControl;
 using dalbeNia.wpf.IxneZo.Common;
@@ -71,7 +70,7 @@ public partial class BasicInformationViewModel : ListControlPageTabPageViewModel
 
     [ObservableProperty] private List<Guid> _premiseIds = [];
 
-    [ObservableProperty] private List<Premise> _premises = [];
+    [ObservableProperty] private List<PremiseSnapshot> _premises = [];
 
 
     /// <summary>

@@ -9,6 +9,7 @@ using dalbeNia.wpf.IxneZo.AdministratorRoles;
 using dalbeNia.wpf.IxneZo.Common;
 using JaldaTra.Application.Common;
 using JaldaTra.Shared;
+using JaldaTra.Shared.Users;
 
 namespace dalbeNia.wpf.IxneZo.AdministratorRoles.Manage.ManageAdministratorRolesTabPages
 {
@@ -17,7 +18,7 @@ namespace dalbeNia.wpf.IxneZo.AdministratorRoles.Manage.ManageAdministratorRoles
     /// </summary>
     public partial class UserRightsTabViewModel : ListControlPageTabPageViewModelBase
     {
-        private readonly IAuthorizationProvider _authorizationProvider;
+        private readonly IPermissionChecker2 _authorizationProvider;
         private readonly IUserRightStringsHelper _userRightStringsHelper;
 
         [ObservableProperty]
@@ -34,7 +35,7 @@ namespace dalbeNia.wpf.IxneZo.AdministratorRoles.Manage.ManageAdministratorRoles
         /// <summary>
         /// Initializes a new instance of the <see cref="UserRightsTabViewModel"/> class.
         /// </summary>
-        public UserRightsTabViewModel(IAuthorizationProvider authorizationProvider, IUserRightStringsHelper userRightStringsHelper)
+        public UserRightsTabViewModel(IPermissionChecker2 authorizationProvider, IUserRightStringsHelper userRightStringsHelper)
         {
             _authorizationProvider = authorizationProvider;
             _userRightStringsHelper = userRightStringsHelper;
@@ -81,7 +82,7 @@ namespace dalbeNia.wpf.IxneZo.AdministratorRoles.Manage.ManageAdministratorRoles
                     userRightString,
                     userRightDescriptions,
                     false,
-                    _authorizationProvider.IsUserRoleScopeParentIdAssignableByPerson(userRight) && !IsCurrentUserRole,
+                    _authorizationProvider.HasRight(userRight) && !IsCurrentUserRole,
                     false);
 
                 parent.UserRightIsSetChanged += OnUserRightIsSetChanged;
@@ -97,8 +98,8 @@ namespace dalbeNia.wpf.IxneZo.AdministratorRoles.Manage.ManageAdministratorRoles
                         childUserRightString,
                         new List<UserRightDescription>(),
                         false,
-                        _authorizationProvider.IsUserRoleScopeParentIdAssignableByPerson(childItemName) && !IsCurrentUserRole,
-                        _authorizationProvider.IsUserRoleScopeParentIdAssignableByPerson(childItemName))
+                        _authorizationProvider.HasRight(childItemName) && !IsCurrentUserRole,
+                        _authorizationProvider.HasRight(childItemName))
                     {
                         ParentUserRight = parent,
                         UserRightInfo = _userRightStringsHelper.GetUserRightInfo(childItemName)
@@ -159,7 +160,7 @@ namespace dalbeNia.wpf.IxneZo.AdministratorRoles.Manage.ManageAdministratorRoles
                 }
                 else
                 {
-                    userRight.IsEnabled = _authorizationProvider.IsUserRoleScopeParentIdAssignableByPerson(userRight.UserRight);
+                    userRight.IsEnabled = _authorizationProvider.HasRight(userRight.UserRight);
                 }
             }
         }
