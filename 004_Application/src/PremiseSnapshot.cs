@@ -8,6 +8,12 @@ public sealed class PremiseSnapshot : ICloneable, IEquatable<PremiseSnapshot>
 
     public bool IsPrivate { get; set; }
 
+    /// <summary>
+    /// Whether the premise is still a draft in the premise structure editor; the editor clears it
+    /// when it takes a new premise over from its nodes.
+    /// </summary>
+    public bool IsDraft { get; set; }
+
     public JaldaTra.Domain.Premises.Common.NodeLocation Location { get; set; }
 
     public string Name { get; set; } = null!;
