@@ -1,10 +1,10 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using dalbeNia.wpf.Controls.Wizard;
-using dalbeNia.wpf.Localizations;
 using dalbeNia.wpf.IxneZo.Premises.Dialogs;
 using dalbeNia.wpf.IxneZo.Premises.Mappers;
 using MaterialDesignThemes.Wpf;
+using JaldaTra.Application.Common;
 using JaldaTra.Application.Premises;
 using JaldaTra.Domain.Common;
 using JaldaTra.Domain.Common.Exceptions;
@@ -27,26 +27,26 @@ public partial class PremiseStructurePageViewModel : IxneZoWizardPageBase, IDisp
 {
     private readonly IPremiseQueries _premiseQueries;
     private readonly ITimeZonesProvider _timeZonesProvider;
-    private readonly IAuthorizationProvider _authorizationProvider;
-    private readonly IPremiseRolesHelper _premiseRolesHelper;
+    private readonly IPermissionChecker2 _authorizationProvider;
+    private readonly IKeyListProvider _premiseRolesHelper;
     public readonly string DialogHostIdentifier = UserInterfaceConstants.WizardDialog;
 
     /// <summary>
     /// Used for new premises until initialization resolves the default time zone.
     /// </summary>
     private string _timeZoneId = "UTC";
-    private List<PremiseLink> _existingPremiseLinks = new();
-    private List<PremiseDto> _existingPremises = new();
+    private List<PremiseLink2> _existingPremiseLinks = new();
+    private List<PremiseSnapshot> _existingPremises = new();
     private NodeEditorViewModel _premiseNodeEditorViewModel = new();
-    private List<PremiseDto> _premises = new();
+    private List<PremiseSnapshot> _premises = new();
     private List<PremiseType> _premiseTypes = new();
-    private List<GetManagePremisesRoleDto> _managePremiseUserRoles = new();
+    private List<IDataEntity> _managePremiseUserRoles = new();
 
     public PremiseStructurePageViewModel(
         IPremiseQueries premiseQueries,
-        IPremiseRolesHelper premiseRolesHelper,
+        IKeyListProvider premiseRolesHelper,
         ITimeZonesProvider timeZonesProvider,
-        IAuthorizationProvider authorizationProvider)
+        IPermissionChecker2 authorizationProvider)
     {
         _premiseQueries = premiseQueries;
         _premiseRolesHelper = premiseRolesHelper;
@@ -62,7 +62,7 @@ public partial class PremiseStructurePageViewModel : IxneZoWizardPageBase, IDisp
         UserGuide = UserInterfaceConstants.PremisesWizardUserGuide;
     }
 
-    public List<PremiseLink> ExistingPremiseLinks
+    public List<PremiseLink2> ExistingPremiseLinks
     {
         get => _existingPremiseLinks;
         set
@@ -73,7 +73,7 @@ public partial class PremiseStructurePageViewModel : IxneZoWizardPageBase, IDisp
         }
     }
 
-    public List<PremiseDto> ExistingPremises
+    public List<PremiseSnapshot> ExistingPremises
     {
         get => _existingPremises;
         set
@@ -95,7 +95,7 @@ public partial class PremiseStructurePageViewModel : IxneZoWizardPageBase, IDisp
         }
     }
 
-    public List<PremiseDto> Premises
+    public List<PremiseSnapshot> Premises
     {
         get => _premises;
         set
@@ -120,18 +120,18 @@ public partial class PremiseStructurePageViewModel : IxneZoWizardPageBase, IDisp
     public override async Task Initialize()
     {
         Description = PremiseStrings.PremiseStructurePage_Description;
-        Premises = await _premiseQueries.GetAllAsync(new PaginationQueryParameters());
+        Premises = await _premiseQueries.GetPremisesPageAsync(new PaginationQueryParameters());
         PremiseTypes = await _premiseQueries.GetPremiseTypesAsync();
-        ExistingPremiseLinks = Premises.ToPremiseLinks();
+        ExistingPremiseLinks = Premises.ToPremiseGroups();
         // Each baseline item is a Clone of a Premises item rather than the same instance.
         // UpdatePremisesFromNodeEditor changes Premises items in place, and GetEditedPremises
         // compares Premises against this list, so shared instances would make every edit compare
         // equal.
-        ExistingPremises = Premises.Select(x => (PremiseDto)x.Clone()).ToList();
+        ExistingPremises = Premises.Select(x => (PremiseSnapshot)x.Clone()).ToList();
         await PremiseNodeEditorViewModel.InitializeAsync(Premises.ToNodeViewModelList(), Premises.ToNodeLinkList().ToList(), PremiseTypes.ToNodeTypeViewModelList());
-        if (_authorizationProvider.HasUserManagePremiseRole("ManagePremises", "ManageRoles"))
+        if (_authorizationProvider.HasRole("ManagePremises") && _authorizationProvider.HasRole("ManageRoles"))
         {
-            _managePremiseUserRoles = await _premiseRolesHelper.GetManagePremisesRolesAsync();
+            _managePremiseUserRoles = await _premiseRolesHelper.GetKeyList();
         }
 
         // An empty list covers both a failed role check and a helper that returns no roles. Either
@@ -150,9 +150,9 @@ public partial class PremiseStructurePageViewModel : IxneZoWizardPageBase, IDisp
     {
         PremiseTypes = premiseTypes;
         await PremiseNodeEditorViewModel.InitializeAsync(new List<NodeViewModel>(), new List<NodeLink>(), premiseTypes.ToNodeTypeViewModelList());
-        if (_authorizationProvider.HasUserManagePremiseRole("ManagePremises", "ManageRoles"))
+        if (_authorizationProvider.HasRole("ManagePremises") && _authorizationProvider.HasRole("ManageRoles"))
         {
-            _managePremiseUserRoles = await _premiseRolesHelper.GetManagePremisesRolesAsync();
+            _managePremiseUserRoles = await _premiseRolesHelper.GetKeyList();
         }
 
         if (_managePremiseUserRoles.Count == 0)
@@ -163,9 +163,9 @@ public partial class PremiseStructurePageViewModel : IxneZoWizardPageBase, IDisp
         _timeZoneId = await GetDefaultTimeZone();
     }
 
-    public List<PremiseLink> GetAddedPremiseLinks()
+    public List<PremiseLink2> GetAddedPremiseLinks()
     {
-        var premiseLinks = new List<PremiseLink>();
+        var premiseLinks = new List<PremiseLink2>();
         foreach (var nodeRelation in PremiseNodeEditorViewModel.NodeRelations)
         {
             if (nodeRelation == null) continue;
@@ -177,7 +177,7 @@ public partial class PremiseStructurePageViewModel : IxneZoWizardPageBase, IDisp
             // endpoint.
             var source = Premises.Find(x => x.Id == nodeRelation.Source?.Id);
             var target = Premises.Find(x => x.Id == nodeRelation.Target?.Id);
-            premiseLinks.Add(new PremiseLink
+            premiseLinks.Add(new PremiseLink2
             {
                 SourcePremise = source,
                 TargetPremise = target
@@ -187,20 +187,20 @@ public partial class PremiseStructurePageViewModel : IxneZoWizardPageBase, IDisp
         return premiseLinks;
     }
 
-    public List<PremiseDto> GetAddedPremises()
+    public List<PremiseSnapshot> GetAddedPremises()
     {
         // After InitializeCreate the baseline is empty, so every premise is reported as added.
         return Premises.Where(x => !ExistingPremises.Select(y => y.Id).Contains(x.Id)).ToList();
     }
 
-    public List<PremiseDto> GetEditedPremises()
+    public List<PremiseSnapshot> GetEditedPremises()
     {
-        var premises = new List<PremiseDto>();
+        var premises = new List<PremiseSnapshot>();
         foreach (var existingPremise in ExistingPremises)
         {
             var premise = Premises.Find(x => x.Id == existingPremise.Id);
             if (premise == null) continue;
-            // Unchanged premises are those equal to their baseline copy under PremiseDto.Equals.
+            // Unchanged premises are those equal to their baseline copy under PremiseSnapshot.Equals.
             if (premise.Equals(existingPremise)) continue;
             premises.Add(premise);
         }
@@ -208,12 +208,12 @@ public partial class PremiseStructurePageViewModel : IxneZoWizardPageBase, IDisp
         return premises;
     }
 
-    public List<GetManagePremisesRoleDto> GetManagePremisesRoles()
+    public List<IDataEntity> GetManagePremisesRoles()
     {
         return _managePremiseUserRoles;
     }
 
-    public List<PremiseDto> GetPremises()
+    public List<PremiseSnapshot> GetPremises()
     {
         return PremiseNodeEditorViewModel.Nodes.ToPremises();
     }
@@ -223,18 +223,18 @@ public partial class PremiseStructurePageViewModel : IxneZoWizardPageBase, IDisp
         return _timeZoneId;
     }
 
-    public List<PremiseLink> GetPremiseLinks()
+    public List<PremiseLink2> GetPremiseLinks()
     {
         // GetPremises runs again for each endpoint of each relation. A relation end with no
         // matching node yields a null premise.
-        return PremiseNodeEditorViewModel.NodeRelations.Select(x => new PremiseLink
+        return PremiseNodeEditorViewModel.NodeRelations.Select(x => new PremiseLink2
         {
             SourcePremise = GetPremises().Find(y => y.Id == x.Source?.Id),
             TargetPremise = GetPremises().Find(y => y.Id == x.Target?.Id)
         }).ToList();
     }
 
-    public List<PremiseLink> GetRemovedPremiseLinks()
+    public List<PremiseLink2> GetRemovedPremiseLinks()
     {
         // An existing link counts as removed when no relation with both ends set matches it in the
         // same direction.
@@ -246,7 +246,7 @@ public partial class PremiseStructurePageViewModel : IxneZoWizardPageBase, IDisp
             .ToList();
     }
 
-    public List<PremiseDto> GetRemovedPremises()
+    public List<PremiseSnapshot> GetRemovedPremises()
     {
         return ExistingPremises.Where(x => !PremiseNodeEditorViewModel.Nodes.Select(y => y.Id).Contains(x.Id)).ToList();
     }

@@ -166,6 +166,17 @@ namespace dalbeNia.wpf.IxneZo.Premises.Mappers
         }
 
         /// <summary>
+        /// Copies what the node editor changes on a premise (name, location and type) from the
+        /// premise built from its node, keeping the existing instance.
+        /// </summary>
+        public static void MapPremiseNodeProperties(this PremiseSnapshot premise, PremiseSnapshot nodePremise)
+        {
+            premise.Name = nodePremise.Name;
+            premise.Location = nodePremise.Location;
+            premise.Type = nodePremise.Type;
+        }
+
+        /// <summary>
         /// Each call builds new PremiseSnapshot instances from the nodes.
         /// </summary>
         public static ObservableCollection<PremiseSnapshot> ToPremiseCollection(this IEnumerable<NodeViewModel> nodes)
