@@ -15,12 +15,12 @@ namespace dalbeNia.wpf.IxneZo.Premises
 {
     public class CreatePremisesRoute(
         IViewModelLocator viewModelLocator,
-        RouteWorkLocator routeWorkLocator,
+        IValueFactory routeWorkLocator,
         IMessenger messenger,
         ISnackbarMessageQueue snackbarMessageQueue,
         IDispatcherHelper dispatcherHelper,
         ILocalizationService localizationService)
-        : IxneZoRouteViewModelBase<CreatePremisesRouteWork, CreatePremisesRouteParameters>(
+        : IxneZoRouteViewModelBase<PremiseSyncBuilder, CreatePremisesRouteParameters>(
             routeWorkLocator, 
             messenger, 
             snackbarMessageQueue, 
@@ -66,7 +66,7 @@ namespace dalbeNia.wpf.IxneZo.Premises
             var premises = premisesStructure.GetPremises();
             // Every new premise gets the time zone chosen on the structure page. The getter is
             // called once per premise, inside the lambda.
-            premises.ForEach(o => o.SetTimeZoneId(premisesStructure.GetTimeZoneIdForNewPremises()));
+            premises.ForEach(o => o.TimeZoneId = premisesStructure.GetTimeZoneIdForNewPremises());
             return new CreatePremisesRouteParameters(
                 GetPage<EditPremiseTypesPageViewModel>().AllEntities,
                 premises,
@@ -99,7 +99,7 @@ namespace dalbeNia.wpf.IxneZo.Premises
             var premisesPage = GetPage<PremiseStructurePageViewModel>();
 
             summaryPage.Roles = premisesPage.GetManagePremisesRoles()
-                .Select(x => new CheckableRowViewModel(x.Name, x.Id))
+                .Select(x => new CheckableRowViewModel(x.Name, x.Id, false))
                 .ToList();
             summaryPage.IsRoleSelectorVisible = summaryPage.Roles.Count > 1;
 

@@ -1,22 +1,22 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using JaldaTra.Application;
 using JaldaTra.Presentation;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.Controls.Wizard;
 using dalbeNia.wpf.IxneZo.Common;
-using dalbeNia.wpf.IxneZo.Common.Search;
 using CommunityToolkit.Mvvm.Messaging;
 using MaterialDesignThemes.Wpf;
 
 namespace dalbeNia.wpf.IxneZo.Premises.Manage;
 
-public class ManagePremisesRoute : IxneZoRouteViewModelBase<ManagePremisesWorkLocator, ManagePremisesData>
+public class ManagePremisesRoute : IxneZoRouteViewModelBase<PremisesSyncer, ManagePremisesRouteParameters>
 {
     private readonly IViewModelLocator _viewModelLocator;
 
     public ManagePremisesRoute(IViewModelLocator viewModelLocator,
-        ManagePremisesWorkLocator routeWorkLocator,
+        IValueFactory routeWorkLocator,
         IMessenger messenger,
         ISnackbarMessageQueue snackbarMessageQueue,
         IDispatcherHelper dispatcherHelper,
@@ -51,7 +51,7 @@ public class ManagePremisesRoute : IxneZoRouteViewModelBase<ManagePremisesWorkLo
         return true;
     }
 
-    protected override ManagePremisesData GetParameters()
+    protected override ManagePremisesRouteParameters GetParameters()
     {
         var structurePage = GetPage<PremiseStructurePageViewModel>();
         // Copies the node editor's state into the page first, so the added, removed and edited
@@ -60,7 +60,7 @@ public class ManagePremisesRoute : IxneZoRouteViewModelBase<ManagePremisesWorkLo
 
         var premiseSummaryPage = GetPage<PremiseSummaryPageViewModel>();
 
-        return new ManagePremisesData(
+        return new ManagePremisesRouteParameters(
             structurePage.GetAddedPremises(),
             structurePage.GetAddedPremiseLinks(),
             structurePage.GetRemovedPremises(),
@@ -71,7 +71,7 @@ public class ManagePremisesRoute : IxneZoRouteViewModelBase<ManagePremisesWorkLo
         );
     }
 
-    protected override ManagePremisesData? GetCachedParameters()
+    protected override ManagePremisesRouteParameters? GetCachedParameters()
     {
         return null;
     }
