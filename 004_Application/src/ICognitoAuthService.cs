@@ -49,4 +49,12 @@ public interface ICognitoAuthService
     Task<AuthenticationResponse> SendVerifyUserAttributeRequestAsync(string code);
     List<EnvironmentOption> GetAvailableEnvironments();
     List<EnvironmentOption> GetSelectableEnvironments();
+    /// <summary>
+    /// The backend token of the signed-in user for the given customer system, without switching to it.
+    /// </summary>
+    Task<string> GetInitialCloudToken(Guid customerSystemId, string region);
+    /// <summary>
+    /// Switches the session to the given customer system with its backend token.
+    /// </summary>
+    Task Authenticate(Guid customerSystemId, string customerSystemName, string region);
 }
