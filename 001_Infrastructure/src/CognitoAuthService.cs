@@ -411,6 +411,21 @@ internal partial class CognitoAuthService : ICognitoAuthService
 
     #region ICognitoAuthService joins
 
+    /// <summary>
+    /// The backend token for a customer system, fetched with the session's access token.
+    /// </summary>
+    public Task<string> GetInitialCloudToken(Guid customerSystemId, string region) => GrabBearerFromApiAsync(sessionStore.Title, customerSystemId);
+
+    /// <summary>
+    /// Makes the customer system the session's one; the refresh path fetches its token again from SessionId.
+    /// </summary>
+    public async Task Authenticate(Guid customerSystemId, string customerSystemName, string region)
+    {
+        sessionStore.Endpoint = await GrabBearerFromApiAsync(sessionStore.Title, customerSystemId);
+        sessionStore.SessionId = customerSystemId;
+        sessionStore.DisplayName = customerSystemName;
+    }
+
     // The interface's names for members this class holds under others.
     Task<AuthenticationResponse> ICognitoAuthService.SignInWithPassword(CognitoEnvironment environment, string userName, SecureString password) => GetAuthenticationResponse(environment, userName, password);
     Task<AuthenticationResponse> ICognitoAuthService.SignInWithCredentials(string userName, string code, SecureString password, CognitoEnvironment environment) => GetAuthenticationResponse(userName, code, password, environment);
