@@ -41,7 +41,7 @@ public static class ContainerSetup
         builder.RegisterType<SrpAuthenticator>().As<ICognitoAuthenticator>().SingleInstance();
         builder.RegisterType<CustomerSystemIdProvider>().As<GuidFactory>().SingleInstance();
         builder.RegisterType<AuditLogsProvider>().As<IAuditLogsProvider>().SingleInstance();
-        builder.RegisterType<CurrentUserContext>().As<SessionBase>().SingleInstance();
+        builder.RegisterType<CurrentUserContext>().As<SessionBase>().As<IPermissionChecker2>().SingleInstance();
         builder.RegisterType<CustomerLicenseProvider>().As<ILicensesProvider>().SingleInstance();
         builder.RegisterType<BuildInfoProvider>().As<IBuildInfoProvider>().SingleInstance();
         builder.RegisterType<VersionInfoClient>().As<IVersionInfoProvider>().SingleInstance();

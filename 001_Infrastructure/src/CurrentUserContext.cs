@@ -4,7 +4,7 @@ using JaldaTra.Shared.Users;
 using System.Text.Json;
 using Microsoft.IdentityModel.JsonWebTokens;
 
-public class CurrentUserContext : SessionBase
+public class CurrentUserContext : SessionBase, IPermissionChecker2
 {
     private const string UserDataClaim = "UserData";
     private readonly JaldaTra.Infrastructure.AWS.SessionState session;
@@ -73,6 +73,15 @@ public class CurrentUserContext : SessionBase
 
         return authorization.UserRights.Intersect(rights).Any();
     }
+
+    // IPermissionChecker2's names for the members above.
+    bool IPermissionChecker2.HasAnyRight() => this.GetToken().UserRights.Any();
+
+    bool IPermissionChecker2.HasRole(string role) => this.HasRight(role);
+
+    bool IPermissionChecker2.HasAnyRole(string[] roles) => this.HasAnyRight(roles);
+
+    string IPermissionChecker2.GetUserName() => this.GetEmail();
 
     private SydetoAuthorizationToken GetToken()
     {
