@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using dalbeNia.wpf.IxneZo.Login.Common;
 
@@ -35,6 +37,16 @@ namespace dalbeNia.wpf.IxneZo.Login
         #endregion 
 
         #region Functions
+
+        /// <summary>
+        /// Keeps the customer systems whose token carries an admin role, in their order.
+        /// </summary>
+        private async Task<List<CustomerSite>> FilterCustomerSystemsByLoginAccessAsync(List<CustomerSite> customerSystems)
+        {
+            var access = await Task.WhenAll(customerSystems.Select(ProcessTenantAccessAsync));
+
+            return customerSystems.Where(cs => access.Any(a => a.Item1 == cs.CustomerSystemId && a.Item2)).ToList();
+        }
 
         /// <summary>
         /// async void because event handler delegates return void; the raiser does not wait for the

@@ -52,10 +52,10 @@ namespace dalbeNia.wpf.IxneZo.Login
             {
                 // customerSystems[0] and _customerSystems[0] are the same system, because the
                 // items were built from the list in the same order.
-                await AuthenticationProvider.bs(
-                    customerSystems[0].c(),
-                    customerSystems[0].b(),
-                    customerSystems[0].a());
+                await AuthenticationProvider.Authenticate(
+                    customerSystems[0].CustomerSystemId,
+                    customerSystems[0].CustomerSystemName,
+                    customerSystems[0].Region);
 
                 _customerSystemCache.SetSelectedId(customerSystems[0].CustomerSystemId);
 

@@ -78,6 +78,16 @@ namespace dalbeNia.wpf.IxneZo.Login
             }
         }
 
+        /// <summary>
+        /// Set while the window closes; stops the bootstrapping loop.
+        /// </summary>
+        public bool IsClosing { get; set; }
+
+        /// <summary>
+        /// Set while a key upload runs; stops the bootstrapping loop.
+        /// </summary>
+        public bool IsKeyUpload { get; set; }
+
         private async Task HandleLoginOperations(AuthenticationResponse response)
         {
             // DoWork runs on a thread-pool thread. RunWorkerCompleted is raised through the

@@ -46,8 +46,13 @@ public partial class IxneZoLoginWindow : Window, IDisposable
     /// <summary>
     /// The CancelEventArgs is passed on, so a handler can cast it and cancel closing.
     /// </summary>
-    private void Window_Closing(object? sender, System.ComponentModel.CancelEventArgs e) =>
+    private void Window_Closing(object? sender, System.ComponentModel.CancelEventArgs e)
+    {
+        if (LoginViewModel != null)
+            LoginViewModel.IsClosing = true;
+
         ApplicationExitRequested?.Invoke(this, e);
+    }
 
     /// <summary>
     /// Set once on load; later resizes keep this value.

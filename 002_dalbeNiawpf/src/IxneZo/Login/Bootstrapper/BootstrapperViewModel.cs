@@ -34,6 +34,21 @@ public partial class BootstrapperViewModel : LoginObservableValidatorBase
     [ObservableProperty] private string _updateInProgressInfoText = LoginStrings.UpdateInProgressInfo;
     [ObservableProperty] private string _downloadingUpdateText = LoginStrings.DownloadingUpdate;
 
+    /// <summary>
+    /// One pass of the steps after sign-in: finished once no update is pending; otherwise it waits a
+    /// moment before the caller tries again.
+    /// </summary>
+    public bool PerformBootstrapingProcess()
+    {
+        if (!_updateProvider.HasUpdate)
+        {
+            return true;
+        }
+
+        Thread.Sleep(1000);
+        return false;
+    }
+
     public async Task UpdateAndRestart()
     {
         // Only UpdateException is caught and shown in an error dialog. Any other exception

@@ -33,6 +33,8 @@ public partial class LoginObservableValidatorBase : ObservableValidatorWithSnack
     [ObservableProperty]
     private bool _isVisible;
     [ObservableProperty]
+    private bool _isProgressBarVisible;
+    [ObservableProperty]
     private bool _isSsoLoginInProgress;
     [ObservableProperty]
     private bool _isCancelSsoLoginButtonVisible;
@@ -202,6 +204,20 @@ public partial class LoginObservableValidatorBase : ObservableValidatorWithSnack
         }
     }
      
+    protected void SetProgressBarVisible(bool visible)
+    {
+        IsProgressBarVisible = visible;
+    }
+
+    /// <summary>
+    /// The login steps have finished, so the progress shown for them ends.
+    /// </summary>
+    protected virtual Task OnMessageReceived(IxneZoLoginCompleteMessage message)
+    {
+        SetProgressBarVisible(false);
+        return Task.CompletedTask;
+    }
+
     internal void InvokeChangeScreenStateEvent(LoginScreenStates screenState, bool clearInputs = false)
     {
         // Does nothing when no handler is subscribed.

@@ -3,6 +3,7 @@ using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Common.Dialogs;
+using dalbeNia.wpf.IxneZo.Common.Dialogs.DeleteSydetoIdDialog;
 using dalbeNia.wpf.IxneZo.Login.Common;
 using MaterialDesignThemes.Wpf;
 using JaldaTra.Application.CustomerSystem;
@@ -159,7 +160,7 @@ public partial class CustomerSystemSelectionViewModel : LoginObservableValidator
 
         // Any other result, including a cancelled or failed deletion, leaves this screen
         // unchanged.
-        if (result is DeleteSydetoIdDialog.DeleteSydetoIdStatus.DeletionSucceeded)
+        if (result is DeleteSydetoIdStatus.DeletionSucceeded)
         {
             // Remember-me data is cleared before going back to login. Unlike cancel, this switch
             // is raised with clearInputs set to true.
