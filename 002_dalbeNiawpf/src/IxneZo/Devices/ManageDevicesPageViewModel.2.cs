@@ -1,3 +1,4 @@
+using dalbeNia.wpf.IxneZo.Keys.BlocklistGroups;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -76,7 +77,7 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
         // The select-all filter entry is excluded from the premises a device can be assigned to.
         var info = new ManageDevicePageViewModel(source.Id, source.Name, source.HasOnlineModule, _cylinders, 
             AllPremisesInFilterList.Where(x => x.Id != SelectAllId).ToList(),
-            _blocklists.Select(x => new BlocklistSelectionViewModel(x.Id, x.Name)).ToList(),
+            _blocklists.Select(x => new BlocklistGroupSelectionViewModel(x.Id, x.Name)).ToList(),
             _selectableTimeZones,
             SelectableNetworkModules,
             _timeZoneCache,

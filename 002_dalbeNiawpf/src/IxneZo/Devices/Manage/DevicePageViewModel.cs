@@ -1,3 +1,4 @@
+using dalbeNia.wpf.IxneZo.Keys.BlocklistGroups;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using dalbeNia.wpf.Common;
@@ -23,13 +24,13 @@ public abstract partial class DevicePageViewModel : ObservableValidatorBase, IEq
     private bool _initializing;
 
     [ObservableProperty]
-    private BlocklistSelectionViewModel? _selectedBlocklistGroup;
+    private BlocklistGroupSelectionViewModel? _selectedBlocklistGroup;
 
     [ObservableProperty]
     private string _blocklistGroupHelperText = DevicesStrings.RequiredWhenProgrammed;
 
     [ObservableProperty]
-    private ICollection<BlocklistSelectionViewModel> _allBlocklistsGroups = new List<BlocklistSelectionViewModel>();
+    private ICollection<BlocklistGroupSelectionViewModel> _allBlocklistsGroups = new List<BlocklistGroupSelectionViewModel>();
 
     [ObservableProperty] private ICollectionView? _allBlocklistsGroupsCollectionView;
     [ObservableProperty] private bool _isBlockListGroupSelectionVisible = false;
@@ -308,7 +309,7 @@ public abstract partial class DevicePageViewModel : ObservableValidatorBase, IEq
         return newTimeZoneId;
     }
 
-    partial void OnSelectedBlocklistGroupChanged(BlocklistSelectionViewModel? value)
+    partial void OnSelectedBlocklistGroupChanged(BlocklistGroupSelectionViewModel? value)
     {
         // A chosen group is fixed after programming, and an empty one is required only when
         // programming.
@@ -320,7 +321,7 @@ public abstract partial class DevicePageViewModel : ObservableValidatorBase, IEq
         InvokeUpdatePageDescriptionRequestedEvent();
     }
 
-    partial void OnAllBlocklistsGroupsChanged(ICollection<BlocklistSelectionViewModel> value)
+    partial void OnAllBlocklistsGroupsChanged(ICollection<BlocklistGroupSelectionViewModel> value)
     {
         // GetDefaultView returns the view shared by this collection instance. Refresh re-applies
         // any filter or sort set on it.

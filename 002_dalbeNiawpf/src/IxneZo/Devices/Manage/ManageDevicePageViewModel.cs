@@ -1,3 +1,4 @@
+using dalbeNia.wpf.IxneZo.Keys.BlocklistGroups;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
@@ -30,7 +31,7 @@ public partial class ManageDevicePageViewModel : ListControlPageViewModelBase, I
     private readonly IMessenger _messenger;
 
     public ManageDevicePageViewModel(Guid id, string? name, Guid? premiseId, ICollection<Cylinder> cylinders, List<PremiseSelectionViewModel> premises,
-        List<BlocklistSelectionViewModel> blocklists, List<TimeZoneComboBoxItemViewModel> timeZones,
+        List<BlocklistGroupSelectionViewModel> blocklists, List<TimeZoneComboBoxItemViewModel> timeZones,
         ObservableCollection<NetworkModuleSelectionViewModel> networkModules, ITimeZoneCache timeZoneCache,
         IMessenger messenger, ILicenseService licenseService, IDebouncerFactory debouncerFactory)
     {
@@ -69,7 +70,7 @@ public partial class ManageDevicePageViewModel : ListControlPageViewModelBase, I
             page.AvailableTimeZones = timeZones;
             // Each page gets its own copies of the blocklist entries. That is why a selection is
             // carried across a type switch by Id rather than by instance.
-            page.AllBlocklistsGroups = blocklists.Select(o => new BlocklistSelectionViewModel(o.Id, o.Name)).ToList();
+            page.AllBlocklistsGroups = blocklists.Select(o => new BlocklistGroupSelectionViewModel(o.Id, o.Name)).ToList();
             page.IsBlockListGroupSelectionVisible = blocklists.Count != 0;
 
             if (page is OnlinePageViewModel onlinePageViewModel)
