@@ -1,3 +1,4 @@
+using Autofac;
 using CommunityToolkit.Mvvm.Messaging.Messages;
 using Microsoft.Extensions.Configuration;
 using JaldaTra.Shared;
@@ -26,4 +27,6 @@ public class StartupTask : IStartable {
 
         return Task.CompletedTask;
     }
+
+    void IStartable.Start() => StartAsync();
 }

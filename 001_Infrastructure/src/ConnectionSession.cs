@@ -43,7 +43,7 @@ public class ConnectionSession : IAuthSession, IDisposable
 
     public PageCache CurrentMode { get; set; }
 
-    public ConnectionInfo CurrentSource => Configuration.acc();
+    public ExportStatus CurrentSource => Configuration.acc();
 
     public eFobType DeviceType => ActiveSettings?.ab8() ?? (eFobType)0;
 
@@ -422,7 +422,7 @@ public class ConnectionSession : IAuthSession, IDisposable
         Disconnected?.Invoke(this, EventArgs.Empty);
     }
 
-    private async void OnRecordReceived (string keyId, int age, int slots, eFobType kind, ConnectionInfo source, bool isPinned, int generation, string description, int reserved1, int reserved2, int reserved3, int capacity, int reserved4, int reserved5, eFobType secondaryKind, int offset, int version, string path, DateTime timestamp, int priority, int hits, int misses, int limit, string sizeHex, string keyHex, string extraText1, string extraText2)
+    private async void OnRecordReceived (string keyId, int age, int slots, eFobType kind, ExportStatus source, bool isPinned, int generation, string description, int reserved1, int reserved2, int reserved3, int capacity, int reserved4, int reserved5, eFobType secondaryKind, int offset, int version, string path, DateTime timestamp, int priority, int hits, int misses, int limit, string sizeHex, string keyHex, string extraText1, string extraText2)
     {
         var page = new PageCache
         {

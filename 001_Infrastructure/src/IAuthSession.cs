@@ -24,7 +24,7 @@ public interface IAuthSession
     bool IsEnabled { get; set; }
     FobController ActiveSettings { get; }
     PageCache PendingMode { get; set; }
-    ConnectionInfo CurrentSource { get; }
+    ExportStatus CurrentSource { get; }
     eFobType DeviceType { get; }
 
     bool IsReady();

@@ -331,23 +331,23 @@ internal class LockBridge : CacheOptions, IDisposable
                     {
                         return false;
                     }
-                    ConnectionInfo status = connectedKey.Status;
-                    return status == ConnectionInfo.Connected || status == ConnectionInfo.Authenticated;
+                    ExportStatus status = connectedKey.Status;
+                    return status == ExportStatus.Connected || status == ExportStatus.Authenticated;
                 }
             case DeviceType.Master:
                 if (this.session.ActiveSettings == null)
                 {
                     return false;
                 }
-                if (this.session.ActiveSettings.Status == ConnectionInfo.Connected)
+                if (this.session.ActiveSettings.Status == ExportStatus.Connected)
                 {
                     return true;
                 }
-                if (this.session.CurrentSource == ConnectionInfo.Authenticated)
+                if (this.session.CurrentSource == ExportStatus.Authenticated)
                 {
                     return true;
                 }
-                return this.session.CurrentSource == ConnectionInfo.ManagerConnected;
+                return this.session.CurrentSource == ExportStatus.ManagerConnected;
             default:
                 throw new NotImplementedException($"Unknown device type {deviceType}");
         }
@@ -364,7 +364,7 @@ internal class LockBridge : CacheOptions, IDisposable
         DeviceStatusMessage message = new DeviceStatusMessage();
         int num = pageCache.Age;
         message.SerialNumber = num.ToString();
-        message.State = pageCache.Page == ConnectionInfo.Programming ? DeviceState.Locked : DeviceState.Unlocked;
+        message.State = pageCache.Page == ExportStatus.Programming ? DeviceState.Locked : DeviceState.Unlocked;
         message.WorkType = pageCache.Limit;
         message.Area = pageCache.Offset;
         this.eventSource.Publish(this, message);
@@ -464,12 +464,12 @@ internal class LockBridge : CacheOptions, IDisposable
         }
         else
         {
-            ConnectionInfo info = e.Message.Page;
-            if (info == ConnectionInfo.Connected || info == ConnectionInfo.Authenticated)
+            ExportStatus info = e.Message.Page;
+            if (info == ExportStatus.Connected || info == ExportStatus.Authenticated)
             {
                 args.State = DeviceState.Unlocked;
             }
-            else if (info == ConnectionInfo.Programming)
+            else if (info == ExportStatus.Programming)
             {
                 if (e.Message.IsPinned)
                 {
@@ -493,7 +493,7 @@ internal class LockBridge : CacheOptions, IDisposable
         {
             eventHandler(this, args);
         }
-        if (e.Message.Page == ConnectionInfo.Programming && e.Message.IsPinned)
+        if (e.Message.Page == ExportStatus.Programming && e.Message.IsPinned)
         {
             EventHandler<string> eventHandler2 = this.statusChanged;
             if (eventHandler2 != null)

@@ -19,7 +19,7 @@ public class PageCache
 
 	private string path;
 
-	private ConnectionInfo page;
+	private ExportStatus page;
 
 	private int priority;
 
@@ -86,7 +86,7 @@ public class PageCache
 		set { path = value; }
 	}
 
-	public ConnectionInfo Page
+	public ExportStatus Page
 	{
 		get { return page; }
 		set { page = value; }

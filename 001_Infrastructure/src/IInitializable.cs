@@ -1,0 +1,7 @@
+/// <summary>
+/// A lookup that StartupTask starts once when the container is built.
+/// </summary>
+public interface IInitializable
+{
+    Task<string?> LocateAsync();
+}
