@@ -5,12 +5,12 @@ using JaldaTra.Domain.Keys;
 
 internal sealed class AudienceCheck : ProgrammingStep
 {
-    private readonly KeyStore m_keyStore;
+    private readonly IHardPacketService m_keyStore;
     private readonly PageSource m_payloadUpdater;
-    private readonly KeyContext m_key;
+    private readonly KeyRecord m_key;
     private readonly IKeysProvider m_keysProvider;
 
-    public AudienceCheck(KeyContext a_key, KeyStore a_keyStore, IKeysProvider a_keysProvider, PageSource a_payloadUpdater, AppContext2 a_appContext, EventSourceBase a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
+    public AudienceCheck(KeyRecord a_key, IHardPacketService a_keyStore, IKeysProvider a_keysProvider, PageSource a_payloadUpdater, IDeviceSession a_appContext, EventSourceBase a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
     {
         m_keyStore = a_keyStore;
         m_payloadUpdater = a_payloadUpdater;

@@ -3,12 +3,12 @@ using JaldaTra.Shared.Keys;
 
 internal sealed class BlocklistSyncStep : IConnectionChecker
 {
-    private KeyContext _keyContext;
+    private KeyRecord _keyContext;
     private PageSource _pageSource;
-    private KeyStore _keyStore;
+    private IHardPacketService _keyStore;
     private IBlocklistsProvider _blocklistsProvider;
 
-    public BlocklistSyncStep(KeyContext keyContext, PageSource pageSource, KeyStore keyStore, IBlocklistsProvider blocklistsProvider)
+    public BlocklistSyncStep(KeyRecord keyContext, PageSource pageSource, IHardPacketService keyStore, IBlocklistsProvider blocklistsProvider)
     {
         _keyContext = keyContext;
         _pageSource = pageSource;

@@ -11,7 +11,7 @@ public sealed class BlocklistSyncer(IBlocklistsProvider blocklistsProvider, IKey
     /// <summary>Loads the newest blocklist packet onto the key when the key is behind.</summary>
     /// <param name="keyStore">Connected key.</param>
     /// <param name="stopToken">Stop token provided by task, means forced disconnect.</param>
-    public async Task SyncBlocklistsAsync(KeyStore keyStore, CancellationToken stopToken)
+    public async Task SyncBlocklistsAsync(IHardPacketService keyStore, CancellationToken stopToken)
     {
         if (formatter.IsSuspended()) return;
         if (!keyStore.SupportsBlocklist()) return;
@@ -30,7 +30,7 @@ public sealed class BlocklistSyncer(IBlocklistsProvider blocklistsProvider, IKey
 
     /// <summary>Waits until the key is ready again.</summary>
     /// <param name="keyStore">Connected key.</param>
-    private async Task WaitForKeyAsync(KeyStore keyStore)
+    private async Task WaitForKeyAsync(IHardPacketService keyStore)
     {
         // Cancellation is ignored silently; a programming failure is reported as a device error
         // instead of being thrown.
@@ -53,7 +53,7 @@ public sealed class BlocklistSyncer(IBlocklistsProvider blocklistsProvider, IKey
     /// <param name="keyStore">Connected key.</param>
     /// <param name="stopToken">Stop token provided by task, means forced disconnect.</param>
     /// <returns>True if the packet was processed, false if the key is already up to date.</returns>
-    private async Task<bool> ProcessPacketAsync(int requiredCount, string lookupKey, KeyStore keyStore,
+    private async Task<bool> ProcessPacketAsync(int requiredCount, string lookupKey, IHardPacketService keyStore,
         CancellationToken stopToken)
     {
         // Equal versions count as up to date, e.g. key 5 and packet 5 skip while key 3 and packet

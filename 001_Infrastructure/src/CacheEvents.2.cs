@@ -10,18 +10,18 @@ internal partial class CacheEvents : EventSourceBase
     /// thread adds or removes a handler at the same moment, the exchange fails and the loop retries
     /// with the current value, so no subscription is lost.
     /// </summary>
-    public void AddStatusChanged(EventHandler<KeyContext> handler)
+    public void AddStatusChanged(EventHandler<KeyRecord> handler)
     {
         // The field is read only once here. Later attempts reuse the value CompareExchange
         // returned instead of reading the field again.
-        EventHandler<KeyContext> current = Progressed2;
-        EventHandler<KeyContext> original;
+        EventHandler<KeyRecord> current = Progressed2;
+        EventHandler<KeyRecord> original;
         do
         {
             original = current;
             // Combining onto a null field gives just the handler, and a null handler leaves the
             // list unchanged.
-            var updated = (EventHandler<KeyContext>)Delegate.Combine(original, handler);
+            var updated = (EventHandler<KeyRecord>)Delegate.Combine(original, handler);
             // CompareExchange returns what the field held before the call. That result is compared
             // with original by reference, and a match means the new list was published. Any other
             // result means another thread changed the field first, so the loop tries again.
@@ -33,10 +33,10 @@ internal partial class CacheEvents : EventSourceBase
     /// <summary>
     /// Unsubscribing uses the same retry loop as AddStatusChanged.
     /// </summary>
-    public void RemoveStatusChanged(EventHandler<KeyContext> handler)
+    public void RemoveStatusChanged(EventHandler<KeyRecord> handler)
     {
-        EventHandler<KeyContext> current = Progressed2;
-        EventHandler<KeyContext> original;
+        EventHandler<KeyRecord> current = Progressed2;
+        EventHandler<KeyRecord> original;
         do
         {
             original = current;
@@ -44,7 +44,7 @@ internal partial class CacheEvents : EventSourceBase
             // removed twice. If the handler is not subscribed, updated is the same as original and
             // the exchange still succeeds without changing anything. Removing the only handler
             // leaves Progressed2 null.
-            var updated = (EventHandler<KeyContext>)Delegate.Remove(original, handler);
+            var updated = (EventHandler<KeyRecord>)Delegate.Remove(original, handler);
             current = Interlocked.CompareExchange(ref Progressed2, updated, original);
         }
         while (current != original);

@@ -123,7 +123,7 @@ internal partial class CacheEvents : EventSourceBase
         Started2?.Invoke(this, EventArgs.Empty);
     }
 
-    public void OnProgressed(KeyContext context)
+    public void OnProgressed(KeyRecord context)
     {
         Progressed2?.Invoke(this, context);
     }

@@ -9,7 +9,7 @@ internal partial class CacheEvents : EventSourceBase
         remove => UnsubscribeHandler(ref ExceptionRaised, value);
     }
 
-    public event EventHandler<IStoreEntry> Updated
+    public event EventHandler<ProgrammingRequest> Updated
     {
         add => SubscribeHandler(ref Refreshed2, value);
         remove => UnsubscribeHandler(ref Refreshed2, value);
@@ -33,13 +33,13 @@ internal partial class CacheEvents : EventSourceBase
         remove => UnsubscribeHandler(ref Cleared, value);
     }
 
-    public event EventHandler<IStoreEntry> Refreshed
+    public event EventHandler<ProgrammingRequest> Refreshed
     {
         add => SubscribeHandler(ref Selected, value);
         remove => UnsubscribeHandler(ref Selected, value);
     }
 
-    public event EventHandler<IStoreEntry> Reloaded
+    public event EventHandler<ProgrammingRequest> Reloaded
     {
         add => SubscribeHandler(ref Loaded, value);
         remove => UnsubscribeHandler(ref Loaded, value);

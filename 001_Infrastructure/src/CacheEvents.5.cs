@@ -6,9 +6,9 @@ internal partial class CacheEvents : EventSourceBase
 {
     public void RemoveSizeChangedHandler(EventHandler<(int, int)>? handler) => RemoveHandler(ref SizeChanged, handler);
 
-    public void AddSavedHandler(EventHandler<IStoreEntry>? handler) => AddHandler(ref Saved, handler);
+    public void AddSavedHandler(EventHandler<ProgrammingRequest>? handler) => AddHandler(ref Saved, handler);
 
-    public void RemoveSavedHandler(EventHandler<IStoreEntry>? handler) => RemoveHandler(ref Saved, handler);
+    public void RemoveSavedHandler(EventHandler<ProgrammingRequest>? handler) => RemoveHandler(ref Saved, handler);
 
     public void RaiseClosed() => Closed2?.Invoke(this, EventArgs.Empty);
 
@@ -20,23 +20,23 @@ internal partial class CacheEvents : EventSourceBase
     /// The null-conditional call reads the field once, so an unsubscribe racing with the raise
     /// still invokes the old list.
     /// </summary>
-    public void RaiseUpdated(IStoreEntry entry) => Updated?.Invoke(this, entry);
+    public void RaiseUpdated(ProgrammingRequest entry) => Updated?.Invoke(this, entry);
 
     public void RaisePositionChanged(int x, int y) => PositionChanged?.Invoke(this, (x, y));
 
     public void RaiseCleared() => Cleared?.Invoke(this, EventArgs.Empty);
 
-    public void RaiseSelected(IStoreEntry entry) => Selected?.Invoke(this, entry);
+    public void RaiseSelected(ProgrammingRequest entry) => Selected?.Invoke(this, entry);
 
-    public void RaiseLoaded(IStoreEntry entry) => Loaded?.Invoke(this, entry);
+    public void RaiseLoaded(ProgrammingRequest entry) => Loaded?.Invoke(this, entry);
 
     public void RaiseMessageReceived(string message) => MessageReceived?.Invoke(this, message);
 
     public void RaiseSizeChanged(int width, int height) => SizeChanged?.Invoke(this, (width, height));
 
-    public void RaiseSaved(IStoreEntry entry) => Saved?.Invoke(this, entry);
+    public void RaiseSaved(ProgrammingRequest entry) => Saved?.Invoke(this, entry);
 
-    public void RaiseRefreshed(IStoreEntry entry) => Refreshed2?.Invoke(this, entry);
+    public void RaiseRefreshed(ProgrammingRequest entry) => Refreshed2?.Invoke(this, entry);
 
     public void RaiseNotified(RetryRequest request) => Notified3?.Invoke(this, request);
 
@@ -48,13 +48,13 @@ internal partial class CacheEvents : EventSourceBase
 
     public void RemoveStartedHandler(EventHandler? handler) => RemoveHandler(ref Started, handler);
 
-    public void AddProgressedHandler(EventHandler<DeviceConfig>? handler) => AddHandler(ref Progressed, handler);
+    public void AddProgressedHandler(EventHandler<LockRequest>? handler) => AddHandler(ref Progressed, handler);
 
-    public void RemoveProgressedHandler(EventHandler<DeviceConfig>? handler) => RemoveHandler(ref Progressed, handler);
+    public void RemoveProgressedHandler(EventHandler<LockRequest>? handler) => RemoveHandler(ref Progressed, handler);
 
-    public void AddCompletedHandler(EventHandler<DeviceConfig>? handler) => AddHandler(ref Completed2, handler);
+    public void AddCompletedHandler(EventHandler<LockRequest>? handler) => AddHandler(ref Completed2, handler);
 
-    public void RemoveCompletedHandler(EventHandler<DeviceConfig>? handler) => RemoveHandler(ref Completed2, handler);
+    public void RemoveCompletedHandler(EventHandler<LockRequest>? handler) => RemoveHandler(ref Completed2, handler);
 
     public void AddStoppedHandler(EventHandler? handler) => AddHandler(ref Stopped, handler);
 

@@ -80,7 +80,7 @@ internal partial class CacheEvents : EventSourceBase
         this.Started?.Invoke(this, EventArgs.Empty);
     }
 
-    public void NotifyProgrammingRetry(bool isRetry, DeviceConfig status)
+    public void NotifyProgrammingRetry(bool isRetry, LockRequest status)
     {
         if (!isRetry)
         {
@@ -103,7 +103,7 @@ internal partial class CacheEvents : EventSourceBase
         RaiseNotified(new RetryRequest(programmingRetryReason, details));
     }
 
-    public void NotifyKeyRetry(bool isRetry, KeyContext context, bool withoutLocks)
+    public void NotifyKeyRetry(bool isRetry, KeyRecord context, bool withoutLocks)
     {
         if (isRetry)
         {
@@ -133,12 +133,12 @@ internal partial class CacheEvents : EventSourceBase
         OnKeyAdded(context.i() ?? string.Empty, context.j());
     }
 
-    public void RaiseStateChanged(DeviceConfig status)
+    public void RaiseStateChanged(LockRequest status)
     {
         this.Progressed?.Invoke(this, status);
     }
 
-    public void RaiseProgressChanged(DeviceConfig status)
+    public void RaiseProgressChanged(LockRequest status)
     {
         this.Completed2?.Invoke(this, status);
     }
@@ -153,12 +153,12 @@ internal partial class CacheEvents : EventSourceBase
         this.messageReceived?.Invoke(this, message);
     }
 
-    public void RaiseFaulted(DeviceConfig status)
+    public void RaiseFaulted(LockRequest status)
     {
         this.faulted?.Invoke(this, status);
     }
 
-    public void RaiseFailed(DeviceConfig status)
+    public void RaiseFailed(LockRequest status)
     {
         this.failed?.Invoke(this, status);
     }
@@ -178,7 +178,7 @@ internal partial class CacheEvents : EventSourceBase
         this.errorRaised?.Invoke(this, status);
     }
 
-    public void RaiseRetrying(DeviceConfig status)
+    public void RaiseRetrying(LockRequest status)
     {
         this.itemRemoved?.Invoke(this, status);
     }

@@ -52,7 +52,7 @@ internal partial class CacheEvents : EventSourceBase
         RangeChanged?.Invoke(this, (index, remaining, processed));
     }
 
-    public void OnStateChanged(KeyContext syncId)
+    public void OnStateChanged(KeyRecord syncId)
     {
         StateChanged?.Invoke(this, syncId);
     }
@@ -61,7 +61,7 @@ internal partial class CacheEvents : EventSourceBase
     /// Subscribers get a new exception tied to syncId.Value; only the message is copied, and the
     /// original ExceptionType is not passed on.
     /// </summary>
-    public void OnErrorRaised(ProgrammingException exception, KeyContext syncId)
+    public void OnErrorRaised(ProgrammingException exception, KeyRecord syncId)
     {
         var ex = new ProgrammingException(exception.Message, syncId.Value);
 
@@ -72,7 +72,7 @@ internal partial class CacheEvents : EventSourceBase
     /// Unlike OnErrorRaised, this keeps the original ExceptionType alongside the message and
     /// syncId.Value.
     /// </summary>
-    public void OnFailed(ProgrammingException exception, KeyContext syncId)
+    public void OnFailed(ProgrammingException exception, KeyRecord syncId)
     {
         var ex = new ProgrammingException(exception.Message, syncId.Value, exception.ExceptionType);
 

@@ -11,12 +11,12 @@ internal partial class CacheEvents : EventSourceBase
     /// </summary>
     private EventHandler? Refreshed;
     private EventHandler? Opened2;
-    private EventHandler<IStoreEntry>? Updated;
+    private EventHandler<ProgrammingRequest>? Updated;
     private EventHandler? Closed;
     private EventHandler? Saved2;
     private EventHandler? Loaded2;
     private EventHandler? Started2;
-    private EventHandler<KeyContext>? Progressed2;
+    private EventHandler<KeyRecord>? Progressed2;
     private EventHandler? Stopped2;
     private EventHandler? Paused;
     private EventHandler? Resumed;
@@ -30,32 +30,32 @@ internal partial class CacheEvents : EventSourceBase
     private EventHandler? Closed2;
     private EventHandler<IxneZoRestException>? RestFailed2;
     private EventHandler<Exception>? ExceptionRaised;
-    private EventHandler<IStoreEntry>? Refreshed2;
+    private EventHandler<ProgrammingRequest>? Refreshed2;
     private EventHandler<RetryRequest>? Notified3;
     private EventHandler<(int, int)>? PositionChanged;
     private EventHandler? Cleared;
-    private EventHandler<IStoreEntry>? Selected;
-    private EventHandler<IStoreEntry>? Loaded;
+    private EventHandler<ProgrammingRequest>? Selected;
+    private EventHandler<ProgrammingRequest>? Loaded;
     private EventHandler<string>? MessageReceived;
     private EventHandler<(int, int)>? SizeChanged;
-    private EventHandler<IStoreEntry>? Saved;
+    private EventHandler<ProgrammingRequest>? Saved;
     private EventHandler? Opened;
     private EventHandler? Started;
-    private EventHandler<DeviceConfig>? Progressed;
-    private EventHandler<DeviceConfig>? Completed2;
+    private EventHandler<LockRequest>? Progressed;
+    private EventHandler<LockRequest>? Completed2;
     private EventHandler? Stopped;
     private EventHandler<string>? messageReceived;
-    private EventHandler<DeviceConfig>? faulted;
+    private EventHandler<LockRequest>? faulted;
     private EventHandler? closed;
     private EventHandler<ItemLockArgs>? dataLoaded;
     private EventHandler<ItemUnlockArgs>? errorRaised;
-    private EventHandler<DeviceConfig>? itemRemoved;
-    private EventHandler<DeviceConfig>? failed;
+    private EventHandler<LockRequest>? itemRemoved;
+    private EventHandler<LockRequest>? failed;
     private EventHandler? idle;
     private EventHandler? refreshed;
     private EventHandler<DataUpdatedArgs>? itemUpdated;
     private EventHandler<(int, int, int)>? RangeChanged;
-    private EventHandler<KeyContext>? StateChanged;
+    private EventHandler<KeyRecord>? StateChanged;
     private EventHandler<ProgrammingException>? Failed;
     private EventHandler? Completed;
 
@@ -149,15 +149,15 @@ internal partial class CacheEvents : EventSourceBase
     /// <summary>
     /// Same lock-free add, on Updated.
     /// </summary>
-    public void SubscribeDataReceived(EventHandler<IStoreEntry> handler)
+    public void SubscribeDataReceived(EventHandler<ProgrammingRequest> handler)
     {
         var current = Updated;
-        EventHandler<IStoreEntry>? previous;
+        EventHandler<ProgrammingRequest>? previous;
 
         do
         {
             previous = current;
-            var combined = (EventHandler<IStoreEntry>?)Delegate.Combine(previous, handler);
+            var combined = (EventHandler<ProgrammingRequest>?)Delegate.Combine(previous, handler);
             current = Interlocked.CompareExchange(ref Updated, combined, previous);
         }
         while (!ReferenceEquals(current, previous));
@@ -166,15 +166,15 @@ internal partial class CacheEvents : EventSourceBase
     /// <summary>
     /// Same lock-free remove, on Updated.
     /// </summary>
-    public void UnsubscribeDataReceived(EventHandler<IStoreEntry> handler)
+    public void UnsubscribeDataReceived(EventHandler<ProgrammingRequest> handler)
     {
         var current = Updated;
-        EventHandler<IStoreEntry>? previous;
+        EventHandler<ProgrammingRequest>? previous;
 
         do
         {
             previous = current;
-            var remaining = (EventHandler<IStoreEntry>?)Delegate.Remove(previous, handler);
+            var remaining = (EventHandler<ProgrammingRequest>?)Delegate.Remove(previous, handler);
             current = Interlocked.CompareExchange(ref Updated, remaining, previous);
         }
         while (!ReferenceEquals(current, previous));

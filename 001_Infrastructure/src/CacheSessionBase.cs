@@ -1,15 +1,15 @@
 public abstract class CacheSessionBase : AsyncServiceBase
 {
-	private readonly IStoreEntry entry;
+	private readonly ProgrammingRequest entry;
 
-	private readonly AppContext2 appContext;
+	private readonly IDeviceSession appContext;
 
 	private readonly EventSourceBase eventSource;
 
 	[System.NonSerialized]
 	internal string? CacheKey;
 
-	protected CacheSessionBase(IStoreEntry entry, AppContext2 appContext, EventSourceBase eventSource)
+	protected CacheSessionBase(ProgrammingRequest entry, IDeviceSession appContext, EventSourceBase eventSource)
 		: base(null)
 	{
 		this.entry = entry;
@@ -17,12 +17,12 @@ public abstract class CacheSessionBase : AsyncServiceBase
 		this.eventSource = eventSource;
 	}
 
-	protected IStoreEntry Context()
+	protected ProgrammingRequest Context()
 	{
 		return this.entry;
 	}
 
-	protected AppContext2 Settings()
+	protected IDeviceSession Settings()
 	{
 		return this.appContext;
 	}

@@ -3,9 +3,9 @@ using System.Threading.Tasks;
 
 internal sealed class CleanupAction : ProgrammingStep
 {
-    private readonly KeyStore m_keyStore;
+    private readonly IHardPacketService m_keyStore;
 
-    public CleanupAction(KeyContext a_key, KeyStore a_keyStore, AppContext2 a_appContext, EventSourceBase a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
+    public CleanupAction(KeyRecord a_key, IHardPacketService a_keyStore, IDeviceSession a_appContext, EventSourceBase a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
     {
         m_keyStore = a_keyStore;
     }

@@ -76,9 +76,9 @@ public static class ContainerSetup
         builder.RegisterType<EnabledGate>().As<Formatter>().SingleInstance();
         builder.RegisterType<CacheEvents>().As<EventSourceBase>().SingleInstance();
         builder.RegisterType<ConnectionSession>().As<IAuthSession>().SingleInstance();
-        builder.RegisterType<ProgrammingKeyViewModel>().As<AppContext2>().SingleInstance();
-        builder.RegisterType<LockBridge>().As<CacheOptions>().SingleInstance();
-        builder.RegisterType<KeyDeviceSession>().As<KeyStore>().SingleInstance();
+        builder.RegisterType<ProgrammingKeyViewModel>().As<IDeviceSession>().SingleInstance();
+        builder.RegisterType<LockBridge>().As<IDeviceSession2>().SingleInstance();
+        builder.RegisterType<KeyDeviceSession>().As<IHardPacketService>().SingleInstance();
         builder.RegisterType<PacketBuilder>().As<PacketFactory>();
         builder.RegisterType<PageCacheViewModel>().As<ViewModelBase>().SingleInstance();
         builder.RegisterType<RequestPacketProcessor>().As<IPageService>().SingleInstance();

@@ -5,8 +5,8 @@
 /// <param name="cacheOptions">Cached settings used for validation.</param>
 /// <param name="events">Event source notified of the outcome.</param>
 internal sealed class DeviceStateOperation(
-    DeviceConfig config,
-    CacheOptions cacheOptions,
+    LockRequest config,
+    IDeviceSession2 cacheOptions,
     EventSourceBase events)
     : IConnectionChecker
 {

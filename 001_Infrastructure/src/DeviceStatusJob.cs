@@ -9,10 +9,10 @@ internal sealed class DeviceStatusJob : OperationFactoryBase
 {
     private PageSource _pageSource;
     private ILocksProvider _locksProvider;
-    private readonly DeviceConfig _deviceConfig;
-    private readonly CacheOptions _cacheOptions;
+    private readonly LockRequest _deviceConfig;
+    private readonly IDeviceSession2 _cacheOptions;
 
-    public DeviceStatusJob(DeviceConfig deviceConfig, PageSource pageSource, CacheOptions cacheOptions, AppContext2 appContext, ILocksProvider locksProvider, EventSourceBase eventSource) : base(deviceConfig, cacheOptions, appContext, eventSource)
+    public DeviceStatusJob(LockRequest deviceConfig, PageSource pageSource, IDeviceSession2 cacheOptions, IDeviceSession appContext, ILocksProvider locksProvider, EventSourceBase eventSource) : base(deviceConfig, cacheOptions, appContext, eventSource)
     {
         _pageSource = pageSource;
         _locksProvider = locksProvider;

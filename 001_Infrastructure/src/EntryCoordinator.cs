@@ -16,7 +16,7 @@ internal class EntryCoordinator(
     KeyClearingHandler keyClearingHandler,
     KeyProcessor keyProcessor) : ObservableObject, IEntryProvider
 {
-    private readonly HashSet<IQueueControl> _activeTransitions = [];
+    private readonly HashSet<IProgrammingStatus> _activeTransitions = [];
 
     public bool HasActiveTransitions => _activeTransitions.Any(x => x.IsRunning());
 
@@ -32,22 +32,22 @@ internal class EntryCoordinator(
         _activeTransitions.Clear();
     }
 
-    public IEntryHandle<IStoreEntry> StartLockTransition(ProgrammingAction action)
+    public IProgrammingOperation<ProgrammingRequest> StartLockTransition(ProgrammingAction action)
     {
-        IEntryHandle<IStoreEntry> transition = action switch
+        IProgrammingOperation<ProgrammingRequest> transition = action switch
         {
             ProgrammingAction.ProgrammingV1 => programmingKeyDeleteJob,
             ProgrammingAction.ProgrammingFides => userOperationHandler,
             _ => throw new InvalidOperationException("Invalid programming apparatus")
         };
 
-        _activeTransitions.Add((IQueueControl)transition);
+        _activeTransitions.Add((IProgrammingStatus)transition);
         return transition;
     }
 
-    public IEntryHandle<DeviceConfig> StartLegacyMasterKeyTransition(ProgrammingAction action)
+    public IProgrammingOperation<LockRequest> StartLegacyMasterKeyTransition(ProgrammingAction action)
     {
-        IEntryHandle<DeviceConfig> transition = action switch
+        IProgrammingOperation<LockRequest> transition = action switch
         {
             ProgrammingAction.ProgrammingPC => syncPipeline,
             ProgrammingAction.ProgrammingV1 => processingPipeline,
@@ -56,13 +56,13 @@ internal class EntryCoordinator(
             _ => throw new InvalidOperationException("Invalid programming apparatus")
         };
 
-        _activeTransitions.Add((IQueueControl)transition);
+        _activeTransitions.Add((IProgrammingStatus)transition);
         return transition;
     }
 
-    public IEntryHandle<KeyContext> StartCylinderKeyTransition(ProgrammingAction action, KeyType keyType)
+    public IProgrammingOperation<KeyRecord> StartCylinderKeyTransition(ProgrammingAction action, KeyType keyType)
     {
-        IEntryHandle<KeyContext> transition = action switch
+        IProgrammingOperation<KeyRecord> transition = action switch
         {
             ProgrammingAction.ProgrammingV1 when keyType is KeyType.SlCylinder => authorizationChecks,
             ProgrammingAction.ProgrammingV1 => keyProcessor,
@@ -70,19 +70,19 @@ internal class EntryCoordinator(
             _ => throw new InvalidOperationException("Invalid programming apparatus")
         };
 
-        _activeTransitions.Add((IQueueControl)transition);
+        _activeTransitions.Add((IProgrammingStatus)transition);
         return transition;
     }
 
-    public IEntryHandle<KeyContext> StartKeyRemoteTransition(ProgrammingAction action)
+    public IProgrammingOperation<KeyRecord> StartKeyRemoteTransition(ProgrammingAction action)
     {
-        IEntryHandle<KeyContext> transition = action switch
+        IProgrammingOperation<KeyRecord> transition = action switch
         {
             ProgrammingAction.ProgrammingFides => keyClearingHandler,
             _ => throw new InvalidOperationException("Invalid programming apparatus")
         };
 
-        _activeTransitions.Add((IQueueControl)transition);
+        _activeTransitions.Add((IProgrammingStatus)transition);
         return transition;
     }
 }

@@ -4,12 +4,12 @@ using System.Threading.Tasks;
 
 internal sealed class EventWaiter : IConnectionChecker
 {
-    private IStoreEntry _entry;
-    private AppContext2 _context;
+    private ProgrammingRequest _entry;
+    private IDeviceSession _context;
     private EventSourceBase _eventSource;
     private readonly TaskCompletionSource<bool> _completion;
 
-    public EventWaiter(IStoreEntry entry, AppContext2 context, EventSourceBase eventSource)
+    public EventWaiter(ProgrammingRequest entry, IDeviceSession context, EventSourceBase eventSource)
     {
         _entry = entry;
         _context = context;

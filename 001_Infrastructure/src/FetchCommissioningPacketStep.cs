@@ -6,10 +6,10 @@ internal sealed class FetchCommissioningPacketStep : ProgrammingStep
 {
     private readonly IKeysProvider _keysProvider;
     private readonly PageSource _pageSource;
-    private readonly KeyStore _keyStore;
-    private readonly KeyContext _keyContext;
+    private readonly IHardPacketService _keyStore;
+    private readonly KeyRecord _keyContext;
 
-    public FetchCommissioningPacketStep(KeyContext keyContext, IKeysProvider keysProvider, KeyStore keyStore, PageSource pageSource, AppContext2 appContext, EventSourceBase eventSource)
+    public FetchCommissioningPacketStep(KeyRecord keyContext, IKeysProvider keysProvider, IHardPacketService keyStore, PageSource pageSource, IDeviceSession appContext, EventSourceBase eventSource)
         : base(keyContext, keyStore, appContext, eventSource)
     {
         _keysProvider = keysProvider;

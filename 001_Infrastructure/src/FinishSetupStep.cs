@@ -3,10 +3,10 @@ using System.Threading.Tasks;
 
 internal sealed class FinishSetupStep : OperationFactoryBase
 {
-    private readonly CacheOptions _cacheOptions;
+    private readonly IDeviceSession2 _cacheOptions;
     private readonly EventSourceBase _eventSource;
 
-    public FinishSetupStep(DeviceConfig deviceConfig, CacheOptions cacheOptions, AppContext2 appContext, EventSourceBase eventSource)
+    public FinishSetupStep(LockRequest deviceConfig, IDeviceSession2 cacheOptions, IDeviceSession appContext, EventSourceBase eventSource)
         : base(deviceConfig, cacheOptions, appContext, eventSource)
     {
         _cacheOptions = cacheOptions;

@@ -2,11 +2,11 @@ using JaldaTra.Domain.Keys;
 
 internal sealed class HardKeyDataSyncStep : IConnectionChecker
 {
-    private KeyContext _keyContext;
+    private KeyRecord _keyContext;
     private IKeysProvider _keysProvider;
     private PageSource _pageSource;
 
-    public HardKeyDataSyncStep(KeyContext keyContext, IKeysProvider keysProvider, PageSource pageSource)
+    public HardKeyDataSyncStep(KeyRecord keyContext, IKeysProvider keysProvider, PageSource pageSource)
     {
         _keyContext = keyContext;
         _keysProvider = keysProvider;

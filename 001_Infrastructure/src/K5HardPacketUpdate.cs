@@ -1,7 +1,7 @@
 using JaldaTra.Domain.Keys;
 using JaldaTra.Shared.Keys;
 
-internal sealed class K5HardPacketUpdate(KeyContext ctx, IKeysProvider keys, PageSource source) : IConnectionChecker
+internal sealed class K5HardPacketUpdate(KeyRecord ctx, IKeysProvider keys, PageSource source) : IConnectionChecker
 {
     public async Task<bool> CheckAsync(CancellationToken cancellation)
     {

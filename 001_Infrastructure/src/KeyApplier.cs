@@ -2,10 +2,10 @@ using JaldaTra.Domain.Common.Exceptions;
 using JaldaTra.Shared.Keys;
 
 public sealed class KeyApplier(
-    KeyContext state,
+    KeyRecord state,
     PageSource pageSource,
-    KeyStore keyStore,
-    AppContext2 appContext,
+    IHardPacketService keyStore,
+    IDeviceSession appContext,
     EventSourceBase eventSource) : ProgrammingStep(state, keyStore, appContext, eventSource)
 {
     protected override async Task RunCoreAsync(CancellationToken ct)

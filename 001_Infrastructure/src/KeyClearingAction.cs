@@ -7,12 +7,12 @@ using System.Threading.Tasks;
 
 internal sealed class KeyClearingAction : IConnectionChecker
 {
-    private readonly KeyContext _keyContext;
+    private readonly KeyRecord _keyContext;
     private readonly PageSource _pageSource;
-    private readonly KeyStore _keyStore;
+    private readonly IHardPacketService _keyStore;
     private readonly IKeysProvider _keysProvider;
 
-    public KeyClearingAction(KeyContext keyContext, PageSource pageSource, KeyStore keyStore, IKeysProvider keysProvider)
+    public KeyClearingAction(KeyRecord keyContext, PageSource pageSource, IHardPacketService keyStore, IKeysProvider keysProvider)
     {
         _keyContext = keyContext;
         _pageSource = pageSource;

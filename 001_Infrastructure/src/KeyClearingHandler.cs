@@ -9,16 +9,16 @@ using JaldaTra.Shared.Keys;
 /// Queue processor for clearing keys. Unlike KeyOperationHandler, it rethrows failures to the
 /// caller after reporting them.
 /// </summary>
-public class KeyClearingHandler : QueueProcessor<KeyContext>
+public class KeyClearingHandler : QueueProcessor<KeyRecord>
 {
-    private readonly KeyStore _keyStore;
-    private readonly AppContext2 _appContext;
+    private readonly IHardPacketService _keyStore;
+    private readonly IDeviceSession _appContext;
     private readonly IKeysProvider _keysProvider;
     private readonly EventSourceBase _eventSource;
 
     public KeyClearingHandler(
-        KeyStore keyStore,
-        AppContext2 appContext,
+        IHardPacketService keyStore,
+        IDeviceSession appContext,
         IKeysProvider keysProvider,
         EventSourceBase eventSource) 
         : base(eventSource)
@@ -29,7 +29,7 @@ public class KeyClearingHandler : QueueProcessor<KeyContext>
         _eventSource = eventSource;
     }
 
-    protected override async Task HandleFailureAsync(KeyContext process, Exception e)
+    protected override async Task HandleFailureAsync(KeyRecord process, Exception e)
     {
         // A failed state update is ignored so that stopping the run, releasing the store and
         // publishing the failure still happen before the rethrow.
@@ -47,7 +47,7 @@ public class KeyClearingHandler : QueueProcessor<KeyContext>
         throw e;
     }
 
-    protected override IEnumerable<IConnectionChecker> CreateSteps(KeyContext process)
+    protected override IEnumerable<IConnectionChecker> CreateSteps(KeyRecord process)
     {
         // KeyClearingAction and ResetAction share this PageSource, so the reset works on the pages
         // the clearing step left in it.

@@ -8,7 +8,7 @@ using JaldaTra.Domain.Keys.Get;
 using JaldaTra.Domain.Keys.Update;
 using JaldaTra.Shared;
 
-public class KeyDeviceSession : KeyStore
+public class KeyDeviceSession : IHardPacketService
 {
     #region Variables
 
@@ -68,7 +68,7 @@ public class KeyDeviceSession : KeyStore
 
     public event EventHandler Disconnected;
 
-    public event EventHandler<DeviceStateEventArgs3> KeyDataReceived;
+    public event EventHandler<DeviceConnectedEventArgs> KeyDataReceived;
 
     public event EventHandler StatusChanged;
 
@@ -89,7 +89,7 @@ public class KeyDeviceSession : KeyStore
         parameters.Path = e.Message.Path;
         parameters.KeyType = _keyTypeResolver.ResolveKeyType(e.Message.Kind);
 
-        var eventArgs = new DeviceStateEventArgs3(parameters);
+        var eventArgs = new DeviceConnectedEventArgs(parameters);
         eventArgs.DeviceType = _keyTypeResolver.ResolveDeviceType(e.Message.Kind);
 
         var fobType = e.Message.Kind;

@@ -1,6 +1,6 @@
 internal sealed class KeyLoader(
     PageSource pageSource,
-    KeyStore keyStore) : IConnectionChecker
+    IHardPacketService keyStore) : IConnectionChecker
 {
     public async Task<bool> CheckAsync(CancellationToken ct)
     {

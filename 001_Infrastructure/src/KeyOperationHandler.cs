@@ -8,31 +8,31 @@ using JaldaTra.Shared.Keys;
 /// Base queue processor for key programming. A failure is recorded in results rather than rethrown,
 /// so the caller gets no exception from it.
 /// </summary>
-public class KeyOperationHandler : QueueProcessor<KeyContext>
+public class KeyOperationHandler : QueueProcessor<KeyRecord>
 {
     private IKeysProvider _keysProvider;
-    private KeyStore _keyStore;
+    private IHardPacketService _keyStore;
 
     public KeyOperationHandler(
         EventSourceBase eventSource,
         IKeysProvider keysProvider,
-        KeyStore keyStore) : base(eventSource)
+        IHardPacketService keyStore) : base(eventSource)
     {
         _keysProvider = keysProvider;
         _keyStore = keyStore;
     }
 
-    protected override string DescribeItem(KeyContext process)
+    protected override string DescribeItem(KeyRecord process)
     {
         return process.GetName() ?? process.GetIdentifier();
     }
 
-    protected override Guid? GetItemId(KeyContext process)
+    protected override Guid? GetItemId(KeyRecord process)
     {
         return process.GetKeyId();
     }
 
-    protected override async Task HandleFailureAsync(KeyContext process, Exception e)
+    protected override async Task HandleFailureAsync(KeyRecord process, Exception e)
     {
         var processId = process.GetProcessId();
         // The key state can only be marked as failed when the process has an id.
@@ -52,6 +52,6 @@ public class KeyOperationHandler : QueueProcessor<KeyContext>
         SetRunning(false);
         _keyStore.Release();
         Context().PublishProgrammingFailure(e.ToProgrammingException(), process);
-        results.Add(ErrorFactory.CreateFailure(process.GetName() ?? process.GetIdentifier(), process.GetKeyId(), (Exception)e.ToProgrammingException()));
+        results.Add(ErrorReport.CreateFailure(process.GetName() ?? process.GetIdentifier(), process.GetKeyId(), (Exception)e.ToProgrammingException()));
     }
 }

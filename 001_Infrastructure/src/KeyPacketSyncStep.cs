@@ -3,11 +3,11 @@ using JaldaTra.Shared.Keys;
 
 internal sealed class KeyPacketSyncStep : IConnectionChecker
 {
-    private KeyContext _keyContext;
+    private KeyRecord _keyContext;
     private PageSource _pageSource;
     private IKeysProvider _keysProvider;
 
-    public KeyPacketSyncStep(KeyContext keyContext, PageSource pageSource, IKeysProvider keysProvider)
+    public KeyPacketSyncStep(KeyRecord keyContext, PageSource pageSource, IKeysProvider keysProvider)
     {
         _keyContext = keyContext;
         _pageSource = pageSource;

@@ -9,15 +9,15 @@ using JaldaTra.Domain.Keys;
 /// </summary>
 public class KeyProcessor : KeyOperationHandler
 {
-    private AppContext2 _appContext;
+    private IDeviceSession _appContext;
     private IBlocklistsProvider _blocklistsProvider;
     private AppSettings _appSettings;
-    private readonly KeyStore _keyStore;
+    private readonly IHardPacketService _keyStore;
     private readonly IKeysProvider _keysProvider;
 
     public KeyProcessor(
-        KeyStore keyStore, 
-        AppContext2 appContext,
+        IHardPacketService keyStore, 
+        IDeviceSession appContext,
         EventSourceBase eventSource, 
         IKeysProvider keysProvider,
         IBlocklistsProvider blocklistsProvider,
@@ -38,7 +38,7 @@ public class KeyProcessor : KeyOperationHandler
         Context().PublishCompleted();
     }
 
-    protected override IEnumerable<IConnectionChecker> CreateSteps(KeyContext process)
+    protected override IEnumerable<IConnectionChecker> CreateSteps(KeyRecord process)
     {
         // One PageSource instance is shared by every step that takes it, so page data passes
         // between steps through it. A new instance per process keeps data from one key out of the

@@ -4,7 +4,7 @@ using JaldaTra.Domain.Common.Exceptions;
 using JaldaTra.Shared.Keys;
 
 internal sealed class KeyProgrammer(
-    KeyContext state,
+    KeyRecord state,
     IKeysProvider keysProvider) : IConnectionChecker
 {
     /// <summary>

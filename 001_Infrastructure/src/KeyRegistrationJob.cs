@@ -1,12 +1,12 @@
 internal sealed class KeyRegistrationJob : IConnectionChecker
 {
-	private IStoreEntry entry;
+	private ProgrammingRequest entry;
 
-	private AppContext2 appContext;
+	private IDeviceSession appContext;
 
 	private KeyLinksProvider keyLinks;
 
-	public KeyRegistrationJob(IStoreEntry entry, AppContext2 appContext, KeyLinksProvider keyLinks)
+	public KeyRegistrationJob(ProgrammingRequest entry, IDeviceSession appContext, KeyLinksProvider keyLinks)
 	{
 		this.entry = entry;
 		this.appContext = appContext;

@@ -9,10 +9,10 @@ internal sealed class KeyRevocationAction : ProgrammingStep
 {
     private readonly PageSource m_payloadUpdater;
     private readonly IKeysProvider m_keysProvider;
-    private readonly KeyStore m_keyStore;
-    private readonly KeyContext m_key;
+    private readonly IHardPacketService m_keyStore;
+    private readonly KeyRecord m_key;
 
-    public KeyRevocationAction(KeyContext a_key, IKeysProvider a_keysProvider, KeyStore a_keyStore, PageSource a_payloadUpdater, AppContext2 a_appContext, EventSourceBase a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
+    public KeyRevocationAction(KeyRecord a_key, IKeysProvider a_keysProvider, IHardPacketService a_keyStore, PageSource a_payloadUpdater, IDeviceSession a_appContext, EventSourceBase a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
     {
         m_keysProvider = a_keysProvider;
         m_payloadUpdater = a_payloadUpdater;

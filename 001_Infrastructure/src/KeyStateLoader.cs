@@ -4,14 +4,14 @@ using JaldaTra.Shared.Keys;
 // Reloads the stored key data unless programming of the current key was cancelled.
 internal sealed class KeyStateLoader : ProgrammingStep
 {
-    private readonly KeyStore _keyStore;
-    private readonly KeyContext _keyContext;
+    private readonly IHardPacketService _keyStore;
+    private readonly KeyRecord _keyContext;
 
     public KeyStateLoader
         (
-           KeyContext keyContext,
-           KeyStore keyStore,
-           AppContext2 appContext,
+           KeyRecord keyContext,
+           IHardPacketService keyStore,
+           IDeviceSession appContext,
            EventSourceBase eventSource
         )
         : base

@@ -5,13 +5,13 @@ using JaldaTra.Shared.Keys;
 // once a programming id is known.
 internal sealed class KeyStateUpdater : IConnectionChecker
 {
-    private KeyContext _keyContext;
+    private KeyRecord _keyContext;
     private IKeysProvider _keysProvider;
     private EventSourceBase _eventSource;
 
     public KeyStateUpdater
         (
-           KeyContext keyContext,
+           KeyRecord keyContext,
            IKeysProvider keysProvider,
            EventSourceBase eventSource
         )

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 
-internal class LockBridge : CacheOptions, IDisposable
+internal class LockBridge : IDeviceSession2, IDisposable
 {
     private const byte CommandVersion = 1;
 
@@ -28,7 +28,7 @@ internal class LockBridge : CacheOptions, IDisposable
 
     private readonly ErrorTranslator errorTranslator;
 
-    private EventHandler<DeviceStateEventArgs2> lockRequested;
+    private EventHandler<DeviceLockEventArgs> lockRequested;
 
     private EventHandler connected;
 
@@ -38,27 +38,27 @@ internal class LockBridge : CacheOptions, IDisposable
 
     private EventHandler<ConnectedDeviceType> deviceConnected;
 
-    public void AddLockRequested(EventHandler<DeviceStateEventArgs2> value)
+    public void AddLockRequested(EventHandler<DeviceLockEventArgs> value)
     {
-        EventHandler<DeviceStateEventArgs2> eventHandler = this.lockRequested;
-        EventHandler<DeviceStateEventArgs2> eventHandler2;
+        EventHandler<DeviceLockEventArgs> eventHandler = this.lockRequested;
+        EventHandler<DeviceLockEventArgs> eventHandler2;
         do
         {
             eventHandler2 = eventHandler;
-            EventHandler<DeviceStateEventArgs2> value2 = (EventHandler<DeviceStateEventArgs2>)Delegate.Combine(eventHandler2, value);
+            EventHandler<DeviceLockEventArgs> value2 = (EventHandler<DeviceLockEventArgs>)Delegate.Combine(eventHandler2, value);
             eventHandler = Interlocked.CompareExchange(ref this.lockRequested, value2, eventHandler2);
         }
         while (eventHandler != eventHandler2);
     }
 
-    public void RemoveLockRequested(EventHandler<DeviceStateEventArgs2> value)
+    public void RemoveLockRequested(EventHandler<DeviceLockEventArgs> value)
     {
-        EventHandler<DeviceStateEventArgs2> eventHandler = this.lockRequested;
-        EventHandler<DeviceStateEventArgs2> eventHandler2;
+        EventHandler<DeviceLockEventArgs> eventHandler = this.lockRequested;
+        EventHandler<DeviceLockEventArgs> eventHandler2;
         do
         {
             eventHandler2 = eventHandler;
-            EventHandler<DeviceStateEventArgs2> value2 = (EventHandler<DeviceStateEventArgs2>)Delegate.Remove(eventHandler2, value);
+            EventHandler<DeviceLockEventArgs> value2 = (EventHandler<DeviceLockEventArgs>)Delegate.Remove(eventHandler2, value);
             eventHandler = Interlocked.CompareExchange(ref this.lockRequested, value2, eventHandler2);
         }
         while (eventHandler != eventHandler2);
@@ -453,7 +453,7 @@ internal class LockBridge : CacheOptions, IDisposable
 
     private void OnMessage(object sender, MessageEventArgs e)
     {
-        DeviceStateEventArgs2 args = new DeviceStateEventArgs2(new LockConnectionParameters
+        DeviceLockEventArgs args = new DeviceLockEventArgs(new LockConnectionParameters
         {
             SerialNumber = e.Message.Age.ToString()
         });
@@ -488,7 +488,7 @@ internal class LockBridge : CacheOptions, IDisposable
                 }
             }
         }
-        EventHandler<DeviceStateEventArgs2> eventHandler = this.lockRequested;
+        EventHandler<DeviceLockEventArgs> eventHandler = this.lockRequested;
         if (eventHandler != null)
         {
             eventHandler(this, args);

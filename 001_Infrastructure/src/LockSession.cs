@@ -7,18 +7,18 @@ using JaldaTra.Shared.Locks;
 
 internal sealed class LockSession : IConnectionChecker
 {
-    private DeviceConfig _lock;
-    private CacheOptions _deviceManager;
-    private AppContext2 _context;
+    private LockRequest _lock;
+    private IDeviceSession2 _deviceManager;
+    private IDeviceSession _context;
     private EventSourceBase _notifier;
     private bool requireNfcInit;
     private readonly TaskCompletionSource<bool> _invalidPasswordDecision = new();
     private CancellationToken _ct;
 
     public LockSession(
-        DeviceConfig lockConfig,
-        CacheOptions deviceManager,
-        AppContext2 context,
+        LockRequest lockConfig,
+        IDeviceSession2 deviceManager,
+        IDeviceSession context,
         EventSourceBase notifier,
         bool requireNfcInit = false)
     {
@@ -106,7 +106,7 @@ internal sealed class LockSession : IConnectionChecker
         _notifier.NotifyDeviceConnected(new ItemUnlockArgs(type, GetConnectionName()));
     }
 
-    private void OnDeviceStateChanged(object? sender, DeviceStateEventArgs2 args)
+    private void OnDeviceStateChanged(object? sender, DeviceLockEventArgs args)
     {
         switch (args.State)
         {

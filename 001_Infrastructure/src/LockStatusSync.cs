@@ -2,12 +2,12 @@ using JaldaTra.Shared.Locks;
 
 internal sealed class LockStatusSync : IConnectionChecker
 {
-    private readonly DeviceConfig _deviceConfig;
+    private readonly LockRequest _deviceConfig;
     private readonly FeatureSettings _featureSettings;
     private readonly LockCatalog _lockCatalog;
 
     public LockStatusSync(
-        DeviceConfig deviceConfig,
+        LockRequest deviceConfig,
         FeatureSettings featureSettings,
         LockCatalog lockCatalog)
     {

@@ -3,15 +3,15 @@
 /// </summary>
 public abstract class OperationFactoryBase : AsyncServiceBase
 {
-    private readonly DeviceConfig config;
-    private readonly CacheOptions cacheOptions;
-    private readonly AppContext2 appContext;
+    private readonly LockRequest config;
+    private readonly IDeviceSession2 cacheOptions;
+    private readonly IDeviceSession appContext;
     private readonly EventSourceBase events;
 
     protected OperationFactoryBase(
-        DeviceConfig config,
-        CacheOptions cacheOptions,
-        AppContext2 appContext,
+        LockRequest config,
+        IDeviceSession2 cacheOptions,
+        IDeviceSession appContext,
         EventSourceBase events)
         : base(null)
     {

@@ -1,14 +1,14 @@
 using JaldaTra.Domain.Locks;
 
 internal class PageCacheLoader(
-    CacheOptions logger,
+    IDeviceSession2 logger,
     LockCatalog p10ManagerProvider,
     ILocksProvider locksProvider,
-    AppContext2 idCardSoundService,
+    IDeviceSession idCardSoundService,
     EventSourceBase cancellationRegistry
-) : QueueProcessor<DeviceConfig>(cancellationRegistry)
+) : QueueProcessor<LockRequest>(cancellationRegistry)
 {
-    protected override List<IConnectionChecker> CreateSteps(DeviceConfig config)
+    protected override List<IConnectionChecker> CreateSteps(LockRequest config)
     {
         // One PageSource instance is shared by the time zone and blocklist sync and the
         // programming flow.
@@ -23,7 +23,7 @@ internal class PageCacheLoader(
         ];
     }
 
-    protected override Task HandleFailureAsync(DeviceConfig config, Exception exception)
+    protected override Task HandleFailureAsync(LockRequest config, Exception exception)
     {
         // Clear the running flag before rethrowing, so a failure leaves processing marked stopped.
         SetRunning(false);

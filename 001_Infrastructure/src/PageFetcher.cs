@@ -6,10 +6,10 @@ using JaldaTra.Domain.Common.Exceptions;
 internal sealed class PageFetcher : IConnectionChecker
 {
     private readonly PageSource _pageSource;
-    private readonly CacheOptions _cacheOptions;
+    private readonly IDeviceSession2 _cacheOptions;
     private readonly PacketFactory _packetFactory;
 
-    public PageFetcher(PageSource pageSource, CacheOptions cacheOptions, PacketFactory packetFactory)
+    public PageFetcher(PageSource pageSource, IDeviceSession2 cacheOptions, PacketFactory packetFactory)
     {
         _pageSource = pageSource;
         _cacheOptions = cacheOptions;

@@ -6,10 +6,10 @@ using JaldaTra.Domain.Common.Exceptions;
 internal sealed class PageKeyFetcher : IConnectionChecker
 {
     private readonly PageSource _pageSource;
-    private readonly CacheOptions _cacheOptions;
+    private readonly IDeviceSession2 _cacheOptions;
     private readonly PacketFactory _packetFactory;
 
-    public PageKeyFetcher(PageSource pageSource, CacheOptions cacheOptions, PacketFactory packetFactory)
+    public PageKeyFetcher(PageSource pageSource, IDeviceSession2 cacheOptions, PacketFactory packetFactory)
     {
         _pageSource = pageSource;
         _cacheOptions = cacheOptions;

@@ -4,14 +4,14 @@ using JaldaTra.Domain.Common.Exceptions;
 internal sealed class PageLoader : ProgrammingStep
 {
     private PageSource _pageSource;
-    private readonly KeyStore _keyStore;
+    private readonly IHardPacketService _keyStore;
 
     public PageLoader
         (
-           KeyContext keyContext,
+           KeyRecord keyContext,
            PageSource pageSource,
-           KeyStore keyStore,
-           AppContext2 appContext,
+           IHardPacketService keyStore,
+           IDeviceSession appContext,
            EventSourceBase eventSource
         )
         : base

@@ -3,16 +3,16 @@ using JaldaTra.Domain.Common.Exceptions;
 using JaldaTra.Domain.Locks;
 using JaldaTra.Domain.TimeZones;
 
-internal class ProcessingPipeline : QueueProcessor<DeviceConfig>
+internal class ProcessingPipeline : QueueProcessor<LockRequest>
 {
-    private readonly CacheOptions               cacheOptions;
-    private readonly AppContext2                appContext;
+    private readonly IDeviceSession2               cacheOptions;
+    private readonly IDeviceSession                appContext;
     private readonly LockCatalog                lockCatalog;
     private readonly ILocksProvider             locksProvider;
     private readonly ITimeZonesProvider         timeZonesProvider;
     private readonly IBlocklistsProvider        blocklistsProvider;
 
-    public ProcessingPipeline(CacheOptions cacheOptions, AppContext2 appContext, LockCatalog lockCatalog,
+    public ProcessingPipeline(IDeviceSession2 cacheOptions, IDeviceSession appContext, LockCatalog lockCatalog,
               ILocksProvider locksProvider, ITimeZonesProvider timeZonesProvider,
               IBlocklistsProvider blocklistsProvider, EventSourceBase eventSource)
         : base(eventSource)
@@ -29,17 +29,17 @@ internal class ProcessingPipeline : QueueProcessor<DeviceConfig>
     /// Every failure is recorded as a programming error keyed by the item's c() and h() values.
     /// Nothing is rethrown here.
     /// </summary>
-    protected override Task HandleFailureAsync(DeviceConfig item, Exception exception)
+    protected override Task HandleFailureAsync(LockRequest item, Exception exception)
     {
         cacheOptions.kk();
-        results.Add(ErrorFactory.a(
+        results.Add(ErrorReport.a(
                         item.c(),
                         item.h(),
                         exception.ToProgrammingException()));
         return Task.CompletedTask;
     }
 
-    protected override List<IConnectionChecker> CreateHandlers(DeviceConfig input)
+    protected override List<IConnectionChecker> CreateHandlers(LockRequest input)
     {
         // A new PageSource is made for each item and shared by the sync, status and fetch steps,
         // so data gathered for one item is not seen by another.
@@ -60,9 +60,9 @@ internal class ProcessingPipeline : QueueProcessor<DeviceConfig>
         ];
     }
 
-    protected override string DescribeItem(DeviceConfig input)
+    protected override string DescribeItem(LockRequest input)
         => input.c() ?? input.h().ToString();
 
-    protected override Guid? GetItemId(DeviceConfig input)
+    protected override Guid? GetItemId(LockRequest input)
         => input.h();
 }

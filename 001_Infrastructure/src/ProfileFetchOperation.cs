@@ -7,9 +7,9 @@
 /// <param name="pageIndex">Index that loads the data.</param>
 /// <param name="events">Event source notified when fetching starts.</param>
 internal sealed class ProfileFetchOperation(
-    DeviceConfig config,
+    LockRequest config,
     FeatureSettings settings,
-    CacheOptions cacheOptions,
+    IDeviceSession2 cacheOptions,
     PageIndex pageIndex,
     EventSourceBase events)
     : IConnectionChecker

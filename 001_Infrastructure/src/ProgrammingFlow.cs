@@ -8,16 +8,16 @@ using System.Threading.Tasks;
 
 internal sealed class ProgrammingFlow : IConnectionChecker
 {
-    private readonly DeviceConfig m_deviceConfig;
+    private readonly LockRequest m_deviceConfig;
     private readonly PageSource m_pageSource;
-    private readonly CacheOptions m_cacheOptions;
+    private readonly IDeviceSession2 m_cacheOptions;
     private readonly ILocksProvider m_locksProvider;
     private readonly EventSourceBase m_eventSource;
 
     public ProgrammingFlow(
-        DeviceConfig rdm_deviceConfig,
+        LockRequest rdm_deviceConfig,
         PageSource rdm_pageSource,
-        CacheOptions rdm_cacheOptions,
+        IDeviceSession2 rdm_cacheOptions,
         ILocksProvider rdm_locksProvider,
         EventSourceBase rdm_eventSource)
     {

@@ -1,13 +1,13 @@
 using JaldaTra.Domain.Common.Exceptions;
 using JaldaTra.Domain.Users;
 
-internal class ProgrammingKeyDeleteJob : QueueProcessor<IStoreEntry>
+internal class ProgrammingKeyDeleteJob : QueueProcessor<ProgrammingRequest>
 {
-    private readonly AppContext2 appContext;
+    private readonly IDeviceSession appContext;
     private readonly KeyLinksProvider keyLinksProvider;
     private readonly IUsersProvider usersProvider;
     private readonly GuidFactory guidFactory;
-    public ProgrammingKeyDeleteJob(AppContext2 appContext, KeyLinksProvider keyLinksProvider,
+    public ProgrammingKeyDeleteJob(IDeviceSession appContext, KeyLinksProvider keyLinksProvider,
         IUsersProvider usersProvider,
         GuidFactory guidFactory,
         EventSourceBase eventSource) : base(eventSource)
@@ -18,13 +18,13 @@ internal class ProgrammingKeyDeleteJob : QueueProcessor<IStoreEntry>
         this.guidFactory = guidFactory;
     }
 
-    protected override Task HandleFailureAsync(IStoreEntry request, Exception exception)
+    protected override Task HandleFailureAsync(ProgrammingRequest request, Exception exception)
     {
-        results.Add(ErrorFactory.Create(request.Key().Name(), request.Key().Id, exception.ToProgrammingException()));
+        results.Add(ErrorReport.Create(request.Key().Name(), request.Key().Id, exception.ToProgrammingException()));
         return Task.CompletedTask;
     }
 
-    protected override IEnumerable<IConnectionChecker> CreateSteps(IStoreEntry request)
+    protected override IEnumerable<IConnectionChecker> CreateSteps(ProgrammingRequest request)
     {
         List<IConnectionChecker> tasks = new List<IConnectionChecker>
         {
@@ -51,6 +51,6 @@ internal class ProgrammingKeyDeleteJob : QueueProcessor<IStoreEntry>
         return tasks;
     }
 
-    protected override string DescribeItem(IStoreEntry request) => request.Key().Name() ?? request.EntryId().ToString();
-    protected override Guid? GetItemId(IStoreEntry request) => request.Key().Id;
+    protected override string DescribeItem(ProgrammingRequest request) => request.Key().Name() ?? request.EntryId().ToString();
+    protected override Guid? GetItemId(ProgrammingRequest request) => request.Key().Id;
 }

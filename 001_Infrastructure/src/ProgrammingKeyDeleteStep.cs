@@ -5,8 +5,8 @@ using JaldaTra.Shared.ProgrammingKeys;
 internal sealed class ProgrammingKeyDeleteStep : CacheSessionBase
 {
     private IUsersProvider usersProvider;
-    public ProgrammingKeyDeleteStep(IStoreEntry entry,
-        AppContext2 appContext,
+    public ProgrammingKeyDeleteStep(ProgrammingRequest entry,
+        IDeviceSession appContext,
         IUsersProvider usersProvider,
         EventSourceBase eventSource
     ) : base(entry, appContext, eventSource)

@@ -13,8 +13,8 @@ internal sealed class ProgrammingKeyService : CacheSessionBase
 	private UpdateProgrammingKeyStateResponseDto? _updateState;
 
 	public ProgrammingKeyService(
-		IStoreEntry storeEntry,
-		AppContext2 appContext,
+		ProgrammingRequest storeEntry,
+		IDeviceSession appContext,
 		IUsersProvider usersProvider,
 		GuidFactory guidFactory,
 		EventSourceBase eventSource)

@@ -8,7 +8,7 @@ using JaldaTra.Domain.Locks;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Messages;
 
-public class ProgrammingKeyViewModel : AppContext2, IDisposable
+public class ProgrammingKeyViewModel : IDeviceSession, IDisposable
 {
     private const int KeyReadyCode = 134;
 

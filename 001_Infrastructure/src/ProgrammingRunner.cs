@@ -5,8 +5,8 @@ internal sealed class ProgrammingRunner : IConnectionChecker
 {
     private const int MinimumKeyVersion = 10060;
 
-    private readonly IStoreEntry entry;
-    private readonly AppContext2 context;
+    private readonly ProgrammingRequest entry;
+    private readonly IDeviceSession context;
     private readonly EventSourceBase eventSource;
     private readonly bool interactive;
     private readonly TaskCompletionSource<bool> completionSource;
@@ -15,8 +15,8 @@ internal sealed class ProgrammingRunner : IConnectionChecker
     private CancellationToken cancellationToken;
 
     public ProgrammingRunner(
-        IStoreEntry entry,
-        AppContext2 context,
+        ProgrammingRequest entry,
+        IDeviceSession context,
         EventSourceBase eventSource,
         bool interactive = false)
     {

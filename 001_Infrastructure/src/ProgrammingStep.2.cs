@@ -5,11 +5,11 @@ using JaldaTra.Shared.Keys;
 
 internal sealed class KeyBlockWaiter : IConnectionChecker
 {
-    private readonly KeyContext _keyProgrammingInfo;
+    private readonly KeyRecord _keyProgrammingInfo;
 
     private readonly IKeysProvider _keysProvider;
 
-    public KeyBlockWaiter(KeyContext keyProgrammingInfo, IKeysProvider keysProvider)
+    public KeyBlockWaiter(KeyRecord keyProgrammingInfo, IKeysProvider keysProvider)
     {
         _keyProgrammingInfo = keyProgrammingInfo;
         _keysProvider = keysProvider;
@@ -83,11 +83,11 @@ internal sealed class ProgrammingResultUpdater : IConnectionChecker
 
 internal sealed class BlocklistUpdater : IConnectionChecker
 {
-    private readonly KeyContext _keyProgrammingInfo;
+    private readonly KeyRecord _keyProgrammingInfo;
 
     private readonly IKeysProvider _keys;
 
-    public BlocklistUpdater(KeyContext keyProgrammingInfo, IKeysProvider keys)
+    public BlocklistUpdater(KeyRecord keyProgrammingInfo, IKeysProvider keys)
     {
         _keyProgrammingInfo = keyProgrammingInfo;
         _keys = keys;

@@ -1,14 +1,14 @@
 public abstract class ProgrammingStep : AsyncServiceBase
 {
-    private KeyContext _keyContext;
-    private KeyStore _keyStore;
-    private AppContext2 _appContext;
+    private KeyRecord _keyContext;
+    private IHardPacketService _keyStore;
+    private IDeviceSession _appContext;
     private EventSourceBase _eventSource;
 
     protected ProgrammingStep(
-        KeyContext keyContext,
-        KeyStore keyStore,
-        AppContext2 appContext,
+        KeyRecord keyContext,
+        IHardPacketService keyStore,
+        IDeviceSession appContext,
         EventSourceBase eventSource)
         : base(null)
     {

@@ -6,8 +6,8 @@ using JaldaTra.Application.Programming;
 /// Completes when the lock qualifies; cancellation ends the wait with an exception.
 /// </summary>
 internal sealed class ProgrammingWaiter(
-    IStoreEntry storeEntry,
-    AppContext2 appContext,
+    ProgrammingRequest storeEntry,
+    IDeviceSession appContext,
     EventSourceBase eventSource,
     bool fromUi = false) : IConnectionChecker
 {

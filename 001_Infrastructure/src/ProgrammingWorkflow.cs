@@ -9,15 +9,15 @@ internal sealed class ProgrammingWorkflow : IConnectionChecker
 {
     private const string KeyNumberFormat = "KEY_NUMBER_FORMAT";
 
-    private readonly KeyContext connectedDevice;
-    private readonly KeyStore programmableKey;
-    private readonly AppContext2 keyProgrammingClient;
+    private readonly KeyRecord connectedDevice;
+    private readonly IHardPacketService programmableKey;
+    private readonly IDeviceSession keyProgrammingClient;
     private readonly EventSourceBase outputProvider;
     private readonly bool refreshConnection;
     private readonly TaskCompletionSource<bool> completion;
     private CancellationToken cancellationToken;
 
-    public ProgrammingWorkflow(KeyContext connectedDevice, KeyStore programmableKey, AppContext2 keyProgrammingClient, EventSourceBase outputProvider, bool refreshConnection = false)
+    public ProgrammingWorkflow(KeyRecord connectedDevice, IHardPacketService programmableKey, IDeviceSession keyProgrammingClient, EventSourceBase outputProvider, bool refreshConnection = false)
     {
         this.connectedDevice = connectedDevice;
         this.programmableKey = programmableKey;
@@ -218,7 +218,7 @@ internal sealed class ProgrammingWorkflow : IConnectionChecker
         return false;
     }
 
-    private void OnDeviceStateChanged(object? sender, DeviceStateEventArgs3 e)
+    private void OnDeviceStateChanged(object? sender, DeviceConnectedEventArgs e)
     {
         if (this.TryReportDeviceMismatch(e))
         {
@@ -251,7 +251,7 @@ internal sealed class ProgrammingWorkflow : IConnectionChecker
         this.outputProvider.ReportKeyReadFailed(this.connectedDevice.SerialNumber ?? string.Empty, this.connectedDevice.KeyType);
     }
 
-    private bool TryReportDeviceMismatch(DeviceStateEventArgs3 e)
+    private bool TryReportDeviceMismatch(DeviceConnectedEventArgs e)
     {
         ConnectedDeviceType? deviceType = e.DeviceType;
 
@@ -287,7 +287,7 @@ internal sealed class ProgrammingWorkflow : IConnectionChecker
         return true;
     }
 
-    private void ReportRecoverableFailure(DeviceStateEventArgs3 e)
+    private void ReportRecoverableFailure(DeviceConnectedEventArgs e)
     {
         KeyType keyType = this.connectedDevice.KeyType;
 

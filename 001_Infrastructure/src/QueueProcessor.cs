@@ -6,9 +6,9 @@ using System.Threading.Tasks;
 using CommunityToolkit.Mvvm.ComponentModel;
 
 public abstract partial class QueueProcessor<T> :
-    ObservableObject, IEntryHandle<T>, IQueueControl
+    ObservableObject, IProgrammingOperation<T>, IProgrammingStatus
 {
-    protected readonly List<ErrorFactory> results = [];
+    protected readonly List<ErrorReport> results = [];
     protected readonly ConcurrentQueue<T> pending = new();
     [ObservableProperty]
     private bool isRunning;
@@ -39,7 +39,7 @@ public abstract partial class QueueProcessor<T> :
         context = value;
     }
 
-    public IReadOnlyList<ErrorFactory> GetResults()
+    public IReadOnlyList<ErrorReport> GetResults()
     {
         return results;
     }
@@ -153,7 +153,7 @@ public abstract partial class QueueProcessor<T> :
                     cancelRequested = false;
                     Context.e7();
                     await RunStepsAsync(CreateSteps(item), token);
-                    results.Add(ErrorFactory.a());
+                    results.Add(ErrorReport.a());
                 }
                 catch (OperationCanceledException)
                 {
@@ -164,7 +164,7 @@ public abstract partial class QueueProcessor<T> :
                         break;
                     }
 
-                    results.Add(ErrorFactory.b(DescribeItem(item), GetItemId(item)));
+                    results.Add(ErrorReport.b(DescribeItem(item), GetItemId(item)));
                     cancelRequested = false;
                     ResetCancellation();
                     // The old source is now cancelled and disposed, so later items need the new

@@ -18,7 +18,7 @@ public sealed class RequestPacketProcessor : IPageService
   private readonly ILocksProvider locksProvider;
   private readonly ProfileStore profileStore;
   private readonly PacketFactory packetFactory;
-  private readonly CacheOptions cacheOptions;
+  private readonly IDeviceSession2 cacheOptions;
   private readonly Formatter formatter;
   private readonly EventSourceBase eventSource;
 
@@ -29,7 +29,7 @@ public sealed class RequestPacketProcessor : IPageService
     ILocksProvider locksProvider,
     ProfileStore profileStore,
     PacketFactory packetFactory,
-    CacheOptions cacheOptions,
+    IDeviceSession2 cacheOptions,
     Formatter formatter,
     EventSourceBase eventSource)
   {
@@ -61,7 +61,7 @@ public sealed class RequestPacketProcessor : IPageService
     }
   }
 
-  private async Task<PageSource> BuildPageSourceAsync(string key, CacheOptions context)
+  private async Task<PageSource> BuildPageSourceAsync(string key, IDeviceSession2 context)
   {
     Task<GetTimeZoneDstPacketResponseDto> timeZonePacketTask = this.timeZonesProvider.GetTimeZoneDstPacket(key);
     Task<BlocklistPacketDto> blocklistPacketTask = this.blocklistsProvider.GetBlocklistPacket(context.kb());
@@ -79,7 +79,7 @@ public sealed class RequestPacketProcessor : IPageService
     return pageSource;
   }
 
-  private async Task<bool> CheckQuotaAsync(CacheOptions context, PageSource quota, CancellationToken cancellationToken)
+  private async Task<bool> CheckQuotaAsync(IDeviceSession2 context, PageSource quota, CancellationToken cancellationToken)
   {
     // Returns false without reporting when kd() is at or above d(), so a skipped step never sets
     // the change flag.
@@ -106,7 +106,7 @@ public sealed class RequestPacketProcessor : IPageService
     return true;
   }
 
-  private async Task<bool> ValidateQuotaAsync(CacheOptions context, PageSource quota, CancellationToken cancellationToken)
+  private async Task<bool> ValidateQuotaAsync(IDeviceSession2 context, PageSource quota, CancellationToken cancellationToken)
   {
     if (context.ke() >= quota.k())
       return false;
@@ -127,7 +127,7 @@ public sealed class RequestPacketProcessor : IPageService
     return true;
   }
 
-  private async Task NotifyOwnerAsync(CacheOptions context, PageSource packet)
+  private async Task NotifyOwnerAsync(IDeviceSession2 context, PageSource packet)
   {
     if (packet.i() != null)
     {
@@ -146,7 +146,7 @@ public sealed class RequestPacketProcessor : IPageService
       this.eventSource.fe(DeviceStatusCode.None);
   }
 
-  public async Task ProcessRequestAsync(string key, CacheOptions context, CancellationToken cancellationToken)
+  public async Task ProcessRequestAsync(string key, IDeviceSession2 context, CancellationToken cancellationToken)
   {
     if (this.formatter.h())
       return;

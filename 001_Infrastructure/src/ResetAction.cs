@@ -5,12 +5,12 @@ using System.Threading.Tasks;
 
 internal sealed class ResetAction : IConnectionChecker
 {
-    private readonly KeyContext _keyContext;
+    private readonly KeyRecord _keyContext;
     private readonly PageSource _pageSource;
-    private readonly KeyStore _keyStore;
+    private readonly IHardPacketService _keyStore;
     private readonly IKeysProvider _keysProvider;
 
-    public ResetAction(KeyContext keyContext, PageSource pageSource, KeyStore keyStore, IKeysProvider keysProvider)
+    public ResetAction(KeyRecord keyContext, PageSource pageSource, IHardPacketService keyStore, IKeysProvider keysProvider)
     {
         _keyContext = keyContext;
         _pageSource = pageSource;

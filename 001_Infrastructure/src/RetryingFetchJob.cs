@@ -4,9 +4,9 @@ using System.Threading.Tasks;
 internal sealed class RetryingFetchJob : OperationFactoryBase
 {
     private PageSource _pageSource;
-    private readonly CacheOptions _cacheOptions;
+    private readonly IDeviceSession2 _cacheOptions;
 
-    public RetryingFetchJob(DeviceConfig deviceConfig, PageSource pageSource, CacheOptions cacheOptions, AppContext2 appContext, EventSourceBase eventSource) : base(deviceConfig, cacheOptions, appContext, eventSource)
+    public RetryingFetchJob(LockRequest deviceConfig, PageSource pageSource, IDeviceSession2 cacheOptions, IDeviceSession appContext, EventSourceBase eventSource) : base(deviceConfig, cacheOptions, appContext, eventSource)
     {
         _pageSource = pageSource;
         _cacheOptions = cacheOptions;

@@ -3,13 +3,13 @@ using JaldaTra.Shared.Locks;
 
 internal sealed class S50LockSync : IConnectionChecker
 {
-    private readonly DeviceConfig _deviceConfig;
-    private readonly CacheOptions _cacheOptions;
+    private readonly LockRequest _deviceConfig;
+    private readonly IDeviceSession2 _cacheOptions;
     private readonly ILocksProvider _locksProvider;
 
     public S50LockSync(
-        DeviceConfig deviceConfig,
-        CacheOptions cacheOptions,
+        LockRequest deviceConfig,
+        IDeviceSession2 cacheOptions,
         ILocksProvider locksProvider)
     {
         _deviceConfig = deviceConfig;

@@ -2,17 +2,17 @@ using JaldaTra.Domain.Blocklists;
 using JaldaTra.Domain.Common.Exceptions;
 using JaldaTra.Domain.TimeZones;
 
-internal class ScheduledPipeline : QueueProcessor<DeviceConfig>
+internal class ScheduledPipeline : QueueProcessor<LockRequest>
 {
-    private readonly CacheOptions        cacheOptions;
+    private readonly IDeviceSession2        cacheOptions;
     private readonly LockCatalog         lockCatalog;
-    private readonly AppContext2         appContext;
+    private readonly IDeviceSession         appContext;
     private readonly ITimeZonesProvider  timeZonesProvider;
     private readonly IBlocklistsProvider blocklistsProvider;
     private readonly PageIndex           pageIndex;
     private          TimeSpan?           scheduledTime;
 
-    public ScheduledPipeline(CacheOptions cacheOptions, AppContext2 appContext, LockCatalog lockCatalog,
+    public ScheduledPipeline(IDeviceSession2 cacheOptions, IDeviceSession appContext, LockCatalog lockCatalog,
               PageIndex pageIndex, ITimeZonesProvider timeZonesProvider, IBlocklistsProvider blocklistsProvider,
               EventSourceBase eventSource)
         : base(eventSource)
@@ -50,20 +50,20 @@ internal class ScheduledPipeline : QueueProcessor<DeviceConfig>
         Context().hr();
     }
 
-    protected override Task HandleFailureAsync(DeviceConfig item, Exception exception)
+    protected override Task HandleFailureAsync(LockRequest item, Exception exception)
     {
         // A SendCommandException is recorded as thrown, and any other exception is converted with
         // ToProgrammingException.
         if (exception is SendCommandException sendCommandException)
         {
-            results.Add(ErrorFactory.a(
+            results.Add(ErrorReport.a(
                             item.c(),
                             item.h(),
                             sendCommandException));
         }
         else
         {
-            results.Add(ErrorFactory.a(
+            results.Add(ErrorReport.a(
                             item.c(),
                             item.h(),
                             exception.ToProgrammingException()));
@@ -71,7 +71,7 @@ internal class ScheduledPipeline : QueueProcessor<DeviceConfig>
         return Task.CompletedTask;
     }
 
-    protected override List<IConnectionChecker> CreateHandlersBuffered(DeviceConfig input)
+    protected override List<IConnectionChecker> CreateHandlersBuffered(LockRequest input)
     {
         // TimeOfDayExpiry receives the scheduledTime value that is current when the steps are
         // built.

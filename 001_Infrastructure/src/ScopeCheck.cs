@@ -4,12 +4,12 @@ using JaldaTra.Domain.Keys;
 
 internal sealed class ScopeCheck : ProgrammingStep
 {
-    private readonly KeyStore m_keyStore;
+    private readonly IHardPacketService m_keyStore;
     private readonly IKeysProvider m_keysProvider;
     private readonly PageSource m_payloadUpdater;
-    private readonly KeyContext m_key;
+    private readonly KeyRecord m_key;
 
-    public ScopeCheck(KeyContext a_key, KeyStore a_keyStore, IKeysProvider a_keysProvider, PageSource a_payloadUpdater, AppContext2 a_appContext, EventSourceBase a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
+    public ScopeCheck(KeyRecord a_key, IHardPacketService a_keyStore, IKeysProvider a_keysProvider, PageSource a_payloadUpdater, IDeviceSession a_appContext, EventSourceBase a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
     {
         m_keysProvider = a_keysProvider;
         m_payloadUpdater = a_payloadUpdater;

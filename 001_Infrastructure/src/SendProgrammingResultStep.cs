@@ -5,9 +5,9 @@ using JaldaTra.Domain.Locks;
 internal sealed class SendProgrammingResultStep : OperationFactoryBase
 {
     private readonly ILocksProvider _locksProvider;
-    private readonly CacheOptions _cacheOptions;
+    private readonly IDeviceSession2 _cacheOptions;
 
-    public SendProgrammingResultStep(DeviceConfig deviceConfig, CacheOptions cacheOptions, AppContext2 appContext, EventSourceBase eventSource, ILocksProvider locksProvider)
+    public SendProgrammingResultStep(LockRequest deviceConfig, IDeviceSession2 cacheOptions, IDeviceSession appContext, EventSourceBase eventSource, ILocksProvider locksProvider)
         : base(deviceConfig, cacheOptions, appContext, eventSource)
     {
         _locksProvider = locksProvider;

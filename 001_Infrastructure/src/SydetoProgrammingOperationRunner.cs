@@ -8,12 +8,12 @@ using JaldaTra.Shared.Keys;
 internal sealed class CompositeKeyFetcher : ProgrammingStep
 {
     private PageSource pageSource;
-    private readonly KeyStore keyStore;
+    private readonly IHardPacketService keyStore;
 
     public CompositeKeyFetcher(
-        KeyContext keyContext,
-        KeyStore keyStore,
-        AppContext2 appContext,
+        KeyRecord keyContext,
+        IHardPacketService keyStore,
+        IDeviceSession appContext,
         EventSourceBase eventSource,
         PageSource pageSource) : base(keyContext, keyStore, appContext, eventSource)
     {
@@ -52,13 +52,13 @@ internal sealed class CompositeKeyFetcher : ProgrammingStep
 internal sealed class PageIdFetcher : ProgrammingStep
 {
     private AppSettings appSettings;
-    private readonly KeyStore keyStore;
+    private readonly IHardPacketService keyStore;
 
     public PageIdFetcher(
-        KeyContext keyContext,
+        KeyRecord keyContext,
         AppSettings appSettings,
-        KeyStore keyStore,
-        AppContext2 appContext,
+        IHardPacketService keyStore,
+        IDeviceSession appContext,
         EventSourceBase eventSource) : base(keyContext, keyStore, appContext, eventSource)
     {
         this.appSettings = appSettings;
@@ -90,14 +90,14 @@ internal sealed class PageIdFetcher : ProgrammingStep
 public class KeyProgrammingResolver : ProgrammingStep
 {
     private PageSource pageSource;
-    private readonly KeyContext keyContext;
-    private readonly KeyStore keyStore;
+    private readonly KeyRecord keyContext;
+    private readonly IHardPacketService keyStore;
 
     public KeyProgrammingResolver(
-        KeyContext keyContext,
+        KeyRecord keyContext,
         PageSource pageSource,
-        KeyStore keyStore,
-        AppContext2 appContext,
+        IHardPacketService keyStore,
+        IDeviceSession appContext,
         EventSourceBase eventSource) : base(keyContext, keyStore, appContext, eventSource)
     {
         this.pageSource = pageSource;
@@ -126,14 +126,14 @@ public class KeyProgrammingResolver : ProgrammingStep
 internal sealed class KeyListFetcher : ProgrammingStep
 {
     private PageSource pageSource;
-    private readonly KeyContext keyContext;
-    private readonly KeyStore keyStore;
+    private readonly KeyRecord keyContext;
+    private readonly IHardPacketService keyStore;
 
     public KeyListFetcher(
-        KeyContext keyContext,
+        KeyRecord keyContext,
         PageSource pageSource,
-        KeyStore keyStore,
-        AppContext2 appContext,
+        IHardPacketService keyStore,
+        IDeviceSession appContext,
         EventSourceBase eventSource) : base(keyContext, keyStore, appContext, eventSource)
     {
         this.pageSource = pageSource;

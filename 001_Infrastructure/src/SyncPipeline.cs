@@ -4,9 +4,9 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-internal class SyncPipeline(CacheOptions cacheOptions, AppContext2 appContext, LockCatalog lockCatalog, PageIndex pageIndex, EventSourceBase eventSource) : QueueProcessor<DeviceConfig>(eventSource) {
-    private readonly CacheOptions cacheOptions = cacheOptions;
-    private readonly AppContext2 appContext = appContext;
+internal class SyncPipeline(IDeviceSession2 cacheOptions, IDeviceSession appContext, LockCatalog lockCatalog, PageIndex pageIndex, EventSourceBase eventSource) : QueueProcessor<LockRequest>(eventSource) {
+    private readonly IDeviceSession2 cacheOptions = cacheOptions;
+    private readonly IDeviceSession appContext = appContext;
     private readonly LockCatalog lockCatalog = lockCatalog;
     private readonly PageIndex pageIndex = pageIndex;
 
@@ -23,14 +23,14 @@ internal class SyncPipeline(CacheOptions cacheOptions, AppContext2 appContext, L
         }
     }
 
-    protected override Task HandleFailureAsync(DeviceConfig config, Exception exception) {
+    protected override Task HandleFailureAsync(LockRequest config, Exception exception) {
         // Recording the failure instead of rethrowing lets the remaining devices in the batch
         // still run.
-        results.Add(ErrorFactory.a(config.c(), config.h(), exception.ToProgrammingException()));
+        results.Add(ErrorReport.a(config.c(), config.h(), exception.ToProgrammingException()));
         return Task.CompletedTask;
     }
 
-    protected override List<IConnectionChecker> CreateSteps(DeviceConfig config) {
+    protected override List<IConnectionChecker> CreateSteps(LockRequest config) {
         FeatureSettings settings = new FeatureSettings();
         // One settings object per device is shared by its three steps, so values an earlier step
         // sets are visible to later ones.

@@ -11,7 +11,7 @@ using JaldaTra.Shared.Locks;
 /// <param name="timeZonesProvider">Provider used to fetch time-zone data, when present.</param>
 /// <param name="blocklistsProvider">Provider used to fetch blocklist data, when present.</param>
 internal sealed class TimeZoneBlocklistSyncOperation(
-    DeviceConfig config,
+    LockRequest config,
     PageSource pageSource,
     LockCatalog catalog,
     ITimeZonesProvider timeZonesProvider,

@@ -1,18 +1,18 @@
 using JaldaTra.Domain.Common.Exceptions;
 using JaldaTra.Domain.Users;
 
-internal class UserOperationHandler(AppContext2 ssmidFactory, IUsersProvider usersProvider, EventSourceBase eventsHandler) : QueueProcessor<IStoreEntry>(eventsHandler)
+internal class UserOperationHandler(IDeviceSession ssmidFactory, IUsersProvider usersProvider, EventSourceBase eventsHandler) : QueueProcessor<ProgrammingRequest>(eventsHandler)
 {
-    private readonly AppContext2 _ssmidFactory = ssmidFactory;
+    private readonly IDeviceSession _ssmidFactory = ssmidFactory;
     private readonly IUsersProvider _usersProvider = usersProvider;
 
     /// <summary>
     /// The failure is stored in results and the returned task completes normally, so nothing is
     /// rethrown here.
     /// </summary>
-    protected override Task HandleFailureAsync(IStoreEntry context, Exception ex)
+    protected override Task HandleFailureAsync(ProgrammingRequest context, Exception ex)
     {
-        results.Add(ErrorFactory.Task(context.EntryExternalId(), context.SyncId, ex.ToProgrammingException()));
+        results.Add(ErrorReport.Task(context.EntryExternalId(), context.SyncId, ex.ToProgrammingException()));
 
         return Task.CompletedTask;
     }
@@ -20,7 +20,7 @@ internal class UserOperationHandler(AppContext2 ssmidFactory, IUsersProvider use
     /// <summary>
     /// Context() is called once for each step rather than once for the list.
     /// </summary>
-    protected override IEnumerable<IConnectionChecker> CreateSteps(IStoreEntry context)
+    protected override IEnumerable<IConnectionChecker> CreateSteps(ProgrammingRequest context)
     {
         return new List<IConnectionChecker>
         {
@@ -31,13 +31,13 @@ internal class UserOperationHandler(AppContext2 ssmidFactory, IUsersProvider use
         };
     }
 
-    protected override string DescribeItem(IStoreEntry context)
+    protected override string DescribeItem(ProgrammingRequest context)
     {
         // Only a null external id falls back to the sync id; an empty one is returned as is.
         return context.EntryExternalId() ?? context.SyncId.ToString();
     }
 
-    protected override Guid? GetItemId(IStoreEntry context)
+    protected override Guid? GetItemId(ProgrammingRequest context)
     {
         return context.SyncId;
     }

@@ -6,10 +6,10 @@ internal sealed class WaitForConnectionStep : OperationFactoryBase
 {
     private readonly TaskCompletionSource<bool> _connectionSource;
     private readonly EventSourceBase _eventSource;
-    private readonly CacheOptions _cacheOptions;
-    private readonly DeviceConfig _deviceConfig;
+    private readonly IDeviceSession2 _cacheOptions;
+    private readonly LockRequest _deviceConfig;
 
-    public WaitForConnectionStep(DeviceConfig deviceConfig, CacheOptions cacheOptions, AppContext2 appContext, EventSourceBase eventSource)
+    public WaitForConnectionStep(LockRequest deviceConfig, IDeviceSession2 cacheOptions, IDeviceSession appContext, EventSourceBase eventSource)
         : base(deviceConfig, cacheOptions, appContext, eventSource)
     {
         // One completion source per instance: once set, a later run returns immediately.
