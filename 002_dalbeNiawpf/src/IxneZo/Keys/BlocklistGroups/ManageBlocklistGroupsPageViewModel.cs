@@ -5,6 +5,7 @@ using dalbeNia.wpf.Controls.Wizard;
 using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.Common.Dialogs;
 using dalbeNia.wpf.IxneZo.Messages;
+using JaldaTra.Application.Blocklists;
 using JaldaTra.Application.Locks.Mappers;
 using JaldaTra.Application.Premises;
 using JaldaTra.Domain.Common;
@@ -31,7 +32,7 @@ public partial class ManageBlocklistGroupsPageViewModel
 	: WizardListPageBase<BlocklistGroupListControlPageBase, BlocklistGroup>
 {
 	readonly IDeviceQueries _deviceQueries;
-	readonly IBlocklistsQueries _blocklistsQueries;
+	readonly IBlocklistService2 _blocklistsQueries;
 	readonly IPremiseQueries _premiseQueries;
 	readonly IViewModelLocator _viewModelLocator;
 	readonly IMessenger _messenger;
@@ -39,7 +40,7 @@ public partial class ManageBlocklistGroupsPageViewModel
 	[NotNull]
 	ManageDevicesWithoutBlocklistGroupPageViewModel? _manageLocksWithoutBlocklistGroupPageViewModel;
 	[ObservableProperty]
-	List<Premise> _premises;
+	List<PremiseSnapshot> _premises;
 	[ObservableProperty]
 	List<Device> _devices = [];
 	[ObservableProperty]
@@ -51,7 +52,7 @@ public partial class ManageBlocklistGroupsPageViewModel
 		IPremiseQueries premiseQueries,
 		IViewModelLocator viewModelLocator,
 		IDeviceQueries deviceQueries,
-		IBlocklistsQueries blocklistsQueries,
+		IBlocklistService2 blocklistsQueries,
 		IMessenger messenger)
 		: base(SharedStrings.KeyBlockingGroups,true)
 	{
@@ -148,9 +149,9 @@ public partial class ManageBlocklistGroupsPageViewModel
 	}
 	protected override async Task<IList<BlocklistGroup>> InitializeListWizard()
 	{
-		var premisesTask = _premiseQueries.GetPremises(new PaginationQueryParameters());
+		var premisesTask = _premiseQueries.GetPremisesPageAsync(new PaginationQueryParameters());
 		var devicesTask = _deviceQueries.GetDevices(new PaginationQueryParameters());
-		var blocklistGroupsTask = _blocklistsQueries.GetBlocklistGroups(new PaginationQueryParameters {Sort = "Name", Order = OrderBy.Ascending});
+		var blocklistGroupsTask = _blocklistsQueries.GetBlocklistGroupsPage(new PaginationQueryParameters {Sort = "Name", Order = OrderBy.Asc});
 
 		// The three queries run concurrently. The awaits below only read results that are already
 		// complete.
