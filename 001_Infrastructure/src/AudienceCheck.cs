@@ -10,7 +10,7 @@ internal sealed class AudienceCheck : ProgrammingStep
     private readonly KeyRecord m_key;
     private readonly IKeysProvider m_keysProvider;
 
-    public AudienceCheck(KeyRecord a_key, IHardPacketService a_keyStore, IKeysProvider a_keysProvider, PageSource a_payloadUpdater, IDeviceSession a_appContext, EventSourceBase a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
+    public AudienceCheck(KeyRecord a_key, IHardPacketService a_keyStore, IKeysProvider a_keysProvider, PageSource a_payloadUpdater, IDeviceSession a_appContext, IClientEvents a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
     {
         m_keyStore = a_keyStore;
         m_payloadUpdater = a_payloadUpdater;

@@ -6,7 +6,7 @@ using JaldaTra.Domain.Keys;
 /// Keeps the blocklist stored on a connected key in line with the latest blocklist packet.
 /// </summary>
 public sealed class BlocklistSyncer(IBlocklistsProvider blocklistsProvider, IKeysProvider keysProvider, Formatter formatter,
-    EventSourceBase eventSource) : IRefreshService
+    IClientEvents eventSource) : IRefreshService
 {
     /// <summary>Loads the newest blocklist packet onto the key when the key is behind.</summary>
     /// <param name="keyStore">Connected key.</param>

@@ -2,7 +2,7 @@ using System;
 using System.Threading;
 using JaldaTra.Domain.Common.Exceptions;
 
-internal partial class CacheEvents : EventSourceBase
+internal partial class CacheEvents : IClientEvents
 {
     /// <summary>
     /// Lock-free subscribe. Delegates are immutable, so each attempt builds a new combined list.

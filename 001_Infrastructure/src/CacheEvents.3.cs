@@ -2,7 +2,7 @@ using System;
 using System.Threading;
 using JaldaTra.Domain.Common.Exceptions;
 
-internal partial class CacheEvents : EventSourceBase
+internal partial class CacheEvents : IClientEvents
 {
     /// <summary>
     /// Raises each notification to its handlers; the Add and Remove methods change the handler
@@ -98,7 +98,7 @@ internal partial class CacheEvents : EventSourceBase
         Opened2?.Invoke(this, EventArgs.Empty);
     }
 
-    void EventSourceBase.b()
+    void IClientEvents.b()
     {
         RaiseUpdated(null);
     }

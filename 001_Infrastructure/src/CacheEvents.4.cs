@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
 
-internal partial class CacheEvents : EventSourceBase
+internal partial class CacheEvents : IClientEvents
 {
     public event EventHandler<Exception> Faulted
     {

@@ -2,7 +2,7 @@ using JaldaTra.Domain.Common.Exceptions;
 using System;
 using System.Threading;
 
-internal partial class CacheEvents : EventSourceBase
+internal partial class CacheEvents : IClientEvents
 {
     public void RemoveSizeChangedHandler(EventHandler<(int, int)>? handler) => RemoveHandler(ref SizeChanged, handler);
 

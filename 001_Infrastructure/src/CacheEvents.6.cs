@@ -3,7 +3,7 @@ using JaldaTra.Application.Programming;
 using JaldaTra.Shared.Keys;
 using JaldaTra.Shared.Locks;
 
-internal partial class CacheEvents : EventSourceBase
+internal partial class CacheEvents : IClientEvents
 {
     public void AddRefreshed(EventHandler value)
     {

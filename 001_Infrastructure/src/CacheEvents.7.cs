@@ -4,7 +4,7 @@ using JaldaTra.Shared.Keys;
 /// <summary>
 /// Exposes the change notifications of the key cache.
 /// </summary>
-internal partial class CacheEvents : EventSourceBase
+internal partial class CacheEvents : IClientEvents
 {
     /// <summary>
     /// Raised when the key type changes.

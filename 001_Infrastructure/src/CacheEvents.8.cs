@@ -1,7 +1,7 @@
 using JaldaTra.Domain.Common.Exceptions;
 using JaldaTra.Shared.Keys;
 
-internal partial class CacheEvents : EventSourceBase
+internal partial class CacheEvents : IClientEvents
 {
     public void OnKeyPressed(KeyType result)
     {

@@ -3,7 +3,7 @@ using System.Threading;
 using JaldaTra.Domain.Common.Exceptions;
 using JaldaTra.Shared.Keys;
 
-internal partial class CacheEvents : EventSourceBase
+internal partial class CacheEvents : IClientEvents
 {
     /// <summary>
     /// Null means no subscribers. These lists are only ever replaced whole, never changed in place,

@@ -4,12 +4,12 @@ public abstract class CacheSessionBase : AsyncServiceBase
 
 	private readonly IDeviceSession appContext;
 
-	private readonly EventSourceBase eventSource;
+	private readonly IClientEvents eventSource;
 
 	[System.NonSerialized]
 	internal string? CacheKey;
 
-	protected CacheSessionBase(ProgrammingRequest entry, IDeviceSession appContext, EventSourceBase eventSource)
+	protected CacheSessionBase(ProgrammingRequest entry, IDeviceSession appContext, IClientEvents eventSource)
 		: base(null)
 	{
 		this.entry = entry;
@@ -27,7 +27,7 @@ public abstract class CacheSessionBase : AsyncServiceBase
 		return this.appContext;
 	}
 
-	protected new EventSourceBase Reset()
+	protected new IClientEvents Reset()
 	{
 		return this.eventSource;
 	}

@@ -5,7 +5,7 @@ internal sealed class CleanupAction : ProgrammingStep
 {
     private readonly IHardPacketService m_keyStore;
 
-    public CleanupAction(KeyRecord a_key, IHardPacketService a_keyStore, IDeviceSession a_appContext, EventSourceBase a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
+    public CleanupAction(KeyRecord a_key, IHardPacketService a_keyStore, IDeviceSession a_appContext, IClientEvents a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
     {
         m_keyStore = a_keyStore;
     }

@@ -74,7 +74,7 @@ public static class ContainerSetup
         builder.RegisterType<KeyProcessor>().AsSelf().InstancePerLifetimeScope();
         builder.RegisterType<KeyInternalService>().As<IKeyTypeResolver>();
         builder.RegisterType<EnabledGate>().As<Formatter>().SingleInstance();
-        builder.RegisterType<CacheEvents>().As<EventSourceBase>().SingleInstance();
+        builder.RegisterType<CacheEvents>().As<IClientEvents>().SingleInstance();
         builder.RegisterType<ConnectionSession>().As<IAuthSession>().SingleInstance();
         builder.RegisterType<ProgrammingKeyViewModel>().As<IDeviceSession>().SingleInstance();
         builder.RegisterType<LockBridge>().As<IDeviceSession2>().SingleInstance();

@@ -7,7 +7,7 @@
 internal sealed class DeviceStateOperation(
     LockRequest config,
     IDeviceSession2 cacheOptions,
-    EventSourceBase events)
+    IClientEvents events)
     : IConnectionChecker
 {
     /// <summary>

@@ -12,7 +12,7 @@ internal sealed class DeviceStatusJob : OperationFactoryBase
     private readonly LockRequest _deviceConfig;
     private readonly IDeviceSession2 _cacheOptions;
 
-    public DeviceStatusJob(LockRequest deviceConfig, PageSource pageSource, IDeviceSession2 cacheOptions, IDeviceSession appContext, ILocksProvider locksProvider, EventSourceBase eventSource) : base(deviceConfig, cacheOptions, appContext, eventSource)
+    public DeviceStatusJob(LockRequest deviceConfig, PageSource pageSource, IDeviceSession2 cacheOptions, IDeviceSession appContext, ILocksProvider locksProvider, IClientEvents eventSource) : base(deviceConfig, cacheOptions, appContext, eventSource)
     {
         _pageSource = pageSource;
         _locksProvider = locksProvider;

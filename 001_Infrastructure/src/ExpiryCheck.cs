@@ -10,7 +10,7 @@ internal sealed class ExpiryCheck : ProgrammingStep
     private readonly KeyRecord m_key;
     private readonly IHardPacketService m_keyStore;
     private readonly IKeysProvider m_keysProvider;
-    public ExpiryCheck(KeyRecord a_key, IHardPacketService a_keyStore, IKeysProvider a_keysProvider, IDeviceSession a_appContext, EventSourceBase a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
+    public ExpiryCheck(KeyRecord a_key, IHardPacketService a_keyStore, IKeysProvider a_keysProvider, IDeviceSession a_appContext, IClientEvents a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
     {
         m_key = a_key;
         m_keyStore = a_keyStore;

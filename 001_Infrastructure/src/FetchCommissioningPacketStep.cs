@@ -9,7 +9,7 @@ internal sealed class FetchCommissioningPacketStep : ProgrammingStep
     private readonly IHardPacketService _keyStore;
     private readonly KeyRecord _keyContext;
 
-    public FetchCommissioningPacketStep(KeyRecord keyContext, IKeysProvider keysProvider, IHardPacketService keyStore, PageSource pageSource, IDeviceSession appContext, EventSourceBase eventSource)
+    public FetchCommissioningPacketStep(KeyRecord keyContext, IKeysProvider keysProvider, IHardPacketService keyStore, PageSource pageSource, IDeviceSession appContext, IClientEvents eventSource)
         : base(keyContext, keyStore, appContext, eventSource)
     {
         _keysProvider = keysProvider;

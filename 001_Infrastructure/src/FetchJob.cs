@@ -6,7 +6,7 @@ internal sealed class FetchJob : OperationFactoryBase
     private PageSource _pageSource;
     private readonly IDeviceSession2 _cacheOptions;
 
-    public FetchJob(LockRequest deviceConfig, PageSource pageSource, IDeviceSession2 cacheOptions, IDeviceSession appContext, EventSourceBase eventSource) : base(deviceConfig, cacheOptions, appContext, eventSource)
+    public FetchJob(LockRequest deviceConfig, PageSource pageSource, IDeviceSession2 cacheOptions, IDeviceSession appContext, IClientEvents eventSource) : base(deviceConfig, cacheOptions, appContext, eventSource)
     {
         _pageSource = pageSource;
         _cacheOptions = cacheOptions;

@@ -4,9 +4,9 @@ using System.Threading.Tasks;
 internal sealed class FinishSetupStep : OperationFactoryBase
 {
     private readonly IDeviceSession2 _cacheOptions;
-    private readonly EventSourceBase _eventSource;
+    private readonly IClientEvents _eventSource;
 
-    public FinishSetupStep(LockRequest deviceConfig, IDeviceSession2 cacheOptions, IDeviceSession appContext, EventSourceBase eventSource)
+    public FinishSetupStep(LockRequest deviceConfig, IDeviceSession2 cacheOptions, IDeviceSession appContext, IClientEvents eventSource)
         : base(deviceConfig, cacheOptions, appContext, eventSource)
     {
         _cacheOptions = cacheOptions;

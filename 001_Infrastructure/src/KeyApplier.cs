@@ -6,7 +6,7 @@ public sealed class KeyApplier(
     PageSource pageSource,
     IHardPacketService keyStore,
     IDeviceSession appContext,
-    EventSourceBase eventSource) : ProgrammingStep(state, keyStore, appContext, eventSource)
+    IClientEvents eventSource) : ProgrammingStep(state, keyStore, appContext, eventSource)
 {
     protected override async Task RunCoreAsync(CancellationToken ct)
     {

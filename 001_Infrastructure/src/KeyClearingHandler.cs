@@ -14,13 +14,13 @@ public class KeyClearingHandler : QueueProcessor<KeyRecord>
     private readonly IHardPacketService _keyStore;
     private readonly IDeviceSession _appContext;
     private readonly IKeysProvider _keysProvider;
-    private readonly EventSourceBase _eventSource;
+    private readonly IClientEvents _eventSource;
 
     public KeyClearingHandler(
         IHardPacketService keyStore,
         IDeviceSession appContext,
         IKeysProvider keysProvider,
-        EventSourceBase eventSource) 
+        IClientEvents eventSource) 
         : base(eventSource)
     {
         _keyStore = keyStore;

@@ -28,7 +28,7 @@ public class KeyDeviceSession : IHardPacketService
 
     private readonly DataService _dataService;
 
-    private readonly EventSourceBase _eventSource;
+    private readonly IClientEvents _eventSource;
 
     private readonly IKeyTypeResolver _keyTypeResolver;
 
@@ -40,7 +40,7 @@ public class KeyDeviceSession : IHardPacketService
 
     public KeyDeviceSession(IAuthSession session,
                             DataService dataService,
-                            EventSourceBase eventSource,
+                            IClientEvents eventSource,
                             IKeyTypeResolver keyTypeResolver,
                             ErrorTranslator errorTranslator)
     {

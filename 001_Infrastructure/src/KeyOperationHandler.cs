@@ -14,7 +14,7 @@ public class KeyOperationHandler : QueueProcessor<KeyRecord>
     private IHardPacketService _keyStore;
 
     public KeyOperationHandler(
-        EventSourceBase eventSource,
+        IClientEvents eventSource,
         IKeysProvider keysProvider,
         IHardPacketService keyStore) : base(eventSource)
     {

@@ -18,7 +18,7 @@ public class KeyProcessor : KeyOperationHandler
     public KeyProcessor(
         IHardPacketService keyStore, 
         IDeviceSession appContext,
-        EventSourceBase eventSource, 
+        IClientEvents eventSource, 
         IKeysProvider keysProvider,
         IBlocklistsProvider blocklistsProvider,
         AppSettings appSettings) 

@@ -12,7 +12,7 @@ internal sealed class KeyRevocationAction : ProgrammingStep
     private readonly IHardPacketService m_keyStore;
     private readonly KeyRecord m_key;
 
-    public KeyRevocationAction(KeyRecord a_key, IKeysProvider a_keysProvider, IHardPacketService a_keyStore, PageSource a_payloadUpdater, IDeviceSession a_appContext, EventSourceBase a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
+    public KeyRevocationAction(KeyRecord a_key, IKeysProvider a_keysProvider, IHardPacketService a_keyStore, PageSource a_payloadUpdater, IDeviceSession a_appContext, IClientEvents a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
     {
         m_keysProvider = a_keysProvider;
         m_payloadUpdater = a_payloadUpdater;

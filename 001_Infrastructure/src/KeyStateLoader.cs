@@ -12,7 +12,7 @@ internal sealed class KeyStateLoader : ProgrammingStep
            KeyRecord keyContext,
            IHardPacketService keyStore,
            IDeviceSession appContext,
-           EventSourceBase eventSource
+           IClientEvents eventSource
         )
         : base
         (

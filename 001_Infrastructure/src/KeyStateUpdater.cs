@@ -7,13 +7,13 @@ internal sealed class KeyStateUpdater : IConnectionChecker
 {
     private KeyRecord _keyContext;
     private IKeysProvider _keysProvider;
-    private EventSourceBase _eventSource;
+    private IClientEvents _eventSource;
 
     public KeyStateUpdater
         (
            KeyRecord keyContext,
            IKeysProvider keysProvider,
-           EventSourceBase eventSource
+           IClientEvents eventSource
         )
     {
         _keyContext = keyContext;

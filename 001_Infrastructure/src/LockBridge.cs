@@ -22,7 +22,7 @@ internal class LockBridge : IDeviceSession2, IDisposable
 
     private readonly IAuthSession session;
 
-    private readonly EventSourceBase eventSource;
+    private readonly IClientEvents eventSource;
 
     private readonly IKeyTypeResolver keyTypeResolver;
 
@@ -207,7 +207,7 @@ internal class LockBridge : IDeviceSession2, IDisposable
         };
     }
 
-    public LockBridge(IAuthSession session, EventSourceBase eventSource, IKeyTypeResolver keyTypeResolver, ErrorTranslator errorTranslator)
+    public LockBridge(IAuthSession session, IClientEvents eventSource, IKeyTypeResolver keyTypeResolver, ErrorTranslator errorTranslator)
     {
         this.session = session;
         this.eventSource = eventSource;

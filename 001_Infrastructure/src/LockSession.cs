@@ -10,7 +10,7 @@ internal sealed class LockSession : IConnectionChecker
     private LockRequest _lock;
     private IDeviceSession2 _deviceManager;
     private IDeviceSession _context;
-    private EventSourceBase _notifier;
+    private IClientEvents _notifier;
     private bool requireNfcInit;
     private readonly TaskCompletionSource<bool> _invalidPasswordDecision = new();
     private CancellationToken _ct;
@@ -19,7 +19,7 @@ internal sealed class LockSession : IConnectionChecker
         LockRequest lockConfig,
         IDeviceSession2 deviceManager,
         IDeviceSession context,
-        EventSourceBase notifier,
+        IClientEvents notifier,
         bool requireNfcInit = false)
     {
         _lock = lockConfig;

@@ -6,13 +6,13 @@ public abstract class OperationFactoryBase : AsyncServiceBase
     private readonly LockRequest config;
     private readonly IDeviceSession2 cacheOptions;
     private readonly IDeviceSession appContext;
-    private readonly EventSourceBase events;
+    private readonly IClientEvents events;
 
     protected OperationFactoryBase(
         LockRequest config,
         IDeviceSession2 cacheOptions,
         IDeviceSession appContext,
-        EventSourceBase events)
+        IClientEvents events)
         : base(null)
     {
         this.config = config;

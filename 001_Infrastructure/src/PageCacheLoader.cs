@@ -5,7 +5,7 @@ internal class PageCacheLoader(
     LockCatalog p10ManagerProvider,
     ILocksProvider locksProvider,
     IDeviceSession idCardSoundService,
-    EventSourceBase cancellationRegistry
+    IClientEvents cancellationRegistry
 ) : QueueProcessor<LockRequest>(cancellationRegistry)
 {
     protected override List<IConnectionChecker> CreateSteps(LockRequest config)

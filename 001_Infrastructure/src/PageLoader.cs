@@ -12,7 +12,7 @@ internal sealed class PageLoader : ProgrammingStep
            PageSource pageSource,
            IHardPacketService keyStore,
            IDeviceSession appContext,
-           EventSourceBase eventSource
+           IClientEvents eventSource
         )
         : base
         (

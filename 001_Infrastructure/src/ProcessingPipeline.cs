@@ -14,7 +14,7 @@ internal class ProcessingPipeline : QueueProcessor<LockRequest>
 
     public ProcessingPipeline(IDeviceSession2 cacheOptions, IDeviceSession appContext, LockCatalog lockCatalog,
               ILocksProvider locksProvider, ITimeZonesProvider timeZonesProvider,
-              IBlocklistsProvider blocklistsProvider, EventSourceBase eventSource)
+              IBlocklistsProvider blocklistsProvider, IClientEvents eventSource)
         : base(eventSource)
     {
         this.cacheOptions       = cacheOptions;

@@ -11,7 +11,7 @@ internal sealed class ProfileFetchOperation(
     FeatureSettings settings,
     IDeviceSession2 cacheOptions,
     PageIndex pageIndex,
-    EventSourceBase events)
+    IClientEvents events)
     : IConnectionChecker
 {
     /// <summary>

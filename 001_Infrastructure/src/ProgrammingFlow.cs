@@ -12,14 +12,14 @@ internal sealed class ProgrammingFlow : IConnectionChecker
     private readonly PageSource m_pageSource;
     private readonly IDeviceSession2 m_cacheOptions;
     private readonly ILocksProvider m_locksProvider;
-    private readonly EventSourceBase m_eventSource;
+    private readonly IClientEvents m_eventSource;
 
     public ProgrammingFlow(
         LockRequest rdm_deviceConfig,
         PageSource rdm_pageSource,
         IDeviceSession2 rdm_cacheOptions,
         ILocksProvider rdm_locksProvider,
-        EventSourceBase rdm_eventSource)
+        IClientEvents rdm_eventSource)
     {
         m_deviceConfig = rdm_deviceConfig;
         m_pageSource = rdm_pageSource;

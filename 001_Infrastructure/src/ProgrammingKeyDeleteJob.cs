@@ -10,7 +10,7 @@ internal class ProgrammingKeyDeleteJob : QueueProcessor<ProgrammingRequest>
     public ProgrammingKeyDeleteJob(IDeviceSession appContext, KeyLinksProvider keyLinksProvider,
         IUsersProvider usersProvider,
         GuidFactory guidFactory,
-        EventSourceBase eventSource) : base(eventSource)
+        IClientEvents eventSource) : base(eventSource)
     {
         this.appContext = appContext;
         this.keyLinksProvider = keyLinksProvider;

@@ -8,7 +8,7 @@ internal sealed class ProgrammingKeyDeleteStep : CacheSessionBase
     public ProgrammingKeyDeleteStep(ProgrammingRequest entry,
         IDeviceSession appContext,
         IUsersProvider usersProvider,
-        EventSourceBase eventSource
+        IClientEvents eventSource
     ) : base(entry, appContext, eventSource)
     {
         this.usersProvider = usersProvider;

@@ -17,7 +17,7 @@ internal sealed class ProgrammingKeyService : CacheSessionBase
 		IDeviceSession appContext,
 		IUsersProvider usersProvider,
 		GuidFactory guidFactory,
-		EventSourceBase eventSource)
+		IClientEvents eventSource)
 		: base(storeEntry, appContext, eventSource)
 	{
 		_usersProvider = usersProvider;

@@ -13,7 +13,7 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable
     private const int KeyReadyCode = 134;
 
     private readonly DataService _dataService;
-    private readonly EventSourceBase _eventSource;
+    private readonly IClientEvents _eventSource;
     private readonly DriverScanner _driverScanner;
     private readonly IAuthSession _session;
     private readonly ILocksProvider _locksProvider;
@@ -33,7 +33,7 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable
         ILocksProvider locksProvider,
         DriverScanner driverScanner,
         DataService dataService,
-        EventSourceBase eventSource,
+        IClientEvents eventSource,
         ErrorTranslator errorTranslator,
         IMessenger messenger,
         DriverDetector driverDetector)

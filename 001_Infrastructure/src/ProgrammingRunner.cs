@@ -7,7 +7,7 @@ internal sealed class ProgrammingRunner : IConnectionChecker
 
     private readonly ProgrammingRequest entry;
     private readonly IDeviceSession context;
-    private readonly EventSourceBase eventSource;
+    private readonly IClientEvents eventSource;
     private readonly bool interactive;
     private readonly TaskCompletionSource<bool> completionSource;
     private bool requiresSpecificKey;
@@ -17,7 +17,7 @@ internal sealed class ProgrammingRunner : IConnectionChecker
     public ProgrammingRunner(
         ProgrammingRequest entry,
         IDeviceSession context,
-        EventSourceBase eventSource,
+        IClientEvents eventSource,
         bool interactive = false)
     {
         this.entry = entry;

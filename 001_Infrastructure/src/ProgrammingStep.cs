@@ -3,13 +3,13 @@ public abstract class ProgrammingStep : AsyncServiceBase
     private KeyRecord _keyContext;
     private IHardPacketService _keyStore;
     private IDeviceSession _appContext;
-    private EventSourceBase _eventSource;
+    private IClientEvents _eventSource;
 
     protected ProgrammingStep(
         KeyRecord keyContext,
         IHardPacketService keyStore,
         IDeviceSession appContext,
-        EventSourceBase eventSource)
+        IClientEvents eventSource)
         : base(null)
     {
         _keyContext = keyContext;

@@ -8,7 +8,7 @@ using JaldaTra.Application.Programming;
 internal sealed class ProgrammingWaiter(
     ProgrammingRequest storeEntry,
     IDeviceSession appContext,
-    EventSourceBase eventSource,
+    IClientEvents eventSource,
     bool fromUi = false) : IConnectionChecker
 {
     private const int MinimumVersion = 10060;

@@ -12,12 +12,12 @@ internal sealed class ProgrammingWorkflow : IConnectionChecker
     private readonly KeyRecord connectedDevice;
     private readonly IHardPacketService programmableKey;
     private readonly IDeviceSession keyProgrammingClient;
-    private readonly EventSourceBase outputProvider;
+    private readonly IClientEvents outputProvider;
     private readonly bool refreshConnection;
     private readonly TaskCompletionSource<bool> completion;
     private CancellationToken cancellationToken;
 
-    public ProgrammingWorkflow(KeyRecord connectedDevice, IHardPacketService programmableKey, IDeviceSession keyProgrammingClient, EventSourceBase outputProvider, bool refreshConnection = false)
+    public ProgrammingWorkflow(KeyRecord connectedDevice, IHardPacketService programmableKey, IDeviceSession keyProgrammingClient, IClientEvents outputProvider, bool refreshConnection = false)
     {
         this.connectedDevice = connectedDevice;
         this.programmableKey = programmableKey;

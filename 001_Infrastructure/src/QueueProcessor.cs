@@ -14,10 +14,10 @@ public abstract partial class QueueProcessor<T> :
     private bool isRunning;
     protected CancellationTokenSource cancellation = new();
     private bool cancelRequested;
-    private EventSourceBase context;
+    private IClientEvents context;
 
     protected QueueProcessor(
-        EventSourceBase context)
+        IClientEvents context)
     {
         SetContext(context);
         Context.ec(OnCancelRequested);
@@ -31,10 +31,10 @@ public abstract partial class QueueProcessor<T> :
         cancellation?.Cancel();
     }
 
-    public EventSourceBase Context => context;
+    public IClientEvents Context => context;
 
     protected void SetContext(
-        EventSourceBase value)
+        IClientEvents value)
     {
         context = value;
     }

@@ -20,7 +20,7 @@ public sealed class RequestPacketProcessor : IPageService
   private readonly PacketFactory packetFactory;
   private readonly IDeviceSession2 cacheOptions;
   private readonly Formatter formatter;
-  private readonly EventSourceBase eventSource;
+  private readonly IClientEvents eventSource;
 
   public RequestPacketProcessor(
     DataService dataService,
@@ -31,7 +31,7 @@ public sealed class RequestPacketProcessor : IPageService
     PacketFactory packetFactory,
     IDeviceSession2 cacheOptions,
     Formatter formatter,
-    EventSourceBase eventSource)
+    IClientEvents eventSource)
   {
     this.dataService = dataService;
     this.timeZonesProvider = timeZonesProvider;

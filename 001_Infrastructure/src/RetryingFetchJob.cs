@@ -6,7 +6,7 @@ internal sealed class RetryingFetchJob : OperationFactoryBase
     private PageSource _pageSource;
     private readonly IDeviceSession2 _cacheOptions;
 
-    public RetryingFetchJob(LockRequest deviceConfig, PageSource pageSource, IDeviceSession2 cacheOptions, IDeviceSession appContext, EventSourceBase eventSource) : base(deviceConfig, cacheOptions, appContext, eventSource)
+    public RetryingFetchJob(LockRequest deviceConfig, PageSource pageSource, IDeviceSession2 cacheOptions, IDeviceSession appContext, IClientEvents eventSource) : base(deviceConfig, cacheOptions, appContext, eventSource)
     {
         _pageSource = pageSource;
         _cacheOptions = cacheOptions;

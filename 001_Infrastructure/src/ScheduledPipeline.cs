@@ -14,7 +14,7 @@ internal class ScheduledPipeline : QueueProcessor<LockRequest>
 
     public ScheduledPipeline(IDeviceSession2 cacheOptions, IDeviceSession appContext, LockCatalog lockCatalog,
               PageIndex pageIndex, ITimeZonesProvider timeZonesProvider, IBlocklistsProvider blocklistsProvider,
-              EventSourceBase eventSource)
+              IClientEvents eventSource)
         : base(eventSource)
     {
         this.lockCatalog        = lockCatalog;

@@ -9,7 +9,7 @@ internal sealed class ScopeCheck : ProgrammingStep
     private readonly PageSource m_payloadUpdater;
     private readonly KeyRecord m_key;
 
-    public ScopeCheck(KeyRecord a_key, IHardPacketService a_keyStore, IKeysProvider a_keysProvider, PageSource a_payloadUpdater, IDeviceSession a_appContext, EventSourceBase a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
+    public ScopeCheck(KeyRecord a_key, IHardPacketService a_keyStore, IKeysProvider a_keysProvider, PageSource a_payloadUpdater, IDeviceSession a_appContext, IClientEvents a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
     {
         m_keysProvider = a_keysProvider;
         m_payloadUpdater = a_payloadUpdater;

@@ -7,7 +7,7 @@ internal sealed class SendProgrammingResultStep : OperationFactoryBase
     private readonly ILocksProvider _locksProvider;
     private readonly IDeviceSession2 _cacheOptions;
 
-    public SendProgrammingResultStep(LockRequest deviceConfig, IDeviceSession2 cacheOptions, IDeviceSession appContext, EventSourceBase eventSource, ILocksProvider locksProvider)
+    public SendProgrammingResultStep(LockRequest deviceConfig, IDeviceSession2 cacheOptions, IDeviceSession appContext, IClientEvents eventSource, ILocksProvider locksProvider)
         : base(deviceConfig, cacheOptions, appContext, eventSource)
     {
         _locksProvider = locksProvider;

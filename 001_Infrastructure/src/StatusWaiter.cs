@@ -6,10 +6,10 @@ internal sealed class StatusWaiter : IConnectionChecker
 {
     private ProgrammingRequest _entry;
     private IDeviceSession _context;
-    private EventSourceBase _eventSource;
+    private IClientEvents _eventSource;
     private readonly TaskCompletionSource<bool> _completion;
 
-    public StatusWaiter(ProgrammingRequest entry, IDeviceSession context, EventSourceBase eventSource)
+    public StatusWaiter(ProgrammingRequest entry, IDeviceSession context, IClientEvents eventSource)
     {
         _entry = entry;
         _context = context;

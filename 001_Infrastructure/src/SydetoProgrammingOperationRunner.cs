@@ -14,7 +14,7 @@ internal sealed class CompositeKeyFetcher : ProgrammingStep
         KeyRecord keyContext,
         IHardPacketService keyStore,
         IDeviceSession appContext,
-        EventSourceBase eventSource,
+        IClientEvents eventSource,
         PageSource pageSource) : base(keyContext, keyStore, appContext, eventSource)
     {
         this.pageSource = pageSource;
@@ -59,7 +59,7 @@ internal sealed class PageIdFetcher : ProgrammingStep
         AppSettings appSettings,
         IHardPacketService keyStore,
         IDeviceSession appContext,
-        EventSourceBase eventSource) : base(keyContext, keyStore, appContext, eventSource)
+        IClientEvents eventSource) : base(keyContext, keyStore, appContext, eventSource)
     {
         this.appSettings = appSettings;
         this.keyStore = keyStore;
@@ -98,7 +98,7 @@ public class KeyProgrammingResolver : ProgrammingStep
         PageSource pageSource,
         IHardPacketService keyStore,
         IDeviceSession appContext,
-        EventSourceBase eventSource) : base(keyContext, keyStore, appContext, eventSource)
+        IClientEvents eventSource) : base(keyContext, keyStore, appContext, eventSource)
     {
         this.pageSource = pageSource;
         this.keyContext = keyContext;
@@ -134,7 +134,7 @@ internal sealed class KeyListFetcher : ProgrammingStep
         PageSource pageSource,
         IHardPacketService keyStore,
         IDeviceSession appContext,
-        EventSourceBase eventSource) : base(keyContext, keyStore, appContext, eventSource)
+        IClientEvents eventSource) : base(keyContext, keyStore, appContext, eventSource)
     {
         this.pageSource = pageSource;
         this.keyContext = keyContext;

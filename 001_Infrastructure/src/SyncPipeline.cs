@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-internal class SyncPipeline(IDeviceSession2 cacheOptions, IDeviceSession appContext, LockCatalog lockCatalog, PageIndex pageIndex, EventSourceBase eventSource) : QueueProcessor<LockRequest>(eventSource) {
+internal class SyncPipeline(IDeviceSession2 cacheOptions, IDeviceSession appContext, LockCatalog lockCatalog, PageIndex pageIndex, IClientEvents eventSource) : QueueProcessor<LockRequest>(eventSource) {
     private readonly IDeviceSession2 cacheOptions = cacheOptions;
     private readonly IDeviceSession appContext = appContext;
     private readonly LockCatalog lockCatalog = lockCatalog;

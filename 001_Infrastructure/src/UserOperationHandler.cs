@@ -1,7 +1,7 @@
 using JaldaTra.Domain.Common.Exceptions;
 using JaldaTra.Domain.Users;
 
-internal class UserOperationHandler(IDeviceSession ssmidFactory, IUsersProvider usersProvider, EventSourceBase eventsHandler) : QueueProcessor<ProgrammingRequest>(eventsHandler)
+internal class UserOperationHandler(IDeviceSession ssmidFactory, IUsersProvider usersProvider, IClientEvents eventsHandler) : QueueProcessor<ProgrammingRequest>(eventsHandler)
 {
     private readonly IDeviceSession _ssmidFactory = ssmidFactory;
     private readonly IUsersProvider _usersProvider = usersProvider;
