@@ -62,6 +62,7 @@ public static class ContainerSetup
         builder.RegisterType<ClientSession>().As<IEndpointClientProvider>().SingleInstance();
         builder.RegisterType<EntryCoordinator>()
             .As<IEntryProvider>()
+            .As<ILockManager>()
             .InstancePerLifetimeScope();
         builder.RegisterType<ProgrammingKeyDeleteJob>().AsSelf().InstancePerLifetimeScope();
         builder.RegisterType<UserOperationHandler>().AsSelf().InstancePerLifetimeScope();

@@ -14,11 +14,11 @@ internal class EntryCoordinator(
     PageCacheLoader pageCacheLoader,
     AuthorizationChecks authorizationChecks,
     KeyClearingHandler keyClearingHandler,
-    KeyProcessor keyProcessor) : ObservableObject, IEntryProvider
+    KeyProcessor keyProcessor) : ObservableObject, IEntryProvider, ILockManager
 {
     private readonly HashSet<IProgrammingStatus> _activeTransitions = [];
 
-    public bool HasActiveTransitions => _activeTransitions.Any(x => x.IsRunning());
+    public bool HasActiveTransitions => _activeTransitions.Any(x => x.IsProgrammingInProgress);
 
     public bool IsActive() => HasActiveTransitions;
 
@@ -26,7 +26,7 @@ internal class EntryCoordinator(
     {
         foreach (var transition in _activeTransitions)
         {
-            transition.Shutdown();
+            transition.CancelProgramming();
         }
 
         _activeTransitions.Clear();
@@ -85,4 +85,16 @@ internal class EntryCoordinator(
         _activeTransitions.Add((IProgrammingStatus)transition);
         return transition;
     }
+
+    bool ILockManager.IsLocked => HasActiveTransitions;
+
+    void ILockManager.Unlock() => EndAll();
+
+    IProgrammingOperation<KeyRecord> ILockManager.GetKeyLock(ProgrammingAction action, KeyType keyType) => StartCylinderKeyTransition(action, keyType);
+
+    IProgrammingOperation<KeyRecord> ILockManager.GetActionLock(ProgrammingAction action) => StartKeyRemoteTransition(action);
+
+    IProgrammingOperation<ProgrammingRequest> ILockManager.GetActionLocks(ProgrammingAction action) => StartLockTransition(action);
+
+    IProgrammingOperation<LockRequest> ILockManager.GetLockState(ProgrammingAction action) => StartLegacyMasterKeyTransition(action);
 }

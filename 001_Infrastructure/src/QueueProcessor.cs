@@ -44,6 +44,18 @@ public abstract partial class QueueProcessor<T> :
         return results;
     }
 
+    IClientEvents IProgrammingOperation<T>.GetClient => Context;
+
+    IReadOnlyList<ErrorReport> IProgrammingOperation<T>.GetOperationLocks => GetResults();
+
+    Task IProgrammingOperation<T>.ExecuteAsync() => ProcessQueueAsync();
+
+    void IProgrammingOperation<T>.Submit(T request) => Enqueue(request);
+
+    bool IProgrammingStatus.IsProgrammingInProgress { get => IsRunning; set => IsRunning = value; }
+
+    void IProgrammingStatus.CancelProgramming() => Shutdown();
+
     protected static async Task RunStepsAsync(
         IEnumerable<IConnectionChecker> steps,
         CancellationToken token)
@@ -153,7 +165,7 @@ public abstract partial class QueueProcessor<T> :
                     cancelRequested = false;
                     Context.e7();
                     await RunStepsAsync(CreateSteps(item), token);
-                    results.Add(ErrorReport.a());
+                    results.Add(ErrorReport.Empty());
                 }
                 catch (OperationCanceledException)
                 {
@@ -164,7 +176,7 @@ public abstract partial class QueueProcessor<T> :
                         break;
                     }
 
-                    results.Add(ErrorReport.b(DescribeItem(item), GetItemId(item)));
+                    results.Add(ErrorReport.CreateTransient(DescribeItem(item), GetItemId(item)));
                     cancelRequested = false;
                     ResetCancellation();
                     // The old source is now cancelled and disposed, so later items need the new
