@@ -18,7 +18,7 @@ internal sealed class AudienceCheck : ProgrammingStep
         m_keysProvider = a_keysProvider;
     }
 
-    protected override async Task<bool> ExecuteAsync(CancellationToken a_cancellationToken)
+    protected override async Task<bool> RunCoreAsync(CancellationToken a_cancellationToken)
     {
         if (m_keyStore.IsKeyApplicationDataInitialized())
         {

@@ -10,7 +10,7 @@ internal sealed class CleanupAction : ProgrammingStep
         m_keyStore = a_keyStore;
     }
 
-    protected override Task<bool> ExecuteAsync(CancellationToken a_cancellationToken)
+    protected override Task<bool> RunCoreAsync(CancellationToken a_cancellationToken)
     {
         m_keyStore.Cleanup();
         return Task.FromResult(true);

@@ -17,7 +17,7 @@ internal sealed class ExpiryCheck : ProgrammingStep
         m_keysProvider = a_keysProvider;
     }
 
-    protected override async Task<bool> ExecuteAsync(CancellationToken a_cancellationToken)
+    protected override async Task<bool> RunCoreAsync(CancellationToken a_cancellationToken)
     {
         a_cancellationToken.ThrowIfCancellationRequested();
         if (m_key.IsInitialDataUpdated())

@@ -18,7 +18,7 @@ internal sealed class FetchCommissioningPacketStep : ProgrammingStep
         _keyContext = keyContext;
     }
 
-    protected override async Task<bool> ExecuteAsync(CancellationToken cancellationToken)
+    protected override async Task<bool> RunCoreAsync(CancellationToken cancellationToken)
     {
         // A stored packet skips the fetch, so reruns make no request.
         if (_keyStore.HasCommissioningPacket())

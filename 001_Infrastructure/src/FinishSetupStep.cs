@@ -13,7 +13,7 @@ internal sealed class FinishSetupStep : OperationFactoryBase
         _eventSource = eventSource;
     }
 
-    protected override Task<bool> ExecuteAsync(CancellationToken cancellationToken)
+    protected override Task<bool> RunCoreAsync(CancellationToken cancellationToken)
     {
         // Mark setup complete before saving, so the saved options include completion.
         _cacheOptions.CompleteSetup();

@@ -20,7 +20,7 @@ internal sealed class KeyRevocationAction : ProgrammingStep
         m_key = a_key;
     }
 
-    protected override async Task<bool> ExecuteAsync(CancellationToken a_cancellationToken)
+    protected override async Task<bool> RunCoreAsync(CancellationToken a_cancellationToken)
     {
         a_cancellationToken.ThrowIfCancellationRequested();
         var l_key = await m_keysProvider.GetHardPacketData(m_key.ConvertToKeyDto());

@@ -39,7 +39,7 @@ internal class ProcessingPipeline : QueueProcessor<LockRequest>
         return Task.CompletedTask;
     }
 
-    protected override List<IConnectionChecker> CreateHandlers(LockRequest input)
+    protected override List<IConnectionChecker> CreateSteps(LockRequest input)
     {
         // A new PageSource is made for each item and shared by the sync, status and fetch steps,
         // so data gathered for one item is not seen by another.

@@ -71,7 +71,7 @@ internal class ScheduledPipeline : QueueProcessor<LockRequest>
         return Task.CompletedTask;
     }
 
-    protected override List<IConnectionChecker> CreateHandlersBuffered(LockRequest input)
+    protected override List<IConnectionChecker> CreateSteps(LockRequest input)
     {
         // TimeOfDayExpiry receives the scheduledTime value that is current when the steps are
         // built.

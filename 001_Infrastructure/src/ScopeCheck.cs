@@ -17,7 +17,7 @@ internal sealed class ScopeCheck : ProgrammingStep
         m_keyStore = a_keyStore;
     }
 
-    protected override async Task<bool> ExecuteAsync(CancellationToken a_cancellationToken)
+    protected override async Task<bool> RunCoreAsync(CancellationToken a_cancellationToken)
     {
         if (m_keyStore.IsKeyApplicationDataInitialized())
         {

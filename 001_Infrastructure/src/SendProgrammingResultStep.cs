@@ -14,7 +14,7 @@ internal sealed class SendProgrammingResultStep : OperationFactoryBase
         _cacheOptions = cacheOptions;
     }
 
-    protected override async Task<bool> ExecuteAsync(CancellationToken cancellationToken)
+    protected override async Task<bool> RunCoreAsync(CancellationToken cancellationToken)
     {
         // Checked once up front; the token is not passed on, so the read and send are not
         // cancelled.

@@ -19,7 +19,7 @@ internal sealed class WaitForConnectionStep : OperationFactoryBase
         _deviceConfig = deviceConfig;
     }
 
-    protected override async Task<bool> ExecuteAsync(CancellationToken cancellationToken)
+    protected override async Task<bool> RunCoreAsync(CancellationToken cancellationToken)
     {
         // Nothing to wait for unless a connection is awaited.
         if (!_cacheOptions.IsAwaitingConnection())
