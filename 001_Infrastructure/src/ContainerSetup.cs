@@ -80,11 +80,11 @@ public static class ContainerSetup
         builder.RegisterType<ProgrammingKeyViewModel>().As<IDeviceSession>().SingleInstance();
         builder.RegisterType<LockBridge>().As<IDeviceSession2>().SingleInstance();
         builder.RegisterType<KeyDeviceSession>().As<IHardPacketService>().SingleInstance();
-        builder.RegisterType<PacketBuilder>().As<PacketFactory>();
+        builder.RegisterType<ProgrammingExceptionHandler>().As<IProgrammingErrorClassifier>();
         builder.RegisterType<PageCacheViewModel>().As<ViewModelBase>().SingleInstance();
         builder.RegisterType<RequestPacketProcessor>().As<IPageService>().SingleInstance();
         builder.RegisterType<BlocklistSyncer>().As<IRefreshService>().SingleInstance();
-        builder.RegisterType<DeviceDriverDetector>().As<DriverDetector>().SingleInstance();
+        builder.RegisterType<DeviceDriverDetector>().As<ISessionRunner>().SingleInstance();
         builder.RegisterType<DataProtector>().As<IEnvironmentSecretStore>().SingleInstance();
         builder.RegisterType<CredentialStore>().As<IUserCredentialManager>().SingleInstance();
         builder.RegisterType<RememberMeStore>().As<IRememberMeStore>().SingleInstance();

@@ -7,9 +7,9 @@ internal sealed class PageFetcher : IConnectionChecker
 {
     private readonly PageSource _pageSource;
     private readonly IDeviceSession2 _cacheOptions;
-    private readonly PacketFactory _packetFactory;
+    private readonly IProgrammingErrorClassifier _packetFactory;
 
-    public PageFetcher(PageSource pageSource, IDeviceSession2 cacheOptions, PacketFactory packetFactory)
+    public PageFetcher(PageSource pageSource, IDeviceSession2 cacheOptions, IProgrammingErrorClassifier packetFactory)
     {
         _pageSource = pageSource;
         _cacheOptions = cacheOptions;
@@ -41,13 +41,13 @@ internal sealed class PageFetcher : IConnectionChecker
                 }
                 catch (ProgrammingException ex)
                 {
-                    // Only a first failure that os accepts is retried, and only once. Any other
+                    // Only a first failure that IsRetryable accepts is retried, and only once. Any other
                     // failure, or a second one, propagates to the caller.
-                    if (!_packetFactory.os(ex) || attempt != 0)
+                    if (!_packetFactory.IsRetryable(ex) || attempt != 0)
                         throw;
 
                     attempt++;
-                    await Task.Delay(_packetFactory.@or(), cancellationToken);
+                    await Task.Delay(_packetFactory.ErrorCode, cancellationToken);
                 }
             }
 

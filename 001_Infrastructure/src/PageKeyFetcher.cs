@@ -7,9 +7,9 @@ internal sealed class PageKeyFetcher : IConnectionChecker
 {
     private readonly PageSource _pageSource;
     private readonly IDeviceSession2 _cacheOptions;
-    private readonly PacketFactory _packetFactory;
+    private readonly IProgrammingErrorClassifier _packetFactory;
 
-    public PageKeyFetcher(PageSource pageSource, IDeviceSession2 cacheOptions, PacketFactory packetFactory)
+    public PageKeyFetcher(PageSource pageSource, IDeviceSession2 cacheOptions, IProgrammingErrorClassifier packetFactory)
     {
         _pageSource = pageSource;
         _cacheOptions = cacheOptions;
@@ -41,11 +41,11 @@ internal sealed class PageKeyFetcher : IConnectionChecker
                 catch (ProgrammingException ex)
                 {
                     // A second failure, or one that os rejects, propagates instead of retrying.
-                    if (!_packetFactory.os(ex) || attempt != 0)
+                    if (!_packetFactory.IsRetryable(ex) || attempt != 0)
                         throw;
 
                     attempt++;
-                    await Task.Delay(_packetFactory.@or(), cancellationToken);
+                    await Task.Delay(_packetFactory.ErrorCode, cancellationToken);
                 }
             }
 

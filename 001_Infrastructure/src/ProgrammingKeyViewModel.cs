@@ -19,7 +19,7 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable
     private readonly ILocksProvider _locksProvider;
     private readonly IMessenger _messenger;
     private readonly ErrorTranslator _errorTranslator;
-    private readonly DriverDetector _driverDetector;
+    private readonly ISessionRunner _driverDetector;
     private bool _checkedOnce = false;
 
     public event EventHandler RequestFailed;
@@ -36,7 +36,7 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable
         IClientEvents eventSource,
         ErrorTranslator errorTranslator,
         IMessenger messenger,
-        DriverDetector driverDetector)
+        ISessionRunner driverDetector)
     {
         _dataService = dataService;
         _eventSource = eventSource;
@@ -335,7 +335,7 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable
         {
             try
             {
-                await _driverDetector.CheckAsync(this);
+                await _driverDetector.RunSession(this);
             }
             catch (Exception)
             {

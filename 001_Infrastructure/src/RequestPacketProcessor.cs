@@ -17,7 +17,7 @@ public sealed class RequestPacketProcessor : IPageService
   private readonly IBlocklistsProvider blocklistsProvider;
   private readonly ILocksProvider locksProvider;
   private readonly ProfileStore profileStore;
-  private readonly PacketFactory packetFactory;
+  private readonly IProgrammingErrorClassifier packetFactory;
   private readonly IDeviceSession2 cacheOptions;
   private readonly Formatter formatter;
   private readonly IClientEvents eventSource;
@@ -28,7 +28,7 @@ public sealed class RequestPacketProcessor : IPageService
     IBlocklistsProvider blocklistsProvider,
     ILocksProvider locksProvider,
     ProfileStore profileStore,
-    PacketFactory packetFactory,
+    IProgrammingErrorClassifier packetFactory,
     IDeviceSession2 cacheOptions,
     Formatter formatter,
     IClientEvents eventSource)
