@@ -1,9 +1,8 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using dalbeNia.wpf.Common;
+using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.Controls.Wizard.ListControl;
 using dalbeNia.wpf.IxneZo.AdministratorRoles.Manage.ManageAdministratorRolesTabPages;
-using JaldaTra.Application.StateFilters.Permission;
-using JaldaTra.Presentation.Common;
 using JaldaTra.Shared;
 using System.Collections.ObjectModel;
 
@@ -36,7 +35,7 @@ public partial class ManageAdministratorRolePageViewModel : ListControlPageViewM
     }
 
     public ManageAdministratorRolePageViewModel(
-        IAdministratorRolePermissionProviderPageViewModel authorizationProvider,
+        IPermissionChecker2 authorizationProvider,
         IDebouncerFactory debouncerFactory,
         IUserRightStringsHelper userRightStringsHelper)
     {
