@@ -84,28 +84,28 @@ namespace dalbeNia.wpf.IxneZo.UserRoles {
                 JaldaTra.Shared.Users.ValidityPeriodValidationResult validityCheck = _validityPeriodValidator.Validate(current.ActualFromDateTime, current.ActualFromDateTime, current.ActualToDateTime, current.ActualToDateTime, current.CurrentDateTime);
                 // Results without a case here leave the period with no errors.
                 switch (validityCheck) {
-                    case JaldaTra.Shared.Users.ValidityPeriodValidationResult.FromDateLessThanCurrentDate:
+                    case JaldaTra.Shared.Users.ValidityPeriodValidationResult.PastDate:
                         current.AddError(nameof(current.ValidFromDate), UsersStrings.DateInThePast);
                         break;
 
-                    case JaldaTra.Shared.Users.ValidityPeriodValidationResult.ToTimeLessThanCurrentTime:
+                    case JaldaTra.Shared.Users.ValidityPeriodValidationResult.PastEndTime:
                         current.AddError(nameof(current.ValidToTime), UsersStrings.TimeInThePast);
                         break;
 
-                    case JaldaTra.Shared.Users.ValidityPeriodValidationResult.FromTimeLessThanCurrentTime:
+                    case JaldaTra.Shared.Users.ValidityPeriodValidationResult.PastTime:
                         current.AddError(nameof(current.ValidFromTime), UsersStrings.TimeInThePast);
                         break;
 
-                    case JaldaTra.Shared.Users.ValidityPeriodValidationResult.ToDateLessThanCurrentDate:
+                    case JaldaTra.Shared.Users.ValidityPeriodValidationResult.PastEndDate:
                         current.AddError(nameof(current.ValidToDate), UsersStrings.DateInThePast);
                         break;
 
-                    case JaldaTra.Shared.Users.ValidityPeriodValidationResult.OverlappingValidityPeriod:
+                    case JaldaTra.Shared.Users.ValidityPeriodValidationResult.OverlappingTimes:
                         current.AddError(nameof(current.ValidFromTime), UsersStrings.OverlappingTimes);
                         current.AddError(nameof(current.ValidToTime), UsersStrings.OverlappingTimes);
                         break;
 
-                    case JaldaTra.Shared.Users.ValidityPeriodValidationResult.OverlappingPeriodDifferentDates:
+                    case JaldaTra.Shared.Users.ValidityPeriodValidationResult.OverlappingDates:
                         current.AddError(nameof(current.ValidFromDate), UsersStrings.OverlappingDates);
                         current.AddError(nameof(current.ValidToDate), UsersStrings.OverlappingDates);
                         break;
