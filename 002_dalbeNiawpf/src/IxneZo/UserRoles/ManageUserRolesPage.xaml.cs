@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using dalbeNia.wpf.IxneZo.Presentation.UserRole;
 
 namespace dalbeNia.wpf.IxneZo.UserRoles
 {
