@@ -20,7 +20,7 @@ namespace dalbeNia.wpf.IxneZo.Premises
         ISnackbarMessageQueue snackbarMessageQueue,
         IDispatcherHelper dispatcherHelper,
         ILocalizationService localizationService)
-        : IxneZoRouteViewModelBase<PremiseSyncBuilder, CreatePremisesRouteParameters>(
+        : IxneZoRouteViewModelBase<ScheduleMatcher<CreatePremisesRouteParameters>, CreatePremisesRouteParameters>(
             routeWorkLocator, 
             messenger, 
             snackbarMessageQueue, 

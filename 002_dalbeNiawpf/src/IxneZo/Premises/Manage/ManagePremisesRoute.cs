@@ -11,7 +11,7 @@ using MaterialDesignThemes.Wpf;
 
 namespace dalbeNia.wpf.IxneZo.Premises.Manage;
 
-public class ManagePremisesRoute : IxneZoRouteViewModelBase<PremisesSyncer, ManagePremisesRouteParameters>
+public class ManagePremisesRoute : IxneZoRouteViewModelBase<ScheduleMatcher<ManagePremisesRouteParameters>, ManagePremisesRouteParameters>
 {
     private readonly IViewModelLocator _viewModelLocator;
 
