@@ -16,7 +16,7 @@ namespace dalbeNia.wpf.IxneZo.UserRoles.ManageUserRolesTabPages
 		private string _nameHelperText = CommonStrings.Required;
 
 		[StringLength(maximumLength: 255)]
-		[CustomRequired("Validation_Required")]
+		[CustomRequired(ValidationMessageKey = "Validation_Required")]
 		[ObservableProperty]
 		[NotifyDataErrorInfo]
 		[RegexBasedInputValidation(RegexValidationType.Default)]
