@@ -1,43 +1,18 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
-using dalbeNia.Shared.Common;
 using dalbeNia.wpf.Common;
-using dalbeNia.wpf.Common.MenuFactory;
-using dalbeNia.wpf.DI;
-using dalbeNia.wpf.IxneZo.AccessGroups;
-using dalbeNia.wpf.IxneZo.Accounts;
 using dalbeNia.wpf.IxneZo.Common;
-using dalbeNia.wpf.IxneZo.Common.Services;
 using dalbeNia.wpf.IxneZo.Devices;
 using dalbeNia.wpf.IxneZo.Keys;
-using dalbeNia.wpf.IxneZo.Links;
-using dalbeNia.wpf.IxneZo.Locks;
 using dalbeNia.wpf.IxneZo.Messages;
-using dalbeNia.wpf.IxneZo.Models;
 using dalbeNia.wpf.IxneZo.OnlineDevices;
 using dalbeNia.wpf.IxneZo.Premises;
-using dalbeNia.wpf.IxneZo.SynchronizationLogging;
 
 namespace dalbeNia.wpf.IxneZo.FrontPage
 {
 	public partial class FrontPageCustomerSystemSetupViewModel : LocalizableObservableValidator
 	{
-		#region Observable properties
-
-		/// <summary>
-		/// The source generator turns these fields into public properties that raise change
-		/// notifications (for example AccessPointGroupsLastSavedText), so bindings must use those
-		/// generated names. The fields stay null until something assigns them.
-		/// </summary>
-		[ObservableProperty] private string _accessPointGroupsLastSavedText;
-		[ObservableProperty] private string _accessPointGroupsLinkText;
-
-		[ObservableProperty] private string _locksLastSavedText;
-		[ObservableProperty] private string _locksLinkText;
-
-		#endregion
-
 		#region Relay commands
 
 		/// <summary>

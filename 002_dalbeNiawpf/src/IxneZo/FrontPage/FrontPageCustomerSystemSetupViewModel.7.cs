@@ -1,28 +1,7 @@
 using dalbeNia.wpf.Common;
-using dalbeNia.wpf.Common.Extensions;
-using dalbeNia.wpf.IxneZo.BlocklistGroups;
-using dalbeNia.wpf.IxneZo.BlocklistGroups.Queries;
-using dalbeNia.wpf.IxneZo.Device;
-using dalbeNia.wpf.IxneZo.Device.Queries;
-using dalbeNia.wpf.IxneZo.LockGroups;
-using dalbeNia.wpf.IxneZo.LockGroups.Queries;
-using dalbeNia.wpf.IxneZo.Locks;
-using dalbeNia.wpf.IxneZo.Locks.Queries;
-using dalbeNia.wpf.IxneZo.OnlineDevices.Queries;
-using dalbeNia.wpf.IxneZo.Premises.Queries;
-using dalbeNia.wpf.IxneZo.ProgrammingKeys.Queries;
-using dalbeNia.wpf.Navigation;
-using dalbeNia.wpf.Services;
 using JaldaTra.Shared;
 using System.Windows;
 using Autofac;
-using JaldaTra.Domain.Premises.Commands;
-using JaldaTra.Domain.Premises.Models;
-using JaldaTra.Domain.PremisesType.Commands;
-using JaldaTra.Domain.PremisesType.Models;
-using JaldaTra.Domain.UserRole.Commands;
-using JaldaTra.Domain.UserRole.Models;
-using dalbeNia.wpf.IxneZo.UserRoles.Queries;
 using dalbeNia.wpf.IxneZo.UserRoles;
 using dalbeNia.wpf.IxneZo.Premises;
 using NodaTime;
@@ -50,13 +29,13 @@ public partial class FrontPageCustomerSystemSetupViewModel : LocalizableObservab
 
         if (_authorizationProvider.HasRight("ManagePremises"))
         {
-            queries.Add((_premiseQueries.GetNumberOfPremises(), i => _premisesCount = i));
-            queries.Add((_premiseQueries.GetNumberOfPremiseTypes(), i => premiseTypeCount = i));
-            queries.Add((_lockQueries.GetNumberOfLocks(), i => _lockCount = i));
-            queries.Add((_onlineDeviceQueries.GetNumberOfOnlineDevices(), i => _onlineDeviceCount = i));
-            queries.Add((_lockGroupQueries.GetNumberOfLockGroups(), i => _lockGroupsCount = i));
-            queries.Add((_blocklistQueries.GetNumberOfBlocklistGroups(), i => _blocklistGroupsCount = i));
-            queries.Add((_deviceQueries.GetNumberOfDevicesWithQueuedProgramming(), i => _devicesRequiringProgrammingCount = i));
+            queries.Add((_premiseQueries.CountPremisesAsync(), i => _premisesCount = i));
+            queries.Add((_premiseQueries.CountPremiseTypesAsync(), i => premiseTypeCount = i));
+            queries.Add((_lockQueries.GetLockCount(), i => _lockCount = i));
+            queries.Add((_onlineDeviceQueries.GetNetworkModuleCount(), i => _onlineDeviceCount = i));
+            queries.Add((_lockGroupQueries.GetLockGroupCount(), i => _lockGroupsCount = i));
+            queries.Add((_blocklistQueries.GetBlocklistGroupCount(), i => _blocklistGroupsCount = i));
+            queries.Add((_deviceQueries.GetDeviceCount(), i => _devicesRequiringProgrammingCount = i));
         }
 
         if (!HasUserManagePremisesRight)
@@ -66,7 +45,7 @@ public partial class FrontPageCustomerSystemSetupViewModel : LocalizableObservab
 
         if (_authorizationProvider.HasRight("ManageProgrammingKeys"))
         {
-            queries.Add((_programmingKeyQueries.GetNumberOfProgrammingKeys(), i => _programmingKeysCount = i));
+            queries.Add((_programmingKeyQueries.GetKeyCount(), i => _programmingKeysCount = i));
         }
 
         // If any query fails, the exception surfaces here and no count from this run is assigned.
@@ -147,5 +126,19 @@ public partial class FrontPageCustomerSystemSetupViewModel : LocalizableObservab
         {
             DevicesRequiringProgramming = String.Format(FrontPageStrings.FrontPageCustomerSystemSetup_DevicesRequiringProgrammingPlural, _devicesRequiringProgrammingCount);
         }
+    }
+
+    /// <summary>
+    /// Runs after AreThereAnyPremises has stored a new value. Both derived flags are recomputed on
+    /// every change, including the reset to false at the start of each load.
+    /// </summary>
+    partial void OnAreThereAnyPremisesChanged(bool value)
+    {
+        // True only when premises exist and the user also has the "ManageProgrammingKeys" access.
+        // Either one missing gives false.
+        IsThereAnyPremisesAndHasUserManagePremisesRight = value && _authorizationProvider.HasRight("ManageProgrammingKeys");
+        // With HasUserManagePremisesRight true, this follows value (no premises gives false,
+        // premises give true). With it false, the result is always true, whatever value is.
+        AreThereAnyPremisesEnabled = HasUserManagePremisesRight &&  value || !HasUserManagePremisesRight;
     }
 }

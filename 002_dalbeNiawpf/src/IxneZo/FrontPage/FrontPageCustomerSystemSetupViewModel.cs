@@ -5,15 +5,8 @@ using CommunityToolkit.Mvvm.Messaging;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.Messages;
-using JaldaTra.Application.AccessPointGroups;
-using JaldaTra.Application.AccessPoints;
-using JaldaTra.Application.AdminRoles;
-using JaldaTra.Application.KeyBlocking.Models;
 using JaldaTra.Application.OnlineDevices;
 using JaldaTra.Application.Premises;
-using JaldaTra.Application.ProgrammingKeys;
-using JaldaTra.Domain.DomainModel.KeyBlocking;
-using JaldaTra.Domain.DomainModel.Premises.Private;
 using JaldaTra.Shared;
 
 namespace dalbeNia.wpf.IxneZo.FrontPage
@@ -21,12 +14,12 @@ namespace dalbeNia.wpf.IxneZo.FrontPage
     public partial class FrontPageCustomerSystemSetupViewModel : LocalizableObservableValidator
     {
         private readonly IPermissionChecker2 _authorizationProvider;
-        private readonly IBlocklistQueries _blocklistQueries;
-        private readonly ILockGroupQueries _lockGroupQueries;
-        private readonly ILockQueries _lockQueries;
-        private readonly IOnlineDeviceQueries _onlineDeviceQueries;
-        private readonly IProgrammingKeyQueries _programmingKeyQueries;
-        private readonly IDeviceQueries _deviceQueries;
+        private readonly IBlocklistService2 _blocklistQueries;
+        private readonly ILockGroupService _lockGroupQueries;
+        private readonly ILockRepository _lockQueries;
+        private readonly INetworkModuleService _onlineDeviceQueries;
+        private readonly IProgrammingKeyQuery _programmingKeyQueries;
+        private readonly ILockQueryService _deviceQueries;
         private readonly IPremiseQueries _premiseQueries;
         /// <summary>
         /// Each field below gets a generated public property with change notification. The class
@@ -106,13 +99,13 @@ namespace dalbeNia.wpf.IxneZo.FrontPage
 
         public FrontPageCustomerSystemSetupViewModel(
             IPremiseQueries premiseQueries,
-            ILockQueries lockQueries,
-            ILockGroupQueries lockGroupQueries,
-            IOnlineDeviceQueries onlineDeviceQueries,
-            IProgrammingKeyQueries programmingKeyQueries,
-            IDeviceQueries deviceQueries,
+            ILockRepository lockQueries,
+            ILockGroupService lockGroupQueries,
+            INetworkModuleService onlineDeviceQueries,
+            IProgrammingKeyQuery programmingKeyQueries,
+            ILockQueryService deviceQueries,
             IPermissionChecker2 authorizationProvider,
-            IBlocklistQueries blocklistQueries,
+            IBlocklistService2 blocklistQueries,
             IMessenger messenger,
             ILocalizationService localizationService)
             : base(messenger, localizationService)
