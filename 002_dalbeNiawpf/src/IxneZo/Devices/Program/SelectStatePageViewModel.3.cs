@@ -14,7 +14,7 @@ namespace dalbeNia.wpf.IxneZo.Devices.Program {
             // The ToList snapshot is needed because the loop removes the same items from
             // SelectedLockingDevices, and enumerating that collection while it changes would
             // throw.
-            RemovedDraftLocks = SelectedLockingDevices.Where(sa => sa.IsSelected == true && sa.WorkType == WorkType.Replacement).ToList();
+            RemovedDraftLocks = SelectedLockingDevices.Where(sa => sa.IsSelected == true && sa.WorkType == WorkType.Utilize).ToList();
             foreach (var draft in RemovedDraftLocks) {
                 draft.IsSelected = false;
                 // IsSelected is cleared before the handler runs, so the handler always sees the
@@ -70,9 +70,9 @@ namespace dalbeNia.wpf.IxneZo.Devices.Program {
 
         [RelayCommand]
         private void RemoveOnlineModules() {
-            // Devices of type Lock are the ones treated as online here; this is a snapshot for the
+            // The online modules shown in OnlineModulesSelected; this is a snapshot for the
             // same reason as in RemoveDraftStateLocks.
-            RemovedOnlineLocks = SelectedLockingDevices.Where(sa => sa.IsSelected == true && sa.LockType == DeviceType.Lock).ToObservableCollection();
+            RemovedOnlineLocks = SelectedLockingDevices.Where(sa => sa.IsSelected == true && sa.LockType == DeviceType.OnlineModule).ToObservableCollection();
             foreach (var online in RemovedOnlineLocks) {
                 online.IsSelected = false;
                 LockSelectionHandler?.Invoke(online);

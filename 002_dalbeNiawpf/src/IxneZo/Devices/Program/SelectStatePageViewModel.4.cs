@@ -16,12 +16,12 @@ public partial class SelectStatePageViewModel : IxneZoWizardPageBase
     {
         // ToList takes a snapshot because the loop below removes from SelectedLockingDevices and
         // cannot enumerate it while doing so. It also replaces any earlier undo list. Only
-        // non-null, selected SC or MK devices are taken.
+        // non-null, selected S50 locks and stand-alone readers (as in S50LocksSelected) are taken.
         RemovedS50Locks = SelectedLockingDevices
             .Where(sa => sa != null &&
                          sa.IsSelected &&
-                         (sa.LockType == DeviceType.SC ||
-                          sa.LockType == DeviceType.MK))
+                         (sa.LockType == DeviceType.S50 ||
+                          sa.LockType == DeviceType.S50StandAloneReader))
             .ToList();
         
         // Exactly one removed device gets the single-device message. Any other count, including

@@ -156,7 +156,7 @@ namespace dalbeNia.wpf.IxneZo.Devices.Program
             => SelectedLockingDevices
                 .Where(sa => sa.IsSelected)
                 .Where(sa => sa.WorkType ==
-                             WorkType.DraftProgramming)
+                             WorkType.Utilize)
                 .ToObservableCollection();
 
         /// <summary>
@@ -181,7 +181,7 @@ namespace dalbeNia.wpf.IxneZo.Devices.Program
         /// </summary>
         public ObservableCollection<LockViewModel> UtilizeOnlineModulesSelected
             => SelectedLockingDevices
-                .Where(sa => sa is { LockType: DeviceType.OnlineModule, WorkType: WorkType.DraftProgramming })
+                .Where(sa => sa is { LockType: DeviceType.OnlineModule, WorkType: WorkType.Utilize })
                 .Where(sa => sa.IsSelected)
                 .ToObservableCollection();
 
