@@ -8,5 +8,7 @@ public enum DeviceType
     OnlineModule   = 3,
     Maximus        = 4,
 
-    Unknown = 5
+    Unknown = 5,
+
+    S50StandAloneReader = 6
 }

@@ -7,5 +7,7 @@ public enum ProgrammingAction
     Transfer = 2,
     Clear    = 3,
 
-    Unknown = 4
+    Unknown = 4,
+
+    UtilizeCredential = 5
 }
