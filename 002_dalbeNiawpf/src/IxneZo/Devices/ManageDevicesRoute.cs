@@ -15,19 +15,19 @@ namespace dalbeNia.wpf.IxneZo.Devices;
 /// update order.
 /// </summary>
 public record ManageDevicesParameters(
-    IReadOnlyList<Device> DevicesToAdd,
-    IReadOnlyList<Device> DevicesToDelete,
-    IReadOnlyList<Device> DevicesToUpdate);
+    IReadOnlyList<DeviceInformation> DevicesToAdd,
+    IReadOnlyList<DeviceInformation> DevicesToDelete,
+    IReadOnlyList<DeviceInformation> DevicesToUpdate);
 
-public class ManageDevicesRoute : IxneZoRouteViewModelBase<ManageDevicesWork, ManageDevicesParameters>
+public class ManageDevicesRoute : IxneZoRouteViewModelBase<CylinderLockSync, ManageDevicesRouteParameters>
 {
     private readonly IViewModelLocator _viewModelLocator;
-    private IReadOnlyList<Device> _updatedDevices;
-    private IReadOnlyList<Device> _addedDevices;
-    private IReadOnlyList<Device> _deletedDevices;
+    private IReadOnlyList<DeviceInformation> _updatedDevices;
+    private IReadOnlyList<DeviceInformation> _addedDevices;
+    private IReadOnlyList<DeviceInformation> _deletedDevices;
 
     public ManageDevicesRoute(
-        RouteWorkLocator routeWorkLocator,
+        IValueFactory routeWorkLocator,
         IViewModelLocator viewModelLocator,
         IMessenger messenger,
         ISnackbarMessageQueue snackbarMessageQueue,
@@ -74,7 +74,7 @@ public class ManageDevicesRoute : IxneZoRouteViewModelBase<ManageDevicesWork, Ma
     /// <summary>
     /// Reads the page's current added, deleted and updated entities.
     /// </summary>
-    protected override ManageDevicesParameters GetParameters()
+    protected override ManageDevicesRouteParameters GetParameters()
     {
         ManageDevicesPageViewModel devicesPage = GetPage<ManageDevicesPageViewModel>();
 
@@ -82,15 +82,15 @@ public class ManageDevicesRoute : IxneZoRouteViewModelBase<ManageDevicesWork, Ma
         var devicesToDelete = devicesPage.DeletedEntities.ToList();
         var devicesToUpdate = devicesPage.UpdatedEntities.ToList();
 
-        return new ManageDevicesParameters(devicesToAdd, devicesToDelete, devicesToUpdate);
+        return new ManageDevicesRouteParameters(devicesToAdd, devicesToDelete, devicesToUpdate);
     }
 
-    protected override ManageDevicesParameters GetCachedParameters()
+    protected override ManageDevicesRouteParameters GetCachedParameters()
     {
         // The cache is refreshed on every call, so cached parameters always reflect the page as it
         // is now.
         CacheData();
-        return new ManageDevicesParameters(_addedDevices, _deletedDevices, _updatedDevices);
+        return new ManageDevicesRouteParameters(_addedDevices, _deletedDevices, _updatedDevices);
     }
 
     protected override List<IxneZoWizardPageBase> GetWizardSteps()

@@ -15,7 +15,7 @@ using JaldaTra.Shared.Locks;
 
 namespace dalbeNia.wpf.IxneZo.Devices.Program;
 
-public class ProgramLocksRoute : IxneZoRouteViewModelBase<EnqueueLockProgrammingCommand, ProgramLocksRouteParameters>
+public class ProgramLocksRoute : IxneZoRouteViewModelBase<LockProgrammingService, ProgramLocksRouteParameters>
 {
     private readonly ILockProgrammingEventHandler _lockProgrammingEventHandler;
     private readonly IProgrammingQueueManager _programmingQueueManager;
@@ -24,7 +24,7 @@ public class ProgramLocksRoute : IxneZoRouteViewModelBase<EnqueueLockProgramming
 
     private ProgramLocksRouteParameters _cachedParameters;
 
-    public ProgramLocksRoute(IRouteWorkFactory routeWorkLocator, IMessenger messenger, IViewModelLocator viewModelLocator,
+    public ProgramLocksRoute(IValueFactory routeWorkLocator, IMessenger messenger, IViewModelLocator viewModelLocator,
         ILockProgrammingEventHandler lockProgrammingEventHandler, IProgrammingQueueManager programmingQueueManager,
         ISnackbarMessageQueue snackbarMessageQueue, IDispatcherHelper dispatcherHelper, 
         ILocalizationService localizationService) 

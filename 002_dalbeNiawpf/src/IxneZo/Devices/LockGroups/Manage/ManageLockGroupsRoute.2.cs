@@ -11,13 +11,13 @@ using System.Threading.Tasks;
 
 namespace dalbeNia.wpf.IxneZo.Devices.LockGroups.Manage
 {
-    public partial class ManageLockGroupsRoute : IxneZoRouteViewModelBase<IManageLockGroupsWorker, ManageLockGroupsParameters>
+    public partial class ManageLockGroupsRoute : IxneZoRouteViewModelBase<LockGroupSyncer, ManageLockGroupsRouteParameters>
     {
         private readonly IViewModelLocator _viewModelLocator;
-        private ManageLockGroupsParameters? _cachedParameters;
+        private ManageLockGroupsRouteParameters? _cachedParameters;
 
         public ManageLockGroupsRoute(
-            RouteWorkLocator routeWorkLocator,
+            IValueFactory routeWorkLocator,
             IViewModelLocator viewModelLocator,
             IMessenger messenger,
             ISnackbarMessageQueue snackbarMessageQueue,
@@ -34,18 +34,18 @@ namespace dalbeNia.wpf.IxneZo.Devices.LockGroups.Manage
             _cachedParameters = GetParameters();
         }
 
-        protected override ManageLockGroupsParameters GetParameters()
+        protected override ManageLockGroupsRouteParameters GetParameters()
         {
             var manageLockGroupsPageViewModel = GetPage<ManageLockGroupsPageViewModel>();
 
-            return new ManageLockGroupsParameters(
+            return new ManageLockGroupsRouteParameters(
                 manageLockGroupsPageViewModel.InitialEntities,
                 manageLockGroupsPageViewModel.AddedEntities,
                 manageLockGroupsPageViewModel.DeletedEntities,
                 manageLockGroupsPageViewModel.UpdatedEntities);
         }
 
-        protected override ManageLockGroupsParameters GetCachedParameters()
+        protected override ManageLockGroupsRouteParameters GetCachedParameters()
         {
             // Assumes CacheData has already run. Otherwise this returns null despite the non-null
             // type.
