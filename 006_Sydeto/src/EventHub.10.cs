@@ -18,7 +18,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 
 		switch (field)
 		{
-			case InvoiceField.e:
+			case InvoiceField.Field18:
 				if (data.Length >= 26)
 				{
 					disposeFlag = Convert.ToInt32(data.Substring(22, 4), 16);
@@ -82,7 +82,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 
 				break;
 
-			case InvoiceField.g:
+			case InvoiceField.Field30:
 
 				if (failed != null)
 				{
@@ -91,7 +91,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 
 				break;
 
-			case InvoiceField.i:
+			case InvoiceField.Field40:
 
 				if (changed != null && !isBusy2)
 				{
@@ -100,7 +100,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 
 				break;
 
-			case InvoiceField.j:
+			case InvoiceField.Field41:
 
 				if (ConnectionState != null && !isBusy2)
 				{
@@ -109,7 +109,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 
 				break;
 
-			case InvoiceField.k:
+			case InvoiceField.Field42:
 
 				if (onPageError != null && !isBusy2)
 				{
@@ -118,7 +118,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 
 				break;
 
-			case InvoiceField.m:
+			case InvoiceField.Field44:
 
 				if (onNumber != null)
 				{
@@ -127,7 +127,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 
 				break;
 
-			case InvoiceField.n:
+			case InvoiceField.Field45:
 
 				if (faulted != null)
 				{
@@ -139,7 +139,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 
 				break;
 
-			case InvoiceField.o:
+			case InvoiceField.Field46:
 				if (finished == null)
 				{
 					break;
@@ -172,7 +172,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 
 				break;
 
-			case InvoiceField.p:
+			case InvoiceField.Field47:
 				// While the busy latch is set, this reply is dropped entirely, so the cache entry
 				// is not removed either.
 				if (isBusy2)
@@ -267,7 +267,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 
 				break;
 
-			case InvoiceField.q:
+			case InvoiceField.Field48:
 
 				if (loadingHandlers != null)
 				{
@@ -279,7 +279,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 
 				break;
 
-			case InvoiceField.r:
+			case InvoiceField.Field49:
 				if (completed == null)
 				{
 					break;
@@ -310,7 +310,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 
 				break;
 
-			case InvoiceField.s:
+			case InvoiceField.Field50:
 
 				if (loadedHandlers != null)
 				{
@@ -321,7 +321,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 
 				break;
 
-			case InvoiceField.t:
+			case InvoiceField.Field51:
 				if (loading == null)
 				{
 					break;
@@ -351,7 +351,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 
 				break;
 
-			case InvoiceField.u:
+			case InvoiceField.Field52:
 				if (onFileName == null)
 				{
 					break;
@@ -366,7 +366,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 
 				break;
 
-			case InvoiceField.v:
+			case InvoiceField.Field53:
 
 				if (onRawData != null)
 				{
@@ -375,7 +375,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 
 				break;
 
-			case InvoiceField.w:
+			case InvoiceField.Field54:
 
 				// The cache is updated before the event and even when no handler is attached. The
 				// last argument tests bit 2 of the byte at offset 20.
@@ -388,7 +388,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 
 				break;
 
-			case InvoiceField.x:
+			case InvoiceField.Field55:
 
 				// -1 marks values this reply does not carry.
 				codec.FindExact(Convert.ToInt32(data.Substring(2, 8), 16), -1, -1, false);

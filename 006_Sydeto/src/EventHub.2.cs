@@ -180,13 +180,13 @@ public partial class EventHub:EventSourceBase,IDisposable
    // Same recovery as the catch block: restart the worker and stop polling.
    if(!IsPortOpen() && isStopping)
    {isStopping = false;
-    this.StartWorker(this, InvoiceField.f ,"");
+    this.StartWorker(this, InvoiceField.Field20 ,"");
     this.SetPolling(false);
    }
   }
   catch(Exception)
   {isStopping = false;
-   this.StartWorker(this, InvoiceField.f ,"");
+   this.StartWorker(this, InvoiceField.Field20 ,"");
    this.SetPolling(false);
   }
   finally

@@ -116,7 +116,7 @@ public partial class EventHub : EventSourceBase, IDisposable
             // Reports the received length field next to the real byte count, written as four hex
             // digits.
             int lengthInBytes = frame.Length / 2;
-            this.StartWorker(this, InvoiceField.a, string.Format(lengthFailText, lengthField, lengthInBytes.ToString("X4"), frame));
+            this.StartWorker(this, InvoiceField.Field0, string.Format(lengthFailText, lengthField, lengthInBytes.ToString("X4"), frame));
             return;
         }
 
@@ -126,7 +126,7 @@ public partial class EventHub : EventSourceBase, IDisposable
         uint computedCrc = Crc16.ComputeCrc16(data);
         if (receivedCrc != computedCrc)
         {
-            this.StartWorker(this, InvoiceField.a, string.Format("Uart viestin CRC Fail,oli {0} pitäisi olla {1}. Viesti= {2}", frame.Substring(frameLength - 4, 4), computedCrc.ToString("X4"), frame));
+            this.StartWorker(this, InvoiceField.Field0, string.Format("Uart viestin CRC Fail,oli {0} pitäisi olla {1}. Viesti= {2}", frame.Substring(frameLength - 4, 4), computedCrc.ToString("X4"), frame));
             return;
         }
 
@@ -139,7 +139,7 @@ public partial class EventHub : EventSourceBase, IDisposable
                 if (!IsBusy)
                 {
                     codec.Import(BuildDeviceToken(frame.Substring(4, frameLength - 8)));
-                    this.StartWorker(this, InvoiceField.k, frame.Substring(4, frameLength - 8));
+                    this.StartWorker(this, InvoiceField.Field42, frame.Substring(4, frameLength - 8));
                 }
                 return;
 
@@ -153,12 +153,12 @@ public partial class EventHub : EventSourceBase, IDisposable
                     if (subType == "00" || subType == "19")
                     {
                         codec.Import(frame.Substring(4, frameLength - 8));
-                        this.StartWorker(this, InvoiceField.i, frame.Substring(4, frameLength - 8));
+                        this.StartWorker(this, InvoiceField.Field40, frame.Substring(4, frameLength - 8));
                     }
                     else if (subType == "16")
                     {
                         codec.Import(frame.Substring(4, frameLength - 8));
-                        this.StartWorker(this, InvoiceField.j, frame.Substring(4, frameLength - 8));
+                        this.StartWorker(this, InvoiceField.Field41, frame.Substring(4, frameLength - 8));
                     }
                 }
                 return;
@@ -174,7 +174,7 @@ public partial class EventHub : EventSourceBase, IDisposable
                 deviceName = frame.Substring(4, frameLength - 8);
                 if (!IsBusy)
                 {
-                    this.StartWorker(this, InvoiceField.e, frame.Substring(4, frameLength - 8));
+                    this.StartWorker(this, InvoiceField.Field18, frame.Substring(4, frameLength - 8));
                 }
                 return;
 
@@ -211,27 +211,27 @@ public partial class EventHub : EventSourceBase, IDisposable
         switch (command)
         {
             case "00":
-                this.StartWorker(this, InvoiceField.g, frame.Substring(28, frameLength - 32));
+                this.StartWorker(this, InvoiceField.Field30, frame.Substring(28, frameLength - 32));
                 return;
             case "01":
-                this.StartWorker(this, InvoiceField.v, frame.Substring(28, frameLength - 32));
+                this.StartWorker(this, InvoiceField.Field53, frame.Substring(28, frameLength - 32));
                 return;
             case "03":
-                this.StartWorker(this, InvoiceField.r, frame.Substring(28, 2));
+                this.StartWorker(this, InvoiceField.Field49, frame.Substring(28, 2));
                 return;
             case "04":
-                this.StartWorker(this, InvoiceField.w, frame.Substring(26, frameLength - 30));
-                this.StartWorker(this, InvoiceField.a, "KeyArrived " + frame.Substring(4, frameLength - 8));
+                this.StartWorker(this, InvoiceField.Field54, frame.Substring(26, frameLength - 30));
+                this.StartWorker(this, InvoiceField.Field0, "KeyArrived " + frame.Substring(4, frameLength - 8));
                 return;
             case "06":
-                this.StartWorker(this, InvoiceField.x, frame.Substring(26, frameLength - 30));
-                this.StartWorker(this, InvoiceField.a, "KeyExit " + frame.Substring(4, frameLength - 8));
+                this.StartWorker(this, InvoiceField.Field55, frame.Substring(26, frameLength - 30));
+                this.StartWorker(this, InvoiceField.Field0, "KeyExit " + frame.Substring(4, frameLength - 8));
                 return;
             case "07":
-                this.StartWorker(this, InvoiceField.l, frame.Substring(28, 6));
+                this.StartWorker(this, InvoiceField.Field43, frame.Substring(28, 6));
                 return;
             case "08":
-                this.StartWorker(this, InvoiceField.m, frame.Substring(28, 6));
+                this.StartWorker(this, InvoiceField.Field44, frame.Substring(28, 6));
                 if (primaryChannel != null)
                 {
                     primaryChannel.Disconnect();
@@ -242,14 +242,14 @@ public partial class EventHub : EventSourceBase, IDisposable
                 // The six hex digits at 28 give the number, e.g. "00012c" is 300. The ten
                 // characters at 34 give the entry.
                 codec.RemoveEntry(frame.Substring(34, 10), Convert.ToInt32(frame.Substring(28, 6), 16));
-                this.StartWorker(this, InvoiceField.a, "State Changed:" + frame.Substring(28, frameLength - 32));
-                this.StartWorker(this, InvoiceField.p, frame.Substring(28, 6));
+                this.StartWorker(this, InvoiceField.Field0, "State Changed:" + frame.Substring(28, frameLength - 32));
+                this.StartWorker(this, InvoiceField.Field47, frame.Substring(28, 6));
                 return;
             case "0b":
-                this.StartWorker(this, InvoiceField.n, frame.Substring(4, frameLength - 8));
+                this.StartWorker(this, InvoiceField.Field45, frame.Substring(4, frameLength - 8));
                 return;
             case "0c":
-                this.StartWorker(this, InvoiceField.q, frame.Substring(28, frameLength - 32));
+                this.StartWorker(this, InvoiceField.Field48, frame.Substring(28, frameLength - 32));
                 return;
             case "0d":
                 {
@@ -259,34 +259,34 @@ public partial class EventHub : EventSourceBase, IDisposable
                     switch (reportKind)
                     {
                         case 0:
-                            this.StartWorker(this, InvoiceField.u, frame.Substring(28, frameLength - 32));
+                            this.StartWorker(this, InvoiceField.Field52, frame.Substring(28, frameLength - 32));
                             return;
                         case 1:
-                            this.StartWorker(this, InvoiceField.o, frame.Substring(28, frameLength - 32));
+                            this.StartWorker(this, InvoiceField.Field46, frame.Substring(28, frameLength - 32));
                             return;
                         case 2:
-                            this.StartWorker(this, InvoiceField.t, frame.Substring(28, frameLength - 32));
+                            this.StartWorker(this, InvoiceField.Field51, frame.Substring(28, frameLength - 32));
                             return;
                     }
                     return;
                 }
             case "0e":
                 // Unlike the other slices, this one ends two characters before the CRC.
-                this.StartWorker(this, InvoiceField.s, frame.Substring(26, frameLength - 32));
+                this.StartWorker(this, InvoiceField.Field50, frame.Substring(26, frameLength - 32));
                 return;
             case "0f":
-                this.StartWorker(this, InvoiceField.t, frame.Substring(28, frameLength - 32));
+                this.StartWorker(this, InvoiceField.Field51, frame.Substring(28, frameLength - 32));
                 return;
             case "13":
-                this.StartWorker(this, InvoiceField.a, "State Changed:" + frame.Substring(28, frameLength - 32));
-                this.StartWorker(this, InvoiceField.p, frame.Substring(30, 16));
+                this.StartWorker(this, InvoiceField.Field0, "State Changed:" + frame.Substring(28, frameLength - 32));
+                this.StartWorker(this, InvoiceField.Field47, frame.Substring(30, 16));
                 return;
             case "14":
                 {
                     // The blob length counts bytes, so twice as many hex characters are read from
                     // index 32. For example, "0003" reads 6.
                     int blobLength = Convert.ToInt32(frame.Substring(28, 4), 16);
-                    this.StartWorker(this, InvoiceField.a, "WinBlob:" + Encoding.UTF8.GetString(HexCodec.HexToBytes(frame.Substring(32, blobLength * 2))));
+                    this.StartWorker(this, InvoiceField.Field0, "WinBlob:" + Encoding.UTF8.GetString(HexCodec.HexToBytes(frame.Substring(32, blobLength * 2))));
                     return;
                 }
         }

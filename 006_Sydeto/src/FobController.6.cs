@@ -52,7 +52,7 @@ public partial class FobController : EventSourceBase, IDisposable
         }
         else
         {
-            Holder = ExportStatus.Unknown;
+            Holder = ExportStatus.Status0;
         }
         Total = Convert.ToInt32(A_0.Substring(36, 4), 16);
 

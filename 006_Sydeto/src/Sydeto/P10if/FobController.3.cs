@@ -11,7 +11,7 @@ using Sydeto.P10if;
                 return;
             }
 
-            if (kind == ColumnKind.k)
+            if (kind == ColumnKind.Column42)
             {
                 HandleFobEvent(message);
                 return;
@@ -19,10 +19,10 @@ using Sydeto.P10if;
 
             switch (kind)
             {
-                case ColumnKind.v:
+                case ColumnKind.Column53:
                     dataSink?.Invoke(message);
                     return;
-                case ColumnKind.w:
+                case ColumnKind.Column54:
                     if (GetFobType() != eFobType.ExtTag)
                     {
                         // Non-ExtTag status frames must carry a payload after the header that
@@ -41,7 +41,7 @@ using Sydeto.P10if;
                     }
                     ReportStatus();
                     return;
-                case ColumnKind.x:
+                case ColumnKind.Column55:
                     // Identifiers are cleared and the child released before listeners hear of the
                     // close.
                     DeviceId = null;
@@ -49,19 +49,19 @@ using Sydeto.P10if;
                     ReleaseParent();
                     closedHandler?.Invoke(this);
                     return;
-                case ColumnKind.y:
+                case ColumnKind.Column56:
                     changed?.Invoke(this, new ErrorEventArgs(message));
                     return;
-                case ColumnKind.z:
+                case ColumnKind.Column57:
                     stateChanged?.Invoke(this, new WarningEventArgs());
                     return;
-                case ColumnKind.aa:
+                case ColumnKind.Column58:
                     completed?.Invoke(this, new InfoEventArgs());
                     return;
-                case ColumnKind.ab:
+                case ColumnKind.Column59:
                     connected?.Invoke(this, new DebugEventArgs());
                     return;
-                case ColumnKind.ac:
+                case ColumnKind.Column60:
                     disconnected?.Invoke(this, new TraceEventArgs());
                     return;
             }
@@ -150,13 +150,13 @@ using Sydeto.P10if;
                     Parent.Kind = eFobType.ExtTag;
                     Parent.Level = -1;
                     Parent.IsActive = true;
-                    Parent.Holder = ExportStatus.c;
+                    Parent.Holder = ExportStatus.Status134;
                     Parent.SetData("0000");
                     Parent.DeviceId = null;
                     // An ExtTag child skips the session step, so its status worker starts with no
                     // payload.
                     Parent.e(d());
-                    Parent.StartWorker(Parent, ColumnKind.w, null);
+                    Parent.StartWorker(Parent, ColumnKind.Column54, null);
                     return;
                 case "0a":
                     context2?.Invoke("External Tag  departed");
@@ -190,7 +190,7 @@ using Sydeto.P10if;
             Parent.SetTag(message.Substring(40, 2));
             // IsActive follows bit 0 of the tag, so tag "03" gives true and "02" gives false.
             Parent.IsActive = (Convert.ToInt16(Parent.GetTag()) & 1) == 1;
-            Parent.Holder = ExportStatus.e;
+            Parent.Holder = ExportStatus.Status0;
             Parent.SetData("0000");
             Parent.DeviceId = null;
             Parent.e(d());
@@ -205,7 +205,7 @@ using Sydeto.P10if;
             {
                 return;
             }
-            Parent.StartWorker(Parent, ColumnKind.w, result.Value);
+            Parent.StartWorker(Parent, ColumnKind.Column54, result.Value);
         }
 
         private void ReleaseParent()

@@ -44,9 +44,9 @@ using Sydeto.P10if;
             if (lr_result.HasError() || lr_result.Value == null || lr_result.Value.Length < 32)
             {
                 if (ParentSession != null)
-                    ParentSession.StartWorker(ParentSession, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
+                    ParentSession.StartWorker(ParentSession, ColumnKind.Column0, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
                 else
-                    StartWorker(this, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
+                    StartWorker(this, ColumnKind.Column0, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
             }
             else
             {
@@ -63,13 +63,13 @@ using Sydeto.P10if;
 
                 if (ParentSession != null)
                 {
-                    ParentSession.StartWorker(ParentSession, ColumnKind.Info, string.Format("Kello on {0} sekuntia pielessä", ll_rtc_diff));
-                    ParentSession.StartWorker(ParentSession, ColumnKind.Info, string.Format("Synkronoitu viimeksi {0} UTC", ldt_last_programmed));
+                    ParentSession.StartWorker(ParentSession, ColumnKind.Column0, string.Format("Kello on {0} sekuntia pielessä", ll_rtc_diff));
+                    ParentSession.StartWorker(ParentSession, ColumnKind.Column0, string.Format("Synkronoitu viimeksi {0} UTC", ldt_last_programmed));
                 }
                 else
                 {
-                    StartWorker(this, ColumnKind.Info, string.Format("Kello on {0} sekuntia pielessä", ll_rtc_diff));
-                    StartWorker(this, ColumnKind.Info, string.Format("Synkronoitu viimeksi {0} UTC", ldt_last_programmed));
+                    StartWorker(this, ColumnKind.Column0, string.Format("Kello on {0} sekuntia pielessä", ll_rtc_diff));
+                    StartWorker(this, ColumnKind.Column0, string.Format("Synkronoitu viimeksi {0} UTC", ldt_last_programmed));
                 }
             }
 
@@ -116,9 +116,9 @@ using Sydeto.P10if;
             if (lr_result.HasError() || lr_result.Value == null || lr_result.Value.Length < 32)
             {
                 if (ParentSession != null)
-                    ParentSession.StartWorker(ParentSession, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
+                    ParentSession.StartWorker(ParentSession, ColumnKind.Column0, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
                 else
-                    StartWorker(this, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
+                    StartWorker(this, ColumnKind.Column0, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
                 // A failed read is logged but returned with no error set in le_return.
                 return le_return;
             }
@@ -134,19 +134,19 @@ using Sydeto.P10if;
 
             if (ParentSession != null)
             {
-                ParentSession.StartWorker(ParentSession, ColumnKind.Info, string.Format("RTC {0} UTC", ldt_rtc));
-                ParentSession.StartWorker(ParentSession, ColumnKind.Info, string.Format("RTC diverges {0} s", ll_rtc_diff));
-                ParentSession.StartWorker(ParentSession, ColumnKind.Info, string.Format("RTC last programmed {0} UTC", ldt_last_programmed));
+                ParentSession.StartWorker(ParentSession, ColumnKind.Column0, string.Format("RTC {0} UTC", ldt_rtc));
+                ParentSession.StartWorker(ParentSession, ColumnKind.Column0, string.Format("RTC diverges {0} s", ll_rtc_diff));
+                ParentSession.StartWorker(ParentSession, ColumnKind.Column0, string.Format("RTC last programmed {0} UTC", ldt_last_programmed));
                 if (ll_expire_time != -10)
-                    ParentSession.StartWorker(ParentSession, ColumnKind.Info, string.Format("ExpTime {0}s. Hours {1}", ll_expire_time, ll_expire_time / 3600));
+                    ParentSession.StartWorker(ParentSession, ColumnKind.Column0, string.Format("ExpTime {0}s. Hours {1}", ll_expire_time, ll_expire_time / 3600));
             }
             else
             {
-                StartWorker(ParentSession, ColumnKind.Info, string.Format("RTC {0} UTC", ldt_rtc));
-                StartWorker(this, ColumnKind.Info, string.Format("RTC diverges {0} s", ll_rtc_diff));
-                StartWorker(this, ColumnKind.Info, string.Format("RTC last programmed {0} UTC", ldt_last_programmed));
+                StartWorker(ParentSession, ColumnKind.Column0, string.Format("RTC {0} UTC", ldt_rtc));
+                StartWorker(this, ColumnKind.Column0, string.Format("RTC diverges {0} s", ll_rtc_diff));
+                StartWorker(this, ColumnKind.Column0, string.Format("RTC last programmed {0} UTC", ldt_last_programmed));
                 if (ll_expire_time != -10)
-                    StartWorker(this, ColumnKind.Info, string.Format("ExpTime {0}s. Hours {1}", ll_expire_time, ll_expire_time / 3600));
+                    StartWorker(this, ColumnKind.Column0, string.Format("ExpTime {0}s. Hours {1}", ll_expire_time, ll_expire_time / 3600));
             }
 
             return le_return;
@@ -237,9 +237,9 @@ using Sydeto.P10if;
             if (lr_result.HasError() || lr_result.Value == null || lr_result.Value.Length < 32)
             {
                 if (ParentSession != null)
-                    ParentSession.StartWorker(ParentSession, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
+                    ParentSession.StartWorker(ParentSession, ColumnKind.Column0, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
                 else
-                    StartWorker(this, ColumnKind.Info, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
+                    StartWorker(this, ColumnKind.Column0, string.Format("Virhe 0x{0} kellonajan luvussa", lr_result.Error.Code.ToString("X4")));
             }
             else
             {
@@ -253,13 +253,13 @@ using Sydeto.P10if;
 
                 if (ParentSession != null)
                 {
-                    ParentSession.StartWorker(ParentSession, ColumnKind.Info, string.Format("Kello on {0} sekuntia pielessä", ll_rtc_diff));
-                    ParentSession.StartWorker(ParentSession, ColumnKind.Info, string.Format("Synkronoitu viimeksi {0} UTC", ldt_last_programmed));
+                    ParentSession.StartWorker(ParentSession, ColumnKind.Column0, string.Format("Kello on {0} sekuntia pielessä", ll_rtc_diff));
+                    ParentSession.StartWorker(ParentSession, ColumnKind.Column0, string.Format("Synkronoitu viimeksi {0} UTC", ldt_last_programmed));
                 }
                 else
                 {
-                    StartWorker(this, ColumnKind.Info, string.Format("Kello on {0} sekuntia pielessä", ll_rtc_diff));
-                    StartWorker(this, ColumnKind.Info, string.Format("Synkronoitu viimeksi {0} UTC", ldt_last_programmed));
+                    StartWorker(this, ColumnKind.Column0, string.Format("Kello on {0} sekuntia pielessä", ll_rtc_diff));
+                    StartWorker(this, ColumnKind.Column0, string.Format("Synkronoitu viimeksi {0} UTC", ldt_last_programmed));
                 }
             }
 
