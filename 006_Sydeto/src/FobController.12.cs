@@ -137,7 +137,7 @@ public partial class FobController : EventSourceBase, IDisposable
         for (int i = 0; i < portNames.Length; i++)
         {
             string portName = portNames[i];
-            if (args.Owner() == SortOrder.Added)
+            if (args.Owner() == SortOrder.Ascending)
             {
                 // For an added port, only try it when a port object exists and is not open yet;
                 // return at the first port that connects.
@@ -151,7 +151,7 @@ public partial class FobController : EventSourceBase, IDisposable
                 return;
             }
 
-            if (args.Owner() != SortOrder.Removed)
+            if (args.Owner() != SortOrder.Descending)
                 continue;
             // A removed port closes the controller only when it matches CommandName; other
             // removals are ignored.
@@ -205,7 +205,7 @@ public partial class FobController : EventSourceBase, IDisposable
         Parallel.ForEach(collector.Entries, collector.ProcessEntry);
 
         // The monitor is started only if it is not already running.
-        if (UsbDeviceMonitor.IsMonitoring() == false)
+        if (UsbDeviceMonitor.IsMonitoring == false)
             UsbDeviceMonitor.Start();
 
         FobController controller = collector.Owner;
@@ -214,7 +214,7 @@ public partial class FobController : EventSourceBase, IDisposable
 
         // The logger is attached whether the controller was found or newly built; action may be
         // null.
-        controller.SetLogger(action);
+        controller.Logger = action;
         return controller;
     }
 

@@ -96,7 +96,7 @@ public partial class FobController :
         hash = fobcommand + timestamp + recnum;
         using (MD5 md5 = MD5.Create())
         {
-            hash = HashToHex(md5, hash);
+            hash = ComputeMd5Hex(md5, hash);
         }
         soft = soft.ToLower();
 
@@ -150,6 +150,20 @@ public partial class FobController :
         // Each call starts a separate thread that is never joined.
         var thread = new Thread(new ThreadStart(new PendingTransmission(this, kind, asn).Send));
         thread.Start();
+    }
+
+    /// <summary>
+    /// MD5 of the text's UTF-8 bytes as 32 lowercase hex digits (used as an IV and in
+    /// EcdhHelper's hashes).
+    /// </summary>
+    public static string ComputeMd5Hex(MD5 md5, string text)
+    {
+        return ComputeMd5Hex(md5, System.Text.Encoding.UTF8.GetBytes(text));
+    }
+
+    public static string ComputeMd5Hex(MD5 md5, byte[] data)
+    {
+        return HexCodec.ToHexString(md5.ComputeHash(data)).ToLower();
     }
 
     private string DecodeHex(string result)

@@ -99,7 +99,7 @@ public partial class FobController : EventSourceBase, IDisposable
         // Parent is cleared.
         if (A_0.Length < 74 || ParentSession != null)
         {
-            SetLinkedType(eFobType.None);
+            FobType = eFobType.None;
             Parent = null;
         }
         else
@@ -107,7 +107,7 @@ public partial class FobController : EventSourceBase, IDisposable
             linkedType = (eFobType)Convert.ToInt32(A_0.Substring(72, 2), 16);
             if (linkedType == 0)
             {
-                SetLinkedType(linkedType);
+                FobType = linkedType;
                 Parent = null;
             }
             else
@@ -129,10 +129,10 @@ public partial class FobController : EventSourceBase, IDisposable
                     case eFobType.C50R:
                     case eFobType.K55R:
                     case eFobType.L55S:
-                        SetLinkedType(linkedType);
+                        FobType = linkedType;
                         break;
                     default:
-                        SetLinkedType(linkedType);
+                        FobType = linkedType;
                         Parent = null;
                         break;
                 }

@@ -304,7 +304,7 @@ public partial class FobController : EventSourceBase, IDisposable
         if (!isChild && serialPort != null)
         {
             serialPort.DataReceived += new SerialDataReceivedEventHandler(OnDataReceived);
-            UsbDeviceMonitor.AddPortsChanged(new EventHandler<ChangeEventArgs>(OnDataReceived));
+            UsbDeviceMonitor.PortsChanged += new EventHandler<ChangeEventArgs>(OnDataReceived);
         }
     }
 
@@ -337,6 +337,20 @@ public partial class FobController : EventSourceBase, IDisposable
         context = hub;
         context.primaryChannel = this;
         isEnabled = true;
+    }
+
+    /// <summary>
+    /// A plain get and set pair over isDisposed, which ProcessFobSession sets once the device
+    /// answers the probe.
+    /// </summary>
+    public bool GetIsRunning()
+    {
+        return isDisposed;
+    }
+
+    public void SetIsRunning(bool value)
+    {
+        isDisposed = value;
     }
 
     public int PortState

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
+using System.Threading;
 using Sydeto.P10if;
 
 	public partial class FobController : EventSourceBase, IDisposable
@@ -229,5 +230,25 @@ using Sydeto.P10if;
 			string high = Convert.ToString(checksum[1], 16).PadLeft(2, '0').Substring(0, 2).ToLower();
 			string low = Convert.ToString(checksum[0], 16).PadLeft(2, '0').Substring(0, 2).ToLower();
 			return packet + high + low;
+		}
+
+		private void Pause(int milliseconds)
+		{
+			Thread.Sleep(milliseconds);
+		}
+
+		/// <summary>
+		/// Holds the packet SendChunkedData splits; chunk i is the i-th run of 1400 chars, the last
+		/// one shorter.
+		/// </summary>
+		private sealed class ChunkState
+		{
+			public string Content;
+
+			public string GetChunk(int index)
+			{
+				int start = index * 1400;
+				return Content.Substring(start, Math.Min(1400, Content.Length - start));
+			}
 		}
 	}

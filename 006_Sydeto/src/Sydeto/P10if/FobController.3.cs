@@ -33,7 +33,7 @@ using Sydeto.P10if;
                         }
                         // When the parent session is active and has a handler, it receives the
                         // update instead of ReportStatus.
-                        if (ParentSession != null && ParentSession.GetIsActive() && ParentSession.changeHandler3 != null)
+                        if (ParentSession != null && ParentSession.IsActive && ParentSession.changeHandler3 != null)
                         {
                             ParentSession.changeHandler3.Invoke(ParentSession.serialPort.PortName, PortState, Level, GetFobType(), Holder, IsActive, GetVersion2(), Title, Port, SubStatusCode, retryCount);
                             return;
@@ -89,7 +89,7 @@ using Sydeto.P10if;
                     {
                         // Only this branch passes Logger to a newly created child.
                         Parent = new FobController(true, this, Session);
-                        Parent.abd(Logger);
+                        Parent.Logger = Logger;
                     }
                     ApplyFrameToParent(message);
                     if (message.Length > 44)
