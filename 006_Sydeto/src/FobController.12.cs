@@ -1,4 +1,5 @@
 using System;
+using System.IO.Ports;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
@@ -128,6 +129,18 @@ public partial class FobController : EventSourceBase, IDisposable
             current = Interlocked.CompareExchange(ref closeHandler2, updated, previous);
         }
         while (current != previous);
+    }
+
+    // Serial data goes through ProcessBuffer, which cuts the STX/ETX frames out of it.
+    private void OnDataReceived(object sender, SerialDataReceivedEventArgs args)
+    {
+        ProcessBuffer(serialPort.ReadExisting());
+    }
+
+    // A client session's status notice carries its frames as text, handled like serial data.
+    private void OnDataReceived(object sender, NoticeEventArgs args)
+    {
+        ProcessBuffer(args.Message);
     }
 
     // Reagerar när USB-portar ansluts eller tas bort.

@@ -1,6 +1,7 @@
 using System;
 using System.Security.Cryptography;
 using System.Threading;
+using Sydeto.P10if;
 
 public partial class FobController :
     EventSourceBase,
