@@ -43,12 +43,12 @@ public partial class DeviceFrameArgs : EventArgs
 		Parser.SetStatus(message.Substring(52, 16).CompareTo("0000000000000000") != 0 ? message.Substring(52, 16).ToUpper() : "", message.Substring(68, 10).ToUpper());
 		Options.OnKeyUpdate(message.Substring(0, 16).CompareTo("0000000000000000") != 0 ? message.Substring(0, 16).ToUpper() : "", message.Substring(16, 10).ToUpper());
 		Source.HandleInput(message.Substring(26, 16).CompareTo("0000000000000000") != 0 ? message.Substring(26, 16).ToUpper() : "", message.Substring(42, 10).ToUpper());
-		set_Source(message.Substring(130, 2));
+		Source = message.Substring(130, 2);
 		if (receivedBytes > 19)
 		{
-			if (get_Source().CompareTo("01") != 0 || !Options.IsKeyLoaded)
+			if (Source.CompareTo("01") != 0 || !Options.IsKeyLoaded)
 			{
-				set_Payload(get_Source());
+				Payload = Source;
 				return;
 			}
 			if (configured || receivedHandler == null)
@@ -56,16 +56,16 @@ public partial class DeviceFrameArgs : EventArgs
 				return;
 			}
 			// Payload holds the last status, so the notice fires once per change to "01".
-			if (get_Payload() != null && get_Payload().CompareTo(get_Source()) == 0)
+			if (Payload != null && Payload.CompareTo(Source) == 0)
 			{
 				return;
 			}
 			receivedHandler.Invoke(this, new MessageEventArgs("", "", StatusCode.Sent));
-			set_Payload(get_Source());
+			Payload = Source;
 		}
 		else
 		{
-			if (get_Source().CompareTo("01") != 0 || !Options.IsKeyLoaded || configured || receivedHandler == null)
+			if (Source.CompareTo("01") != 0 || !Options.IsKeyLoaded || configured || receivedHandler == null)
 			{
 				return;
 			}

@@ -153,9 +153,5 @@ public partial class DeviceFrameArgs : EventArgs
 		return Source.CurrentPage != "";
 	}
 
-	public sealed class DataReceivedHandler
-	{
-		[NonSerialized]
-		internal string Payload;
-	}
+	public delegate void DataReceivedHandler(object sender, MessageEventArgs e);
 }

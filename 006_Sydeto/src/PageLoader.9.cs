@@ -6,11 +6,7 @@ using System.Threading;
 public partial class PageLoader : EventSourceBase, IDisposable
 {
 	// Token: 0x060004C6 RID: 1222 RVA: 0x00010424 File Offset: 0x0000F824
-	public sealed class ChangeTracker
-	{
-		[NonSerialized]
-		internal string Token;
-	}
+	public delegate void ChangeTracker(object sender, ResultEventArgs e);
 
 	public void RemoveValueChanged(EventSourceBase.BufferStatus handler)
 	{
