@@ -5,9 +5,9 @@ internal sealed class ProgrammingRunner : IConnectionChecker
 {
     private const int MinimumKeyVersion = 10060;
 
-    private readonly IStoreEntry entry;
-    private readonly AppContext2 context;
-    private readonly EventSourceBase eventSource;
+    private readonly ProgrammingRequest entry;
+    private readonly IDeviceSession context;
+    private readonly IClientEvents eventSource;
     private readonly bool interactive;
     private readonly TaskCompletionSource<bool> completionSource;
     private bool requiresSpecificKey;
@@ -15,9 +15,9 @@ internal sealed class ProgrammingRunner : IConnectionChecker
     private CancellationToken cancellationToken;
 
     public ProgrammingRunner(
-        IStoreEntry entry,
-        AppContext2 context,
-        EventSourceBase eventSource,
+        ProgrammingRequest entry,
+        IDeviceSession context,
+        IClientEvents eventSource,
         bool interactive = false)
     {
         this.entry = entry;

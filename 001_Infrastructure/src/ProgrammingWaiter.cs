@@ -6,9 +6,9 @@ using JaldaTra.Application.Programming;
 /// Completes when the lock qualifies; cancellation ends the wait with an exception.
 /// </summary>
 internal sealed class ProgrammingWaiter(
-    IStoreEntry storeEntry,
-    AppContext2 appContext,
-    EventSourceBase eventSource,
+    ProgrammingRequest storeEntry,
+    IDeviceSession appContext,
+    IClientEvents eventSource,
     bool fromUi = false) : IConnectionChecker
 {
     private const int MinimumVersion = 10060;

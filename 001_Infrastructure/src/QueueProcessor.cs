@@ -6,18 +6,18 @@ using System.Threading.Tasks;
 using CommunityToolkit.Mvvm.ComponentModel;
 
 public abstract partial class QueueProcessor<T> :
-    ObservableObject, IEntryHandle<T>, IQueueControl
+    ObservableObject, IProgrammingOperation<T>, IProgrammingStatus
 {
-    protected readonly List<ErrorFactory> results = [];
+    protected readonly List<ErrorReport> results = [];
     protected readonly ConcurrentQueue<T> pending = new();
     [ObservableProperty]
     private bool isRunning;
     protected CancellationTokenSource cancellation = new();
     private bool cancelRequested;
-    private EventSourceBase context;
+    private IClientEvents context;
 
     protected QueueProcessor(
-        EventSourceBase context)
+        IClientEvents context)
     {
         SetContext(context);
         Context.ec(OnCancelRequested);
@@ -31,15 +31,15 @@ public abstract partial class QueueProcessor<T> :
         cancellation?.Cancel();
     }
 
-    public EventSourceBase Context => context;
+    public IClientEvents Context => context;
 
     protected void SetContext(
-        EventSourceBase value)
+        IClientEvents value)
     {
         context = value;
     }
 
-    public IReadOnlyList<ErrorFactory> GetResults()
+    public IReadOnlyList<ErrorReport> GetResults()
     {
         return results;
     }
@@ -153,7 +153,7 @@ public abstract partial class QueueProcessor<T> :
                     cancelRequested = false;
                     Context.e7();
                     await RunStepsAsync(CreateSteps(item), token);
-                    results.Add(ErrorFactory.a());
+                    results.Add(ErrorReport.a());
                 }
                 catch (OperationCanceledException)
                 {
@@ -164,7 +164,7 @@ public abstract partial class QueueProcessor<T> :
                         break;
                     }
 
-                    results.Add(ErrorFactory.b(DescribeItem(item), GetItemId(item)));
+                    results.Add(ErrorReport.b(DescribeItem(item), GetItemId(item)));
                     cancelRequested = false;
                     ResetCancellation();
                     // The old source is now cancelled and disposed, so later items need the new
