@@ -110,7 +110,7 @@ public partial class EventHub : EventSourceBase, IDisposable
                 if (vastaus.HasError())
                 {
 
-                    meneva.Error.Report(vastaus.Error.Code(), vastaus.Error.Message());
+                    meneva.Error.Report(vastaus.Error.Code, vastaus.Error.Message);
 
                 }
                 else
@@ -279,7 +279,7 @@ public partial class EventHub : EventSourceBase, IDisposable
             //Lähetetään paketti ja haetaan vastaus.
             palautus = SendFrame(this, komento, sisalto, komennonTavoitteisuus);
 
-            disposed = palautus.Error.Code();
+            disposed = palautus.Error.Code;
 
             int timeOutcount = 0;
 

@@ -84,14 +84,14 @@ public partial class SerialLink : EventSourceBase, IDisposable
 			if (!IsPortOpen() && isConnected)
 			{
 				isConnected = false;
-				LogAsync(this, ReportField.NotConnected, "");
+				LogAsync(this, ReportField.Field20, "");
 				IsReady = false;
 			}
 		}
 		catch (Exception)
 		{
 			isConnected = false;
-			LogAsync(this, ReportField.NotConnected, "");
+			LogAsync(this, ReportField.Field20, "");
 			IsReady = false;
 		}
 		finally
@@ -172,7 +172,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		this.isConnected = false;
 
 		// call disconnect event to inform surrounding system that reader is disconnected
-		LogAsync(this, ReportField.NotConnected, "");
+		LogAsync(this, ReportField.Field20, "");
 
 		return ret_;
 	}

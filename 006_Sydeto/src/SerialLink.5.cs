@@ -154,7 +154,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
             // Together with the sleep below, each call holds the lock for at least 4 seconds.
             Thread.Sleep(1000);
             result = SendPacket(command, lockId, timeout, false);
-            lastStatusCode = result.Error.Code();
+            lastStatusCode = result.Error.Code;
             int attempt = 0;
             while (attempt < 60)
             {

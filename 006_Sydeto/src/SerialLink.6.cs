@@ -27,7 +27,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 			// yields one empty line, which is sent.
 			array = A_0.Replace("\r", "").Split('\n');
 			num = 0;
-			this.LogAsync(this, ReportField.a, string.Format("Lähetän koodin: {0} lohkoa", A_0.Length));
+			this.LogAsync(this, ReportField.Field0, string.Format("Lähetän koodin: {0} lohkoa", A_0.Length));
 			Console.WriteLine(string.Format("Sending client FW: {0} blocks", A_0.Length));
 			while (num2 < array.Length)
 			{
@@ -57,16 +57,16 @@ public partial class SerialLink : EventSourceBase, IDisposable
 			}
 		}
 		TimeSpan timeSpan = DateTime.Now - now;
-		this.LogAsync(this, ReportField.a, string.Format("Jäi lähettämättä {0} lohkoa Aikaa kului: {1}", A_0.Length - num2, timeSpan));
-		this.LogAsync(this, ReportField.a, string.Format("{0} blocks failed. Time used for download: {1}", A_0.Length - num2, timeSpan));
+		this.LogAsync(this, ReportField.Field0, string.Format("Jäi lähettämättä {0} lohkoa Aikaa kului: {1}", A_0.Length - num2, timeSpan));
+		this.LogAsync(this, ReportField.Field0, string.Format("{0} blocks failed. Time used for download: {1}", A_0.Length - num2, timeSpan));
 		if (!q6Var.HasError())
 		{
-			this.LogAsync(this, ReportField.a, "Firmwaren lataus onnistui");
+			this.LogAsync(this, ReportField.Field0, "Firmwaren lataus onnistui");
 			Console.WriteLine("Firmware download succeed");
 		}
 		else
 		{
-			this.LogAsync(this, ReportField.a, string.Format("Firmwaren lataus epäonnistui,virhekoodi 0x{0}:{1}", Convert.ToString(q6Var.Error.Code, 16), q6Var.Error.Message));
+			this.LogAsync(this, ReportField.Field0, string.Format("Firmwaren lataus epäonnistui,virhekoodi 0x{0}:{1}", Convert.ToString(q6Var.Error.Code, 16), q6Var.Error.Message));
 			Console.WriteLine(string.Format("Firmware download failed,error code 0x{0}:{1}", Convert.ToString(q6Var.Error.Code, 16), q6Var.Error.Message));
 		}
 		return q6Var;
