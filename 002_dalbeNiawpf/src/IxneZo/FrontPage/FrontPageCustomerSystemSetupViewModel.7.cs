@@ -18,7 +18,7 @@ public partial class FrontPageCustomerSystemSetupViewModel : LocalizableObservab
     /// Runs only the count queries the user's rights allow, all at once, then sets link texts and
     /// button state. Counts not queried keep whatever value their fields already hold.
     /// </summary>
-    private async Task QueryPremises()
+    public async Task Refresh()
     {
         // Stays 0 without the ManagePremises right, so only _premisesCount can then make
         // IsPremisesCreated true.

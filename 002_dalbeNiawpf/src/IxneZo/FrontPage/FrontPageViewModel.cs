@@ -7,22 +7,11 @@ using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.Common.Dialogs;
 using JaldaTra.Domain.Common.Exceptions;
 using JaldaTra.Presentation;
-using JaldaTra.Presentation.Blocklists;
-using JaldaTra.Presentation.Devices;
-using JaldaTra.Presentation.Locks;
-using JaldaTra.Presentation.Locks.LockGroups;
-using JaldaTra.Presentation.OnlineDevices;
-using JaldaTra.Presentation.ProgrammingKeys;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Messages;
 using CommunityToolkit.Mvvm.Messaging;
-using JaldaTra.Presentation.Premises;
-using JaldaTra.Presentation.UserInterfaceMessages.Authorization;
-using JaldaTra.Presentation.Authorization;
 using JaldaTra.Application.Premises;
-using JaldaTra.Application.Locks.LockGroups;
 using JaldaTra.Application.Locks;
-using JaldaTra.Application.ProgrammingKeys.Devices;
 using JaldaTra.Application.OnlineDevices;
 using JaldaTra.Application.Users;
 using JaldaTra.Application.Licenses;
@@ -95,25 +84,25 @@ public partial class FrontPageViewModel : ManagerViewPageViewModelBase
     [ObservableProperty]
     private string _changeText;
 
-    private readonly ITimeZonesHelper _timeZonesHelper;
+    private readonly ITimeZoneProvider _timeZonesHelper;
     private readonly IMessageService _messageService;
     private readonly IRememberMeStore _rememberMeService;
     private readonly IDriverHelper _driverHelper;
-    private readonly ILicenseQueries _licenseQueries;
-    private readonly IUserQueries _userQueries;
+    private readonly IHistoryService _licenseQueries;
+    private readonly IUserRepository _userQueries;
 
     public FrontPageViewModel(
         IPremiseQueries premiseQueries,
-        ILockQueries lockQueries,
-        ILockGroupQueries lockGroupQueries,
-        IOnlineDeviceQueries onlineDeviceQueries,
-        IDeviceQueries deviceQueries,
+        ILockRepository lockQueries,
+        ILockGroupService lockGroupQueries,
+        INetworkModuleService onlineDeviceQueries,
+        ILockQueryService deviceQueries,
         IPermissionChecker2 authorizationProvider,
-        ITimeZonesHelper timeZonesHelper,
-        IBlocklistsQueries blocklistsQueries,
-        IProgrammingKeyQueries programmingKeyQueries,
-        ILicenseQueries licenseQueries,
-        IUserQueries userQueries,
+        ITimeZoneProvider timeZonesHelper,
+        IBlocklistService2 blocklistsQueries,
+        IProgrammingKeyQuery programmingKeyQueries,
+        IHistoryService licenseQueries,
+        IUserRepository userQueries,
         IMessageService messageService,
         IRememberMeStore rememberMeService,
         IDriverHelper driverHelper,
@@ -185,7 +174,7 @@ public partial class FrontPageViewModel : ManagerViewPageViewModelBase
         try
         {
             var defaultTimeZoneId = await SelectNewTimeZone();
-            await _timeZonesHelper.ChangeDefaultTimeZoneAndResetInProgramming(defaultTimeZoneId);
+            await _timeZonesHelper.SetTimeZone(defaultTimeZoneId);
             // Updated only after the helper call returns, so a failed change keeps the previous
             // value shown.
             DefaultTimeZone = defaultTimeZoneId;
@@ -200,12 +189,12 @@ public partial class FrontPageViewModel : ManagerViewPageViewModelBase
     {
         IsLoadingIndicatorVisible = true;
 
-        var timezonesTask = _userQueries.GetUsers();
-        var licenseTask = _licenseQueries.GetCoreTokenInformation();
+        var timezonesTask = _userQueries.GetCurrentUser();
+        var licenseTask = _licenseQueries.GetUserProfile();
         var currentCustomerSystemTask = CustomerSystemSetupViewModel.Refresh();
         Task<string>? timeZoneTask = null;
-        if (_timeZonesHelper.TimeZoneSelectedForSystem())
-            timeZoneTask = _timeZonesHelper.GetCurrentValidTimeZoneIdForIdentifier();
+        if (_timeZonesHelper.IsTimeZoneSet())
+            timeZoneTask = _timeZonesHelper.GetDefaultTimeZoneName();
         // The user, licence, setup and optional time zone loads run at the same time; a completed
         // task stands in when no time zone is selected, so WhenAll never gets a null.
         await Task.WhenAll(timezonesTask, licenseTask, currentCustomerSystemTask, timeZoneTask ?? Task.CompletedTask);
@@ -244,8 +233,8 @@ public partial class FrontPageViewModel : ManagerViewPageViewModelBase
         }
 
         // A null or empty name falls back to "-", the same as the initial value.
-        CustomerSystemName = !string.IsNullOrEmpty(licenseInformation.CustomerSystem.CustomerName) ? licenseInformation.CustomerSystem.CustomerName : "-";
-        CurrentUser = currentUser.GetFullName();
+        CustomerSystemName = !string.IsNullOrEmpty(licenseInformation.CustomerSystem.Name) ? licenseInformation.CustomerSystem.Name : "-";
+        CurrentUser = currentUser.FullName;
         // Assigned only after the setup view model's own Refresh has completed.
         CurrentCustomerSystemViewModel = CustomerSystemSetupViewModel;
 
