@@ -5,9 +5,9 @@
 /// <param name="cacheOptions">Cached settings used for validation.</param>
 /// <param name="events">Event source notified of the outcome.</param>
 internal sealed class DeviceStateOperation(
-    DeviceConfig config,
-    CacheOptions cacheOptions,
-    EventSourceBase events)
+    LockRequest config,
+    IDeviceSession2 cacheOptions,
+    IClientEvents events)
     : IConnectionChecker
 {
     /// <summary>

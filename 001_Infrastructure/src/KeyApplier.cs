@@ -2,11 +2,11 @@ using JaldaTra.Domain.Common.Exceptions;
 using JaldaTra.Shared.Keys;
 
 public sealed class KeyApplier(
-    KeyContext state,
+    KeyRecord state,
     PageSource pageSource,
-    KeyStore keyStore,
-    AppContext2 appContext,
-    EventSourceBase eventSource) : ProgrammingStep(state, keyStore, appContext, eventSource)
+    IHardPacketService keyStore,
+    IDeviceSession appContext,
+    IClientEvents eventSource) : ProgrammingStep(state, keyStore, appContext, eventSource)
 {
     protected override async Task RunCoreAsync(CancellationToken ct)
     {

@@ -4,15 +4,15 @@ using JaldaTra.Shared.Keys;
 // Reloads the stored key data unless programming of the current key was cancelled.
 internal sealed class KeyStateLoader : ProgrammingStep
 {
-    private readonly KeyStore _keyStore;
-    private readonly KeyContext _keyContext;
+    private readonly IHardPacketService _keyStore;
+    private readonly KeyRecord _keyContext;
 
     public KeyStateLoader
         (
-           KeyContext keyContext,
-           KeyStore keyStore,
-           AppContext2 appContext,
-           EventSourceBase eventSource
+           KeyRecord keyContext,
+           IHardPacketService keyStore,
+           IDeviceSession appContext,
+           IClientEvents eventSource
         )
         : base
         (

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 
-internal class LockBridge : CacheOptions, IDisposable
+internal class LockBridge : IDeviceSession2, IDisposable
 {
     private const byte CommandVersion = 1;
 
@@ -22,13 +22,13 @@ internal class LockBridge : CacheOptions, IDisposable
 
     private readonly IAuthSession session;
 
-    private readonly EventSourceBase eventSource;
+    private readonly IClientEvents eventSource;
 
     private readonly IKeyTypeResolver keyTypeResolver;
 
     private readonly ErrorTranslator errorTranslator;
 
-    private EventHandler<DeviceStateEventArgs2> lockRequested;
+    private EventHandler<DeviceLockEventArgs> lockRequested;
 
     private EventHandler connected;
 
@@ -38,27 +38,27 @@ internal class LockBridge : CacheOptions, IDisposable
 
     private EventHandler<ConnectedDeviceType> deviceConnected;
 
-    public void AddLockRequested(EventHandler<DeviceStateEventArgs2> value)
+    public void AddLockRequested(EventHandler<DeviceLockEventArgs> value)
     {
-        EventHandler<DeviceStateEventArgs2> eventHandler = this.lockRequested;
-        EventHandler<DeviceStateEventArgs2> eventHandler2;
+        EventHandler<DeviceLockEventArgs> eventHandler = this.lockRequested;
+        EventHandler<DeviceLockEventArgs> eventHandler2;
         do
         {
             eventHandler2 = eventHandler;
-            EventHandler<DeviceStateEventArgs2> value2 = (EventHandler<DeviceStateEventArgs2>)Delegate.Combine(eventHandler2, value);
+            EventHandler<DeviceLockEventArgs> value2 = (EventHandler<DeviceLockEventArgs>)Delegate.Combine(eventHandler2, value);
             eventHandler = Interlocked.CompareExchange(ref this.lockRequested, value2, eventHandler2);
         }
         while (eventHandler != eventHandler2);
     }
 
-    public void RemoveLockRequested(EventHandler<DeviceStateEventArgs2> value)
+    public void RemoveLockRequested(EventHandler<DeviceLockEventArgs> value)
     {
-        EventHandler<DeviceStateEventArgs2> eventHandler = this.lockRequested;
-        EventHandler<DeviceStateEventArgs2> eventHandler2;
+        EventHandler<DeviceLockEventArgs> eventHandler = this.lockRequested;
+        EventHandler<DeviceLockEventArgs> eventHandler2;
         do
         {
             eventHandler2 = eventHandler;
-            EventHandler<DeviceStateEventArgs2> value2 = (EventHandler<DeviceStateEventArgs2>)Delegate.Remove(eventHandler2, value);
+            EventHandler<DeviceLockEventArgs> value2 = (EventHandler<DeviceLockEventArgs>)Delegate.Remove(eventHandler2, value);
             eventHandler = Interlocked.CompareExchange(ref this.lockRequested, value2, eventHandler2);
         }
         while (eventHandler != eventHandler2);
@@ -207,7 +207,7 @@ internal class LockBridge : CacheOptions, IDisposable
         };
     }
 
-    public LockBridge(IAuthSession session, EventSourceBase eventSource, IKeyTypeResolver keyTypeResolver, ErrorTranslator errorTranslator)
+    public LockBridge(IAuthSession session, IClientEvents eventSource, IKeyTypeResolver keyTypeResolver, ErrorTranslator errorTranslator)
     {
         this.session = session;
         this.eventSource = eventSource;
@@ -331,23 +331,23 @@ internal class LockBridge : CacheOptions, IDisposable
                     {
                         return false;
                     }
-                    ConnectionInfo status = connectedKey.Status;
-                    return status == ConnectionInfo.Connected || status == ConnectionInfo.Authenticated;
+                    ExportStatus status = connectedKey.Status;
+                    return status == ExportStatus.Connected || status == ExportStatus.Authenticated;
                 }
             case DeviceType.Master:
                 if (this.session.ActiveSettings == null)
                 {
                     return false;
                 }
-                if (this.session.ActiveSettings.Status == ConnectionInfo.Connected)
+                if (this.session.ActiveSettings.Status == ExportStatus.Connected)
                 {
                     return true;
                 }
-                if (this.session.CurrentSource == ConnectionInfo.Authenticated)
+                if (this.session.CurrentSource == ExportStatus.Authenticated)
                 {
                     return true;
                 }
-                return this.session.CurrentSource == ConnectionInfo.ManagerConnected;
+                return this.session.CurrentSource == ExportStatus.ManagerConnected;
             default:
                 throw new NotImplementedException($"Unknown device type {deviceType}");
         }
@@ -364,7 +364,7 @@ internal class LockBridge : CacheOptions, IDisposable
         DeviceStatusMessage message = new DeviceStatusMessage();
         int num = pageCache.Age;
         message.SerialNumber = num.ToString();
-        message.State = pageCache.Page == ConnectionInfo.Programming ? DeviceState.Locked : DeviceState.Unlocked;
+        message.State = pageCache.Page == ExportStatus.Programming ? DeviceState.Locked : DeviceState.Unlocked;
         message.WorkType = pageCache.Limit;
         message.Area = pageCache.Offset;
         this.eventSource.Publish(this, message);
@@ -453,7 +453,7 @@ internal class LockBridge : CacheOptions, IDisposable
 
     private void OnMessage(object sender, MessageEventArgs e)
     {
-        DeviceStateEventArgs2 args = new DeviceStateEventArgs2(new LockConnectionParameters
+        DeviceLockEventArgs args = new DeviceLockEventArgs(new LockConnectionParameters
         {
             SerialNumber = e.Message.Age.ToString()
         });
@@ -464,12 +464,12 @@ internal class LockBridge : CacheOptions, IDisposable
         }
         else
         {
-            ConnectionInfo info = e.Message.Page;
-            if (info == ConnectionInfo.Connected || info == ConnectionInfo.Authenticated)
+            ExportStatus info = e.Message.Page;
+            if (info == ExportStatus.Connected || info == ExportStatus.Authenticated)
             {
                 args.State = DeviceState.Unlocked;
             }
-            else if (info == ConnectionInfo.Programming)
+            else if (info == ExportStatus.Programming)
             {
                 if (e.Message.IsPinned)
                 {
@@ -488,12 +488,12 @@ internal class LockBridge : CacheOptions, IDisposable
                 }
             }
         }
-        EventHandler<DeviceStateEventArgs2> eventHandler = this.lockRequested;
+        EventHandler<DeviceLockEventArgs> eventHandler = this.lockRequested;
         if (eventHandler != null)
         {
             eventHandler(this, args);
         }
-        if (e.Message.Page == ConnectionInfo.Programming && e.Message.IsPinned)
+        if (e.Message.Page == ExportStatus.Programming && e.Message.IsPinned)
         {
             EventHandler<string> eventHandler2 = this.statusChanged;
             if (eventHandler2 != null)

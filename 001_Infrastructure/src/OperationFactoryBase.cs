@@ -3,16 +3,16 @@
 /// </summary>
 public abstract class OperationFactoryBase : AsyncServiceBase
 {
-    private readonly DeviceConfig config;
-    private readonly CacheOptions cacheOptions;
-    private readonly AppContext2 appContext;
-    private readonly EventSourceBase events;
+    private readonly LockRequest config;
+    private readonly IDeviceSession2 cacheOptions;
+    private readonly IDeviceSession appContext;
+    private readonly IClientEvents events;
 
     protected OperationFactoryBase(
-        DeviceConfig config,
-        CacheOptions cacheOptions,
-        AppContext2 appContext,
-        EventSourceBase events)
+        LockRequest config,
+        IDeviceSession2 cacheOptions,
+        IDeviceSession appContext,
+        IClientEvents events)
         : base(null)
     {
         this.config = config;

@@ -8,12 +8,12 @@ using JaldaTra.Domain.Locks;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Messages;
 
-public class ProgrammingKeyViewModel : AppContext2, IDisposable
+public class ProgrammingKeyViewModel : IDeviceSession, IDisposable
 {
     private const int KeyReadyCode = 134;
 
     private readonly DataService _dataService;
-    private readonly EventSourceBase _eventSource;
+    private readonly IClientEvents _eventSource;
     private readonly DriverScanner _driverScanner;
     private readonly IAuthSession _session;
     private readonly ILocksProvider _locksProvider;
@@ -33,7 +33,7 @@ public class ProgrammingKeyViewModel : AppContext2, IDisposable
         ILocksProvider locksProvider,
         DriverScanner driverScanner,
         DataService dataService,
-        EventSourceBase eventSource,
+        IClientEvents eventSource,
         ErrorTranslator errorTranslator,
         IMessenger messenger,
         DriverDetector driverDetector)

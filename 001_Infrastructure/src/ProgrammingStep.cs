@@ -1,15 +1,15 @@
 public abstract class ProgrammingStep : AsyncServiceBase
 {
-    private KeyContext _keyContext;
-    private KeyStore _keyStore;
-    private AppContext2 _appContext;
-    private EventSourceBase _eventSource;
+    private KeyRecord _keyContext;
+    private IHardPacketService _keyStore;
+    private IDeviceSession _appContext;
+    private IClientEvents _eventSource;
 
     protected ProgrammingStep(
-        KeyContext keyContext,
-        KeyStore keyStore,
-        AppContext2 appContext,
-        EventSourceBase eventSource)
+        KeyRecord keyContext,
+        IHardPacketService keyStore,
+        IDeviceSession appContext,
+        IClientEvents eventSource)
         : base(null)
     {
         _keyContext = keyContext;
