@@ -17,6 +17,7 @@ public interface ILockRepository
     Task<ICollection<TagCollection>> GetLockSummaries();
     Task<List<IIdentifiedItem>> GetAllLockIdentifiers();
     Task<List<IIdentifiedItem>> GetLockIdentifiers(Guid id);
+    Task<List<LockWithDetails>> GetPrivateLocksForPremiseAsync(Guid premiseId);
     Task<int> GetLockCount();
     Task<bool> IsLockNameTaken(string name);
     Task<bool> IsLockCodeValid(string name);
