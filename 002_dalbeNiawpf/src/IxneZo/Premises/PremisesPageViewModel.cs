@@ -197,7 +197,7 @@ public partial class PremisesPageViewModel : ManagerViewPageViewModelBase
     {
         // In non-production builds, holding either Ctrl key opens the create wizard instead of the
         // manage wizard.
-        if (!VersionInfo.IsProductionBuild)
+        if (!JaldaTra.Shared.VersionInfo.IsProductionBuild)
         {
             if (Keyboard.IsKeyDown(Key.LeftCtrl))
             {

@@ -25,8 +25,8 @@ public partial class ManageUserRolesPageViewModel : WizardListPageBase<ManageUse
 {
     private readonly IRoleQueries _roleQueries;
     private readonly IRolesHelper _rolesHelper;
-    private readonly ILockGroupQueries _lockGroupQueries;
-    private readonly ILockQueries _lockQueries;
+    private readonly ILockGroupService _lockGroupQueries;
+    private readonly ILockRepository _lockQueries;
     private readonly ITimeConverter _dateTimeHelper;
     private readonly IViewModelLocator _viewModelLocator;
     private readonly IDebouncerFactory _debouncerFactory;
@@ -38,16 +38,16 @@ public partial class ManageUserRolesPageViewModel : WizardListPageBase<ManageUse
     private List<ManageUserRolePageViewModel>
         _manageUserRolePagePageViewModels = [];
 
-    private List<JaldaTra.Domain.LockGroups.LockGroup> _lockGroups = [];
+    private List<Document> _lockGroups = [];
     private List<LockWithDetails> _locks = [];
 
     [ObservableProperty] private int _currentTabIndex;
 
     public ManageUserRolesPageViewModel(
         IViewModelLocator viewModelLocator,
-        ILockGroupQueries lockGroupQueries,
+        ILockGroupService lockGroupQueries,
         IRoleQueries roleQueries,
-        ILockQueries lockQueries,
+        ILockRepository lockQueries,
         ITimeConverter dateTimeHelper,
         IRolesHelper rolesHelper,
         IDebouncerFactory debouncerFactory) : base(SharedStrings.UserRoles, true)
@@ -82,8 +82,8 @@ public partial class ManageUserRolesPageViewModel : WizardListPageBase<ManageUse
     protected override async Task<IList<RoleWithDetails>> InitializeListWizard()
     {
         // Locks and groups load before the roles because the pruning predicates below read _locks.
-        _locks = await _lockQueries.GetAll();
-        _lockGroups = await _lockGroupQueries.GetAll();
+        _locks = await _lockQueries.GetAllLocks();
+        _lockGroups = await _lockGroupQueries.GetAllLockGroups();
 
         var roles = (await _roleQueries.GetAll()).ToList();
         // A role can still name a lock that is gone from the lock list. Drop such locks so the
@@ -332,7 +332,7 @@ public partial class ManageUserRolesPageViewModel : WizardListPageBase<ManageUse
     }
 
     private static void InitializeLockSelectorViewModel(RoleWithDetails role, List<LockWithDetails> locks,
-        ManageUserRolePageViewModel currentPage, List<JaldaTra.Domain.LockGroups.LockGroup> availableLockGroups)
+        ManageUserRolePageViewModel currentPage, List<Document> availableLockGroups)
     {
         // These keep the order of the full lock list, not the role's order.
         var existingLocks = locks.Where(x => role.Locks.Select(y => y.Id).Contains(x.Id)).ToList();

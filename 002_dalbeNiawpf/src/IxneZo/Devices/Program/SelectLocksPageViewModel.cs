@@ -20,7 +20,7 @@ namespace dalbeNia.wpf.IxneZo.Devices.Program;
 
 public partial class SelectLocksPageViewModel : IxneZoWizardPageBase
 {
-    private readonly IDeviceQueries _deviceQueries;
+    private readonly ILockQueryService _deviceQueries;
     private readonly ILockQueries _lockQueries;
     private readonly IOnlineModuleQueries _onlineModuleQueries;
     private readonly IBlocklistsQueries _blocklistsQueries;
@@ -43,7 +43,7 @@ public partial class SelectLocksPageViewModel : IxneZoWizardPageBase
     [ObservableProperty] private Guid _pageId;
 
     public SelectLocksPageViewModel(
-        IDeviceQueries deviceQueries,
+        ILockQueryService deviceQueries,
         ILockQueries lockQueries,
         IOnlineModuleQueries onlineModuleQueries,
         IBlocklistsQueries blocklistsQueries,
@@ -99,7 +99,7 @@ public partial class SelectLocksPageViewModel : IxneZoWizardPageBase
         };
 
         _locksMasterCollection.Clear();
-        var devicesWhatCanBeProgrammed = await _deviceQueries.GetDevicesWhatCanBeProgrammed(new PaginationQueryParameters());
+        var devicesWhatCanBeProgrammed = await _deviceQueries.GetDevicesPage(new PaginationQueryParameters());
         // Only devices with a blocklist can be selected. The rest are only counted for the
         // warning: for example, 10 devices with 7 blocklists gives a warning about 3.
         var locksWhatCanBeProgrammed = devicesWhatCanBeProgrammed.Where(x => x.BlocklistId != null).ToList();

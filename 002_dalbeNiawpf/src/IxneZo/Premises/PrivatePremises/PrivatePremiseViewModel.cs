@@ -1,3 +1,4 @@
+using JaldaTra.Application.Locks;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Common;
 using CommunityToolkit.Mvvm.ComponentModel;
@@ -52,13 +53,13 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
         /// The linked locks of the premise.
         /// </summary>
         [ObservableProperty]
-        private List<LockModel> _linkedLocks = new List<LockModel>();
+        private List<LockWithDetails> _linkedLocks = new List<LockWithDetails>();
 
         /// <summary>
         /// List of existing locks.
         /// </summary>
         [ObservableProperty]
-        private List<LockModel> _existingLocks = new List<LockModel>();
+        private List<LockWithDetails> _existingLocks = new List<LockWithDetails>();
 
         #endregion
 
@@ -73,7 +74,7 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
         /// <param name="premiseType">The type of the premise.</param>
         /// <param name="linkedRoleIds">The list of role ids that are linked to the premise.</param>
         /// <param name="linkedLocks">The list of locks that are linked to the premise.</param>
-        public PrivatePremiseViewModel(Guid id, string name, RoleWithDetails privateRole, PremiseType premiseType, List<Guid> linkedRoleIds, List<LockModel> linkedLocks)
+        public PrivatePremiseViewModel(Guid id, string name, RoleWithDetails privateRole, PremiseType premiseType, List<Guid> linkedRoleIds, List<LockWithDetails> linkedLocks)
         {
             // The lists are stored as given, not copied; a null linkedLocks replaces the empty
             // default and makes the lock queries below throw.
@@ -93,7 +94,7 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
         /// Gets all locks that are linked to the premise, and the existing locks.
         /// </summary>
         /// <returns>The list of locks that are linked to this premise.</returns>
-        public List<LockModel> GetAllLocks()
+        public List<LockWithDetails> GetAllLocks()
         {
             // Linked locks come first, then existing ones; a lock in both lists appears twice,
             // since Concat does not remove duplicates.
@@ -103,8 +104,8 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
         /// <summary>
         /// Gets the list of locks in the premises that belong to this premises and not to any other premise.
         /// </summary>
-        /// <returns>List of <see cref="LockModel"/> that has been added to a premise and doesn't belong to any other premise.</returns>
-        public List<LockModel> GetBelonginglocks()
+        /// <returns>List of <see cref="LockWithDetails"/> that has been added to a premise and doesn't belong to any other premise.</returns>
+        public List<LockWithDetails> GetBelonginglocks()
         {
             // Together with GetExternalLocks this splits LinkedLocks in two: each linked lock
             // lands in exactly one of the results.
@@ -114,8 +115,8 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
         /// <summary>
         /// Gets the list of locks that doesn't belong to this premise.
         /// </summary>
-        /// <returns>List of <see cref="LockModel"/> that belongs to other premise.</returns>
-        public List<LockModel> GetExternalLocks()
+        /// <returns>List of <see cref="LockWithDetails"/> that belongs to other premise.</returns>
+        public List<LockWithDetails> GetExternalLocks()
         {
             return LinkedLocks.Where(x => x.LockPremiseId != Id).ToList();
         }

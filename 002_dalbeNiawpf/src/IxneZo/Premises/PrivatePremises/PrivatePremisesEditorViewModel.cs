@@ -1,3 +1,4 @@
+using JaldaTra.Application.Locks;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -15,9 +16,9 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises;
 
 public partial class PrivatePremisesEditorViewModel : ObservableValidatorBase
 {
-    private readonly ILockQueries _lockQueries;
+    private readonly ILockRepository _lockQueries;
 
-    public PrivatePremisesEditorViewModel(ILockQueries lockQueries)
+    public PrivatePremisesEditorViewModel(ILockRepository lockQueries)
     {
         _lockQueries = lockQueries;
     }
@@ -126,7 +127,7 @@ public partial class PrivatePremisesEditorViewModel : ObservableValidatorBase
         }
     }
 
-    private static List<LockInfo> FilterLocksToPersistedPrivatePremises(PrivatePremiseViewModel privatePremise, List<LockInfo> locksByPremises)
+    private static List<LockWithDetails> FilterLocksToPersistedPrivatePremises(PrivatePremiseViewModel privatePremise, List<LockWithDetails> locksByPremises)
     {
         // A premise with no PrivateRole is treated as changed, so its belonging locks are used
         // instead of the locks fetched from the query.
@@ -136,9 +137,9 @@ public partial class PrivatePremisesEditorViewModel : ObservableValidatorBase
             : locksByPremises;
     }
 
-    private static string GetFormattedLockName(LockInfo @lock) => string.IsNullOrEmpty(@lock.CustomerIdentifier)
+    private static string GetFormattedLockName(LockWithDetails @lock) => string.IsNullOrEmpty(@lock.PlacementCode)
       ? @lock.Name
-      : @lock.CustomerIdentifier + ", " + @lock.Name;
+      : @lock.PlacementCode + ", " + @lock.Name;
 
     public async Task InitializeMultiEdit(List<PrivatePremiseViewModel> privatePremises, List<UserRoleItemViewModel> allAvailableUserRoles)
     {
@@ -181,7 +182,7 @@ public partial class PrivatePremisesEditorViewModel : ObservableValidatorBase
         PageState = IxneZoControlPageState.Existing;
     }
 
-    public async Task InitializeSingleEdit(PrivatePremiseViewModel privatePremise, List<UserRoleItemViewModel> allAvailableUserRoles, List<LockInfo> locks)
+    public async Task InitializeSingleEdit(PrivatePremiseViewModel privatePremise, List<UserRoleItemViewModel> allAvailableUserRoles, List<LockWithDetails> locks)
     {
         IsInitializing = true;
         PrivatePremises = new List<PrivatePremiseViewModel>() { privatePremise }.ToObservableCollection();

@@ -1,3 +1,4 @@
+using JaldaTra.Application.Locks;
 using System.Diagnostics.CodeAnalysis;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
@@ -19,10 +20,10 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     #region Private fields
 
     private readonly IPremiseQueries _premisesQueries;
-    private readonly ILockQueries _lockQueries;
+    private readonly ILockRepository _lockQueries;
     private readonly IRoleQueries _roleQueries;
 
-    private List<LockItem> _locksCache = new();
+    private List<LockWithDetails> _locksCache = new();
 
     #endregion
 
@@ -255,7 +256,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
                     null,
                     premise.PremiseType,
                     new List<Guid>(),
-                    new List<LockItem>()));
+                    new List<LockWithDetails>()));
             }
 
             // Re-tagging a premise that was private at load restores a clone of its loaded links.
@@ -281,7 +282,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
 
     #region Constructor
 
-    public PrivatePremisesStructurePageViewModel(IPremiseQueries premisesQueries, ILockQueries lockQueries, IRoleQueries roleQueries)
+    public PrivatePremisesStructurePageViewModel(IPremiseQueries premisesQueries, ILockRepository lockQueries, IRoleQueries roleQueries)
     {
         _premisesQueries = premisesQueries;
         _lockQueries = lockQueries;
@@ -345,7 +346,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
 
     public override async Task Initialize()
     {
-        var locks = await _lockQueries.GetLocks();
+        var locks = await _lockQueries.GetAllLocks();
         // The locks are cached for single edit, which needs the full lock list; multi edit does
         // not get it.
         _locksCache = locks;
@@ -410,7 +411,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     /// <summary>
     /// Gets the removed linked locks.
     /// </summary>
-    public IEnumerable<LockItem> GetRemovedLinkedLocks(Guid privatePremiseId)
+    public IEnumerable<LockWithDetails> GetRemovedLinkedLocks(Guid privatePremiseId)
     {
         var currentlyLinkedLocksIds = ExistingPrivatePremises.Single(x => x.Id == privatePremiseId).LinkedLocks
             .Select(x => x.Id);
@@ -460,7 +461,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     /// <summary>
     /// Gets the existing locks.
     /// </summary>
-    public IEnumerable<LockItem> GetExistingLocks(Guid privatePremiseId)
+    public IEnumerable<LockWithDetails> GetExistingLocks(Guid privatePremiseId)
     {
         return PrivatePremises.Single(x => x.Id == privatePremiseId).ExistingLocks;
     }
@@ -468,7 +469,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     /// <summary>
     /// Gets the newly added linked locks.
     /// </summary>
-    public IEnumerable<LockItem> GetAddedLinkedLocks(Guid privatePremiseId, bool isEditing = true)
+    public IEnumerable<LockWithDetails> GetAddedLinkedLocks(Guid privatePremiseId, bool isEditing = true)
     {
         var currentlyLinkedLocks = PrivatePremises.Single(x => x.Id == privatePremiseId).LinkedLocks;
         // A premise with no baseline entry has all its links treated as added. This branch also
@@ -520,7 +521,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     /// <summary>
     /// Gets the existing linked locks.
     /// </summary>
-    public IEnumerable<LockItem> GetExistingLinkedLocks(Guid privatePremisesId)
+    public IEnumerable<LockWithDetails> GetExistingLinkedLocks(Guid privatePremisesId)
     {
         return ExistingPrivatePremises.Single(x => x.Id == privatePremisesId).LinkedLocks;
     }

@@ -19,8 +19,8 @@ public partial class ManageLockGroupsPageViewModel
         ManageLockGroupPageViewModel,
         LockGroupWizardData>
 {
-    private readonly ILockQueries _lockQueries;
-    private readonly ILockGroupQueries _lockGroupQueries;
+    private readonly ILockRepository _lockQueries;
+    private readonly ILockGroupService _lockGroupQueries;
     private readonly IViewModelLocator _viewModelLocator;
     private readonly IDebouncerFactory _debouncerFactory;
 
@@ -32,8 +32,8 @@ public partial class ManageLockGroupsPageViewModel
 
     public ManageLockGroupsPageViewModel(
         IViewModelLocator viewModelLocator,
-        ILockQueries lockQueries,
-        ILockGroupQueries lockGroupQueries,
+        ILockRepository lockQueries,
+        ILockGroupService lockGroupQueries,
         IDebouncerFactory debouncerFactory)
         : base(SharedStrings.LockGroups, true)
     {
@@ -77,7 +77,7 @@ public partial class ManageLockGroupsPageViewModel
 
         // Must load before the loop below, because IsExistingLock reads Locks and throws if it is
         // still null.
-        Locks = await _lockQueries.GetLocks();
+        Locks = await _lockQueries.GetAllLocks();
 
         foreach (var lockGroup in lockGroups)
         {
