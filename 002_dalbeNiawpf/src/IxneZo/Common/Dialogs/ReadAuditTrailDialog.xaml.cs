@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using JaldaTra.Presentation.Models.General;
-
 namespace dalbeNia.wpf.IxneZo.Common.Dialogs;
 
 /// <summary>
