@@ -115,6 +115,22 @@ public abstract class EventSourceBase
 
 	public delegate void CancelledHandler(string data);
 
+	private string ticket;
+
+	/// <summary>
+	/// The ticket a link registers with (e sets it, d reads it back); a fob's child takes its
+	/// parent's.
+	/// </summary>
+	public string d()
+	{
+		return ticket;
+	}
+
+	public void e(string value)
+	{
+		ticket = value;
+	}
+
 	private static readonly DateTime Epoch = new DateTime(2007, 1, 1);
 
 	/// <summary>

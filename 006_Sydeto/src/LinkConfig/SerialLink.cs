@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using Sydeto.P10if;
 
 public partial class SerialLink : EventSourceBase, IDisposable
 {
