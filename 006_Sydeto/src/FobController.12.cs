@@ -131,6 +131,21 @@ public partial class FobController : EventSourceBase, IDisposable
         while (current != previous);
     }
 
+    /// <summary>
+    /// Unhooks the handlers the first constructor attached and releases the port, as EventHub and
+    /// SerialLink do with theirs.
+    /// </summary>
+    public void Dispose()
+    {
+        UsbDeviceMonitor.PortsChanged -= new EventHandler<ChangeEventArgs>(OnDataReceived);
+        if (serialPort != null)
+        {
+            serialPort.DataReceived -= new SerialDataReceivedEventHandler(OnDataReceived);
+            serialPort.Dispose();
+        }
+        GC.SuppressFinalize(this);
+    }
+
     // Serial data goes through ProcessBuffer, which cuts the STX/ETX frames out of it.
     private void OnDataReceived(object sender, SerialDataReceivedEventArgs args)
     {
