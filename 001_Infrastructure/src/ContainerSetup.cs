@@ -62,6 +62,7 @@ public static class ContainerSetup
         builder.RegisterType<ClientSession>().As<IEndpointClientProvider>().SingleInstance();
         builder.RegisterType<EntryCoordinator>()
             .As<IEntryProvider>()
+            .As<ILockManager>()
             .InstancePerLifetimeScope();
         builder.RegisterType<ProgrammingKeyDeleteJob>().AsSelf().InstancePerLifetimeScope();
         builder.RegisterType<UserOperationHandler>().AsSelf().InstancePerLifetimeScope();
@@ -74,16 +75,16 @@ public static class ContainerSetup
         builder.RegisterType<KeyProcessor>().AsSelf().InstancePerLifetimeScope();
         builder.RegisterType<KeyInternalService>().As<IKeyTypeResolver>();
         builder.RegisterType<EnabledGate>().As<Formatter>().SingleInstance();
-        builder.RegisterType<CacheEvents>().As<EventSourceBase>().SingleInstance();
+        builder.RegisterType<CacheEvents>().As<IClientEvents>().SingleInstance();
         builder.RegisterType<ConnectionSession>().As<IAuthSession>().SingleInstance();
-        builder.RegisterType<ProgrammingKeyViewModel>().As<AppContext2>().SingleInstance();
-        builder.RegisterType<LockBridge>().As<CacheOptions>().SingleInstance();
-        builder.RegisterType<KeyDeviceSession>().As<KeyStore>().SingleInstance();
-        builder.RegisterType<PacketBuilder>().As<PacketFactory>();
+        builder.RegisterType<ProgrammingKeyViewModel>().As<IDeviceSession>().SingleInstance();
+        builder.RegisterType<LockBridge>().As<IDeviceSession2>().SingleInstance();
+        builder.RegisterType<KeyDeviceSession>().As<IHardPacketService>().SingleInstance();
+        builder.RegisterType<ProgrammingExceptionHandler>().As<IProgrammingErrorClassifier>();
         builder.RegisterType<PageCacheViewModel>().As<ViewModelBase>().SingleInstance();
         builder.RegisterType<RequestPacketProcessor>().As<IPageService>().SingleInstance();
         builder.RegisterType<BlocklistSyncer>().As<IRefreshService>().SingleInstance();
-        builder.RegisterType<DeviceDriverDetector>().As<DriverDetector>().SingleInstance();
+        builder.RegisterType<DeviceDriverDetector>().As<ISessionRunner>().SingleInstance();
         builder.RegisterType<DataProtector>().As<IEnvironmentSecretStore>().SingleInstance();
         builder.RegisterType<CredentialStore>().As<IUserCredentialManager>().SingleInstance();
         builder.RegisterType<RememberMeStore>().As<IRememberMeStore>().SingleInstance();

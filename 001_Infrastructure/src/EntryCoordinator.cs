@@ -14,11 +14,11 @@ internal class EntryCoordinator(
     PageCacheLoader pageCacheLoader,
     AuthorizationChecks authorizationChecks,
     KeyClearingHandler keyClearingHandler,
-    KeyProcessor keyProcessor) : ObservableObject, IEntryProvider
+    KeyProcessor keyProcessor) : ObservableObject, IEntryProvider, ILockManager
 {
-    private readonly HashSet<IQueueControl> _activeTransitions = [];
+    private readonly HashSet<IProgrammingStatus> _activeTransitions = [];
 
-    public bool HasActiveTransitions => _activeTransitions.Any(x => x.IsRunning());
+    public bool HasActiveTransitions => _activeTransitions.Any(x => x.IsProgrammingInProgress);
 
     public bool IsActive() => HasActiveTransitions;
 
@@ -26,28 +26,28 @@ internal class EntryCoordinator(
     {
         foreach (var transition in _activeTransitions)
         {
-            transition.Shutdown();
+            transition.CancelProgramming();
         }
 
         _activeTransitions.Clear();
     }
 
-    public IEntryHandle<IStoreEntry> StartLockTransition(ProgrammingAction action)
+    public IProgrammingOperation<ProgrammingRequest> StartLockTransition(ProgrammingAction action)
     {
-        IEntryHandle<IStoreEntry> transition = action switch
+        IProgrammingOperation<ProgrammingRequest> transition = action switch
         {
             ProgrammingAction.ProgrammingV1 => programmingKeyDeleteJob,
             ProgrammingAction.ProgrammingFides => userOperationHandler,
             _ => throw new InvalidOperationException("Invalid programming apparatus")
         };
 
-        _activeTransitions.Add((IQueueControl)transition);
+        _activeTransitions.Add((IProgrammingStatus)transition);
         return transition;
     }
 
-    public IEntryHandle<DeviceConfig> StartLegacyMasterKeyTransition(ProgrammingAction action)
+    public IProgrammingOperation<LockRequest> StartLegacyMasterKeyTransition(ProgrammingAction action)
     {
-        IEntryHandle<DeviceConfig> transition = action switch
+        IProgrammingOperation<LockRequest> transition = action switch
         {
             ProgrammingAction.ProgrammingPC => syncPipeline,
             ProgrammingAction.ProgrammingV1 => processingPipeline,
@@ -56,13 +56,13 @@ internal class EntryCoordinator(
             _ => throw new InvalidOperationException("Invalid programming apparatus")
         };
 
-        _activeTransitions.Add((IQueueControl)transition);
+        _activeTransitions.Add((IProgrammingStatus)transition);
         return transition;
     }
 
-    public IEntryHandle<KeyContext> StartCylinderKeyTransition(ProgrammingAction action, KeyType keyType)
+    public IProgrammingOperation<KeyRecord> StartCylinderKeyTransition(ProgrammingAction action, KeyType keyType)
     {
-        IEntryHandle<KeyContext> transition = action switch
+        IProgrammingOperation<KeyRecord> transition = action switch
         {
             ProgrammingAction.ProgrammingV1 when keyType is KeyType.SlCylinder => authorizationChecks,
             ProgrammingAction.ProgrammingV1 => keyProcessor,
@@ -70,19 +70,31 @@ internal class EntryCoordinator(
             _ => throw new InvalidOperationException("Invalid programming apparatus")
         };
 
-        _activeTransitions.Add((IQueueControl)transition);
+        _activeTransitions.Add((IProgrammingStatus)transition);
         return transition;
     }
 
-    public IEntryHandle<KeyContext> StartKeyRemoteTransition(ProgrammingAction action)
+    public IProgrammingOperation<KeyRecord> StartKeyRemoteTransition(ProgrammingAction action)
     {
-        IEntryHandle<KeyContext> transition = action switch
+        IProgrammingOperation<KeyRecord> transition = action switch
         {
             ProgrammingAction.ProgrammingFides => keyClearingHandler,
             _ => throw new InvalidOperationException("Invalid programming apparatus")
         };
 
-        _activeTransitions.Add((IQueueControl)transition);
+        _activeTransitions.Add((IProgrammingStatus)transition);
         return transition;
     }
+
+    bool ILockManager.IsLocked => HasActiveTransitions;
+
+    void ILockManager.Unlock() => EndAll();
+
+    IProgrammingOperation<KeyRecord> ILockManager.GetKeyLock(ProgrammingAction action, KeyType keyType) => StartCylinderKeyTransition(action, keyType);
+
+    IProgrammingOperation<KeyRecord> ILockManager.GetActionLock(ProgrammingAction action) => StartKeyRemoteTransition(action);
+
+    IProgrammingOperation<ProgrammingRequest> ILockManager.GetActionLocks(ProgrammingAction action) => StartLockTransition(action);
+
+    IProgrammingOperation<LockRequest> ILockManager.GetLockState(ProgrammingAction action) => StartLegacyMasterKeyTransition(action);
 }

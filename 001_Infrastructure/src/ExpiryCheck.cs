@@ -7,17 +7,17 @@ using JaldaTra.Shared.Keys;
 
 internal sealed class ExpiryCheck : ProgrammingStep
 {
-    private readonly KeyContext m_key;
-    private readonly KeyStore m_keyStore;
+    private readonly KeyRecord m_key;
+    private readonly IHardPacketService m_keyStore;
     private readonly IKeysProvider m_keysProvider;
-    public ExpiryCheck(KeyContext a_key, KeyStore a_keyStore, IKeysProvider a_keysProvider, AppContext2 a_appContext, EventSourceBase a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
+    public ExpiryCheck(KeyRecord a_key, IHardPacketService a_keyStore, IKeysProvider a_keysProvider, IDeviceSession a_appContext, IClientEvents a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
     {
         m_key = a_key;
         m_keyStore = a_keyStore;
         m_keysProvider = a_keysProvider;
     }
 
-    protected override async Task<bool> ExecuteAsync(CancellationToken a_cancellationToken)
+    protected override async Task<bool> RunCoreAsync(CancellationToken a_cancellationToken)
     {
         a_cancellationToken.ThrowIfCancellationRequested();
         if (m_key.IsInitialDataUpdated())

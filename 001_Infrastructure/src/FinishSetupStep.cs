@@ -3,17 +3,17 @@ using System.Threading.Tasks;
 
 internal sealed class FinishSetupStep : OperationFactoryBase
 {
-    private readonly CacheOptions _cacheOptions;
-    private readonly EventSourceBase _eventSource;
+    private readonly IDeviceSession2 _cacheOptions;
+    private readonly IClientEvents _eventSource;
 
-    public FinishSetupStep(DeviceConfig deviceConfig, CacheOptions cacheOptions, AppContext2 appContext, EventSourceBase eventSource)
+    public FinishSetupStep(LockRequest deviceConfig, IDeviceSession2 cacheOptions, IDeviceSession appContext, IClientEvents eventSource)
         : base(deviceConfig, cacheOptions, appContext, eventSource)
     {
         _cacheOptions = cacheOptions;
         _eventSource = eventSource;
     }
 
-    protected override Task<bool> ExecuteAsync(CancellationToken cancellationToken)
+    protected override Task<bool> RunCoreAsync(CancellationToken cancellationToken)
     {
         // Mark setup complete before saving, so the saved options include completion.
         _cacheOptions.CompleteSetup();

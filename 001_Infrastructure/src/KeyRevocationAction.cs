@@ -9,10 +9,10 @@ internal sealed class KeyRevocationAction : ProgrammingStep
 {
     private readonly PageSource m_payloadUpdater;
     private readonly IKeysProvider m_keysProvider;
-    private readonly KeyStore m_keyStore;
-    private readonly KeyContext m_key;
+    private readonly IHardPacketService m_keyStore;
+    private readonly KeyRecord m_key;
 
-    public KeyRevocationAction(KeyContext a_key, IKeysProvider a_keysProvider, KeyStore a_keyStore, PageSource a_payloadUpdater, AppContext2 a_appContext, EventSourceBase a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
+    public KeyRevocationAction(KeyRecord a_key, IKeysProvider a_keysProvider, IHardPacketService a_keyStore, PageSource a_payloadUpdater, IDeviceSession a_appContext, IClientEvents a_eventSource) : base(a_key, a_keyStore, a_appContext, a_eventSource)
     {
         m_keysProvider = a_keysProvider;
         m_payloadUpdater = a_payloadUpdater;
@@ -20,7 +20,7 @@ internal sealed class KeyRevocationAction : ProgrammingStep
         m_key = a_key;
     }
 
-    protected override async Task<bool> ExecuteAsync(CancellationToken a_cancellationToken)
+    protected override async Task<bool> RunCoreAsync(CancellationToken a_cancellationToken)
     {
         a_cancellationToken.ThrowIfCancellationRequested();
         var l_key = await m_keysProvider.GetHardPacketData(m_key.ConvertToKeyDto());

@@ -4,15 +4,15 @@ using JaldaTra.Domain.Common.Exceptions;
 internal sealed class PageLoader : ProgrammingStep
 {
     private PageSource _pageSource;
-    private readonly KeyStore _keyStore;
+    private readonly IHardPacketService _keyStore;
 
     public PageLoader
         (
-           KeyContext keyContext,
+           KeyRecord keyContext,
            PageSource pageSource,
-           KeyStore keyStore,
-           AppContext2 appContext,
-           EventSourceBase eventSource
+           IHardPacketService keyStore,
+           IDeviceSession appContext,
+           IClientEvents eventSource
         )
         : base
         (

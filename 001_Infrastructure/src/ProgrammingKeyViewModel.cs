@@ -8,18 +8,18 @@ using JaldaTra.Domain.Locks;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Messages;
 
-public class ProgrammingKeyViewModel : AppContext2, IDisposable
+public class ProgrammingKeyViewModel : IDeviceSession, IDisposable
 {
     private const int KeyReadyCode = 134;
 
     private readonly DataService _dataService;
-    private readonly EventSourceBase _eventSource;
+    private readonly IClientEvents _eventSource;
     private readonly DriverScanner _driverScanner;
     private readonly IAuthSession _session;
     private readonly ILocksProvider _locksProvider;
     private readonly IMessenger _messenger;
     private readonly ErrorTranslator _errorTranslator;
-    private readonly DriverDetector _driverDetector;
+    private readonly ISessionRunner _driverDetector;
     private bool _checkedOnce = false;
 
     public event EventHandler RequestFailed;
@@ -33,10 +33,10 @@ public class ProgrammingKeyViewModel : AppContext2, IDisposable
         ILocksProvider locksProvider,
         DriverScanner driverScanner,
         DataService dataService,
-        EventSourceBase eventSource,
+        IClientEvents eventSource,
         ErrorTranslator errorTranslator,
         IMessenger messenger,
-        DriverDetector driverDetector)
+        ISessionRunner driverDetector)
     {
         _dataService = dataService;
         _eventSource = eventSource;
@@ -335,7 +335,7 @@ public class ProgrammingKeyViewModel : AppContext2, IDisposable
         {
             try
             {
-                await _driverDetector.CheckAsync(this);
+                await _driverDetector.RunSession(this);
             }
             catch (Exception)
             {

@@ -5,16 +5,16 @@ using JaldaTra.Domain.Locks;
 internal sealed class SendProgrammingResultStep : OperationFactoryBase
 {
     private readonly ILocksProvider _locksProvider;
-    private readonly CacheOptions _cacheOptions;
+    private readonly IDeviceSession2 _cacheOptions;
 
-    public SendProgrammingResultStep(DeviceConfig deviceConfig, CacheOptions cacheOptions, AppContext2 appContext, EventSourceBase eventSource, ILocksProvider locksProvider)
+    public SendProgrammingResultStep(LockRequest deviceConfig, IDeviceSession2 cacheOptions, IDeviceSession appContext, IClientEvents eventSource, ILocksProvider locksProvider)
         : base(deviceConfig, cacheOptions, appContext, eventSource)
     {
         _locksProvider = locksProvider;
         _cacheOptions = cacheOptions;
     }
 
-    protected override async Task<bool> ExecuteAsync(CancellationToken cancellationToken)
+    protected override async Task<bool> RunCoreAsync(CancellationToken cancellationToken)
     {
         // Checked once up front; the token is not passed on, so the read and send are not
         // cancelled.

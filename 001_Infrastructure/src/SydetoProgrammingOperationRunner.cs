@@ -8,13 +8,13 @@ using JaldaTra.Shared.Keys;
 internal sealed class CompositeKeyFetcher : ProgrammingStep
 {
     private PageSource pageSource;
-    private readonly KeyStore keyStore;
+    private readonly IHardPacketService keyStore;
 
     public CompositeKeyFetcher(
-        KeyContext keyContext,
-        KeyStore keyStore,
-        AppContext2 appContext,
-        EventSourceBase eventSource,
+        KeyRecord keyContext,
+        IHardPacketService keyStore,
+        IDeviceSession appContext,
+        IClientEvents eventSource,
         PageSource pageSource) : base(keyContext, keyStore, appContext, eventSource)
     {
         this.pageSource = pageSource;
@@ -52,14 +52,14 @@ internal sealed class CompositeKeyFetcher : ProgrammingStep
 internal sealed class PageIdFetcher : ProgrammingStep
 {
     private AppSettings appSettings;
-    private readonly KeyStore keyStore;
+    private readonly IHardPacketService keyStore;
 
     public PageIdFetcher(
-        KeyContext keyContext,
+        KeyRecord keyContext,
         AppSettings appSettings,
-        KeyStore keyStore,
-        AppContext2 appContext,
-        EventSourceBase eventSource) : base(keyContext, keyStore, appContext, eventSource)
+        IHardPacketService keyStore,
+        IDeviceSession appContext,
+        IClientEvents eventSource) : base(keyContext, keyStore, appContext, eventSource)
     {
         this.appSettings = appSettings;
         this.keyStore = keyStore;
@@ -90,15 +90,15 @@ internal sealed class PageIdFetcher : ProgrammingStep
 public class KeyProgrammingResolver : ProgrammingStep
 {
     private PageSource pageSource;
-    private readonly KeyContext keyContext;
-    private readonly KeyStore keyStore;
+    private readonly KeyRecord keyContext;
+    private readonly IHardPacketService keyStore;
 
     public KeyProgrammingResolver(
-        KeyContext keyContext,
+        KeyRecord keyContext,
         PageSource pageSource,
-        KeyStore keyStore,
-        AppContext2 appContext,
-        EventSourceBase eventSource) : base(keyContext, keyStore, appContext, eventSource)
+        IHardPacketService keyStore,
+        IDeviceSession appContext,
+        IClientEvents eventSource) : base(keyContext, keyStore, appContext, eventSource)
     {
         this.pageSource = pageSource;
         this.keyContext = keyContext;
@@ -126,15 +126,15 @@ public class KeyProgrammingResolver : ProgrammingStep
 internal sealed class KeyListFetcher : ProgrammingStep
 {
     private PageSource pageSource;
-    private readonly KeyContext keyContext;
-    private readonly KeyStore keyStore;
+    private readonly KeyRecord keyContext;
+    private readonly IHardPacketService keyStore;
 
     public KeyListFetcher(
-        KeyContext keyContext,
+        KeyRecord keyContext,
         PageSource pageSource,
-        KeyStore keyStore,
-        AppContext2 appContext,
-        EventSourceBase eventSource) : base(keyContext, keyStore, appContext, eventSource)
+        IHardPacketService keyStore,
+        IDeviceSession appContext,
+        IClientEvents eventSource) : base(keyContext, keyStore, appContext, eventSource)
     {
         this.pageSource = pageSource;
         this.keyContext = keyContext;
