@@ -4,7 +4,6 @@ using dalbeNia.wpf.IxneZo.Common;
 using CommunityToolkit.Mvvm.ComponentModel;
 using JaldaTra.Application.Premises;
 using JaldaTra.Application.Roles;
-using JaldaTra.Presentation.Premises;
 using JaldaTra.Shared.Users;
 using System;
 using System.Collections.Generic;
@@ -109,7 +108,7 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
         {
             // Together with GetExternalLocks this splits LinkedLocks in two: each linked lock
             // lands in exactly one of the results.
-            return LinkedLocks.Where(x => x.LockPremiseId == Id).ToList();
+            return LinkedLocks.Where(x => x.PremiseId == Id).ToList();
         }
 
         /// <summary>
@@ -118,7 +117,7 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
         /// <returns>List of <see cref="LockWithDetails"/> that belongs to other premise.</returns>
         public List<LockWithDetails> GetExternalLocks()
         {
-            return LinkedLocks.Where(x => x.LockPremiseId != Id).ToList();
+            return LinkedLocks.Where(x => x.PremiseId != Id).ToList();
         }
 
         /// <summary>
@@ -133,8 +132,8 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
             if (PrivateRole is null)
                 return false;
 
-            // An empty PermissionItems list yields false.
-            return PrivateRole.PermissionItems.Any(permission => permission.PermissionType == permissionType);
+            // An empty Permissions list yields false.
+            return PrivateRole.Permissions.Any(permission => permission.GetPermission() == permissionType);
         }
 
         public object Clone()
@@ -142,7 +141,7 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
             // PremiseType is rebuilt and both lists are new, but the locks and the role inside are
             // shared with the original. ExistingLocks is not passed, so the clone starts with an
             // empty list. A null PremiseType or LinkedRoleIds throws here.
-            return new PrivatePremiseViewModel(Id, Name, PrivateRole, new PremiseType { PremiseTypeId = PremiseType.PremiseTypeId, Id = PremiseType.Id, Name = PremiseType.Name }, LinkedRoleIds.ToList(), LinkedLocks.ToList());
+            return new PrivatePremiseViewModel(Id, Name, PrivateRole, new PremiseType { Icon = PremiseType.Icon, Id = PremiseType.Id, Name = PremiseType.Name }, LinkedRoleIds.ToList(), LinkedLocks.ToList());
         }
         #endregion
     }
