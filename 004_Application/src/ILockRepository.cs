@@ -17,7 +17,6 @@ public interface ILockRepository
     Task<ICollection<TagCollection>> GetLockSummaries();
     Task<List<IIdentifiedItem>> GetAllLockIdentifiers();
     Task<List<IIdentifiedItem>> GetLockIdentifiers(Guid id);
-    Task<List<LockWithDetails>> GetPrivateLocksForPremiseAsync(Guid premiseId);
     Task<int> GetLockCount();
     Task<bool> IsLockNameTaken(string name);
     Task<bool> IsLockCodeValid(string name);

@@ -50,12 +50,6 @@ public sealed class LockQueryService : ILockRepository
         return (locks.TotalCount, locksWithDetails.ToList());
     }
 
-    /// <summary>
-    /// The locks placed in one (private) premise, with their details.
-    /// </summary>
-    public Task<List<LockWithDetails>> GetPrivateLocksForPremiseAsync(Guid premiseId)
-        => GetAllLocks(new LockQueryParameters(LockQueryViewFilter.Edit) { Premises = [premiseId] });
-
     public Task<List<LockWithDetails>> GetAllLocks()
         => GetAllLocks(new LockQueryParameters(LockQueryViewFilter.Edit));
 
