@@ -1,4 +1,3 @@
-using JaldaTra.Application.Locks;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -108,11 +107,11 @@ public partial class PrivatePremisesEditorViewModel : ObservableValidatorBase
     /// </summary>
     public int TotalLocksCount => PrivatePremises
         .SelectMany(x => x.GetBelonginglocks())
-        .Where(x => !LockNames.Contains(x.SerialNumberFormatted))
+        .Where(x => !LockNames.Contains(x.GetDisplayName()))
         .Select(x => x.Id)
         .Distinct().Count() + PrivatePremises
         .SelectMany(x => x.GetExternalLocks())
-        .Where(x => !LockNames.Contains(x.SerialNumberFormatted))
+        .Where(x => !LockNames.Contains(x.GetDisplayName()))
         .Select(x => x.Id)
         .Distinct()
         .Count() + LockNames.Count;
@@ -127,7 +126,7 @@ public partial class PrivatePremisesEditorViewModel : ObservableValidatorBase
         }
     }
 
-    private static List<LockWithDetails> FilterLocksToPersistedPrivatePremises(PrivatePremiseViewModel privatePremise, List<LockWithDetails> locksByPremises)
+    private static List<Lock2> FilterLocksToPersistedPrivatePremises(PrivatePremiseViewModel privatePremise, List<Lock2> locksByPremises)
     {
         // A premise with no PrivateRole is treated as changed, so its belonging locks are used
         // instead of the locks fetched from the query.
@@ -137,9 +136,9 @@ public partial class PrivatePremisesEditorViewModel : ObservableValidatorBase
             : locksByPremises;
     }
 
-    private static string GetFormattedLockName(LockWithDetails @lock) => string.IsNullOrEmpty(@lock.PlacementCode)
+    private static string GetFormattedLockName(Lock2 @lock) => string.IsNullOrEmpty(@lock.GetPlacementCode())
       ? @lock.Name
-      : @lock.PlacementCode + ", " + @lock.Name;
+      : @lock.GetPlacementCode() + ", " + @lock.Name;
 
     public async Task InitializeMultiEdit(List<PrivatePremiseViewModel> privatePremises, List<UserRoleItemViewModel> allAvailableUserRoles)
     {
@@ -153,7 +152,7 @@ public partial class PrivatePremisesEditorViewModel : ObservableValidatorBase
         // Lookups for all premises run concurrently, and each one stores its own ExistingLocks.
         var locksRaw = await Task.WhenAll(privatePremises.Select(async (premise) =>
         {
-            premise.ExistingLocks = await _lockQueries.GetPrivateLocksForPremiseAsync(premise.Id);
+            premise.ExistingLocks = (await _lockQueries.GetLockIdentifiers(premise.Id)).Cast<Lock2>().ToList();
             var locksfiltered = FilterLocksToPersistedPrivatePremises(premise, premise.ExistingLocks);
             return premise.GetExternalLocks()
                 .Concat(locksfiltered)
@@ -182,13 +181,13 @@ public partial class PrivatePremisesEditorViewModel : ObservableValidatorBase
         PageState = IxneZoControlPageState.Existing;
     }
 
-    public async Task InitializeSingleEdit(PrivatePremiseViewModel privatePremise, List<UserRoleItemViewModel> allAvailableUserRoles, List<LockWithDetails> locks)
+    public async Task InitializeSingleEdit(PrivatePremiseViewModel privatePremise, List<UserRoleItemViewModel> allAvailableUserRoles, List<Lock2> locks)
     {
         IsInitializing = true;
         PrivatePremises = new List<PrivatePremiseViewModel>() { privatePremise }.ToObservableCollection();
         ShowPossibleLockProgrammingWarning(PrivatePremises, true);
 
-        privatePremise.ExistingLocks = await _lockQueries.GetPrivateLocksForPremiseAsync(privatePremise.Id);
+        privatePremise.ExistingLocks = (await _lockQueries.GetLockIdentifiers(privatePremise.Id)).Cast<Lock2>().ToList();
         LockNames = FilterLocksToPersistedPrivatePremises(privatePremise, privatePremise.ExistingLocks)
             .Select(GetFormattedLockName)
             .ToObservableCollection();
@@ -250,7 +249,7 @@ public partial class PrivatePremisesEditorViewModel : ObservableValidatorBase
         // This resets first so that a later load without restrictions hides an earlier warning.
         IsLockProgrammingWarningTextVisible = false;
         // No warning is shown when every premise either may program or has no private role.
-        if (privatePremises.All(p => p.HasPrivateRoleGivenPermissionAllowed(PermissionType.CanProgram) == true || p.PrivateRole is null))
+        if (privatePremises.All(p => p.HasPrivateRoleGivenPermissionAllowed(PermissionType.CanProgramRoleLocksMobile) == true || p.PrivateRole is null))
         {
             return;
         }
@@ -265,7 +264,7 @@ public partial class PrivatePremisesEditorViewModel : ObservableValidatorBase
             default:
                 // When every premise that has a role is restricted, the full warning is shown.
                 // Otherwise only some are restricted, and the partial warning is shown.
-                if (privatePremises.Where(p => p.PrivateRole is not null).All(p => p.HasPrivateRoleGivenPermissionAllowed(PermissionType.CanProgram) != true))
+                if (privatePremises.Where(p => p.PrivateRole is not null).All(p => p.HasPrivateRoleGivenPermissionAllowed(PermissionType.CanProgramRoleLocksMobile) != true))
                 {
                     LockProgrammingWarningText = ManagePrivatePremisesStrings.ProgrammingRestricted;
                     LockProgrammingWarningTooltip = ManagePrivatePremisesStrings.ProgrammingRestricted_MultiSelection_Tooltip;

@@ -21,7 +21,7 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
 
         public PrivatePremisesLockSelectorViewModel(
             PrivatePremiseViewModel privatePremise,
-            List<Lock> locks)
+            List<Lock2> locks)
         {
             _locks = locks.Select(x => new LockItemViewModel(x)).ToList();
             _privatePremise = privatePremise;
@@ -100,7 +100,7 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
                 _privatePremise.LinkedLocks.Remove(previousLock);
             }
 
-            _privatePremise.LinkedLocks.Add(new LinkedLock(
+            _privatePremise.LinkedLocks.Add(new Lock2(
                 e.SelectedLock.Id,
                 e.SelectedLock.Name,
                 e.SelectedLock.PlacementCode,

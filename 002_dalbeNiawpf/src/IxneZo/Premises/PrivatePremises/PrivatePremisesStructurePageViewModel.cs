@@ -1,4 +1,3 @@
-using JaldaTra.Application.Locks;
 using System.Diagnostics.CodeAnalysis;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
@@ -23,7 +22,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     private readonly ILockRepository _lockQueries;
     private readonly IRoleQueries _roleQueries;
 
-    private List<LockWithDetails> _locksCache = new();
+    private List<Lock2> _locksCache = new();
 
     #endregion
 
@@ -256,7 +255,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
                     null,
                     premise.PremiseType,
                     new List<Guid>(),
-                    new List<LockWithDetails>()));
+                    new List<Lock2>()));
             }
 
             // Re-tagging a premise that was private at load restores a clone of its loaded links.
@@ -346,7 +345,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
 
     public override async Task Initialize()
     {
-        var locks = await _lockQueries.GetAllLocks();
+        var locks = (await _lockQueries.GetAllLockIdentifiers()).Cast<Lock2>().ToList();
         // The locks are cached for single edit, which needs the full lock list; multi edit does
         // not get it.
         _locksCache = locks;
@@ -411,7 +410,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     /// <summary>
     /// Gets the removed linked locks.
     /// </summary>
-    public IEnumerable<LockWithDetails> GetRemovedLinkedLocks(Guid privatePremiseId)
+    public IEnumerable<Lock2> GetRemovedLinkedLocks(Guid privatePremiseId)
     {
         var currentlyLinkedLocksIds = ExistingPrivatePremises.Single(x => x.Id == privatePremiseId).LinkedLocks
             .Select(x => x.Id);
@@ -461,7 +460,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     /// <summary>
     /// Gets the existing locks.
     /// </summary>
-    public IEnumerable<LockWithDetails> GetExistingLocks(Guid privatePremiseId)
+    public IEnumerable<Lock2> GetExistingLocks(Guid privatePremiseId)
     {
         return PrivatePremises.Single(x => x.Id == privatePremiseId).ExistingLocks;
     }
@@ -469,7 +468,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     /// <summary>
     /// Gets the newly added linked locks.
     /// </summary>
-    public IEnumerable<LockWithDetails> GetAddedLinkedLocks(Guid privatePremiseId, bool isEditing = true)
+    public IEnumerable<Lock2> GetAddedLinkedLocks(Guid privatePremiseId, bool isEditing = true)
     {
         var currentlyLinkedLocks = PrivatePremises.Single(x => x.Id == privatePremiseId).LinkedLocks;
         // A premise with no baseline entry has all its links treated as added. This branch also
@@ -521,7 +520,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     /// <summary>
     /// Gets the existing linked locks.
     /// </summary>
-    public IEnumerable<LockWithDetails> GetExistingLinkedLocks(Guid privatePremisesId)
+    public IEnumerable<Lock2> GetExistingLinkedLocks(Guid privatePremisesId)
     {
         return ExistingPrivatePremises.Single(x => x.Id == privatePremisesId).LinkedLocks;
     }
