@@ -20,7 +20,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
 
     private readonly IPremiseQueries _premisesQueries;
     private readonly ILockRepository _lockQueries;
-    private readonly IRoleQueries _roleQueries;
+    private readonly IRoleRepository _roleQueries;
 
     private List<Lock2> _locksCache = new();
 
@@ -42,7 +42,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
         }
     }
 
-    public IEnumerable<PremiseWithDetails> DeletedPrivatePremises
+    public IEnumerable<PremiseSnapshot> DeletedPrivatePremises
     {
         get
         {
@@ -52,7 +52,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
         }
     }
 
-    public IEnumerable<PremiseWithDetails> NewPrivatePremises
+    public IEnumerable<PremiseSnapshot> NewPrivatePremises
     {
         get
         {
@@ -123,7 +123,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
                 {
                     // One shared type name is shown as is; otherwise the count is shown, e.g.
                     // types A, A, B over 3 premises show the count 3.
-                    var types = CurrentlySelectedPremises.Select(x => x.PremiseType.Name).Distinct().ToList();
+                    var types = CurrentlySelectedPremises.Select(x => x.Type.Name).Distinct().ToList();
                     if (types.Count > 1)
                     {
                         return string.Format(ManagePrivatePremisesStrings.ValuesCount, CurrentlySelectedPremises.Count);
@@ -132,7 +132,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
                     return types[0];
                 }
                 case 1:
-                    return CurrentlySelectedPremises[0].PremiseType.Name;
+                    return CurrentlySelectedPremises[0].Type.Name;
                 default:
                     return string.Empty;
             }
@@ -143,7 +143,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     {
         get
         {
-            var icons = CurrentlySelectedPremises.Select(x => x.PremiseType.Icon).Distinct().ToList();
+            var icons = CurrentlySelectedPremises.Select(x => x.Type.Icon).Distinct().ToList();
             // An icon is shown only when all selected premises share one. An empty selection gives
             // no icons and an empty path.
             switch (icons.Count)
@@ -172,7 +172,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     [NotifyPropertyChangedFor(nameof(Name))]
     [NotifyPropertyChangedFor(nameof(PremisesTitle))]
     [NotifyPropertyChangedFor(nameof(TypeIcon))]
-    private List<PremiseWithDetails> _currentlySelectedPremises = new();
+    private List<PremiseSnapshot> _currentlySelectedPremises = new();
 
     [ObservableProperty]
     private List<PrivatePremiseViewModel> _existingPrivatePremises = new();
@@ -182,7 +182,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
 
     [NotifyPropertyChangedFor(nameof(Name))]
     [ObservableProperty]
-    private List<PremiseWithDetails> _premises = new();
+    private List<PremiseSnapshot> _premises = new();
 
     [ObservableProperty] [NotifyPropertyChangedFor(nameof(IsTagAsPrivatePremises))]
     private List<PrivatePremiseViewModel> _privatePremises = new();
@@ -253,7 +253,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
                     selectedNode.Id,
                     premise.Name,
                     null,
-                    premise.PremiseType,
+                    premise.Type,
                     new List<Guid>(),
                     new List<Lock2>()));
             }
@@ -281,7 +281,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
 
     #region Constructor
 
-    public PrivatePremisesStructurePageViewModel(IPremiseQueries premisesQueries, ILockRepository lockQueries, IRoleQueries roleQueries)
+    public PrivatePremisesStructurePageViewModel(IPremiseQueries premisesQueries, ILockRepository lockQueries, IRoleRepository roleQueries)
     {
         _premisesQueries = premisesQueries;
         _lockQueries = lockQueries;
@@ -349,11 +349,11 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
         // The locks are cached for single edit, which needs the full lock list; multi edit does
         // not get it.
         _locksCache = locks;
-        var premisesWithdetails = await _premisesQueries.GetPremisesWithDetails(new PaginationQueryParameters());
-        NotDisplayedCount = premisesWithdetails.NotDisplayedCount;
-        var roles = await _roleQueries.GetRoles(new RoleQueryParameters());
+        var premisesWithdetails = await _premisesQueries.GetPremisesPageWithTotalAsync(new PaginationQueryParameters());
+        NotDisplayedCount = premisesWithdetails.Count;
+        var roles = (await _roleQueries.GetRoles(new RoleQueryParameters())).ToList();
 
-        Premises = premisesWithdetails.Items;
+        Premises = premisesWithdetails.Value;
         // Private view models are built before the IsPrivate reset below, which relies on them.
         PrivatePremises = Premises.ToPrivatePremiseViewModelList(roles);
 
@@ -373,13 +373,13 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
         // GetRemoved and GetAdded methods compare against.
         ExistingPrivatePremises = PrivatePremises.Select(x => (PrivatePremiseViewModel)x.Clone()).ToList();
 
-        AllAvailableUserRoles = roles.Where(x => x.RoleType == RoleType.User)
+        AllAvailableUserRoles = roles.Where(x => x.Type == RoleType.Basic)
             .Select(x => new UserRoleItemViewModel(x.Id, x.Name)).ToList();
 
         await PremiseNodeViewerViewModel.InitializeAsync(
-            premisesWithdetails.Items.ToNodeViewModelList(),
+            premisesWithdetails.Value.ToNodeViewModelList(),
             Premises.ToNodeLinkList(),
-            premisesWithdetails.Items.ToNodeTypeViewModelList());
+            premisesWithdetails.Value.ToNodeTypeViewModelList());
         // The base initialization runs last, after every collection is loaded.
         await base.Initialize();
     }
@@ -445,7 +445,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     /// <summary>
     /// Gets the removed linked roles.
     /// </summary>
-    public IEnumerable<RoleItem> GetRemovedLinkedRoles(Guid privatePremiseId)
+    public IEnumerable<JaldaTra.Application.ResourceKey> GetRemovedLinkedRoles(Guid privatePremiseId)
     {
         var currentlyLinkedRoleIds = ExistingPrivatePremises.Single(x => x.Id == privatePremiseId).LinkedRoleIds;
         var newlyLinkedRoleIds = PrivatePremises.Single(x =>x.Id == privatePremiseId).LinkedRoleIds;
@@ -454,7 +454,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
 
         // Only user roles are mapped. A removed id that is not a user role is dropped.
         return AllAvailableUserRoles.Where(x => removedIds.Contains(x.Id))
-            .Select(x => new RoleItem(x.Name, x.Id, false));
+            .Select(x => new JaldaTra.Application.ResourceKey(x.Name, x.Id, false));
     }
     
     /// <summary>
@@ -490,31 +490,31 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     /// <summary>
     /// Gets the newly added linked roles.
     /// </summary>
-    public IEnumerable<RoleItem> GetAddedLinkedRoles(Guid privatePremiseId, bool isEditing = true)
+    public IEnumerable<JaldaTra.Application.ResourceKey> GetAddedLinkedRoles(Guid privatePremiseId, bool isEditing = true)
     {
         var currentlyLinkedRoles = PrivatePremises.Single(x => x.Id == privatePremiseId).LinkedRoleIds;
         // With no baseline, every current user role counts as added.
         if (isEditing is false)
         {
             return AllAvailableUserRoles.Where(x => currentlyLinkedRoles.Contains(x.Id))
-                .Select(x => new RoleItem(x.Name, x.Id, false));
+                .Select(x => new JaldaTra.Application.ResourceKey(x.Name, x.Id, false));
         }
         
         // For example, a baseline of {A, B} and current links of {B, C} give {C} as added.
         var addedIds = currentlyLinkedRoles.Except(ExistingPrivatePremises.Single(x => x.Id == privatePremiseId).LinkedRoleIds);
 
         return AllAvailableUserRoles.Where(x => addedIds.Contains(x.Id))
-            .Select(x => new RoleItem(x.Name, x.Id, false));
+            .Select(x => new JaldaTra.Application.ResourceKey(x.Name, x.Id, false));
     }
 
     /// <summary>
     /// Gets the existing linked roles.
     /// </summary>
-    public IEnumerable<RoleItem> GetExistingLinkedRoles(Guid privatePremiseId)
+    public IEnumerable<JaldaTra.Application.ResourceKey> GetExistingLinkedRoles(Guid privatePremiseId)
     {
         var currentlyLinkedRoles = ExistingPrivatePremises.Single(x =>x.Id == privatePremiseId).LinkedRoleIds;
         return AllAvailableUserRoles.Where(x => currentlyLinkedRoles.Contains(x.Id))
-            .Select(x => new RoleItem(x.Name, x.Id, false));
+            .Select(x => new JaldaTra.Application.ResourceKey(x.Name, x.Id, false));
     }
     
     /// <summary>
