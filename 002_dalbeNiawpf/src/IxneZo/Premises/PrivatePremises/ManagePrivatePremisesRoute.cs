@@ -4,17 +4,15 @@ using dalbeNia.wpf.Controls.Wizard;
 using MaterialDesignThemes.Wpf;
 using JaldaTra.Application.Locks;
 using JaldaTra.Application.Roles;
-using JaldaTra.Domain.PrivatePremises;
 using JaldaTra.Presentation;
-using JaldaTra.Shared.Extensions;
 using System.Runtime.InteropServices;
 
 namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
 {
-    public class ManagePrivatePremisesRoute(IViewModelLocator viewModelLocator, IRouteWorkLocator routeWorkLocator, IMessenger messenger, ISnackbarMessageQueue snackbarMessageQueue, IDispatcherHelper dispatcherHelper, ILocalizationService localizationService) : IxneZoRouteViewModelBase<ManagePrivatePremisesRouteState, ManagePrivatePremisesDomainEntity>(routeWorkLocator, messenger, snackbarMessageQueue, dispatcherHelper, localizationService)
+    public class ManagePrivatePremisesRoute(IViewModelLocator viewModelLocator, IValueFactory routeWorkLocator, IMessenger messenger, ISnackbarMessageQueue snackbarMessageQueue, IDispatcherHelper dispatcherHelper, ILocalizationService localizationService) : IxneZoRouteViewModelBase<ScheduleMatcher<PrivatePremisesCollection>, PrivatePremisesCollection>(routeWorkLocator, messenger, snackbarMessageQueue, dispatcherHelper, localizationService)
     {
         private readonly IViewModelLocator _viewModelLocator = viewModelLocator;
-        private ManagePrivatePremisesDomainEntity? _cachedParameters;
+        private PrivatePremisesCollection? _cachedParameters;
 
         /// <summary>
         /// Compares lock ids regardless of order, so {B, A} against {A, B} counts as unchanged.
@@ -32,7 +30,7 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
         public override void CacheData()
         {
             var structure = GetPage<PrivatePremisesStructurePageViewModel>();
-            var privatePremises = structure.PrivatePremises.Select(x => new PrivatePremisesEntity(x.Id, structure.GetExistingLinkedRoles(x.Id), structure.GetExistingLinkedLocks(x.Id)));
+            var privatePremises = structure.PrivatePremises.Select(x => new ExistingPrivatePremisesInformation(x.Id, structure.GetExistingLinkedRoles(x.Id), structure.GetExistingLinkedLocks(x.Id)));
 
             // Holds only the snapshot of current links, with empty added, modified and deleted
             // lists. GetParameters fills the opposite slots.
@@ -47,11 +45,11 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
 
         protected override bool CanGoToNextPage() => true;
 
-        protected override ManagePrivatePremisesDomainEntity GetParameters()
+        protected override PrivatePremisesCollection GetParameters()
         {
             var structure = GetPage<PrivatePremisesStructurePageViewModel>();
-            var addedPrivatePremises = structure.NewPrivatePremises.Select(x => new PrivatePremisesToAdd(x, structure.GetAddedLinkedRoles(x.Id, false), structure.GetExistingLocks(x.Id), structure.GetAddedLinkedLocks(x.Id, false)));
-            var modifiedPrivatePremises = new List<ModifiedPrivatePremisesParameters>();
+            var addedPrivatePremises = structure.NewPrivatePremises.Select(x => new CreatePrivatePremiseInformation(x, structure.GetAddedLinkedRoles(x.Id, false), structure.GetExistingLocks(x.Id), structure.GetAddedLinkedLocks(x.Id, false)));
+            var modifiedPrivatePremises = new List<PrivatePremiseUpdate>();
 
             foreach (var existingPrivatePremise in structure.ExistingPrivatePremises)
             {
@@ -68,7 +66,7 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
                     // state are sent. Unchanged ones are dropped.
                     if (updatedPrivatePremises is not null && (AreRolesUpdated(existingPrivatePremise.LinkedRoleIds, potentiallyUpdatedPrivatePremise.LinkedRoleIds) || AreLocksUpdated(existingPrivatePremise.LinkedLocks, potentiallyUpdatedPrivatePremise.LinkedLocks)))
                     {
-                        modifiedPrivatePremises.Add(new ModifiedPrivatePremisesParameters(updatedPrivatePremises, structure.GetAddedLinkedRoles(updatedPrivatePremises.Id, true), structure.GetAddedLinkedLocks(updatedPrivatePremises.Id, true), structure.GetRemovedLinkedRoles(updatedPrivatePremises.Id), structure.GetRemovedLinkedLocks(updatedPrivatePremises.Id), structure.GetAllRoleIds(updatedPrivatePremises.Id), structure.GetAllLockIds(updatedPrivatePremises.Id), potentiallyUpdatedPrivatePremise.PrivateRole.Id));
+                        modifiedPrivatePremises.Add(new PrivatePremiseUpdate(updatedPrivatePremises, structure.GetAddedLinkedRoles(updatedPrivatePremises.Id, true), structure.GetAddedLinkedLocks(updatedPrivatePremises.Id, true), structure.GetRemovedLinkedRoles(updatedPrivatePremises.Id), structure.GetRemovedLinkedLocks(updatedPrivatePremises.Id), structure.GetAllRoleIds(updatedPrivatePremises.Id), structure.GetAllLockIds(updatedPrivatePremises.Id), potentiallyUpdatedPrivatePremise.PrivateRole.Id));
                     }
                 }
             }
@@ -85,7 +83,7 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
         /// <summary>
         /// CacheData must run first, or this returns null despite the non-null type.
         /// </summary>
-        protected override ManagePrivatePremisesDomainEntity GetCachedParameters() => _cachedParameters!;
+        protected override PrivatePremisesCollection GetCachedParameters() => _cachedParameters!;
 
         protected override List<IxneZoWizardPageBase> GetWizardSteps()
         {
@@ -111,9 +109,6 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
 
         protected override async Task OnPageChanged(IxneZoWizardPageBase? previousPage = null)
         {
-            // Runs the base page change before loading the structure page.
-            await base.OnPageChanged(previousPage);
-
             if (CurrentPage is PrivatePremisesStructurePageViewModel)
             {
                 await InitializePage<PrivatePremisesStructurePageViewModel>();
