@@ -6,7 +6,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using dalbeNia.wpf.Controls.Wizard;
-using dalbeNia.wpf.IxneZo.Users.KeyFobs;
 using dalbeNia.wpf.Common;
 using JaldaTra.Presentation;
 using JaldaTra.Shared.Messages;

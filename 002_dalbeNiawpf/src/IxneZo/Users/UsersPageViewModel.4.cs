@@ -71,7 +71,7 @@ public partial class UsersPageViewModel : PremisesFilterPage
                 : UsersStrings.BlockK5KeyFailedSnackbar;
 
             // Unlike the success notice, this passes true and no explicit duration.
-            Messenger.Send(new ShowSnackbarMessage(string.Format(msg, key.Label), true));
+            Messenger.Send(new ShowSnackbarMessage(string.Format(msg, key.Label), true, null));
         }
     }
 

@@ -34,7 +34,7 @@ public partial class UsersPageViewModel : PremisesFilterPage
             var userData = new UserData() { User = user };
             // Shared, premise and unnamed roles are left out, so only named ordinary roles appear,
             // in alphabetical order.
-            userData.RoleNames = roles.Where(role => (role.Type == RoleType.SharedRole || role.Type == RoleType.Premise)
+            userData.RoleNames = roles.Where(role => (role.Type == RoleType.SharedAccess || role.Type == RoleType.Private)
                     ? false
                     : !String.IsNullOrEmpty(role.Name))
                 .Select(role => role.Name)
@@ -53,12 +53,12 @@ public partial class UsersPageViewModel : PremisesFilterPage
 
             // Keys and shared roles are fetched only for users holding at least one shared role,
             // which saves two round trips per other user.
-            if (!roles.All(o => o.Type != RoleType.SharedRole))
+            if (!roles.All(o => o.Type != RoleType.SharedAccess))
             {
                 var keys = await _roleQueries.GetSimpleKeys(user.Id);
 
                 var sharedRoleIds = keys
-                    .Where(o => o.Type == RoleType.SharedRole)
+                    .Where(o => o.Type == RoleType.SharedAccess)
                     .Select(o => o.RoleIds.First())
                     .Distinct()
                     .ToList();

@@ -231,7 +231,7 @@ public partial class UsersPageViewModel : PremisesFilterPage
         }
     }
 
-    private void ShowSnackbar(string message, TimeSpan? duration)
+    private void ShowSnackbar(string message, TimeSpan? duration = null)
     {
         // A null duration sends the message with the flag set and no duration. Any other duration
         // clears the flag and passes the value.
