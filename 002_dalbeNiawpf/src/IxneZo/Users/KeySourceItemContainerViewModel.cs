@@ -76,10 +76,10 @@ public partial class KeySourceItemContainerViewModel : ObservableValidatorBase, 
 
     private static string RoleTypeToUserFriendlyText(RoleType roleType) => roleType switch
     {
-        RoleType.Main => CommonStrings.MainUser,
-        RoleType.General => JaldaTra.Shared.SharedStrings.Role,
-        RoleType.Person => JaldaTra.Shared.SharedStrings.PrivatePremises,
-        RoleType.Service => CommonStrings.SharedAccess,
+        RoleType.MainUser => CommonStrings.MainUser,
+        RoleType.Basic => JaldaTra.Shared.SharedStrings.Role,
+        RoleType.Private => JaldaTra.Shared.SharedStrings.PrivatePremises,
+        RoleType.SharedAccess => CommonStrings.SharedAccess,
         _ => JaldaTra.Shared.SharedStrings.Unknown
     };
 
@@ -160,13 +160,13 @@ public partial class KeySourceItemContainerViewModel : ObservableValidatorBase, 
         // each item. Locks are populated once below and the handler is attached again at the end.
         SelectedKeyItems.CollectionChanged -= SelectedKeyItemsOnCollectionChanged;
 
-        if (KeyType == KeyType.Fob)
+        if (KeyType == KeyType.KeyFob)
         {
-            // Fob keys also accept shared-role sources. Phone keys take only Main and General
+            // Fob keys also accept shared-role sources. Phone keys take only private-premise and user-role
             // sources.
             foreach (KeySourceItem keySourceItem in keySourceItems.Where(item =>
                          !SelectedKeyItems.Contains(item) &&
-                         item.Type is KeySourceItemType.Main or KeySourceItemType.General
+                         item.Type is KeySourceItemType.PrivatePremise or KeySourceItemType.UserRole
                              or KeySourceItemType.SharedRole))
             {
                 SelectedKeyItems.Add(keySourceItem);
@@ -176,7 +176,7 @@ public partial class KeySourceItemContainerViewModel : ObservableValidatorBase, 
         {
             foreach (KeySourceItem keySourceItem in keySourceItems.Where(item =>
                          !SelectedKeyItems.Contains(item) &&
-                         item.Type is KeySourceItemType.Main or KeySourceItemType.General))
+                         item.Type is KeySourceItemType.PrivatePremise or KeySourceItemType.UserRole))
             {
                 SelectedKeyItems.Add(keySourceItem);
             }
@@ -197,7 +197,7 @@ public partial class KeySourceItemContainerViewModel : ObservableValidatorBase, 
         {
             foreach (KeySourceItem keySourceItem in keySourceItems.Where(item =>
                          !SelectedKeyItems.Contains(item) &&
-                         item.Type is KeySourceItemType.Main or KeySourceItemType.General
+                         item.Type is KeySourceItemType.PrivatePremise or KeySourceItemType.UserRole
                              or KeySourceItemType.SharedRole))
             {
                 SelectedKeyItems.Add(keySourceItem);
@@ -207,7 +207,7 @@ public partial class KeySourceItemContainerViewModel : ObservableValidatorBase, 
         {
             foreach (KeySourceItem keySourceItem in keySourceItems.Where(item =>
                          !SelectedKeyItems.Contains(item) &&
-                         item.Type is KeySourceItemType.Main or KeySourceItemType.General))
+                         item.Type is KeySourceItemType.PrivatePremise or KeySourceItemType.UserRole))
             {
                 SelectedKeyItems.Add(keySourceItem);
             }
@@ -259,13 +259,13 @@ public partial class KeySourceItemContainerViewModel : ObservableValidatorBase, 
     {
         List<KeySourceItem> roleKeySourceItems =
             SelectedKeyItems
-                .Where(item => item.Type is KeySourceItemType.Main or KeySourceItemType.General
+                .Where(item => item.Type is KeySourceItemType.PrivatePremise or KeySourceItemType.UserRole
                     or KeySourceItemType.SharedRole)
                 .ToList();
         // True when all role sources share one set of periods, or there are none. For example,
         // three sources with identical periods form one group, so this is true.
         bool distinctPeriod = roleKeySourceItems
-            .GroupBy(item => item.ValidityPeriods, new ValidityPeriodsEqualityComparer())
+            .GroupBy(item => item.ValidityPeriods, new ValidityPeriodComparer())
             .Count() <= 1;
 
         // Case order matters. A phone key is checked for multiple periods per source before
@@ -273,15 +273,15 @@ public partial class KeySourceItemContainerViewModel : ObservableValidatorBase, 
         // unless it is a fob. A fob is always valid.
         switch (KeyType)
         {
-            case KeyType.Phone when roleKeySourceItems.Any(item => item.ValidityPeriods.Count > 1):
+            case KeyType.PhoneKey when roleKeySourceItems.Any(item => item.ValidityPeriods.Count > 1):
                 ValidationErrorMessage = UsersStrings.EachSourceCanOnlyHaveOneValidityPeriod;
                 IsValid = false;
                 break;
-            case KeyType.Phone when !distinctPeriod:
+            case KeyType.PhoneKey when !distinctPeriod:
                 ValidationErrorMessage = UsersStrings.AllSourcesMustHaveTheSameValidityPeriod;
                 IsValid = false;
                 break;
-            case not KeyType.Fob when SelectedKeyItems.Count == 0:
+            case not KeyType.KeyFob when SelectedKeyItems.Count == 0:
                 ValidationErrorMessage = string.Empty;
                 IsValid = false;
                 break;

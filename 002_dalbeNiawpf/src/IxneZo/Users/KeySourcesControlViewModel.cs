@@ -40,6 +40,6 @@ public partial class KeySourcesControlViewModel : IxneZoWizardPageBase
     private void UpdateHeader(object? sender, NotifyCollectionChangedEventArgs e)
     {
         // Counts only real source entries, leaving headers and separators out.
-        Header = $"{UsersStrings.Sources} ({KeySourceItems.Count(item => item.Type is KeySourceItemType.HandoverGiver or KeySourceItemType.HandoverTaker or KeySourceItemType.Validity)})";
+        Header = $"{UsersStrings.Sources} ({KeySourceItems.Count(item => item.Type is KeySourceItemType.PrivatePremise or KeySourceItemType.UserRole or KeySourceItemType.SharedRole)})";
     }
 }

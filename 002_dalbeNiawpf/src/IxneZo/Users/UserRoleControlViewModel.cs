@@ -37,7 +37,7 @@ public partial class UserRoleControlViewModel : ObservableValidatorBase, IClonea
     private readonly string _sharedByUser;
     private bool _suppressSelectionMessages;
     [ObservableProperty]
-    private ICollection<TimeZoneDisplayName> _timeZones = [];
+    private ICollection<TimeZoneMapping> _timeZones = [];
     [ObservableProperty]
     private bool _shouldShowTimeZoneComboBox;
     [ObservableProperty]
@@ -89,7 +89,7 @@ public partial class UserRoleControlViewModel : ObservableValidatorBase, IClonea
 
     public UserRoleControlViewModel(Guid id, string name, string description,
         IValidityPeriodValidator validityPeriodValidator,
-        RoleViewMode viewMode, List<TimeZoneDisplayName> timeZones, List<string> userNames,
+        RoleViewMode viewMode, List<TimeZoneMapping> timeZones, List<string> userNames,
         List<ValidityPeriodViewModel> validityPeriods, int userCount, int visibleUserCount, List<string> locks,
         string defaultTimeZone, ITimeZoneHelper timeZoneHelper, IMessenger messenger, IValidityPeriodHelper validityPeriodHelper,
         ILocalizationService localizationService, string sharedByUser = "")
@@ -312,7 +312,7 @@ public partial class UserRoleControlViewModel : ObservableValidatorBase, IClonea
 
         // Assigning TimeZones runs OnTimeZonesChanged, which replaces IanaTimeZones. IanaTimeZones
         // is therefore rebuilt after this step, not before.
-        clone.TimeZones = new List<TimeZoneDisplayName>();
+        clone.TimeZones = new List<TimeZoneMapping>();
         foreach (var timeZone in TimeZones)
         {
             clone.TimeZones.Add(timeZone);
@@ -348,7 +348,7 @@ public partial class UserRoleControlViewModel : ObservableValidatorBase, IClonea
         return Id.Equals(other.Id);
     }
 
-    private void Initialize(string name, List<TimeZoneDisplayName> timeZones, List<string> userNames,
+    private void Initialize(string name, List<TimeZoneMapping> timeZones, List<string> userNames,
         List<ValidityPeriodViewModel> validityPeriods, int userCount, int visibleUserCount, List<string> locks,
         string defaultTimeZone)
     {
@@ -367,11 +367,11 @@ public partial class UserRoleControlViewModel : ObservableValidatorBase, IClonea
         switch (count)
         {
             case 1:
-                timeZoneAsString = timeZones[0].Id;
+                timeZoneAsString = timeZones[0].Iana;
                 break;
 
             case > 1:
-                if (timeZones.Select(o => o.Id).Contains(defaultTimeZone))
+                if (timeZones.Select(o => o.Iana).Contains(defaultTimeZone))
                 {
                     timeZoneAsString = defaultTimeZone;
                 }
@@ -520,12 +520,12 @@ public partial class UserRoleControlViewModel : ObservableValidatorBase, IClonea
         return nextId;
     }
 
-    partial void OnTimeZonesChanged(ICollection<TimeZoneDisplayName> value)
+    partial void OnTimeZonesChanged(ICollection<TimeZoneMapping> value)
     {
         // The combo box is shown only when the role is selected and there is more than one zone.
         // OnIsSelectedChanged applies the same rule, since either value can change.
         ShouldShowTimeZoneComboBox = value.Count > 1 && IsSelected;
-        IanaTimeZones = value.Select(o => o.Id).ToObservableCollection();
+        IanaTimeZones = value.Select(o => o.Iana).ToObservableCollection();
     }
 
     partial void OnSelectedTimeZoneChanged(string value)
