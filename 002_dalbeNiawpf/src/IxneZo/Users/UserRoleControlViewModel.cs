@@ -195,9 +195,8 @@ public partial class UserRoleControlViewModel : ObservableValidatorBase, IClonea
     {
         var newPeriod = new ValidityPeriodViewModel(GetNextAutomationIdForValidityPeriod(),
             _validityPeriodValidator, TimeZones, SelectedTimeZone, UserInterfaceConstants.Use24HourClock,
-            AreTimeZonesVisible, isNew: true,
-            _timeZoneHelper, _messenger, _localizationService,
-            includeEmptyTimeZone: false)
+            AreTimeZonesVisible, canBeRemoved: true,
+            _timeZoneHelper, _messenger, _localizationService)
         {
             ValidFromDate = period.ValidFromDate,
             ValidFromTime = period.ValidFromTime,
@@ -414,9 +413,8 @@ public partial class UserRoleControlViewModel : ObservableValidatorBase, IClonea
         AddValidityPeriodInternal(new ValidityPeriodViewModel(0, _validityPeriodValidator, timeZones,
             SelectedTimeZone,
             UserInterfaceConstants.Use24HourClock,
-            isVisible: false, isNew: false,
-            _timeZoneHelper, _messenger, _localizationService,
-            includeEmptyTimeZone: false));
+            areTimeZonesVisible: false, canBeRemoved: false,
+            _timeZoneHelper, _messenger, _localizationService));
 
         ErrorsChanged += (_, _) => OnPropertyChanged(nameof(HasAnyErrors));
 
@@ -453,8 +451,8 @@ public partial class UserRoleControlViewModel : ObservableValidatorBase, IClonea
             .Where(vp => !vp.IsEnded)
             .Select(vp => new JaldaTra.Application.Roles.ValidityPeriod(
                     vp.Id,
-                    TimeZoneMappers.ToUtcDateTime(vp.ConstructValidFromDateTime(), vp.SelectedTimeZoneId),
-                    TimeZoneMappers.ToUtcDateTime(vp.ConstructValidToDateTime(), vp.SelectedTimeZoneId), vp.SelectedTimeZoneId ?? string.Empty
+                    global::TimeZoneHelper.ConvertToUtc(vp.ConstructValidFromDateTime(), vp.SelectedTimeZoneId),
+                    global::TimeZoneHelper.ConvertToUtc(vp.ConstructValidToDateTime(), vp.SelectedTimeZoneId), vp.SelectedTimeZoneId ?? string.Empty
                 )
             )
             .ToList();
@@ -500,9 +498,8 @@ public partial class UserRoleControlViewModel : ObservableValidatorBase, IClonea
     {
         var newPeriod = new ValidityPeriodViewModel(GetNextAutomationIdForValidityPeriod(),
             _validityPeriodValidator, TimeZones, SelectedTimeZone,
-            UserInterfaceConstants.Use24HourClock, AreTimeZonesVisible, isNew: true,
-            _timeZoneHelper, _messenger, _localizationService,
-            includeEmptyTimeZone: false);
+            UserInterfaceConstants.Use24HourClock, AreTimeZonesVisible, canBeRemoved: true,
+            _timeZoneHelper, _messenger, _localizationService);
 
         AddValidityPeriodInternal(newPeriod);
         // The conflict check runs as if the start date had been edited, so the new period is

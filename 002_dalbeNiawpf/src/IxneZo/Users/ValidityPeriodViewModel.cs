@@ -26,7 +26,7 @@ public partial class
     private readonly DateTime? _originalValidToTime;
     private readonly DateTime? _originalValidFromDate;
     private readonly IValidityPeriodValidator _validityPeriodValidator;
-    private readonly TimeZoneHelper _timeZoneHelper;
+    private readonly ITimeZoneHelper _timeZoneHelper;
 
     [ObservableProperty] private DateTime? _actualFromDateTime;
 
@@ -83,7 +83,7 @@ public partial class
         bool use24HourClock,
         bool areTimeZonesVisible,
         bool canBeRemoved,
-        TimeZoneHelper timeZoneHelper,
+        ITimeZoneHelper timeZoneHelper,
         IMessenger messenger,
         ILocalizationService localizationService,
         bool isSharedRole = false)
@@ -121,7 +121,7 @@ public partial class
         DateTime? validFrom,
         DateTime? validTo,
         bool hasMultiplePeriods,
-        TimeZoneHelper timeZoneHelper,
+        ITimeZoneHelper timeZoneHelper,
         IMessenger messenger,
         ILocalizationService localizationService,
         bool isSharedRole = false)
