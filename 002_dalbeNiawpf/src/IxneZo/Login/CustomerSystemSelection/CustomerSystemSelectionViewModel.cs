@@ -10,6 +10,7 @@ using JaldaTra.Application.CustomerSystem;
 using JaldaTra.Domain.Identity;
 using JaldaTra.Presentation;
 using JaldaTra.Shared;
+using JaldaTra.Shared.Users;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
@@ -136,6 +137,35 @@ public partial class CustomerSystemSelectionViewModel : LoginObservableValidator
 
         // This only sets the flag on the matched item and never clears it on the others.
         mostRecentlySelectedCustomerSystem.IsSelected = true;
+    }
+
+    /// <summary>
+    /// Signs in to the selected customer system and remembers it for its environment, then
+    /// finishes the login; a user without an admin role there goes back to the login screen, as
+    /// with a single customer system.
+    /// </summary>
+    [RelayCommand]
+    private async Task SelectCustomerSystemAsync()
+    {
+        var selected = CustomerSystems.FirstOrDefault(c => c.IsSelected);
+
+        if (selected is null)
+        {
+            return;
+        }
+
+        await AuthenticationProvider.Authenticate(selected.CustomerSystemId, selected.DisplayName, selected.Region);
+        _customerSystemCache.SetSelectedId(selected.CustomerSystemId);
+        _rememberMeService.StoreEnvironment(selected.Environment, selected.CustomerSystemId);
+
+        if (!_authorizationProvider.HasAnyRole(UserRights.AdminRoles))
+        {
+            InvokeChangeScreenStateEvent(LoginScreenStates.Login, clearInputs: false);
+            InvokeSnackbarMessageEvent(LoginStrings.LoginRequiresAdminRole, null);
+            return;
+        }
+
+        await _messenger.Send<LoginFinishedRequestMessage>();
     }
 
     [RelayCommand]
