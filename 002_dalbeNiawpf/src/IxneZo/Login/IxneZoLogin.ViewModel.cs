@@ -211,7 +211,7 @@ public partial class IxneZoLoginViewModel : LoginObservableValidatorBase
 
         messenger.Register<SsoAuthenticationCompletedMessage>(
             this,
-            (_, m) => OnSsoAuthenticationCompleted(m));
+            (_, m) => OnSsoAuthenticationCompleted(m.Response));
 
         _updateProvider.StatusChanged += OnUpdateAvailable;
 

@@ -76,6 +76,9 @@ namespace dalbeNia.wpf.IxneZo.Login
             {
                 return;
             }
+
+            // Handled as the responses of the other sign-in steps are.
+            await HandleLoginOperations(authenticationResponse);
         }
 
         /// <summary>
@@ -118,9 +121,9 @@ namespace dalbeNia.wpf.IxneZo.Login
 
                 } while (!shouldFinish);
             };
-            // This is raised even if DoWork throws, so remember-me handling and LoginFinished still
-            // follow.
-            bwCloseApplication.RunWorkerCompleted += (o, e) => { OnLoginFinished(); };
+            // This is raised even if DoWork throws. The sign-in result is then handled: errors and
+            // MFA steps are shown, otherwise the customer systems are loaded and the login finishes.
+            bwCloseApplication.RunWorkerCompleted += async (o, e) => { await HandleAuthenticationResultAsync(response); };
             bwCloseApplication.RunWorkerAsync();
         }
 
