@@ -61,7 +61,7 @@ public static class ServiceRegistry
         // copy.
         builder.RegisterType<StatusMonitor>().As<IConnectionMonitor>().SingleInstance();
         builder.RegisterType<Dispatcher>().As<IProgressTracker>().SingleInstance();
-        builder.RegisterType<SystemCatalog>().As<ISelectionState>().SingleInstance();
+        builder.RegisterType<SystemCatalog>().As<ISelectionState>().As<ISessionInformation>().SingleInstance();
         builder.RegisterType<ActionItemFactory>().As<IActionItemFactory>();
 
         // Matchers are found by scanning instead of being listed here, so a new ScheduleMatcher

@@ -1,6 +1,6 @@
 using JaldaTra.Application.CustomerSystem;
 
-public class SystemCatalog : ISelectionState
+public class SystemCatalog : ISelectionState, ISessionInformation
 {
     private readonly Lock _gate = new();
     private IReadOnlyList<CustomerSite> _systems = [];
@@ -20,6 +20,14 @@ public class SystemCatalog : ISelectionState
         lock (_gate)
         {
             return _selectedSap;
+        }
+    }
+
+    public string GetCustomerSystemName()
+    {
+        lock (_gate)
+        {
+            return _systems.FirstOrDefault(s => s.CustomerSystemId == _selectedSap)?.CustomerSystemName ?? string.Empty;
         }
     }
 
