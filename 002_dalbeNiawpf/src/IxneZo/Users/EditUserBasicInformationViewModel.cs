@@ -179,7 +179,7 @@ public partial class EditUserBasicInformationViewModel : IxneZoWizardPageBase, I
         // throws if two entries share a value.
         var selectedLanguage =
             LanguageList.SingleOrDefault(l =>
-                string.Compare(l.Value, userData.Language, StringComparison.InvariantCultureIgnoreCase) == 0)
+                string.Compare(l.LanguageCode, userData.Language, StringComparison.InvariantCultureIgnoreCase) == 0)
             ?? LanguageList.First();
 
         Language = selectedLanguage;
@@ -218,12 +218,12 @@ public partial class EditUserBasicInformationViewModel : IxneZoWizardPageBase, I
     public EditUserBasicInformationViewModel(
         IUserRepository userQueries,
         IDebouncerFactory debouncerFactory,
-        ILanguageService languageService
+        ILanguageCatalog languageService
     )
     {
         // The debouncer comes from the factory for this instance, so Dispose disposes it.
         _debouncer = debouncerFactory.Create();
-        LanguageList = languageService.CreateListWithTranslatedLanguages();
+        LanguageList = languageService.GetLanguages();
         // Defaults for a new user; First throws if the language list is empty.
         Language = LanguageList.First();
         PageTitle = SharedStrings.BasicInformation;
