@@ -17,25 +17,12 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
 
         #region Observables
 
-        [ObservableProperty]
-        public partial string? NotificationTextSharedRoleValidityChanged { get; set; }
-
-        [ObservableProperty]
-        [NotifyPropertyChangedFor(nameof(ShowValidityPeriodAddButtonAsLastItem))]
-        public partial bool AreThereMoreThanOneValidityPeriod { get; set; }
-
-        [ObservableProperty]
-        public partial bool IsExpanderButtonVisible { get; set; }
-
-        [ObservableProperty]
-        public partial string UnassignedText { get; set; }
-
-        partial void OnTimeZonesChanged(ICollection<IIanaTimeZone> value)
+        partial void OnTimeZonesChanged(ICollection<TimeZoneMapping> value)
         {
             // The combo box needs both more than one zone and a selected item. OnIsSelectedChanged
             // applies the same rule, so either change may come first.
             ShouldShowTimeZoneComboBox = value.Count > 1 && IsSelected;
-            IanaTimeZones = value.Select(o => o.GetIanaId()).ToObservableCollection();
+            IanaTimeZones = value.Select(o => o.Iana).ToObservableCollection();
         }
 
         partial void OnSelectedTimeZoneChanged(string value)

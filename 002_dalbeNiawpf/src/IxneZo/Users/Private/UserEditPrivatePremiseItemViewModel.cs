@@ -27,7 +27,7 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
   {
     private readonly IValidityPeriodValidator _validityPeriodValidator;
     private readonly User _user;
-    private readonly TimeZoneHelper _timeZoneHelper;
+    private readonly ITimeZoneHelper _timeZoneHelper;
     private readonly IMessenger _messenger;
     private readonly IValidityPeriodHelper _validityPeriodHelper;
 
@@ -36,7 +36,7 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
     [ObservableProperty]
     private string _selectedTimeZone;
     [ObservableProperty]
-    private ICollection<TimeZoneInfo> _timeZones = new List<TimeZoneInfo>();
+    private ICollection<TimeZoneMapping> _timeZones = new List<TimeZoneMapping>();
     [ObservableProperty]
     private ICollection<string> _ianaTimeZones = new List<string>();
 
@@ -192,10 +192,10 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
       bool isEditMode,
       IEnumerable<RoleViewModel> linkedRoles,
       IEnumerable<ValidityPeriodViewModel> validityPeriods,
-      ICollection<TimeZoneInfo> timeZones,
+      ICollection<TimeZoneMapping> timeZones,
       IValidityPeriodValidator validityPeriodValidator,
       string defaultTimeZone,
-      TimeZoneHelper timeZoneHelper,
+      ITimeZoneHelper timeZoneHelper,
       IMessenger messenger,
       IValidityPeriodHelper validityPeriodHelper,
       ILocalizationService localizationService)
@@ -274,11 +274,11 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
         // selection stays unchanged.
         if (timeZones.Count > 1)
         {
-          SelectedTimeZone = timeZones.Select(o => o.Id).Contains(defaultTimeZone) ? defaultTimeZone : SelectedTimeZone;
+          SelectedTimeZone = timeZones.Select(o => o.Iana).Contains(defaultTimeZone) ? defaultTimeZone : SelectedTimeZone;
         }
         else
         {
-          SelectedTimeZone = timeZones.Count == 1 ? timeZones.First().Id : SelectedTimeZone;
+          SelectedTimeZone = timeZones.Count == 1 ? timeZones.First().Iana : SelectedTimeZone;
         }
 
         validityPeriod.ValidityChanging += OnValidityPeriodChanged;
