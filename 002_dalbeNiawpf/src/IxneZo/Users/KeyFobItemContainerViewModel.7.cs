@@ -12,9 +12,6 @@ namespace dalbeNia.wpf.IxneZo.Users;
 
 public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDisposable
 {
-    [ExcludeFromCodeCoverage]
-    public IRelayCommand UndoKeyFobClearCommand => undoKeyFobClearCommand ??= new RelayCommand(UndoKeyFobClear);
-
     public async Task PopulateAsync()
     {
         await PopulateLocks();
