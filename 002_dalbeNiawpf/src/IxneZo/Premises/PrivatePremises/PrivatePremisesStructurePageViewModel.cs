@@ -19,10 +19,10 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     #region Private fields
 
     private readonly IPremiseQueries _premisesQueries;
-    private readonly ILockQueries _lockQueries;
-    private readonly IRoleQueries _roleQueries;
+    private readonly ILockRepository _lockQueries;
+    private readonly IRoleRepository _roleQueries;
 
-    private List<LockItem> _locksCache = new();
+    private List<Lock2> _locksCache = new();
 
     #endregion
 
@@ -42,7 +42,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
         }
     }
 
-    public IEnumerable<PremiseWithDetails> DeletedPrivatePremises
+    public IEnumerable<PremiseSnapshot> DeletedPrivatePremises
     {
         get
         {
@@ -52,7 +52,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
         }
     }
 
-    public IEnumerable<PremiseWithDetails> NewPrivatePremises
+    public IEnumerable<PremiseSnapshot> NewPrivatePremises
     {
         get
         {
@@ -123,7 +123,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
                 {
                     // One shared type name is shown as is; otherwise the count is shown, e.g.
                     // types A, A, B over 3 premises show the count 3.
-                    var types = CurrentlySelectedPremises.Select(x => x.PremiseType.Name).Distinct().ToList();
+                    var types = CurrentlySelectedPremises.Select(x => x.Type.Name).Distinct().ToList();
                     if (types.Count > 1)
                     {
                         return string.Format(ManagePrivatePremisesStrings.ValuesCount, CurrentlySelectedPremises.Count);
@@ -132,7 +132,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
                     return types[0];
                 }
                 case 1:
-                    return CurrentlySelectedPremises[0].PremiseType.Name;
+                    return CurrentlySelectedPremises[0].Type.Name;
                 default:
                     return string.Empty;
             }
@@ -143,7 +143,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     {
         get
         {
-            var icons = CurrentlySelectedPremises.Select(x => x.PremiseType.Icon).Distinct().ToList();
+            var icons = CurrentlySelectedPremises.Select(x => x.Type.Icon).Distinct().ToList();
             // An icon is shown only when all selected premises share one. An empty selection gives
             // no icons and an empty path.
             switch (icons.Count)
@@ -172,7 +172,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     [NotifyPropertyChangedFor(nameof(Name))]
     [NotifyPropertyChangedFor(nameof(PremisesTitle))]
     [NotifyPropertyChangedFor(nameof(TypeIcon))]
-    private List<PremiseWithDetails> _currentlySelectedPremises = new();
+    private List<PremiseSnapshot> _currentlySelectedPremises = new();
 
     [ObservableProperty]
     private List<PrivatePremiseViewModel> _existingPrivatePremises = new();
@@ -182,7 +182,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
 
     [NotifyPropertyChangedFor(nameof(Name))]
     [ObservableProperty]
-    private List<PremiseWithDetails> _premises = new();
+    private List<PremiseSnapshot> _premises = new();
 
     [ObservableProperty] [NotifyPropertyChangedFor(nameof(IsTagAsPrivatePremises))]
     private List<PrivatePremiseViewModel> _privatePremises = new();
@@ -253,9 +253,9 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
                     selectedNode.Id,
                     premise.Name,
                     null,
-                    premise.PremiseType,
+                    premise.Type,
                     new List<Guid>(),
-                    new List<LockItem>()));
+                    new List<Lock2>()));
             }
 
             // Re-tagging a premise that was private at load restores a clone of its loaded links.
@@ -281,7 +281,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
 
     #region Constructor
 
-    public PrivatePremisesStructurePageViewModel(IPremiseQueries premisesQueries, ILockQueries lockQueries, IRoleQueries roleQueries)
+    public PrivatePremisesStructurePageViewModel(IPremiseQueries premisesQueries, ILockRepository lockQueries, IRoleRepository roleQueries)
     {
         _premisesQueries = premisesQueries;
         _lockQueries = lockQueries;
@@ -345,15 +345,15 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
 
     public override async Task Initialize()
     {
-        var locks = await _lockQueries.GetLocks();
+        var locks = (await _lockQueries.GetAllLockIdentifiers()).Cast<Lock2>().ToList();
         // The locks are cached for single edit, which needs the full lock list; multi edit does
         // not get it.
         _locksCache = locks;
-        var premisesWithdetails = await _premisesQueries.GetPremisesWithDetails(new PaginationQueryParameters());
-        NotDisplayedCount = premisesWithdetails.NotDisplayedCount;
-        var roles = await _roleQueries.GetRoles(new RoleQueryParameters());
+        var premisesWithdetails = await _premisesQueries.GetPremisesPageWithTotalAsync(new PaginationQueryParameters());
+        NotDisplayedCount = premisesWithdetails.Count;
+        var roles = (await _roleQueries.GetRoles(new RoleQueryParameters())).ToList();
 
-        Premises = premisesWithdetails.Items;
+        Premises = premisesWithdetails.Value;
         // Private view models are built before the IsPrivate reset below, which relies on them.
         PrivatePremises = Premises.ToPrivatePremiseViewModelList(roles);
 
@@ -373,13 +373,13 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
         // GetRemoved and GetAdded methods compare against.
         ExistingPrivatePremises = PrivatePremises.Select(x => (PrivatePremiseViewModel)x.Clone()).ToList();
 
-        AllAvailableUserRoles = roles.Where(x => x.RoleType == RoleType.User)
+        AllAvailableUserRoles = roles.Where(x => x.Type == RoleType.Basic)
             .Select(x => new UserRoleItemViewModel(x.Id, x.Name)).ToList();
 
         await PremiseNodeViewerViewModel.InitializeAsync(
-            premisesWithdetails.Items.ToNodeViewModelList(),
+            premisesWithdetails.Value.ToNodeViewModelList(),
             Premises.ToNodeLinkList(),
-            premisesWithdetails.Items.ToNodeTypeViewModelList());
+            premisesWithdetails.Value.ToNodeTypeViewModelList());
         // The base initialization runs last, after every collection is loaded.
         await base.Initialize();
     }
@@ -410,7 +410,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     /// <summary>
     /// Gets the removed linked locks.
     /// </summary>
-    public IEnumerable<LockItem> GetRemovedLinkedLocks(Guid privatePremiseId)
+    public IEnumerable<Lock2> GetRemovedLinkedLocks(Guid privatePremiseId)
     {
         var currentlyLinkedLocksIds = ExistingPrivatePremises.Single(x => x.Id == privatePremiseId).LinkedLocks
             .Select(x => x.Id);
@@ -445,7 +445,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     /// <summary>
     /// Gets the removed linked roles.
     /// </summary>
-    public IEnumerable<RoleItem> GetRemovedLinkedRoles(Guid privatePremiseId)
+    public IEnumerable<JaldaTra.Application.ResourceKey> GetRemovedLinkedRoles(Guid privatePremiseId)
     {
         var currentlyLinkedRoleIds = ExistingPrivatePremises.Single(x => x.Id == privatePremiseId).LinkedRoleIds;
         var newlyLinkedRoleIds = PrivatePremises.Single(x =>x.Id == privatePremiseId).LinkedRoleIds;
@@ -454,13 +454,13 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
 
         // Only user roles are mapped. A removed id that is not a user role is dropped.
         return AllAvailableUserRoles.Where(x => removedIds.Contains(x.Id))
-            .Select(x => new RoleItem(x.Name, x.Id, false));
+            .Select(x => new JaldaTra.Application.ResourceKey(x.Name, x.Id, false));
     }
     
     /// <summary>
     /// Gets the existing locks.
     /// </summary>
-    public IEnumerable<LockItem> GetExistingLocks(Guid privatePremiseId)
+    public IEnumerable<Lock2> GetExistingLocks(Guid privatePremiseId)
     {
         return PrivatePremises.Single(x => x.Id == privatePremiseId).ExistingLocks;
     }
@@ -468,7 +468,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     /// <summary>
     /// Gets the newly added linked locks.
     /// </summary>
-    public IEnumerable<LockItem> GetAddedLinkedLocks(Guid privatePremiseId, bool isEditing = true)
+    public IEnumerable<Lock2> GetAddedLinkedLocks(Guid privatePremiseId, bool isEditing = true)
     {
         var currentlyLinkedLocks = PrivatePremises.Single(x => x.Id == privatePremiseId).LinkedLocks;
         // A premise with no baseline entry has all its links treated as added. This branch also
@@ -490,37 +490,37 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     /// <summary>
     /// Gets the newly added linked roles.
     /// </summary>
-    public IEnumerable<RoleItem> GetAddedLinkedRoles(Guid privatePremiseId, bool isEditing = true)
+    public IEnumerable<JaldaTra.Application.ResourceKey> GetAddedLinkedRoles(Guid privatePremiseId, bool isEditing = true)
     {
         var currentlyLinkedRoles = PrivatePremises.Single(x => x.Id == privatePremiseId).LinkedRoleIds;
         // With no baseline, every current user role counts as added.
         if (isEditing is false)
         {
             return AllAvailableUserRoles.Where(x => currentlyLinkedRoles.Contains(x.Id))
-                .Select(x => new RoleItem(x.Name, x.Id, false));
+                .Select(x => new JaldaTra.Application.ResourceKey(x.Name, x.Id, false));
         }
         
         // For example, a baseline of {A, B} and current links of {B, C} give {C} as added.
         var addedIds = currentlyLinkedRoles.Except(ExistingPrivatePremises.Single(x => x.Id == privatePremiseId).LinkedRoleIds);
 
         return AllAvailableUserRoles.Where(x => addedIds.Contains(x.Id))
-            .Select(x => new RoleItem(x.Name, x.Id, false));
+            .Select(x => new JaldaTra.Application.ResourceKey(x.Name, x.Id, false));
     }
 
     /// <summary>
     /// Gets the existing linked roles.
     /// </summary>
-    public IEnumerable<RoleItem> GetExistingLinkedRoles(Guid privatePremiseId)
+    public IEnumerable<JaldaTra.Application.ResourceKey> GetExistingLinkedRoles(Guid privatePremiseId)
     {
         var currentlyLinkedRoles = ExistingPrivatePremises.Single(x =>x.Id == privatePremiseId).LinkedRoleIds;
         return AllAvailableUserRoles.Where(x => currentlyLinkedRoles.Contains(x.Id))
-            .Select(x => new RoleItem(x.Name, x.Id, false));
+            .Select(x => new JaldaTra.Application.ResourceKey(x.Name, x.Id, false));
     }
     
     /// <summary>
     /// Gets the existing linked locks.
     /// </summary>
-    public IEnumerable<LockItem> GetExistingLinkedLocks(Guid privatePremisesId)
+    public IEnumerable<Lock2> GetExistingLinkedLocks(Guid privatePremisesId)
     {
         return ExistingPrivatePremises.Single(x => x.Id == privatePremisesId).LinkedLocks;
     }
