@@ -1,11 +1,15 @@
 /// <summary>
-/// The state of the link to a connected device, as the device session and the programming events
-/// report it. Written for the first commit's callers (IClientEvents, IDeviceSession2,
-/// DeviceLockEventArgs), which use it but did not declare it.
+/// Why a connected device can't be used as it is: its type is not supported, or its firmware is
+/// older than the version it needs. Null where the device is fine. Used by IClientEvents,
+/// IDeviceSession2 and DeviceLockEventArgs; the device session (001's LockBridge) fills it in.
 /// </summary>
-public enum ConnectionState
+public sealed class ConnectionState
 {
-    Disconnected,
-    Connecting,
-    Connected
+    public bool IsUnsupported { get; set; }
+
+    public bool IsOutdated { get; set; }
+
+    public int CurrentVersion { get; set; }
+
+    public int RequiredVersion { get; set; }
 }
