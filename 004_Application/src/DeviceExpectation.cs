@@ -25,6 +25,11 @@ public class DeviceExpectation : IEquatable<DeviceExpectation>
         ExpectedLabel = expectedLabel;
     }
 
+    // A lock session expects a device, not a key type (001's LockSession).
+    public DeviceExpectation(ConnectedDeviceType connectedDevice, string expectedLabel = default) : this(default(KeyType), connectedDevice, expectedLabel)
+    {
+    }
+
     /// <summary>Type used to match instances in equality checks</summary>
     protected virtual Type GetRecordType() => typeof(DeviceExpectation);
 
