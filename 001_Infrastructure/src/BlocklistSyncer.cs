@@ -72,11 +72,11 @@ public sealed class BlocklistSyncer(IBlocklistsProvider blocklistsProvider, IKey
             {
                 // The stored programming result is updated only after the key load succeeded.
                 await new ProgrammingResultUpdater(keysProvider, source).CheckAsync(stopToken);
-                eventSource.RaiseDataUpdated(keyStore, DataUpdatedArgs.Updated);
+                eventSource.RaiseDataUpdated(keyStore, LogLevel.Information);
             }
             else
             {
-                eventSource.RaiseDataUpdated(keyStore, DataUpdatedArgs.Failed);
+                eventSource.RaiseDataUpdated(keyStore, LogLevel.Error);
             }
         }
         catch (OperationCanceledException)
@@ -84,7 +84,7 @@ public sealed class BlocklistSyncer(IBlocklistsProvider blocklistsProvider, IKey
         }
         catch (ProgrammingException)
         {
-            eventSource.RaiseDataUpdated(keyStore, DataUpdatedArgs.Failed);
+            eventSource.RaiseDataUpdated(keyStore, LogLevel.Error);
         }
 
         // Returns true whenever the key was behind, even when loading failed or was cancelled, so

@@ -160,27 +160,27 @@ internal partial class CacheEvents : IClientEvents
         while (current != original);
     }
 
-    public void AddDataUpdated(EventHandler<DataUpdatedArgs> handler)
+    public void AddDataUpdated(EventHandler<LogLevel> handler)
     {
-        EventHandler<DataUpdatedArgs> current = Notified2;
-        EventHandler<DataUpdatedArgs> original;
+        EventHandler<LogLevel> current = Notified2;
+        EventHandler<LogLevel> original;
         do
         {
             original = current;
-            var updated = (EventHandler<DataUpdatedArgs>)Delegate.Combine(original, handler);
+            var updated = (EventHandler<LogLevel>)Delegate.Combine(original, handler);
             current = Interlocked.CompareExchange(ref Notified2, updated, original);
         }
         while (current != original);
     }
 
-    public void RemoveDataUpdated(EventHandler<DataUpdatedArgs> handler)
+    public void RemoveDataUpdated(EventHandler<LogLevel> handler)
     {
-        EventHandler<DataUpdatedArgs> current = Notified2;
-        EventHandler<DataUpdatedArgs> original;
+        EventHandler<LogLevel> current = Notified2;
+        EventHandler<LogLevel> original;
         do
         {
             original = current;
-            var updated = (EventHandler<DataUpdatedArgs>)Delegate.Remove(original, handler);
+            var updated = (EventHandler<LogLevel>)Delegate.Remove(original, handler);
             current = Interlocked.CompareExchange(ref Notified2, updated, original);
         }
         while (current != original);

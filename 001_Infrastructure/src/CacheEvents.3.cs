@@ -148,7 +148,7 @@ internal partial class CacheEvents : IClientEvents
         ErrorRaised?.Invoke(this, exception);
     }
 
-    public void OnNotified(object sender, DataUpdatedArgs args)
+    public void OnNotified(object sender, LogLevel args)
     {
         // Passes the caller's sender through instead of this, so handlers see the original source.
         Notified2?.Invoke(sender, args);

@@ -15,7 +15,7 @@ internal partial class CacheEvents : IClientEvents
         remove => UnsubscribeHandler(ref Refreshed2, value);
     }
 
-    public event EventHandler<RetryRequest> Saved
+    public event EventHandler<ProgrammingRetryLoopEventArgs> Saved
     {
         add => SubscribeHandler(ref Notified3, value);
         remove => UnsubscribeHandler(ref Notified3, value);

@@ -38,7 +38,7 @@ internal partial class CacheEvents : IClientEvents
 
     public void RaiseRefreshed(ProgrammingRequest entry) => Refreshed2?.Invoke(this, entry);
 
-    public void RaiseNotified(RetryRequest request) => Notified3?.Invoke(this, request);
+    public void RaiseNotified(ProgrammingRetryLoopEventArgs request) => Notified3?.Invoke(this, request);
 
     public void AddOpenedHandler(EventHandler? handler) => AddHandler(ref Opened, handler);
 

@@ -31,27 +31,27 @@ internal partial class CacheEvents : IClientEvents
         while ((object)eventHandler != eventHandler2);
     }
 
-    public void AddKeyChanged(EventHandler<DataUpdatedArgs> value)
+    public void AddKeyChanged(EventHandler<LogLevel> value)
     {
-        EventHandler<DataUpdatedArgs> eventHandler = this.itemUpdated;
-        EventHandler<DataUpdatedArgs> eventHandler2;
+        EventHandler<LogLevel> eventHandler = this.itemUpdated;
+        EventHandler<LogLevel> eventHandler2;
         do
         {
             eventHandler2 = eventHandler;
-            EventHandler<DataUpdatedArgs> value2 = (EventHandler<DataUpdatedArgs>)Delegate.Combine(eventHandler2, value);
+            EventHandler<LogLevel> value2 = (EventHandler<LogLevel>)Delegate.Combine(eventHandler2, value);
             eventHandler = System.Threading.Interlocked.CompareExchange(ref this.itemUpdated, value2, eventHandler2);
         }
         while ((object)eventHandler != eventHandler2);
     }
 
-    public void RemoveKeyChanged(EventHandler<DataUpdatedArgs> value)
+    public void RemoveKeyChanged(EventHandler<LogLevel> value)
     {
-        EventHandler<DataUpdatedArgs> eventHandler = this.itemUpdated;
-        EventHandler<DataUpdatedArgs> eventHandler2;
+        EventHandler<LogLevel> eventHandler = this.itemUpdated;
+        EventHandler<LogLevel> eventHandler2;
         do
         {
             eventHandler2 = eventHandler;
-            EventHandler<DataUpdatedArgs> value2 = (EventHandler<DataUpdatedArgs>)Delegate.Remove(eventHandler2, value);
+            EventHandler<LogLevel> value2 = (EventHandler<LogLevel>)Delegate.Remove(eventHandler2, value);
             eventHandler = System.Threading.Interlocked.CompareExchange(ref this.itemUpdated, value2, eventHandler2);
         }
         while ((object)eventHandler != eventHandler2);
@@ -100,7 +100,7 @@ internal partial class CacheEvents : IClientEvents
             programmingRetryReason = ProgrammingRetryReason.LockWithDetails;
             details = $"{name}YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV{status.i()}YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV{status.c()}YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV";
         }
-        RaiseNotified(new RetryRequest(programmingRetryReason, details));
+        RaiseNotified(new ProgrammingRetryLoopEventArgs(programmingRetryReason, details));
     }
 
     public void NotifyKeyRetry(bool isRetry, KeyRecord context, bool withoutLocks)
@@ -122,7 +122,7 @@ internal partial class CacheEvents : IClientEvents
                 throw new ArgumentOutOfRangeException("YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV", $"YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV{context.j()}");
             }
             string details = withoutLocks ? null : context.i();
-            RaiseNotified(new RetryRequest(programmingRetryReason, details));
+            RaiseNotified(new ProgrammingRetryLoopEventArgs(programmingRetryReason, details));
             return;
         }
         if (withoutLocks)
@@ -168,12 +168,12 @@ internal partial class CacheEvents : IClientEvents
         this.closed?.Invoke(this, EventArgs.Empty);
     }
 
-    public void RaiseItemLocked(ItemLockArgs status)
+    public void RaiseItemLocked(ConnectionState status)
     {
         this.dataLoaded?.Invoke(this, status);
     }
 
-    public void RaiseItemUnlocked(ItemUnlockArgs status)
+    public void RaiseItemUnlocked(DeviceExpectation status)
     {
         this.errorRaised?.Invoke(this, status);
     }
@@ -193,7 +193,7 @@ internal partial class CacheEvents : IClientEvents
         this.refreshed?.Invoke(this, EventArgs.Empty);
     }
 
-    public void RaiseKeyChanged(object sender, DataUpdatedArgs e)
+    public void RaiseKeyChanged(object sender, LogLevel e)
     {
         this.itemUpdated?.Invoke(sender, e);
     }

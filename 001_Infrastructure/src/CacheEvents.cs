@@ -21,7 +21,7 @@ internal partial class CacheEvents : IClientEvents
     private EventHandler? Paused;
     private EventHandler? Resumed;
     private EventHandler<ProgrammingException>? ErrorRaised;
-    private EventHandler<DataUpdatedArgs>? Notified2;
+    private EventHandler<LogLevel>? Notified2;
     private EventHandler<DeviceStatusMessage>? Updated2;
     private EventHandler<SendCommandException>? sendFailed;
     private EventHandler<DeviceStatusCode>? MessageReceived2;
@@ -31,7 +31,7 @@ internal partial class CacheEvents : IClientEvents
     private EventHandler<IxneZoRestException>? RestFailed2;
     private EventHandler<Exception>? ExceptionRaised;
     private EventHandler<ProgrammingRequest>? Refreshed2;
-    private EventHandler<RetryRequest>? Notified3;
+    private EventHandler<ProgrammingRetryLoopEventArgs>? Notified3;
     private EventHandler<(int, int)>? PositionChanged;
     private EventHandler? Cleared;
     private EventHandler<ProgrammingRequest>? Selected;
@@ -47,13 +47,13 @@ internal partial class CacheEvents : IClientEvents
     private EventHandler<string>? messageReceived;
     private EventHandler<LockRequest>? faulted;
     private EventHandler? closed;
-    private EventHandler<ItemLockArgs>? dataLoaded;
-    private EventHandler<ItemUnlockArgs>? errorRaised;
+    private EventHandler<ConnectionState>? dataLoaded;
+    private EventHandler<DeviceExpectation>? errorRaised;
     private EventHandler<LockRequest>? itemRemoved;
     private EventHandler<LockRequest>? failed;
     private EventHandler? idle;
     private EventHandler? refreshed;
-    private EventHandler<DataUpdatedArgs>? itemUpdated;
+    private EventHandler<LogLevel>? itemUpdated;
     private EventHandler<(int, int, int)>? RangeChanged;
     private EventHandler<KeyRecord>? StateChanged;
     private EventHandler<ProgrammingException>? Failed;

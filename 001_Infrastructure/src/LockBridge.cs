@@ -216,14 +216,14 @@ internal class LockBridge : IDeviceSession2, IDisposable
         this.session.AddStateChanged(OnMessage);
     }
 
-    private static bool IsSupported(PageCache pageCache, out ItemLockArgs? lockArgs)
+    private static bool IsSupported(PageCache pageCache, out ConnectionState? lockArgs)
     {
         lockArgs = null;
         eFobType fobType = pageCache.Kind;
         int generation = pageCache.Generation;
         if (!minimumVersions.ContainsKey(fobType))
         {
-            lockArgs = new ItemLockArgs();
+            lockArgs = new ConnectionState();
             lockArgs.IsUnsupported = true;
             return false;
         }
@@ -233,7 +233,7 @@ internal class LockBridge : IDeviceSession2, IDisposable
         }
         if (generation < value)
         {
-            lockArgs = new ItemLockArgs();
+            lockArgs = new ConnectionState();
             lockArgs.IsOutdated = true;
             lockArgs.CurrentVersion = generation;
             lockArgs.RequiredVersion = value;
@@ -263,7 +263,7 @@ internal class LockBridge : IDeviceSession2, IDisposable
         }
     }
 
-    public bool TryGetConnectionState(out ItemLockArgs? lockArgs)
+    public bool TryGetConnectionState(out ConnectionState? lockArgs)
     {
         this.session.Start();
         lockArgs = null;
@@ -457,7 +457,7 @@ internal class LockBridge : IDeviceSession2, IDisposable
         {
             SerialNumber = e.Message.Age.ToString()
         });
-        if (!IsSupported(e.Message, out ItemLockArgs? lockArgs))
+        if (!IsSupported(e.Message, out ConnectionState? lockArgs))
         {
             args.State = DeviceState.Unsupported;
             args.LockArgs = lockArgs;

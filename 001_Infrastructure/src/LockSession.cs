@@ -59,7 +59,7 @@ internal sealed class LockSession : IConnectionChecker
             return false;
         }
 
-        if (!_deviceManager.TryGetLockArgs(out ItemLockArgs? lockArgs))
+        if (!_deviceManager.TryGetLockArgs(out ConnectionState? lockArgs))
         {
             if (lockArgs == null)
             {
@@ -103,7 +103,7 @@ internal sealed class LockSession : IConnectionChecker
 
     private void OnDeviceConnected(object? sender, ConnectedDeviceType type)
     {
-        _notifier.NotifyDeviceConnected(new ItemUnlockArgs(type, GetConnectionName()));
+        _notifier.NotifyDeviceConnected(new DeviceExpectation(type, GetConnectionName()));
     }
 
     private void OnDeviceStateChanged(object? sender, DeviceLockEventArgs args)
@@ -138,7 +138,7 @@ internal sealed class LockSession : IConnectionChecker
         return $"{lockname}/{_lock.SerialNumber}/{_lock.Password}/";
     }
 
-    private void OnLockStateChanged(ItemLockArgs? lockArgs)
+    private void OnLockStateChanged(ConnectionState? lockArgs)
     {
         if (lockArgs != null)
         {

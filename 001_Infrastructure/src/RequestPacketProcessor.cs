@@ -90,16 +90,16 @@ public sealed class RequestPacketProcessor : IPageService
       // Cancellation is swallowed without an event, and the caller then stops at its next token
       // check.
       if (await new PageFetcher(quota, context, this.packetFactory).CheckAsync(cancellationToken))
-        this.eventSource.fb(context, DataUpdatedArgs.Updated);
+        this.eventSource.fb(context, LogLevel.Information);
       else
-        this.eventSource.fb(context, DataUpdatedArgs.Failed);
+        this.eventSource.fb(context, LogLevel.Error);
     }
     catch (OperationCanceledException ex)
     {
     }
     catch (ProgrammingException ex)
     {
-      this.eventSource.fb(context, DataUpdatedArgs.Failed);
+      this.eventSource.fb(context, LogLevel.Error);
     }
     // Returns true even after a failure or a cancellation, so any attempted step sets the caller's
     // change flag.
@@ -113,16 +113,16 @@ public sealed class RequestPacketProcessor : IPageService
     try
     {
       if (await new PageKeyFetcher(quota, context, this.packetFactory).CheckAsync(cancellationToken))
-        this.eventSource.hs(context, DataUpdatedArgs.Updated);
+        this.eventSource.hs(context, LogLevel.Information);
       else
-        this.eventSource.hs(context, DataUpdatedArgs.Failed);
+        this.eventSource.hs(context, LogLevel.Error);
     }
     catch (OperationCanceledException ex)
     {
     }
     catch (ProgrammingException ex)
     {
-      this.eventSource.hs(context, DataUpdatedArgs.Failed);
+      this.eventSource.hs(context, LogLevel.Error);
     }
     return true;
   }
