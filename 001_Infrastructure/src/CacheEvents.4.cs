@@ -3,55 +3,55 @@ using System.Threading;
 
 internal partial class CacheEvents : IClientEvents
 {
-    public event EventHandler<Exception> Faulted
+    public event EventHandler<Exception> LockProgrammingError
     {
         add => SubscribeHandler(ref ExceptionRaised, value);
         remove => UnsubscribeHandler(ref ExceptionRaised, value);
     }
 
-    public event EventHandler<ProgrammingRequest> Updated
+    public event EventHandler<ProgrammingRequest> LockConnected
     {
         add => SubscribeHandler(ref Refreshed2, value);
         remove => UnsubscribeHandler(ref Refreshed2, value);
     }
 
-    public event EventHandler<ProgrammingRetryLoopEventArgs> Saved
+    public event EventHandler<ProgrammingRetryLoopEventArgs> RetryLoopDetected
     {
         add => SubscribeHandler(ref Notified3, value);
         remove => UnsubscribeHandler(ref Notified3, value);
     }
 
-    public event EventHandler<(int, int)> Progressed
+    public event EventHandler<(int, int)> LockPackageTransferred
     {
         add => SubscribeHandler(ref PositionChanged, value);
         remove => UnsubscribeHandler(ref PositionChanged, value);
     }
 
-    public event EventHandler Completed
+    public event EventHandler LockProgrammingFinished
     {
         add => SubscribeHandler(ref Cleared, value);
         remove => UnsubscribeHandler(ref Cleared, value);
     }
 
-    public event EventHandler<ProgrammingRequest> Refreshed
+    public event EventHandler<ProgrammingRequest> LockReplaced
     {
         add => SubscribeHandler(ref Selected, value);
         remove => UnsubscribeHandler(ref Selected, value);
     }
 
-    public event EventHandler<ProgrammingRequest> Reloaded
+    public event EventHandler<ProgrammingRequest> LockStateChanged
     {
         add => SubscribeHandler(ref Loaded, value);
         remove => UnsubscribeHandler(ref Loaded, value);
     }
 
-    public event EventHandler<string> TitleChanged
+    public event EventHandler<string> LockInformationFailed
     {
         add => SubscribeHandler(ref MessageReceived, value);
         remove => UnsubscribeHandler(ref MessageReceived, value);
     }
 
-    public event EventHandler<(int, int)> Resized
+    public event EventHandler<(int, int)> FirmwarePackageTransferred
     {
         add => SubscribeHandler(ref SizeChanged, value);
         remove => UnsubscribeHandler(ref SizeChanged, value);
