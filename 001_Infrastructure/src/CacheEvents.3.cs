@@ -98,7 +98,7 @@ internal partial class CacheEvents : IClientEvents
         Opened2?.Invoke(this, EventArgs.Empty);
     }
 
-    void IClientEvents.b()
+    void IClientEvents.NotifyKeysChanged()
     {
         RaiseUpdated(null);
     }
