@@ -1,5 +1,6 @@
 using System;
 using JaldaTra.Domain.Common.Exceptions;
+using JaldaTra.Shared.Keys;
 
 /// <summary>
 /// IClientEvents under its own names, handed on to the pieces that hold each event's store and
@@ -54,4 +55,60 @@ internal partial class CacheEvents
     void IClientEvents.OnFirmwarePackageTransferred(int current, int total) => RaiseSizeChanged(current, total);
     void IClientEvents.OnLockDisconnected(ProgrammingRequest request) => RaiseSaved(request);
     void IClientEvents.OnRetryLoopDetected(ProgrammingRetryLoopEventArgs args) => RaiseNotified(args);
+
+    event EventHandler? IClientEvents.NetworkModuleProgrammingStarted { add => AddOpenedHandler(value); remove => RemoveOpenedHandler(value); }
+    event EventHandler? IClientEvents.NetworkModuleProgrammingFinished { add => AddStartedHandler(value); remove => RemoveStartedHandler(value); }
+    event EventHandler<LockRequest>? IClientEvents.NetworkModuleConnected { add => AddProgressedHandler(value); remove => RemoveProgressedHandler(value); }
+    event EventHandler<LockRequest>? IClientEvents.NetworkModuleReplaced { add => AddCompletedHandler(value); remove => RemoveCompletedHandler(value); }
+    event EventHandler? IClientEvents.NetworkModuleTasksCompleted { add => AddStoppedHandler(value); remove => RemoveHandler(ref Stopped, value); }
+    event EventHandler<string>? IClientEvents.NetworkModuleInformationFailed { add => AddHandler(ref messageReceived, value); remove => RemoveHandler(ref messageReceived, value); }
+    event EventHandler<LockRequest>? IClientEvents.NetworkModuleDisconnected { add => AddHandler(ref faulted, value); remove => RemoveHandler(ref faulted, value); }
+    event EventHandler? IClientEvents.OnlineDeviceProgrammingFinished { add => AddHandler(ref closed, value); remove => RemoveHandler(ref closed, value); }
+    event EventHandler<ConnectionState>? IClientEvents.ConnectionStateChanged { add => AddHandler(ref dataLoaded, value); remove => RemoveHandler(ref dataLoaded, value); }
+    event EventHandler<DeviceExpectation>? IClientEvents.UnexpectedDeviceConnected { add => AddHandler(ref errorRaised, value); remove => RemoveHandler(ref errorRaised, value); }
+    event EventHandler<LockRequest>? IClientEvents.NetworkModuleChanged { add => AddHandler(ref itemRemoved, value); remove => RemoveHandler(ref itemRemoved, value); }
+    event EventHandler? IClientEvents.OnlineDeviceProgrammingStarted { add => AddHandler(ref idle, value); remove => RemoveHandler(ref idle, value); }
+    event EventHandler? IClientEvents.OnlineDeviceCompleted { add => AddRefreshed(value!); remove => RemoveRefreshed(value!); }
+    event EventHandler<LogLevel>? IClientEvents.NetworkModuleProgressReported { add => AddKeyChanged(value!); remove => RemoveKeyChanged(value!); }
+
+    void IClientEvents.OnNetworkModuleProgrammingStarted() => RaiseStarted();
+    void IClientEvents.OnNetworkModuleProgrammingFinished() => RaiseStopped();
+    void IClientEvents.OnNetworkModuleConnected(bool replaced, LockRequest request) => NotifyProgrammingRetry(replaced, request);
+    void IClientEvents.OnNetworkModuleReplaced(LockRequest request) => RaiseProgressChanged(request);
+    void IClientEvents.OnNetworkModuleDisconnected(LockRequest request) => RaiseFaulted(request);
+    void IClientEvents.OnNetworkModuleTasksCompleted() => RaiseCompleted();
+    void IClientEvents.OnNetworkModuleInformationFailed(string serialNumber) => RaiseMessageReceived2(serialNumber);
+    void IClientEvents.OnNetworkModuleChanged(LockRequest request) => RaiseRetrying(request);
+    void IClientEvents.OnOnlineDeviceProgrammingFinished() => RaiseReset();
+    void IClientEvents.OnConnectionStateChanged(ConnectionState state) => RaiseItemLocked(state);
+    void IClientEvents.OnUnexpectedDevice(DeviceExpectation expectation) => RaiseItemUnlocked(expectation);
+    void IClientEvents.OnOnlineDeviceProgrammingStarted() => RaiseIdle();
+    void IClientEvents.OnOnlineDeviceCompleted() => RaiseRefreshed();
+    void IClientEvents.OnNetworkModuleProgress(object sender, LogLevel level) => RaiseKeyChanged(sender, level);
+
+    event EventHandler<KeyType>? IClientEvents.KeyConnectionStateChanged { add => keyTypeChanged += value; remove => keyTypeChanged -= value; }
+    event EventHandler<(string serialNumber, KeyType keyType)>? IClientEvents.KeyDetected { add => KeyAdded += value; remove => KeyAdded -= value; }
+    event EventHandler<(string serialNumber, KeyType keyType)>? IClientEvents.KeyConnected { add => KeyUpdated += value; remove => KeyUpdated -= value; }
+    event EventHandler<(string serialNumber, KeyType keyType)>? IClientEvents.KeyDetectionLost { add => KeyRemoved += value; remove => KeyRemoved -= value; }
+    event EventHandler<(string serialNumber, KeyType keyType)>? IClientEvents.KeyConnectionLost { add => KeyLocked += value; remove => KeyLocked -= value; }
+    event EventHandler<(string serialNumber, KeyType keyType)>? IClientEvents.KeyReplaced { add => KeyReleased += value; remove => KeyReleased -= value; }
+    event EventHandler<(int current, int total)>? IClientEvents.KeyPackageTransferred { add => ProgressChanged += value; remove => ProgressChanged -= value; }
+    event EventHandler<(int current, int total, int step)>? IClientEvents.KeyBatchProgress { add => AddHandler(ref RangeChanged, value); remove => RemoveHandler(ref RangeChanged, value); }
+    event EventHandler<KeyRecord>? IClientEvents.KeyWritten { add => AddHandler(ref StateChanged, value); remove => RemoveHandler(ref StateChanged, value); }
+    event EventHandler<ProgrammingException>? IClientEvents.KeyProgrammingFailed { add => AddHandler(ref Failed, value); remove => RemoveHandler(ref Failed, value); }
+    event EventHandler? IClientEvents.KeyReportingFinished { add => AddHandler(ref Completed, value); remove => RemoveHandler(ref Completed, value); }
+
+    void IClientEvents.ReportKeyType(KeyType keyType) => OnKeyPressed(keyType);
+    void IClientEvents.OnKeyStateReported(bool success, KeyRecord key, bool replaced) => NotifyKeyRetry(success, key, replaced);
+    void IClientEvents.OnKeyDetected(string serialNumber, KeyType keyType) => OnKeyAdded(serialNumber, keyType);
+    void IClientEvents.OnKeyConnected(string serialNumber, KeyType keyType) => OnKeyUpdated(serialNumber, keyType);
+    void IClientEvents.OnKeyDetectionLost(string serialNumber, KeyType keyType) => OnKeyRemoved(serialNumber, keyType);
+    void IClientEvents.OnKeyConnectionLost(string serialNumber, KeyType keyType) => OnKeyLocked(serialNumber, keyType);
+    void IClientEvents.OnKeyReplaced(string serialNumber, KeyType keyType) => OnKeyReleased(serialNumber, keyType);
+    void IClientEvents.OnKeyPackageTransferred(int current, int total) => OnProgressChanged(current, total);
+    void IClientEvents.OnKeyBatchProgress(int current, int total, int step) => OnRangeChanged(current, total, step);
+    void IClientEvents.OnKeyWritten(KeyRecord key) => OnStateChanged(key);
+    void IClientEvents.OnKeyProgrammingFailed(ProgrammingException exception, KeyRecord key) => OnFailed(exception, key);
+    void IClientEvents.OnKeyProgrammingRetry(ProgrammingException exception, KeyRecord key) => OnErrorRaised(exception, key);
+    void IClientEvents.FinishReporting() => OnCompleted();
 }
