@@ -186,27 +186,27 @@ internal partial class CacheEvents : IClientEvents
         while (current != original);
     }
 
-    public void AddMessageReceived(EventHandler<DeviceStatusMessage> handler)
+    public void AddMessageReceived(EventHandler<DeviceConnectionInfo> handler)
     {
-        EventHandler<DeviceStatusMessage> current = Updated2;
-        EventHandler<DeviceStatusMessage> original;
+        EventHandler<DeviceConnectionInfo> current = Updated2;
+        EventHandler<DeviceConnectionInfo> original;
         do
         {
             original = current;
-            var updated = (EventHandler<DeviceStatusMessage>)Delegate.Combine(original, handler);
+            var updated = (EventHandler<DeviceConnectionInfo>)Delegate.Combine(original, handler);
             current = Interlocked.CompareExchange(ref Updated2, updated, original);
         }
         while (current != original);
     }
 
-    public void RemoveMessageReceived(EventHandler<DeviceStatusMessage> handler)
+    public void RemoveMessageReceived(EventHandler<DeviceConnectionInfo> handler)
     {
-        EventHandler<DeviceStatusMessage> current = Updated2;
-        EventHandler<DeviceStatusMessage> original;
+        EventHandler<DeviceConnectionInfo> current = Updated2;
+        EventHandler<DeviceConnectionInfo> original;
         do
         {
             original = current;
-            var updated = (EventHandler<DeviceStatusMessage>)Delegate.Remove(original, handler);
+            var updated = (EventHandler<DeviceConnectionInfo>)Delegate.Remove(original, handler);
             current = Interlocked.CompareExchange(ref Updated2, updated, original);
         }
         while (current != original);

@@ -154,7 +154,7 @@ internal partial class CacheEvents : IClientEvents
         Notified2?.Invoke(sender, args);
     }
 
-    public void OnUpdated(object sender, DeviceStatusMessage message)
+    public void OnUpdated(object sender, DeviceConnectionInfo message)
     {
         // Also forwards the caller's sender rather than this instance.
         Updated2?.Invoke(sender, message);

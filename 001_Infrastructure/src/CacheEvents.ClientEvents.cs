@@ -21,6 +21,7 @@ internal partial class CacheEvents
     event EventHandler? IClientEvents.ProgrammingCancelled { add => AddOpened(value!); remove => RemoveOpened(value!); }
     event EventHandler<ProgrammingException>? IClientEvents.ProgrammingFailed { add => AddProgrammingError(value!); remove => RemoveProgrammingError(value!); }
     event EventHandler<LogLevel>? IClientEvents.ProgressReported { add => AddDataUpdated(value!); remove => RemoveDataUpdated(value!); }
+    event EventHandler<DeviceConnectionInfo>? IClientEvents.DeviceInfoReceived { add => AddMessageReceived(value!); remove => RemoveMessageReceived(value!); }
     event EventHandler<SendCommandException>? IClientEvents.SendCommandFailed { add => AddSendFailed(value!); remove => RemoveSendFailed(value!); }
     event EventHandler<IxneZoRestException>? IClientEvents.RestFailed { add => AddRestFailed(value!); remove => RemoveRestFailed(value!); }
     event EventHandler<Exception>? IClientEvents.UnexpectedError { add => AddErrorOccurred(value!); remove => RemoveErrorOccurred(value!); }
@@ -39,6 +40,7 @@ internal partial class CacheEvents
     void IClientEvents.OnKeyProgrammingFinished() => OnPaused();
     void IClientEvents.OnProgrammingCancelled() => OnResumed();
     void IClientEvents.OnProgrammingProgress(object sender, LogLevel level) => OnNotified(sender, level);
+    void IClientEvents.OnDeviceInfoReceived(object sender, DeviceConnectionInfo info) => OnUpdated(sender, info);
     void IClientEvents.OnSendCommandFailed(SendCommandException exception) => OnSendFailed(exception);
     void IClientEvents.OnUnexpectedError(Exception exception) => OnErrorOccurred(exception);
 

@@ -22,7 +22,7 @@ internal partial class CacheEvents : IClientEvents
     private EventHandler? Resumed;
     private EventHandler<ProgrammingException>? ErrorRaised;
     private EventHandler<LogLevel>? Notified2;
-    private EventHandler<DeviceStatusMessage>? Updated2;
+    private EventHandler<DeviceConnectionInfo>? Updated2;
     private EventHandler<SendCommandException>? sendFailed;
     private EventHandler<DeviceStatusCode>? MessageReceived2;
     private EventHandler<IxneZoRestException>? RestFailed;

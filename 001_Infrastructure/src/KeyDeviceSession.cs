@@ -343,14 +343,16 @@ public class KeyDeviceSession : IHardPacketService
         {
             return;
         }
-        var message = new DeviceStatusMessage();
-        message.KeyNumber = pending.Age.ToString();
-        message.State = (int)pending.Page == 134 ? DeviceState.Eco : DeviceState.Boost;
-        message.Limit = pending.Limit;
-        message.Offset = pending.Offset;
-        message.Size = pending.Size;
-        message.Generation = pending.Generation;
-        message.Path = pending.Path;
+        var message = new DeviceConnectionInfo
+        {
+            SerialNumber = pending.Age.ToString(),
+            State = (int)pending.Page == 134 ? DeviceState.Eco : DeviceState.Boost,
+            DstVersion = pending.Limit,
+            BlockListVersion = pending.Offset,
+            HardwareVersion = pending.Size,
+            SoftwareVersion = pending.Generation,
+            Model = pending.Path
+        };
         _eventSource.Publish(this, message);
     }
 

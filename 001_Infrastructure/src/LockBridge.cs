@@ -361,12 +361,14 @@ internal class LockBridge : IDeviceSession2, IDisposable
         {
             return;
         }
-        DeviceStatusMessage message = new DeviceStatusMessage();
         int num = pageCache.Age;
-        message.SerialNumber = num.ToString();
-        message.State = pageCache.Page == ExportStatus.Programming ? DeviceState.Locked : DeviceState.Unlocked;
-        message.WorkType = pageCache.Limit;
-        message.Area = pageCache.Offset;
+        DeviceConnectionInfo message = new DeviceConnectionInfo
+        {
+            SerialNumber = num.ToString(),
+            State = pageCache.Page == ExportStatus.Programming ? DeviceState.Locked : DeviceState.Unlocked,
+            DstVersion = pageCache.Limit,
+            BlockListVersion = pageCache.Offset
+        };
         this.eventSource.Publish(this, message);
     }
 
