@@ -39,7 +39,7 @@ internal partial class CacheEvents : IClientEvents
     /// <summary>
     /// Raised when a key status report is available.
     /// </summary>
-    public event EventHandler<KeyStatusReport>? Notified;
+    public event EventHandler<DeviceExpectation>? Notified;
 
     /// <summary>
     /// Raised when progress changes, given as a pair of counts.

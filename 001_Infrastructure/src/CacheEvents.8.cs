@@ -33,7 +33,7 @@ internal partial class CacheEvents : IClientEvents
         KeyReleased?.Invoke(this, (externalId, result));
     }
 
-    public void OnNotified(KeyStatusReport report)
+    public void OnNotified(DeviceExpectation report)
     {
         Notified?.Invoke(this, report);
     }

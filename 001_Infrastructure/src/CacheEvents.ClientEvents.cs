@@ -68,6 +68,7 @@ internal partial class CacheEvents
     event EventHandler? IClientEvents.OnlineDeviceProgrammingFinished { add => AddHandler(ref closed, value); remove => RemoveHandler(ref closed, value); }
     event EventHandler<ConnectionState>? IClientEvents.ConnectionStateChanged { add => AddHandler(ref dataLoaded, value); remove => RemoveHandler(ref dataLoaded, value); }
     event EventHandler<DeviceExpectation>? IClientEvents.UnexpectedDeviceConnected { add => AddHandler(ref errorRaised, value); remove => RemoveHandler(ref errorRaised, value); }
+    event EventHandler<LockRequest>? IClientEvents.LockRequested { add => AddHandler(ref failed, value); remove => RemoveHandler(ref failed, value); }
     event EventHandler<LockRequest>? IClientEvents.NetworkModuleChanged { add => AddHandler(ref itemRemoved, value); remove => RemoveHandler(ref itemRemoved, value); }
     event EventHandler? IClientEvents.OnlineDeviceProgrammingStarted { add => AddHandler(ref idle, value); remove => RemoveHandler(ref idle, value); }
     event EventHandler? IClientEvents.OnlineDeviceCompleted { add => AddRefreshed(value!); remove => RemoveRefreshed(value!); }
@@ -80,7 +81,9 @@ internal partial class CacheEvents
     void IClientEvents.OnNetworkModuleDisconnected(LockRequest request) => RaiseFaulted(request);
     void IClientEvents.OnNetworkModuleTasksCompleted() => RaiseCompleted();
     void IClientEvents.OnNetworkModuleInformationFailed(string serialNumber) => RaiseMessageReceived2(serialNumber);
-    void IClientEvents.OnNetworkModuleChanged(LockRequest request) => RaiseRetrying(request);
+    void IClientEvents.OnNetworkModuleChanged(LockRequest request) => RaiseStateChanged(request);
+    void IClientEvents.OnOnlineDeviceDetected(LockRequest request) => RaiseFailed(request);
+    void IClientEvents.OnOnlineDeviceConnected(LockRequest request) => RaiseRetrying(request);
     void IClientEvents.OnOnlineDeviceProgrammingFinished() => RaiseReset();
     void IClientEvents.OnConnectionStateChanged(ConnectionState state) => RaiseItemLocked(state);
     void IClientEvents.OnUnexpectedDevice(DeviceExpectation expectation) => RaiseItemUnlocked(expectation);
@@ -98,6 +101,7 @@ internal partial class CacheEvents
     event EventHandler<(int current, int total, int step)>? IClientEvents.KeyBatchProgress { add => AddHandler(ref RangeChanged, value); remove => RemoveHandler(ref RangeChanged, value); }
     event EventHandler<KeyRecord>? IClientEvents.KeyWritten { add => AddHandler(ref StateChanged, value); remove => RemoveHandler(ref StateChanged, value); }
     event EventHandler<ProgrammingException>? IClientEvents.KeyProgrammingFailed { add => AddHandler(ref Failed, value); remove => RemoveHandler(ref Failed, value); }
+    event EventHandler<DeviceExpectation>? IClientEvents.UnexpectedKeyConnected { add => Notified += value; remove => Notified -= value; }
     event EventHandler? IClientEvents.KeyReportingFinished { add => AddHandler(ref Completed, value); remove => RemoveHandler(ref Completed, value); }
 
     void IClientEvents.ReportKeyType(KeyType keyType) => OnKeyPressed(keyType);
@@ -107,6 +111,7 @@ internal partial class CacheEvents
     void IClientEvents.OnKeyDetectionLost(string serialNumber, KeyType keyType) => OnKeyRemoved(serialNumber, keyType);
     void IClientEvents.OnKeyConnectionLost(string serialNumber, KeyType keyType) => OnKeyLocked(serialNumber, keyType);
     void IClientEvents.OnKeyReplaced(string serialNumber, KeyType keyType) => OnKeyReleased(serialNumber, keyType);
+    void IClientEvents.ReportKeyResult(DeviceExpectation expectation) => OnNotified(expectation);
     void IClientEvents.OnKeyPackageTransferred(int current, int total) => OnProgressChanged(current, total);
     void IClientEvents.OnKeyBatchProgress(int current, int total, int step) => OnRangeChanged(current, total, step);
     void IClientEvents.OnKeyWritten(KeyRecord key) => OnStateChanged(key);

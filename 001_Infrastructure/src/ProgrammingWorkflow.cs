@@ -180,7 +180,7 @@ internal sealed class ProgrammingWorkflow : IConnectionChecker
 
         string? serialNumber = this.IsBlankKey ? null : this.connectedDevice.SerialNumber;
 
-        this.outputProvider.ReportKeyStatus(new KeyStatusReport(keyType, expectedDeviceType.Value, serialNumber));
+        this.outputProvider.ReportKeyResult(new DeviceExpectation(keyType, expectedDeviceType.Value, serialNumber));
         return true;
     }
 
@@ -283,7 +283,7 @@ internal sealed class ProgrammingWorkflow : IConnectionChecker
 
         string? serialNumber = this.IsBlankKey ? null : this.connectedDevice.SerialNumber;
 
-        this.outputProvider.ReportKeyStatus(new KeyStatusReport(keyType, deviceType.Value, serialNumber));
+        this.outputProvider.ReportKeyResult(new DeviceExpectation(keyType, deviceType.Value, serialNumber));
         return true;
     }
 
