@@ -4,9 +4,9 @@ internal sealed class KeyRegistrationJob : IConnectionChecker
 
 	private IDeviceSession appContext;
 
-	private KeyLinksProvider keyLinks;
+	private IProgrammingKeyService keyLinks;
 
-	public KeyRegistrationJob(ProgrammingRequest entry, IDeviceSession appContext, KeyLinksProvider keyLinks)
+	public KeyRegistrationJob(ProgrammingRequest entry, IDeviceSession appContext, IProgrammingKeyService keyLinks)
 	{
 		this.entry = entry;
 		this.appContext = appContext;
@@ -31,7 +31,7 @@ internal sealed class KeyRegistrationJob : IConnectionChecker
 				entry.c().a());
 			// If o2 throws, the identifier and both settings updates below are skipped, leaving
 			// the entry unchanged.
-			entry.a(await keyLinks.o2(programmingKey));
+			entry.a(await keyLinks.SaveProgrammingKey(programmingKey));
 			entry.c().a(appContext.jf());
 			entry.c().a(appContext.jg());
 		}

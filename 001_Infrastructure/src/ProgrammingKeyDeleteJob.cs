@@ -4,10 +4,10 @@ using JaldaTra.Domain.Users;
 internal class ProgrammingKeyDeleteJob : QueueProcessor<ProgrammingRequest>
 {
     private readonly IDeviceSession appContext;
-    private readonly KeyLinksProvider keyLinksProvider;
+    private readonly IProgrammingKeyService keyLinksProvider;
     private readonly IUsersProvider usersProvider;
     private readonly GuidFactory guidFactory;
-    public ProgrammingKeyDeleteJob(IDeviceSession appContext, KeyLinksProvider keyLinksProvider,
+    public ProgrammingKeyDeleteJob(IDeviceSession appContext, IProgrammingKeyService keyLinksProvider,
         IUsersProvider usersProvider,
         GuidFactory guidFactory,
         IClientEvents eventSource) : base(eventSource)
