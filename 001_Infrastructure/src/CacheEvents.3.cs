@@ -98,7 +98,7 @@ internal partial class CacheEvents : IClientEvents
         Opened2?.Invoke(this, EventArgs.Empty);
     }
 
-    void IClientEvents.b()
+    void IClientEvents.NotifyKeysChanged()
     {
         RaiseUpdated(null);
     }
@@ -148,13 +148,13 @@ internal partial class CacheEvents : IClientEvents
         ErrorRaised?.Invoke(this, exception);
     }
 
-    public void OnNotified(object sender, DataUpdatedArgs args)
+    public void OnNotified(object sender, LogLevel args)
     {
         // Passes the caller's sender through instead of this, so handlers see the original source.
         Notified2?.Invoke(sender, args);
     }
 
-    public void OnUpdated(object sender, DeviceStatusMessage message)
+    public void OnUpdated(object sender, DeviceConnectionInfo message)
     {
         // Also forwards the caller's sender rather than this instance.
         Updated2?.Invoke(sender, message);

@@ -1,0 +1,121 @@
+using System;
+using JaldaTra.Domain.Common.Exceptions;
+using JaldaTra.Shared.Keys;
+
+/// <summary>
+/// IClientEvents under its own names, handed on to the pieces that hold each event's store and
+/// raise it under another name (the store a piece subscribes to decides the pairing).
+/// </summary>
+internal partial class CacheEvents
+{
+    event EventHandler? IClientEvents.ProgrammingConnected { add => SubscribeStarted(value!); remove => UnsubscribeStarted(value!); }
+    event EventHandler? IClientEvents.ProgrammingDisconnected { add => SubscribeStopped(value!); remove => UnsubscribeStopped(value!); }
+    event EventHandler<ProgrammingRequest>? IClientEvents.RequestReceived { add => SubscribeDataReceived(value!); remove => UnsubscribeDataReceived(value!); }
+    event EventHandler? IClientEvents.ProgrammerReady { add => SubscribeConnected(value!); remove => UnsubscribeConnected(value!); }
+    event EventHandler? IClientEvents.ProgrammingPrepared { add => SubscribeDisconnected(value!); remove => UnsubscribeDisconnected(value!); }
+    event EventHandler? IClientEvents.ProgrammingStarted { add => SubscribeReconnecting(value!); remove => UnsubscribeReconnecting(value!); }
+    event EventHandler? IClientEvents.ProgrammingFinished { add => SubscribeReconnected(value!); remove => UnsubscribeReconnected(value!); }
+    event EventHandler<KeyRecord>? IClientEvents.KeyProgrammed { add => AddStatusChanged(value!); remove => RemoveStatusChanged(value!); }
+    event EventHandler? IClientEvents.KeyProgrammingStarted { add => AddConnected(value!); remove => RemoveConnected(value!); }
+    event EventHandler? IClientEvents.KeyProgrammingFinished { add => AddDisconnected(value!); remove => RemoveDisconnected(value!); }
+    event EventHandler? IClientEvents.ProgrammingCancelled { add => AddOpened(value!); remove => RemoveOpened(value!); }
+    event EventHandler<ProgrammingException>? IClientEvents.ProgrammingFailed { add => AddProgrammingError(value!); remove => RemoveProgrammingError(value!); }
+    event EventHandler<LogLevel>? IClientEvents.ProgressReported { add => AddDataUpdated(value!); remove => RemoveDataUpdated(value!); }
+    event EventHandler<DeviceConnectionInfo>? IClientEvents.DeviceInfoReceived { add => AddMessageReceived(value!); remove => RemoveMessageReceived(value!); }
+    event EventHandler<SendCommandException>? IClientEvents.SendCommandFailed { add => AddSendFailed(value!); remove => RemoveSendFailed(value!); }
+    event EventHandler<IxneZoRestException>? IClientEvents.RestFailed { add => AddRestFailed(value!); remove => RemoveRestFailed(value!); }
+    event EventHandler<Exception>? IClientEvents.UnexpectedError { add => AddErrorOccurred(value!); remove => RemoveErrorOccurred(value!); }
+    event EventHandler? IClientEvents.LockProgrammingStarted { add => AddCompleted(value!); remove => RemoveCompleted(value!); }
+    event EventHandler<IxneZoRestException>? IClientEvents.LockRestFailed { add => AddTimedOut(value!); remove => RemoveTimedOut(value!); }
+    event EventHandler<ProgrammingRequest>? IClientEvents.LockDisconnected { add => AddSavedHandler(value); remove => RemoveSavedHandler(value); }
+
+    void IClientEvents.NotifyConnected() => OnRefreshed();
+    void IClientEvents.NotifyDisconnected() => OnOpened();
+    void IClientEvents.NotifyReady() => OnClosed();
+    void IClientEvents.PrepareProgramming() => OnSaved();
+    void IClientEvents.StartProgramming() => OnLoaded();
+    void IClientEvents.StopProgramming() => OnStarted();
+    void IClientEvents.OnKeyProgrammed(KeyRecord key) => OnProgressed(key);
+    void IClientEvents.OnKeyProgrammingStarted() => OnStopped();
+    void IClientEvents.OnKeyProgrammingFinished() => OnPaused();
+    void IClientEvents.OnProgrammingCancelled() => OnResumed();
+    void IClientEvents.OnProgrammingProgress(object sender, LogLevel level) => OnNotified(sender, level);
+    void IClientEvents.OnDeviceInfoReceived(object sender, DeviceConnectionInfo info) => OnUpdated(sender, info);
+    void IClientEvents.OnSendCommandFailed(SendCommandException exception) => OnSendFailed(exception);
+    void IClientEvents.OnUnexpectedError(Exception exception) => OnErrorOccurred(exception);
+
+    void IClientEvents.OnLockProgrammingStarted() => RaiseClosed();
+    void IClientEvents.OnLockRestFailed(IxneZoRestException exception) => RaiseRestFailed(exception);
+    void IClientEvents.OnLockProgrammingError(Exception exception) => RaiseExceptionRaised(exception);
+    void IClientEvents.OnLockConnected(ProgrammingRequest request) => RaiseRefreshed(request);
+    void IClientEvents.OnLockUpdated(ProgrammingRequest request) => RaiseUpdated(request);
+    void IClientEvents.OnLockPackageTransferred(int current, int total) => RaisePositionChanged(current, total);
+    void IClientEvents.OnLockProgrammingFinished() => RaiseCleared();
+    void IClientEvents.OnLockReplaced(ProgrammingRequest request) => RaiseSelected(request);
+    void IClientEvents.OnLockStateChanged(ProgrammingRequest request) => RaiseLoaded(request);
+    void IClientEvents.OnLockInformationFailed(string serialNumber) => RaiseMessageReceived(serialNumber);
+    void IClientEvents.OnFirmwarePackageTransferred(int current, int total) => RaiseSizeChanged(current, total);
+    void IClientEvents.OnLockDisconnected(ProgrammingRequest request) => RaiseSaved(request);
+    void IClientEvents.OnRetryLoopDetected(ProgrammingRetryLoopEventArgs args) => RaiseNotified(args);
+
+    event EventHandler? IClientEvents.NetworkModuleProgrammingStarted { add => AddOpenedHandler(value); remove => RemoveOpenedHandler(value); }
+    event EventHandler? IClientEvents.NetworkModuleProgrammingFinished { add => AddStartedHandler(value); remove => RemoveStartedHandler(value); }
+    event EventHandler<LockRequest>? IClientEvents.NetworkModuleConnected { add => AddProgressedHandler(value); remove => RemoveProgressedHandler(value); }
+    event EventHandler<LockRequest>? IClientEvents.NetworkModuleReplaced { add => AddCompletedHandler(value); remove => RemoveCompletedHandler(value); }
+    event EventHandler? IClientEvents.NetworkModuleTasksCompleted { add => AddStoppedHandler(value); remove => RemoveHandler(ref Stopped, value); }
+    event EventHandler<string>? IClientEvents.NetworkModuleInformationFailed { add => AddHandler(ref messageReceived, value); remove => RemoveHandler(ref messageReceived, value); }
+    event EventHandler<LockRequest>? IClientEvents.NetworkModuleDisconnected { add => AddHandler(ref faulted, value); remove => RemoveHandler(ref faulted, value); }
+    event EventHandler? IClientEvents.OnlineDeviceProgrammingFinished { add => AddHandler(ref closed, value); remove => RemoveHandler(ref closed, value); }
+    event EventHandler<ConnectionState>? IClientEvents.ConnectionStateChanged { add => AddHandler(ref dataLoaded, value); remove => RemoveHandler(ref dataLoaded, value); }
+    event EventHandler<DeviceExpectation>? IClientEvents.UnexpectedDeviceConnected { add => AddHandler(ref errorRaised, value); remove => RemoveHandler(ref errorRaised, value); }
+    event EventHandler<LockRequest>? IClientEvents.LockRequested { add => AddHandler(ref failed, value); remove => RemoveHandler(ref failed, value); }
+    event EventHandler<LockRequest>? IClientEvents.NetworkModuleChanged { add => AddHandler(ref itemRemoved, value); remove => RemoveHandler(ref itemRemoved, value); }
+    event EventHandler? IClientEvents.OnlineDeviceProgrammingStarted { add => AddHandler(ref idle, value); remove => RemoveHandler(ref idle, value); }
+    event EventHandler? IClientEvents.OnlineDeviceCompleted { add => AddRefreshed(value!); remove => RemoveRefreshed(value!); }
+    event EventHandler<LogLevel>? IClientEvents.NetworkModuleProgressReported { add => AddKeyChanged(value!); remove => RemoveKeyChanged(value!); }
+
+    void IClientEvents.OnNetworkModuleProgrammingStarted() => RaiseStarted();
+    void IClientEvents.OnNetworkModuleProgrammingFinished() => RaiseStopped();
+    void IClientEvents.OnNetworkModuleConnected(bool replaced, LockRequest request) => NotifyProgrammingRetry(replaced, request);
+    void IClientEvents.OnNetworkModuleReplaced(LockRequest request) => RaiseProgressChanged(request);
+    void IClientEvents.OnNetworkModuleDisconnected(LockRequest request) => RaiseFaulted(request);
+    void IClientEvents.OnNetworkModuleTasksCompleted() => RaiseCompleted();
+    void IClientEvents.OnNetworkModuleInformationFailed(string serialNumber) => RaiseMessageReceived2(serialNumber);
+    void IClientEvents.OnNetworkModuleChanged(LockRequest request) => RaiseStateChanged(request);
+    void IClientEvents.OnOnlineDeviceDetected(LockRequest request) => RaiseFailed(request);
+    void IClientEvents.OnOnlineDeviceConnected(LockRequest request) => RaiseRetrying(request);
+    void IClientEvents.OnOnlineDeviceProgrammingFinished() => RaiseReset();
+    void IClientEvents.OnConnectionStateChanged(ConnectionState state) => RaiseItemLocked(state);
+    void IClientEvents.OnUnexpectedDevice(DeviceExpectation expectation) => RaiseItemUnlocked(expectation);
+    void IClientEvents.OnOnlineDeviceProgrammingStarted() => RaiseIdle();
+    void IClientEvents.OnOnlineDeviceCompleted() => RaiseRefreshed();
+    void IClientEvents.OnNetworkModuleProgress(object sender, LogLevel level) => RaiseKeyChanged(sender, level);
+
+    event EventHandler<KeyType>? IClientEvents.KeyConnectionStateChanged { add => keyTypeChanged += value; remove => keyTypeChanged -= value; }
+    event EventHandler<(string serialNumber, KeyType keyType)>? IClientEvents.KeyDetected { add => KeyAdded += value; remove => KeyAdded -= value; }
+    event EventHandler<(string serialNumber, KeyType keyType)>? IClientEvents.KeyConnected { add => KeyUpdated += value; remove => KeyUpdated -= value; }
+    event EventHandler<(string serialNumber, KeyType keyType)>? IClientEvents.KeyDetectionLost { add => KeyRemoved += value; remove => KeyRemoved -= value; }
+    event EventHandler<(string serialNumber, KeyType keyType)>? IClientEvents.KeyConnectionLost { add => KeyLocked += value; remove => KeyLocked -= value; }
+    event EventHandler<(string serialNumber, KeyType keyType)>? IClientEvents.KeyReplaced { add => KeyReleased += value; remove => KeyReleased -= value; }
+    event EventHandler<(int current, int total)>? IClientEvents.KeyPackageTransferred { add => ProgressChanged += value; remove => ProgressChanged -= value; }
+    event EventHandler<(int current, int total, int step)>? IClientEvents.KeyBatchProgress { add => AddHandler(ref RangeChanged, value); remove => RemoveHandler(ref RangeChanged, value); }
+    event EventHandler<KeyRecord>? IClientEvents.KeyWritten { add => AddHandler(ref StateChanged, value); remove => RemoveHandler(ref StateChanged, value); }
+    event EventHandler<ProgrammingException>? IClientEvents.KeyProgrammingFailed { add => AddHandler(ref Failed, value); remove => RemoveHandler(ref Failed, value); }
+    event EventHandler<DeviceExpectation>? IClientEvents.UnexpectedKeyConnected { add => Notified += value; remove => Notified -= value; }
+    event EventHandler? IClientEvents.KeyReportingFinished { add => AddHandler(ref Completed, value); remove => RemoveHandler(ref Completed, value); }
+
+    void IClientEvents.ReportKeyType(KeyType keyType) => OnKeyPressed(keyType);
+    void IClientEvents.OnKeyStateReported(bool success, KeyRecord key, bool replaced) => NotifyKeyRetry(success, key, replaced);
+    void IClientEvents.OnKeyDetected(string serialNumber, KeyType keyType) => OnKeyAdded(serialNumber, keyType);
+    void IClientEvents.OnKeyConnected(string serialNumber, KeyType keyType) => OnKeyUpdated(serialNumber, keyType);
+    void IClientEvents.OnKeyDetectionLost(string serialNumber, KeyType keyType) => OnKeyRemoved(serialNumber, keyType);
+    void IClientEvents.OnKeyConnectionLost(string serialNumber, KeyType keyType) => OnKeyLocked(serialNumber, keyType);
+    void IClientEvents.OnKeyReplaced(string serialNumber, KeyType keyType) => OnKeyReleased(serialNumber, keyType);
+    void IClientEvents.ReportKeyResult(DeviceExpectation expectation) => OnNotified(expectation);
+    void IClientEvents.OnKeyPackageTransferred(int current, int total) => OnProgressChanged(current, total);
+    void IClientEvents.OnKeyBatchProgress(int current, int total, int step) => OnRangeChanged(current, total, step);
+    void IClientEvents.OnKeyWritten(KeyRecord key) => OnStateChanged(key);
+    void IClientEvents.OnKeyProgrammingFailed(ProgrammingException exception, KeyRecord key) => OnFailed(exception, key);
+    void IClientEvents.OnKeyProgrammingRetry(ProgrammingException exception, KeyRecord key) => OnErrorRaised(exception, key);
+    void IClientEvents.FinishReporting() => OnCompleted();
+}
