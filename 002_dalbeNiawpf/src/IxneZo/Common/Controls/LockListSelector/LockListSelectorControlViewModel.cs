@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using dalbeNia.wpf.Controls.Wizard;
-using dalbeNia.wpf.IxneZo.Classes.Shared;
 using dalbeNia.wpf.IxneZo.UserRoles;
 using dalbeNia.wpf.IxneZo.UserRoles.ManageUserRolesTabPages;
 
@@ -28,7 +27,7 @@ public partial class LockListSelectorControlViewModel : IxneZoWizardPageBase, ID
     [NotNull]
     private LockListViewModel? _selectedLockListViewModel;
 
-    private List<LockGroupViewModel> _availableLockGroups = new List<LockGroupViewModel>();
+    private List<Document> _availableLockGroups = new List<Document>();
 
     private readonly LockGroupSelectorViewModel _lockGroupSelectorViewModel;
     private readonly LockListViewModel _availableLockListViewModel;
@@ -52,7 +51,7 @@ public partial class LockListSelectorControlViewModel : IxneZoWizardPageBase, ID
         await base.Initialize();
     }
 
-    public void PopulateLockGroups(List<LockGroupViewModel> groups)
+    public void PopulateLockGroups(List<Document> groups)
     {
         // The list is kept by reference. The group handlers look up groups here by Id, and an Id
         // that is not found is ignored.
@@ -60,17 +59,17 @@ public partial class LockListSelectorControlViewModel : IxneZoWizardPageBase, ID
         LockGroupSelectorViewModel.PopulateLockGroups(groups);
     }
 
-    public bool AddLockGroup(LockGroupViewModel lockGroup)
+    public bool AddLockGroup(Document lockGroup)
     {
         // A group's locks may sit in either list. Those already in the selected list, for example
         // ones added one by one, are taken out and added again with the group name, so they now
         // count as belonging to the group.
         var locks = AvailableLockListViewModel.Locks.Where(x =>
-                x.Lock != null && lockGroup.LockGroup.Any(y => y.Id == x.Lock.Id))
+                x.Lock != null && lockGroup.GetItems().Any(y => y.Id == x.Lock.Id))
             .ToList();
 
         var locksToMove = SelectedLockListViewModel.Locks.Where(x =>
-                x.Lock != null && lockGroup.LockGroup.Any(y => y.Id == x.Lock.Id))
+                x.Lock != null && lockGroup.GetItems().Any(y => y.Id == x.Lock.Id))
             .ToList();
 
         foreach (var distributionListLock in locksToMove)
@@ -288,7 +287,7 @@ public partial class LockListSelectorControlViewModel : IxneZoWizardPageBase, ID
         }
         
         var locksAssignedToLockgroup = SelectedLockListViewModel.Locks.Where(x =>
-                x.Lock != null && group.LockGroup.Any(y => y.Id == x.Lock.Id))
+                x.Lock != null && group.GetItems().Any(y => y.Id == x.Lock.Id))
             .ToList();
 
         if (!locksAssignedToLockgroup.Any())
@@ -300,7 +299,7 @@ public partial class LockListSelectorControlViewModel : IxneZoWizardPageBase, ID
         // below is raised even if every matching lock is kept this way.
         var locksNotInOtherSelectedGroups = locksAssignedToLockgroup.Where(l =>
             LockGroupSelectorViewModel.SelectedItems
-                .SelectMany(x => x.LockGroup.LockGroup)
+                .SelectMany(x => x.LockGroup.GetItems())
                 .All(lockGroupLock => lockGroupLock.Id != l.Lock.Id));
 
         foreach (var distributionListLock in locksNotInOtherSelectedGroups)
