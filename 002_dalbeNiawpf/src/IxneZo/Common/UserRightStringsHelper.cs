@@ -9,7 +9,7 @@ namespace dalbeNia.wpf.IxneZo.Common;
 /// Holds three lookup tables keyed by the same permission keys; all are filled once in the
 /// constructor and never reassigned.
 /// </summary>
-public class UserRightStringsHelper : IUserRightStringsHelper
+public class UserRightStringsHelper : IUserRightStringsHelper, IUserRightCatalog
 {
     private readonly ReadOnlyDictionary<string, string> _userRightStrings;
     private readonly ReadOnlyDictionary<string, List<UserRightDescription>> _userRightDescriptions;
