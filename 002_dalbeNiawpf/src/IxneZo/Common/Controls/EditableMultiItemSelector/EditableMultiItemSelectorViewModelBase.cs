@@ -20,7 +20,7 @@ public abstract partial class EditableMultiItemSelectorViewModelBase<TData, TSea
 	/// <summary>
 	/// Null when the parameterless constructor is used. Provider updates are then skipped.
 	/// </summary>
-	protected readonly Lazy<List<TSearchProvider>>? SearchProvider;
+	protected readonly IPageReader<List<TSearchProvider>>? SearchProvider;
 	protected readonly int MaxSearchResults;
 
 	#region Fields
@@ -83,7 +83,7 @@ public abstract partial class EditableMultiItemSelectorViewModelBase<TData, TSea
 		AvailableItemsCollectionView = CollectionViewSource.GetDefaultView(_availableItems);
 	}
 
-	protected EditableMultiItemSelectorViewModelBase(Lazy<List<TSearchProvider>> searchProvider, int maxSearchResults)
+	protected EditableMultiItemSelectorViewModelBase(IPageReader<List<TSearchProvider>> searchProvider, int maxSearchResults)
 	{
 		SearchProvider = searchProvider;
 		MaxSearchResults = maxSearchResults;
@@ -118,7 +118,7 @@ public abstract partial class EditableMultiItemSelectorViewModelBase<TData, TSea
 		SelectedItems.Remove(item);
 		AvailableItems.Add(item);
 
-		SearchProvider?.Value.Remove(item.Id);
+		SearchProvider?.GetSelectedIds().Remove(item.Id);
 
 		ItemRemoved?.Invoke(this, item);
 	}
@@ -199,7 +199,7 @@ public abstract partial class EditableMultiItemSelectorViewModelBase<TData, TSea
 		SelectedItems.Add(item);
 		AvailableItems.Remove(item);
 
-		SearchProvider?.Value.Add(item.Id);
+		SearchProvider?.GetSelectedIds().Add(item.Id);
 	}
 
 	protected void SetupAvailableItemsCollectionView()
