@@ -157,16 +157,16 @@ public partial class ManageLockGroupPageViewModel : ListControlPageViewModelBase
     /// Sets the original locks that were linked to the lock group.
     /// </summary>
     /// <param name="lockGroupLocks">The original locks that linked to the lock group.</param>
-    public void SetOriginallyLinkedLockIds(IReadOnlyCollection<Lock> lockGroupLocks)
+    public void SetOriginallyLinkedLockIds(IReadOnlyCollection<LockPlacement> lockGroupLocks)
     {
-        // Only Linked and PendingReprogramming count as already on the lock. Any other status, or
+        // Only Linked and PendingLinkProgramming count as already on the lock. Any other status, or
         // none, leaves the lock out, so selecting it marks it pending.
         _originallyLinkedLockIds = lockGroupLocks
             .Where(l =>
             {
-                LockGroupLinkStatus? linkStatus = l.GetLockGroupLinkStatus();
+                LockGroupLinkStatus? linkStatus = l.GetLinkStatus();
                 return linkStatus == LockGroupLinkStatus.Linked
-                       || linkStatus == LockGroupLinkStatus.PendingReprogramming;
+                       || linkStatus == LockGroupLinkStatus.PendingLinkProgramming;
             })
             .Select(l => l.Id)
             .ToHashSet();
@@ -221,7 +221,7 @@ public partial class ManageLockGroupPageViewModel : ListControlPageViewModelBase
     /// Detaches the old selector before attaching the new one so page changes are not handled
     /// twice. The new selector also requires at least one lock.
     /// </summary>
-    private void OnLockListSelectorControlViewModelChanged(
+    partial void OnLockListSelectorControlViewModelChanged(
         LockListSelectorControlViewModel? oldValue,
         LockListSelectorControlViewModel newValue)
     {
