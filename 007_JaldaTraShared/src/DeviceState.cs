@@ -10,5 +10,7 @@ public enum DeviceState
     Empty,
     Invalid,
     Unsupported,
-    Unknown
+    Unknown,
+    WaitingToBeRetry,
+    Timeout
 }

@@ -5,19 +5,19 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using JaldaTra.Domain.AuditLogs;
 using JaldaTra.Domain.Locks;
-using JaldaTra.Domain.IxneZoDevices;
 using JaldaTra.Domain.ProgrammingKeys;
 using JaldaTra.Shared;
 using dalbeNia.wpf.Common;
+using JaldaTra.Application.Programming;
 
 namespace dalbeNia.wpf.IxneZo.Common.Dialogs;
 
 public partial class ReadAuditTrailDialogViewModel : ObservableValidatorBase, IDisposable
 {
     private readonly IAuditLogsProvider _auditLogsProvider;
-    private readonly IxneZoLockProgrammingManager _lockProgrammingManager;
-    private readonly ProgrammingKeyProgrammingManager _programmingKeyProgrammingManager;
-    private readonly DeviceBusyService _deviceBusyService;
+    private readonly ILockProgrammingManager _lockProgrammingManager;
+    private readonly IProgrammingKeyProgrammingManager _programmingKeyProgrammingManager;
+    private readonly IDeviceBusyService _deviceBusyService;
     private readonly ILocksProvider _locksProvider;
 
     /// <summary>
@@ -38,11 +38,11 @@ public partial class ReadAuditTrailDialogViewModel : ObservableValidatorBase, ID
     [ObservableProperty] private bool _connectedLockIsCleared;
 
     public ReadAuditTrailDialogViewModel(
-        IxneZoLockProgrammingManager ixneZoLockProgrammingManager,
-        ProgrammingKeyProgrammingManager programmingKeyProgrammingManager,
+        ILockProgrammingManager ixneZoLockProgrammingManager,
+        IProgrammingKeyProgrammingManager programmingKeyProgrammingManager,
         ILocksProvider locksProvider,
         IAuditLogsProvider auditLogsProvider,
-        DeviceBusyService deviceBusyService)
+        IDeviceBusyService deviceBusyService)
     {
         _lockProgrammingManager = ixneZoLockProgrammingManager;
         _programmingKeyProgrammingManager = programmingKeyProgrammingManager;
@@ -74,7 +74,7 @@ public partial class ReadAuditTrailDialogViewModel : ObservableValidatorBase, ID
 
         try
         {
-            _currentLockSerialNumber = _lockProgrammingManager.GetConnectedLockSerialNumber();
+            _currentLockSerialNumber = _lockProgrammingManager.GetLockSerialNumber();
             State = ReadAuditTrailDialogState.ReadingAuditTrail;
             ReadAuditTrail();
         }
@@ -116,7 +116,7 @@ public partial class ReadAuditTrailDialogViewModel : ObservableValidatorBase, ID
 
     private void OnProgrammingKeyConnected(object? sender, ProgrammingKeyConnectedEventArgs eventArgs)
     {
-        if (eventArgs.State != DeviceState.Connected)
+        if (eventArgs.DeviceState != DeviceState.Valid)
         {
             State = ReadAuditTrailDialogState.InvalidProgrammingKeyConnected;
             return;
@@ -135,7 +135,7 @@ public partial class ReadAuditTrailDialogViewModel : ObservableValidatorBase, ID
     {
         // Removing the key during a read counts as an interruption; otherwise the dialog just
         // waits for it.
-        State = State == ReadAuditTrailDialogState.ReadingAuditTrail ? ReadAuditTrailDialogState.UserInterrupted : ReadAuditTrailDialogState.Wait;
+        State = State == ReadAuditTrailDialogState.ReadingAuditTrail ? ReadAuditTrailDialogState.UserInterrupted : ReadAuditTrailDialogState.Connect;
         ProgrammingKeyConnected = false;
         _handleLockConnected = false;
     }
@@ -156,10 +156,10 @@ public partial class ReadAuditTrailDialogViewModel : ObservableValidatorBase, ID
         var deviceState = eventArgs.ConnectState;
         switch (deviceState)
         {
-            case DeviceState.Connected:
-                _currentLockSerialNumber = eventArgs.IxneZoDeviceInformation.SerialNumber;
+            case DeviceState.Valid:
+                _currentLockSerialNumber = eventArgs.SerialNumber;
                 break;
-            case DeviceState.Cleared:
+            case DeviceState.Empty:
                 wrongLock = true;
                 ConnectedLockIsCleared = true;
                 break;
@@ -230,7 +230,7 @@ public partial class ReadAuditTrailDialogViewModel : ObservableValidatorBase, ID
                     _startWhenProgrammingKeyConnected = true;
                     break;
                 default:
-                    switch (_lockProgrammingManager.IsLockConnected())
+                    switch (_lockProgrammingManager.IsLockConnected(false))
                     {
                         // The lock is still present, so the read ends as Done with HasError set;
                         // removing the lock re-arms the flow.
@@ -279,7 +279,7 @@ public partial class ReadAuditTrailDialogViewModel : ObservableValidatorBase, ID
 
         try
         {
-            _currentLockSerialNumber = _lockProgrammingManager.GetConnectedLockSerialNumber();
+            _currentLockSerialNumber = _lockProgrammingManager.GetLockSerialNumber();
             State = ReadAuditTrailDialogState.ReadingAuditTrail;
             await ReadAuditTrail();
         }

@@ -6,8 +6,8 @@ using CommunityToolkit.Mvvm.Input;
 using dalbeNia.wpf.Common;
 using JaldaTra.Domain.AuditLogs;
 using JaldaTra.Domain.Keys;
-using JaldaTra.Presentation.ProgrammingKey;
 using JaldaTra.Shared;
+using JaldaTra.Application.Programming;
 
 namespace dalbeNia.wpf.IxneZo.Common.Dialogs;
 
@@ -100,7 +100,7 @@ public partial class ReadKeyFobAuditTrailsDialogViewModel : ObservableValidatorB
         }
     }
 
-    private async void KeyProgrammingManagerOnKeyFobConnected(object sender, KeyEventArgs eventArgs)
+    private async void KeyProgrammingManagerOnKeyFobConnected(object? sender, KeyConnectedEventArgs eventArgs)
     {
         // Unsubscribe first so one fob connection is handled only once. The disconnect handler and
         // the retry fallback subscribe again when the dialog should wait for the next fob.
@@ -110,7 +110,7 @@ public partial class ReadKeyFobAuditTrailsDialogViewModel : ObservableValidatorB
 
         switch (deviceState)
         {
-            case DeviceState.ConnectedAndActive:
+            case DeviceState.Valid:
                 _currentKeyFobSerialNumber = _keyProgrammingManager.GetSerialNumber();
                 State = ReadAuditTrailDialogState.ReadingAuditTrail;
 
@@ -119,12 +119,12 @@ public partial class ReadKeyFobAuditTrailsDialogViewModel : ObservableValidatorB
                 break;
             // An inactive fob is reported as empty, not as an error. Both this and the wrong-type
             // case wait for the fob to be removed before listening for a new one.
-            case DeviceState.ConnectedButInactive:
+            case DeviceState.Empty:
                 IsConnectedKeyFobEmpty = true;
                 State = ReadAuditTrailDialogState.InvalidKeyFobConnected;
                 _keyProgrammingManager.KeyFobDisconnected += KeyProgrammingManagerOnKeyFobDisconnected;
                 break;
-            case DeviceState.ConnectedButWrongType:
+            case DeviceState.Invalid:
                 IsConnectedKeyFobInvalid = true;
                 HasError = true;
                 State = ReadAuditTrailDialogState.InvalidKeyFobConnected;
@@ -133,9 +133,9 @@ public partial class ReadKeyFobAuditTrailsDialogViewModel : ObservableValidatorB
         }
     }
 
-    private void ProgrammingKeyProgrammingManagerOnProgrammingKeyConnected(object sender, ProgrammingKeyEventArgs eventArgs)
+    private void ProgrammingKeyProgrammingManagerOnProgrammingKeyConnected(object? sender, ProgrammingKeyConnectedEventArgs eventArgs)
     {
-        if (eventArgs.DeviceState != DeviceState.ConnectedAndActive)
+        if (eventArgs.DeviceState != DeviceState.Valid)
         {
             return;
         }

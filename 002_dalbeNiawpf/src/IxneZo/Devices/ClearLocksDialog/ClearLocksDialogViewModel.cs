@@ -5,6 +5,7 @@ using dalbeNia.wpf.Common;
 using JaldaTra.Application.Devices;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Locks;
+using JaldaTra.Application.Programming;
 
 #pragma warning disable 0067
 
@@ -391,14 +392,14 @@ public partial class ClearLocksDialogViewModel : ObservableValidatorBase, IDispo
     private void LockProgrammingManagerOnLockConnected(object sender, LockConnectedEventArgs eventArgs)
     {
         // Other statuses, and events with no lock data, leave the dialog unchanged.
-        switch (eventArgs.Status)
+        switch (eventArgs.ConnectState)
         {
-            case DeviceState.Ok:
+            case DeviceState.Valid:
             case DeviceState.Timeout:
-            case DeviceState.UnknownLock:
-            case DeviceState.UnsuportedLock:
-                if (eventArgs.LockData.Data is not null)
-                    LockConnectedAsync(eventArgs.LockData.Data);
+            case DeviceState.Unknown:
+            case DeviceState.Unsupported:
+                if (eventArgs.SerialNumber is not null)
+                    LockConnectedAsync(eventArgs.SerialNumber);
                 break;
         }
     }

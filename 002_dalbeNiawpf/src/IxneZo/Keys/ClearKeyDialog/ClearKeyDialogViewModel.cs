@@ -7,6 +7,7 @@ using JaldaTra.Shared.Keys;
 using JaldaTra.Shared.Locks;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Common.Dialogs;
+using JaldaTra.Application.Programming;
 
 namespace dalbeNia.wpf.IxneZo.Keys.ClearKeyDialog;
 
@@ -102,10 +103,10 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
         this._keyQueries = keyQueries;
         this._keyCommands = keyCommands;
         this._userQueries = userQueries;
-        this._programmingKeyProgrammingManager.ProgrammingKeyConnectedEvent += this.ProgrammingKeyConnected;
-        this._programmingKeyProgrammingManager.ProgrammingKeyDisconnectedEvent += this.ProgrammingKeyDisconnected;
-        this._keyProgrammingManager.KeyConnectedEvent += this.KeyConnected;
-        this._keyProgrammingManager.KeyDisconnectedEvent += this.KeyDisconnected;
+        this._programmingKeyProgrammingManager.ProgrammingKeyConnected += this.ProgrammingKeyConnected;
+        this._programmingKeyProgrammingManager.ProgrammingKeyDisconnected += this.ProgrammingKeyDisconnected;
+        this._keyProgrammingManager.KeyFobConnected += this.KeyConnected;
+        this._keyProgrammingManager.KeyFobDisconnected += this.KeyDisconnected;
 
         // The failure event is hooked only when the queue has an object, and Dispose unhooks it
         // under the same check.
@@ -121,7 +122,7 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
         this.InitProgramKeyTexts();
         this.InitConnectKeyTexts();
 
-        if (this._programmingKeyProgrammingManager.IsProgrammingKeyConnected)
+        if (this._programmingKeyProgrammingManager.IsProgrammingKeyConnected())
         {
             this.State = ClearKeyDialogState.KeyNotConnected;
         }
@@ -212,10 +213,10 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
     {
         this._programmingQueueManager.Dispose();
 
-        this._programmingKeyProgrammingManager.ProgrammingKeyConnectedEvent -= this.ProgrammingKeyConnected;
-        this._programmingKeyProgrammingManager.ProgrammingKeyDisconnectedEvent -= this.ProgrammingKeyDisconnected;
-        this._keyProgrammingManager.KeyConnectedEvent -= this.KeyConnected;
-        this._keyProgrammingManager.KeyDisconnectedEvent -= this.KeyDisconnected;
+        this._programmingKeyProgrammingManager.ProgrammingKeyConnected -= this.ProgrammingKeyConnected;
+        this._programmingKeyProgrammingManager.ProgrammingKeyDisconnected -= this.ProgrammingKeyDisconnected;
+        this._keyProgrammingManager.KeyFobConnected -= this.KeyConnected;
+        this._keyProgrammingManager.KeyFobDisconnected -= this.KeyDisconnected;
 
         if (this._keyClearingQueue.Object != null)
         {
@@ -338,7 +339,7 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
     {
         switch (eventArgs.DeviceState)
         {
-            case DeviceState.Activated:
+            case DeviceState.Valid:
                 // While a removed-key countdown runs, a reconnected key is ignored. Timer sets the
                 // next state once the countdown ends.
                 if (this.State == ClearKeyDialogState.KeyClearingFailedKeyRemoved)
@@ -346,10 +347,10 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
                     return;
                 }
 
-                this.InitKeyData(eventArgs.KeyInfo.KeyType);
+                this.InitKeyData(eventArgs.KeyType);
                 break;
             case DeviceState.Empty:
-                this.EmptyKeyFobConnectedAsync(eventArgs.KeyInfo.KeyType);
+                this.EmptyKeyFobConnectedAsync(eventArgs.KeyType);
                 break;
         }
     }
@@ -488,10 +489,10 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
     private void ProgrammingKeyDisconnected(object? sender, EventArgs e) =>
         this.State = ClearKeyDialogState.ProgrammingKeyNotConnected;
 
-    private void ProgrammingKeyConnected(object? sender, SydetoConnectedEventArgs eventArgs)
+    private void ProgrammingKeyConnected(object? sender, ProgrammingKeyConnectedEventArgs eventArgs)
     {
         // Only an activated programming key moves the dialog on to waiting for a key.
-        if (eventArgs.Type == DeviceState.Activated)
+        if (eventArgs.DeviceState == DeviceState.Valid)
         {
             this.State = ClearKeyDialogState.KeyNotConnected;
         }
