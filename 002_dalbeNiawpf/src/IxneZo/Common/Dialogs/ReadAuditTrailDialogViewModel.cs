@@ -114,9 +114,9 @@ public partial class ReadAuditTrailDialogViewModel : ObservableValidatorBase, ID
         _deviceBusyService.AutoRefreshEnabled = false;
     }
 
-    private void OnProgrammingKeyConnected(object? sender, ProgrammingKeyConnectedEventArgs eventArgs)
+    private void OnProgrammingKeyConnected(object? sender, DeviceStateEventArgs eventArgs)
     {
-        if (eventArgs.DeviceState != DeviceState.Valid)
+        if (eventArgs.State != DeviceState.Valid)
         {
             State = ReadAuditTrailDialogState.InvalidProgrammingKeyConnected;
             return;
@@ -140,7 +140,7 @@ public partial class ReadAuditTrailDialogViewModel : ObservableValidatorBase, ID
         _handleLockConnected = false;
     }
 
-    private void LockProgrammingManagerOnLockConnected(object? sender, LockConnectedEventArgs eventArgs)
+    private void LockProgrammingManagerOnLockConnected(object? sender, DeviceLockEventArgs eventArgs)
     {
         // The flag is consumed here, so each arming handles exactly one lock connection.
         switch (_handleLockConnected)
@@ -153,11 +153,11 @@ public partial class ReadAuditTrailDialogViewModel : ObservableValidatorBase, ID
         }
 
         var wrongLock = false;
-        var deviceState = eventArgs.ConnectState;
+        var deviceState = eventArgs.Device;
         switch (deviceState)
         {
             case DeviceState.Valid:
-                _currentLockSerialNumber = eventArgs.SerialNumber;
+                _currentLockSerialNumber = eventArgs.ConnectionParameters.SerialNumber;
                 break;
             case DeviceState.Empty:
                 wrongLock = true;

@@ -100,13 +100,13 @@ public partial class ReadKeyFobAuditTrailsDialogViewModel : ObservableValidatorB
         }
     }
 
-    private async void KeyProgrammingManagerOnKeyFobConnected(object? sender, KeyConnectedEventArgs eventArgs)
+    private async void KeyProgrammingManagerOnKeyFobConnected(object sender, DeviceConnectedEventArgs eventArgs)
     {
         // Unsubscribe first so one fob connection is handled only once. The disconnect handler and
         // the retry fallback subscribe again when the dialog should wait for the next fob.
         _keyProgrammingManager.KeyFobConnected -= KeyProgrammingManagerOnKeyFobConnected;
 
-        var deviceState = eventArgs.DeviceState;
+        var deviceState = eventArgs.GetDeviceState();
 
         switch (deviceState)
         {
@@ -133,9 +133,9 @@ public partial class ReadKeyFobAuditTrailsDialogViewModel : ObservableValidatorB
         }
     }
 
-    private void ProgrammingKeyProgrammingManagerOnProgrammingKeyConnected(object? sender, ProgrammingKeyConnectedEventArgs eventArgs)
+    private void ProgrammingKeyProgrammingManagerOnProgrammingKeyConnected(object sender, DeviceStateEventArgs eventArgs)
     {
-        if (eventArgs.DeviceState != DeviceState.Valid)
+        if (eventArgs.State != DeviceState.Valid)
         {
             return;
         }

@@ -389,17 +389,17 @@ public partial class ClearLocksDialogViewModel : ObservableValidatorBase, IDispo
         LockDisconnected();
     }
 
-    private void LockProgrammingManagerOnLockConnected(object sender, LockConnectedEventArgs eventArgs)
+    private void LockProgrammingManagerOnLockConnected(object sender, DeviceLockEventArgs eventArgs)
     {
         // Other statuses, and events with no lock data, leave the dialog unchanged.
-        switch (eventArgs.ConnectState)
+        switch (eventArgs.Device)
         {
             case DeviceState.Valid:
             case DeviceState.Timeout:
             case DeviceState.Unknown:
             case DeviceState.Unsupported:
-                if (eventArgs.SerialNumber is not null)
-                    LockConnectedAsync(eventArgs.SerialNumber);
+                if (eventArgs.ConnectionParameters.SerialNumber is not null)
+                    LockConnectedAsync(eventArgs.ConnectionParameters.SerialNumber);
                 break;
         }
     }

@@ -335,9 +335,9 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
         }
     }
 
-    private void KeyConnected(object? sender, KeyConnectedEventArgs eventArgs)
+    private void KeyConnected(object? sender, DeviceConnectedEventArgs eventArgs)
     {
-        switch (eventArgs.DeviceState)
+        switch (eventArgs.GetDeviceState())
         {
             case DeviceState.Valid:
                 // While a removed-key countdown runs, a reconnected key is ignored. Timer sets the
@@ -347,10 +347,10 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
                     return;
                 }
 
-                this.InitKeyData(eventArgs.KeyType);
+                this.InitKeyData(eventArgs.KeyInfo.KeyType);
                 break;
             case DeviceState.Empty:
-                this.EmptyKeyFobConnectedAsync(eventArgs.KeyType);
+                this.EmptyKeyFobConnectedAsync(eventArgs.KeyInfo.KeyType);
                 break;
         }
     }
@@ -489,10 +489,10 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
     private void ProgrammingKeyDisconnected(object? sender, EventArgs e) =>
         this.State = ClearKeyDialogState.ProgrammingKeyNotConnected;
 
-    private void ProgrammingKeyConnected(object? sender, ProgrammingKeyConnectedEventArgs eventArgs)
+    private void ProgrammingKeyConnected(object? sender, DeviceStateEventArgs eventArgs)
     {
         // Only an activated programming key moves the dialog on to waiting for a key.
-        if (eventArgs.DeviceState == DeviceState.Valid)
+        if (eventArgs.State == DeviceState.Valid)
         {
             this.State = ClearKeyDialogState.KeyNotConnected;
         }

@@ -8,7 +8,7 @@ namespace JaldaTra.Application.Programming;
 /// </summary>
 public interface IKeyProgrammingManager
 {
-    event EventHandler<KeyConnectedEventArgs> KeyFobConnected;
+    event EventHandler<DeviceConnectedEventArgs> KeyFobConnected;
 
     event EventHandler KeyFobDisconnected;
 

@@ -8,7 +8,7 @@ namespace JaldaTra.Application.Programming;
 /// </summary>
 public interface ILockProgrammingManager
 {
-    event EventHandler<LockConnectedEventArgs> LockConnected;
+    event EventHandler<DeviceLockEventArgs> LockConnected;
 
     event EventHandler LockDisconnected;
 

@@ -7,7 +7,7 @@ namespace JaldaTra.Application.Programming;
 /// </summary>
 public interface IProgrammingKeyProgrammingManager
 {
-    event EventHandler<ProgrammingKeyConnectedEventArgs> ProgrammingKeyConnected;
+    event EventHandler<DeviceStateEventArgs> ProgrammingKeyConnected;
 
     event EventHandler ProgrammingKeyDisconnected;
 

@@ -1,9 +1,0 @@
-using System;
-using JaldaTra.Shared;
-
-namespace JaldaTra.Application.Programming;
-
-public class ProgrammingKeyConnectedEventArgs(DeviceState deviceState) : EventArgs
-{
-    public DeviceState DeviceState { get; } = deviceState;
-}
