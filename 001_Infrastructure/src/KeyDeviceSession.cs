@@ -3,12 +3,13 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Sydeto.P10if;
 using JaldaTra.Application.Keys;
+using JaldaTra.Application.Programming;
 using JaldaTra.Domain.Common.Exceptions;
 using JaldaTra.Domain.Keys.Get;
 using JaldaTra.Domain.Keys.Update;
 using JaldaTra.Shared;
 
-public class KeyDeviceSession : IHardPacketService
+public class KeyDeviceSession : IHardPacketService, IKeyProgrammingManager
 {
     #region Variables
 
@@ -469,4 +470,31 @@ public class KeyDeviceSession : IHardPacketService
     }
 
     #endregion
+
+    // IKeyProgrammingManager, as the dialogs name these members. The clear-key dialog's
+    // IsBluetoothK5Key, SkipKeyProgramming and ConnectedProgrammingKeyId have no counterpart here.
+    event EventHandler<DeviceConnectedEventArgs> IKeyProgrammingManager.KeyFobConnected
+    {
+        add => KeyDataReceived += value;
+        remove => KeyDataReceived -= value;
+    }
+
+    event EventHandler IKeyProgrammingManager.KeyFobDisconnected
+    {
+        add => Disconnected += value;
+        remove => Disconnected -= value;
+    }
+
+    bool IKeyProgrammingManager.IsProgrammingKeyConnected => IsReady;
+
+    bool IKeyProgrammingManager.IsKeyConnected => IsFobPresent;
+
+    string? IKeyProgrammingManager.ConnectedKeyLabel => DeviceName;
+
+    bool IKeyProgrammingManager.IsAnyDeviceConnected() => IsFobPresent;
+
+    string IKeyProgrammingManager.GetSerialNumber() => SerialNumberText;
+
+    Task<string> IKeyProgrammingManager.ReadSydetoDataFromAuditMemoryAsync(string auditTrailReadPacket) =>
+        ReadDataAsync(auditTrailReadPacket);
 }

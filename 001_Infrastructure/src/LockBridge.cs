@@ -1,6 +1,7 @@
 using Sydeto.P10if;
 using JaldaTra.Application.Locks;
 using JaldaTra.Domain.Common.Exceptions;
+using JaldaTra.Application.Programming;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Locks;
 using System;
@@ -8,7 +9,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 
-internal class LockBridge : IDeviceSession2, IDisposable
+internal class LockBridge : IDeviceSession2, IDisposable, ILockProgrammingManager
 {
     private const byte CommandVersion = 1;
 
@@ -531,4 +532,31 @@ internal class LockBridge : IDeviceSession2, IDisposable
             }
         }
     }
+
+    // ILockProgrammingManager, as the dialogs name these members. The connected handlers run on
+    // the session's Disconnected and Initialized events, so they stand for the lock's going.
+    event EventHandler<DeviceLockEventArgs> ILockProgrammingManager.LockConnected
+    {
+        add => AddLockRequested(value);
+        remove => RemoveLockRequested(value);
+    }
+
+    event EventHandler ILockProgrammingManager.LockDisconnected
+    {
+        add => AddConnected(value);
+        remove => RemoveConnected(value);
+    }
+
+    bool ILockProgrammingManager.IsLockConnected(bool viaProgrammingKey) => TryGetConnectionState(out _);
+
+    bool ILockProgrammingManager.IsLockTouching() => IsReady();
+
+    bool ILockProgrammingManager.IsProgrammingKeyConnected() => IsOpen();
+
+    bool ILockProgrammingManager.IsProgrammingKeyProgrammer() => IsLockSupportedOn(GetDeviceType());
+
+    string ILockProgrammingManager.GetLockSerialNumber() => GetSerialText();
+
+    async Task<string> ILockProgrammingManager.ReadAuditTrail(string auditTrailReadPacket) =>
+        await SendRequestAsync(auditTrailReadPacket) ?? string.Empty;
 }

@@ -5,10 +5,11 @@ using System.Threading.Tasks;
 using CommunityToolkit.Mvvm.Messaging;
 using JaldaTra.Domain.Common.Exceptions;
 using JaldaTra.Domain.Locks;
+using JaldaTra.Application.Programming;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Messages;
 
-public class ProgrammingKeyViewModel : IDeviceSession, IDisposable
+public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgrammingKeyProgrammingManager
 {
     private const int KeyReadyCode = 134;
 
@@ -371,4 +372,24 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable
     {
         return driver.GetId().ToString() == _session.GetToken(true);
     }
+
+    // IProgrammingKeyProgrammingManager, as the dialogs name these members. Connected is raised
+    // by OnDisconnected, so it stands for the key's disconnection.
+    event EventHandler<DeviceStateEventArgs> IProgrammingKeyProgrammingManager.ProgrammingKeyConnected
+    {
+        add => KeyStatusChanged += value;
+        remove => KeyStatusChanged -= value;
+    }
+
+    event EventHandler IProgrammingKeyProgrammingManager.ProgrammingKeyDisconnected
+    {
+        add => Connected += value;
+        remove => Connected -= value;
+    }
+
+    bool IProgrammingKeyProgrammingManager.IsProgrammingKeyReady => IsKeyReady();
+
+    bool IProgrammingKeyProgrammingManager.IsProgrammingKeyConnected() => IsKeyAttached();
+
+    bool IProgrammingKeyProgrammingManager.IsValidProgrammingKeyConnected() => IsAuthorized();
 }
