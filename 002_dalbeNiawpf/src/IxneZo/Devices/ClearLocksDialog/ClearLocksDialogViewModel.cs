@@ -365,7 +365,7 @@ public partial class ClearLocksDialogViewModel : ObservableValidatorBase, IDispo
     }
 
     private void ProgrammingKeyProgrammingManagerOnProgrammingKeyConnected(object sender,
-        ProgrammingKeyConnectedEventArgs eventArgs)
+        DeviceStateEventArgs eventArgs)
     {
         if (_lockProgrammingManager.IsLockConnected(true))
             State |= ConnectedLockClearingState.ProgrammingKeyConnected;
