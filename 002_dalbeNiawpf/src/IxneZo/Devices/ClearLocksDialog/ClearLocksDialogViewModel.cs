@@ -5,6 +5,7 @@ using dalbeNia.wpf.Common;
 using JaldaTra.Application.Devices;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Locks;
+using JaldaTra.Application.Programming;
 
 #pragma warning disable 0067
 
@@ -364,7 +365,7 @@ public partial class ClearLocksDialogViewModel : ObservableValidatorBase, IDispo
     }
 
     private void ProgrammingKeyProgrammingManagerOnProgrammingKeyConnected(object sender,
-        ProgrammingKeyConnectedEventArgs eventArgs)
+        DeviceStateEventArgs eventArgs)
     {
         if (_lockProgrammingManager.IsLockConnected(true))
             State |= ConnectedLockClearingState.ProgrammingKeyConnected;
@@ -388,17 +389,17 @@ public partial class ClearLocksDialogViewModel : ObservableValidatorBase, IDispo
         LockDisconnected();
     }
 
-    private void LockProgrammingManagerOnLockConnected(object sender, LockConnectedEventArgs eventArgs)
+    private void LockProgrammingManagerOnLockConnected(object sender, DeviceLockEventArgs eventArgs)
     {
         // Other statuses, and events with no lock data, leave the dialog unchanged.
-        switch (eventArgs.Status)
+        switch (eventArgs.Device)
         {
-            case DeviceState.Ok:
+            case DeviceState.Valid:
             case DeviceState.Timeout:
-            case DeviceState.UnknownLock:
-            case DeviceState.UnsuportedLock:
-                if (eventArgs.LockData.Data is not null)
-                    LockConnectedAsync(eventArgs.LockData.Data);
+            case DeviceState.Unknown:
+            case DeviceState.Unsupported:
+                if (eventArgs.ConnectionParameters.SerialNumber is not null)
+                    LockConnectedAsync(eventArgs.ConnectionParameters.SerialNumber);
                 break;
         }
     }
