@@ -3,6 +3,7 @@ using JaldaTra.Application;
 using JaldaTra.Application.Common.SecureString;
 using JaldaTra.Application.Premises;
 using JaldaTra.Application.Licenses;
+using JaldaTra.Application.Programming;
 
 /// <summary>
 /// Registers application services and dependencies in the Autofac container.
@@ -61,6 +62,7 @@ public static class ServiceRegistry
         // copy.
         builder.RegisterType<StatusMonitor>().As<IConnectionMonitor>().SingleInstance();
         builder.RegisterType<Dispatcher>().As<IProgressTracker>().SingleInstance();
+        builder.RegisterType<DeviceBusyService>().As<IDeviceBusyService>().SingleInstance();
         builder.RegisterType<SystemCatalog>().As<ISelectionState>().As<ISessionInformation>().SingleInstance();
         builder.RegisterType<ActionItemFactory>().As<IActionItemFactory>();
 
