@@ -16,7 +16,7 @@ public partial class ClearLocksDialogViewModel : ObservableValidatorBase, IDispo
     private readonly ILockProgrammingManager _lockProgrammingManager;
     private readonly IProgrammingKeyProgrammingManager _programmingKeyProgrammingManager;
     private readonly IProgrammingQueueManager _programmingQueueManager;
-    private readonly ILockQueries _lockQueries;
+    private readonly ILockRepository _lockQueries;
     private readonly IProgramQueue<ClearingQueueItem> _lockClearingQueue;
 
     private bool _disposed;
@@ -77,7 +77,7 @@ public partial class ClearLocksDialogViewModel : ObservableValidatorBase, IDispo
     private bool _startWhenProgrammingKeyConnected;
 
     public ClearLocksDialogViewModel(IProgrammingQueueManager programmingQueueManager, ILockProgrammingManager lockProgrammingManager,
-        IProgrammingKeyProgrammingManager programmingKeyProgrammingManager, ILockQueries lockQueries, List<Guid> lockIds)
+        IProgrammingKeyProgrammingManager programmingKeyProgrammingManager, ILockRepository lockQueries, List<Guid> lockIds)
     {
         _lockProgrammingManager = lockProgrammingManager;
         _programmingKeyProgrammingManager = programmingKeyProgrammingManager;

@@ -18,9 +18,9 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
     private readonly IKeyProgrammingManager _keyProgrammingManager;
     private readonly IProgrammingQueueManager _programmingQueueManager;
     private readonly Debouncer<ProgrammingForm> _keyClearingQueue;
-    private readonly IKeyQueries _keyQueries;
-    private readonly IKeyCommands _keyCommands;
-    private readonly IUserQueries _userQueries;
+    private readonly IKeyQueryService _keyQueries;
+    private readonly IKeyClearingService _keyCommands;
+    private readonly IUserRepository _userQueries;
     private Key? _keyToClear;
     private Task _timerTask;
     private int _secondsUntilRetry;
@@ -89,9 +89,9 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
         IProgrammingKeyProgrammingManager programmingKeyProgrammingManager,
         IKeyProgrammingManager keyProgrammingManager,
         IProgrammingQueueManager programmingQueueManager,
-        IKeyQueries keyQueries,
-        IKeyCommands keyCommands,
-        IUserQueries userQueries)
+        IKeyQueryService keyQueries,
+        IKeyClearingService keyCommands,
+        IUserRepository userQueries)
     {
         this._programmingKeyProgrammingManager = programmingKeyProgrammingManager;
         this._keyProgrammingManager = keyProgrammingManager;
@@ -157,11 +157,11 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
             {
                 if (this._keyToClear.State != KeyProgrammingState.None)
                 {
-                    await this._keyCommands.CreateClearingTransitionAsync(this._keyToClear.Id, KeyClearingState.Pending);
+                    await this._keyCommands.SetKeyClearingState(this._keyToClear.Id, KeyClearingState.Pending);
                 }
                 else
                 {
-                    await this._keyCommands.UpdateClearingStateAsync(this._keyToClear.Id);
+                    await this._keyCommands.CompleteKeyClearing(this._keyToClear.Id);
                 }
             }
             else
@@ -180,7 +180,7 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
                 await this._keyClearingQueue.Execute();
                 // The record is marked Cleared only when Execute returns without throwing. A
                 // failure goes to the catch and leaves the record unchanged.
-                await this._keyCommands.CreateClearingTransitionAsync(this._keyToClear.Id, KeyClearingState.Cleared);
+                await this._keyCommands.SetKeyClearingState(this._keyToClear.Id, KeyClearingState.Cleared);
             }
 
             this.State = ClearKeyDialogState.KeyCleared;
@@ -403,7 +403,7 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
             if (this._keyProgrammingManager.ConnectedProgrammingKeyId != null)
             {
                 this._keyToClear =
-                    await this._keyQueries.GetProgrammingKeyAsync(this._keyProgrammingManager.ConnectedProgrammingKeyId);
+                    await this._keyQueries.GetKeyById(this._keyProgrammingManager.ConnectedProgrammingKeyId.Value);
             }
         }
         catch (IxneZoNotFoundException)
@@ -428,7 +428,7 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
         // empty.
         if (this._keyToClear.UserId != Guid.Empty)
         {
-            var containerUser = await this._userQueries.GetUserByUserIdAsync(this._keyToClear.UserId);
+            var containerUser = await this._userQueries.GetUserById(this._keyToClear.UserId);
             this.KeyFobAssignedTo = containerUser.FirstName + " " + containerUser.LastName;
         }
 
@@ -447,7 +447,7 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
             if (this._keyProgrammingManager.ConnectedProgrammingKeyId != null)
             {
                 this._keyToClear =
-                    await this._keyQueries.GetProgrammingKeyAsync(this._keyProgrammingManager.ConnectedProgrammingKeyId);
+                    await this._keyQueries.GetKeyById(this._keyProgrammingManager.ConnectedProgrammingKeyId.Value);
             }
         }
         catch (IxneZoNotFoundException)
@@ -463,7 +463,7 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
 
         if (this._keyToClear != null && this._keyToClear.UserId != Guid.Empty)
         {
-            var containerUser = await this._userQueries.GetUserByUserIdAsync(this._keyToClear.UserId);
+            var containerUser = await this._userQueries.GetUserById(this._keyToClear.UserId);
             this.KeyFobAssignedTo = containerUser.FirstName + " " + containerUser.LastName;
         }
         else
