@@ -98,7 +98,7 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
         this._programmingQueueManager = programmingQueueManager;
         // Debouncing is switched off for the clearing queue, so a form passed to Set is handled by
         // the Execute call in ClearKeyAsync rather than by a debounce.
-        this._keyClearingQueue = this._programmingQueueManager.GetDebouncer(ProgrammingAction.ClearKey);
+        this._keyClearingQueue = this._programmingQueueManager.GetDebouncer(ProgrammingAction.Clear);
         this._keyClearingQueue.DisableDebounce = true;
         this._keyQueries = keyQueries;
         this._keyCommands = keyCommands;
@@ -129,7 +129,7 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
 
         if (this._keyProgrammingManager?.IsProgrammingKeyConnected == true && this._keyProgrammingManager.IsKeyConnected)
         {
-            this.InitKeyData(this._keyProgrammingManager.IsBluetoothK5Key ? KeyType.BluetoothK5Key : KeyType.KeyFob);
+            this.InitKeyData(this._keyProgrammingManager.IsBluetoothK5Key ? KeyType.K5Key : KeyType.KeyFob);
         }
     }
 
