@@ -11,5 +11,6 @@ public enum LockGroupLinkStatus
 {
     Linked,
     PendingLinkProgramming,
-    PendingUnlinkProgramming
+    PendingUnlinkProgramming,
+    LockInOtherLockGroup
 }
