@@ -4,7 +4,7 @@
 /// LockGroupsService, LockGroupSyncer, ManageLockGroupsRouteParameters), which use it but did not
 /// declare it.
 /// </summary>
-public class Document(Guid id, string name, string? description, List<LockPlacement> items, int totalLockCount)
+public class Document(Guid id, string name, string? description, List<LockPlacement> items, int totalLockCount) : JaldaTra.Application.Common.IDataEntity
 {
     public Guid Id { get; private set; } = id;
 
