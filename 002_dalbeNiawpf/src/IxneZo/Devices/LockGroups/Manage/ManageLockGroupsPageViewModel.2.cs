@@ -17,7 +17,7 @@ namespace dalbeNia.wpf.IxneZo.Devices.LockGroups.Manage;
 public partial class ManageLockGroupsPageViewModel
     : WizardListPageBase<
         ManageLockGroupPageViewModel,
-        LockGroupWizardData>
+        Document>
 {
     private readonly ILockRepository _lockQueries;
     private readonly ILockGroupService _lockGroupQueries;
@@ -27,7 +27,7 @@ public partial class ManageLockGroupsPageViewModel
     [ObservableProperty]
     private List<LockWithDetails>? _locks;
 
-    private readonly Dictionary<Guid, IReadOnlyList<LockGroupLockWizardData>>
+    private readonly Dictionary<Guid, IReadOnlyList<LockPlacement>>
         _originalLockGroupLocks = [];
 
     public ManageLockGroupsPageViewModel(
@@ -69,11 +69,11 @@ public partial class ManageLockGroupsPageViewModel
                ManageLockGroupPageViewModel => LockGroupsStrings.NewLockGroup ?? string.Empty,
            };
 
-    protected override async Task<IList<LockGroupWizardData>>
+    protected override async Task<IList<Document>>
         InitializeListWizard()
     {
         var lockGroups =
-            (await _lockGroupQueries.GetLockGroupsForManageWizard()).LockGroups;
+            (await _lockGroupQueries.GetFirstLockGroup()).GetGroups();
 
         // Must load before the loop below, because IsExistingLock reads Locks and throws if it is
         // still null.
@@ -81,26 +81,20 @@ public partial class ManageLockGroupsPageViewModel
 
         foreach (var lockGroup in lockGroups)
         {
-            lockGroup.Locks = lockGroup.Locks
-                .Where(IsExistingLock)
-                .ToList();
+            lockGroup.GetItems().RemoveAll(x => !IsExistingLock(x));
             // The snapshot keeps locks linked to other groups but drops locks missing from Locks.
-            // The cast holds because ToList returns a List, and the next line assigns a new list,
-            // so the snapshot stays unchanged.
-            _originalLockGroupLocks[lockGroup.Id] =
-                (IReadOnlyList<LockGroupLockWizardData>)lockGroup.Locks;
+            // It is a copy, so the next line leaves it unchanged.
+            _originalLockGroupLocks[lockGroup.Id] = lockGroup.GetItems().ToList();
             // Only locks not claimed by another group go to the page, while the snapshot above
             // still reports every original link.
-            lockGroup.Locks = lockGroup.Locks
-                .Where(x => x.LinkedStatus != LockGroupLinkStatus.LockInOtherLockGroup)
-                .ToList();
+            lockGroup.GetItems().RemoveAll(x => x.GetLinkStatus() == LockGroupLinkStatus.LockInOtherLockGroup);
         }
 
         return lockGroups;
     }
 
     protected override ManageLockGroupPageViewModel DataToView(
-        LockGroupWizardData source,
+        Document source,
         bool isNew)
     {
         var viewModel = new ManageLockGroupPageViewModel(
@@ -109,7 +103,7 @@ public partial class ManageLockGroupsPageViewModel
         {
             Name = source.Name,
             AutomationId = source.Name,
-            LockGroupDescription = source.Description
+            LockGroupDescription = source.GetDescription()
         };
 
         if (Locks is not null)
@@ -121,7 +115,7 @@ public partial class ManageLockGroupsPageViewModel
 
             InitializeLockSelectorViewModel(
                 Locks
-                    .Where(o => source.Locks.Any(x => x.Id == o.Id))
+                    .Where(o => source.GetItems().Any(x => x.Id == o.Id))
                     .ToList(),
                 viewModel);
         }
@@ -170,26 +164,26 @@ public partial class ManageLockGroupsPageViewModel
     /// <summary>
     /// Empty seed data is used to create a new lock group.
     /// </summary>
-    protected override LockGroupWizardData EmptySeedData() =>
-        new LockGroupWizardData(
+    protected override Document EmptySeedData() =>
+        new Document(
             Guid.NewGuid(),
             string.Empty,
             string.Empty,
-            new List<LockGroupLockWizardData>(),
+            new List<LockPlacement>(),
             0);
 
-    protected override LockGroupWizardData ViewToData(
+    protected override Document ViewToData(
         ManageLockGroupPageViewModel view)
     {
         if (Locks is null)
         {
             // Without the lock list, the group keeps its name and description but is saved with no
             // locks and a count of 0.
-            return new LockGroupWizardData(
+            return new Document(
                 view.PageId,
                 view.PageTitle,
                 view.LockGroupDescription,
-                new List<LockGroupLockWizardData>(),
+                new List<LockPlacement>(),
                 0);
         }
 
@@ -200,16 +194,16 @@ public partial class ManageLockGroupsPageViewModel
                  // Single throws if a selected lock is missing from Locks or appears there twice.
                  var lockWithDetails = Locks.Single(o => o.Id == x.Lock.Id);
 
-                 return new LockGroupLockWizardData(
+                 return new LockPlacement(
                      x.Lock.Id,
-                     lockWithDetails.GetName(),
+                     lockWithDetails.PlacementCode ?? string.Empty,
                      lockWithDetails.Name,
                      true);
              })
             .ToList();
 
         // The count always equals the number of selected locks, so three selected locks give 3.
-        return new LockGroupWizardData(
+        return new Document(
             view.PageId,
             view.PageTitle,
             view.LockGroupDescription,
@@ -217,6 +211,6 @@ public partial class ManageLockGroupsPageViewModel
             selectedLocks.Count);
     }
 
-    private bool IsExistingLock(LockGroupLockWizardData x)
+    private bool IsExistingLock(LockPlacement x)
         => Locks!.Select(y => y.Id).Contains(x.Id);
 }

@@ -57,11 +57,11 @@ namespace dalbeNia.wpf.IxneZo.Devices.LockGroups.Manage
             var summaryViewModel = GetPage<IxneZoDonePageViewModel>();
             summaryViewModel.UserGuide = UserInterfaceConstants.LockGroupsWizardUserGuide;
 
-            // Calling ExecuteAsync here starts the job before the summary is built and before
+            // Calling Resolve here starts the job before the summary is built and before
             // Start is awaited.
-            var feedbackViewModel = new WizardFeedbackControlViewModel(RouteWorker.ExecuteAsync(GetParameters(), GetCachedParameters()));
+            var feedbackViewModel = new WizardFeedbackControlViewModel(RouteWorker.Resolve(GetParameters(), GetCachedParameters()));
 
-            feedbackViewModel.FeedbackNoteStyled = StyledText.Build(wf => wf.Regular(t => t.Content(LockGroupsStrings.ManageLockGroupsProgrammingInfoNote))).BuildDefinition();
+            feedbackViewModel.FeedbackNoteStyled = TextBuilder.Create().AddPlainText(LockGroupsStrings.ManageLockGroupsProgrammingInfoNote).ToReadOnlyList();
 
             // Subscribed before Start so a quick finish still clears the loading bar.
             feedbackViewModel.Finished += OnFeedbackFinished;
@@ -85,7 +85,7 @@ namespace dalbeNia.wpf.IxneZo.Devices.LockGroups.Manage
             informationBannerSummaryPageViewModel.IsInformationBannerVisible = true;
             // Same note as the done page's feedback control, so both pages show the same
             // programming notice.
-            informationBannerSummaryPageViewModel.InformationBannerStyledContent = StyledText.Build(wf => wf.Regular(t => t.Content(LockGroupsStrings.ManageLockGroupsProgrammingInfoNote))).BuildDefinition();
+            informationBannerSummaryPageViewModel.InformationBannerStyledContent = [new JaldaTra.Application.Common.StyledText(LockGroupsStrings.ManageLockGroupsProgrammingInfoNote)];
         }
 
         protected override List<IxneZoWizardPageBase> GetWizardSteps()
