@@ -1,16 +1,11 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using dalbeNia.wpf.Common;
-using dalbeNia.wpf.Common.Validators;
 using dalbeNia.wpf.Controls.Wizard;
 using dalbeNia.wpf.IxneZo.Common.Controls.LockListSelector;
 using dalbeNia.wpf.IxneZo.UserRoles.ManageUserRolesTabPages;
 using JaldaTra.Application.Locks;
 using JaldaTra.Application.Roles;
 using JaldaTra.Presentation;
-using JaldaTra.Service.Common;
-using JaldaTra.Service.LockGroups;
-using JaldaTra.Service.Locks;
-using JaldaTra.Service.Roles;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Locks;
 using JaldaTra.Shared.Roles;

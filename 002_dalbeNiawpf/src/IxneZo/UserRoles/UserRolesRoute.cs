@@ -6,37 +6,39 @@ using JaldaTra.Application.Roles;
 using JaldaTra.Domain.Common;
 using JaldaTra.Presentation;
 using System.Linq;
+using dalbeNia.wpf.IxneZo.Common;
+using JaldaTra.Shared.Roles;
 
 namespace dalbeNia.wpf.IxneZo.UserRoles;
 
 public class UserRolesRoute(
-    RouteWorkLocatorFactory routeWorkLocator,
+    IValueFactory routeWorkLocator,
     IViewModelLocator viewModelLocator,
     IMessenger messenger,
     ISnackbarMessageQueue snackbarMessageQueue,
 
     IDispatcherHelper dispatcherHelper,
-    ILocalizationService localizationService) : IxneZoRouteViewModelBase<UserRolesRouteResult, UserRolesParameters>(routeWorkLocator, messenger, snackbarMessageQueue, dispatcherHelper, localizationService)
+    ILocalizationService localizationService) : IxneZoRouteViewModelBase<ScheduleMatcher<UserRoleParametersList>, UserRoleParametersList>(routeWorkLocator, messenger, snackbarMessageQueue, dispatcherHelper, localizationService)
 {
     private readonly IViewModelLocator _viewModelLocator = viewModelLocator;
-    private UserRolesParameters? _cachedParameters;
+    private UserRoleParametersList? _cachedParameters;
 
     /// <summary>
     /// A null description becomes an empty string; access times are rebuilt as AccessTime values
     /// with their weekday flags.
     /// </summary>
-    private static UserRolesParameters CreateParameters(List<RoleWithDetails> roles)
+    private static UserRoleParametersList CreateParameters(List<RoleWithDetails> roles)
     {
-        return new UserRolesParameters(
-            roles.Select(x => new RoleParameters(
+        return new UserRoleParametersList(
+            roles.Select(x => new UserRoleParameters(
                 x.Id,
                 x.Name,
                 x.Description ?? string.Empty,
-                x.CardReaders,
+                x.Permissions,
                 x.Locks,
-                x.Keys,
-                x.MaxConcurrentAccessTimes,
-                x.AccessTimes.Select(accessTime => new AccessTime(accessTime.StartTime, accessTime.EndTime, accessTime.Mon, accessTime.Tue, accessTime.Wed, accessTime.Thu, accessTime.Fri, accessTime.Sat, accessTime.Sun))))
+                x.LockGroups,
+                x.AccessTimeType,
+                (x.AccessTimeType == AccessTimeType.Unique ? [] : x.CommonAccessTimes).Select(accessTime => new AccessTime(accessTime.StartTime, accessTime.EndTime, accessTime.Mon, accessTime.Tue, accessTime.Wed, accessTime.Thu, accessTime.Fri, accessTime.Sat, accessTime.Sun))))
             .ToList());
     }
 
@@ -54,7 +56,7 @@ public class UserRolesRoute(
     /// <summary>
     /// Null until CacheData has run.
     /// </summary>
-    protected override UserRolesParameters? GetCachedParameters() => _cachedParameters;
+    protected override UserRoleParametersList? GetCachedParameters() => _cachedParameters;
 
     protected override List<IxneZoWizardPageBase> GetWizardSteps() =>
     [
@@ -82,7 +84,7 @@ public class UserRolesRoute(
         }
     }
 
-    protected override UserRolesParameters? GetParameters()
+    protected override UserRoleParametersList? GetParameters()
     {
         var page = GetPage<ManageUserRolesPageViewModel>();
 
