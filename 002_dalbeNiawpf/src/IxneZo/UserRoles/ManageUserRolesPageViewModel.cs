@@ -18,7 +18,7 @@ namespace dalbeNia.wpf.IxneZo.UserRoles;
 
 public partial class ManageUserRolesPageViewModel : WizardListPageBase<ManageUserRolePageViewModel, RoleWithDetails>
 {
-    private readonly IRoleQueries _roleQueries;
+    private readonly IRoleRepository _roleQueries;
     private readonly IRolesHelper _rolesHelper;
     private readonly ILockGroupService _lockGroupQueries;
     private readonly ILockRepository _lockQueries;
@@ -41,7 +41,7 @@ public partial class ManageUserRolesPageViewModel : WizardListPageBase<ManageUse
     public ManageUserRolesPageViewModel(
         IViewModelLocator viewModelLocator,
         ILockGroupService lockGroupQueries,
-        IRoleQueries roleQueries,
+        IRoleRepository roleQueries,
         ILockRepository lockQueries,
         ITimeConverter dateTimeHelper,
         IRolesHelper rolesHelper,
@@ -80,7 +80,7 @@ public partial class ManageUserRolesPageViewModel : WizardListPageBase<ManageUse
         _locks = await _lockQueries.GetAllLocks();
         _lockGroups = await _lockGroupQueries.GetAllLockGroups();
 
-        var roles = (await _roleQueries.GetAll()).ToList();
+        var roles = (await _roleQueries.GetRolesList()).ToList();
         // A role can still name a lock that is gone from the lock list. Drop such locks so the
         // page only offers locks that exist.
         roles.ForEach(x => x.Locks.RemoveAll(LockIsNotExisting));
@@ -354,12 +354,12 @@ public partial class ManageUserRolesPageViewModel : WizardListPageBase<ManageUse
             .RemoveLocks(existingLocks);
     }
 
-    private bool LockIsNotExisting(JaldaTra.Domain.Roles.Lock x)
+    private bool LockIsNotExisting(LockWithAccessTimes x)
     {
         return !_locks.Select(existingLock => existingLock.Id).Contains(x.Id);
     }
 
-    private bool LockGroupLockIsNotExisting(JaldaTra.Domain.Roles.Lock x)
+    private bool LockGroupLockIsNotExisting(LockWithAccessTimes x)
     {
         return !_locks.Select(existingLock => existingLock.Id).Contains(x.Id);
     }
