@@ -15,10 +15,10 @@ namespace dalbeNia.wpf.IxneZo.UserRoles;
 
 public partial class ManageUserRolePageViewModel : ListControlPageViewModelWithTabsBase, IDisposable
 {
-    private readonly EnumRoleFeaturesHelper _rolesHelper;
+    private readonly IRoleLockProjector _rolesHelper;
     [ObservableProperty] private bool _isAccessTimesVisible;
 
-    public ManageUserRolePageViewModel(IViewModelLocator viewModelLocator, EnumRoleFeaturesHelper rolesHelper,
+    public ManageUserRolePageViewModel(IViewModelLocator viewModelLocator, IRoleLockProjector rolesHelper,
         IDebouncerFactory debouncerFactory)
     {
         var accessTimesViewModel = viewModelLocator.Resolve<AccessTimesViewModel>();
@@ -81,33 +81,33 @@ public partial class ManageUserRolePageViewModel : ListControlPageViewModelWithT
 
     public void InitializeUserPermissionViewModel(RoleWithDetails source)
     {
-        // Only None and Admin entries become permission items; other feature types are skipped.
-        // The None item is added but hidden.
-        foreach (var (featureType, value, description) in _rolesHelper.GetAll())
+        // Only the mobile-device and mobile lock-programming entries become permission items; other
+        // feature types are skipped. The mobile-device item is added but hidden.
+        foreach (var (featureType, value, description) in _rolesHelper.ProjectRoleLocks())
         {
             switch (featureType)
             {
-                case PermissionType.None:
+                case PermissionType.UserCanChangeMobileDevice:
                 {
                     var item = new UserPermissionViewModel(featureType)
                     {
                         Description = description ?? string.Empty,
                         IsVisible = false,
-                        IsSet = value == PermissionValue.Yes
+                        IsSet = value == PermissionValue.Allow
                     };
                     UserPermissionViewModel.UserPermissions.Add(item);
 
                     break;
                 }
 
-                case PermissionType.Admin:
+                case PermissionType.CanProgramRoleLocksMobile:
                 {
                     var item = new UserPermissionViewModel(featureType)
                     {
                         PermissionInfoTitle = SharedStrings.UserRolesPermissionInfoHeader,
                         Description = description ?? string.Empty,
                         IsVisible = true,
-                        IsSet = value == PermissionValue.Yes,
+                        IsSet = value == PermissionValue.Allow,
                         PermissionAbilities =
                         [
                             SharedStrings.UserRolePermissionProgramLocksForTheRole,

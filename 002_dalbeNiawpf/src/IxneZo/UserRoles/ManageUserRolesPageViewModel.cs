@@ -19,7 +19,7 @@ namespace dalbeNia.wpf.IxneZo.UserRoles;
 public partial class ManageUserRolesPageViewModel : WizardListPageBase<ManageUserRolePageViewModel, RoleWithDetails>
 {
     private readonly IRoleRepository _roleQueries;
-    private readonly IRolesHelper _rolesHelper;
+    private readonly IRoleLockProjector _rolesHelper;
     private readonly ILockGroupService _lockGroupQueries;
     private readonly ILockRepository _lockQueries;
     private readonly ITimeConverter _dateTimeHelper;
@@ -44,7 +44,7 @@ public partial class ManageUserRolesPageViewModel : WizardListPageBase<ManageUse
         IRoleRepository roleQueries,
         ILockRepository lockQueries,
         ITimeConverter dateTimeHelper,
-        IRolesHelper rolesHelper,
+        IRoleLockProjector rolesHelper,
         IDebouncerFactory debouncerFactory) : base(SharedStrings.UserRoles, true)
     {
         _roleQueries = roleQueries;
@@ -108,14 +108,14 @@ public partial class ManageUserRolesPageViewModel : WizardListPageBase<ManageUse
 
         switch (source.AccessTimeType)
         {
-            case AccessTimeType.NoTimeRestriction:
+            case AccessTimeType.None:
                 view.AccessTimesViewModel.IsNoTimeRestrictionChecked = true;
                 break;
-            case AccessTimeType.SameAccessTimeForEverything:
+            case AccessTimeType.Common:
                 view.AccessTimesViewModel.IsSameTimeRestrictionForAllChecked = true;
                 // Time profiles are only loaded in same-for-all mode, the only mode GetAccessTimes
                 // reads back.
-                AddNewCommonTimeProfiles(source.AccessTimes, view);
+                AddNewCommonTimeProfiles(source.CommonAccessTimes, view);
                 break;
         }
 
@@ -131,7 +131,7 @@ public partial class ManageUserRolesPageViewModel : WizardListPageBase<ManageUse
 
         var userPermissions = view.UserPermissionViewModel.UserPermissions;
         var resultPermissions =
-            userPermissions.Where(x => source.Permissions.Select(y => y.Type).Contains(x.Type));
+            userPermissions.Where(x => source.Permissions.Select(y => y.GetPermission()).Contains(x.Type));
 
         foreach (var permission in resultPermissions)
         {
@@ -169,29 +169,29 @@ public partial class ManageUserRolesPageViewModel : WizardListPageBase<ManageUse
                     {
                         // This is a copy, so the stored Accesses stay untouched. Access follows
                         // whether the lock's item is selected in the first feature group. For
-                        // example, Accesses [Normal] with the item selected gives effective
-                        // [Normal, Access], and without it gives [Normal].
-                        var effectiveAccesses = lockViewModel.Lock.Accesses.ToList();
+                        // example, Accesses [Key] with the item selected gives effective
+                        // [Key, Remote], and without it gives [Key].
+                        var effectiveAccesses = lockViewModel.Lock.AccessTypes.ToList();
                         var selectedFeatureItem = view.UserPermissionViewModel.UserFeatures.FirstOrDefault()?.Items
                             .FirstOrDefault(item => item.Id.Equals(lockViewModel.Lock.Id) && item.IsSelected);
 
                         if (selectedFeatureItem is not null)
                         {
-                            if (!effectiveAccesses.Contains(AccessType.Access))
+                            if (!effectiveAccesses.Contains(AccessType.Remote))
                             {
-                                effectiveAccesses.Add(AccessType.Access);
+                                effectiveAccesses.Add(AccessType.Remote);
                             }
                         }
-                        else if (effectiveAccesses.Contains(AccessType.Access))
+                        else if (effectiveAccesses.Contains(AccessType.Remote))
                         {
-                            effectiveAccesses.Remove(AccessType.Access);
+                            effectiveAccesses.Remove(AccessType.Remote);
                         }
 
-                        return new JaldaTra.Domain.Roles.Lock(lockViewModel.Lock.Id, lockViewModel.Lock.Name,
-                            lockViewModel.Lock.EffectiveInstallerSerialNumber,
-                            lockViewModel.Lock.EffectiveInstallerCode,
-                            lockViewModel.Lock.EffectiveInstallerName, accessTimes,
-                            lockViewModel.Lock.Accesses.ToList(),
+                        return new LockWithAccessTimes(lockViewModel.Lock.Id, lockViewModel.Lock.Name,
+                            lockViewModel.Lock.PlacementCode,
+                            lockViewModel.Lock.PremiseId,
+                            lockViewModel.Lock.SerialNumber, accessTimes,
+                            lockViewModel.Lock.AccessTypes.ToList(),
                             effectiveAccesses);
                     }).ToList();
 
@@ -203,8 +203,8 @@ public partial class ManageUserRolesPageViewModel : WizardListPageBase<ManageUse
                     {
                         var lockGroup = selectedLockGroup.LockGroup;
 
-                        return new JaldaTra.Domain.Roles.LockGroup(selectedLockGroup.Id,
-                            selectedLockGroup.Name, accessTimes, lockGroup.Locks.Select(lockGroupLock =>
+                        return new LockGroupWithAccessTimes(selectedLockGroup.Id,
+                            selectedLockGroup.Name, accessTimes, lockGroup.GetItems().Select(lockGroupLock =>
                             {
                                 // Single throws if a group lock is absent from the loaded lock
                                 // list.
@@ -219,41 +219,41 @@ public partial class ManageUserRolesPageViewModel : WizardListPageBase<ManageUse
 
                                 // A directly selected lock keeps its own accesses. Otherwise the
                                 // lock's stored accesses are used.
-                                var lockAccess = existingLock?.Accesses.ToList() ??
-                                                 locksWithAccesses.Accesses.ToList() ??
-                                                 [AccessType.Normal];
-                                var effectiveAccess = existingLock?.EffectiveAccesses.ToList() ??
-                                                      locksWithAccesses.Accesses.ToList() ??
-                                                      [AccessType.Normal];
-                                return new JaldaTra.Domain.Roles.Lock(lockGroupLock.Id,
+                                var lockAccess = existingLock?.AccessTypesInLock.ToList() ??
+                                                 locksWithAccesses.AccessTypes.ToList() ??
+                                                 [AccessType.Key];
+                                var effectiveAccess = existingLock?.AccessTypesInRole.ToList() ??
+                                                      locksWithAccesses.AccessTypes.ToList() ??
+                                                      [AccessType.Key];
+                                return new LockWithAccessTimes(lockGroupLock.Id,
                                     lockGroupLock.Name,
-                                    locksWithAccesses.EffectiveInstallerSerialNumber,
-                                    locksWithAccesses.EffectiveInstallerCode,
-                                    locksWithAccesses.EffectiveInstallerName,
+                                    locksWithAccesses.PlacementCode,
+                                    locksWithAccesses.PremiseId,
+                                    locksWithAccesses.SerialNumber,
                                     accessTimes, lockAccess, effectiveAccess);
                             }).ToList());
                     }).ToList();
 
                 // A new page has no initial role. Its fields not edited here get defaults: no
-                // dashboard components or shortcuts, default shortcut and virtual keys on, 0
-                // weekly hours, not deletable.
+                // premises or linked roles, assignable and editable, 0 remote-openable locks, no
+                // remote open only in the role.
                 var initialRole = InitialEntities.SingleOrDefault(x => x.Id == view.PageId);
-                // Saved roles are always Custom. Only permissions with IsSet are stored, each
-                // marked Edited.
+                // Saved roles are always Basic. Only permissions with IsSet are stored, each
+                // marked Allow.
                 return new RoleWithDetails(view.PageId, view.BasicRoleInformationPageViewModel.Name,
                     view.BasicRoleInformationPageViewModel.Description,
-                    RoleType.Custom,
+                    RoleType.Basic,
                     view.AccessTimesViewModel.AccessTimeType, locks, lockGroups,
                     view.UserPermissionViewModel.UserPermissions
                         .Where(x => x.IsSet).Select(x =>
-                            new JaldaTra.Domain.Roles.Permission(x.Type,
-                                JaldaTra.Shared.Users.PermissionValue.Edited, x.Description)).ToList(),
-                    initialRole?.DashboardComponents ?? new List<Guid>(),
-                    initialRole?.LockActionShortcuts ?? new List<LockActionShortcut>(),
-                    initialRole?.IsDefaultActionShortcutEnabled ?? true,
-                    initialRole?.IsVirtualKeysAllowed ?? true,
-                    initialRole?.WeeklyWorkHours ?? 0,
-                    initialRole?.IsDeletable ?? false);
+                            new RolePermission(x.Type,
+                                JaldaTra.Shared.Users.PermissionValue.Allow, x.Description)).ToList(),
+                    initialRole?.Premises ?? new List<Guid>(),
+                    initialRole?.LinkedRoles ?? new List<RoleAssignment>(),
+                    initialRole?.Assignable ?? true,
+                    initialRole?.Editable ?? true,
+                    initialRole?.RemoteOpenableLockCount ?? 0,
+                    initialRole?.HasRemoteOpenOnlyInRole ?? false);
         }
     }
 
@@ -261,8 +261,8 @@ public partial class ManageUserRolesPageViewModel : WizardListPageBase<ManageUse
     {
         // Each new role gets a fresh id, an empty name, no time restriction and no locks, groups
         // or permissions.
-        return new RoleWithDetails(Guid.NewGuid(), string.Empty, string.Empty, RoleType.Custom,
-            AccessTimeType.NoTimeRestriction, [], [], [], [], [], true, true, 0, false);
+        return new RoleWithDetails(Guid.NewGuid(), string.Empty, string.Empty, RoleType.Basic,
+            AccessTimeType.None, [], [], [], [], [], true, true, 0, false);
     }
 
     private List<AccessTime> GetAccessTimes(ManageUserRolePageViewModel view)
@@ -339,7 +339,7 @@ public partial class ManageUserRolesPageViewModel : WizardListPageBase<ManageUse
         foreach (var lockGroupViewModel in lockGroupViewModels)
         {
             var selectedLockGroup =
-                availableLockGroups.FirstOrDefault(x => x.Id == lockGroupViewModel.LockGroupId);
+                availableLockGroups.FirstOrDefault(x => x.Id == lockGroupViewModel.Id);
             // Group ids the role names but the loaded group list lacks are skipped.
             if (selectedLockGroup != null)
             {

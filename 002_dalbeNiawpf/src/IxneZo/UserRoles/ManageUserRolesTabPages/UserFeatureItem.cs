@@ -20,11 +20,11 @@ public partial class UserFeatureItem(Guid lockId) : ObservableObject, IEquatable
     [ObservableProperty]
     private string _name = string.Empty;
 
-    public Guid LockId { get; } = lockId;
+    public Guid Id { get; } = lockId;
 
-    public bool Equals(UserFeatureItem? other) => other is not null && LockId == other.LockId;
+    public bool Equals(UserFeatureItem? other) => other is not null && Id == other.Id;
 
     public override bool Equals(object? obj) => Equals(obj as UserFeatureItem);
 
-    public override int GetHashCode() => LockId.GetHashCode();
+    public override int GetHashCode() => Id.GetHashCode();
 }

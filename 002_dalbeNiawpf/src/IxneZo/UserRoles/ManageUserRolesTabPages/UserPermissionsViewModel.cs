@@ -15,7 +15,7 @@ public partial class UserPermissionsViewModel : ListControlPageTabPageViewModelB
     /// Tab page for a role's permissions and remote-unlock features. The header counts selected
     /// items and the warning icon follows the feature items' warnings.
     /// </summary>
-    private readonly RolesHelper _rolesHelper;
+    private readonly IRoleLockProjector _rolesHelper;
     private bool _disposed;
 
     [ObservableProperty]
@@ -27,7 +27,7 @@ public partial class UserPermissionsViewModel : ListControlPageTabPageViewModelB
     [ObservableProperty]
     private bool _isFeatureListVisible;
 
-    public UserPermissionsViewModel(RolesHelper rolesHelper)
+    public UserPermissionsViewModel(IRoleLockProjector rolesHelper)
     {
         AutomationId = "UserPermissions";
         _rolesHelper = rolesHelper;
@@ -54,7 +54,7 @@ public partial class UserPermissionsViewModel : ListControlPageTabPageViewModelB
             }
 
             // Locks without RemoteOpen access add no remote-unlock items.
-            if (!lockViewModel.Lock.AccessTypes.Contains(AccessType.RemoteOpen))
+            if (!lockViewModel.Lock.AccessTypes.Contains(AccessType.Remote))
             {
                 continue;
             }
@@ -101,17 +101,17 @@ public partial class UserPermissionsViewModel : ListControlPageTabPageViewModelB
 
     public void InitializeRoleFeatures(RoleWithDetails source)
     {
-        RoleFeatures roleFeatures = _rolesHelper.GetRoleFeatures(source);
+        RoleCollection roleFeatures = _rolesHelper.ProjectRole(source);
 
         var featureItem = new UserFeatureViewModel
         {
             FeatureName = SharedStrings.UnlockRemotelyFeatureTitle
         };
 
-        _originalFeatureItems = roleFeatures.RemoteOpenLocks.Select(roleRemoteOpenLock => new UserFeatureItem(roleRemoteOpenLock.LockId)
+        _originalFeatureItems = roleFeatures.Roles.Select(roleRemoteOpenLock => new UserFeatureItem(roleRemoteOpenLock.Id)
             {
-                IsSelected = roleRemoteOpenLock.IsSelected,
-                IsWarningActive = roleRemoteOpenLock.IsWarningActive,
+                IsSelected = roleRemoteOpenLock.IsSystemRole,
+                IsWarningActive = roleRemoteOpenLock.IsEnabled,
                 Name = roleRemoteOpenLock.Name
             }).ToList();
 
@@ -259,11 +259,11 @@ public partial class UserPermissionsViewModel : ListControlPageTabPageViewModelB
 
     private List<UserFeatureItem> GetUserFeatureItems(LockWithDetails @lock)
     {
-        var featuresViewModels = _rolesHelper.GetLockFeatures(@lock).RemoteOpenLocks;
-        return featuresViewModels.Select(roleRemoteOpenLock => new UserFeatureItem(roleRemoteOpenLock.LockId)
+        var featuresViewModels = _rolesHelper.ProjectLock(@lock).Roles;
+        return featuresViewModels.Select(roleRemoteOpenLock => new UserFeatureItem(roleRemoteOpenLock.Id)
         {
-            IsSelected = roleRemoteOpenLock.IsSelected,
-            IsWarningActive = roleRemoteOpenLock.IsWarningActive,
+            IsSelected = roleRemoteOpenLock.IsSystemRole,
+            IsWarningActive = roleRemoteOpenLock.IsEnabled,
             Name = roleRemoteOpenLock.Name
         }).ToList();
     }
