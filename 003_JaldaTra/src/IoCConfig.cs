@@ -76,7 +76,9 @@ namespace JaldaTra
             builder.RegisterType<ValidityPeriodHelper>().As<IValidityPeriodHelper>();
             builder.RegisterType<KeySourceItemHelper>().As<IKeySourceItemHelper>();
             builder.RegisterType<PhoneNumberFormattingService>().As<IPhoneNumberFormattingService>();
-            builder.RegisterType<UserRightStringsHelper>().As<IUserRightStringsHelper>();
+            builder.RegisterType<UserRightStringsHelper>().As<IUserRightStringsHelper>().As<IUserRightCatalog>();
+            builder.RegisterType<DriverHelper>().As<IDriverHelper>();
+            builder.RegisterType<TimeZoneHelper>().As<ITimeZoneHelper>();
 
             // In Autofac the last registration for a service wins, so the modules can override any
             // registration made above.
