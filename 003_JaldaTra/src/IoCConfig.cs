@@ -78,7 +78,7 @@ namespace JaldaTra
             builder.RegisterType<PhoneNumberFormattingService>().As<IPhoneNumberFormattingService>();
             builder.RegisterType<UserRightStringsHelper>().As<IUserRightStringsHelper>().As<IUserRightCatalog>();
             builder.RegisterType<DriverHelper>().As<IDriverHelper>();
-            builder.RegisterType<TimeZoneHelper>().As<ITimeZoneHelper>();
+            builder.RegisterType<dalbeNia.wpf.IxneZo.Users.TimeZoneHelper>().As<ITimeZoneHelper>();
 
             // In Autofac the last registration for a service wins, so the modules can override any
             // registration made above.
