@@ -59,4 +59,8 @@ public interface IRoleRepository
     Task<RoleListResult> LoadPreviousSummary();
 
     Task<IEnumerable<RoleWithDetails>> LoadPreviousRoles();
+
+    Task<IEnumerable<DataRecord>> GetAdministratorRolesAsync();
+
+    Task<DataRecord?> GetMainAdministratorRoleAsync();
 }

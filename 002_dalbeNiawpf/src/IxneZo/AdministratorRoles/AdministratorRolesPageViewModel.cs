@@ -6,7 +6,6 @@ using dalbeNia.wpf.IxneZo.AdministratorRoles.Manage;
 using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.Common.Controls;
 using dalbeNia.wpf.IxneZo.Common.Controls.OverflowButtonBar;
-using JaldaTra.Application.AdministratorRoles;
 using JaldaTra.Application.Premises;
 using JaldaTra.Presentation;
 using JaldaTra.Shared;
@@ -23,7 +22,7 @@ namespace dalbeNia.wpf.IxneZo.AdministratorRoles;
 
 public partial class AdministratorRolesPageViewModel : ManagerViewPageViewModelBase
 {
-    readonly IAdministratorRoleQueries _roleQueries;
+    readonly IRoleRepository _roleQueries;
     readonly IPremiseQueries _premiseQueries;
     readonly PremisesHelper _premisesHelper;
     readonly IViewModelLocator _viewModelLocator;
@@ -37,13 +36,13 @@ public partial class AdministratorRolesPageViewModel : ManagerViewPageViewModelB
     readonly ObservableCollection<OverflowButtonBarItemViewModel> _overflowButtonBarItems;
 
     [ObservableProperty]
-    GenericDataGridPageSettings _pageSettings = new(PageNumber: 1, PageSize: 50, TotalItemCount: 0, PageSizeIncrement: 50);
+    GenericDataGridPageSettings _pageSettings = new(firstItemToDisplay: 1, lastItemToDisplay: 50, totalItemsCount: 0, pageSize: 50);
 
     [ObservableProperty] string _administratorRolesHeader = SharedStrings.AdministratorRoles;
     [ObservableProperty] string _manageAdministratorRolesButtonText = AdministratorRolesStrings.ManageAdministratorRoles;
     [ObservableProperty] string _noGridDataAvailableText = SharedStrings.NoAdministratorRolesGridDataText;
 
-    public AdministratorRolesPageViewModel(IAdministratorRoleQueries roleQueries,
+    public AdministratorRolesPageViewModel(IRoleRepository roleQueries,
                                            IPremiseQueries premiseQueries,
                                            PremisesHelper premisesHelper,
                                            CommunityToolkit.Mvvm.Messaging.IMessenger messenger,
@@ -102,43 +101,43 @@ public partial class AdministratorRolesPageViewModel : ManagerViewPageViewModelB
     {
         // ConfigureAwait(true) resumes on the captured context, so the property updates that
         // follow run on the UI thread.
-        var adminRolesData = await _roleQueries.NextGridPage().ConfigureAwait(true);
+        var adminRolesData = await _roleQueries.GetNextPage().ConfigureAwait(true);
         await PopulateAdminRoles(adminRolesData).ConfigureAwait(true);
     }
 
     public override async Task GoToPreviousPage()
     {
-        var adminRolesData = await _roleQueries.PreviousGridPage().ConfigureAwait(true);
+        var adminRolesData = await _roleQueries.LoadPreviousSummary().ConfigureAwait(true);
         await PopulateAdminRoles(adminRolesData).ConfigureAwait(true);
     }
     public override async Task Refresh()
     {
-        var adminRolesData = await _roleQueries.GetAdministratorRoles(GridPageSize, GridPage).ConfigureAwait(true);
+        var adminRolesData = await _roleQueries.GetRoles(GridPageSize).ConfigureAwait(true);
         await PopulateAdminRoles(adminRolesData).ConfigureAwait(true);
     }
-    async Task PopulateAdminRoles(AdministratorRoleSearchResult adminRolesData)
+    async Task PopulateAdminRoles(RoleListResult adminRolesData)
     {
         // The grid is cleared before the new rows are built and stays empty until the single add
         // step below.
         _dispatcherHelper.InvokeIfRequired(System.Windows.Application.Current.Dispatcher, AdministratorRoles.Clear);
         var roles = new List<AdministratorRoleInformation>();
-        foreach (var role in adminRolesData.AdministratorRoles)
+        foreach (var role in adminRolesData.Roles)
         {
             var adminRoleInformation = new AdministratorRoleInformation()
             {
                 ID = role.Id,
                 Name = role.Name!,
                 Description = role.GetDescription(),
-                PremiseIds = role.GetPremiseIds(),
-                PremisesIconAndText = _premisesHelper.GetPremiseIconAndText(role.GetPremiseIds()),
-                UserRights = role.UserRights.Count,
-                UserAmount = role.GetUserAmount()?.ToString() ?? "-"
+                PremiseIds = role.GetGroupIds(),
+                PremisesIconAndText = _premisesHelper.GetPremiseIconAndText(role.GetGroupIds()),
+                UserRights = role.GetTags().Count,
+                UserAmount = role.GetPriority()?.ToString() ?? "-"
             };
             roles.Add(adminRoleInformation);
         }
         // Read after the query so the buttons match the page just fetched.
-        IsNextButtonEnabled = _roleQueries.GetIsNextButtonEnabled();
-        IsPreviousButtonEnabled = _roleQueries.GetIsPreviousButtonEnabled();
+        IsNextButtonEnabled = _roleQueries.HasRoles();
+        IsPreviousButtonEnabled = _roleQueries.HasAnyRole();
 
         // All rows are added in one dispatcher call instead of one call per role.
         _dispatcherHelper.InvokeIfRequired(System.Windows.Application.Current.Dispatcher, () => roles.ForEach(AdministratorRoles.Add));
@@ -146,7 +145,7 @@ public partial class AdministratorRolesPageViewModel : ManagerViewPageViewModelB
     }
     async Task UpdateOverflowButtonBarIsEnabled()
     {
-        var numberOfPremises = await _premiseQueries.GetNumberOfPremises().ConfigureAwait(true);
+        var numberOfPremises = await _premiseQueries.CountPremisesAsync().ConfigureAwait(true);
 
         // Any premise count other than zero enables the bar; zero disables it.
         OverflowButtonBarIsEnabled = numberOfPremises != 0;

@@ -3,7 +3,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.Controls.Wizard;
-using dalbeNia.wpf.IxneZo.AdministratorRoles.ModifyConfirmation;
 using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.Common.Dialogs;
 using dalbeNia.wpf.IxneZo.Common.Dialogs.DeleteDialog;
@@ -22,23 +21,23 @@ using JaldaTra.Shared;
 
 namespace dalbeNia.wpf.IxneZo.AdministratorRoles.Manage;
 
-public partial class ManageAdministratorRolesPageViewModel : WizardListPageBase<ManageAdministratorRolePageViewModel, AdministratorRoleWizardData>
+public partial class ManageAdministratorRolesPageViewModel : WizardListPageBase<ManageAdministratorRolePageViewModel, DataRecord>
 {
     private readonly IPremiseQueries _premiseQueries;
-    private readonly UserRightStringsHelper _userRightStringsHelper;
+    private readonly IUserRightStringsHelper _userRightStringsHelper;
 
-    private readonly IRoleQueries
+    private readonly IRoleRepository
         _roleQueries;
 
-    private readonly IAuthorizationProvider _authorizationProvider;
+    private readonly IPermissionChecker2 _authorizationProvider;
     private readonly IDebouncerFactory _debouncerFactory;
     private List<Guid> _currentUserRoleIds = [];
-    private readonly IUserQueries _userQueries;
+    private readonly IUserRepository _userQueries;
 
     public event EventHandler? ManageAdministratorRolesPageStateChanged;
 
     [ObservableProperty]
-    private List<Premise> _premises = null!;
+    private List<PremiseSnapshot> _premises = null!;
 
     /// <summary>
     /// Throws when no page is selected, so GoBack and PremiseSelectorUndo need a selected page.
@@ -58,7 +57,7 @@ public partial class ManageAdministratorRolesPageViewModel : WizardListPageBase<
     [ObservableProperty]
     private NodeViewerViewModel _nodeViewerViewModel;
 
-    public ManageAdministratorRolesPageViewModel(IPremiseQueries premiseQueries, IRoleQueries roleQueries, IUserQueries userQueries, IAuthorizationProvider authorizationProvider, IDebouncerFactory debouncerFactory, UserRightStringsHelper userRightStringsHelper) : base(SharedStrings.AdministratorRole, true)
+    public ManageAdministratorRolesPageViewModel(IPremiseQueries premiseQueries, IRoleRepository roleQueries, IUserRepository userQueries, IPermissionChecker2 authorizationProvider, IDebouncerFactory debouncerFactory, IUserRightStringsHelper userRightStringsHelper) : base(SharedStrings.AdministratorRole, true)
     {
         _userQueries = userQueries;
         _premiseQueries = premiseQueries;
@@ -87,14 +86,14 @@ public partial class ManageAdministratorRolesPageViewModel : WizardListPageBase<
         var nodes = NodeEditorMappers.ToPremiseCollection(NodeViewerViewModel.GetSelectedNodes());
         // This commits the tree selection to the page. Leaving the selector any other way keeps
         // the earlier PremiseIds.
-        selectedPage.BasicInformationViewModel.PremiseIds = nodes.Select(x => x.Id()).ToList();
+        selectedPage.BasicInformationViewModel.PremiseIds = nodes.Select(x => x.Id).ToList();
         var viewablePremisesInformation = new ObservableCollection<VisiblePremisesInformation>();
         foreach (var item in nodes)
         {
             viewablePremisesInformation.Add(new VisiblePremisesInformation
             {
-                PremisesName = item.Name(),
-                PremisesType = item.GetPremiseType().Name
+                PremisesName = item.Name,
+                PremisesType = item.Type.Name
             });
         }
 
@@ -143,8 +142,8 @@ public partial class ManageAdministratorRolesPageViewModel : WizardListPageBase<
                 DialogTitle = DialogStrings.DeleteAdminRoleDialogTitle,
                 Description = new ActionItem
                 {
-                    ActionItemIconType = ActionItemIconType.AlertIcon,
-                    Description = string.Format(DialogStrings.DeleteAdminRoleDescription, page.PageTitle, page.UserCount),
+                    IsWarning = true,
+                    Text = string.Format(DialogStrings.DeleteAdminRoleDescription, page.PageTitle, page.UserCount),
                 }
             };
 
@@ -161,7 +160,7 @@ public partial class ManageAdministratorRolesPageViewModel : WizardListPageBase<
 
     }
 
-    protected override ManageAdministratorRolePageViewModel DataToView(AdministratorRoleWizardData source, bool isNew)
+    protected override ManageAdministratorRolePageViewModel DataToView(DataRecord source, bool isNew)
     {
         // _currentUserRoleIds is filled in InitializeListWizard. Pages built before that never get
         // IsCurrentUserRole set.
@@ -170,7 +169,7 @@ public partial class ManageAdministratorRolesPageViewModel : WizardListPageBase<
         var model = new ManageAdministratorRolePageViewModel(_authorizationProvider, _debouncerFactory, _userRightStringsHelper)
         {
             IsCurrentUserRole = isCurrentUserRole,
-            UserCount = source.UserCount ?? default
+            UserCount = source.GetPriority() ?? default
         };
 
         model.BasicInformationViewModel.IsSelected = true;
@@ -182,22 +181,22 @@ public partial class ManageAdministratorRolesPageViewModel : WizardListPageBase<
             model.BasicInformationViewModel.Premises = Premises;
             model.BasicInformationViewModel.SelectPremiseClicked += OnSelectPremiseClicked;
             model.BasicInformationViewModel.AdministratorName = source.Name;
-            model.BasicInformationViewModel.AdministratorRoleDescription = source.Description;
+            model.BasicInformationViewModel.AdministratorRoleDescription = source.GetDescription();
 
             var premises = new List<VisiblePremisesInformation>();
             var premiseIds = new List<Guid>();
 
-            foreach (var item in source.PremiseIds)
+            foreach (var item in source.GetGroupIds())
             {
                 // Stored premise ids not found in the loaded premises are skipped, so they are not
                 // kept in PremiseIds.
-                if (Premises.Find(p => p.Id() == item) is { } premise)
+                if (Premises.Find(p => p.Id == item) is { } premise)
                 {
-                    premiseIds.Add(premise.Id());
+                    premiseIds.Add(premise.Id);
                     premises.Add(new VisiblePremisesInformation
                     {
-                        PremisesName = premise.Name(),
-                        PremisesType = premise.GetPremiseType().Name
+                        PremisesName = premise.Name,
+                        PremisesType = premise.Type.Name
                     });
                 }
             }
@@ -210,7 +209,7 @@ public partial class ManageAdministratorRolesPageViewModel : WizardListPageBase<
             }
         }
 
-        foreach (var userRight in source.UserRights)
+        foreach (var userRight in source.GetTags())
         {
             // SingleOrDefault throws if two entries share a right. Rights with no entry are
             // ignored.
@@ -223,9 +222,9 @@ public partial class ManageAdministratorRolesPageViewModel : WizardListPageBase<
         return model;
     }
 
-    protected override AdministratorRoleWizardData ViewToData(ManageAdministratorRolePageViewModel view)
+    protected override DataRecord ViewToData(ManageAdministratorRolePageViewModel view)
     {
-        return new AdministratorRoleWizardData(
+        return new DataRecord(
             view.PageId,
             view.BasicInformationViewModel.AdministratorName,
             view.BasicInformationViewModel.AdministratorRoleDescription,
@@ -233,19 +232,19 @@ public partial class ManageAdministratorRolesPageViewModel : WizardListPageBase<
             view.UserRightsViewModel.UserRights.Where(x => x.IsSet).Select(x => x.UserRight).ToList());
     }
 
-    protected override AdministratorRoleWizardData EmptySeedData()
+    protected override DataRecord EmptySeedData()
     {
         // Each new role gets a fresh id and starts with no premises or rights.
-        return new AdministratorRoleWizardData(Guid.NewGuid(), string.Empty, string.Empty, [], []);
+        return new DataRecord(Guid.NewGuid(), string.Empty, string.Empty, [], []);
     }
 
-    protected override async Task<IList<AdministratorRoleWizardData>> InitializeListWizard()
+    protected override async Task<IList<DataRecord>> InitializeListWizard()
     {
         // Premises and the current user's role ids are loaded first because DataToView reads both
         // when the returned data is turned into pages.
-        Premises = await _premiseQueries.GetPremisesAsync(new PaginationQueryParameters());
+        Premises = await _premiseQueries.GetPremisesPageAsync(new PaginationQueryParameters());
 
-        var currentUser = await _userQueries.GetCurrentUserAsync();
+        var currentUser = await _userQueries.GetCurrentUser();
 
         _currentUserRoleIds = currentUser.RoleIds;
 
@@ -261,7 +260,7 @@ public partial class ManageAdministratorRolesPageViewModel : WizardListPageBase<
         }
 
         // UserCount is passed only here. Seed data for new roles leaves it out.
-        return adminRoles.Select(x => new AdministratorRoleWizardData(x.Id, x.Name, x.Description, x.PremiseIds.ToList(), x.UserRights, x.UserCount)).ToList();
+        return adminRoles.Select(x => new DataRecord(x.Id, x.Name, x.GetDescription(), x.GetGroupIds().ToList(), x.GetTags(), x.GetPriority())).ToList();
     }
 
     private async void OnSelectPremiseClicked(object? sender, EventArgs e)

@@ -4,24 +4,22 @@ using dalbeNia.wpf.Controls.Wizard;
 using MaterialDesignThemes.Wpf;
 using JaldaTra.Application.WizardRouteWorkers.Common;
 using System.Runtime.InteropServices;
-using JaldaTra.Domain.Models.Properties;
 using CommunityToolkit.Mvvm.Messaging;
 using dalbeNia.wpf.IxneZo.Common;
 using JaldaTra.Presentation;
 using JaldaTra.Shared.Users;
 using AdminRight = JaldaTra.Shared.Users.AdminRight;
-using IIxneZoRouteWorkLocator = JaldaTra.Application.WizardRouteWorkers.Common.IIxneZoRouteWorkLocator;
 
 namespace dalbeNia.wpf.IxneZo.AdministratorRoles.Manage;
 
-public class ManageAdministratorRolesRoute(
- IIxneZoRouteWorkLocator routeWorkLocator,
+public partial class ManageAdministratorRolesRoute(
+ IValueFactory routeWorkLocator,
  IViewModelLocator viewModelLocator,
  IMessenger messenger,
  ISnackbarMessageQueue snackbarMessageQueue,
  IDispatcherHelper dispatcherHelper,
  ILocalizationService localizationService)
- : IxneZoRouteViewModelBase<IIxneZoRouteWorkLocator, RouteParameters<AdministratorRoleParameters>>(
+ : IxneZoRouteViewModelBase<ScheduleMatcher<RouteParameters<AccessProfile>>, RouteParameters<AccessProfile>>(
 routeWorkLocator,
 messenger,
 snackbarMessageQueue,
@@ -31,25 +29,25 @@ localizationService)
  private readonly IViewModelLocator _viewModelLocator = viewModelLocator;
 
  [ObservableProperty]
- private RouteParameters<AdministratorRoleParameters> _cachedParameters;
+ private RouteParameters<AccessProfile> _cachedParameters;
 
  public override void CacheData()
  {
   CachedParameters = GetParameters();
  }
 
- protected override RouteParameters<AdministratorRoleParameters> GetParameters()
+ protected override RouteParameters<AccessProfile> GetParameters()
  {
   ManageAdministratorRolesPageViewModel viewModel = GetPage<ManageAdministratorRolesPageViewModel>();
 
-  List<AdministratorRoleParameters> administratorRolesToCreate = [];
+  List<AccessProfile> administratorRolesToCreate = [];
   // One entry per role sub page, in page order; no sub pages gives an empty list.
   administratorRolesToCreate.AddRange(viewModel.Pages.Select(GetAdministratorRoleParameters));
 
-  return new RouteParameters<AdministratorRoleParameters>(administratorRolesToCreate);
+  return new RouteParameters<AccessProfile>(administratorRolesToCreate);
  }
 
- protected override RouteParameters<AdministratorRoleParameters> GetCachedParameters() => CachedParameters;
+ protected override RouteParameters<AccessProfile> GetCachedParameters() => CachedParameters;
 
  protected override List<IxneZoWizardPageBase> GetWizardSteps()
  {
@@ -88,12 +86,12 @@ localizationService)
  /// Builds one role from a sub page. Only rights marked as set become AdminRight entries, so a role
  /// with none set gets an empty list.
  /// </summary>
- private AdministratorRoleParameters GetAdministratorRoleParameters(ManageAdministratorRolePageViewModel viewModel)
+ private AccessProfile GetAdministratorRoleParameters(ManageAdministratorRolePageViewModel viewModel)
  {
   // Every role gets the same premise list from the roles page, alongside its own selected premise
   // ids.
   ManageAdministratorRolesPageViewModel property = GetPage<ManageAdministratorRolesPageViewModel>();
-  return new AdministratorRoleParameters(
+  return new AccessProfile(
    viewModel.PageId,
    viewModel.BasicInformationViewModel.AdministratorName,
    viewModel.BasicInformationViewModel.AdministratorRoleDescription,
