@@ -60,8 +60,8 @@ public partial class PremisesFilterViewModel : ObservableValidatorBase
         CurrentlySelectedPremiseIds = preselectedNodes;
         // Remembers the selection at open so Cancel can restore it.
         InitiallySelectedPremiseIds = preselectedNodes;
-        var premises = await _premiseQueries.GetPremises(new PaginationQueryParameters());
-        await this.NodeViewerViewModel.InitializeAsync(PremiseMappers.ToNodeViewModelList(premises), PremiseMappers.ToNodeLinkList(premises), preselectedNodes: preselectedNodes);
+        var premises = await _premiseQueries.GetPremisesPageAsync(new PaginationQueryParameters());
+        await this.NodeViewerViewModel.InitializeAsync(NodeEditorMappers.ToNodeViewModelList(premises), PremiseMappers.ToNodeLinkList(premises), preselectedNodes: preselectedNodes);
         Title = GetTitle();
     }
 

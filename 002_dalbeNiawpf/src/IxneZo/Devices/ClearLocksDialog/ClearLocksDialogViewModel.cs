@@ -50,7 +50,7 @@ public partial class ClearLocksDialogViewModel : ObservableValidatorBase, IDispo
 
 
     [ObservableProperty] 
-    private IDevice? _connectedLockData;
+    private ConnectedLockInformation? _connectedLockData;
 
     [ObservableProperty]
     private bool _isTryAgainButtonVisible;
@@ -325,7 +325,7 @@ public partial class ClearLocksDialogViewModel : ObservableValidatorBase, IDispo
 
     private async Task GetLockData()
     {
-        var dataResult = await _lockQueries.GetLockInformationAsync(CurrentLockSerialNumber);
+        var dataResult = await _lockProgrammingManager.GetLockInformationAsync(CurrentLockSerialNumber);
 
         var data = dataResult;
         ConnectedLockData = data;

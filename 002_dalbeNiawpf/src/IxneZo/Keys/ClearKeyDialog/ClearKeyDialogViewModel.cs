@@ -157,7 +157,7 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
             {
                 if (this._keyToClear.State != KeyProgrammingState.None)
                 {
-                    await this._keyCommands.SetKeyClearingState(this._keyToClear.Id, KeyClearingState.Pending);
+                    await this._keyCommands.SetKeyClearingState(this._keyToClear.Id, KeyClearingState.ClearingStarted);
                 }
                 else
                 {
@@ -168,7 +168,7 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
             {
                 var programmingForm = new ProgrammingForm(
                     this._keyToClear.Id,
-                    this._keyToClear.KeyType,
+                    this._keyToClear.Type,
                     this._keyToClear.DeviceType,
                     this._keyToClear.ActivationCode,
                     this._keyToClear.LockCustomerId,
@@ -180,7 +180,7 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
                 await this._keyClearingQueue.Execute();
                 // The record is marked Cleared only when Execute returns without throwing. A
                 // failure goes to the catch and leaves the record unchanged.
-                await this._keyCommands.SetKeyClearingState(this._keyToClear.Id, KeyClearingState.Cleared);
+                await this._keyCommands.SetKeyClearingState(this._keyToClear.Id, KeyClearingState.ClearingSuccessful);
             }
 
             this.State = ClearKeyDialogState.KeyCleared;
@@ -347,10 +347,10 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
                     return;
                 }
 
-                this.InitKeyData(eventArgs.KeyInfo.KeyType);
+                this.InitKeyData(eventArgs.GetConnectionParameters().Type);
                 break;
             case DeviceState.Empty:
-                this.EmptyKeyFobConnectedAsync(eventArgs.KeyInfo.KeyType);
+                this.EmptyKeyFobConnectedAsync(eventArgs.GetConnectionParameters().Type);
                 break;
         }
     }

@@ -22,5 +22,11 @@ public interface ILockProgrammingManager
 
     string GetLockSerialNumber();
 
+    /// <summary>
+    /// The record and the read-out of the lock with this serial number; null when no lock of the
+    /// system has it.
+    /// </summary>
+    Task<ConnectedLockInformation?> GetLockInformationAsync(string serialNumber);
+
     Task<string> ReadAuditTrail(string auditTrailReadPacket);
 }
