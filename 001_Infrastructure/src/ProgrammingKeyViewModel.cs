@@ -387,6 +387,12 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
         remove => Connected -= value;
     }
 
+    event EventHandler IProgrammingKeyProgrammingManager.NetworkErrorOccurred
+    {
+        add => RequestFailed += value;
+        remove => RequestFailed -= value;
+    }
+
     bool IProgrammingKeyProgrammingManager.IsProgrammingKeyReady => IsKeyReady();
 
     bool IProgrammingKeyProgrammingManager.IsProgrammingKeyConnected() => IsKeyAttached();

@@ -7,6 +7,7 @@ using CommunityToolkit.Mvvm.Messaging;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Messages;
 using dalbeNia.wpf.IxneZo.TopBar;
+using JaldaTra.Application.Programming;
 using JaldaTra.Application.Users;
 
 namespace dalbeNia.wpf.IxneZo;

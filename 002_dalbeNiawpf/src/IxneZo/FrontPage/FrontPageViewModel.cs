@@ -201,9 +201,9 @@ public partial class FrontPageViewModel : ManagerViewPageViewModelBase
 
         // Every task has already finished here, so these awaits only read the results.
         var currentUser = await timezonesTask;
-        if (currentUser.IsIntegrationApiUser())
+        if (currentUser.IsMainUser)
         {
-            var mainUserNames = await _userQueries.GetUserNamesForIds(currentUser.GetMainUserIds());
+            var mainUserNames = await _userQueries.GetAllUserNames();
             MainUsers = mainUserNames;
         }
         else

@@ -18,6 +18,7 @@ using dalbeNia.wpf.IxneZo.TopBar.CustomerSystemSelector;
 using JaldaTra.Application.Common;
 using JaldaTra.Application.Keys;
 using JaldaTra.Application.Locks;
+using JaldaTra.Application.Programming;
 using JaldaTra.Presentation;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Keys;
@@ -53,11 +54,11 @@ public partial class TopBarViewModel : LocalizableObservableValidator
     /// <summary>
     /// Notifies about connected devices.
     /// </summary>
-    private readonly IEventNotifier _eventNotifier;
+    private readonly IClientEvents _eventNotifier;
     /// <summary>
     /// Allows for the monitoring of network connectivity status.
     /// </summary>
-    private readonly INetworkMonitorService _networkMonitorService;
+    private readonly IConnectionMonitor _networkMonitorService;
     /// <summary>
     /// Represents the device on connected update provider instance.
     /// </summary>
@@ -299,9 +300,9 @@ public partial class TopBarViewModel : LocalizableObservableValidator
         IProgrammingKeyProgrammingManager programmingKeyProgrammingManager,
         ILockProgrammingManager lockProgrammingManager,
         IKeyProgrammingManager keyProgrammingManager,
-        IEventNotifier eventNotifier,
+        IClientEvents eventNotifier,
         IDispatcherHelper dispatcherHelper,
-        INetworkMonitorService networkMonitorService,
+        IConnectionMonitor networkMonitorService,
         IDeviceOnConnectedUpdate deviceOnConnectedUpdate,
         ILanguageCatalog languageService,
         ILocalizationService localizationService,
@@ -334,13 +335,13 @@ public partial class TopBarViewModel : LocalizableObservableValidator
         // The handler is attached before monitoring starts, so no status change raised after
         // startup is missed. The current status is then read once, because the field's default of
         // true may not match it.
-        _networkMonitorService.NetworkStatusChanged += OnNetworkStatusChanged;
-        _networkMonitorService.StartMonitoring(5);
-        IsServerOnline = _networkMonitorService.GetIsConnectedStatus();
+        _networkMonitorService.ConnectionChanged += OnNetworkStatusChanged;
+        _networkMonitorService.Reconnect(5);
+        IsServerOnline = _networkMonitorService.IsConnected;
 
         // Connection reports from this notifier go through UpdateTopBarDeviceIcon. That handler
         // accepts fewer states than the direct manager handlers below.
-        _eventNotifier.DeviceOnConnected += UpdateTopBarDeviceIcon;
+        _eventNotifier.DeviceInfoReceived += UpdateTopBarDeviceIcon;
 
         SubscribeToDeviceConnectionEvents();
 
@@ -406,9 +407,9 @@ public partial class TopBarViewModel : LocalizableObservableValidator
         // Monitoring is stopped and handlers are detached so the services no longer reference this
         // instance or update it after disposal. This mirrors every subscription made in the
         // constructor.
-        _networkMonitorService.StopMonitoring();
-        _networkMonitorService.NetworkStatusChanged -= OnNetworkStatusChanged;
-        _eventNotifier.DeviceOnConnected -= UpdateTopBarDeviceIcon;
+        _networkMonitorService.Disconnect();
+        _networkMonitorService.ConnectionChanged -= OnNetworkStatusChanged;
+        _eventNotifier.DeviceInfoReceived -= UpdateTopBarDeviceIcon;
 
         UnsubscribeFromDeviceConnectionEvents();
 
@@ -430,13 +431,13 @@ public partial class TopBarViewModel : LocalizableObservableValidator
     /// </summary>
     /// <param name="sender">The source of the event.</param>
     /// <param name="e">The event data.</param>
-    private void OnNetworkStatusChanged(object? sender, NetworkStatusEventArgs e)
+    private void OnNetworkStatusChanged(object? sender, StatusChangedEventArgs e)
     {
         // Network status events may be raised on a monitoring thread. IsServerOnline is bound to
         // the UI, so it is set through the application dispatcher.
         _dispatcherHelper.InvokeIfRequired(
             Application.Current.Dispatcher,
-            () => IsServerOnline = e.IsConnected);
+            () => IsServerOnline = e.Status);
     }
 
     /// <summary>
@@ -445,16 +446,16 @@ public partial class TopBarViewModel : LocalizableObservableValidator
     private void SubscribeToDeviceConnectionEvents()
     {
         _programmingKeyProgrammingManager.NetworkErrorOccurred += OnProgrammingKeyNetworkErrorOccurred;
-        _programmingKeyProgrammingManager.DeviceConnected += OnProgrammingKeyConnected;
-        _programmingKeyProgrammingManager.DeviceDisconnected += OnProgrammingKeyDisconnected;
+        _programmingKeyProgrammingManager.ProgrammingKeyConnected += OnProgrammingKeyConnected;
+        _programmingKeyProgrammingManager.ProgrammingKeyDisconnected += OnProgrammingKeyDisconnected;
 
-        _lockProgrammingManager.DeviceConnected += OnLockConnected;
-        _lockProgrammingManager.DeviceDisconnected += OnLockDisconnected;
+        _lockProgrammingManager.LockConnected += OnLockConnected;
+        _lockProgrammingManager.LockDisconnected += OnLockDisconnected;
 
         // These two handlers update only the key fob and K5 icons. Other key types do not affect
         // the top bar state.
-        _keyProgrammingManager.DeviceConnected += OnKeyConnected;
-        _keyProgrammingManager.DeviceDisconnected += OnKeyDisconnected;
+        _keyProgrammingManager.KeyFobConnected += OnKeyConnected;
+        _keyProgrammingManager.KeyFobDisconnected += OnKeyDisconnected;
     }
 
     /// <summary>
@@ -465,14 +466,14 @@ public partial class TopBarViewModel : LocalizableObservableValidator
         // These must match the subscriptions exactly, or the managers keep invoking handlers on a
         // disposed view model.
         _programmingKeyProgrammingManager.NetworkErrorOccurred -= OnProgrammingKeyNetworkErrorOccurred;
-        _programmingKeyProgrammingManager.DeviceConnected -= OnProgrammingKeyConnected;
-        _programmingKeyProgrammingManager.DeviceDisconnected -= OnProgrammingKeyDisconnected;
+        _programmingKeyProgrammingManager.ProgrammingKeyConnected -= OnProgrammingKeyConnected;
+        _programmingKeyProgrammingManager.ProgrammingKeyDisconnected -= OnProgrammingKeyDisconnected;
 
-        _lockProgrammingManager.DeviceConnected -= OnLockConnected;
-        _lockProgrammingManager.DeviceDisconnected -= OnLockDisconnected;
+        _lockProgrammingManager.LockConnected -= OnLockConnected;
+        _lockProgrammingManager.LockDisconnected -= OnLockDisconnected;
 
-        _keyProgrammingManager.DeviceConnected -= OnKeyConnected;
-        _keyProgrammingManager.DeviceDisconnected -= OnKeyDisconnected;
+        _keyProgrammingManager.KeyFobConnected -= OnKeyConnected;
+        _keyProgrammingManager.KeyFobDisconnected -= OnKeyDisconnected;
     }
 
     /// <summary>
@@ -486,20 +487,20 @@ public partial class TopBarViewModel : LocalizableObservableValidator
     /// </summary>
     /// <param name="sender">The object that triggered the event.</param>
     /// <param name="args">Event arguments containing information about the connected action.</param>
-    private void OnProgrammingKeyConnected(object? sender, ProgrammingKeyConnectedEventArgs args)
+    private void OnProgrammingKeyConnected(object? sender, DeviceStateEventArgs args)
     {
         // States other than these three, such as Unknown, leave the current programming key icon
         // unchanged.
-        switch (args.State())
+        switch (args.State)
         {
             case DeviceState.Invalid:
                 ProgrammingKeyState = DeviceState.Invalid;
                 break;
-            case DeviceState.Initialized:
-                ProgrammingKeyState = DeviceState.Initialized;
+            case DeviceState.Valid:
+                ProgrammingKeyState = DeviceState.Valid;
                 break;
-            case DeviceState.Uninitialized:
-                ProgrammingKeyState = DeviceState.Uninitialized;
+            case DeviceState.Empty:
+                ProgrammingKeyState = DeviceState.Empty;
                 break;
         }
     }
@@ -510,26 +511,26 @@ public partial class TopBarViewModel : LocalizableObservableValidator
     /// <param name="sender">The object that triggered the event.</param>
     /// <param name="e">Event arguments containing information about the disconnected action.</param>
     private void OnProgrammingKeyDisconnected(object? sender, EventArgs e) =>
-        ProgrammingKeyState = DeviceState.NotConnected;
+        ProgrammingKeyState = DeviceState.Disconnected;
 
     /// <summary>
     /// Handles the event when a lock is connected.
     /// </summary>
     /// <param name="sender">The object that triggered the event.</param>
     /// <param name="args">Event arguments containing information about the connected lock.</param>
-    private void OnLockConnected(object? sender, LockConnectedEventArgs args)
+    private void OnLockConnected(object? sender, DeviceLockEventArgs args)
     {
         // States not listed here leave LockState unchanged.
-        switch (args.State())
+        switch (args.Device)
         {
-            case DeviceState.Initialized:
-                LockState = DeviceState.Initialized;
+            case DeviceState.Valid:
+                LockState = DeviceState.Valid;
                 // Only an initialized lock supplies parameters for ValidLockTooltip. The other
                 // states change only the icon.
-                ConnectedLock = args.LockConnectionParameters();
+                ConnectedLock = args.ConnectionParameters;
                 break;
-            case DeviceState.Uninitialized:
-                LockState = DeviceState.Uninitialized;
+            case DeviceState.Empty:
+                LockState = DeviceState.Empty;
                 break;
             case DeviceState.Invalid:
                 LockState = DeviceState.Invalid;
@@ -548,7 +549,7 @@ public partial class TopBarViewModel : LocalizableObservableValidator
     /// <param name="e">Event arguments containing information about the disconnected lock.</param>
     private void OnLockDisconnected(object? sender, EventArgs e)
     {
-        LockState = DeviceState.NotConnected;
+        LockState = DeviceState.Disconnected;
         // Clearing the parameters empties ValidLockTooltip through its change notification.
         ConnectedLock = null;
     }
@@ -558,17 +559,17 @@ public partial class TopBarViewModel : LocalizableObservableValidator
     /// </summary>
     /// <param name="sender">The object that triggered the event.</param>
     /// <param name="args">Event arguments containing information about the connected key.</param>
-    private void OnKeyConnected(object? sender, KeyConnectedEventArgs args)
+    private void OnKeyConnected(object? sender, DeviceConnectedEventArgs args)
     {
-        switch (args.State())
+        switch (args.GetDeviceState())
         {
-            case DeviceState.Initialized:
-            case DeviceState.Uninitialized:
+            case DeviceState.Valid:
+            case DeviceState.Empty:
             case DeviceState.Invalid:
                 // SetKeyState changes only the fob or K5 icon, but ConnectedKey is stored for
                 // every key type. KeyTooltip then decides whether anything is shown.
-                SetKeyState(args.ConnectionParameters().KeyType(), args.State());
-                ConnectedKey = args.ConnectionParameters();
+                SetKeyState(args.GetConnectionParameters().Type, args.GetDeviceState());
+                ConnectedKey = args.GetConnectionParameters();
 
                 break;
         }
@@ -583,8 +584,8 @@ public partial class TopBarViewModel : LocalizableObservableValidator
     {
         // The disconnect event carries no key type, so both key icons are reset along with the
         // stored parameters.
-        KeyFobState = DeviceState.NotConnected;
-        K5KeyState = DeviceState.NotConnected;
+        KeyFobState = DeviceState.Disconnected;
+        K5KeyState = DeviceState.Disconnected;
         ConnectedKey = null;
     }
 
@@ -597,13 +598,10 @@ public partial class TopBarViewModel : LocalizableObservableValidator
     {
         switch (keyType)
         {
-            case KeyType.SydetoKey:
-            case KeyType.Notes:
-                break;
-            case KeyType.SydetoK5:
+            case KeyType.K5Key:
                 K5KeyState = state;
                 break;
-            case KeyType.SydetoFob:
+            case KeyType.KeyFob:
                 KeyFobState = state;
                 break;
         }
@@ -629,22 +627,22 @@ public partial class TopBarViewModel : LocalizableObservableValidator
     /// </summary>
     /// <param name="sender">The programming manager that reported the device.</param>
     /// <param name="parameters">Event arguments containing information about the connected device.</param>
-    private void UpdateTopBarDeviceIcon(object? sender, DeviceOnConnectedEventArgs parameters)
+    private void UpdateTopBarDeviceIcon(object? sender, DeviceConnectionInfo parameters)
     {
         // Lock reports from this event change the icon only for Initialized or Uninitialized; any
         // other state keeps the previous LockState. Lock parameters are stored only for an
         // initialized lock.
         if (sender is ILockProgrammingManager)
         {
-            var lockState = parameters.State();
-            if (lockState == DeviceState.Initialized)
+            var lockState = parameters.State;
+            if (lockState == DeviceState.Valid)
             {
-                LockState = DeviceState.Initialized;
-                ConnectedLock = parameters.LockConnectionParameters();
+                LockState = DeviceState.Valid;
+                ConnectedLock = parameters.BuildLockParameters();
             }
-            else if (lockState == DeviceState.Uninitialized)
+            else if (lockState == DeviceState.Empty)
             {
-                LockState = DeviceState.Uninitialized;
+                LockState = DeviceState.Empty;
             }
 
             return;
@@ -656,27 +654,27 @@ public partial class TopBarViewModel : LocalizableObservableValidator
             return;
         }
 
-        var keyState = parameters.State();
+        var keyState = parameters.State;
         // Only Initialized and Uninitialized states from this event update the key icons. Invalid
         // or Unknown states leave them alone, unlike OnKeyConnected, which also accepts Invalid.
-        if (keyState is not (DeviceState.Initialized or DeviceState.Uninitialized))
+        if (keyState is not (DeviceState.Valid or DeviceState.Empty))
         {
             return;
         }
 
         // A key that is neither fob nor K5 changes no icon here, but its parameters are still
         // stored below.
-        if (keyProgrammingManager.IsKeyFob())
+        if (keyProgrammingManager.IsKeyConnected)
         {
             KeyFobState = keyState;
         }
-        else if (keyProgrammingManager.IsK5Key())
+        else if (keyProgrammingManager.IsBluetoothK5Key)
         {
             K5KeyState = keyState;
         }
 
         // The K5 flag is passed on to choose how the key parameters are read from the event.
-        ConnectedKey = parameters.KeyConnectionParameters(keyProgrammingManager.IsK5Key());
+        ConnectedKey = parameters.BuildKeyParameters(keyProgrammingManager.IsBluetoothK5Key);
     }
 
     /// <summary>
@@ -692,9 +690,9 @@ public partial class TopBarViewModel : LocalizableObservableValidator
             return connectedLock is null
                 ? string.Empty
                 : $"{CommonStrings.ValidAccessPointConnected}" +
-                  $"{Environment.NewLine} •  {SharedStrings.SerialNumber}: {connectedLock.SerialNumber()}" +
-                  $"{Environment.NewLine} •  {CommonStrings.DstVersion}: {connectedLock.DstVersion()}" +
-                  $"{Environment.NewLine} •  {CommonStrings.BlocklistVersion}: {connectedLock.BlocklistVersion()}";
+                  $"{Environment.NewLine} •  {SharedStrings.SerialNumber}: {connectedLock.SerialNumber}" +
+                  $"{Environment.NewLine} •  {CommonStrings.DstVersion}: {connectedLock.DstVersion}" +
+                  $"{Environment.NewLine} •  {CommonStrings.BlocklistVersion}: {connectedLock.BlockListVersion}";
         }
     }
 
@@ -714,22 +712,22 @@ public partial class TopBarViewModel : LocalizableObservableValidator
 
             // Fob keys read the fob state; every other key type reads the K5 state. For types
             // other than fob and K5 the switch below yields null, so the tooltip is empty.
-            var state = connectedKey.KeyType() == KeyType.SydetoFob ? KeyFobState : K5KeyState;
-            var keyType = connectedKey.KeyType();
+            var state = connectedKey.Type == KeyType.KeyFob ? KeyFobState : K5KeyState;
+            var keyType = connectedKey.Type;
 
             string? baseConnectedMessage = keyType switch
             {
-                KeyType.SydetoFob => state switch
+                KeyType.KeyFob => state switch
                 {
-                    DeviceState.Initialized => CommonStrings.ValidKeyFobConnected,
-                    DeviceState.Uninitialized => CommonStrings.EmptyKeyFobTooltip,
+                    DeviceState.Valid => CommonStrings.ValidKeyFobConnected,
+                    DeviceState.Empty => CommonStrings.EmptyKeyFobTooltip,
                     DeviceState.Invalid => CommonStrings.InvalidKeyFobTooltip,
                     _ => null
                 },
-                KeyType.SydetoK5 => state switch
+                KeyType.K5Key => state switch
                 {
-                    DeviceState.Initialized => CommonStrings.ValidK5KeyConnected,
-                    DeviceState.Uninitialized => CommonStrings.EmptyK5KeyTooltip,
+                    DeviceState.Valid => CommonStrings.ValidK5KeyConnected,
+                    DeviceState.Empty => CommonStrings.EmptyK5KeyTooltip,
                     DeviceState.Invalid => CommonStrings.InvalidK5KeyTooltip,
                     _ => null
                 },
@@ -744,10 +742,10 @@ public partial class TopBarViewModel : LocalizableObservableValidator
             }
 
             return $"{baseConnectedMessage}"
-                   + $"{Environment.NewLine} •  {SharedStrings.SerialNumber}: {connectedKey.SerialNumber()}" +
-                   $"{Environment.NewLine} •  {CommonStrings.BlocklistVersion}: {connectedKey.BlockListPersonHex()}" +
-                   $"{Environment.NewLine} •  {CommonStrings.HardwareVersion}: {connectedKey.Counter()}" +
-                   $"{Environment.NewLine} •  {CommonStrings.SoftwareVersion}: {connectedKey.Credit()}";
+                   + $"{Environment.NewLine} •  {SharedStrings.SerialNumber}: {connectedKey.SerialNumber}" +
+                   $"{Environment.NewLine} •  {CommonStrings.BlocklistVersion}: {connectedKey.BlockListVersion}" +
+                   $"{Environment.NewLine} •  {CommonStrings.HardwareVersion}: {connectedKey.HardwareVersion}" +
+                   $"{Environment.NewLine} •  {CommonStrings.SoftwareVersion}: {connectedKey.SoftwareVersion}";
         }
     }
 
