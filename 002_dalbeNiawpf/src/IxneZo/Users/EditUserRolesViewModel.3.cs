@@ -13,7 +13,7 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
         // Only roles whose id is a key of _privatePremiseLinkedRoles receive the zone; ids that
         // appear only in its linked lists are left unchanged.
         foreach (var administratorRole in AllRoles.Where(x =>
-            _privatePremiseLinkedRoles.TryGetValue(x.RoleId, out _) is true))
+            _privatePremiseLinkedRoles.TryGetValue(x.Id, out _) is true))
         {
             administratorRole.SelectedTimeZone = parameters.SelectedTimeZone;
         }
@@ -53,7 +53,7 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
     private void UnsubscribeLinkedRoleHandler(Guid linkedRoleId)
     {
         if (_linkedRoleHandlers.TryGetValue(linkedRoleId, out var handler) &&
-            AllRoles.FirstOrDefault(x => x.RoleId == linkedRoleId) is { } linkedRole)
+            AllRoles.FirstOrDefault(x => x.Id == linkedRoleId) is { } linkedRole)
         {
             linkedRole.ValidityPeriods.CollectionChanged -= handler;
         }
@@ -66,7 +66,7 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
     {
         foreach (var (roleId, handler) in _linkedRoleHandlers)
         {
-            if (AllRoles.FirstOrDefault(x => x.RoleId == roleId) is { } linkedRole)
+            if (AllRoles.FirstOrDefault(x => x.Id == roleId) is { } linkedRole)
             {
                 linkedRole.ValidityPeriods.CollectionChanged -= handler;
             }

@@ -8,7 +8,9 @@ using dalbeNia.wpf.IxneZo.UserRoles;
 using JaldaTra.Application.Premises;
 using JaldaTra.Application;
 using JaldaTra.Application.Roles;
+using JaldaTra.Application.Shares;
 using JaldaTra.Application.Users;
+using JaldaTra.Shared.Roles;
 using JaldaTra.Domain.Users.Validations;
 using JaldaTra.Shared;
 using JaldaTra.Presentation;
@@ -27,7 +29,8 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
 {
     private readonly EditUserRolesHelper _editUserRolesHelper;
     private readonly IRoleTagLoader _sharedRolesQueries;
-    private readonly TimeZoneHelper _timeZoneHelper;
+    private readonly ITimeZoneHelper _timeZoneHelper;
+    private readonly ITimeZoneProvider _timeZoneProvider;
     private readonly IPremiseQueries _premiseQueries;
     private readonly IRoleRepository _roleQueries;
     private readonly IValidityPeriodValidator _validityPeriodValidator;
@@ -80,7 +83,7 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
     private ICollectionView _userRolesCollectionView;
 
     [ObservableProperty]
-    private List<UserRoleSharingViewModel> _combinedShares = [];
+    private List<CombinedShare> _combinedShares = [];
 
     [ObservableProperty]
     [NotifyPropertyChangedFor(nameof(AllRoles))]
@@ -99,7 +102,7 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
 
     private readonly Dictionary<Guid, List<Guid>> _privatePremiseLinkedRoles = [];
     private readonly Dictionary<Guid, Guid> _linkedRoleFirstPremisesRole = [];
-    private List<TimeZoneViewModel> _timeZones = [];
+    private List<TimeZoneMapping> _timeZones = [];
     private readonly HashSet<Guid> _originallySelectedRoleIds = [];
     private readonly HashSet<Guid> _directlyModifiedLinkedRoleIds = [];
     private readonly Dictionary<Guid, NotifyCollectionChangedEventHandler> _linkedRoleHandlers = new();
@@ -110,12 +113,13 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
         IPremiseQueries premiseQueries,
         IValidityPeriodValidator validityPeriodValidator,
         IRoleRepository roleQueries,
-        TimeZoneHelper timeZoneHelper,
+        ITimeZoneHelper timeZoneHelper,
         IMessenger messenger,
         IUserRepository userQueries,
         IRoleTagLoader sharedRolesQueries,
         IValidityPeriodHelper validityPeriodHelper,
-        ILocalizationService localizationService)
+        ILocalizationService localizationService,
+        ITimeZoneProvider timeZoneProvider)
     {
         _editUserRolesHelper = editUserRolesHelper;
         _premiseQueries = premiseQueries;
@@ -127,6 +131,7 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
         _sharedRolesQueries = sharedRolesQueries;
         _validityPeriodHelper = validityPeriodHelper;
         _localizationService = localizationService;
+        _timeZoneProvider = timeZoneProvider;
 
         // Every registration made here must be matched in Dispose.
         _messenger.Register<PrivatePremisesSelectedTimeZoneChangedMessage>(this, OnPrivatePremisesSelectedTimeZoneChanged);
@@ -142,15 +147,13 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
     {
         try
         {
-            IsLoading = true;
+            IsBusy = true;
 
-            _timeZones = _timeZoneHelper.GetTimeZones();
+            _timeZones = await _premiseQueries.GetPremiseTimeZonesAsync();
 
-            var roles = await _roleQueries.GetUserRoles();
+            var roles = (await _roleQueries.GetRolesList()).ToList();
             var users = await _userQueries.GetAllUsers();
-            // The signed-in site user must be in the returned user list, because the match is
-            // dereferenced without a null check.
-            DefaultTimeZone = users.FirstOrDefault(x => x.Id == IxneZoClientConnection.SiteUser.Id).TimeZone;
+            DefaultTimeZone = await _timeZoneProvider.GetDefaultTimeZoneName();
 
             // Both maps are cleared so that a repeated Initialize rebuilds them instead of adding
             // duplicate entries.
@@ -158,8 +161,8 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
             _linkedRoleFirstPremisesRole.Clear();
 
             var userRoleViewModels =
-                CreateViewModels(roles.Where(x => x.Type is RoleType.Private).ToList(), users, RoleViewMode.User);
-            var administratorRoleViewModels = CreateViewModels(roles.Where(x => x.Type is RoleType.System).ToList(), users, RoleViewMode.Administrator);
+                CreateViewModels(roles.Where(x => x.Type is RoleType.Basic).ToList(), users, RoleViewMode.UserRole);
+            var administratorRoleViewModels = CreateViewModels(roles.Where(x => x.Type is RoleType.Admin).ToList(), users, RoleViewMode.AdministratorRole);
 
             foreach (var viewModel in userRoleViewModels)
             {
@@ -196,8 +199,8 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
 
             // Sorting happens after linking, so which role becomes the link key depends on query
             // order, not on title order.
-            AdministratorRoles = administratorRoleViewModels.OrderBy(x => x.PageTitle).ToList();
-            UserRoles = userRoleViewModels.OrderBy(x => x.PageTitle).ToList();
+            AdministratorRoles = administratorRoleViewModels.OrderBy(x => x.Name).ToList();
+            UserRoles = userRoleViewModels.OrderBy(x => x.Name).ToList();
             SharedRoles = [];
 
             foreach (var role in AllRoles)
@@ -220,7 +223,7 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
         finally
         {
             // IsLoading is reset even if a query throws.
-            IsLoading = false;
+            IsBusy = false;
         }
     }
 
@@ -262,7 +265,7 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
     /// <summary>
     /// Each share becomes a pre-selected Share-mode control with exactly one validity period.
     /// </summary>
-    private List<UserRoleControlViewModel> CreateShareViewModels(List<UserRoleSharingViewModel> roles)
+    private List<UserRoleControlViewModel> CreateShareViewModels(List<CombinedShare> roles)
     {
         var result = new List<UserRoleControlViewModel>();
         foreach (var role in roles)

@@ -25,7 +25,7 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
 {
     public partial class EditUserPrivatePremisesViewModel : IxneZoWizardPageBase, IDisposable
     {
-        private readonly IPrivatePremiseQueries _privatePremiseQueries;
+        private readonly IDeviceRepository _privatePremiseQueries;
         private readonly IPremiseQueries _premiseQueries;
         private readonly IRoleRepository _roleQueries;
         private readonly IValidityPeriodValidator _validityPeriodValidator;
@@ -34,8 +34,9 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
         private readonly IMessenger _messenger;
         private readonly IValidityPeriodHelper _validityPeriodHelper;
         private readonly ILocalizationService _localizationService;
-        private ICollection<TimeZone> _timeZones = new List<TimeZone>();
-        private IEnumerable<Role> _existingRoles = new List<Role>();
+        private readonly ITimeZoneProvider _timeZoneProvider;
+        private ICollection<TimeZoneMapping> _timeZones = new List<TimeZoneMapping>();
+        private IEnumerable<RoleWithValidityPeriod> _existingRoles = new List<RoleWithValidityPeriod>();
 
         [ObservableProperty]
         private GridLength _lastRowHeight;
@@ -66,7 +67,7 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
 
 
         public EditUserPrivatePremisesViewModel(
-            IPrivatePremiseQueries privatePremiseQueries,
+            IDeviceRepository privatePremiseQueries,
             IPremiseQueries premiseQueries,
             IRoleRepository roleQueries,
             IValidityPeriodValidator validityPeriodValidator,
@@ -74,7 +75,8 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
             ITimeZoneHelper timeZoneHelper,
             IMessenger messenger,
             IValidityPeriodHelper validityPeriodHelper,
-            ILocalizationService localizationService)
+            ILocalizationService localizationService,
+            ITimeZoneProvider timeZoneProvider)
         {
             _privatePremiseQueries = privatePremiseQueries;
             _premiseQueries = premiseQueries;
@@ -85,6 +87,7 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
             _messenger = messenger;
             _validityPeriodHelper = validityPeriodHelper;
             _localizationService = localizationService;
+            _timeZoneProvider = timeZoneProvider;
 
             // Paired with the Unregister in Dispose, so the messenger stops calling this page once
             // it is disposed.
@@ -114,13 +117,13 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
             }
         }
 
-        public ICollection<TimeZone> TimeZones
+        public ICollection<TimeZoneMapping> TimeZones
         {
             get => _timeZones;
             set => _timeZones = value;
         }
 
-        private IEnumerable<Role> ExistingRoles
+        private IEnumerable<RoleWithValidityPeriod> ExistingRoles
         {
             get => _existingRoles;
             set => _existingRoles = value;
@@ -132,9 +135,9 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
             // UserId must be set before Initialize. Value throws InvalidOperationException when it
             // is null.
             var user = await _userQueries.GetUserById(UserId.Value);
-            var privatePremises = await _privatePremiseQueries.GetAll();
-            var timeZone = await _timeZoneHelper.GetTimeZoneFromCountryCode();
-            var premisesTimeZones = await _timeZoneHelper.GetPremisesTimeZone(UserInterfaceConstants.UserLanguage, String.Empty);
+            var privatePremises = await _privatePremiseQueries.GetAllDevices();
+            var timeZone = await _timeZoneProvider.GetDefaultTimeZoneName();
+            var premisesTimeZones = await _premiseQueries.GetPremiseTimeZonesAsync();
 
             // TimeZones and ExistingRoles must be loaded before the collection below is built. The
             // ObservableCollection constructor enumerates the Select at once, and that calls
@@ -143,17 +146,17 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
 
             ExistingRoles = await _roleQueries.GetByUserId(UserId.Value);
             // Null when no loaded time zone matches the country's zone.
-            var defaultTimeZone = TimeZones.FirstOrDefault(x => x.Zone == timeZone)?.Name;
+            var defaultTimeZone = TimeZones.FirstOrDefault(x => x.Iana == timeZone)?.Iana;
 
             PrivatePremises = new ObservableCollection<UserEditPrivatePremiseItemViewModel>(privatePremises.Select(privatePremise =>
                 new UserEditPrivatePremiseItemViewModel(
-                    privatePremise.PrivatePremiseDetail.Id,
+                    privatePremise.Options.AssignmentId,
                     user,
-                    privatePremise.PrivatePremiseDetail.Name,
+                    privatePremise.Options.DisplayName,
                     string.Empty,
-                    privatePremise.PrivatePremiseDetail.RoleDetails,
+                    privatePremise.Options.Role,
                     GetIsUserLinkedToPrivatePremise(privatePremise, (Guid)UserId),
-                    privatePremise.PremiseIds,
+                    privatePremise.HasIds,
                     IsEditMode,
                     GetLinkedRoles(privatePremise),
                     GetValidityPeriods(privatePremise),
@@ -174,17 +177,18 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
                 var item = new
                 {
                     ViewModel = privatePremiseItemViewModel,
-                    GetSharedRolesByPremiseTask = _roleQueries.GetSharedRolesByPremise(privatePremiseItemViewModel.Id)
+                    GetSharedRolesByPremiseTask = _roleQueries.GetRolesForPremisesBySharedPremiseId(privatePremiseItemViewModel.Id)
                 };
 
                 var roles = await item.GetSharedRolesByPremiseTask;
                 var pp = PrivatePremises
                         .Single(p => p == item.ViewModel);
+                pp.SetSharedRoles(roles.ToList());
 
                 foreach (var o in ExistingRoles)
                 {
                     if (privatePremises.FirstOrDefault(a =>
-                        a.PrivatePremiseDetail.Id == item.ViewModel.Id && a.PrivatePremiseDetail.RoleDetails.Id == o.Id) is not null)
+                        a.Options.AssignmentId == item.ViewModel.Id && a.Options.Role.Id == o.Id) is not null)
                     {
                         var role = pp.LinkedRoles.SingleOrDefault(x => x.Id == o.Id);
                         if (role is not null)
@@ -207,19 +211,19 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
             PrivatePremisesCollectionView.Filter = PrivatePremisesFilter;
         }
 
-        private IEnumerable<RoleViewModel> GetLinkedRoles(PrivatePremiseWithDetails privatePremise)
+        private IEnumerable<RoleViewModel> GetLinkedRoles(ItemBatch privatePremise)
         {
             // Linked roles always start selected. They are enabled only outside edit mode.
-            return privatePremise.RoleDetails.Select(x => new RoleViewModel
+            return privatePremise.Items.Select(x => new RoleViewModel
             {
-                Id = x.Id,
-                Name = x.Name,
+                Id = x.GetUserId(),
+                Name = x.GetUserName(),
                 IsSelected = true,
                 IsEnabled = !IsEditMode
             });
         }
 
-        private List<ValidityPeriodViewModel> GetValidityPeriods(PrivatePremiseWithDetails privatePremise)
+        private List<ValidityPeriodViewModel> GetValidityPeriods(ItemBatch privatePremise)
         {
             // This is the single default period, returned when the user has no role for this
             // premise.
@@ -227,7 +231,7 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
                 1,
                 _validityPeriodValidator,
                 TimeZones,
-                privatePremise.PrivatePremiseDetail.TimeZoneId,
+                privatePremise.Options.Description,
                 UserInterfaceConstants.Use24HourClock,
                 false,
                 false,
@@ -243,7 +247,7 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
 
             // SingleOrDefault throws if ExistingRoles holds two roles with the same Id.
             var role = ExistingRoles
-                .SingleOrDefault(x => x.Id == privatePremise.PrivatePremiseDetail.RoleDetails.Id);
+                .SingleOrDefault(x => x.Id == privatePremise.Options.Role.Id);
 
             if (role is null)
             {
@@ -262,7 +266,7 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
                     1,
                     _validityPeriodValidator,
                     TimeZones,
-                    privatePremise.PrivatePremiseDetail.TimeZoneId,
+                    privatePremise.Options.Description,
                     UserInterfaceConstants.Use24HourClock,
                     period.ValidFromConvertedToTimeZone,
                     period.ValidToConvertedToTimeZone,
@@ -276,9 +280,9 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
             return existingRoles;
         }
 
-        private static bool GetIsUserLinkedToPrivatePremise(PrivatePremiseWithDetails privatePremise, Guid userId)
+        private static bool GetIsUserLinkedToPrivatePremise(ItemBatch privatePremise, Guid userId)
         {
-            return privatePremise.UserIds.Contains(userId);
+            return privatePremise.Ids.Contains(userId);
         }
 
 

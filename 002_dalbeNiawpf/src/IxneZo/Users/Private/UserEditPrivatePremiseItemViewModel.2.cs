@@ -17,25 +17,21 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
 {
 	public partial class UserEditPrivatePremiseItemViewModel : ObservableValidatorBase, ICloneable, IEquatable<UserEditPrivatePremiseItemViewModel>
 	{
-		public Guid AutomationId
-		{
-			get => ctj;
-			set => ctj = value;
-		}
+		public Guid AutomationId { get; set; }
 		public IEnumerable<RoleViewModel> SelectedLinkedRoles => LinkedRoles.Where(x => x.IsSelected);
 		public string ExpanderButtonText => AreDetailsExpanded ? SharedStrings.HideDetails : SharedStrings.ShowDetails;
 		public string UserExpanderButtonText => AreUsersDetailsExpanded ? CommonStrings.Hide : CommonStrings.Show;
-		public ICollectionView ValidityPeriodsCollectionView => ctk;
+		public ICollectionView ValidityPeriodsCollectionView => _validityPeriodsCollectionView;
 		public bool IsLinkedRolesInfoShownInAddUserMode => !IsEditMode && IsSelected && LinkedRoles.Count > 0;
 		public bool IsLinkedRolesInfoShownInEditUserMode => IsEditMode &&
 			IsSelected && LinkedRoles.Count > 0;
 
-		public void SetSharedRoles(List<SharedRolesByPremise> sharedRolesByPremises)
+		public void SetSharedRoles(List<RoleShare> sharedRolesByPremises)
 		{
 			if (_user == null) return;
 			// Only entries for this user are appended; earlier entries are kept, so repeated calls
 			// can add duplicates.
-			if (sharedRolesByPremises.Any()) _sharedRolesByUser.AddRange(sharedRolesByPremises.Where(srbp => srbp.UserId == _user.Id));
+			if (sharedRolesByPremises.Any()) _sharedRolesByUser.AddRange(sharedRolesByPremises.Where(srbp => srbp.OwnerId == _user.Id));
 		}
 
 		public bool HasValidityPeriodErrors() => _validityPeriods.Any(vp => vp.HasErrors);

@@ -143,8 +143,8 @@ public partial class UserEditPrivatePremiseItemViewModel :
             .Where(vp => vp.IsEnded == false)
             .Select(vp => new ValidityPeriod(
             vp.Id,
-            vp.ConstructValidFromDateTime().ConvertToUtcLockTime(vp.SelectedTimeZoneId),
-            vp.ConstructValidToDateTime().ConvertToUtcLockTime(vp.SelectedTimeZoneId),
+            global::TimeZoneHelper.ConvertToUtc(vp.ConstructValidFromDateTime(), vp.SelectedTimeZoneId),
+            global::TimeZoneHelper.ConvertToUtc(vp.ConstructValidToDateTime(), vp.SelectedTimeZoneId),
             vp.SelectedTimeZoneId ?? string.Empty
             ))
             .ToList();

@@ -7,6 +7,7 @@ using dalbeNia.wpf.IxneZo.Common.Mappers;
 using dalbeNia.wpf.IxneZo.Messages;
 using dalbeNia.wpf.IxneZo.Premises.PrivatePremises;
 using dalbeNia.wpf.IxneZo.UserRoles;
+using JaldaTra.Application.Roles;
 using JaldaTra.Application.Users;
 using JaldaTra.Domain.Users.Validations;
 using JaldaTra.Shared;
@@ -44,7 +45,7 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
     private ObservableCollection<RoleViewModel> _linkedRoles = new ObservableCollection<RoleViewModel>();
 
     [ObservableProperty]
-    private PrivateRole _privateRole;
+    private RoleWithDetails _privateRole;
 
     [ObservableProperty]
     [NotifyPropertyChangedFor(nameof(LocksText))]
@@ -143,7 +144,7 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
     /// <summary>
     /// The shared roles by user
     /// </summary>
-    private readonly List<SharedRoleByUser> _sharedRolesByUser = new List<SharedRoleByUser>();
+    private readonly List<RoleShare> _sharedRolesByUser = new List<RoleShare>();
 
     [ObservableProperty]
     private bool _notifySharedRoleValidity;
@@ -186,7 +187,7 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
       User user,
       string name,
       string description,
-      PrivateRole privateRole,
+      RoleWithDetails privateRole,
       bool isSelected,
       bool isUserAssigned,
       bool isEditMode,
