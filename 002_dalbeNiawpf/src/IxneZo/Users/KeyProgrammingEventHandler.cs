@@ -91,27 +91,27 @@ namespace dalbeNia.wpf.IxneZo.Users
         }
 
         #endregion
-        private void OnProgrammingRetryLoopEnter(object sender, ProgrammingRetryEventArgs e)
+        private void OnProgrammingRetryLoopEnter(object? sender, ProgrammingRetryLoopEventArgs e)
         {
             // A null message below means no retry text for that reason. The handler then returns
             // and the panel keeps whatever the previous event showed.
-            e.GetReason(out var retryReasonEnum, out var keyLabel);
+            e.Deconstruct(out var retryReasonEnum, out var keyLabel);
 
             (string? feedbackMessage, bool spinner, ActionItemIconType actionItemType, bool showSkip) tuple = retryReasonEnum switch
             {
-                ProgrammingRetryReason.ProgrammingKeyNotConnected =>
+                ProgrammingRetryReason.ProgrammingKeyDisconnected =>
                     (ProgrammingKeysStrings.EnsureProgrammingKeyProperlyConnected, false, ActionItemIconType.ConnectProgrammingKey,
                         false),
-                ProgrammingRetryReason.KeyNotConnected => (null, false, ActionItemIconType.ConnectProgrammingKey, true),
-                ProgrammingRetryReason.EmptyKeyNotConnected => (null, false, ActionItemIconType.ConnectProgrammingKey, true),
-                ProgrammingRetryReason.EmptyKeyFobNotConnected => (SharedStrings.EnsureEmptyK5KeyInPlace, true,
+                ProgrammingRetryReason.LockDisconnected => (null, false, ActionItemIconType.ConnectProgrammingKey, true),
+                ProgrammingRetryReason.EmptyLockDisconnected => (null, false, ActionItemIconType.ConnectProgrammingKey, true),
+                ProgrammingRetryReason.EmptyK5KeyDisconnected => (SharedStrings.EnsureEmptyK5KeyInPlace, true,
                     ActionItemIconType.K5Key, true),
-                ProgrammingRetryReason.KeyFobNotInPlace => (string.Format(SharedStrings.EnsureK5KeyInPlace, keyLabel),
+                ProgrammingRetryReason.K5KeyDisconnected => (string.Format(SharedStrings.EnsureK5KeyInPlace, keyLabel),
                     true, ActionItemIconType.K5Key, true),
-                ProgrammingRetryReason.KeyNotInPlace => (SharedStrings.EnsureEmptyKeyFobInPlace, true,
-                        ActionItemIconType.KeyFob, true),
-                ProgrammingRetryReason.K5KeyNotInPlace => (
-                        string.Format(SharedStrings.EnsureKeyFobInPlace, keyLabel), true, ActionItemIconType.KeyFob,
+                ProgrammingRetryReason.EmptyKeyFobDisconnected => (SharedStrings.EnsureEmptyKeyFobInPlace, true,
+                        ActionItemIconType.Fob, true),
+                ProgrammingRetryReason.KeyFobDisconnected => (
+                        string.Format(SharedStrings.EnsureKeyFobInPlace, keyLabel), true, ActionItemIconType.Fob,
                         true),
                 _ => (null, false, ActionItemIconType.ConnectProgrammingKey, true)
             };
@@ -132,7 +132,7 @@ namespace dalbeNia.wpf.IxneZo.Users
             if (spinner)
             {
                 singleActionItem =
-                    actionItemFactory.CreateActionItemWithSkip(feedbackMessage, actionItemType, HandleSkip);
+                    actionItemFactory.CreateActionItemWithCallback(feedbackMessage, actionItemType, HandleSkip);
             }
             else
             {
@@ -145,14 +145,14 @@ namespace dalbeNia.wpf.IxneZo.Users
             UpdateProgressAndActionItems(actionItemArray, singleActionItem);
         }
 
-        private void EventNotifierOnWrongDeviceTypeConnected(object sender, EventArgsWithExpectedDevice e)
+        private void EventNotifierOnWrongDeviceTypeConnected(object? sender, DeviceExpectation e)
         {
             string? rowMessage;
             ActionItemIconType type;
             ActionItem? item;
-            var expectedKeyType = e.KeyType;
+            var expectedKeyType = e.ExpectedKeyType;
             var connectedDevice = e.ConnectedDevice;
-            var hasLabel = e.Label!=null;
+            var hasLabel = e.ExpectedLabel!=null;
             // Only the expected-key and connected-device pairs below produce a message. Any other
             // pair leaves rowMessage null, and the panel stays unchanged.
             switch (expectedKeyType)
@@ -162,17 +162,17 @@ namespace dalbeNia.wpf.IxneZo.Users
                     {
                         case ConnectedDeviceType.K5Key:
                             rowMessage = hasLabel
-                                ? string.Format(CommonStrings.KeyFobProgramming_SpecificKeyWrongDeviceK5KeyConnected, e.Label)
+                                ? string.Format(CommonStrings.KeyFobProgramming_SpecificKeyWrongDeviceK5KeyConnected, e.ExpectedLabel)
                                 : CommonStrings.KeyFobProgramming_WrongDeviceK5KeyConnected;
                             break;
                         case ConnectedDeviceType.Lock:
                             rowMessage = hasLabel
-                                ? string.Format(CommonStrings.KeyFobProgramming_SpecificKeyWrongDeviceLockConnected, e.Label)
+                                ? string.Format(CommonStrings.KeyFobProgramming_SpecificKeyWrongDeviceLockConnected, e.ExpectedLabel)
                                 : CommonStrings.KeyFobProgramming_WrongDeviceLockConnected;
                             break;
                         case ConnectedDeviceType.ProgrammingKey:
                             rowMessage = hasLabel
-                                ? string.Format(CommonStrings.KeyFobProgramming_SpecificKeyWrongDeviceProgrammingKeyConnected, e.Label)
+                                ? string.Format(CommonStrings.KeyFobProgramming_SpecificKeyWrongDeviceProgrammingKeyConnected, e.ExpectedLabel)
                                 : CommonStrings.KeyFobProgramming_WrongDeviceProgrammingKeyConnected;
                             break;
                         default:
@@ -185,17 +185,17 @@ namespace dalbeNia.wpf.IxneZo.Users
                     {
                         case ConnectedDeviceType.KeyFob:
                             rowMessage = hasLabel
-                                ? string.Format(CommonStrings.K5KeyProgramming_SpecificKeyWrongDeviceKeyFobConnected, e.Label)
+                                ? string.Format(CommonStrings.K5KeyProgramming_SpecificKeyWrongDeviceKeyFobConnected, e.ExpectedLabel)
                                 : CommonStrings.K5KeyProgramming_WrongDeviceKeyFobConnected;
                             break;
                         case ConnectedDeviceType.Lock:
                             rowMessage = hasLabel
-                                ? string.Format(CommonStrings.K5KeyProgramming_SpecificKeyWrongDeviceLockConnected, e.Label)
+                                ? string.Format(CommonStrings.K5KeyProgramming_SpecificKeyWrongDeviceLockConnected, e.ExpectedLabel)
                                 : CommonStrings.K5KeyProgramming_WrongDeviceLockConnected;
                             break;
                         case ConnectedDeviceType.ProgrammingKey:
                             rowMessage = hasLabel
-                                ? string.Format(CommonStrings.K5KeyProgramming_SpecificKeyWrongDeviceProgrammingKeyConnected, e.Label)
+                                ? string.Format(CommonStrings.K5KeyProgramming_SpecificKeyWrongDeviceProgrammingKeyConnected, e.ExpectedLabel)
                                 : CommonStrings.K5KeyProgramming_WrongDeviceProgrammingKeyConnected;
                             break;
                         default:
@@ -214,7 +214,7 @@ namespace dalbeNia.wpf.IxneZo.Users
 
             // The icon follows the expected key type, not the device that was connected. Only
             // KeyFob and K5Key get this far.
-            type = e.KeyType == KeyType.KeyFob ? ActionItemIconType.KeyFob : ActionItemIconType.K5Key;
+            type = e.ExpectedKeyType == KeyType.KeyFob ? ActionItemIconType.Fob : ActionItemIconType.K5Key;
             item = actionItemFactory.CreateActionItem(rowMessage, type);
             var actionItemArray = new[] { GetProgrammingKeyConnectedActionItem() };
             UpdateProgressAndActionItems(actionItemArray, item);
@@ -228,7 +228,7 @@ namespace dalbeNia.wpf.IxneZo.Users
         {
             var actionItemText =
                 string.Format(CommonStrings.K5KeyProgramming_OldKeySwDetected, e.batchNo, e.version, e.deviceType);
-            var item = actionItemFactory.CreateActionItemWithSkip(actionItemText, ActionItemIconType.K5Key,
+            var item = actionItemFactory.CreateActionItemWithCallback(actionItemText, ActionItemIconType.K5Key,
                 HandleSkip);
             var actionItemArray = new[] { GetProgrammingKeyConnectedActionItem() };
             UpdateProgressAndActionItems(actionItemArray, item);
@@ -240,7 +240,7 @@ namespace dalbeNia.wpf.IxneZo.Users
         /// </summary>
         private ActionItem GetProgrammingKeyConnectedActionItem()
         {
-            var actionItem = actionItemFactory.CreateProgressActionItem(ProgrammingKeysStrings.ProgrammingKeyConnected,
+            var actionItem = actionItemFactory.CreateInfoItem(ProgrammingKeysStrings.ProgrammingKeyConnected,
                 ActionItemIconType.ProgrammingKey);
             return actionItem;
         }
@@ -276,7 +276,7 @@ namespace dalbeNia.wpf.IxneZo.Users
                 chbvm.BatchCountCurrent = totalItemIndex;
                 if (totalItemIndex > chbvm.BatchCountTotal) return;
                 chbvm.BatchCountText = $"{chbvm.BatchCountCurrent}/{chbvm.BatchCountTotal}";
-                chbvm.BatchResult = BatchResultType.Success;
+                chbvm.BatchResult = BatchResult.Success;
             });
         }
 
@@ -286,7 +286,7 @@ namespace dalbeNia.wpf.IxneZo.Users
         private void EventNotifierOnOldKeyFobConnected(object sender, (int batchNo, int version) e)
         {
             var actionItemText = string.Format(CommonStrings.KeyFobProgramming_OldKeySwDetected, e.batchNo, e.version);
-            var item = actionItemFactory.CreateActionItem(actionItemText, ActionItemIconType.KeyFob);
+            var item = actionItemFactory.CreateActionItem(actionItemText, ActionItemIconType.Fob);
             var actionItemArray = new[] { GetProgrammingKeyConnectedActionItem() };
             
             UpdateProgressAndActionItems(actionItemArray, item);
@@ -308,10 +308,10 @@ namespace dalbeNia.wpf.IxneZo.Users
 
             var rowMessage = rowMessageRule;
             var type = keyProgrammingItem.KeyType == KeyType.KeyFob
-                ? ActionItemIconType.KeyFob
+                ? ActionItemIconType.Fob
                 : ActionItemIconType.K5Key;
 
-            var actionItem = actionItemFactory.CreateProgressActionItem(rowMessage, type);
+            var actionItem = actionItemFactory.CreateInfoItem(rowMessage, type);
             var actionItemArray = new[] { GetProgrammingKeyConnectedActionItem() };
             UpdateProgressAndActionItems(actionItemArray, actionItem);
         }
@@ -323,7 +323,7 @@ namespace dalbeNia.wpf.IxneZo.Users
             rowMessage = isKeyFob
                 ? string.Format(CommonStrings.KeyFobProgramming_WrongKeyFobConnected, e.label)
                 : string.Format(CommonStrings.K5KeyProgramming_WrongK5KeyConnected, e.label);
-            var type = isKeyFob ? ActionItemIconType.KeyFob : ActionItemIconType.K5Key;
+            var type = isKeyFob ? ActionItemIconType.Fob : ActionItemIconType.K5Key;
             var actionItem = actionItemFactory.CreateActionItem(rowMessage, type);
             var actionItemArray = new[] { GetProgrammingKeyConnectedActionItem() };
             UpdateProgressAndActionItems(actionItemArray, actionItem);
@@ -333,7 +333,7 @@ namespace dalbeNia.wpf.IxneZo.Users
             (string label, KeyType keyType) e)
         {
             string rowMessage;
-            var type = e.keyType == KeyType.KeyFob ? ActionItemIconType.KeyFob : ActionItemIconType.K5Key;
+            var type = e.keyType == KeyType.KeyFob ? ActionItemIconType.Fob : ActionItemIconType.K5Key;
             var item = e.keyType == KeyType.KeyFob
                 ? string.Format(CommonStrings.KeyFobProgramming_InvalidKeyFobConnectedInReprogramming, e.label)
                 : string.Format(CommonStrings.K5KeyProgramming_InvalidK5KeyConnectedInReprogramming, e.label);
@@ -346,11 +346,11 @@ namespace dalbeNia.wpf.IxneZo.Users
         private void EventNotifierOnKeyWithLabelRequested(object sender, (string label, KeyType keyType) e)
         {
             string rowMessage;
-            var type = e.keyType == KeyType.KeyFob ? ActionItemIconType.ConnectKeyFob : ActionItemIconType.ConnectK5Key;
+            var type = e.keyType == KeyType.KeyFob ? ActionItemIconType.ConnectFobKey : ActionItemIconType.ConnectK5Key;
             rowMessage = e.keyType == KeyType.KeyFob
                 ? string.Format(CommonStrings.KeyFobProgramming_ConnectKeyFobWithLabel, e.label)
                 : string.Format(CommonStrings.K5KeyProgramming_ConnectK5KeyWithLabel, e.label);
-            var actionItem = actionItemFactory.CreateConnectActionItem(rowMessage, type);
+            var actionItem = actionItemFactory.CreateInfoItem(rowMessage, type);
             var actionItemArray = new[] { GetProgrammingKeyConnectedActionItem() };
             UpdateProgressAndActionItems(actionItemArray, actionItem);
         }
@@ -358,7 +358,7 @@ namespace dalbeNia.wpf.IxneZo.Users
         private void EventNotifierOnNotEmptyKeyConnected(object sender, (string label, KeyType keyType) e)
         {
             string rowMessage;
-            var type = e.keyType == KeyType.KeyFob ? ActionItemIconType.KeyFob : ActionItemIconType.K5Key;
+            var type = e.keyType == KeyType.KeyFob ? ActionItemIconType.Fob : ActionItemIconType.K5Key;
             rowMessage = e.keyType == KeyType.KeyFob
                 ? string.Format(CommonStrings.KeyFobProgramming_NonEmptyKeyFobConnected, e.label)
                 : string.Format(CommonStrings.K5KeyProgramming_NonEmptyK5KeyConnected, e.label);
@@ -370,11 +370,11 @@ namespace dalbeNia.wpf.IxneZo.Users
         private void OnEmptyKeyRequested(object sender, KeyType type)
         {
             string rowMessage;
-            var item = type == KeyType.KeyFob ? ActionItemIconType.ConnectKeyFob : ActionItemIconType.ConnectK5Key;
+            var item = type == KeyType.KeyFob ? ActionItemIconType.ConnectFobKey : ActionItemIconType.ConnectK5Key;
             rowMessage = type == KeyType.KeyFob
                 ? CommonStrings.KeyFobProgramming_EmptyKeyFobRequested
                 : CommonStrings.KeyFobProgramming_EmptyK5KeyRequested;
-            var actionItem = actionItemFactory.CreateConnectActionItem(rowMessage, item);
+            var actionItem = actionItemFactory.CreateInfoItem(rowMessage, item);
             var actionItemArray = new[] { GetProgrammingKeyConnectedActionItem() };
             UpdateProgressAndActionItems(actionItemArray, actionItem);
         }
@@ -421,10 +421,10 @@ namespace dalbeNia.wpf.IxneZo.Users
             // Any type other than KeyFob gets the K5 key icon.
             var type = keyProgrammingItem.KeyType switch
             {
-                KeyType.KeyFob => ActionItemIconType.KeyFob,
+                KeyType.KeyFob => ActionItemIconType.Fob,
                 _ => ActionItemIconType.K5Key
             };
-            var actionItem = actionItemFactory.CreateProgressActionItem(description, type);
+            var actionItem = actionItemFactory.CreateInfoItem(description, type);
             // Two rows, in this order: the programming key connected, then the key now being
             // programmed.
             var actionItemArray = new[] { GetProgrammingKeyConnectedActionItem(), actionItem };
@@ -433,14 +433,14 @@ namespace dalbeNia.wpf.IxneZo.Users
 
         private void OnConnectionProblem(object? sender, EventArgs? e)
         {
-            var actionItem = actionItemFactory.CreateActionItem(UsersStrings.ConnectionProblem);
+            var actionItem = actionItemFactory.CreateActionItem(UsersStrings.ConnectionProblem, ActionItemIconType.None);
             // The progress list is emptied, so only the connection message shows.
             UpdateProgressAndActionItems(Array.Empty<ActionItem>(), actionItem);
         }
 
         private void OnProgrammingKeyRequested(object? sender, ProgrammingKeyRequestedEventArgs e)
         {
-            var actionItem = actionItemFactory.CreateConnectActionItem(ProgramLocksStrings.ConnectYourProgrammingKey,
+            var actionItem = actionItemFactory.CreateInfoItem(ProgramLocksStrings.ConnectYourProgrammingKey,
                 ActionItemIconType.ConnectProgrammingKey);
             UpdateProgressAndActionItems(Array.Empty<ActionItem>(), actionItem);
         }

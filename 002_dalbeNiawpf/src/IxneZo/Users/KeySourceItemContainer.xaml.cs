@@ -104,9 +104,8 @@ public partial class KeySourceItemContainer : UserControl
         // Only these key types accept an item. Any other key type always shows no drop effect.
         switch (viewModel.KeyType)
         {
-            case KeyType.None:
+            case KeyType.Unknown:
             case KeyType.PhoneKey:
-            case KeyType.GarageTag:
                 if (_draggedPhoneKeyItem is not null &&
                     _draggedPhoneKeyItem.Type != KeySourceItemType.SharedRole)
                 {
