@@ -6,6 +6,7 @@ using CommunityToolkit.Mvvm.Input;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties;
+using JaldaTra.Application.Locks.Mappers;
 using JaldaTra.Application.Premises;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Locks;
@@ -18,24 +19,17 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices;
 
 public partial class DeviceSetupViewModel : PropertiesPageBaseViewModel
 {
-    private readonly IOnlineModuleQueries _onlineModuleQueries;
+    private readonly ILockDisplayService _onlineModuleQueries;
     private readonly IPremiseQueries _premiseQueries;
     /// <summary>
-    /// Maps each product code to its display type. Indexing it with a code that has no entry throws
+    /// Maps each device type to its display type. Indexing it with a type that has no entry throws
     /// KeyNotFoundException, so every attached device type must appear here.
     /// </summary>
-    private readonly Dictionary<OnlineDeviceProductCode, string> _onlineDeviceTypes = new()
+    private readonly Dictionary<OnlineDeviceType, string> _onlineDeviceTypes = new()
     {
-        { OnlineDeviceProductCode.NetworkModule, SharedStrings.OnlineModule },
-        { OnlineDeviceProductCode.OnlineDeviceBox, SharedStrings.OnlineModule },
-        { OnlineDeviceProductCode.NetworkModuleLite, SharedStrings.OnlineModule },
-        { OnlineDeviceProductCode.NetworkReader, CommonStrings.Reader },
-        { OnlineDeviceProductCode.NetworkReaderExpert, CommonStrings.Reader },
-        { OnlineDeviceProductCode.NetworkReaderNordic, CommonStrings.Reader },
-        { OnlineDeviceProductCode.NetworkReaderAdvanced, CommonStrings.Reader },
-        { OnlineDeviceProductCode.NetworkReaderLpu, CommonStrings.Reader },
-        { OnlineDeviceProductCode.NetworkReaderSmartLinx, CommonStrings.Reader },
-        { OnlineDeviceProductCode.NetworkReaderLocky500F, CommonStrings.Reader }
+        { OnlineDeviceType.NetworkModule, SharedStrings.OnlineModule },
+        { OnlineDeviceType.OnlineModule, SharedStrings.OnlineModule },
+        { OnlineDeviceType.Reader, CommonStrings.Reader }
     };
 
     [ObservableProperty] private string? _name;
@@ -53,7 +47,7 @@ public partial class DeviceSetupViewModel : PropertiesPageBaseViewModel
     /// The relay counts in the button text come from this collection, not from the relays loaded
     /// per device in Initialize.
     /// </summary>
-    public DeviceSetupViewModel(IOnlineModuleQueries onlineModuleQueries, IPremiseQueries premiseQueries, IReadOnlyCollection<RelayListViewModel> relays)
+    public DeviceSetupViewModel(ILockDisplayService onlineModuleQueries, IPremiseQueries premiseQueries, IReadOnlyCollection<RelayListViewModel> relays)
     {
         _onlineModuleQueries = onlineModuleQueries;
         _premiseQueries = premiseQueries;
@@ -79,28 +73,28 @@ public partial class DeviceSetupViewModel : PropertiesPageBaseViewModel
                 Relays.Count);
     }
 
-    public async Task Initialize(NetworkModuleDto networkModuleDto, OnlineDeviceDto onlineDevice, OnlineModuleResult? onlineModule)
+    public async Task Initialize(NetworkModuleConfig networkModuleDto, OnlineDevice onlineDevice, LockDevice2? onlineModule)
     {
-        Name = networkModuleDto.Name;
-        ProductCode = networkModuleDto.ProductCode.ToString();
-        Type = _onlineDeviceTypes.ContainsKey(networkModuleDto.ProductCode) ? _onlineDeviceTypes[onlineDevice.ProductCode] : SharedStrings.NetworkModule;
-        SerialNumber = OnlineModulesStrings.OnlineModuleProperties_SerialNumber + " " + networkModuleDto.SerialNumber;
+        Name = networkModuleDto.Label;
+        ProductCode = networkModuleDto.ModuleType.ToString();
+        Type = _onlineDeviceTypes.ContainsKey(onlineDevice.DeviceType) ? _onlineDeviceTypes[onlineDevice.DeviceType] : SharedStrings.NetworkModule;
+        SerialNumber = OnlineModulesStrings.OnlineModuleProperties_SerialNumber + " " + networkModuleDto.RetryCount;
         OnlineDevices = [];
 
-        // A device whose DeviceId equals its ParentDeviceId is top-level. Any other device hangs
-        // under the device whose Id matches its ParentDeviceId.
-        if(onlineDevice.ProductCode != OnlineDeviceProductCode.NetworkModule)
+        // A device whose Id equals its online module's id (OwnerId) is top-level. Any other device
+        // hangs under the device whose Id matches its OwnerId.
+        if(onlineDevice.DeviceType != OnlineDeviceType.NetworkModule)
         {
             // Top-level devices must be added before the next loop, which looks up parents among
             // them.
-            foreach(var attachedDevice in networkModuleDto.AttachedDevices.Where(x => x.DeviceId == x.ParentDeviceId))
+            foreach(var attachedDevice in networkModuleDto.Entries.Where(x => x.Id == x.OwnerId))
                 OnlineDevices.Add(await InitializeAttachedOnlineDevice(attachedDevice));
 
-            foreach(var attachedDevice in networkModuleDto.AttachedDevices.Where(x => x.DeviceId != x.ParentDeviceId))
+            foreach(var attachedDevice in networkModuleDto.Entries.Where(x => x.Id != x.OwnerId))
             {
                 var onlineDeviceRetVal = InitializeOtherDevicesAttachedToOnlineDevice(attachedDevice);
 
-                var paretDevice = OnlineDevices.FirstOrDefault(device => device.Id == attachedDevice.ParentDeviceId);
+                var paretDevice = OnlineDevices.FirstOrDefault(device => device.Id == attachedDevice.OwnerId);
 
                 // A child whose parent is not among the top-level devices is dropped.
                 if(paretDevice == null) continue;
@@ -109,27 +103,27 @@ public partial class DeviceSetupViewModel : PropertiesPageBaseViewModel
             }
 
             // The +1 counts the device itself. For example, 3 attached devices show as 4.
-            var appendedDevices = networkModuleDto.AttachedDevices.Count + 1;
+            var appendedDevices = networkModuleDto.Entries.Count + 1;
             Subtitle = string.Format(SharedStrings.DevicesWithCount, appendedDevices);
         }
         else
         {
-            foreach(var otherDevice in networkModuleDto.AttachedDevices.Where(x => x.DeviceId != x.ParentDeviceId))
+            foreach(var otherDevice in networkModuleDto.Entries.Where(x => x.Id != x.OwnerId))
             {
                 OtherDevices.Add(InitializeOtherDevicesAttachedToOnlineDevice(otherDevice));
             }
 
             // Leaves out the device being shown, so it is not listed as its own attached device.
-            foreach(var attachedDevice in networkModuleDto.AttachedDevices.Where(x => x.DeviceId == x.ParentDeviceId && x.DeviceId != onlineDevice.Id))
+            foreach(var attachedDevice in networkModuleDto.Entries.Where(x => x.Id == x.OwnerId && x.Id != onlineDevice.Id))
                 OnlineDevices.Add(await InitializeAttachedOnlineDevice(attachedDevice));
 
             // Queried only when the caller did not pass the module in.
             if(onlineModule == null)
-                onlineModule = await _onlineModuleQueries.GetOnlineModuleById(onlineDevice.Id);
+                onlineModule = await _onlineModuleQueries.GetDeviceDisplayInfo(onlineDevice.Id);
 
-            ProgrammingStatus = onlineModule.SocketStatus.GetProgrammingStatusText();
+            ProgrammingStatus = onlineModule.DisplayState.GetStateText();
 
-            var deviceCount = networkModuleDto.AttachedDevices.Count;
+            var deviceCount = networkModuleDto.Entries.Count;
             Subtitle = string.Format(SharedStrings.DevicesWithCount, deviceCount);
 
             // Only this branch sets the button text. In the other branch it stays null until
@@ -150,85 +144,83 @@ public partial class DeviceSetupViewModel : PropertiesPageBaseViewModel
             : string.Format(NetworkModulesStrings.NetworkModuleProperties_ShowRelays, Relays.Count(r => r.RelayHasData), Relays.Count);
     }
 
-    private DevicesListViewModel InitializeOtherDevicesAttachedToOnlineDevice(IAttachedDevice attachedDevice) => new()
+    private DevicesListViewModel InitializeOtherDevicesAttachedToOnlineDevice(OnlineDeviceInfo attachedDevice) => new()
     {
-        Id = attachedDevice.DeviceId,
+        Id = attachedDevice.Id,
         Type = _onlineDeviceTypes[attachedDevice.DeviceType],
-        ProductCode = EnumToStringConverter.Convert(attachedDevice.DeviceType),
-        SerialNumber = OnlineModulesStrings.OnlineModuleProperties_SerialNumber + " " + attachedDevice.SerialNumber,
+        ProductCode = EnumToStringConverter.Convert(attachedDevice.ProductCode),
+        SerialNumber = OnlineModulesStrings.OnlineModuleProperties_SerialNumber + " " + attachedDevice.DisplayName,
         OtherDevices = [],
         Relays = []
     };
 
-    private async Task<DevicesListViewModel> InitializeAttachedOnlineDevice(IAttachedDevice attachedDevice)
+    private async Task<DevicesListViewModel> InitializeAttachedOnlineDevice(OnlineDeviceInfo attachedDevice)
     {
         var onlineDevice = new DevicesListViewModel
         {
-            Id = attachedDevice.DeviceId,
+            Id = attachedDevice.Id,
             Type = _onlineDeviceTypes[attachedDevice.DeviceType],
-            ProductCode = EnumToStringConverter.Convert(attachedDevice.DeviceType),
-            SerialNumber = OnlineModulesStrings.OnlineModuleProperties_SerialNumber + " " + attachedDevice.SerialNumber,
+            ProductCode = EnumToStringConverter.Convert(attachedDevice.ProductCode),
+            SerialNumber = OnlineModulesStrings.OnlineModuleProperties_SerialNumber + " " + attachedDevice.DisplayName,
             OtherDevices = [],
             Relays = []
         };
 
-        // Relays are loaded only when the two serials match. Otherwise, or when there are no
-        // relays, the fallback below is returned with no relays and the Sydeto serial number.
-        if(attachedDevice.SerialNumber == attachedDevice.SydetoSerialNumber)
+        // A top-level device is an online module (its id is its own online module's id). When it
+        // has no relays, the fallback below is returned with no relays.
+        var onlineModule = await _onlineModuleQueries.GetDeviceDisplayInfo(attachedDevice.Id);
+        var relays = await _onlineModuleQueries.GetLockDisplayItems(attachedDevice.Id);
+        if(relays?.Any() == true)
         {
-            var onlineModule = await _onlineModuleQueries.GetOnlineModuleById(attachedDevice.DeviceId);
-            if(onlineModule.Relays?.Any() == true)
+            // Task.WhenAll runs the premise lookups concurrently and keeps the results in the
+            // order of the module's relays.
+            onlineDevice.Relays = new ObservableCollection<RelayListViewModel>(await Task.WhenAll(relays.Select(r =>
             {
-                // Task.WhenAll runs the premise lookups concurrently and keeps the results in the
-                // order of onlineModule.Relays.
-                onlineDevice.Relays = new ObservableCollection<RelayListViewModel>(await Task.WhenAll(onlineModule.Relays.Select(r =>
-                {
-                    // Null when no lock is bound to this relay. The relay is then shown without
-                    // lock details.
-                    var relay = onlineModule.RelayLocks.FirstOrDefault(rl => rl.RelayId == r.RelayId);
-                    return InitRelayListViewModel(r, relay);
-                }).ToList()));
-                return onlineDevice;
-            }
+                // Null when no lock is bound to this relay. The relay is then shown without
+                // lock details.
+                var relay = onlineModule.Entries.FirstOrDefault(rl => rl.TokenId == r.RequestId);
+                return InitRelayListViewModel(r, relay);
+            }).ToList()));
+            return onlineDevice;
         }
 
         return new DevicesListViewModel
         {
-            Id = attachedDevice.DeviceId,
+            Id = attachedDevice.Id,
             Type = _onlineDeviceTypes[attachedDevice.DeviceType],
-            ProductCode = EnumToStringConverter.Convert(attachedDevice.DeviceType),
-            SerialNumber = OnlineModulesStrings.OnlineModuleProperties_SerialNumber + " " + attachedDevice.SydetoSerialNumber,
+            ProductCode = EnumToStringConverter.Convert(attachedDevice.ProductCode),
+            SerialNumber = OnlineModulesStrings.OnlineModuleProperties_SerialNumber + " " + attachedDevice.DisplayName,
             OtherDevices = [],
             Relays = []
         };
     }
 
-    private async Task<RelayListViewModel> InitRelayListViewModel(Relay relay, RelayLock? relayLock)
+    private async Task<RelayListViewModel> InitRelayListViewModel(RelayTransition relay, RelayLockDescriptor? relayLock)
     {
         var relayListViewModel = new RelayListViewModel
         {
             RelayHasData = false,
-            RelayListText = string.Format(NetworkModulesStrings.NetworkModuleProperties_RelayTitle, relay.SydetoSerial)
+            RelayListText = string.Format(NetworkModulesStrings.NetworkModuleProperties_RelayTitle, relay.Label)
         };
 
         // Lock details, and RelayHasData for the button counts, need both a matching lock and
-        // LockState On.
-        if(relayLock != null && relay.LockState == RelayState.On)
+        // a desired state of Active.
+        if(relayLock != null && relay.SourceState == RelayState.Active)
         {
-            relayListViewModel.RelayListText = string.Format(NetworkModulesStrings.NetworkModuleProperties_RelayLockTitle, relay.SydetoSerial);
+            relayListViewModel.RelayListText = string.Format(NetworkModulesStrings.NetworkModuleProperties_RelayLockTitle, relay.Label);
             relayListViewModel.RelayHasData = true;
-            // For example, serial "A1" and name "Door" give "A1, Door". Without a serial, only the
-            // name is shown.
-            relayListViewModel.Name = string.IsNullOrEmpty(relayLock.SydetoSerial) ? relayLock.Name : relayLock.SydetoSerial + ", " + relayLock.Name;
-            var premisesName = await _premiseQueries.GetPremiseById(relayLock.PremiseId);
-            relayListViewModel.PremisesName = premisesName.Name;
+            // For example, placement "A1" and name "Door" give "A1, Door". Without a placement, only
+            // the name is shown.
+            relayListViewModel.Name = string.IsNullOrEmpty(relayLock.Tag) ? relayLock.Holder : relayLock.Tag + ", " + relayLock.Holder;
+            var premisesName = await _premiseQueries.GetPremiseAsync(relayLock.ObserverId);
+            relayListViewModel.PremisesName = premisesName?.Name;
             // Only Normal mode shows a duration. For example, 5 gives "5 s".
-            relayListViewModel.UnlockDuration = relayLock is { Mode: RelayMode.Normal } ? $"{relayLock.UnlockDuration} s" : null;
-            relayListViewModel.RelayStatusText = relay.State == RelayState.On ? NetworkModulesStrings.NetworkModuleProperties_ActiveRelayLock : NetworkModulesStrings.NetworkModuleProperties_InactiveRelayLock;
+            relayListViewModel.UnlockDuration = relayLock is { Mode: RelayMode.Relay } ? $"{relayLock.Revision} s" : null;
+            relayListViewModel.RelayStatusText = relay.TargetState == RelayState.Active ? NetworkModulesStrings.NetworkModuleProperties_ActiveRelayLock : NetworkModulesStrings.NetworkModuleProperties_InactiveRelayLock;
         }
         else
         {
-            relayListViewModel.RelayStatusText = relay.State == RelayState.On ? NetworkModulesStrings.NetworkModuleProperties_ActiveRelay : NetworkModulesStrings.NetworkModuleProperties_InactiveRelay;
+            relayListViewModel.RelayStatusText = relay.TargetState == RelayState.Active ? NetworkModulesStrings.NetworkModuleProperties_ActiveRelay : NetworkModulesStrings.NetworkModuleProperties_InactiveRelay;
         }
 
         return relayListViewModel;

@@ -7,19 +7,19 @@ using System.Threading.Tasks;
 
 namespace dalbeNia.wpf.IxneZo.OnlineDevices;
 
-public partial class PropertiesBaseViewModel : Common.ObservableValidatorBase
+public partial class PropertiesBaseViewModel : dalbeNia.wpf.Common.ObservableValidatorBase
 {
-    private readonly j8 _onlineModuleQueries;
+    private readonly ILockDisplayService _onlineModuleQueries;
     private readonly IPremiseQueries _premiseQueries;
-    private readonly i5 _onlineDevice;
+    private readonly OnlineDevice _onlineDevice;
 
     [ObservableProperty]
     private System.Collections.ObjectModel.ObservableCollection<RelayListViewModel> _relays;
 
     public PropertiesBaseViewModel(
-        j8 onlineModuleQueries,
+        ILockDisplayService onlineModuleQueries,
         IPremiseQueries premiseQueries,
-        i5 onlineDevice)
+        OnlineDevice onlineDevice)
     {
         _onlineModuleQueries = onlineModuleQueries;
         _premiseQueries = premiseQueries;
@@ -32,11 +32,11 @@ public partial class PropertiesBaseViewModel : Common.ObservableValidatorBase
 
     public virtual async Task Initialize()
     {
-        foreach (var relay in await _onlineModuleQueries.n(_onlineDevice.o7()))
+        foreach (var relay in await _onlineModuleQueries.GetLockDisplayItems(_onlineDevice.Id))
         {
-            // Enumeration stops at the first relay whose a() exceeds 10, so relays after it are
+            // Enumeration stops at the first relay whose number exceeds 10, so relays after it are
             // skipped even if their value is lower.
-            if (relay.a() > 10)
+            if (relay.Priority > 10)
             {
                 break;
             }
@@ -45,37 +45,37 @@ public partial class PropertiesBaseViewModel : Common.ObservableValidatorBase
             Relays.Add(new RelayListViewModel
             {
                 RelayHasData = false,
-                RelayListText = string.Format(NetworkModulesStrings.NetworkModuleProperties_RelayTitle, relay.c())
+                RelayListText = string.Format(NetworkModulesStrings.NetworkModuleProperties_RelayTitle, relay.Label)
             });
         }
     }
 
-    private async Task<RelayListViewModel> InitRelayListViewModel(kc relay, kd relayLock)
+    private async Task<RelayListViewModel> InitRelayListViewModel(RelayTransition relay, RelayLockDescriptor relayLock)
     {
         RelayListViewModel returnModel = new()
         {
             RelayHasData = false,
-            RelayListText = string.Format(NetworkModulesStrings.NetworkModuleProperties_RelayTitle, relay.c())
+            RelayListText = string.Format(NetworkModulesStrings.NetworkModuleProperties_RelayTitle, relay.Label)
         };
 
-        // Lock details apply only when a lock is given and f() is state 1.
-        if (relayLock != null && relay.f() == (RelayState)1)
+        // Lock details apply only when a lock is given and the relay's desired state is state 1.
+        if (relayLock != null && relay.SourceState == (RelayState)1)
         {
-            returnModel.RelayListText = string.Format(NetworkModulesStrings.NetworkModuleProperties_RelayLockTitle, relay.c());
+            returnModel.RelayListText = string.Format(NetworkModulesStrings.NetworkModuleProperties_RelayLockTitle, relay.Label);
             returnModel.RelayHasData = true;
-            returnModel.Name = relay.d();
-            returnModel.PlacementCode = relayLock.c();
-            returnModel.PremisesName = (await _premiseQueries.o4(relayLock.b())).d();
+            returnModel.Name = relay.Label;
+            returnModel.PlacementCode = relayLock.Tag;
+            returnModel.PremisesName = (await _premiseQueries.GetPremiseAsync(relayLock.ObserverId))?.Name;
 
-            returnModel.RelayStatusText = relay.b() == (RelayState)1
+            returnModel.RelayStatusText = relay.TargetState == (RelayState)1
                 ? NetworkModulesStrings.NetworkModuleProperties_ActiveRelayLock
                 : NetworkModulesStrings.NetworkModuleProperties_InactiveRelayLock;
 
-            // Shown only in mode 0; a k() of 5 gives "5 s", any other mode leaves it null.
-            returnModel.UnlockDuration = relayLock != null && relayLock.j() == (RelayMode)0
-                ? $"{relayLock.k()} s"
+            // Shown only in mode 0; a duration of 5 gives "5 s", any other mode leaves it null.
+            returnModel.UnlockDuration = relayLock != null && relayLock.Mode == (RelayMode)0
+                ? $"{relayLock.Revision} s"
                 : null;
-            if (relayLock.m())
+            if (relayLock.IsActive)
             {
                 returnModel.Features.Add(OnlineModulesStrings.CanBeRemotelyUnlockedRelayFeature);
             }
@@ -83,7 +83,7 @@ public partial class PropertiesBaseViewModel : Common.ObservableValidatorBase
         else
         {
             // Without lock details, the plain relay status texts are used.
-            returnModel.RelayStatusText = relay.b() == (RelayState)1
+            returnModel.RelayStatusText = relay.TargetState == (RelayState)1
                 ? NetworkModulesStrings.NetworkModuleProperties_ActiveRelay
                 : NetworkModulesStrings.NetworkModuleProperties_InactiveRelay;
         }

@@ -14,8 +14,8 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties
 {
     public partial class NetworkModulePropertiesPageBasicInformationViewModel : PropertiesPageBaseViewModel
     {
-        private readonly IOnlineDeviceQueries _onlineDeviceQueries;
-        private readonly IBlocklistsQueries _blocklistsQueries;
+        private readonly INetworkModuleService _onlineDeviceQueries;
+        private readonly IBlocklistService2 _blocklistsQueries;
         private NetworkModuleType _networkModuleType;
 
         [ObservableProperty]
@@ -106,9 +106,9 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties
         private FlowDocument? _propertiesDocument;
 
         public NetworkModulePropertiesPageBasicInformationViewModel(
-            IOnlineDeviceQueries onlineDeviceQueries,
-            IBlocklistsQueries blocklistsQueries,
-            IOnlineDevice onlineDevice)
+            INetworkModuleService onlineDeviceQueries,
+            IBlocklistService2 blocklistsQueries,
+            OnlineDevice onlineDevice)
             : base(onlineDevice)
         {
             _onlineDeviceQueries = onlineDeviceQueries;
@@ -121,24 +121,24 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties
             PropertiesDocument = new FlowDocument();
         }
 
-        public async Task Initialize(INetworkModule networkModule, IOnlineDevice onlineDevice, IOnlineModule? onlineModule)
+        public async Task Initialize(NetworkModuleConfig networkModule, OnlineDevice onlineDevice, LockDevice2? onlineModule)
         {
             // Set first because every property setter below rebuilds the document, and each
             // rebuild reads this plain field to decide whether the network settings section is
             // included. Moving this line later would let the early rebuilds run against the
             // previous module type.
-            _networkModuleType = networkModule.Type;
-            Subtitle = onlineDevice.Serial;
-            Name = onlineDevice.DeviceName;
+            _networkModuleType = networkModule.ModuleType;
+            Subtitle = onlineDevice.Location;
+            Name = onlineDevice.Name;
             Type = EnumToStringConverter.Convert(onlineDevice.DeviceType);
-            ProductCode = networkModule.Type.ToString();
-            Premises = onlineDevice.Premises;
-            Timezone = networkModule.Timezone;
-            SerialNumber = networkModule.SerialNumber;
+            ProductCode = networkModule.ModuleType.ToString();
+            Premises = onlineDevice.Address;
+            Timezone = networkModule.Description;
+            SerialNumber = networkModule.RetryCount;
 
             if (onlineModule is not null)
             {
-                if (onlineModule.IsCollectAuditTrailsEnabled)
+                if (onlineModule.IsActive)
                 {
                     // Adding to the collection does not reassign the Features property, so
                     // OnFeaturesChanged does not fire here. The explicit rebuild at the end of
@@ -146,19 +146,19 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties
                     Features.Add(NetworkModulesStrings.NetworkModuleProperties_CollectAuditTrails);
                 }
 
-                if (onlineModule.KeyBlockingGroupType.HasValue)
+                if (onlineModule.OwnerId.HasValue)
                 {
                     // The page can render between these awaited calls. Every setter already
                     // rebuilds the document, so values assigned before the await are visible while
                     // the lookup runs.
-                    var keyBlockingGroupModel = await _blocklistsQueries.ByType(onlineModule.KeyBlockingGroupType.Value);
+                    var keyBlockingGroupModel = await _blocklistsQueries.GetBlocklistGroup(onlineModule.OwnerId.Value);
                     KeyBlockingGroup = keyBlockingGroupModel.Name;
-                    KeyBlockingGroupProgrammedVersion = onlineModule.KeyBlockingGroupVersion;
+                    KeyBlockingGroupProgrammedVersion = onlineModule.Limit;
                     // This is a lifted comparison of nullable ints. When either version is null it
                     // is false, so the group is not flagged outdated. For example, programmed 3
                     // against latest 5 is flagged, and the text then reads the outdated label
                     // followed by "5".
-                    if (KeyBlockingGroupProgrammedVersion < keyBlockingGroupModel.Version)
+                    if (KeyBlockingGroupProgrammedVersion < keyBlockingGroupModel.CurrentVersion)
                     {
                         KeyBlockingGroupVersionOutdated = true;
                         // Two parts: the label with its trailing space, then the latest version.
@@ -167,7 +167,7 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties
                         KeyBlockingGroupVersionOutdatedStyledText =
                         [
                             $"{OnlineModulesStrings.OnlineModuleProperties_KeyBlockingGroupVersionOutdated} ",
-                            keyBlockingGroupModel.Version?.ToString() ?? string.Empty
+                            keyBlockingGroupModel.CurrentVersion?.ToString() ?? string.Empty
                         ];
                     }
                 }
@@ -188,73 +188,72 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties
             // The seconds are formatted as a time span and then parsed back as a time of day. For
             // example, 9000 seconds gives "2:30:00", which is shown as the current culture's short
             // time for 02:30.
-            SoftwareUpdateTime = DateTime.Parse(TimeSpan.FromSeconds(networkModule.SoftwareUpdateFrequency).ToString("g")).ToShortTimeString();
+            SoftwareUpdateTime = DateTime.Parse(TimeSpan.FromSeconds(networkModule.Channel).ToString("g")).ToShortTimeString();
             IsOnline = onlineDevice.Status == OnlineDeviceStatus.Online;
-            Created = string.Format(CommonStrings.DateAndTime, networkModule.CreatedAt.ToLocalTime().ToShortDateString(), networkModule.CreatedAt.ToLocalTime().ToLongTimeString());
+            Created = string.Format(CommonStrings.DateAndTime, networkModule.LastAuditTime.ToLocalTime().ToShortDateString(), networkModule.LastAuditTime.ToLocalTime().ToLongTimeString());
 
             // LastActive stays null for a device never seen, and its row is then omitted.
-            if (onlineDevice.LastSeenAt.HasValue)
+            if (onlineDevice.LastSeen.HasValue)
             {
-                LastActive = string.Format(CommonStrings.DateAndTime, onlineDevice.LastSeenAt.Value.ToLocalTime().ToShortDateString(), onlineDevice.LastSeenAt.Value.ToLocalTime().ToLongTimeString());
+                LastActive = string.Format(CommonStrings.DateAndTime, onlineDevice.LastSeen.Value.ToLocalTime().ToShortDateString(), onlineDevice.LastSeen.Value.ToLocalTime().ToLongTimeString());
             }
 
-            // Hardware and DST versions are read only for Mf4 devices that have an online module.
+            // Hardware and DST versions are read only for online-module devices that have an online module.
             // A zero is treated as not reported, so the property stays null and its row is
             // omitted.
-            if (onlineDevice.DeviceType == OnlineDeviceType.Mf4 && onlineModule is not null)
+            if (onlineDevice.DeviceType == OnlineDeviceType.OnlineModule && onlineModule is not null)
             {
-                if (onlineModule.HardwareVersion != 0)
+                if (onlineModule.Priority != 0)
                 {
-                    HardwareVersion = onlineModule.HardwareVersion;
+                    HardwareVersion = onlineModule.Priority;
                 }
 
-                if (onlineModule.DstVersion != 0)
+                if (onlineModule.Duration != 0)
                 {
-                    DstVersion = onlineModule.DstVersion;
+                    DstVersion = onlineModule.Duration;
                 }
             }
 
-            var softwareVersionResult = await _onlineDeviceQueries.GetUpdateSoftwareVersionsAsync(networkModule.Id);
+            var softwareVersionResult = await _onlineDeviceQueries.GetNetworkModuleStatus(networkModule.SessionId);
 
             // A zero leaves SoftwareVersion null, and the software version row is then omitted.
-            if (softwareVersionResult.S != 0)
-                SoftwareVersion = softwareVersionResult.S;
+            if (softwareVersionResult.UpdateTimeFromMidnightInSeconds != 0)
+                SoftwareVersion = softwareVersionResult.UpdateTimeFromMidnightInSeconds;
 
             // The new-version text is only rendered as a suffix on the software version row. If
             // SoftwareVersion stays null, this text is never shown.
-            if (softwareVersionResult.A)
-                NewSoftwareVersion = string.Format(NetworkModulesStrings.NetworkModuleProperties_NewVersion, softwareVersionResult.V);
+            if (softwareVersionResult.IsEnabled)
+                NewSoftwareVersion = string.Format(NetworkModulesStrings.NetworkModuleProperties_NewVersion, softwareVersionResult.RetryLimit);
 
             SignalStrength = null;
 
             if (onlineModule is not null)
             {
-                ProgrammingStatus = onlineModule.CurrentStatus.EnumToString();
+                ProgrammingStatus = onlineModule.DisplayState.GetStateText();
                 // A status equal to zero hides the online/offline indicator, so the status is
                 // shown as a plain row instead.
-                IsOnlineStatusVisible = onlineModule.CurrentStatus != 0;
+                IsOnlineStatusVisible = onlineModule.DisplayState != 0;
             }
             else
             {
                 // Without an online module, the status comes only from the programmed flag.
                 // Unprogrammed modules show as draft without an indicator.
-                ProgrammingStatus = networkModule.IsProgrammed ? SharedStrings.Programmed : SharedStrings.Draft;
-                IsOnlineStatusVisible = networkModule.IsProgrammed;
+                ProgrammingStatus = networkModule.IsLocked ? SharedStrings.Programmed : SharedStrings.Draft;
+                IsOnlineStatusVisible = networkModule.IsLocked;
             }
 
-            IsDhcpUsed = networkModule.NetworkSettings.IsObtainIpAutomatically;
-            DefaultGateway = networkModule.NetworkSettings.DefaultGateway;
-            NetworkMask = networkModule.NetworkSettings.NetworkMask;
-            StaticIpAddress = networkModule.NetworkSettings.StaticIpAddress;
-            // DNS counts as automatic only when all three server entries are null or empty. Any
+            IsDhcpUsed = networkModule.Location.IsLocked;
+            DefaultGateway = networkModule.Location.Code;
+            NetworkMask = networkModule.Location.Key;
+            StaticIpAddress = networkModule.Location.Path;
+            // DNS counts as automatic only when both server entries are null or empty. Either
             // one of them being set shows No.
-            ObtainDnsServerAutomatically = string.IsNullOrEmpty(networkModule.NetworkSettings.PreferredDnsServer) &&
-                                           string.IsNullOrEmpty(networkModule.NetworkSettings.SecondaryDnsServer) &&
-                                           string.IsNullOrEmpty(networkModule.NetworkSettings.TertiaryDnsServer);
+            ObtainDnsServerAutomatically = string.IsNullOrEmpty(networkModule.Schedule.Label) &&
+                                           string.IsNullOrEmpty(networkModule.Schedule.Value);
 
             // Any pinning mode not listed here, including values added later, is shown as the none
             // setting.
-            var serverCertificateSettingString = networkModule.NetworkSettings.PinningMode switch
+            var serverCertificateSettingString = networkModule.Firmware.PinningMode switch
             {
                 NetworkModulePinningMode.PublicKeyAndDomainCheck => SharedStrings.PublicKeyAndDomainCheck,
                 NetworkModulePinningMode.DomainCheck => SharedStrings.DomainCheck,
@@ -345,7 +344,7 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties
                             OnlineModulesStrings.OnlineModuleProperties_KeyBlockingGroupVersion,
                             KeyBlockingGroupProgrammedVersion.Value.ToString(),
                             keyBlockingGroupVersionOutdatedStyledText,
-                            fontSize: 1));
+                            indentLevel: 1));
 
                     AddParagraphWithSpacing(keyBlockingGroupVersionParagraph, document);
                 }
@@ -520,7 +519,7 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties
                         var staticIpInlines =
                             RichTextBoxHelper.CreateSelectableAlignedVersionLine(
                                 $"•  {NetworkModulesStrings.NetworkModuleProperties_StaticIp} ",
-                                StaticIpAddress, fontSize: 1);
+                                StaticIpAddress, indentLevel: 1);
                         staticIpParagraph.Inlines.Add(staticIpInlines);
                         AddParagraphWithSpacing(staticIpParagraph, document);
                     }
@@ -531,7 +530,7 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties
                         var networkMaskInlines =
                             RichTextBoxHelper.CreateSelectableAlignedVersionLine(
                                 $"•  {NetworkModulesStrings.NetworkModuleProperties_NetworkMask} ", NetworkMask,
-                                fontSize: 1);
+                                indentLevel: 1);
                         networkMaskParagraph.Inlines.Add(networkMaskInlines);
                         AddParagraphWithSpacing(networkMaskParagraph, document);
                     }
@@ -542,7 +541,7 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties
                         var defaultGatewayInlines =
                             RichTextBoxHelper.CreateSelectableAlignedVersionLine(
                                 $"•  {NetworkModulesStrings.NetworkModuleProperties_DefaultGateway} ",
-                                DefaultGateway, fontSize: 1);
+                                DefaultGateway, indentLevel: 1);
                         defaultGatewayParagraph.Inlines.Add(defaultGatewayInlines);
                         AddParagraphWithSpacing(defaultGatewayParagraph, document);
                     }

@@ -1,7 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using MaterialDesignThemes.Wpf;
-using JaldaTra.Application.Blocklists;
 using JaldaTra.Application.Premises;
 using JaldaTra.Shared.OnlineDevices;
 
@@ -9,12 +8,12 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties;
 
 public partial class NetworkModulePropertiesViewModel : PropertiesBaseViewModel
 {
-    private readonly IOnlineDeviceQueries _onlineDeviceQueries;
-    private readonly IOnlineModuleQueries _onlineModuleQueries;
-    private readonly IOnlineDevice _onlineDevice;
+    private readonly INetworkModuleService _onlineDeviceQueries;
+    private readonly ILockDisplayService _onlineModuleQueries;
+    private readonly OnlineDevice _onlineDevice;
     private Guid _networkModuleId;
-    private IOnlineModule? _onlineModule;
-    private NetworkModule? _networkModule;
+    private LockDevice2? _onlineModule;
+    private NetworkModuleConfig? _networkModule;
 
     [ObservableProperty]
     private bool _isInitialized = false;
@@ -28,11 +27,11 @@ public partial class NetworkModulePropertiesViewModel : PropertiesBaseViewModel
     public DeviceSetupViewModel DeviceSetupViewModel => _deviceSetupViewModel;
 
     public NetworkModulePropertiesViewModel(
-       IOnlineDeviceQueries onlineDeviceQueries,
-       IOnlineModuleQueries onlineModuleQueries,
+       INetworkModuleService onlineDeviceQueries,
+       ILockDisplayService onlineModuleQueries,
        IPremiseQueries premiseQueries,
-       IBlocklistsQueries blocklistsQueries,
-       IOnlineDevice onlineDevice)
+       IBlocklistService2 blocklistsQueries,
+       OnlineDevice onlineDevice)
     : base(onlineModuleQueries,
             premiseQueries,
             onlineDevice)
@@ -58,18 +57,18 @@ public partial class NetworkModulePropertiesViewModel : PropertiesBaseViewModel
         // A passage relay's own id is not a network module id, so its owning network module is
         // reached through its online module. For any other product code, the device id is used
         // directly and _onlineModule stays null for both pages.
-        if (_onlineDevice.GetProductCode() != OnlineDeviceProductCode.PREMISE_PASSAGE_RELAY)
+        if (_onlineDevice.ProductCode != OnlineDeviceProductCode.N502)
         {
-            _networkModuleId = _onlineDevice.GetId();
+            _networkModuleId = _onlineDevice.Id;
         }
         else
         {
-            _onlineModule = await _onlineModuleQueries.GetOnlineModule(_onlineDevice.GetId());
-            _networkModuleId = _onlineModule.GetNetworkModule().GetId();
+            _onlineModule = await _onlineModuleQueries.GetDeviceDisplayInfo(_onlineDevice.Id);
+            _networkModuleId = _onlineModule.Schedule.Id;
         }
 
         // The same module and online module instance are handed to both pages.
-        _networkModule = await _onlineDeviceQueries.GetNetworkModule(_networkModuleId);
+        _networkModule = await _onlineDeviceQueries.GetNetworkModuleDetails(_networkModuleId);
         await NetworkModulePropertiesPageBasicInformationViewModel.Initialize(_networkModule, _onlineDevice, _onlineModule);
         await DeviceSetupViewModel.Initialize(_networkModule, _onlineDevice, _onlineModule);
         // Set only after both pages have been initialized, so the page switch commands stay inert

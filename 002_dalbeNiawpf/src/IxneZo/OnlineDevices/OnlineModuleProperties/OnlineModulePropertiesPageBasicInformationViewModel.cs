@@ -6,6 +6,7 @@ using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.Common.Helpers;
 using dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties;
 using JaldaTra.Application.Blocklists;
+using JaldaTra.Application.Locks.Mappers;
 using JaldaTra.Shared;
 using JaldaTra.Shared.OnlineDevices;
 
@@ -13,8 +14,8 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.OnlineModuleProperties;
 
 public partial class OnlineModulePropertiesPageBasicInformationViewModel : PropertiesPageBaseViewModel
 {
-    private readonly IOnlineDeviceQueries _onlineDeviceQueries;
-    private readonly IBlocklistsQueries _blocklistsQueries;
+    private readonly INetworkModuleService _onlineDeviceQueries;
+    private readonly IBlocklistService2 _blocklistsQueries;
 
     [ObservableProperty] private string _name;
     [ObservableProperty] private string _type;
@@ -38,9 +39,9 @@ public partial class OnlineModulePropertiesPageBasicInformationViewModel : Prope
     [ObservableProperty] private FlowDocument _propertiesDocument;
 
     public OnlineModulePropertiesPageBasicInformationViewModel(
-        IOnlineDeviceQueries onlineDeviceQueries,
-        IBlocklistsQueries blocklistsQueries,
-        IOnlineDevice onlineDevice) :
+        INetworkModuleService onlineDeviceQueries,
+        IBlocklistService2 blocklistsQueries,
+        OnlineDevice onlineDevice) :
         base(onlineDevice)
     {
         _onlineDeviceQueries = onlineDeviceQueries;
@@ -57,13 +58,13 @@ public partial class OnlineModulePropertiesPageBasicInformationViewModel : Prope
         PropertiesDocument = new FlowDocument();
     }
 
-    public async Task Initialize(IOnlineModule onlineModule, IOnlineDevice onlineDevice, INetworkModule networkModule)
+    public async Task Initialize(LockDevice2? onlineModule, OnlineDevice onlineDevice, NetworkModuleConfig? networkModule)
     {
         // With no device name the subtitle falls back to the type text. Name stays null, so the
         // Name row is left out of the document.
         if (string.IsNullOrEmpty(onlineDevice.Name))
         {
-            this.Subtitle = EnumToStringConverter.Convert(onlineDevice.Type);
+            this.Subtitle = EnumToStringConverter.Convert(onlineDevice.DeviceType);
             this.Name = null;
         }
         else
@@ -72,21 +73,21 @@ public partial class OnlineModulePropertiesPageBasicInformationViewModel : Prope
             this.Name = onlineDevice.Name;
         }
 
-        this.Type = EnumToStringConverter.Convert(onlineDevice.Type);
-        this.ProductCode = ProductCodeConverter.Convert(onlineDevice.PlacementCode);
-        this.Premises = onlineDevice.Premises;
+        this.Type = EnumToStringConverter.Convert(onlineDevice.DeviceType);
+        this.ProductCode = EnumToStringConverter.Convert(onlineDevice.ProductCode);
+        this.Premises = onlineDevice.Address;
 
         // When there is no module or no blocking group, every key blocking row stays empty and is
         // omitted.
-        if (onlineModule?.KeyBlockingGroupId != null)
+        if (onlineModule?.OwnerId != null)
         {
-            BlocklistGroup blocklist = await _blocklistsQueries.GetBlocklistAsync(onlineModule.KeyBlockingGroupId.Value);
+            BlocklistGroup blocklist = await _blocklistsQueries.GetBlocklistGroup(onlineModule.OwnerId.Value);
             this.KeyBlockingGroup = blocklist.Name;
-            this.KeyBlockingGroupProgrammedVersion = onlineModule.KeyBlockingGroupVersion;
+            this.KeyBlockingGroupProgrammedVersion = onlineModule.Limit;
             // A lifted comparison on int? is false when either side is null, so an unknown
             // programmed or current version is never flagged. Example: programmed 3, blocklist 5
             // gives outdated, with styled text of the label plus a space, then "5".
-            if (this.KeyBlockingGroupProgrammedVersion < blocklist.Version)
+            if (this.KeyBlockingGroupProgrammedVersion < blocklist.CurrentVersion)
             {
                 // The flag is set before the styled text, so the rebuild it triggers briefly sees
                 // a null text list. The renderer tolerates this through ?.ToList().
@@ -94,15 +95,15 @@ public partial class OnlineModulePropertiesPageBasicInformationViewModel : Prope
                 this.KeyBlockingGroupVersionOutdatedStyledText =
                 [
                     $"{OnlineModulesStrings.OnlineModuleProperties_KeyBlockingGroupVersionOutdated} ",
-                    blocklist.Version?.ToString() ?? string.Empty
+                    blocklist.CurrentVersion?.ToString() ?? string.Empty
                 ];
             }
         }
 
-        this.Timezone = networkModule?.TimeZone;
-        this.SerialNumber = onlineDevice.SerialNumber;
+        this.Timezone = networkModule?.Description;
+        this.SerialNumber = onlineDevice.Location;
 
-        if (onlineModule?.IsAdministrationSupported == true)
+        if (onlineModule?.IsActive == true)
         {
             // Adding to Features does not raise OnFeaturesChanged, because the collection is
             // mutated, not replaced. The rebuild comes from setting AmountOfFeatures below. The
@@ -128,38 +129,38 @@ public partial class OnlineModulePropertiesPageBasicInformationViewModel : Prope
         if (onlineModule != null)
         {
             // A version of 0 leaves the property null, so that row is not rendered.
-            if (onlineModule.SoftwareVersion != 0)
+            if (onlineModule.Sequence != 0)
             {
-                this.SoftwareVersion = onlineModule.SoftwareVersion;
+                this.SoftwareVersion = onlineModule.Sequence;
             }
 
-            if (onlineModule.HardwareVersion != 0)
+            if (onlineModule.Priority != 0)
             {
-                this.HardwareVersion = onlineModule.HardwareVersion;
+                this.HardwareVersion = onlineModule.Priority;
             }
 
-            if (onlineModule.DstVersion != 0)
+            if (onlineModule.Duration != 0)
             {
-                this.DstVersion = onlineModule.DstVersion;
+                this.DstVersion = onlineModule.Duration;
             }
         }
 
-        // Only cylinders get a keypad value; for any other type HasKeypad stays null and the row
+        // Only readers get a keypad value; for any other type HasKeypad stays null and the row
         // is omitted.
-        if (onlineDevice.Type == OnlineDeviceType.Cylinder)
+        if (onlineDevice.DeviceType == OnlineDeviceType.Reader)
         {
             var hasKeypad =
-                await _onlineDeviceQueries.AreReadableAuditTrailsSupportedAsync(onlineDevice.Id);
+                await _onlineDeviceQueries.IsNetworkModuleActive(onlineDevice.Id);
             this.HasKeypad = hasKeypad ? SharedStrings.Yes : SharedStrings.No;
         }
 
         // With no module the status is empty. This falls to the branch that still draws the
         // aligned status line, driven only by IsOnline.
-        this.Status = onlineModule != null ? OnlineDeviceMapper.MapStatusToString(onlineModule.Status) : string.Empty;
+        this.Status = onlineModule != null ? onlineModule.DisplayState.GetStateText() : string.Empty;
         this.IsOnline = onlineDevice.Status == OnlineDeviceStatus.Online;
-        // A null module also counts as visible, since null != Unknown. No change hook in this
+        // A null module also counts as visible, since null != Draft. No change hook in this
         // class rebuilds on this flag, so only the explicit rebuild below picks it up.
-        this.IsOnlineStatusVisible = onlineModule?.Status != OnlineDeviceStatus.Unknown;
+        this.IsOnlineStatusVisible = onlineModule?.DisplayState != DisplayDeviceState.Draft;
 
         this.IsLoading = false;
         // Every property set above has already rebuilt the document through its change hook. This

@@ -10,11 +10,11 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.OnlineModuleProperties
 {
 	public partial class OnlineModulePropertiesViewModel : PropertiesBaseViewModel
 	{
-		private readonly IOnlineDeviceQueries _onlineDeviceQueries;
-		private readonly IOnlineModuleQueries _onlineModuleQueries;
-		private readonly IOnlineDevice _onlineDevice;
-		private IOnlineModule? _onlineModule;
-		private INetworkModule? _networkModule;
+		private readonly INetworkModuleService _onlineDeviceQueries;
+		private readonly ILockDisplayService _onlineModuleQueries;
+		private readonly OnlineDevice _onlineDevice;
+		private LockDevice2? _onlineModule;
+		private NetworkModuleConfig? _networkModule;
 		[ObservableProperty]
 		private bool _showOnlyBasicInformation;
 		[ObservableProperty]
@@ -22,8 +22,8 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.OnlineModuleProperties
 		private readonly OnlineModulePropertiesPageBasicInformationViewModel onlineModulePropertiesPageBasicInformationViewModel;
 		private readonly DeviceSetupViewModel deviceSetupViewModel;
 
-		public OnlineModulePropertiesViewModel(IOnlineDeviceQueries onlineDeviceQueries, IOnlineModuleQueries onlineModuleQueries, IPremiseQueries premiseQueries, IOnlineDevice onlineDevice,
-			IBlocklistsQueries blocklistsQueries)
+		public OnlineModulePropertiesViewModel(INetworkModuleService onlineDeviceQueries, ILockDisplayService onlineModuleQueries, IPremiseQueries premiseQueries, OnlineDevice onlineDevice,
+			IBlocklistService2 blocklistsQueries)
 			: base(onlineModuleQueries, premiseQueries, onlineDevice)
 		{
 			_onlineDeviceQueries = onlineDeviceQueries;
@@ -58,13 +58,13 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.OnlineModuleProperties
 			// Only devices of type OnlineModule load a module and network module; for any other
 			// type both stay null, the basic page gets nulls, and the setup page is never
 			// initialized.
-			ShowOnlyBasicInformation = !(_onlineDevice.DeviceType() == OnlineDeviceType.OnlineModule);
+			ShowOnlyBasicInformation = !(_onlineDevice.DeviceType == OnlineDeviceType.OnlineModule);
 			if (!ShowOnlyBasicInformation)
 			{
-				_onlineModule = await _onlineModuleQueries.GetOnlineModuleByDeviceId(_onlineDevice.DeviceId());
-				// An online module here is expected to carry a network id, since Value is read
+				_onlineModule = await _onlineModuleQueries.GetDeviceDisplayInfo(_onlineDevice.Id);
+				// An online module here is expected to carry its network module, since it is read
 				// without a check.
-				_networkModule = await _onlineDeviceQueries.GetNetworkModuleById(_onlineModule.NetworkId().Value);
+				_networkModule = await _onlineDeviceQueries.GetNetworkModuleDetails(_onlineModule.Schedule.Id);
 			}
 			await OnlineModulePropertiesPageBasicInformationViewModel.Initialize(_onlineModule, _onlineDevice, _networkModule);
 			if (_networkModule != null)
