@@ -6,6 +6,7 @@ using dalbeNia.wpf.Controls.Wizard;
 using dalbeNia.wpf.IxneZo.Common;
 using JaldaTra.Domain.Blocklists;
 using JaldaTra.Domain.Blocklists.Get;
+using JaldaTra.Application.Services;
 using JaldaTra.Presentation;
 using JaldaTra.Shared.Messages;
 using System.Diagnostics.CodeAnalysis;
@@ -17,7 +18,7 @@ namespace dalbeNia.wpf.IxneZo.Devices.Program
     {
         private readonly IBlocklistsProvider _blocklistsProvider;
         private readonly IMessenger _messenger;
-        private readonly IProgrammingKeyDriverErrorHelper _driverHelper;
+        private readonly IDriverHelper _driverHelper;
 
         /// <summary>
         /// Also raises change notification for CanProgramLocks, so bindings to it refresh whenever
@@ -35,7 +36,7 @@ namespace dalbeNia.wpf.IxneZo.Devices.Program
             IViewModelLocator viewModelLocator,
             IBlocklistsProvider blocklistsProvider, 
             IMessenger messenger,
-            IProgrammingKeyDriverErrorHelper driverHelper) : base(viewModelLocator)
+            IDriverHelper driverHelper) : base(viewModelLocator)
         {
             _blocklistsProvider = blocklistsProvider;
             _messenger = messenger;
@@ -43,7 +44,7 @@ namespace dalbeNia.wpf.IxneZo.Devices.Program
 
             // Starts from the helper's current detection result; afterwards the flag is only ever
             // cleared, by the drivers-detected message.
-            IsProgrammingKeyDriverMissing = !_driverHelper.AreDriversDetected();
+            IsProgrammingKeyDriverMissing = !_driverHelper.IsMiniLinkProgrammingKeyDriverInstalled();
 
             // Dispose unregisters this recipient, so the handler stops running once the wizard is
             // disposed.
@@ -53,13 +54,13 @@ namespace dalbeNia.wpf.IxneZo.Devices.Program
             UserGuide = UserInterfaceConstants.ProgramDevicesWizardUserGuide;
         }
 
-        private readonly IReadOnlyList<TextPart> _blockingGroupsNotDefinedContent = TextPartsBuilder
+        private readonly IReadOnlyList<StyledInlineItem> _blockingGroupsNotDefinedContent = TextBuilder
                 .Create()
-                .Add(ProgramLocksStrings.BlocklistGroupNotDefined_Part1 + " ")
-                .AddHighlighted(UserRightStrings.ManageKeyBlockingGroups + " ")
-                .Add(ProgramLocksStrings.BlocklistGroupNotDefined_Part2).Build();
+                .AddPlainText(ProgramLocksStrings.BlocklistGroupNotDefined_Part1 + " ")
+                .AddHighlight(UserRightStrings.ManageKeyBlockingGroups + " ")
+                .AddPlainText(ProgramLocksStrings.BlocklistGroupNotDefined_Part2).ToReadOnlyList();
 
-        public IReadOnlyList<TextPart> BlockingGroupsNotDefinedContent
+        public IReadOnlyList<StyledInlineItem> BlockingGroupsNotDefinedContent
         {
             get
             {
@@ -111,8 +112,8 @@ namespace dalbeNia.wpf.IxneZo.Devices.Program
 
         private void OnProgrammingKeyDriversDetected()
         {
-            // Clears the helper's recorded driver error before marking the drivers as present.
-            _driverHelper.ClearDriverError();
+            // Records the drivers as present in the helper before marking them present here.
+            _driverHelper.PairMiniLinkProgrammingKeyDriver();
 
             IsProgrammingKeyDriverMissing = false;
         }

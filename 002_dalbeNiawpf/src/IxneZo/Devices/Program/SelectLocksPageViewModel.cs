@@ -8,6 +8,7 @@ using dalbeNia.wpf.Common;
 using dalbeNia.wpf.Controls.Wizard;
 using dalbeNia.wpf.IxneZo.Common;
 using JaldaTra.Application.Blocklists;
+using JaldaTra.Application.Services;
 using JaldaTra.Application.Common.Wizards;
 using JaldaTra.Domain.Common;
 using JaldaTra.Presentation;
@@ -21,9 +22,9 @@ namespace dalbeNia.wpf.IxneZo.Devices.Program;
 public partial class SelectLocksPageViewModel : IxneZoWizardPageBase
 {
     private readonly ILockQueryService _deviceQueries;
-    private readonly ILockQueries _lockQueries;
-    private readonly IOnlineModuleQueries _onlineModuleQueries;
-    private readonly IBlocklistsQueries _blocklistsQueries;
+    private readonly ILockRepository _lockQueries;
+    private readonly ILockDisplayService _onlineModuleQueries;
+    private readonly IBlocklistService2 _blocklistsQueries;
     private readonly IDispatcherHelper _dispatcherHelper;
 
     [ObservableProperty] private string? _automationId;
@@ -35,18 +36,18 @@ public partial class SelectLocksPageViewModel : IxneZoWizardPageBase
     [ObservableProperty] [NotNull] private ObservableCollection<LockViewModel>? _locks = [];
     private readonly ObservableCollection<LockViewModel> _locksMasterCollection = [];
 
-    [ObservableProperty] [NotNull] private ObservableCollection<LockProductCode>? _cylinders = [];
+    [ObservableProperty] [NotNull] private ObservableCollection<TagCollection>? _cylinders = [];
     [ObservableProperty] private bool _isSelectAllChecked;
     [ObservableProperty] private string _nameLabel = CommonStrings.NameWithAsterisks;
     [ObservableProperty] private bool _isInformationBannerVisible;
-    [ObservableProperty] private IReadOnlyList<StyledTextSegment> _locksWithoutBlocklistStyledWarning = [];
+    [ObservableProperty] private IReadOnlyList<StyledInlineItem> _locksWithoutBlocklistStyledWarning = [];
     [ObservableProperty] private Guid _pageId;
 
     public SelectLocksPageViewModel(
         ILockQueryService deviceQueries,
-        ILockQueries lockQueries,
-        IOnlineModuleQueries onlineModuleQueries,
-        IBlocklistsQueries blocklistsQueries,
+        ILockRepository lockQueries,
+        ILockDisplayService onlineModuleQueries,
+        IBlocklistService2 blocklistsQueries,
         IDispatcherHelper dispatcherHelper)
     {
         _deviceQueries = deviceQueries;
@@ -95,41 +96,42 @@ public partial class SelectLocksPageViewModel : IxneZoWizardPageBase
 
         Description = new ActionItem
         {
-            Description = ProgramLocksStrings.SelectLocksPageDescription
+            Text = ProgramLocksStrings.SelectLocksPageDescription
         };
 
         _locksMasterCollection.Clear();
         var devicesWhatCanBeProgrammed = await _deviceQueries.GetDevicesPage(new PaginationQueryParameters());
         // Only devices with a blocklist can be selected. The rest are only counted for the
         // warning: for example, 10 devices with 7 blocklists gives a warning about 3.
-        var locksWhatCanBeProgrammed = devicesWhatCanBeProgrammed.Where(x => x.BlocklistId != null).ToList();
+        var locksWhatCanBeProgrammed = devicesWhatCanBeProgrammed.Where(x => x.GetLockId() != null).ToList();
         SetLocksWithoutBlocklistStyledWarning(devicesWhatCanBeProgrammed.Count - locksWhatCanBeProgrammed.Count);
 
         var locks = locksWhatCanBeProgrammed.Select(deviceWhatCanBeProgrammed => new LockViewModel
         {
-            Id = deviceWhatCanBeProgrammed.DeviceId,
-            BlocklistId = deviceWhatCanBeProgrammed.BlocklistId,
-            Name = deviceWhatCanBeProgrammed.Name,
-            Placement = deviceWhatCanBeProgrammed.Placement,
-            NewestVersionId = deviceWhatCanBeProgrammed.NewestVersionId,
-            HasBeenProgrammed = deviceWhatCanBeProgrammed.HasBeenProgrammed,
-            LockType = deviceWhatCanBeProgrammed.DeviceType,
-            ProductCode = deviceWhatCanBeProgrammed.ProductCode,
-            SerialNumber = deviceWhatCanBeProgrammed.SerialNumber,
-            PremiseName = deviceWhatCanBeProgrammed.Premise.PremiseName(),
-            State = DeviceState.GetDeviceStateFromLock(deviceWhatCanBeProgrammed.State),
-            WorkType = deviceWhatCanBeProgrammed.WorkType,
-            DeviceStatus = deviceWhatCanBeProgrammed.DeviceStatus
+            Id = deviceWhatCanBeProgrammed.GetOwnerId(),
+            BlocklistId = deviceWhatCanBeProgrammed.GetLockId(),
+            Name = deviceWhatCanBeProgrammed.GetOwnerName(),
+            Placement = deviceWhatCanBeProgrammed.GetNote(),
+            NewestVersionId = deviceWhatCanBeProgrammed.GetDeviceId(),
+            // The newest version's work is a first programming only for a lock never programmed.
+            HasBeenProgrammed = deviceWhatCanBeProgrammed.GetWorkKind() != WorkType.Program,
+            LockType = deviceWhatCanBeProgrammed.GetDeviceKind(),
+            ProductCode = deviceWhatCanBeProgrammed.GetLockName(),
+            SerialNumber = deviceWhatCanBeProgrammed.GetRemarks(),
+            PremiseName = deviceWhatCanBeProgrammed.GetPremise().Name,
+            State = deviceWhatCanBeProgrammed.GetDisplayState().GetStateText(),
+            WorkType = deviceWhatCanBeProgrammed.GetWorkKind(),
+            DeviceStatus = deviceWhatCanBeProgrammed.GetDeviceStatus()
         }).ToList();
 
-        var unitLocks = locks.Where(x => x.LockType == DeviceType.ElectronicUnit).ToList();
+        var unitLocks = locks.Where(x => x.LockType == DeviceType.S50).ToList();
         var unitLocksWithoutProductCode = unitLocks.Where(x => string.IsNullOrWhiteSpace(x.ProductCode)).ToList();
         if (unitLocks.Count > 0)
         {
             // Product codes are fetched once and cached in Cylinders for later calls.
             if (Cylinders.Count == 0)
             {
-                var productCodes = await _lockQueries.GetProductCodes();
+                var productCodes = await _lockQueries.GetLockSummaries();
                 foreach (var productCode in productCodes)
                 {
                     Cylinders.Add(productCode);
@@ -137,12 +139,12 @@ public partial class SelectLocksPageViewModel : IxneZoWizardPageBase
             }
 
             var cylinders = Cylinders
-                .Where(x => x.FirmwareFilename.Contains("C50Type1") || x.FirmwareFilename.Contains("Maximus"))
+                .Where(x => x.ScopeList.Contains("C50Type1") || x.ScopeList.Contains("Maximus"))
                 .Select(x => new CylinderViewModel
                 {
-                    Name = x.Name,
-                    IsHybrid = x.FirmwareFilename.Contains("Hybrid"),
-                    IsMaximus = x.FirmwareFilename.Contains("Maximus")
+                    Name = x.LabelText,
+                    IsHybrid = x.ScopeList.Contains("Hybrid"),
+                    IsMaximus = x.ScopeList.Contains("Maximus")
                 }).ToList();
 
             // ToDictionary throws if two filtered product codes share a Name, so names must be
@@ -216,7 +218,7 @@ public partial class SelectLocksPageViewModel : IxneZoWizardPageBase
             var blocklistsMap = new Dictionary<Guid, string?>();
             foreach (var blocklistId in blocklistIds)
             {
-                var blocklist = await _blocklistsQueries.GetBlockList(blocklistId);
+                var blocklist = await _blocklistsQueries.GetBlocklistGroup(blocklistId);
                 // A null name leaves the lock's name empty, so it is fetched again on the next
                 // call.
                 blocklistsMap[blocklistId] = blocklist.Name;
@@ -242,17 +244,19 @@ public partial class SelectLocksPageViewModel : IxneZoWizardPageBase
                 lockViewModel.Features = new List<string>();
                 switch (lockViewModel.LockType)
                 {
-                    case DeviceType.ElectronicUnit:
-                    case DeviceType.ElectronicLock:
-                        var lockFeatures = await _lockQueries.GetOfflineLockFeatures(lockViewModel.Id);
-                        if (lockFeatures.HasAuditTrail && !lockViewModel.Features.Contains(DevicesStrings.CollectsAuditTrails))
+                    case DeviceType.S50:
+                    case DeviceType.S50StandAloneReader:
+                        // IsVisible carries the newest version's audit-trail collection flag.
+                        var lockFeatures = await _lockQueries.GetLockById(lockViewModel.Id);
+                        if (lockFeatures.IsVisible && !lockViewModel.Features.Contains(DevicesStrings.CollectsAuditTrails))
                         {
                             lockViewModel.Features.Add(DevicesStrings.CollectsAuditTrails);
                         }
                         break;
-                    case DeviceType.OnlineUnit:
-                        var unitFeatures = await _onlineModuleQueries.GetOfflineUnitFeatures(lockViewModel.Id);
-                        if (unitFeatures.IsRDUModule && !lockViewModel.Features.Contains(DevicesStrings.CollectsAuditTrails))
+                    case DeviceType.OnlineModule:
+                        // The fourth item is the newest version's audit-trail collection flag.
+                        var unitFeatures = await _onlineModuleQueries.GetDisplayDeviceState(lockViewModel.Id);
+                        if (unitFeatures.Item4 && !lockViewModel.Features.Contains(DevicesStrings.CollectsAuditTrails))
                         {
                             lockViewModel.Features.Add(DevicesStrings.CollectsAuditTrails);
                         }
@@ -346,7 +350,7 @@ public partial class SelectLocksPageViewModel : IxneZoWizardPageBase
 
     #endregion
 
-    partial void OnLocksWithoutBlocklistStyledWarningChanged(IReadOnlyList<StyledTextSegment> value)
+    partial void OnLocksWithoutBlocklistStyledWarningChanged(IReadOnlyList<StyledInlineItem> value)
     {
         // The banner is shown only while the warning has any segments.
         IsInformationBannerVisible = value.Count > 0;
@@ -364,12 +368,12 @@ public partial class SelectLocksPageViewModel : IxneZoWizardPageBase
         var part1 = locksWithoutBlocklistCount > 1 ? ProgramLocksStrings.LockBlocklistMissingWarning_Part1_Multi : ProgramLocksStrings.LockBlocklistMissingWarning_Part1_Single;
         var part2 = locksWithoutBlocklistCount > 1 ? ProgramLocksStrings.LockBlocklistMissingWarning_Part2_Multi : ProgramLocksStrings.LockBlocklistMissingWarning_Part2_Single;
 
-        var styledText = StyledText.Create()
-            .Bold($"{locksWithoutBlocklistCount} ")
-            .Text($"{part1} ")
-            .Bold($"{UserRightStrings.ManageKeyBlockingGroups} ")
-            .Text(part2 ?? string.Empty)
-            .Build();
+        var styledText = TextBuilder.Create()
+            .AddStrong($"{locksWithoutBlocklistCount} ")
+            .AddPlainText($"{part1} ")
+            .AddStrong($"{UserRightStrings.ManageKeyBlockingGroups} ")
+            .AddPlainText(part2 ?? string.Empty)
+            .ToReadOnlyList();
 
         LocksWithoutBlocklistStyledWarning = styledText;
     }
