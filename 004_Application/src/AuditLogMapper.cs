@@ -11,9 +11,9 @@ public static class AuditLogMapper
         var entry = new AuditTrailLogEntry(
             GetLockEntryLog(auditTrail)
             , auditTrail.Source
-            , GetUserName(auditTrail)
-            , auditTrail.CustomerSystemId
             , auditTrail.ErrorCode
+            , auditTrail.CustomerSystemId
+            , GetUserName(auditTrail)
             , auditTrail.Lock.ToEntryLogLockResponse()
             , auditTrail.Key.ToEntryLogKeyResponse()
             , auditTrail.Relay.ToEntryLogRelayResponse()

@@ -2,15 +2,13 @@ using System.Windows.Data;
 using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.Common.Controls.EditableMultiItemSelector;
 using dalbeNia.wpf.IxneZo.Common.Mappers;
-using dalbeNia.wpf.IxneZo.Common.Serializers;
 using JaldaTra.Domain.Common.Validation;
-using JaldaTra.Domain.Interfaces.Services;
 
 namespace dalbeNia.wpf.IxneZo.AuditTrails;
 
-public class AuditTrailsDeviceSelectorViewModel : EditableMultiItemSelectorViewModelBase<AuditTrailDeviceItemViewModel, IAuditTrailSearchRecord>
+public class AuditTrailsDeviceSelectorViewModel : EditableMultiItemSelectorViewModelBase<AuditTrailDeviceItemViewModel, LockDescriptor2>
 {
-    public AuditTrailsDeviceSelectorViewModel(ISearchProvider<List<IAuditTrailSearchRecord>> searchProvider, int maxSearchResults)
+    public AuditTrailsDeviceSelectorViewModel(IPageReader<List<LockDescriptor2>> searchProvider, int maxSearchResults)
         : base(searchProvider, maxSearchResults)
     {
     }
@@ -49,20 +47,19 @@ public class AuditTrailsDeviceSelectorViewModel : EditableMultiItemSelectorViewM
 
         if (SearchProvider != null)
         {
-            List<IAuditTrailSearchRecord> items = await SearchProvider.SearchAsync(
+            List<LockDescriptor2> items = await SearchProvider.ReadPageFiltered(
                 searchText,
                 MaxSearchResults,
-                excludeDeleted: true,
-                "ViewAuditTrails",
-                "ViewAllAuditTrails");
+                true,
+                ["ViewAuditTrails", "ViewAllAuditTrails"]);
 
             AvailableItems = items.Select(result =>
                 new AuditTrailDeviceItemViewModel(
-                    result.Id,
-                    result.NodeId,
-                    result.ItemName,
-                    result.ContainerName,
-                    result.IsRelayTaggable
+                    result.LockId,
+                    result.DisplayName,
+                    result.Description,
+                    result.Label,
+                    result.IsActive
                         ? [AuditTrailsStrings.AuditTrailNameRelayTag]
                         : [])).ToObservableCollection();
 

@@ -26,7 +26,7 @@ public partial class AuditTrailsPageViewModel : ManagerViewPageViewModelBase
 {
     private const int MaxSearchResultSize = 20;
 
-    private readonly IAuditLogQueries _auditLogQueries;
+    private readonly IAuditTrailService _auditLogQueries;
     private readonly IViewModelLocator _viewModelLocator;
     private readonly IWindowLocator _windowLocator;
     private readonly IErrorCodeHelper _errorCodeHelper;
@@ -81,9 +81,9 @@ public partial class AuditTrailsPageViewModel : ManagerViewPageViewModelBase
     [ObservableProperty]
     private bool _showRlTagLegend;
 
-    private IList<LogEntryDto?>? _logs;
+    private IList<AuditTrailLogEntry?>? _logs;
 
-    public AuditTrailsPageViewModel(IAuditLogQueries auditLogQueries,
+    public AuditTrailsPageViewModel(IAuditTrailService auditLogQueries,
                                     IWindowLocator windowLocator,
                                     IViewModelLocator viewModelLocator,
                                     IMessenger messenger,
@@ -127,22 +127,22 @@ public partial class AuditTrailsPageViewModel : ManagerViewPageViewModelBase
             // entries.
             From = FromDate,
             To = ToDate,
-            Order = OrderBy.Descending,
+            Order = OrderBy.Desc,
             Limit = UserInterfaceConstants.DefaultAuditTrailsItemLimit
         };
 
         // _logs holds the result of the last search. UserControlLoaded and UpdateLocalization
         // rebuild rows from it.
-        _logs = await _auditLogQueries.GetAuditTrailLogsAsync(parameters);
+        _logs = await _auditLogQueries.GetAuditTrails(parameters);
 
         // The legend only ever gets switched on here and in LoadMoreAuditTrails. Once a relay
         // entry has been seen, it stays visible for later pages.
         if (!ShowRlTagLegend)
         {
-            ShowRlTagLegend = _logs.Any(a => a!.IsRelayLogEntry);
+            ShowRlTagLegend = _logs.Any(a => a!.IsSuccessful);
         }
 
-        AreThereModeResults = _auditLogQueries.AreThereMoreResults;
+        AreThereModeResults = _auditLogQueries.HasAuditTrails();
 
         ConvertLogEntriesToAuditTrailLogItems(_logs);
 
@@ -158,7 +158,7 @@ public partial class AuditTrailsPageViewModel : ManagerViewPageViewModelBase
     public virtual async Task UserControlLoaded()
     {
         // Restores the rows from the last search when the control is loaded again.
-        AreThereModeResults = _auditLogQueries.AreThereMoreResults;
+        AreThereModeResults = _auditLogQueries.HasAuditTrails();
 
         ConvertLogEntriesToAuditTrailLogItems(_logs);
         
@@ -172,16 +172,16 @@ public partial class AuditTrailsPageViewModel : ManagerViewPageViewModelBase
     public virtual async Task LoadMoreAuditTrails()
     {
         // Load more audit trails
-        var logs = await _auditLogQueries.GetMoreAuditTrailLogsAsync();
+        var logs = await _auditLogQueries.GetAllAuditTrails();
 
         if (!ShowRlTagLegend)
         {
-            ShowRlTagLegend = logs.Any(a => a!.IsRelayLogEntry);
+            ShowRlTagLegend = logs.Any(a => a!.IsSuccessful);
         }
 
         ConvertLogEntriesToAuditTrailLogItems(logs);
 
-        AreThereModeResults = _auditLogQueries.AreThereMoreResults;
+        AreThereModeResults = _auditLogQueries.HasAuditTrails();
 
         // Stays true until Clear resets it.
         IsLoadMoreDataButtonClicked = true;
@@ -239,52 +239,52 @@ public partial class AuditTrailsPageViewModel : ManagerViewPageViewModelBase
         return Task.CompletedTask;
     }
 
-    private void PopulateAuditTrailLogItems(IList<LogEntryDto?> logs)
+    private void PopulateAuditTrailLogItems(IList<AuditTrailLogEntry?> logs)
     {
         foreach (var storedEntryLogDto in logs)
         {
             // Device name and premises come from the current selection, matched by id. A device
             // that is no longer selected yields empty strings.
-            var auditTrailDeviceItemViewModel = DeviceSelectorViewModel.SelectedItems.FirstOrDefault(a => a.Id.Equals(storedEntryLogDto.DeviceInfo.DeviceId));
+            var auditTrailDeviceItemViewModel = DeviceSelectorViewModel.SelectedItems.FirstOrDefault(a => a.Id.Equals(storedEntryLogDto.Actor.Code));
 
-            var auditTrailLogItemViewModel = new AuditTrailLogItemViewModel(storedEntryLogDto.DeviceInfo.DeviceId)
+            var auditTrailLogItemViewModel = new AuditTrailLogItemViewModel(storedEntryLogDto.Actor.Code)
             {
-                Event = EnumToStringConverter.Convert(storedEntryLogDto.EventType, storedEntryLogDto.Properties, storedEntryLogDto.KeyInfo?.KeyType),
+                Event = EnumToStringConverter.Convert(storedEntryLogDto.EventType, storedEntryLogDto.AdditionalEventTypes, storedEntryLogDto.Subject?.KeyType),
                 EventType = storedEntryLogDto.EventType,
-                Properties = storedEntryLogDto.Properties,
-                DeviceEventIdentifier = storedEntryLogDto.DeviceInfo.DeviceEventIdentifier,
-                SerialNumber = storedEntryLogDto.DeviceInfo.SerialNumber.ToString(),
+                Properties = storedEntryLogDto.AdditionalEventTypes,
+                DeviceEventIdentifier = storedEntryLogDto.Actor.Height,
+                SerialNumber = storedEntryLogDto.Actor.Width.ToString(),
                 PremisesName = auditTrailDeviceItemViewModel?.PremisesName ?? string.Empty,
-                TimeStamp = storedEntryLogDto.Timestamp,
-                RelayNumber = storedEntryLogDto.RelayInfo?.RelayNumber,
+                TimeStamp = storedEntryLogDto.OccurredAt,
+                RelayNumber = storedEntryLogDto.Context?.Count,
                 DeviceName = auditTrailDeviceItemViewModel?.Name ?? string.Empty,
-                NameTags = storedEntryLogDto.IsRelayLogEntry ? [AuditTrailsStrings.AuditTrailNameRelayTag] : [],
-                ErrorCode = _errorCodeHelper.ErrorCodeToString(storedEntryLogDto.ErrorCode),
-                Note = _additionalEventTypeToStringConverter.Convert(storedEntryLogDto.Properties),
-                Label = storedEntryLogDto.KeyInfo?.Label ?? string.Empty,
-                ProductCode = storedEntryLogDto.DeviceInfo.ProductCode,
-                IsRelayLogEntry = storedEntryLogDto.IsRelayLogEntry,
+                NameTags = storedEntryLogDto.IsSuccessful ? [AuditTrailsStrings.AuditTrailNameRelayTag] : [],
+                ErrorCode = _errorCodeHelper.ErrorCodeToString(storedEntryLogDto.Details),
+                Note = _additionalEventTypeToStringConverter.Convert(storedEntryLogDto.AdditionalEventTypes),
+                Label = storedEntryLogDto.Subject?.Label ?? string.Empty,
+                ProductCode = storedEntryLogDto.Actor.Name,
+                IsRelayLogEntry = storedEntryLogDto.IsSuccessful,
                 UserName = storedEntryLogDto.UserName,
-                KeyEventIdentifier = storedEntryLogDto.KeyInfo?.KeyEventIdentifier ?? 0,
-                KeyType = storedEntryLogDto.KeyInfo != null &&
-                          storedEntryLogDto.KeyInfo.KeyType != KeyType.None
-                              ? EnumToStringConverter.Convert(storedEntryLogDto.KeyInfo.KeyType)
+                KeyEventIdentifier = storedEntryLogDto.Subject?.Id ?? 0,
+                KeyType = storedEntryLogDto.Subject != null &&
+                          storedEntryLogDto.Subject.KeyType != KeyType.Unknown
+                              ? EnumToStringConverter.Convert(storedEntryLogDto.Subject.KeyType)
                               : null
             };
 
             // The LTS warning icon is shown only for customer keys on entries that are not relay
             // entries.
-            if (storedEntryLogDto.KeyInfo?.KeyType == KeyType.CustomerKey && !auditTrailLogItemViewModel.IsRelayLogEntry)
+            if (storedEntryLogDto.Subject?.KeyType == KeyType.KeyFob && !auditTrailLogItemViewModel.IsRelayLogEntry)
             {
                 auditTrailLogItemViewModel.IsLtsWarningIconVisible = true;
             }
 
-            // A null KeyInfo does not match KeyType.None, so this applies only when key info is
+            // A null KeyInfo does not match KeyType.Unknown, so this applies only when key info is
             // present with no key type. Such entries fall back to relay 1 when they carry no relay
             // info.
-            if (storedEntryLogDto.KeyInfo?.KeyType == KeyType.None)
+            if (storedEntryLogDto.Subject?.KeyType == KeyType.Unknown)
             {
-                auditTrailLogItemViewModel.RelayNumber = storedEntryLogDto.RelayInfo?.RelayNumber ?? 1;
+                auditTrailLogItemViewModel.RelayNumber = storedEntryLogDto.Context?.Count ?? 1;
             }
 
             AuditTrailLogItems.Add(auditTrailLogItemViewModel);
@@ -295,11 +295,11 @@ public partial class AuditTrailsPageViewModel : ManagerViewPageViewModelBase
     /// Appends to AuditTrailLogItems without clearing it. Callers that need a fresh list clear it
     /// first, as Search does.
     /// </summary>
-    private void ConvertLogEntriesToAuditTrailLogItems(IList<LogEntryDto?>? logs)
+    private void ConvertLogEntriesToAuditTrailLogItems(IList<AuditTrailLogEntry?>? logs)
     {
         PopulateAuditTrailLogItems(logs);
 
-        AreThereModeResults = _auditLogQueries.AreThereMoreResults;
+        AreThereModeResults = _auditLogQueries.HasAuditTrails();
     }
 
     private void SelectedDevicesOnCollectionChanged(object? sender, NotifyCollectionChangedEventArgs e)
@@ -481,11 +481,9 @@ public partial class AuditTrailsPageViewModel : ManagerViewPageViewModelBase
             DeviceSelectorViewModel.InitialSearchDone = false;
         });
 
-        // The query service's stored entries and its logs are both emptied. A later load-more then
-        // has nothing from the old search to continue.
-        _auditLogQueries.StoredLogEntries.Clear();
-        
-        _auditLogQueries.ClearLogs();
+        // The query service's stored query and its next-page token are both emptied. A later
+        // load-more then has nothing from the old search to continue.
+        _auditLogQueries.ClearAuditTrails();
 
         _dispatcherHelper.InvokeIfRequired(Application.Current.Dispatcher, () =>
         {

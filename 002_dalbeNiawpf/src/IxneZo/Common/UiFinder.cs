@@ -45,7 +45,7 @@ internal static class UiFinder
         return presenter?.ItemContainerGenerator.ContainerFromIndex(column) as DataGridCell;
     }
 
-    private static T? FindVisualChild<T>(DependencyObject parent) where T : DependencyObject
+    public static T? FindVisualChild<T>(this DependencyObject parent) where T : DependencyObject
     {
         int count = VisualTreeHelper.GetChildrenCount(parent);
         for (int i = 0; i < count; i++)

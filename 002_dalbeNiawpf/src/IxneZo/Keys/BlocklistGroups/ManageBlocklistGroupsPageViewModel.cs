@@ -31,7 +31,7 @@ namespace dalbeNia.wpf.IxneZo.Keys.BlocklistGroups;
 public partial class ManageBlocklistGroupsPageViewModel
 	: WizardListPageBase<BlocklistGroupListControlPageBase, BlocklistGroup>
 {
-	readonly IDeviceQueries _deviceQueries;
+	readonly ILockQueryService _deviceQueries;
 	readonly IBlocklistService2 _blocklistsQueries;
 	readonly IPremiseQueries _premiseQueries;
 	readonly IViewModelLocator _viewModelLocator;
@@ -42,7 +42,7 @@ public partial class ManageBlocklistGroupsPageViewModel
 	[ObservableProperty]
 	List<PremiseSnapshot> _premises;
 	[ObservableProperty]
-	List<Device> _devices = [];
+	List<LockRequest2> _devices = [];
 	[ObservableProperty]
 	[NotNull]
 	ObservableCollection<LockWithDetails> _locks = [
@@ -51,7 +51,7 @@ public partial class ManageBlocklistGroupsPageViewModel
 	public ManageBlocklistGroupsPageViewModel(
 		IPremiseQueries premiseQueries,
 		IViewModelLocator viewModelLocator,
-		IDeviceQueries deviceQueries,
+		ILockQueryService deviceQueries,
 		IBlocklistService2 blocklistsQueries,
 		IMessenger messenger)
 		: base(SharedStrings.KeyBlockingGroups,true)
@@ -69,41 +69,41 @@ public partial class ManageBlocklistGroupsPageViewModel
 
 	public LockListSelectorControlViewModel? UnassignedLocksSelectorViewModel => ManageLocksWithoutBlocklistGroupPageViewModel?.DeviceSelectorViewModel;
 	readonly ObservableCollection<BlocklistGroupSelectionViewModel> _selectableBlocklists = [];
-	List<Device> _devicesWithoutBlocklist = [];
+	List<LockRequest2> _devicesWithoutBlocklist = [];
 	ObservableCollection<BlocklistGroupSelectionViewModel> SelectableBlocklists => _selectableBlocklists;
-	List<Device> DevicesWithoutBlocklist {
+	List<LockRequest2> DevicesWithoutBlocklist {
 		get => _devicesWithoutBlocklist;
 		set => _devicesWithoutBlocklist = value;
 	}
 
 	static LockType ToLockType(DeviceType deviceType)
 	{
-		// Unknown maps to ReadingPoint. Any type not listed falls back to Panuganic.
+		// Unknown maps to S50. Any type not listed falls back to Hybrid.
 		return deviceType switch {
-			DeviceType.Unknown => LockType.ReadingPoint,
-			DeviceType.Panuganic => LockType.Panuganic,
-			DeviceType.UserDevice => LockType.Panuganic,
-			DeviceType.ReadingPoint => LockType.ReadingPoint,
-			DeviceType.Gateway3G => LockType.Panuganic,
-			_ => LockType.Panuganic
+			DeviceType.Unknown => LockType.S50,
+			DeviceType.Hybrid => LockType.Hybrid,
+			DeviceType.OnlineModule => LockType.Hybrid,
+			DeviceType.S50 => LockType.S50,
+			DeviceType.NetworkModule => LockType.Hybrid,
+			_ => LockType.Hybrid
 		};
 	}
 	static LockDeviceType ToDeviceType(DeviceType deviceType)
 	{
-		// Unknown and ReadingPoint count as System devices. Every other type counts as User.
+		// Unknown and S50 count as locks. Every other type counts as online.
 		return deviceType switch {
-			DeviceType.Unknown => LockDeviceType.System,
-			DeviceType.ReadingPoint => LockDeviceType.System,
-			DeviceType.UserDevice => LockDeviceType.User,
-			DeviceType.Gateway3G => LockDeviceType.User,
-			DeviceType.Panuganic => LockDeviceType.User,
-			_ => LockDeviceType.User
+			DeviceType.Unknown => LockDeviceType.S50,
+			DeviceType.S50 => LockDeviceType.S50,
+			DeviceType.OnlineModule => LockDeviceType.Online,
+			DeviceType.NetworkModule => LockDeviceType.Online,
+			DeviceType.Hybrid => LockDeviceType.Online,
+			_ => LockDeviceType.Online
 		};
 	}
-	static LockWithDetails ToLockWithDetails(Device device)
+	static LockWithDetails ToLockWithDetails(LockRequest2 device)
 	{
-		return new LockWithDetails(device.Id, device.Name, device.SerialNumber, ToLockType(device.DeviceType), true,
-			DateTime.Now, Guid.Empty, DateTime.Now, Guid.Empty, new LockPremise(device.Premise.PremiseId, device.Premise.Name), [AccessType.None], new LockDevice(device.Id, device.Name, string.Empty, device.SerialNumber, 0, device.FeatureState, 0, device.OnlineState, string.Empty, ToDeviceType(device.DeviceType), WorkType.None, new LockPremise(device.Premise.PremiseId, device.Premise.Name), false, false), device.DisplayState, false);
+		return new LockWithDetails(device.GetOwnerId(), device.GetOwnerName(), device.GetNote(), ToLockType(device.GetDeviceKind()), true,
+			DateTime.Now, Guid.Empty, DateTime.Now, Guid.Empty, new LockPremise(device.GetPremise().Id, device.GetPremise().Name), [AccessType.Unknown], new LockDevice(device.GetOwnerId(), device.GetLockName(), string.Empty, device.GetLockId(), 0, device.GetRemarks() ?? string.Empty, 0, device.GetDeviceStatus(), string.Empty, ToDeviceType(device.GetDeviceKind()), WorkType.Utilize, new LockPremise(device.GetPremise().Id, device.GetPremise().Name), false, false), device.GetDisplayState(), false);
 	}
 
 	public override string GetSingularName()
@@ -129,7 +129,7 @@ public partial class ManageBlocklistGroupsPageViewModel
 		view.IsRenameCommandVisible = true;
 		view.Name = source.Name;
 		view.IsRenameCommandVisible = true;
-		var devices = Devices.Where(x => x.BlocklistGroupId == source.Id);
+		var devices = Devices.Where(x => x.GetLockId() == source.Id);
 		view.AddLocks(devices.Select(ToLockWithDetails).ToList());
 
 		// Each page built here also registers its group as a move target. Delete and rename look
@@ -150,7 +150,7 @@ public partial class ManageBlocklistGroupsPageViewModel
 	protected override async Task<IList<BlocklistGroup>> InitializeListWizard()
 	{
 		var premisesTask = _premiseQueries.GetPremisesPageAsync(new PaginationQueryParameters());
-		var devicesTask = _deviceQueries.GetDevices(new PaginationQueryParameters());
+		var devicesTask = _deviceQueries.GetAvailableDevices(new PaginationQueryParameters());
 		var blocklistGroupsTask = _blocklistsQueries.GetBlocklistGroupsPage(new PaginationQueryParameters {Sort = "Name", Order = OrderBy.Asc});
 
 		// The three queries run concurrently. The awaits below only read results that are already
@@ -266,9 +266,9 @@ public partial class ManageBlocklistGroupsPageViewModel
 		if (!parameters.BlocklistGroupId.HasValue && UnassignedLocksSelectorViewModel != null)
 		{
 			UnassignedLocksSelectorViewModel.AvailableLockListViewModel.AddLocks(devices);
-			// DevicesWithoutBlocklist holds Device records, so these are looked up by id in
+			// DevicesWithoutBlocklist holds LockRequest2 records, so these are looked up by id in
 			// Devices rather than built from the LockWithDetails items.
-			DevicesWithoutBlocklist.AddRange(Devices.Where(x => selectedDeviceIds.Contains(x.Id)));
+			DevicesWithoutBlocklist.AddRange(Devices.Where(x => selectedDeviceIds.Contains(x.GetOwnerId())));
 		}
 		else
 		{
@@ -328,7 +328,7 @@ public partial class ManageBlocklistGroupsPageViewModel
 
 		// Unlike the page-to-page move, no devices are skipped here. Every selected device leaves
 		// the unassigned list.
-		DevicesWithoutBlocklist.RemoveAll(x => selectedDeviceIds.Contains(x.Id));
+		DevicesWithoutBlocklist.RemoveAll(x => selectedDeviceIds.Contains(x.GetOwnerId()));
 		PageState = IxneZoControlPageState.Updated;
 	}
 }

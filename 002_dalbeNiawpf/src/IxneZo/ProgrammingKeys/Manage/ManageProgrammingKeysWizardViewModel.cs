@@ -2,7 +2,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using dalbeNia.wpf.Common;
-using dalbeNia.wpf.Common.HardwareDrivers;
 using dalbeNia.wpf.Controls.Wizard;
 using JaldaTra.Presentation;
 using JaldaTra.Shared.Messages;
@@ -13,7 +12,7 @@ namespace dalbeNia.wpf.IxneZo.ProgrammingKeys.Manage;
 public partial class ManageProgrammingKeysWizardViewModel : IxneZoWizardViewModelBase<ManageProgrammingKeysRoute>, IDisposable
 {
     private readonly IMessenger _messenger;
-    private readonly IProgrammingKeyDriverInstallationHelper _driverHelper;
+    private readonly IDriverHelper _driverHelper;
 
     [ObservableProperty]
     private bool _isProgrammingKeyDriverMissing;
@@ -21,14 +20,14 @@ public partial class ManageProgrammingKeysWizardViewModel : IxneZoWizardViewMode
     public ManageProgrammingKeysWizardViewModel(
         IViewModelLocator viewModelLocator,
         IMessenger messenger,
-        IProgrammingKeyDriverInstallationHelper driverHelper)
+        IDriverHelper driverHelper)
         : base(viewModelLocator)
     {
         _messenger = messenger;
         _driverHelper = driverHelper;
         // Checked once here. After this, the flag only changes when a drivers-detected message
         // arrives, and it only goes to false.
-        IsProgrammingKeyDriverMissing = !_driverHelper.UsbDriversInstalled();
+        IsProgrammingKeyDriverMissing = !_driverHelper.IsMiniLinkProgrammingKeyDriverInstalled();
         // This registration lasts until Dispose unregisters it; the wizard window calls Dispose
         // when it closes.
         _messenger.Register<ProgrammingKeyDriversDetectedMessage>(
@@ -53,7 +52,7 @@ public partial class ManageProgrammingKeysWizardViewModel : IxneZoWizardViewMode
     private void OnProgrammingKeyDriversDetected()
     {
         // The helper is initialised before the missing-driver flag is cleared.
-        _driverHelper.Initialize();
+        _driverHelper.PairMiniLinkProgrammingKeyDriver();
         IsProgrammingKeyDriverMissing = false;
     }
 
