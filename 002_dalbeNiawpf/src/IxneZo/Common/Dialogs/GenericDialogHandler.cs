@@ -14,7 +14,6 @@ using dalbeNia.wpf.IxneZo.Devices;
 using dalbeNia.wpf.IxneZo.Devices.ClearLocksDialog;
 using dalbeNia.wpf.IxneZo.FrontPage;
 using dalbeNia.wpf.IxneZo.Keys.BlocklistGroups.NameDialog;
-using dalbeNia.wpf.IxneZo.Keys.ClearKeyDialog;
 using dalbeNia.wpf.IxneZo.Login;
 using dalbeNia.wpf.IxneZo.VersionInfo;
 using MaterialDesignThemes.Wpf;
@@ -30,7 +29,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs;
 /// Central place to open application dialogs. Apart from the error window, each call shows content
 /// in the named DialogHost and resumes once that dialog closes.
 /// </summary>
-public static class GenericDialogHandler
+public static partial class GenericDialogHandler
 {
     /// <summary>
     /// Widths and heights are in WPF device-independent units. For example, 440 is 440 pixels at 96
@@ -256,16 +255,6 @@ public static class GenericDialogHandler
         {
             Width = DefaultDialogWidth,
             DataContext = clearLocksDialogViewModel
-        }, UserInterfaceConstants.MainDialog);
-    }
-
-    public static async Task ShowClearKeyDialog(IViewModelLocator viewModelLocator)
-    {
-        var clearKeyDialogViewModel = viewModelLocator.Resolve<ClearKeyDialogViewModel>();
-        await DialogHost.Show(new ClearKeyDialog
-        {
-            Width = DefaultDialogWidth,
-            DataContext = clearKeyDialogViewModel
         }, UserInterfaceConstants.MainDialog);
     }
 
