@@ -1,4 +1,5 @@
 using System;
+using JaldaTra.Application.Programming;
 using JaldaTra.Domain.Common.Exceptions;
 using JaldaTra.Shared.Keys;
 
@@ -118,4 +119,12 @@ internal partial class CacheEvents
     void IClientEvents.OnKeyProgrammingFailed(ProgrammingException exception, KeyRecord key) => OnFailed(exception, key);
     void IClientEvents.OnKeyProgrammingRetry(ProgrammingException exception, KeyRecord key) => OnErrorRaised(exception, key);
     void IClientEvents.FinishReporting() => OnCompleted();
+
+    // The notices the main view (JaldaTraView) shows.
+    public event EventHandler<TimePacketFailureCode>? TimePacketNotReceived;
+    public event EventHandler<BlocklistProgrammingState>? BlocklistReceived;
+    public event EventHandler<BlocklistProgrammingState>? DstReceived;
+    public event EventHandler? AckPacketReadFromProgrammingKey;
+    public event EventHandler<Exception>? AckPacketReadErrorFromProgrammingKey;
+    public event EventHandler<IxneZoRestException>? ErrorSendingAckPacketToServer;
 }

@@ -433,7 +433,7 @@ internal partial class CognitoAuthService : ICognitoAuthService
     Task<AuthenticationResponse> ICognitoAuthService.RespondToChallenge(CognitoEnvironment environment, ChallengeName challengeName, string session, string userName, string answer) => SendChallengeResponseAsync(environment, challengeName, answer, userName, session);
     Task<AuthenticationResponse> ICognitoAuthService.ConfirmSignIn(ChallengeName challengeName, string session, string userName, string answer) => RespondToMfaChallengeAsync(challengeName, answer, userName, session);
     Task<AuthenticationResponse> ICognitoAuthService.ChangeSecurePassword(SecureString newPassword) => ReauthenticateAsync(newPassword);
-    Task ICognitoAuthService.SignOut() => ClearLocalTokensAsync();
+    Task<AuthenticationResponse> ICognitoAuthService.SignOut() => ClearLocalTokensAsync();
     Task<InitiateSoftwareTokenAssociationResponse> ICognitoAuthService.InitiateSoftwareTokenAssociation() => InitiateSoftwareTokenAssociationAsync();
     Task ICognitoAuthService.SetMfaPreference(MfaConfiguration configuration) => SendSetUserMFAPreferenceRequestAsync(configuration);
     Task<ForgotPasswordResponseParam> ICognitoAuthService.RequestPasswordReset(string userName, CognitoEnvironment environment) => ForgotPasswordAsync(environment, userName);

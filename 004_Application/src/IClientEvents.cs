@@ -1,3 +1,4 @@
+using JaldaTra.Application.Programming;
 using JaldaTra.Domain.Common.Exceptions;
 using JaldaTra.Shared.Keys;
 
@@ -275,4 +276,32 @@ public interface IClientEvents
     void OnKeyProgrammingRetry(ProgrammingException exception, KeyRecord key);
 
     void FinishReporting();
+
+    /// <summary>
+    /// A time packet did not reach the device; the code tells where it was lost.
+    /// </summary>
+    event EventHandler<TimePacketFailureCode>? TimePacketNotReceived;
+
+    /// <summary>
+    /// A blocklist update was written to a lock or keys (the sender is the lock or the programming
+    /// key manager).
+    /// </summary>
+    event EventHandler<BlocklistProgrammingState>? BlocklistReceived;
+
+    /// <summary>
+    /// A daylight-saving update was written to a lock (the sender is the lock manager).
+    /// </summary>
+    event EventHandler<BlocklistProgrammingState>? DstReceived;
+
+    /// <summary>
+    /// The programming results (acknowledgement packets) were read from the programming key.
+    /// </summary>
+    event EventHandler? AckPacketReadFromProgrammingKey;
+
+    event EventHandler<Exception>? AckPacketReadErrorFromProgrammingKey;
+
+    /// <summary>
+    /// The programming results read from the programming key could not be sent to the server.
+    /// </summary>
+    event EventHandler<IxneZoRestException>? ErrorSendingAckPacketToServer;
 }

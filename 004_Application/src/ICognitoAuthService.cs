@@ -15,7 +15,7 @@ public interface ICognitoAuthService
     bool IsMfaEnabled();
     Task SetMfaPreference(MfaConfiguration configuration);
     Task<string> GetUserAttribute(string attributeName);
-    Task SignOut();
+    Task<AuthenticationResponse> SignOut();
     Task<AuthenticationResponse> RefreshSession(string refreshToken);
     void SetEnvironment(CognitoEnvironment environment);
     /// <summary>

@@ -10,6 +10,7 @@ using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.Common.Controls;
 using dalbeNia.wpf.IxneZo.Common.Controls.OverflowTabControl;
 using dalbeNia.wpf.IxneZo.Common.Dialogs;
+using dalbeNia.wpf.IxneZo.Common.Dialogs.DeleteSydetoIdDialog;
 using dalbeNia.wpf.IxneZo.Devices;
 using dalbeNia.wpf.IxneZo.Devices.LockGroups;
 using dalbeNia.wpf.IxneZo.Devices.LockGroups.Manage;
@@ -29,11 +30,9 @@ using dalbeNia.wpf.IxneZo.Users;
 using MaterialDesignThemes.Wpf;
 using Microsoft.Xaml.Behaviors.Core;
 using JaldaTra.Domain.Common.Exceptions;
+using JaldaTra.Application.Programming;
 using JaldaTra.Domain.Identity;
-using JaldaTra.Domain.SystemConfiguration.Logs;
-using JaldaTra.Domain.UserRoles;
 using JaldaTra.Presentation;
-using JaldaTra.Presentation.IxneZoMain;
 using JaldaTra.Shared;
 using SharpVectors.Converters;
 using System;
@@ -44,20 +43,18 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using CommunityToolkit.Mvvm.ComponentModel;
-using JaldaTra.Domain.SystemConfiguration;
-using JaldaTra.Domain.SystemConfiguration.Logs.Filter;
 
 namespace dalbeNia.wpf.IxneZo;
 
 public partial class JaldaTraView : Window, IDisposable
 {
     private readonly ICognitoAuthService _authenticationProvider;
-    private readonly IIxneZoEventNotifier _eventNotifier;
+    private readonly IClientEvents _eventNotifier;
     private readonly IPermissionChecker2 _authorizationProvider;
     private readonly IMessenger _messenger;
     private readonly ILocalizationService _localizationService;
     private readonly ISelectionState _customerSystemCache;
-    private readonly IRememberMeService _rememberMeService;
+    private readonly IRememberMeStore _rememberMeService;
     private readonly NavigationBarViewModel _viewModel;
     private readonly IViewModelLocator _viewModelLocator;
     private readonly IWindowLocator _windowLocator;
@@ -82,12 +79,12 @@ public partial class JaldaTraView : Window, IDisposable
         IViewModelLocator viewModelLocator,
         ICognitoAuthService authenticationProvider,
         ISnackbarMessageQueue snackbarMessageQueue,
-        IIxneZoEventNotifier eventNotifier,
+        IClientEvents eventNotifier,
         IPermissionChecker2 authorizationProvider,
         IMessenger messenger,
         ILocalizationService localizationService,
         ISelectionState customerSystemCache,
-        IRememberMeService rememberMeService
+        IRememberMeStore rememberMeService
         )
     {
         // This must run before anything below, because FindName, the snackbar fields and
@@ -152,7 +149,7 @@ public partial class JaldaTraView : Window, IDisposable
         NavigateTo(Constants.FrontPageTabId);
 
         WpfWindowScaler.MainWpfWindow = this;
-        WinApiHelper.SetWindowTitleBarColor(this, nameof(IxneZoMainColors.SurfaceContainerHighestColor));
+        WinApiHelper.SetWindowTitleBarColor(this, "SurfaceContainerHighestColor");
     }
 
     /// <summary>
@@ -310,24 +307,24 @@ public partial class JaldaTraView : Window, IDisposable
     private void OnBlocklistUpdate(object? sender, BlocklistProgrammingState e)
     {
         // This branches on the sender's type, not only on the state. The bare
-        // IJxenLockControlService case swallows every other lock state, and because it comes
+        // ILockProgrammingManager case swallows every other lock state, and because it comes
         // first, a sender that implements both interfaces is reported as a lock. A key sender in
         // any other state falls through and shows nothing.
         switch (sender)
         {
-            case IJxenLockControlService when e is BlocklistProgrammingState.ProgrammingSucceeded:
+            case ILockProgrammingManager when e is BlocklistProgrammingState.ProgrammingSucceeded:
                 ShowSnackbar(CommonStrings.LockBlocklistUpdateProgrammingSucceeded, TimeSpan.FromSeconds(UserInterfaceConstants.DefaultSnackbarDuration));
                 break;
-            case IJxenLockControlService when e is BlocklistProgrammingState.ProgrammingFailed:
+            case ILockProgrammingManager when e is BlocklistProgrammingState.ProgrammingFailed:
                 ShowSnackbar(CommonStrings.LockBlocklistUpdateProgrammingFailed, TimeSpan.FromSeconds(UserInterfaceConstants.DefaultSnackbarDuration));
                 break;
-            case IJxenLockControlService:
+            case ILockProgrammingManager:
                 break;
 
-            case IJxenProgrammingKeyService when e is BlocklistProgrammingState.ProgrammingSucceeded:
+            case IProgrammingKeyProgrammingManager when e is BlocklistProgrammingState.ProgrammingSucceeded:
                 ShowSnackbar(CommonStrings.KeyBlocklistUpdateProgrammingSucceeded, TimeSpan.FromSeconds(UserInterfaceConstants.DefaultSnackbarDuration));
                 break;
-            case IJxenProgrammingKeyService when e is BlocklistProgrammingState.ProgrammingFailed:
+            case IProgrammingKeyProgrammingManager when e is BlocklistProgrammingState.ProgrammingFailed:
                 ShowSnackbar(CommonStrings.KeyBlocklistUpdateProgrammingFailed, TimeSpan.FromSeconds(UserInterfaceConstants.DefaultSnackbarDuration));
                 break;
         }
@@ -338,10 +335,10 @@ public partial class JaldaTraView : Window, IDisposable
         // DST results are reported only for lock senders, and only for success or failure.
         switch (sender)
         {
-            case IJxenLockControlService when e is BlocklistProgrammingState.ProgrammingSucceeded:
+            case ILockProgrammingManager when e is BlocklistProgrammingState.ProgrammingSucceeded:
                 ShowSnackbar(CommonStrings.LockDSTUpdateProgrammingSucceeded, TimeSpan.FromSeconds(UserInterfaceConstants.DefaultSnackbarDuration));
                 break;
-            case IJxenLockControlService when e is BlocklistProgrammingState.ProgrammingFailed:
+            case ILockProgrammingManager when e is BlocklistProgrammingState.ProgrammingFailed:
                 ShowSnackbar(CommonStrings.LockDSTUpdateProgrammingFailed, TimeSpan.FromSeconds(UserInterfaceConstants.DefaultSnackbarDuration));
                 break;
         }
@@ -585,7 +582,7 @@ public partial class JaldaTraView : Window, IDisposable
     {
         // On success the cache is cleared and this window stops listening before LogOutRequested
         // fires. That way nothing reaches this window while the handler replaces it.
-        var authenticationResponse = await _authenticationProvider.LogOut();
+        var authenticationResponse = await _authenticationProvider.SignOut();
 
         if (authenticationResponse.IsSuccessful)
         {
@@ -615,14 +612,14 @@ public partial class JaldaTraView : Window, IDisposable
         }
         catch (Exception)
         {
-            _messenger.Send<ShowSnackbarMessage>(new ShowSnackbarMessage(CommonStrings.NetworkError, true));
+            _messenger.Send<ShowSnackbarMessage>(new ShowSnackbarMessage(CommonStrings.NetworkError, true, null));
             return;
         }
 
         // The switch is recorded only after authentication succeeds. The remember-me entry is
-        // updated with the authentication data id read after the switch.
+        // remembered as the last one chosen in its environment.
         _customerSystemCache.SetSelectedId(item.CustomerSystemId);
-        _rememberMeService.TryUpdateCustomerSystemId(_customerSystemCache.GetCustomerSystemAuthenticationDataId(), item.CustomerSystemId);
+        _rememberMeService.StoreEnvironment(item.Environment, item.CustomerSystemId);
 
         // Listening stops before CustomerSystemChangeRequested fires, so this window handles no
         // messages meant for its successor.
@@ -787,11 +784,11 @@ public partial class JaldaTraView : Window, IDisposable
             // Only DeletionSucceeded acts. Any other status leaves the session as it is.
             switch (await GenericDialogHandler.ShowDeleteSydetoIdDialog(this.ViewModelLocator, userName, true, UserInterfaceConstants.MainDialog))
             {
-                case DeleteSydetoIdDialog.DeleteSydetoIdStatus.DeletionSucceeded:
+                case DeleteSydetoIdStatus.DeletionSucceeded:
                     // The LogOut result is not checked here. After a successful deletion the
                     // session is torn down whatever LogOut returns. An exception from the dialog
                     // or from LogOut ends in the snackbar instead.
-                    await _authenticationProvider.LogOut();
+                    await _authenticationProvider.SignOut();
                     _customerSystemCache.ClearSelection();
                     UnregisterEventsAndMessenger();
                     this.LogOutWhenSydetoIdDeletedRequested?.Invoke(this, EventArgs.Empty);
@@ -800,7 +797,7 @@ public partial class JaldaTraView : Window, IDisposable
         }
         catch (Exception)
         {
-            _messenger.Send<ShowSnackbarMessage>(new ShowSnackbarMessage("sydeTo ID deletion failed", true));
+            _messenger.Send<ShowSnackbarMessage>(new ShowSnackbarMessage("sydeTo ID deletion failed", true, null));
         }
     }
 
