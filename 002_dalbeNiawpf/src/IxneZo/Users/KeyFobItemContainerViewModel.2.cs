@@ -12,13 +12,13 @@ namespace dalbeNia.wpf.IxneZo.Users;
 
 public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDisposable
 {
-	public void UpdateRoles(IEnumerable<RoleSelection> rolesToReplace)
+	public void UpdateRoles(IEnumerable<RoleWithValidityPeriod> rolesToReplace)
 	{
 		// Detach first so the Clear and each Add don't each rerun the check and mark the page
 		// Updated; the check runs once after the swap.
 		SelectedRoles.CollectionChanged -= OnSelectedRolesCollectionChanged;
 		SelectedRoles.Clear();
-		foreach (RoleSelection role in rolesToReplace)
+		foreach (RoleWithValidityPeriod role in rolesToReplace)
 		{
 			SelectedRoles.Add(role);
 		}
@@ -39,7 +39,7 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
 	}
 	private string GetTextForKeyType(string text)
 	{
-		if (KeyType == KeyType.Phone)
+		if (KeyType == KeyType.PhoneKey)
 		{
 			// Only the exact and all-lowercase forms are replaced. Other casings stay unchanged.
 			return text.Replace(SharedStrings.KeyFob, SharedStrings.Key).Replace(SharedStrings.KeyFob.ToLower(), SharedStrings.Key.ToLower());
@@ -57,9 +57,9 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
 
 		// Edited when a saved id has no selected role with a nonzero on() count, or such a role is
 		// not saved. Saved {1,2} and active {2,3} gives true. Order and duplicates don't matter.
-		IsKeyFobEdited = _cachedRoles.Except(SelectedRoles.Where(o => o.on().Count > 0).Select(r => r.Id)).Any() || SelectedRoles.Any(o =>
+		IsKeyFobEdited = _cachedRoles.Except(SelectedRoles.Where(o => o.AllLocks.Count > 0).Select(r => r.Id)).Any() || SelectedRoles.Any(o =>
 		{
-			if (o.on().Count > 0)
+			if (o.AllLocks.Count > 0)
 			{
 				return !_cachedRoles.Contains(o.Id);
 			}
@@ -93,7 +93,7 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
 		// The event is raised only for Phased keys.
 		if (KeyState == KeyProgrammingState.Phased)
 		{
-			cdd?.Invoke(this, EventArgs.Empty);
+			RemoveRequested?.Invoke(this, EventArgs.Empty);
 		}
 
 		IsKeyActionSelectionVisible = false;
@@ -115,7 +115,7 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
 		// Toggles, so a second call restores Default and the blocked banner.
 		if (SelectedKeyProgramActionType == KeyProgramActionType.Unblock)
 		{
-			SelectedKeyProgramActionType = KeyProgramActionType.Default;
+			SelectedKeyProgramActionType = KeyProgramActionType.None;
 		}
 		else
 		{

@@ -5,7 +5,6 @@ using CommunityToolkit.Mvvm.Messaging;
 using dalbeNia.wpf.Common;
 using JaldaTra.Application.Blocklists;
 using dalbeNia.wpf.IxneZo.Keys.BlocklistGroups;
-using dalbeNia.wpf.IxneZo.Users.Helpers;
 using JaldaTra.Shared.Keys;
 using JaldaTra.Shared.Users;
 
@@ -63,7 +62,7 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
     {
         if (value)
         {
-            SelectedKeyProgramActionType = KeyProgramActionType.KeepCurrentState;
+            SelectedKeyProgramActionType = KeyProgramActionType.KeepCurrent;
         }
     }
 
@@ -74,7 +73,7 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
     {
         if (value)
         {
-            SelectedKeyProgramActionType = KeyProgramActionType.OtaProgramming;
+            SelectedKeyProgramActionType = KeyProgramActionType.ProgramOta;
         }
     }    
 
@@ -85,7 +84,7 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
     {
         if (value)
         {
-            SelectedKeyProgramActionType = KeyProgramActionType.WaitForConnection;
+            SelectedKeyProgramActionType = KeyProgramActionType.Program;
         }
     }
 

@@ -64,9 +64,9 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase
                 break;
             }
             case KeyProgrammingState.Programmed:
-            case KeyProgrammingState.Ota:
-            case KeyProgrammingState.OtaPending:
-            case KeyProgrammingState.OtaFailed:
+            case KeyProgrammingState.PacketsCreated:
+            case KeyProgrammingState.PacketsRetrieved:
+            case KeyProgrammingState.ProgrammingFailed:
             {
                 if (IsKeyFobEdited is false)
                 {
@@ -75,7 +75,7 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase
                     IsKeepCurrentStateSelected = true;
                     IsProgramKeyRadioButtonVisible = true;
                 }
-                else if (IsKeyActive && IsMemoryFull is false && KeyType != KeyType.Fob)
+                else if (IsKeyActive && IsMemoryFull is false && KeyType != KeyType.KeyFob)
                 {
                     IsProgramKeyOtaSelected = true;
                     IsProgramKeyOtaRadioButtonVisible = true;
@@ -103,7 +103,7 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase
                 }
                 else if (IsMemoryFull is false)
                 {
-                    if (KeyType != KeyType.Fob)
+                    if (KeyType != KeyType.KeyFob)
                     {
                         IsProgramKeyOtaSelected = true;
                         IsProgramKeyOtaRadioButtonVisible = true;
@@ -122,11 +122,11 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase
                 break;
             }
             case KeyProgrammingState.New:
-            case KeyProgrammingState.Empty:
+            case KeyProgrammingState.ClearingSuccessful:
             {
                 if (IsKeyFobEdited && IsMemoryFull is false && IsKeyEmpty() is false)
                 {
-                    if (KeyType != KeyType.Fob)
+                    if (KeyType != KeyType.KeyFob)
                     {
                         IsProgramKeyOtaSelected = true;
                         IsProgramKeyOtaRadioButtonVisible = true;
@@ -144,8 +144,8 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase
 
                 break;
             }
-            case KeyProgrammingState.Programming:
-            case KeyProgrammingState.OtaProgramming:
+            case KeyProgrammingState.ProgrammingStarted:
+            case KeyProgrammingState.ClearingStarted:
             {
                 IsKeySourceItemContainerEnabled = false;
                 IsKeepCurrentStateSelected = true;
@@ -184,7 +184,7 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase
     {
         switch (value)
         {
-            case BlockingState.Pending:
+            case BlockingState.BlockingRequested:
             case BlockingState.Blocked:
             case BlockingState.Unknown:
             {
@@ -200,7 +200,7 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase
         }
     }
 
-    partial void OnBlocklistGroupsFilteredByRolesChanged(ObservableCollection<BlocklistGroup> value)
+    partial void OnBlocklistGroupsFilteredByRolesChanged(ObservableCollection<KeyedRecord> value)
     {
         // An empty filtered list hides the picker and leaves nothing selectable.
         if (!value.Any())
@@ -220,16 +220,16 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase
         // The default group is the one with the most keys, with ties broken by name. For example,
         // A(3 keys), B(5) and C(5) give B.
         var blocklistGroupIdWithMostKeys = value
-            .OrderByDescending(x => x.Keys.Count)
-            .ThenBy(x => x.Name)
+            .OrderByDescending(x => x.GetCount())
+            .ThenBy(x => x.GetName())
             .First()
-            .Id;
+            .GetId();
 
         // This replaces the collection with new item instances, so the selection must be picked
         // again from it.
         SelectableBlocklistGroups = value
-            .OrderBy(x => x.Name)
-            .Select(x => new BlocklistGroupSelectionViewModel(x.Id, x.Name))
+            .OrderBy(x => x.GetName())
+            .Select(x => new BlocklistGroupSelectionViewModel(x.GetId(), x.GetName()))
             .ToObservableCollection();
 
         // The key's current group stays selectable even when the roles filter removed it. It is

@@ -14,12 +14,17 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
 {
     public async Task PopulateAsync()
     {
-        await PopulateLocks();
+        await LoadLocks();
         await PopulateBlocklistGroups();
         // Raised only after both loads finish, so the screen re-reads the key source selection
         // against refreshed data.
         OnPropertyChanged(nameof(KeySourceItemContainerViewModel));
     }
+
+    // The key's sources were set up or changed: its locks and blocklist groups follow them.
+    private Task OnKeySourceItemContainerViewModelOnKeySourcesChanged() => PopulateAsync();
+
+    private Task OnKeySourceItemContainerViewModelOnPhoneKeySourcesInitialized() => PopulateAsync();
     public async Task PopulateBlocklistGroups()
     {
         // Only non-shared roles feed the filter; the set drops repeated role ids, and an empty
@@ -29,6 +34,6 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
             .Select(i => i.RoleId)
             .ToHashSet();
 
-        BlocklistGroupsFilteredByRoles = ObservableCollectionMappers.ToObservableCollection(await _blocklistsQueries.GetLocationBlocklistGroupsFilteredByRolesAsync(selectedBlocklistGroupIdsBeforeUpdate));
+        BlocklistGroupsFilteredByRoles = ObservableCollectionMappers.ToObservableCollection(await _blocklistsQueries.GetBlocklistEntriesByIds(selectedBlocklistGroupIdsBeforeUpdate));
     }
 }

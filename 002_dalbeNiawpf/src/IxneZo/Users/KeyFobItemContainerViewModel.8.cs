@@ -21,11 +21,11 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
             .Distinct()
             .ToList();
 
-        var result = await _roleQueries.GetAssociatedLocksAsync(usedRoleGroupIds);
+        var result = await _roleQueries.GetRoleSummaries(usedRoleGroupIds);
         // Materialized once so the names and the count below come from the same enumeration.
         var locks = result.ToList();
 
-        Locks = locks.Select(x => x.DesName).ToObservableCollection();
+        Locks = locks.Select(x => x.Name).ToObservableCollection();
         // Always equals the number of entries in Locks.
         LockCount = locks.Count;
     }

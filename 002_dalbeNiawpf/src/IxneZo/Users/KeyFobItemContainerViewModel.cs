@@ -100,7 +100,7 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
     ///     Gets or sets the selected roles for the current keyfob.
     /// </summary>
     [ObservableProperty]
-    private ObservableCollection<UserRole> _selectedRoles = [];
+    private ObservableCollection<RoleWithValidityPeriod> _selectedRoles = [];
 
     /// <summary>
     ///     Gets or sets a value indicating whether the save keyfob as a draft option is visible to the user.
@@ -287,9 +287,9 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
         // The child view model gets the key's own locks, blocking state and programming state,
         // plus the same key type and messenger as this instance.
         KeySourceItemContainerViewModel = new KeySourceItemContainerViewModel(
-            keyFob.Locks,
+            keyFob.Id,
             keyFob.BlockingState,
-            keyFob.KeyState,
+            keyFob.State,
             keyType,
             _messenger
         );
@@ -307,8 +307,8 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
         IsBlocklistGroupEnabled = keyFob switch
         {
             null => false,
-            _ when keyFob.IsReadOnly => false,
-            _ when keyFob.KeyState is KeyProgrammingState.Unknown or KeyProgrammingState.OpenedByFirstTime => true,
+            _ when keyFob.IsActive => false,
+            _ when keyFob.State is KeyProgrammingState.Unknown or KeyProgrammingState.OpenedByFirstTime => true,
             _ => false,
         };
 
@@ -317,9 +317,9 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
 
         // IsKeyActive returns this stored value, so it stays fixed at what the key reported at
         // construction.
-        _isKeyFobReadOnly = keyFob.IsReadOnly;
+        _isKeyFobReadOnly = keyFob.IsActive;
         // The generated setters raise change notifications for KeyState and BlockingState here.
-        KeyState = keyFob.KeyState;
+        KeyState = keyFob.State;
         BlockingState = keyFob.BlockingState;
 
         // The handler is tied to the collection instance that exists now. A collection assigned
@@ -363,7 +363,7 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
         get
         {
             // Any key type other than Key, including Unknown, uses the key fob wording.
-            var keyTypeText = KeyType == KeyType.Key ? SharedStrings.Key : SharedStrings.KeyFob;
+            var keyTypeText = KeyType == KeyType.K5Key ? SharedStrings.Key : SharedStrings.KeyFob;
             // With a label of "A1" the result is the key-type text, then " A1:"; with an empty
             // label it is the key-type text followed directly by ":".
             return Label.Length == 0 ? keyTypeText + ":" : keyTypeText + " " + Label + ":";
@@ -379,7 +379,7 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
     ///     Gets or sets the value on the swipe keyfob button.
     /// </summary>
     public string ProgramKeyText =>
-        KeyType == KeyType.Key ? SharedStrings.ProgramKey : SharedStrings.ProgramKeyFob;
+        KeyType == KeyType.K5Key ? SharedStrings.ProgramKey : SharedStrings.ProgramKeyFob;
 
     /// <summary>
     ///     Gets text that informs the user the keyfob will be deleted on saving.
@@ -407,7 +407,7 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
     ///     Gets or sets the blocklist groups filtered by the selected roles.
     /// </summary>
     [ObservableProperty]
-    private ObservableCollection<BlocklistGroup> _blocklistGroupsFilteredByRoles = [];
+    private ObservableCollection<KeyedRecord> _blocklistGroupsFilteredByRoles = [];
 
     /// <summary>
     ///     Gets or sets the blocklist groups the user can select.
@@ -442,7 +442,7 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
     /// </summary>
     public override string ToString()
     {
-        var keyTypeText = KeyType == KeyType.Key ? SharedStrings.Key : SharedStrings.KeyFob;
+        var keyTypeText = KeyType == KeyType.K5Key ? SharedStrings.Key : SharedStrings.KeyFob;
         return string.IsNullOrEmpty(Label) ? keyTypeText + ": " : keyTypeText + " - " + Label + ": ";
     }
 
@@ -462,6 +462,6 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
     /// The IDs are copied into a new list, so later changes to the passed sequence do not reach the
     /// cache. Order and duplicates are kept, and an empty sequence leaves an empty cache.
     /// </summary>
-    public void UpdateCachedRoles(System.Collections.Generic.IEnumerable<UserRole> rolesToReplace) =>
+    public void UpdateCachedRoles(System.Collections.Generic.IEnumerable<RoleWithValidityPeriod> rolesToReplace) =>
         _cachedRoles = new System.Collections.Generic.List<System.Guid>(rolesToReplace.Select(role => role.Id));
 }
