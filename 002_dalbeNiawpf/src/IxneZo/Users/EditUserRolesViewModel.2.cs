@@ -203,8 +203,14 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
                 }
 
                 Guid capturedId = linkedRoleId;
-                NotifyCollectionChangedEventHandler handler = (_, _)
-                    => _directlyModifiedLinkedRoleIds.Add(capturedId);
+                // Periods copied in by ApplyValidityPeriodsToRole are not direct changes.
+                NotifyCollectionChangedEventHandler handler = (_, _) =>
+                {
+                    if (!_isAutoApplying)
+                    {
+                        _directlyModifiedLinkedRoleIds.Add(capturedId);
+                    }
+                };
 
                 linkedRole.ValidityPeriods.CollectionChanged += handler;
                 // The handler is stored so it can be detached when no selected premises links this

@@ -50,6 +50,20 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
         _messenger.Send(new PrivatePremisesBannerVisibilityMessage(premisesRoleId, hasAddedLinkedRoles));
     }
 
+    /// <summary>
+    /// Runs once the user's assigned roles are restored: the banners of the private premises
+    /// tracked so far are sent again, now that the originally selected roles are known.
+    /// </summary>
+    private Task InitializeRoleStateAsync()
+    {
+        foreach (var premisesRoleId in _privatePremiseLinkedRoles.Keys.ToList())
+        {
+            SendBannerVisibility(premisesRoleId);
+        }
+
+        return Task.CompletedTask;
+    }
+
     private void UnsubscribeLinkedRoleHandler(Guid linkedRoleId)
     {
         if (_linkedRoleHandlers.TryGetValue(linkedRoleId, out var handler) &&

@@ -3,6 +3,7 @@ using CommunityToolkit.Mvvm.Messaging;
 using dalbeNia.wpf.Controls.Wizard;
 using JaldaTra.Application.Roles;
 using JaldaTra.Application.Users;
+using JaldaTra.Domain.Roles.Get;
 using JaldaTra.Presentation;
 using JaldaTra.Shared.Roles;
 using System.Collections;
@@ -45,39 +46,34 @@ namespace dalbeNia.wpf.IxneZo.Users
             }
 
             // 1. Load all system data in parallel
-            var timeZonesTask = _premiseQueries.GetTimeZonesAsync();
-            var defaultTimeZoneTask = _timeZoneHelper.GetDefaultTimeZoneAsync();
-            var userRolesTask = _roleQueries.GetUserRolesAsync();
-            var adminRolesTask = _roleQueries.GetAdministratorRolesAsync();
+            var timeZonesTask = _premiseQueries.GetPremiseTimeZonesAsync();
+            var defaultTimeZoneTask = _timeZoneProvider.GetDefaultTimeZoneName();
+            var userRolesTask = _roleQueries.GetRolesList();
+            var adminRolesTask = _roleQueries.GetRoles(new RoleQueryParameters { RoleType = RoleType.Admin });
+            var usersTask = _userQueries.GetAllUsers();
 
             // After WhenAll the awaits below only unwrap results that are already complete. A
             // failure in any of the queries throws here, before any state is assigned.
-            await Task.WhenAll(timeZonesTask, defaultTimeZoneTask, userRolesTask, adminRolesTask);
+            await Task.WhenAll(timeZonesTask, defaultTimeZoneTask, userRolesTask, adminRolesTask, usersTask);
 
             _timeZones = await timeZonesTask;
             DefaultTimeZone = await defaultTimeZoneTask;
 
             // Make sure the default time zone is always selectable
-            if (_timeZones.All(timeZone => timeZone.Id != DefaultTimeZone))
+            if (_timeZones.All(timeZone => timeZone.Iana != DefaultTimeZone))
             {
-                _timeZones.Add(new(DefaultTimeZone, _timeZoneHelper.GetTimeZoneDisplayName(DefaultTimeZone)));
+                _timeZones.Add(new(DefaultTimeZone, global::TimeZoneHelper.FindTimeZone(DefaultTimeZone)));
             }
 
             var userRoles = (await userRolesTask).ToList();
             var adminRoles = (await adminRolesTask).ToList();
 
-            // 2. Load the role collections of the user and administrator roles in parallel
-            var userRoleCollectionsTask = _editUserRolesHelper.GetRoleCollectionsAsync(userRoles.Select(x => x.Id).ToList());
-            var adminRoleCollectionsTask = _editUserRolesHelper.GetRoleCollectionsAsync(adminRoles.Select(x => x.Id).ToList());
-
-            await Task.WhenAll(userRoleCollectionsTask, adminRoleCollectionsTask);
-
-            var userRoleCollections = (await userRoleCollectionsTask).ToList();
-            var adminRoleCollections = (await adminRoleCollectionsTask).ToList();
+            // 2. The users holding each role
+            var users = await usersTask;
 
             // 3. Create and assign view models for the controls
-            UserRoles = CreateViewModels(userRoles, userRoleCollections, RoleViewMode.UserRole);
-            AdministratorRoles = CreateViewModels(adminRoles, adminRoleCollections, RoleViewMode.AdministratorRole);
+            UserRoles = CreateViewModels(userRoles, users, RoleViewMode.UserRole);
+            AdministratorRoles = CreateViewModels(adminRoles, users, RoleViewMode.AdministratorRole);
 
             // 4. Create and assign collection views for filtering
             UserRolesCollectionView = (CollectionView)CollectionViewSource.GetDefaultView(UserRoles);
@@ -101,9 +97,9 @@ namespace dalbeNia.wpf.IxneZo.Users
             {
                 UserGuide = UserInterfaceConstants.UserEditWizardUserGuide;
                 Description = UsersStrings.RolesDescriptionEdit;
-                var assignedRoles = await _roleQueries.GetRoleIdsForUserAsync(UserId.Value);
+                var assignedRoles = await _roleQueries.GetByUserId(UserId.Value);
 
-                var assignedUserRoles = assignedRoles.Where(o => o.RoleType == RoleType.User).ToList();
+                var assignedUserRoles = assignedRoles.Where(o => o.Type == RoleType.SharedAccess).ToList();
 
                 // A role counts as unexpired only if it has at least one unexpired period, so a
                 // role with no periods is never ticked here. All role types are included, not only
@@ -114,7 +110,7 @@ namespace dalbeNia.wpf.IxneZo.Users
                     return hasUnexpiredPeriods;
                 }).Select(x => x.Id).ToList();
 
-                var userRoleIds = assignedUserRoles.Select(o => o.RoleIds.FirstOrDefault()).Distinct().ToList();
+                var userRoleIds = assignedUserRoles.Select(o => o.Premises.FirstOrDefault()).Distinct().ToList();
                 // Email must already be loaded at this point, which is why the user is fetched
                 // first.
                 var sharedRolesData = await _sharedRolesQueries.GetTagsByIds(userRoleIds, Email);
@@ -143,18 +139,10 @@ namespace dalbeNia.wpf.IxneZo.Users
                 // Apply each assigned role's validity periods to its role view model
                 foreach (var assignedRole in assignedRoles)
                 {
-                    // SingleOrDefault throws if more than one view model matches both the role
-                    // collection and the role id, so that pair must identify one view model;
-                    // assignments with no match are skipped.
+                    // SingleOrDefault throws if more than one view model has the role id, so the id
+                    // must identify one view model; assignments with no match are skipped.
                     var selectedRole = AllRoles
-                        .SingleOrDefault(viewModel =>
-                            viewModel is RoleViewItemViewModel
-                                {
-                                    RoleCollection: { } roleCollection,
-                                    RoleId: { } roleId
-                                } &&
-                            roleCollection.Id == assignedRole.RoleCollectionId &&
-                            roleId == assignedRole.RoleId);
+                        .SingleOrDefault(viewModel => viewModel.Id == assignedRole.Id);
 
                     if (selectedRole == null)
                     {

@@ -27,7 +27,6 @@ namespace dalbeNia.wpf.IxneZo.Users;
 
 public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
 {
-    private readonly EditUserRolesHelper _editUserRolesHelper;
     private readonly IRoleTagLoader _sharedRolesQueries;
     private readonly ITimeZoneHelper _timeZoneHelper;
     private readonly ITimeZoneProvider _timeZoneProvider;
@@ -109,7 +108,6 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
     private bool _isAutoApplying;
 
     public EditUserRolesViewModel(
-        EditUserRolesHelper editUserRolesHelper,
         IPremiseQueries premiseQueries,
         IValidityPeriodValidator validityPeriodValidator,
         IRoleRepository roleQueries,
@@ -121,7 +119,6 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
         ILocalizationService localizationService,
         ITimeZoneProvider timeZoneProvider)
     {
-        _editUserRolesHelper = editUserRolesHelper;
         _premiseQueries = premiseQueries;
         _validityPeriodValidator = validityPeriodValidator;
         _roleQueries = roleQueries;
@@ -143,97 +140,31 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
         Description = UsersStrings.RolesDescription;
     }
 
+    /// <summary>
+    /// The page's load is LoadUserRolesAsync (EditUserRolesViewModel.7), which also restores the
+    /// user's assigned roles and shares in edit mode.
+    /// </summary>
     public override async Task Initialize()
     {
         try
         {
             IsBusy = true;
-
-            _timeZones = await _premiseQueries.GetPremiseTimeZonesAsync();
-
-            var roles = (await _roleQueries.GetRolesList()).ToList();
-            var users = await _userQueries.GetAllUsers();
-            DefaultTimeZone = await _timeZoneProvider.GetDefaultTimeZoneName();
-
-            // Both maps are cleared so that a repeated Initialize rebuilds them instead of adding
-            // duplicate entries.
-            _privatePremiseLinkedRoles.Clear();
-            _linkedRoleFirstPremisesRole.Clear();
-
-            var userRoleViewModels =
-                CreateViewModels(roles.Where(x => x.Type is RoleType.Basic).ToList(), users, RoleViewMode.UserRole);
-            var administratorRoleViewModels = CreateViewModels(roles.Where(x => x.Type is RoleType.Admin).ToList(), users, RoleViewMode.AdministratorRole);
-
-            foreach (var viewModel in userRoleViewModels)
-            {
-                // If a role is Single premise, we do not care if it is linked to a role. It is NOT a linked role
-                if (viewModel.RoleViewMode is RoleViewMode.User && viewModel.Premises.Count(x => x.IsSelected) == 1)
-                {
-                    continue;
-                }
-
-                // Groups roles that share any premise by serial number, whether or not that
-                // premise is selected. The first role in the unsorted list with an overlap becomes
-                // the key, and that can be the role itself. Example: A has premises 1 and 2 and B
-                // has 2 and 3, both multi-premise; then A maps to [A, B].
-                var linkedRole = userRoleViewModels.FirstOrDefault(x => x.Premises.Any(p => viewModel.Premises.Any(vp => vp.SerialNumber == p.SerialNumber)));
-                if (linkedRole != null)
-                {
-                    // The first-premises role is recorded only when a key's list is created, so it
-                    // stays the first role added under that key.
-                    if (!_privatePremiseLinkedRoles.TryGetValue(linkedRole.Id, out List<Guid> value))
-                    {
-                        value = [];
-                        if (!_linkedRoleFirstPremisesRole.ContainsKey(linkedRole.Id))
-                        {
-                            _linkedRoleFirstPremisesRole.Add(linkedRole.Id, viewModel.Id);
-                        }
-                    }
-
-                    value.Add(viewModel.Id);
-                    // Writing the list back is what stores a newly created list. For an existing
-                    // key it is the same instance.
-                    _privatePremiseLinkedRoles[linkedRole.Id] = value;
-                }
-            }
-
-            // Sorting happens after linking, so which role becomes the link key depends on query
-            // order, not on title order.
-            AdministratorRoles = administratorRoleViewModels.OrderBy(x => x.Name).ToList();
-            UserRoles = userRoleViewModels.OrderBy(x => x.Name).ToList();
-            SharedRoles = [];
-
-            foreach (var role in AllRoles)
-            {
-                // Removing the handler before adding it keeps exactly one subscription per role
-                // when Initialize runs again on the same instances.
-                role.PropertyChanged -= OnRolePropertyChanged;
-                role.PropertyChanged += OnRolePropertyChanged;
-
-                role.Premises.CollectionChanged -= OnRolePremisesCollectionChanged;
-                role.Premises.CollectionChanged += OnRolePremisesCollectionChanged;
-
-                foreach (var p in role.Premises)
-                {
-                    p.PropertyChanged -= OnPremisePropertyChanged;
-                    p.PropertyChanged += OnPremisePropertyChanged;
-                }
-            }
+            await LoadUserRolesAsync();
         }
         finally
         {
-            // IsLoading is reset even if a query throws.
+            // IsBusy is reset even if a query throws.
             IsBusy = false;
         }
     }
 
     /// <summary>
     /// SingleOrDefault throws if more than one user holds the role, and it yields an empty list
-    /// when none does. Each entry is the email address and its description joined by a space.
+    /// when none does. The entry is the user's email address.
     /// </summary>
     private static List<string> GetNames(Guid roleId, IEnumerable<JaldaTra.Application.Users.User> users) =>
         users.SingleOrDefault(u => u.Roles.Any(r => r.RoleId == roleId)) is { } user
-            ? user.Emails.Select(x => x.EmailAddress + " " + x.Description).ToList()
+            ? [user.Email]
             : [];
 
     public override bool IsPageUpdated()
@@ -270,8 +201,8 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
         var result = new List<UserRoleControlViewModel>();
         foreach (var role in roles)
         {
-            var roleId = role.RoleId;
-            var roleName = role.RoleName;
+            var roleId = role.Id;
+            var roleName = role.Name;
             var users = "";
             var selectedValidityPeriod = new ValidityPeriodViewModel(role.ValidityPeriod.Id,
                 0,
@@ -281,7 +212,7 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
                 UserInterfaceConstants.Use24HourClock,
                 role.ValidityPeriod.ValidFromConvertedToTimeZone,
                 role.ValidityPeriod.ValidToConvertedToTimeZone,
-                share:false,
+                false,
                 _timeZoneHelper,
                 _messenger,
                 _localizationService);
@@ -290,7 +221,7 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
                 roleName,
                 users,
                 _validityPeriodValidator,
-                RoleViewMode.Share,
+                RoleViewMode.Shared,
                 _timeZones,
                 [],
                 [
@@ -298,19 +229,19 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
                 ],
                 1,
                 1,
-                role.PremiseGroups.ToList(),
+                role.Locks,
                 role.ValidityPeriod.TimeZone,
                 _timeZoneHelper,
                 _messenger,
                 _validityPeriodHelper,
                 _localizationService,
-                canExpand:role.CreatedByMe)
+                sharedByUser: role.SharedBy)
             {
                 IsSelected = true
             };
 
-            // The period passed to the constructor is replaced by an equal one that shows the
-            // expand button, so the control ends up with one period.
+            // The period passed to the constructor is replaced by an equal one, so the control ends
+            // up with one period.
             shareViewModel.ClearValidityPeriods();
             shareViewModel.AddValidityPeriod(new ValidityPeriodViewModel(role.ValidityPeriod.Id, 
                 0,
@@ -320,11 +251,10 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
                 UserInterfaceConstants.Use24HourClock, 
                 role.ValidityPeriod.ValidFromConvertedToTimeZone, 
                 role.ValidityPeriod.ValidToConvertedToTimeZone,
-                share: false, 
+                false,
                 _timeZoneHelper,
                 _messenger,
-                _localizationService,
-                showExpandButton: true));
+                _localizationService));
             
             result.Add(shareViewModel);
         }
@@ -332,44 +262,32 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
         return result;
     }
 
-    private List<UserRoleControlViewModel> CreateViewModels(List<Role> roles, List<User> users, RoleViewMode viewMode)
+    /// <summary>
+    /// Roles come without validity periods; each control adds its own empty period.
+    /// </summary>
+    private List<UserRoleControlViewModel> CreateViewModels(List<RoleWithDetails> roles, List<User> users, RoleViewMode viewMode)
     {
         return roles.Select(role =>
         {
-            // The null-conditional tolerates a null user list here. SingleOrDefault still throws
-            // when two users hold the role.
-            var user = users?.SingleOrDefault(u => u.Roles.Any(r => r.RoleId == role.Id));
-
-            var showName = viewMode == RoleViewMode.User || viewMode == RoleViewMode.Administrator;
-
-            // Default roles not of type Others get their periods from the helper. Otherwise there
-            // is one view model per stored period, and only the first (index 0) shows the expand
-            // button.
-            var validityPeriodViewModels = role.IsDefault && role.AssetSystemType != (int)AssetSystemType.Others
-                ? _validityPeriodHelper.CreateDirectoryAdminRoleValidityViewModel(role, viewMode, _validityPeriodValidator, _timeZones)
-                : role.ValidityPeriods
-                    .Select((v, index) => new ValidityPeriodViewModel(v.Id, v.ConnectionId, _validityPeriodValidator, _timeZones, v.TimeZone, v.Use24HourClock, v.ValidFromConvertedToTimeZone, v.ValidToConvertedToTimeZone, false, _timeZoneHelper, messenger: _messenger, _localizationService, showExpandButton: index == 0))
-                    .ToList();
+            var userNames = GetNames(role.Id, users);
 
             var userRoleControlViewModel = new UserRoleControlViewModel(
                 role.Id,
                 role.Name,
-                GetNames(role.Id, users),
+                role.Description,
                 _validityPeriodValidator,
                 viewMode,
                 _timeZones,
-                role.Premises.Select(x => x.SerialNumber).ToList(),
-                validityPeriodViewModels,
-                role.MaxShareDayDuration,
-                role.MaxShareCapAmount,
-                role.Sharing,
-                role.TimeZone,
+                userNames,
+                [],
+                userNames.Count,
+                userNames.Count,
+                role.AllLocks.Select(x => x.Name).ToList(),
+                DefaultTimeZone,
                 _timeZoneHelper,
                 _messenger,
                 _validityPeriodHelper,
-                _localizationService,
-                showName: showName,
-                canExpand: (viewMode != RoleViewMode.Administrator || role.AssetSystemType == (int)AssetSystemType.Others) && role.Name != UsersStrings.MasterAdministrator);
+                _localizationService);
 
 
             return userRoleControlViewModel;

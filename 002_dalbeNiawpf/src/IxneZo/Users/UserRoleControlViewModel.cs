@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Data;
@@ -221,6 +222,26 @@ public partial class UserRoleControlViewModel : ObservableValidatorBase, IClonea
     public void ClearValidityPeriods()
     {
         ValidityPeriods.Clear();
+    }
+
+    /// <summary>
+    /// Attached by the roles page once a role's stored periods are restored. Going from one period
+    /// to two flags every period as one of several, and back to one clears the flag.
+    /// </summary>
+    public void OnValidityPeriodCollectionChanged(object? sender, NotifyCollectionChangedEventArgs e)
+    {
+        switch (e.Action)
+        {
+            case NotifyCollectionChangedAction.Add when e.NewItems is { Count: > 0 } && ValidityPeriods.Count == 2:
+            case NotifyCollectionChangedAction.Remove when e.OldItems is { Count: > 0 } && ValidityPeriods.Count == 1:
+                foreach (var period in ValidityPeriods)
+                {
+                    period.HasMultiplePeriods = ValidityPeriods.Count > 1;
+                }
+                break;
+        }
+
+        AreThereMoreThanOneValidityPeriod = ValidityPeriods.Count(o => !o.IsEnded) > 1;
     }
 
     public IEnumerable<ValidityPeriodViewModel> GetValidityPeriods()
