@@ -24,7 +24,7 @@ public sealed class LockProgrammingEventHandler : ILockProgrammingEventHandler, 
     private readonly IHardwareProgrammingEventNotifier _eventNotifier;
     private readonly IDispatcherHelper _dispatcherHelper;
     private readonly IMessageService _messageService;
-    private readonly ModelActionItemFactory _actionItemFactory;
+    private readonly IActionItemFactory _actionItemFactory;
     /// <summary>
     /// This stays null until RegisterEvents runs, and all page updates are skipped while it is
     /// null.
@@ -35,7 +35,7 @@ public sealed class LockProgrammingEventHandler : ILockProgrammingEventHandler, 
         IHardwareProgrammingEventNotifier eventNotifier,
         IDispatcherHelper dispatcherHelper,
         IMessageService messageService,
-        ModelActionItemFactory actionItemFactory)
+        IActionItemFactory actionItemFactory)
     {
         _eventNotifier = eventNotifier;
         _dispatcherHelper = dispatcherHelper;
@@ -101,54 +101,51 @@ public sealed class LockProgrammingEventHandler : ILockProgrammingEventHandler, 
 
     private ActionItem GetProgrammingKeyConnectedActionItem()
     {
-        return _actionItemFactory.CreateListActionItem(ProgrammingKeysStrings.ProgrammingKeyConnected, ActionItemIconType.CheckboxSmall);
+        return _actionItemFactory.CreateInfoItem(ProgrammingKeysStrings.ProgrammingKeyConnected, ActionItemIconType.ProgrammingKey);
     }
 
-    private void OnProgrammingRetryLoopEnter(object? sender, ProgrammingRetryLoopEnterEventArgs e)
+    private void OnProgrammingRetryLoopEnter(object? sender, ProgrammingRetryLoopEventArgs e)
     {
         string? message = null;
-        e.GetProgrammingRetryReasonAndPlacementCode(out ProgrammingRetryReason reason, out string? placementCode);
+        ProgrammingRetryReason reason = e.Reason;
+        string? placementCode = e.Label;
         switch (reason)
         {
-            case ProgrammingRetryReason.WrongLockPresentMissingLockType:
+            case ProgrammingRetryReason.EmptyLockDisconnected:
                 message = string.Format(ProgramLocksStrings.EnsureEmptyLockInPlace, placementCode);
                 break;
-            case ProgrammingRetryReason.IncompatibleLockConnected:
-            case ProgrammingRetryReason.WrongLockPresent:
+            case ProgrammingRetryReason.LockDisconnected:
                 message = placementCode is null ? null : string.Format(ProgramLocksStrings.EnsureLockInPlace, placementCode);
                 break;
         }
-        // Reasons other than the three above, or a null placement code for a wrong or incompatible
-        // lock, leave the current display as it is.
+        // Reasons other than the two above, or a null placement code for a lock, leave the current
+        // display as it is.
         if (message is null) return;
 
         // This is the only prompt that offers a skip; cancelling it runs HandleSkip.
-        var actionItem = _actionItemFactory.CreateActiveCancellableActionItem(message, ActionItemIconType.Attention, HandleSkip);
+        var actionItem = _actionItemFactory.CreateActionItemWithCallback(message, ActionItemIconType.None, HandleSkip);
 
         UpdateProgressAndActionItems([GetProgrammingKeyConnectedActionItem()], actionItem);
     }
 
-    private void OnWrongDeviceTypeConnectedDuringLockProgramming(object? sender, WrongDeviceConnectedEventArgs e)
+    private void OnWrongDeviceTypeConnectedDuringLockProgramming(object? sender, DeviceExpectation e)
     {
         string? message = null;
-        var deviceTypeConnected = e.GetWrongDeviceTypeConnected();
-        var lockId = e.GetLockIdForWhichDeviceIsWrong();
+        var deviceTypeConnected = e.ConnectedDevice;
+        var lockId = e.ExpectedLabel;
         switch (deviceTypeConnected)
         {
             case ConnectedDeviceType.ProgrammingKey:
                 // A null lock id selects the generic text instead of the text naming a lock.
                 message = lockId is null ? ProgramLocksStrings.LockProgramming_WrongDeviceProgrammingKeyConnected : string.Format(ProgramLocksStrings.LockProgramming_SpecificLockWrongDeviceProgrammingKeyConnected, lockId);
                 break;
-            case ConnectedDeviceType.DeviceKey:
+            case ConnectedDeviceType.KeyFob:
                 message = lockId is null ? ProgramLocksStrings.LockProgramming_WrongDeviceKeyFobConnected : string.Format(ProgramLocksStrings.LockProgramming_SpecificLockWrongDeviceKeyFobConnected, lockId);
                 break;
             case ConnectedDeviceType.K5Key:
                 message = lockId is null ? ProgramLocksStrings.LockProgramming_WrongDeviceK5KeyConnected : string.Format(ProgramLocksStrings.LockProgramming_SpecificLockWrongDeviceK5KeyConnected, lockId);
                 break;
-            case ConnectedDeviceType.None:
-            case ConnectedDeviceType.Unknown:
             case ConnectedDeviceType.Lock:
-            case ConnectedDeviceType.K5:
             default:
                 break;
         }
@@ -156,7 +153,7 @@ public sealed class LockProgrammingEventHandler : ILockProgrammingEventHandler, 
         // nothing.
         if (message is null) return;
 
-        var feedbackActionItem = _actionItemFactory.CreateActiveActionItem(message, ActionItemIconType.Attention);
+        var feedbackActionItem = _actionItemFactory.CreateActionItem(message, ActionItemIconType.None);
         UpdateProgressAndActionItems([GetProgrammingKeyConnectedActionItem()], feedbackActionItem);
     }
 
@@ -191,13 +188,13 @@ public sealed class LockProgrammingEventHandler : ILockProgrammingEventHandler, 
             if (currentCount > feedbackItem.BatchCountTotal) return;
 
             feedbackItem.BatchCountText = $"{feedbackItem.BatchCountCurrent}/{feedbackItem.BatchCountTotal}";
-            feedbackItem.BatchResult = FeedbackBatchResult.Success;
+            feedbackItem.BatchResult = BatchResult.Success;
         });
     }
 
     private void OnProgrammingKeyRequested(object? sender, ProgrammingKeyRequestedEventArgs e)
     {
-        var actionItem = _actionItemFactory.CreateActiveListActionItem(ProgramLocksStrings.ConnectYourProgrammingKey, ActionItemIconType.CheckboxActive);
+        var actionItem = _actionItemFactory.CreateInfoItem(ProgramLocksStrings.ConnectYourProgrammingKey, ActionItemIconType.ConnectProgrammingKey);
         // The empty progress list also removes an earlier "key connected" entry.
         UpdateProgressAndActionItems([], actionItem);
     }
@@ -211,13 +208,13 @@ public sealed class LockProgrammingEventHandler : ILockProgrammingEventHandler, 
     {
         // The progress list is emptied here, so the "key connected" entry is not shown for an
         // invalid key.
-        var actionItem = _actionItemFactory.CreateActiveActionItem(ProgramLocksStrings.InvalidProgrammingKeyConnected, ActionItemIconType.CheckboxSmall);
+        var actionItem = _actionItemFactory.CreateActionItem(ProgramLocksStrings.InvalidProgrammingKeyConnected, ActionItemIconType.ProgrammingKey);
         UpdateProgressAndActionItems([], actionItem);
     }
 
     private void OnPrepareStarted(object? sender, System.EventArgs e)
     {
-        var activeProgrammingPackagesItem = _actionItemFactory.CreateListActionItem(ProgramLocksStrings.PreparingProgrammingPackages, ActionItemIconType.Progressbar);
+        var activeProgrammingPackagesItem = _actionItemFactory.CreateInfoItem(ProgramLocksStrings.PreparingProgrammingPackages, ActionItemIconType.LoadingAnimation);
 
         ObservableCollection<ActionItem>? progressItems = _donePage?.FeedbackContent?.ProgressItems;
         if (progressItems is null)
@@ -228,7 +225,7 @@ public sealed class LockProgrammingEventHandler : ILockProgrammingEventHandler, 
         }
         // A repeated PrepareStarted matches the existing item by text and icon, so the preparing
         // item is not listed twice.
-        if (!progressItems.Any(x => x.Text == activeProgrammingPackagesItem.Text && x.IconType == activeProgrammingPackagesItem.IconType))
+        if (!progressItems.Any(x => x.Text == activeProgrammingPackagesItem.Text && x.Type == activeProgrammingPackagesItem.Type))
         {
             progressItems.Add(activeProgrammingPackagesItem);
             // The displayed list is replaced with a copy rather than left as the collection that
@@ -242,32 +239,32 @@ public sealed class LockProgrammingEventHandler : ILockProgrammingEventHandler, 
         ClearFeedback();
     }
 
-    private void OnLockRequested(object? sender, LockProgrammingFeedbackItem e)
+    private void OnLockRequested(object? sender, LockRequest e)
     {
         // A null or empty placement code selects the empty-lock text, which has no placement slot.
-        string message = string.IsNullOrEmpty(e.GetPlacementCode()) ? string.Format(ProgramLocksStrings.EmptyLockRequested, LockNameMapper.MapPlacementCodeAndNameToString(e.GetLockNumber(), e.GetLockName()), e.GetLockProgrammingState()) : string.Format(ProgramLocksStrings.LockRequested, LockNameMapper.MapPlacementCodeAndNameToString(e.GetLockNumber(), e.GetLockName()), e.GetLockProgrammingState(), e.GetPlacementCode());
+        string message = string.IsNullOrEmpty(e.LockDescription) ? string.Format(ProgramLocksStrings.EmptyLockRequested, LockNameMapper.MapPlacementCodeAndNameToString(e.Label, e.LockName), e.Status) : string.Format(ProgramLocksStrings.LockRequested, LockNameMapper.MapPlacementCodeAndNameToString(e.Label, e.LockName), e.Status, e.LockDescription);
 
-        var actionItem = _actionItemFactory.CreateActiveListActionItem(message, ActionItemIconType.Pending);
+        var actionItem = _actionItemFactory.CreateInfoItem(message, ActionItemIconType.ConnectLock);
 
         UpdateProgressAndActionItems([GetProgrammingKeyConnectedActionItem()], actionItem);
     }
 
-    private void OnIncompatibleLockConnected(object? sender, LockProgrammingFeedbackItem lockProgrammingItem)
+    private void OnIncompatibleLockConnected(object? sender, LockRequest lockProgrammingItem)
     {
-        string message = string.Format(ProgramLocksStrings.RemoveLockRequested, string.Format(ProgramLocksStrings.ProgramLockIncompableCore, lockProgrammingItem.GetLockProgrammingState()));
+        string message = string.Format(ProgramLocksStrings.RemoveLockRequested, string.Format(ProgramLocksStrings.ProgramLockIncompableCore, lockProgrammingItem.Status));
 
-        var actionItem = _actionItemFactory.CreateActiveActionItem(message, ActionItemIconType.Attention);
+        var actionItem = _actionItemFactory.CreateActionItem(message, ActionItemIconType.None);
 
         UpdateProgressAndActionItems([GetProgrammingKeyConnectedActionItem()], actionItem);
     }
 
-    private void OnWrongLockConnected(object? sender, LockProgrammingFeedbackItem lockProgrammingItem)
+    private void OnWrongLockConnected(object? sender, LockRequest lockProgrammingItem)
     {
         // A null or empty placement code means an empty lock was expected, so no lock name or
         // number is shown.
-        string message = string.IsNullOrEmpty(lockProgrammingItem.GetPlacementCode()) ? string.Format(ProgramLocksStrings.RemoveLockRequested, ProgramLocksStrings.EmptyLockRequired) : string.Format(ProgramLocksStrings.RemoveLockRequested, string.Format(ProgramLocksStrings.LockRequired, LockNameMapper.MapPlacementCodeAndNameToString(lockProgrammingItem.GetLockNumber(), lockProgrammingItem.GetLockName()), lockProgrammingItem.GetLockProgrammingState(), lockProgrammingItem.GetPlacementCode()));
+        string message = string.IsNullOrEmpty(lockProgrammingItem.LockDescription) ? string.Format(ProgramLocksStrings.RemoveLockRequested, ProgramLocksStrings.EmptyLockRequired) : string.Format(ProgramLocksStrings.RemoveLockRequested, string.Format(ProgramLocksStrings.LockRequired, LockNameMapper.MapPlacementCodeAndNameToString(lockProgrammingItem.Label, lockProgrammingItem.LockName), lockProgrammingItem.Status, lockProgrammingItem.LockDescription));
 
-        var actionItem = _actionItemFactory.CreateActiveActionItem(message, ActionItemIconType.Attention);
+        var actionItem = _actionItemFactory.CreateActionItem(message, ActionItemIconType.None);
 
         UpdateProgressAndActionItems([GetProgrammingKeyConnectedActionItem()], actionItem);
     }
@@ -276,7 +273,7 @@ public sealed class LockProgrammingEventHandler : ILockProgrammingEventHandler, 
     {
         var message = string.Format(ProgramLocksStrings.RemoveLockRequested, ProgramLocksStrings.LockNotValidForCustomerSystem);
     
-        var actionItem = _actionItemFactory.CreateActiveActionItem(message, ActionItemIconType.Attention);
+        var actionItem = _actionItemFactory.CreateActionItem(message, ActionItemIconType.None);
 
         UpdateProgressAndActionItems([GetProgrammingKeyConnectedActionItem()], actionItem);
     }
@@ -294,27 +291,27 @@ public sealed class LockProgrammingEventHandler : ILockProgrammingEventHandler, 
             // text when both flags are set.
             message = string.Format(ProgramLocksStrings.RemoveLockRequested, ProgramLocksStrings.LockTypeNotSupported);
         }
-        var actionItem = _actionItemFactory.CreateActiveActionItem(message, ActionItemIconType.Attention);
+        var actionItem = _actionItemFactory.CreateActionItem(message, ActionItemIconType.None);
 
         UpdateProgressAndActionItems([GetProgrammingKeyConnectedActionItem()], actionItem);
     }
 
-    private void OnDeviceConnected(object? sender, LockProgrammingFeedbackItem e)
+    private void OnDeviceConnected(object? sender, LockRequest e)
     {
-        string message = string.IsNullOrEmpty(e.GetPlacementCode()) ? ProgramLocksStrings.EmptyLockFoundProgramming : ProgramLocksStrings.LockFoundProgramming;
+        string message = string.IsNullOrEmpty(e.LockDescription) ? ProgramLocksStrings.EmptyLockFoundProgramming : ProgramLocksStrings.LockFoundProgramming;
 
-        var actionItem = _actionItemFactory.CreateListActionItem(message, ActionItemIconType.Attention);
+        var actionItem = _actionItemFactory.CreateInfoItem(message, ActionItemIconType.Lock);
 
         // The found message goes into the progress list rather than the prompt, so any earlier
         // prompt is cleared.
         UpdateProgressAndActionItems([GetProgrammingKeyConnectedActionItem(), actionItem]);
     }
 
-    private void OnRemoveLockRequested(object? sender, LockProgrammingFeedbackItem e)
+    private void OnRemoveLockRequested(object? sender, LockRequest e)
     {
-        string message = string.Format(ProgramLocksStrings.RemoveLockRequested, string.Format(ProgramLocksStrings.LockProgrammed, LockNameMapper.MapPlacementCodeAndNameToString(e.GetLockNumber(), e.GetLockName()), e.GetLockProgrammingState(), e.GetPlacementCode()));
+        string message = string.Format(ProgramLocksStrings.RemoveLockRequested, string.Format(ProgramLocksStrings.LockProgrammed, LockNameMapper.MapPlacementCodeAndNameToString(e.Label, e.LockName), e.Status, e.LockDescription));
 
-        var actionItem = _actionItemFactory.CreateListActionItem(message, ActionItemIconType.Attention);
+        var actionItem = _actionItemFactory.CreateInfoItem(message, ActionItemIconType.Lock);
 
         UpdateProgressAndActionItems([GetProgrammingKeyConnectedActionItem()], actionItem);
     }
@@ -326,7 +323,7 @@ public sealed class LockProgrammingEventHandler : ILockProgrammingEventHandler, 
 
     private void OnTransferringStarted(object? sender, System.EventArgs e)
     {
-        var actionItem = _actionItemFactory.CreateListActionItem(ProgramLocksStrings.TransferInProgress, ActionItemIconType.Progressbar);
+        var actionItem = _actionItemFactory.CreateInfoItem(ProgramLocksStrings.TransferInProgress, ActionItemIconType.LoadingAnimation);
         UpdateProgressAndActionItems([GetProgrammingKeyConnectedActionItem(), actionItem]);
     }
 
