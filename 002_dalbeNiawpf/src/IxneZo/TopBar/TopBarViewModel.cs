@@ -525,7 +525,7 @@ public partial class TopBarViewModel : LocalizableObservableValidator
         {
             case DeviceState.Valid:
                 LockState = DeviceState.Valid;
-                // Only an initialized lock supplies parameters for ValidLockTooltip. The other
+                // Only a valid lock supplies parameters for ValidLockTooltip. The other
                 // states change only the icon.
                 ConnectedLock = args.ConnectionParameters;
                 break;
@@ -629,9 +629,9 @@ public partial class TopBarViewModel : LocalizableObservableValidator
     /// <param name="parameters">Event arguments containing information about the connected device.</param>
     private void UpdateTopBarDeviceIcon(object? sender, DeviceConnectionInfo parameters)
     {
-        // Lock reports from this event change the icon only for Initialized or Uninitialized; any
-        // other state keeps the previous LockState. Lock parameters are stored only for an
-        // initialized lock.
+        // Lock reports from this event change the icon only for Valid or Empty; any
+        // other state keeps the previous LockState. Lock parameters are stored only for a
+        // valid lock.
         if (sender is ILockProgrammingManager)
         {
             var lockState = parameters.State;
@@ -655,7 +655,7 @@ public partial class TopBarViewModel : LocalizableObservableValidator
         }
 
         var keyState = parameters.State;
-        // Only Initialized and Uninitialized states from this event update the key icons. Invalid
+        // Only Valid and Empty states from this event update the key icons. Invalid
         // or Unknown states leave them alone, unlike OnKeyConnected, which also accepts Invalid.
         if (keyState is not (DeviceState.Valid or DeviceState.Empty))
         {
