@@ -6,6 +6,13 @@ namespace dalbeNia.wpf.Common;
 /// </summary>
 public sealed class Debouncer(TimeSpan delay) : IDebouncer
 {
+    /// <summary>
+    /// The delay of DebouncerFactory.Create(), for the user wizards that make their own.
+    /// </summary>
+    public Debouncer() : this(TimeSpan.FromMilliseconds(300))
+    {
+    }
+
     private readonly Lock _gate = new();
     private CancellationTokenSource? _pending;
 

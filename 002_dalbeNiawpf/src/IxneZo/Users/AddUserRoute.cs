@@ -6,6 +6,7 @@ using dalbeNia.wpf.IxneZo.Common.Mappers;
 using dalbeNia.wpf.IxneZo.Users.Helpers;
 using dalbeNia.wpf.IxneZo.Users.Private;
 using MaterialDesignThemes.Wpf;
+using JaldaTra.Application.Programming;
 using JaldaTra.Domain.Users;
 using JaldaTra.Presentation;
 using System.Collections.Specialized;
@@ -15,7 +16,7 @@ using System.Linq;
 namespace dalbeNia.wpf.IxneZo.Users;
 
 public class AddUserRoute(
-   IIxneZoRouteWorkLocator routeWorkLocator,
+   IValueFactory routeWorkLocator,
    IViewModelLocator viewModelLocator,
    IKeyProgrammingEventHandler keyProgrammingEventHandler,
    IProgrammingQueueManager programmingQueueManager,
@@ -25,7 +26,7 @@ public class AddUserRoute(
    ISnackbarMessageQueue snackbarMessageQueue,
    IDispatcherHelper dispatcherHelper,
    ILocalizationService localizationService
-   ): IxneZoRouteViewModelBase<RouteResult, AddUserParameters>(
+   ): IxneZoRouteViewModelBase<RouteBuilderWithCallback, InvitationContext>(
       routeWorkLocator,
       messenger,
       snackbarMessageQueue,
@@ -44,7 +45,7 @@ public class AddUserRoute(
    private IDisposable? _keyFobSubscription;
    private IDisposable? _k5KeySubscription;
 
-   private static List<IslotLockDto> GetLocksForRoles(
+   private static List<IIdentifiedItem> GetLocksForRoles(
       EditUserKeysViewModel viewModel,
       IEnumerable<Guid> roleIds)
    {
@@ -53,7 +54,7 @@ public class AddUserRoute(
       // an empty list.
       return [.. viewModel.AllSelectedRoles
          .Where(x => roleIds.Contains(x.Id))
-         .SelectMany(x => x.WebIslotLocks())
+         .SelectMany(x => x.AllLocks)
          .DistinctBy(x => x.Id)];
    }
 
@@ -326,7 +327,7 @@ public class AddUserRoute(
       return true;
    }
 
-   protected override AddUserParameters GetParameters()
+   protected override InvitationContext GetParameters()
    {
       var basicInformation = GetPage<EditUserBasicInformationViewModel>();
       var keysAndRights = GetPage<EditUserKeysViewModel>();
@@ -351,7 +352,7 @@ public class AddUserRoute(
 
       // A new id is made on every call, so each call to GetParameters yields a different
       // registration id.
-      RegistrationInformationDto registrationInformation = new(
+      UserProfile registrationInformation = new(
          Guid.NewGuid(),
          basicInformation.Title,
          basicInformation.FirstName,
@@ -367,10 +368,10 @@ public class AddUserRoute(
       // No phone key is sent when phone is not selected or no real source items remain after
       // filtering.
       var phoneKey = keySources.Any()
-         ? new PhoneKeyWithRolesDto(
+         ? new LockBatch(
                keysAndRights.PhoneKeySourceItemContainerViewModel.KeyId,
                keySources
-                  .Select(x => new IslotReferenceDto(x.RoleId, x.Name, KeySourceItemTypeToRoleTypeMapper.ToRoleType(x.Type)))
+                  .Select(x => new RoleAssignment(x.RoleId, x.Name, KeySourceItemTypeToRoleTypeMapper.ToRoleType(x.Type)))
                   .ToList(),
                GetLocksForRoles(keysAndRights, keySources.Select(x => x.RoleId)))
          : null;
@@ -381,7 +382,7 @@ public class AddUserRoute(
       // Containers marked as deleted are not sent.
       var keyFobs = keyFobsCombined
          .Where(item => !item.IsKeyFobDeleted)
-         .Select(container => new KeyFobWithRoleDto(
+         .Select(container => new BlocklistKey(
             container.KeySourceItemContainerViewModel.KeyId,
             container.GetBlocklistGroup(),
             container.Label,
@@ -390,14 +391,14 @@ public class AddUserRoute(
             container.KeySourceItemContainerViewModel.SelectedKeyItems
                   .Where(x => x.Type != KeySourceItemType.Header &&
                               x.Type != KeySourceItemType.Separator)
-                  .Select(x => new IslotReferenceDto(x.RoleId, x.Name, KeySourceItemTypeToRoleTypeMapper.ToRoleType(x.Type)))
+                  .Select(x => new RoleAssignment(x.RoleId, x.Name, KeySourceItemTypeToRoleTypeMapper.ToRoleType(x.Type)))
                   .ToList(),
             container.KeyType,
             GetLocksForRoles(keysAndRights, container.KeySourceItemContainerViewModel.SelectedKeyItems.Where(x => x.Type != KeySourceItemType.Header && x.Type != KeySourceItemType.Separator).Select(x => x.RoleId))))
          .ToList();
 
       // E-mail invitation is used only when the summary page's send flag is on.
-      return new AddUserParameters(
+      return new InvitationContext(
          registrationInformation,
          rolesInformation,
          phoneKey,
@@ -405,10 +406,10 @@ public class AddUserRoute(
          [],
          userSummaryPage.IsSendInvitationEnabled
             ? RegistrationInvitationMethod.Email
-            : RegistrationInvitationMethod.None);
+            : RegistrationInvitationMethod.DoNotSend);
    }
 
-   protected override AddUserParameters? GetCachedParameters()
+   protected override InvitationContext? GetCachedParameters()
    {
       // Nothing is cached, so the wizard always starts empty.
       return null;
@@ -570,13 +571,14 @@ public class AddUserRoute(
       return true;
    }
 
-   private RolesInformationDto GetRolesInformation()
+   private RecordBuckets GetRolesInformation()
    {
       var editUserRolesViewModel = GetPage<EditUserRolesViewModel>();
 
       return UserRouteRoleHelper.GetRolesInformation(
          GetPage<EditUserKeysViewModel>(),
-         editUserRolesViewModel);
+         editUserRolesViewModel,
+         null);
    }
 
    private void UpdateWizardStepsState()

@@ -7,6 +7,7 @@ using dalbeNia.wpf.IxneZo.Messages;
 using dalbeNia.wpf.IxneZo.Users.Helpers;
 using dalbeNia.wpf.IxneZo.Users.Private;
 using MaterialDesignThemes.Wpf;
+using JaldaTra.Application.Programming;
 using JaldaTra.Domain.Keys;
 using JaldaTra.Domain.Roles;
 using JaldaTra.Domain.Users;
@@ -23,7 +24,7 @@ using System.Windows;
 
 namespace dalbeNia.wpf.IxneZo.Users
 {
-	public class EditUserRoute : IxneZoRouteViewModelBase<EditUserRouteParameters, UserRouteParameters>
+	public class EditUserRoute : IxneZoRouteViewModelBase<AccessFilteredProvider, InvitationContext>
 	{
 		#region Internal properties
 
@@ -42,8 +43,8 @@ namespace dalbeNia.wpf.IxneZo.Users
 
 		private readonly IViewModelLocator _viewModelLocator;
 		private readonly IKeyProgrammingEventHandler _keyProgrammingEventHandler;
-		private readonly IUserKeyService _programmingQueueManager;
-		private readonly IUserRouteHelper _userRouteHelper;
+		private readonly IProgrammingQueueManager _programmingQueueManager;
+		private readonly IUserRouteChecker _userRouteHelper;
 		private readonly IUserRouteStepStateHelper _userRouteStepStateHelper;
 		private readonly IMessenger _messenger;
 		private readonly Debouncer _debouncer = new Debouncer();
@@ -51,10 +52,10 @@ namespace dalbeNia.wpf.IxneZo.Users
 		/// <summary>
 		/// Null until CacheData runs.
 		/// </summary>
-		private UserKeyContainer? _cachedUserKey;
+		private LockBatch? _cachedUserKey;
 
-		private IdsAndValidityPeriods? _cachedRolesInformation;
-		private UserInformation? _cachedUserInformation;
+		private RecordBuckets? _cachedRolesInformation;
+		private UserProfile? _cachedUserInformation;
 		private bool _isRefreshingKeys;
 		private bool _refreshKeysPending;
 		/// <summary>
@@ -63,8 +64,8 @@ namespace dalbeNia.wpf.IxneZo.Users
 		/// </summary>
 		private IxneZoWizardPageBase? _previousPageBeforeSummary;
 
-		private IEnumerable<KeyFobData> _cachedKeyFobs = Array.Empty<KeyFobData>();
-		private List<PrivatePremisesInformation> _cachedPrivatePremisesInformation = [];
+		private IEnumerable<BlocklistKey> _cachedKeyFobs = Array.Empty<BlocklistKey>();
+		private List<RoleDefinition> _cachedPrivatePremisesInformation = [];
 
 		private IDisposable? _privatePremisesSubscription;
 		private IDisposable? _userRolesSubscription;
@@ -77,11 +78,11 @@ namespace dalbeNia.wpf.IxneZo.Users
 
 		#region Constructors
 
-		public EditUserRoute(IRouteWorkLocator routeWorkLocator,
+		public EditUserRoute(IValueFactory routeWorkLocator,
 			IViewModelLocator viewModelLocator,
-			IUserRouteHelper userRouteHelper,
+			IUserRouteChecker userRouteHelper,
 			IKeyProgrammingEventHandler keyProgrammingEventHandler,
-			IUserKeyService programmingQueueManager,
+			IProgrammingQueueManager programmingQueueManager,
 			IUserRouteStepStateHelper userRouteStepStateHelper,
 			IMessenger messenger,
 			ISnackbarMessageQueue snackbarMessageQueue,
@@ -146,7 +147,7 @@ namespace dalbeNia.wpf.IxneZo.Users
 			// A container with Guid.Empty and no roles stands for "no phone key".
 			_cachedUserKey = editUserKeysViewModel.IsPhoneKeySelected
 				? GetPhoneKey(editUserKeysViewModel)
-				: new UserKeyContainer(Guid.Empty, [], null);
+				: new LockBatch(Guid.Empty, [], null);
 
 			_cachedKeyFobs = editUserKeysViewModel.IsKeyFobSelected || editUserKeysViewModel.IsK5KeySelected
 				? GetKeyFobs(editUserKeysViewModel)
@@ -391,14 +392,14 @@ namespace dalbeNia.wpf.IxneZo.Users
 			UpdateWizardStepsState();
 		}
 
-		private static UserInformation GetUserInformation(EditUserBasicInformationViewModel viewModel)
+		private static UserProfile GetUserInformation(EditUserBasicInformationViewModel viewModel)
 		{
-			return new UserInformation(viewModel.UserId ?? Guid.Empty, viewModel.Title, viewModel.FirstName, viewModel.LastName,
+			return new UserProfile(viewModel.UserId ?? Guid.Empty, viewModel.Title, viewModel.FirstName, viewModel.LastName,
 				viewModel.Email, viewModel.Info1, viewModel.Info2, viewModel.Language, viewModel.PhoneNumber,
 				viewModel.Company, viewModel.EndDateOfEmployment);
 		}
 
-		private static UserKeyContainer GetPhoneKey(EditUserKeysViewModel viewModel)
+		private static LockBatch GetPhoneKey(EditUserKeysViewModel viewModel)
 		{
 			var locksForRoles = GetLocksForRoles(viewModel, viewModel.PhoneKeySourceItemContainerViewModel.SelectedKeyItems
 				.Where(x => x.Type is not (KeySourceItemType.Header or KeySourceItemType.Separator))
@@ -409,11 +410,11 @@ namespace dalbeNia.wpf.IxneZo.Users
 				.SelectedKeyItems
 				.Where(x => x.Type is not (KeySourceItemType.Header or KeySourceItemType.Separator));
 
-			return new UserKeyContainer
+			return new LockBatch
 			(
 				viewModel.PhoneKeySourceItemContainerViewModel.KeyId,
 				selectedKeyItems
-					.Select(x => new RoleData(x.RoleId, x.Name, KeySourceItemTypeToRoleTypeMapper.ToRoleType(x.Type)))
+					.Select(x => new RoleAssignment(x.RoleId, x.Name, KeySourceItemTypeToRoleTypeMapper.ToRoleType(x.Type)))
 					.ToList(),
 				locksForRoles
 			);
@@ -423,7 +424,7 @@ namespace dalbeNia.wpf.IxneZo.Users
 		/// Key fobs and K5 keys are included only when their key type is selected. Deleted items
 		/// and items with a null BlocklistGroup are dropped.
 		/// </summary>
-		private static List<KeyFobData> GetKeyFobs(EditUserKeysViewModel viewModel)
+		private static List<BlocklistKey> GetKeyFobs(EditUserKeysViewModel viewModel)
 		{
 			var viewModelKeyFobItemContainerViewModels = viewModel.IsKeyFobSelected
 				? viewModel.KeyFobItemContainerViewModels
@@ -449,7 +450,7 @@ namespace dalbeNia.wpf.IxneZo.Users
 						.SelectedKeyItems
 						.Where(x => x.Type is not (KeySourceItemType.Header or KeySourceItemType.Separator));
 
-					return new KeyFobData
+					return new BlocklistKey
 					(
 						viewModelKeyFobItemContainerViewModel.KeySourceItemContainerViewModel.KeyId,
 						viewModelKeyFobItemContainerViewModel.GetBlocklistGroup()!,
@@ -457,7 +458,7 @@ namespace dalbeNia.wpf.IxneZo.Users
 						viewModelKeyFobItemContainerViewModel.SelectedKeyProgramActionType,
 						viewModelKeyFobItemContainerViewModel.KeyState,
 						selectedKeyItems
-							.Select(x => new RoleData(x.RoleId, x.Name, KeySourceItemTypeToRoleTypeMapper.ToRoleType(x.Type)))
+							.Select(x => new RoleAssignment(x.RoleId, x.Name, KeySourceItemTypeToRoleTypeMapper.ToRoleType(x.Type)))
 							.ToList(),
 						viewModelKeyFobItemContainerViewModel.KeySourceItemContainerViewModel.KeyType,
 						locksForRoles
@@ -470,12 +471,12 @@ namespace dalbeNia.wpf.IxneZo.Users
 		/// by lock id. Example: role A has locks L1 and L2, role B has L2 and L3; for both roles
 		/// the result is L1, L2, L3. Empty roleIds gives an empty list.
 		/// </summary>
-		private static List<LockInformation> GetLocksForRoles(EditUserKeysViewModel viewModel, IEnumerable<Guid> roleIds)
+		private static List<IIdentifiedItem> GetLocksForRoles(EditUserKeysViewModel viewModel, IEnumerable<Guid> roleIds)
 		{
 			return
 				viewModel.AllSelectedRoles
 					.Where(x => roleIds.Contains(x.Id))
-					.SelectMany(x => x.GetLocks())
+					.SelectMany(x => x.AllLocks)
 					.DistinctBy(x => x.Id)
 					.ToList();
 		}
@@ -546,18 +547,18 @@ namespace dalbeNia.wpf.IxneZo.Users
 
 		/// <summary>
 		/// Depends on CacheData having run, because the cached fields are passed with the
-		/// null-forgiving operator. The invitation method is always Notification here, while
+		/// null-forgiving operator. The invitation method is always DoNotSend here, while
 		/// GetParameters picks Email when sending an invitation is enabled.
 		/// </summary>
-		protected override UserRouteParameters GetCachedParameters()
+		protected override InvitationContext GetCachedParameters()
 		{
-			return new UserRouteParameters(
+			return new InvitationContext(
 					_cachedUserInformation!,
 					_cachedRolesInformation!,
 					_cachedUserKey!,
 					_cachedKeyFobs.ToList(),
 					_cachedPrivatePremisesInformation,
-					RegistrationInvitationMethod.Notification
+					RegistrationInvitationMethod.DoNotSend
 				);
 		}
 
@@ -692,7 +693,7 @@ namespace dalbeNia.wpf.IxneZo.Users
 
 			// The cached user key is built with Guid.Empty when no phone key is selected. In that
 			// case the phone key counts as not being modified.
-			var isModify = parameters?.UserKey?.KeyId != Guid.Empty;
+			var isModify = parameters?.GetOptions()?.BatchId != Guid.Empty;
 
 			var validationResultTypeAndErrorMessage = new UserRouteValidationHelper()
 				.ValidateUserKeys(
@@ -738,9 +739,9 @@ namespace dalbeNia.wpf.IxneZo.Users
 
 			var privatePremises = _userRouteHelper.GetTimeZonesToValidate(parameters, cachedParameters, timeZoneValidation)
 				.RoleTimeZones
-				.Where(o => o.RoleType == JaldaTra.Shared.Roles.RoleType.PrivatePremises);
+				.Where(o => o.Role == JaldaTra.Shared.Roles.RoleType.Private);
 
-			if (privatePremises.Any(o => string.IsNullOrEmpty(o.TimeZone)))
+			if (privatePremises.Any(o => string.IsNullOrEmpty(o.Description)))
 			{
 				if (showSnackbar)
 				{
@@ -762,8 +763,8 @@ namespace dalbeNia.wpf.IxneZo.Users
 
 			// Here every role time zone and every key time zone is checked, private premises
 			// included.
-			var missingTimeZones = sources.RoleTimeZones.Any(o => string.IsNullOrEmpty(o.TimeZone))
-				|| sources.KeyTimeZones.Any(o => string.IsNullOrEmpty(o.TimeZone));
+			var missingTimeZones = sources.RoleTimeZones.Any(o => string.IsNullOrEmpty(o.Description))
+				|| sources.KeyTimeZones.Any(o => string.IsNullOrEmpty(o.Description));
 
 			if (missingTimeZones)
 			{
@@ -892,7 +893,7 @@ namespace dalbeNia.wpf.IxneZo.Users
 		/// Built from the current page state each time it is called, unlike GetCachedParameters.
 		/// The time zone checks compare the two.
 		/// </summary>
-		protected override UserRouteParameters GetParameters()
+		protected override InvitationContext GetParameters()
 		{
 			var editUserBasicInformationViewModel = GetPage<EditUserBasicInformationViewModel>();
 			var editPrivatePremisesViewModel = GetPage<EditUserPrivatePremisesViewModel>();
@@ -904,13 +905,13 @@ namespace dalbeNia.wpf.IxneZo.Users
 
 			var userKey = editUserKeysViewModel.IsPhoneKeySelected
 				? GetPhoneKey(editUserKeysViewModel)
-				: new UserKeyContainer(Guid.Empty, [], null);
+				: new LockBatch(Guid.Empty, [], null);
 
-			List<KeyFobData> keyFobData = isKeyFobSelected
+			List<BlocklistKey> keyFobData = isKeyFobSelected
 				? GetKeyFobs(editUserKeysViewModel)
 				: [];
 
-			return new UserRouteParameters(
+			return new InvitationContext(
 				GetUserInformation(editUserBasicInformationViewModel),
 				UserRouteRoleHelper.GetRolesInformation(editUserKeysViewModel, editUserRolesViewModel, editPrivatePremisesViewModel),
 				userKey,
@@ -918,7 +919,7 @@ namespace dalbeNia.wpf.IxneZo.Users
 				UserRouteRoleHelper.GetPrivatePremisesList(editPrivatePremisesViewModel, editUserKeysViewModel),
 				userSummaryPageViewModel.IsSendInvitationEnabled
 					? RegistrationInvitationMethod.Email
-					: RegistrationInvitationMethod.Notification);
+					: RegistrationInvitationMethod.DoNotSend);
 		}
 	}
 }

@@ -55,17 +55,17 @@ public partial class UsersPageViewModel : PremisesFilterPage
             // which saves two round trips per other user.
             if (!roles.All(o => o.Type != RoleType.SharedAccess))
             {
-                var keys = await _roleQueries.GetSimpleKeys(user.Id);
+                var keys = await _roleQueries.GetByUserId(user.Id);
 
                 var sharedRoleIds = keys
                     .Where(o => o.Type == RoleType.SharedAccess)
-                    .Select(o => o.RoleIds.First())
+                    .Select(o => o.Premises.First())
                     .Distinct()
                     .ToList();
 
-                var sharedRoles = await _sharedRolesQueries.GetUserSharedRoles(sharedRoleIds, user.Email);
+                var sharedRoles = await _sharedRolesQueries.GetTagsByIds(sharedRoleIds, user.Email);
                 var sharedRolesNames = sharedRoles
-                    .Select(sharedRole => sharedRole.SharedFromRoleName)
+                    .Select(sharedRole => sharedRole.Name)
                     .OrderBy(sharedFromRoleName => sharedFromRoleName);
                 premiseNames.AddRange(sharedRolesNames);
             }

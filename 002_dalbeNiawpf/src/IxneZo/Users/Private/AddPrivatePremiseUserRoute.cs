@@ -7,7 +7,6 @@ using MaterialDesignThemes.Wpf;
 using JaldaTra.Domain.Common;
 using JaldaTra.Domain.Users;
 using JaldaTra.Presentation;
-using newModels = dalbeNia.wpf.JaldaTra.Presentation.Models;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
@@ -15,7 +14,7 @@ using System.Linq;
 namespace dalbeNia.wpf.IxneZo.Users.Private;
 
 public class AddPrivatePremiseUserRoute :
-    IxneZoRouteViewModelBase<EditUserAggregateParameters, NewUserPrivatePremiseParameters>
+    IxneZoRouteViewModelBase<RouteBuilderWithoutCallback, InvitationContext>
 {
     private readonly IViewModelLocator _viewModelLocator;
     private readonly IKeyProgrammingEventHandler _keyProgrammingEventHandler;
@@ -27,7 +26,7 @@ public class AddPrivatePremiseUserRoute :
 
     public AddPrivatePremiseUserRoute(
         IViewModelLocator viewModelLocator,
-        IEditUserAggregateRouteWorkLocator routeWorkLocator,
+        IValueFactory routeWorkLocator,
         IKeyProgrammingEventHandler keyProgrammingEventHandler,
         IUserRouteStepStateHelper userRouteStepStateHelper,
         IMessenger messenger,
@@ -45,12 +44,12 @@ public class AddPrivatePremiseUserRoute :
     /// Takes the locks of the given roles, skipping any role not in AllSelectedRoles. DistinctBy
     /// keeps one entry per lock id, so two roles sharing a lock yield it once.
     /// </summary>
-    private static List<LockCreateModel> GetLocksForRoles(
+    private static List<IIdentifiedItem> GetLocksForRoles(
         EditUserKeysViewModel viewModel,
         IEnumerable<Guid> roleIds) =>
         [.. viewModel.AllSelectedRoles
             .Where(x => roleIds.Contains(x.Id))
-            .SelectMany(x => x.GetAvailableLocks())
+            .SelectMany(x => x.AllLocks)
             .DistinctBy(x => x.Id)];
 
     /// <summary>
@@ -416,26 +415,26 @@ public class AddPrivatePremiseUserRoute :
         UpdateWizardStepsState();
     }
 
-    protected override NewUserPrivatePremiseParameters GetParameters()
+    protected override InvitationContext GetParameters()
     {
         var userKeys = GetPage<EditUserKeysViewModel>();
         var privatePremises = GetPage<EditUserPrivatePremisesViewModel>();
         var basicInformation = GetPage<EditUserBasicInformationViewModel>();
 
         // Wrap key information
-        List<newModels.KeySourceItem> phoneKeySourceItems = !userKeys.IsPhoneKeySelected
+        List<KeySourceItem> phoneKeySourceItems = !userKeys.IsPhoneKeySelected
             ? []
             : userKeys.PhoneKeySourceItemContainerViewModel.SelectedKeyItems.ToList();
 
         var userSummary = GetPage<UserSummaryPageViewModel>();
 
-        List<FeatureRoleCreateModel> phoneRoles = !phoneKeySourceItems.Any()
+        List<RoleAssignment> phoneRoles = !phoneKeySourceItems.Any()
             ? []
             : phoneKeySourceItems
-                .Select(x => new FeatureRoleCreateModel(x.RoleId, x.Name, x.Type.ToRoleType()))
+                .Select(x => new RoleAssignment(x.RoleId, x.Name, x.Type.ToRoleType()))
                 .ToList();
 
-        List<LockCreateModel> phoneLocks = !phoneKeySourceItems.Any()
+        List<IIdentifiedItem> phoneLocks = !phoneKeySourceItems.Any()
             ? []
             : GetLocksForRoles(userKeys, [.. phoneKeySourceItems.Select(x => x.RoleId)]);
 
@@ -449,22 +448,22 @@ public class AddPrivatePremiseUserRoute :
             ? userKeys.K5KeyItemContainerViewModels
             : [];
 
-        List<KeyCreateModel> keyListWithSelectedKeys = [.. keyFobItemContainerViewModels.Concat(k5KeyContainerViewModels)
+        List<BlocklistKey> keyListWithSelectedKeys = [.. keyFobItemContainerViewModels.Concat(k5KeyContainerViewModels)
                 .Where(item => !item.IsKeyFobDeleted)
                 .Select(container =>
                 {
                     // Header and Separator entries are list layout items, not roles, so they are
                     // kept out of roles, role ids and locks.
                     var contanerRoles = container.KeySourceItemContainerViewModel.SelectedKeyItems
-                        .Where(x => x.Type != newModels.KeySourceItemType.Header
-                                 && x.Type != newModels.KeySourceItemType.Separator);
+                        .Where(x => x.Type != KeySourceItemType.Header
+                                 && x.Type != KeySourceItemType.Separator);
 
                     var roleIds = contanerRoles
                         .Select(x => x.RoleId)
                         .ToList();
 
                     var roles = contanerRoles
-                        .Select(x => new FeatureRoleCreateModel(
+                        .Select(x => new RoleAssignment(
                             x.RoleId,
                             x.Name,
                             x.Type.ToRoleType()))
@@ -472,7 +471,7 @@ public class AddPrivatePremiseUserRoute :
 
                     var locks = GetLocksForRoles(userKeys, roleIds);
 
-                    return new KeyCreateModel(
+                    return new BlocklistKey(
                         container.KeySourceItemContainerViewModel.KeyId,
                         container.GetBlocklistGroup(),
                         container.Label,
@@ -487,8 +486,8 @@ public class AddPrivatePremiseUserRoute :
         var privatePremisesList = UserRouteRoleHelper.GetPrivatePremisesList(GetPage<EditUserPrivatePremisesViewModel>(), userKeys);
 
         // Guid.NewGuid runs on each call, so every build of the parameters carries a new user id.
-        return new NewUserPrivatePremiseParameters(
-            new UserCreateModel(
+        return new InvitationContext(
+            new UserProfile(
                 Guid.NewGuid(),
                 basicInformation.Title,
                 basicInformation.FirstName,
@@ -501,21 +500,21 @@ public class AddPrivatePremiseUserRoute :
                 basicInformation.Company,
                 basicInformation.EndDateOfEmployment),
             UserRouteRoleHelper.GetRolesInformation(userKeys, null, privatePremises),
-            phoneRoles.Any() ? new NewUserPhoneKey(
+            phoneRoles.Any() ? new LockBatch(
                 userKeys.PhoneKeySourceItemContainerViewModel.KeyId,
-                [.. phoneRoles.Select(x => new FeatureRoleCreateModel(x.Id, x.Name, x.Type))],
+                [.. phoneRoles.Select(x => new RoleAssignment(x.GetUserId(), x.GetUserName(), x.GetRole()))],
                 [.. phoneLocks]) : null,
             keyListWithSelectedKeys,
             privatePremisesList,
             userSummary.IsSendInvitationEnabled
-                ? RegistrationInvitationMethod.Manual
-                : RegistrationInvitationMethod.NoInvitation);
+                ? RegistrationInvitationMethod.Email
+                : RegistrationInvitationMethod.DoNotSend);
     }
 
     /// <summary>
     /// The route keeps no cache, so no cached parameters are ever offered.
     /// </summary>
-    protected override NewUserPrivatePremiseParameters? GetCachedParameters() =>
+    protected override InvitationContext? GetCachedParameters() =>
         null;
 
     private void UpdateWizardStepsState()
