@@ -6,13 +6,12 @@ using dalbeNia.wpf.IxneZo.Messages;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Keys;
 using NodaTime;
-using Key = JaldaTra.Application.Models.Responses.UserAccessModels.Key;
 
 namespace dalbeNia.wpf.IxneZo.Users;
 
 public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
 {
-    public ValidationResult IsKeyFobCorrectlyConfigured()
+    public LogicValidationResult IsKeyFobCorrectlyConfigured()
     {
         var allNewKeyFobsHaveSources = true;
         // All() returns true for an empty sequence, so with no remaining keys the result stays
@@ -34,11 +33,11 @@ public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
 
         // While key fobs are not selected, the page is valid whatever the fob list holds.
         return !IsKeyFobSelected || allNewKeyFobsHaveSources
-            ? new ValidationResult(true, string.Empty)
-            : new ValidationResult(false, UsersStrings.SelectAtLeastOneSourceForEachNewKeyFob);
+            ? new LogicValidationResult(true, string.Empty)
+            : new LogicValidationResult(false, UsersStrings.SelectAtLeastOneSourceForEachNewKeyFob);
     }
 
-    public ValidationResult IsK5KeyCorrectlyConfigured()
+    public LogicValidationResult IsK5KeyCorrectlyConfigured()
     {
         var allNewK5KeysHaveSources = true;
         if (K5KeyItemContainerViewModels.Any(x => x.IsKeyFobDeleted is false))
@@ -57,8 +56,8 @@ public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
 
         // Valid whenever K5 keys are not selected.
         return !IsK5KeySelected || allNewK5KeysHaveSources
-            ? new ValidationResult(true, string.Empty)
-            : new ValidationResult(false, UsersStrings.SelectAtLeastOneSourceForEachNewK5Key);
+            ? new LogicValidationResult(true, string.Empty)
+            : new LogicValidationResult(false, UsersStrings.SelectAtLeastOneSourceForEachNewK5Key);
     }
 
     public bool IsInviteShownForKeyFob()
