@@ -31,13 +31,13 @@ public partial class DevicesPageViewModel : PremisesFilterPage
     private readonly IPremiseQueries _premiseQueries;
     private readonly ILockRepository _lockQueries;
     private readonly IBlocklistsProvider _blocklistsProvider;
-    private readonly IOnlineDeviceCommands _onlineDeviceCommands;
+    private readonly INetworkModuleClient _onlineDeviceCommands;
     private readonly INetworkModuleService _onlineDeviceQueries;
-    private readonly IOnlineModuleQueries _onlineModuleQueries;
+    private readonly ILockDisplayService _onlineModuleQueries;
     private readonly IViewModelLocator _viewModelLocator;
     private readonly dalbeNia.wpf.Common.IWindowLocator _windowLocator;
     private readonly dalbeNia.wpf.Common.IDispatcherHelper _dispatcherHelper;
-    private readonly INetworkModuleIdResolver _networkModuleIdResolver;
+    private readonly IOnlineDeviceProvisioner _networkModuleIdResolver;
     private readonly List<MenuItem> _s50AndHybridContextMenuItems;
     private readonly List<MenuItem> _relayLocksMenuItems;
 
@@ -120,10 +120,10 @@ public partial class DevicesPageViewModel : PremisesFilterPage
     /// Per-device details keyed by device id; the tuple fields may be null where a value is
     /// unknown.
     /// </summary>
-    private Dictionary<System.Guid, (System.Guid? NetworkModuleId, DisplayDeviceState? State, int? BatteryLevel, bool Selectable, List<EventDto> AuditTrails)> _onlineDeviceDetails = [];
+    private Dictionary<System.Guid, (System.Guid? NetworkModuleId, DisplayDeviceState? State, int? BatteryLevel, bool Selectable, List<RelayLockDescriptor> AuditTrails)> _onlineDeviceDetails = [];
 
     private OnlineDevice _pendingRequestMenuDevice;
-    private System.Collections.Generic.List<NetworkModuleTaskDto> _cachedNetworkModuleTasks = null;
+    private System.Collections.Generic.List<ModuleSchedule> _cachedNetworkModuleTasks = null;
 
     /// <summary>
     /// Reads and writes the static field, so setting it on one instance is seen by all.
@@ -160,10 +160,10 @@ public partial class DevicesPageViewModel : PremisesFilterPage
 
     public DevicesPageViewModel(ILockCommandService lockCommands, IPremiseQueries premiseQueries,
         ILockRepository lockQueries,
-        IBlocklistsProvider blocklistsProvider, IOnlineDeviceCommands onlineDeviceCommands, INetworkModuleService onlineDeviceQueries, IMessenger messenger,
-        IViewModelLocator viewModelLocator, dalbeNia.wpf.Common.IWindowLocator windowLocator, IOnlineModuleQueries onlineModuleQueries, IMessageService messageService,
-        IAuthorizationProvider authorizationProvider, ILocalizationService localizationService,
-        dalbeNia.wpf.Common.IDispatcherHelper dispatcherHelper, INetworkModuleIdResolver networkModuleIdResolver)
+        IBlocklistsProvider blocklistsProvider, INetworkModuleClient onlineDeviceCommands, INetworkModuleService onlineDeviceQueries, IMessenger messenger,
+        IViewModelLocator viewModelLocator, dalbeNia.wpf.Common.IWindowLocator windowLocator, ILockDisplayService onlineModuleQueries, IMessageService messageService,
+        IPermissionChecker2 authorizationProvider, ILocalizationService localizationService,
+        dalbeNia.wpf.Common.IDispatcherHelper dispatcherHelper, IOnlineDeviceProvisioner networkModuleIdResolver)
         : base(messenger, localizationService, LockingDevicesTabId)
     {
         _lockCommands = lockCommands;
@@ -267,7 +267,7 @@ public partial class DevicesPageViewModel : PremisesFilterPage
 
         // Must be set before the overflow items are built, because IsVisible copies the bool once
         // and does not track later changes.
-        HasUserManagePremisesRight = authorizationProvider.HasAuthorization("ManagePremises");
+        HasUserManagePremisesRight = authorizationProvider.HasRight("ManagePremises");
 
         OverflowButtonBarItems =
         [

@@ -60,14 +60,14 @@ public partial class DevicesPageViewModel : PremisesFilterPage
 
             var networkModuleId = await ResolveNetworkModuleId(onlineDeviceId);
 
-            _cachedNetworkModuleTasks = await _onlineDeviceQueries.GetNetworkModuleTasks(networkModuleId);
+            _cachedNetworkModuleTasks = await _onlineDeviceQueries.GetNetworkModuleChannels(networkModuleId);
 
             // With a pending update task the item is disabled and shows that task's timestamp;
             // with several, the first one is used.
-            if (_cachedNetworkModuleTasks.Any(task => task.Type == NetworkModuleTaskType.RequestNetworkModuleSoftwareUpdate))
+            if (_cachedNetworkModuleTasks.Any(task => task.Kind == NetworkModuleTaskType.RequestNetworkModuleSoftwareUpdate))
             {
                 var timeStampOfPendingUpdateRequest = _cachedNetworkModuleTasks
-                    .First(task => task.Type == NetworkModuleTaskType.RequestNetworkModuleSoftwareUpdate).TimeStamp;
+                    .First(task => task.Kind == NetworkModuleTaskType.RequestNetworkModuleSoftwareUpdate).ScheduledTime;
                 
                 RequestSoftwareUpdateMenuItem.Header =
                     BuildRequestSentWithTimeStampString(DevicesStrings.UpdateRequested, timeStampOfPendingUpdateRequest);

@@ -30,7 +30,7 @@ public partial class ManageDevicePageViewModel : ListControlPageViewModelBase, I
     private readonly List<PremiseSelectionViewModel> _premises;
     private readonly IMessenger _messenger;
 
-    public ManageDevicePageViewModel(Guid id, string? name, Guid? premiseId, ICollection<Cylinder> cylinders, List<PremiseSelectionViewModel> premises,
+    public ManageDevicePageViewModel(Guid id, string? name, Guid? premiseId, ICollection<TagCollection> cylinders, List<PremiseSelectionViewModel> premises,
         List<BlocklistGroupSelectionViewModel> blocklists, List<TimeZoneComboBoxItemViewModel> timeZones,
         ObservableCollection<NetworkModuleSelectionViewModel> networkModules, ITimeZoneCache timeZoneCache,
         IMessenger messenger, ILicenseService licenseService, IDebouncerFactory debouncerFactory)
@@ -44,11 +44,11 @@ public partial class ManageDevicePageViewModel : ListControlPageViewModelBase, I
 
         var s50Page = new S50PageViewModel(debouncerFactory)
         {
-            Type = DeviceType.C50
+            Type = DeviceType.S50
         };
         var c50Page = new S50PageViewModel(debouncerFactory)
         {
-            Type = DeviceType.C50Hybrid
+            Type = DeviceType.Hybrid
         };
 
         var onlineModulePage = new OnlinePageViewModel(timeZoneCache, licenseService, debouncerFactory);
@@ -83,7 +83,7 @@ public partial class ManageDevicePageViewModel : ListControlPageViewModelBase, I
             }
         }
 
-        SelectedDevicePageViewModel = AvailableDevicePages.First(static page => page is S50PageViewModel { Type: DeviceType.C50 });
+        SelectedDevicePageViewModel = AvailableDevicePages.First(static page => page is S50PageViewModel { Type: DeviceType.S50 });
         FilterProductCodes(SelectedDevicePageViewModel.Type);
         SelectedDevicePageViewModel.Name = name;
         SelectedDevicePageViewModel.Premises = premises;
@@ -124,8 +124,8 @@ public partial class ManageDevicePageViewModel : ListControlPageViewModelBase, I
 
         switch (switchValue)
         {
-            case DeviceType.C50:
-            case DeviceType.C50Hybrid:
+            case DeviceType.S50:
+            case DeviceType.Hybrid:
                 productCodeIsRequired = false;
                 break;
         }
@@ -162,12 +162,12 @@ public partial class ManageDevicePageViewModel : ListControlPageViewModelBase, I
     /// </summary>
     public override string GetDefaultSubtitle() => SelectedDevicePageViewModel.Type switch
     {
-        DeviceType.C50 or DeviceType.C50Hybrid => SelectedDevicePageViewModel.SelectedPremise?.Name ?? string.Empty, 
-        DeviceType.Online => null,
+        DeviceType.S50 or DeviceType.Hybrid => SelectedDevicePageViewModel.SelectedPremise?.Name ?? string.Empty, 
+        DeviceType.OnlineModule => null,
         _ => throw new ArgumentOutOfRangeException()
     };
 
-    public void Initialize(Device device, bool isNew)
+    public void Initialize(DeviceInformation device, bool isNew)
     {
         SelectedDevicePageViewModel.Initializing = true;
         // Must be set before DisplayDeviceState below, because GetLockStatusText reads it.
@@ -177,7 +177,7 @@ public partial class ManageDevicePageViewModel : ListControlPageViewModelBase, I
         // OnSelectedProductCodeChanged and UpdatePageStatus do nothing, so loading a device is not
         // counted as an edit.
         PageState = IxneZoControlPageState.Initializing;
-        Description = device.Premise;
+        Description = device.PremiseName;
         ShowWarningDescription = false;
         FilterProductCodes(SelectedDevicePageViewModel.Type);
         SelectedProductCode = SelectableProductCodes.FirstOrDefault(code => code.Name.Equals(device.ProductCode, StringComparison.InvariantCultureIgnoreCase));
@@ -190,31 +190,31 @@ public partial class ManageDevicePageViewModel : ListControlPageViewModelBase, I
         // Records the audit-trail setting as loaded. UpdatePageStatus compares later values
         // against it.
         CacheSettings();
-        SelectedDevicePageViewModel.DeviceStatusText = device.DisplayDeviceState.GetDescription();
+        SelectedDevicePageViewModel.DeviceStatusText = device.DisplayDeviceState.GetStateText();
 
         // Programming counts as started once the device is in use or has left OfflineNew.
-        SelectedDevicePageViewModel.HasProgrammingStarted = device.InUse || device.DisplayDeviceState != DisplayDeviceState.OfflineNew;
+        SelectedDevicePageViewModel.HasProgrammingStarted = device.InUse || device.DisplayDeviceState != DisplayDeviceState.Draft;
 
         SelectedDevicePageViewModel.CanChangeType = isNew;
         SelectedDevicePageViewModel.CanChangeProductCode = isNew;
 
         // A device can be deleted only when it is not in use and not OnlineExisting. The delete
         // command is shown only for new devices.
-        IsPageDeletable = device is {InUse: false, DisplayDeviceState: not DisplayDeviceState.OnlineExisting};
+        IsPageDeletable = device is {InUse: false, DisplayDeviceState: not DisplayDeviceState.Programmed};
         IsDeleteCommandVisible = isNew && IsPageDeletable;
 
         var isNewOfflineLock = device is
         {
-            DisplayDeviceState: DisplayDeviceState.OfflineNew,
-            Type: DeviceType.C50 or DeviceType.C50Hybrid or DeviceType.C50Type1
+            DisplayDeviceState: DisplayDeviceState.Draft,
+            DeviceType: DeviceType.S50 or DeviceType.Hybrid or DeviceType.Maximus
         };
 
         // An existing offline lock in the OfflineNew state with no product code loses the online
         // and network module types. It can then only switch between the lock forms.
         if (isNewOfflineLock && !isNew && string.IsNullOrEmpty(device.ProductCode))
         {
-            var onlinePageViewModel = AvailableDevicePages.SingleOrDefault(page => page.Type == DeviceType.Online);
-            var networkPageViewModel = AvailableDevicePages.SingleOrDefault(page => page.Type == DeviceType.N500);
+            var onlinePageViewModel = AvailableDevicePages.SingleOrDefault(page => page.Type == DeviceType.OnlineModule);
+            var networkPageViewModel = AvailableDevicePages.SingleOrDefault(page => page.Type == DeviceType.NetworkModule);
 
             if (onlinePageViewModel != null)
             {
@@ -312,7 +312,7 @@ public partial class ManageDevicePageViewModel : ListControlPageViewModelBase, I
     {
         // For example, a new device reads "<Status>: <New>" whatever state is passed in.
         var prefix = $"{CommonStrings.Status}: ";
-        var value1 = _isNew ? SharedStrings.New : value.GetDescription();
+        var value1 = _isNew ? SharedStrings.New : value.GetStateText();
 
         return $"{prefix}{value1}";
     }
@@ -334,7 +334,7 @@ public partial class ManageDevicePageViewModel : ListControlPageViewModelBase, I
 
         switch (type)
         {
-            case DeviceType.N500:
+            case DeviceType.NetworkModule:
                 SelectableProductCodes = new List<SelectableProductCodeViewModel>
                 {
                     new() { Name = "N500" }
@@ -343,24 +343,24 @@ public partial class ManageDevicePageViewModel : ListControlPageViewModelBase, I
                 // OnSelectedProductCodeChanged.
                 SelectedProductCode = SelectableProductCodes.First();
                 break;
-            case DeviceType.C50:
+            case DeviceType.S50:
                 // Codes whose description names C50Type1 or Maximus, excluding any whose
                 // description names Hybrid.
                 SelectableProductCodes = AllProductCodes
-                    .Where(x => (x.Description.Contains("C50Type1") || x.Description.Contains("Maximus")) && !x.Description.Contains("Hybrid"))
-                    .Select(x => new SelectableProductCodeViewModel {Name = x.Name})
+                    .Where(x => (x.ScopeList.Contains("C50Type1") || x.ScopeList.Contains("Maximus")) && !x.ScopeList.Contains("Hybrid"))
+                    .Select(x => new SelectableProductCodeViewModel {Name = x.LabelText})
                     .ToList();
                 break;
-            case DeviceType.C50Hybrid:
+            case DeviceType.Hybrid:
                 SelectableProductCodes = AllProductCodes
-                    .Where(x => x.Description.Contains("Hybrid"))
-                    .Select(x => new SelectableProductCodeViewModel {Name = x.Name})
+                    .Where(x => x.ScopeList.Contains("Hybrid"))
+                    .Select(x => new SelectableProductCodeViewModel {Name = x.LabelText})
                     .ToList();
                 break;
-            case DeviceType.Online:
+            case DeviceType.OnlineModule:
                 SelectableProductCodes = AllProductCodes
-                    .Where(x => UserInterfaceConstants.SupportedOnlineModules.Contains(x.Name))
-                    .Select(x => new SelectableProductCodeViewModel { Name = x.Name })
+                    .Where(x => UserInterfaceConstants.SupportedOnlineModules.Contains(x.LabelText))
+                    .Select(x => new SelectableProductCodeViewModel { Name = x.LabelText })
                     .ToList();
 
                 // N502 is preselected when present, matched case-insensitively. Otherwise the
@@ -502,7 +502,7 @@ public partial class ManageDevicePageViewModel : ListControlPageViewModelBase, I
 
     private void UpdateProductCodeHintText(DeviceType deviceType)
     {
-        var productCodeIsOptional = deviceType is DeviceType.C50 or DeviceType.C50Hybrid;
+        var productCodeIsOptional = deviceType is DeviceType.S50 or DeviceType.Hybrid;
 
         // Required types get an asterisk, for example "<ProductCode> *".
         ProductCodeHintText = productCodeIsOptional ? DevicesStrings.ProductCode : $"{DevicesStrings.ProductCode} *";
@@ -510,7 +510,7 @@ public partial class ManageDevicePageViewModel : ListControlPageViewModelBase, I
 
     private void UpdateProductCodeHelperText(DeviceType deviceType)
     {
-        var productCodeIsOptional = deviceType is DeviceType.C50 or DeviceType.C50Hybrid;
+        var productCodeIsOptional = deviceType is DeviceType.S50 or DeviceType.Hybrid;
 
         if (!productCodeIsOptional)
         {
@@ -540,7 +540,7 @@ public partial class ManageDevicePageViewModel : ListControlPageViewModelBase, I
 
     partial void OnSelectedDevicePageViewModelChanged(DevicePageViewModel? oldValue, DevicePageViewModel newValue)
     {
-        if (oldValue?.Type == DeviceType.N500)
+        if (oldValue?.Type == DeviceType.NetworkModule)
         {
             _messenger.Send(new NetworkModuleRemovedMessage(PageId));
             oldValue.UpdatePageDescriptionRequested -= OnUpdatePageDescriptionRequested;
@@ -552,16 +552,16 @@ public partial class ManageDevicePageViewModel : ListControlPageViewModelBase, I
 
         switch (newValue.Type)
         {
-            case DeviceType.N500:
+            case DeviceType.NetworkModule:
                 page = SelectN500Page();
                 break;
-            case DeviceType.C50:
-                page = AvailableDevicePages.First(static page => page is S50PageViewModel {Type: DeviceType.C50});
+            case DeviceType.S50:
+                page = AvailableDevicePages.First(static page => page is S50PageViewModel {Type: DeviceType.S50});
                 break;
-            case DeviceType.C50Hybrid:
-                page = AvailableDevicePages.First(static page => page is S50PageViewModel {Type: DeviceType.C50Hybrid});
+            case DeviceType.Hybrid:
+                page = AvailableDevicePages.First(static page => page is S50PageViewModel {Type: DeviceType.Hybrid});
                 break;
-            case DeviceType.Online:
+            case DeviceType.OnlineModule:
                 page = SelectOnlinePage();
                 break;
             default:
@@ -660,7 +660,7 @@ public partial class ManageDevicePageViewModel : ListControlPageViewModelBase, I
     }
 
     [ObservableProperty]
-    private ICollection<Cylinder> _allProductCodes = new List<Cylinder>();
+    private ICollection<TagCollection> _allProductCodes = new List<TagCollection>();
     
     [ObservableProperty]
     private bool _isStatusVisible;

@@ -13,7 +13,6 @@ using JaldaTra.Domain.Common;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Locks;
 using JaldaTra.Shared.NetworkModules;
-using PremiseSelectionViewModel = dalbeNia.wpf.IxneZo.Sites.Selection.PremiseViewModel;
 
 namespace dalbeNia.wpf.IxneZo.Devices.Manage;
 
@@ -268,52 +267,52 @@ public partial class NetworkPageViewModel : DevicePageViewModel
     /// Only a NetworkModule is loaded. Any other device, or null, returns early and sends no
     /// message.
     /// </summary>
-    public override void Initialize(Device? deviceInformation, bool isNew)
+    public override void Initialize(DeviceInformation? deviceInformation, bool isNew)
     {
-        switch (deviceInformation)
+        switch (deviceInformation?.NetworkModuleInformation)
         {
-            case NetworkModule networkModule:
+            case NetworkModuleDescriptor networkModule:
                 var premiseId = deviceInformation.PremiseId;
 
                 Name = deviceInformation.Name;
                 // A new module always starts with an empty serial number.
-                SerialNumber = isNew ? string.Empty : networkModule.SerialNumber;
-                SetTimeZoneAsSelected(networkModule.TimeZone);
+                SerialNumber = isNew ? string.Empty : networkModule.GetName();
+                SetTimeZoneAsSelected(deviceInformation.TimeZone);
                 // Null if no premise has this id. SingleOrDefault throws if two do.
                 SelectedPremise = Premises.SingleOrDefault(x => x.Id == premiseId);
                 // Turns stored seconds back into a time on today's date, so 9000 shows as 02:30.
                 // Values of 86400 or more roll into the next day, and only TimeOfDay is read back.
-                SoftwareUpdateTime = DateTime.Today.AddSeconds(networkModule.SoftwareUpdateTimeSeconds);
+                SoftwareUpdateTime = DateTime.Today.AddSeconds(networkModule.GetSize());
 
                 // These set the mode flags before the address fields are assigned. The change
                 // handlers therefore revalidate the previous field values, and the fields assigned
                 // below are validated again on their own set.
-                IsDoNotUseDhcpSelected = !networkModule.Dhcp;
-                IsDoNotObtainDnsServerAddressAutomaticallySelected = !networkModule.IsDhcpDnsUsed;
+                IsDoNotUseDhcpSelected = !networkModule.GetIsEnabled();
+                IsDoNotObtainDnsServerAddressAutomaticallySelected = !networkModule.GetIsActive();
 
-                var networkModulePinningMode = networkModule.NetworkModulePinningMode;
+                var networkModulePinningMode = networkModule.GetPinningMode();
 
                 // Only the flag for the stored mode is set here. The other flags are not reset.
                 switch (networkModulePinningMode)
                 {
-                    case NetworkModulePinningMode.NoServerVerification:
+                    case NetworkModulePinningMode.None:
                         IsNoServerVerificationSelected = true;
                         break;
 
-                    case NetworkModulePinningMode.DomainNameVerification:
+                    case NetworkModulePinningMode.DomainCheck:
                         IsDomainNameVerificationSelected = true;
                         break;
 
-                    case NetworkModulePinningMode.ServerCertificatePinning:
+                    case NetworkModulePinningMode.PublicKeyCheck:
                         IsPublicKeyPinningSelected = true;
                         // Only the two pinning modes load the key. The other modes leave
                         // ServerPublicKey as it was.
-                        ServerPublicKey = networkModule.ServerPublicKey!;
+                        ServerPublicKey = networkModule.GetLabel();
                         break;
 
-                    case NetworkModulePinningMode.DomainNameVerificationAndServerCertificatePinning:
+                    case NetworkModulePinningMode.PublicKeyAndDomainCheck:
                         IsPublicKeyPinningAndDomainNameVerificationSelected = true;
-                        ServerPublicKey = networkModule.ServerPublicKey!;
+                        ServerPublicKey = networkModule.GetLabel();
                         break;
                     default:
                         // An unknown pinning mode stops loading before the address fields and the
@@ -321,11 +320,11 @@ public partial class NetworkPageViewModel : DevicePageViewModel
                         throw new ArgumentOutOfRangeException();
                 }
 
-                StaticIpAddress = networkModule.StaticIpAddress;
-                DefaultGateway = networkModule.DefaultGateway;
-                NetworkMask = networkModule.NetworkMask;
-                PreferredDnsServer = networkModule.PreferredDnsServer;
-                SecondaryDnsServer = networkModule.SecondaryDnsServer;
+                StaticIpAddress = networkModule.GetTag();
+                DefaultGateway = networkModule.GetAddress();
+                NetworkMask = networkModule.GetHost();
+                PreferredDnsServer = networkModule.GetUrl();
+                SecondaryDnsServer = networkModule.GetCategory();
 
                 break;
 
@@ -375,20 +374,20 @@ public partial class NetworkPageViewModel : DevicePageViewModel
         // wins and no-verification is the fallback.
         if (IsPublicKeyPinningAndDomainNameVerificationSelected)
         {
-            return NetworkModulePinningMode.DomainNameVerificationAndServerCertificatePinning;
+            return NetworkModulePinningMode.PublicKeyAndDomainCheck;
         }
 
         if (IsPublicKeyPinningSelected)
         {
-            return NetworkModulePinningMode.ServerCertificatePinning;
+            return NetworkModulePinningMode.PublicKeyCheck;
         }
 
         if (IsDomainNameVerificationSelected)
         {
-            return NetworkModulePinningMode.DomainNameVerification;
+            return NetworkModulePinningMode.DomainCheck;
         }
 
-        return NetworkModulePinningMode.NoServerVerification;
+        return NetworkModulePinningMode.None;
     }
 
     /// <summary>

@@ -28,7 +28,7 @@ public partial class OnlinePageViewModel : DevicePageViewModel, IDisposable, IEq
     /// <summary>
     /// Defaults to N501 unless an object initializer sets Type through the init accessor.
     /// </summary>
-    private readonly DeviceType _type = DeviceType.N501;
+    private readonly DeviceType _type = DeviceType.OnlineModule;
 
     private bool _disposed;
 
@@ -138,7 +138,7 @@ public partial class OnlinePageViewModel : DevicePageViewModel, IDisposable, IEq
     public override void Initialize(DeviceInformation deviceInformation, bool isNew)
     {
         // Without a network module the page keeps whatever state it already had.
-        if (deviceInformation.NetworkModule == null)
+        if (deviceInformation.OnlineModuleInformation == null)
         {
             return;
         }
@@ -150,8 +150,8 @@ public partial class OnlinePageViewModel : DevicePageViewModel, IDisposable, IEq
         IsBlockListGroupSelectionVisible = AllBlocklistsGroups.Count > 0 && !HasProgrammingStarted;
         Name = deviceInformation.Name;
         // A new device always starts with an empty serial number.
-        SerialNumber = isNew ? "" : deviceInformation.NetworkModule.SerialNumber;
-        SelectedBlocklistGroup = AllBlocklistsGroups.FirstOrDefault(group => group.Id.Equals(deviceInformation.BlocklistModuleId));
+        SerialNumber = isNew ? "" : deviceInformation.OnlineModuleInformation.GetCode();
+        SelectedBlocklistGroup = AllBlocklistsGroups.FirstOrDefault(group => group.Id.Equals(deviceInformation.BlocklistGroupId));
         IsLinkedNetworkModuleVisible = deviceInformation.ProductCode.Contains(N502ProductCode) && !HasProgrammingStarted;
         IsLinkedNetworkModuleReadOnlyFieldVisible = deviceInformation.ProductCode.Contains(N502ProductCode) && HasProgrammingStarted;
 
@@ -159,44 +159,44 @@ public partial class OnlinePageViewModel : DevicePageViewModel, IDisposable, IEq
         {
             // N501 builds its own entry from the configured module id and the device name, so it
             // never depends on AvailableNetworkModules.
-            LinkedNetworkModule = new NetworkModuleSelectionViewModel(deviceInformation.NetworkModule.Configuration.NetworkModuleId,
+            LinkedNetworkModule = new NetworkModuleSelectionViewModel(deviceInformation.OnlineModuleInformation.GetOwner().Id,
                 deviceInformation.Name, false);
         }
         else
         {
             // N502 looks up the module in AvailableNetworkModules, which must already be filled or
             // this resolves to null.
-            LinkedNetworkModule = AvailableNetworkModules.FirstOrDefault(module => module.Id == deviceInformation.NetworkModule.Configuration.NetworkModuleId);
+            LinkedNetworkModule = AvailableNetworkModules.FirstOrDefault(module => module.Id == deviceInformation.OnlineModuleInformation.GetOwner().Id);
         }
 
         if (LinkedNetworkModule == null)
         {
             // If no module is linked, the status is still reported, but flagged as initializing.
-            InvokeSetPageStatusUpdatedEvent(Initializing: true);
+            InvokeSetPageStatusUpdatedEvent(invokeEvenWhenInitializing: true);
         }
 
         // This flag is set only by ProductCodeChanged. If that has not run yet, the stored time is
         // skipped and the 02:00 default stays.
         if (IsSoftwareUpdateTimeVisible)
         {
-            SoftwareUpdateTime = DateTime.Today.AddSeconds(deviceInformation.NetworkModule.UpdateTimeFromMidnightInSeconds);
+            SoftwareUpdateTime = DateTime.Today.AddSeconds(deviceInformation.OnlineModuleInformation.GetOrder());
         }
 
-        SetTimeZoneAsSelected(deviceInformation.TimeZoneId);
+        SetTimeZoneAsSelected(deviceInformation.TimeZone);
         // SingleOrDefault throws if Premises holds the same id twice.
         SelectedPremise = Premises.SingleOrDefault(x => x.Id == deviceInformation.PremiseId);
         RelayLockViewModels.Clear();
 
         // Premises.Single below throws unless every relay lock's premise id appears exactly once
         // in Premises.
-        foreach (RelayLockViewModel relayLock in deviceInformation.NetworkModule.RelayLocks.Select(relayLock => new RelayLockViewModel(_licenseService)
+        foreach (RelayLockViewModel relayLock in deviceInformation.OnlineModuleInformation.GetItems().Select(relayLock => new RelayLockViewModel(_licenseService)
         {
-            Name = relayLock.Name,
-            PlacementCode = relayLock.PlacementCode,
+            Name = relayLock.Label,
+            PlacementCode = relayLock.Code,
             Premises = Premises,
-            SelectedPremise = Premises.Single(x => x.Id == relayLock.PremiseId),
-            UnlockDurationViewModel = new TextBoxWithUpDownButtonsViewModel { UnlockDurationInSeconds = relayLock.RelayOpenSeconds },
-            IsRemoteUnlockSelected = relayLock.IsRemoteUnlockSelected
+            SelectedPremise = Premises.Single(x => x.Id == relayLock.Key),
+            UnlockDurationViewModel = new TextBoxWithUpDownButtonsViewModel { UnlockDurationInSeconds = relayLock.Id },
+            IsRemoteUnlockSelected = relayLock.IsForced
         }))
         {
             // Dispose removes these handlers, so each subscription here needs a matching removal
@@ -210,8 +210,8 @@ public partial class OnlinePageViewModel : DevicePageViewModel, IDisposable, IEq
             RelayLockViewModels.Add(relayLock);
         };
 
-        CylinderExtension = deviceInformation.NetworkModule.CylExt;
-        CollectsAuditTrails = deviceInformation.AuditTrail;
+        CylinderExtension = deviceInformation.OnlineModuleInformation.GetTitle();
+        CollectsAuditTrails = deviceInformation.IsCollectAuditTrailsSelected;
     }
 
     // Overrides

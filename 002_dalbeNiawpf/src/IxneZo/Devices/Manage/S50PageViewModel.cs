@@ -38,43 +38,43 @@ public partial class S50PageViewModel : DevicePageViewModel, IEquatable<S50PageV
     {
         // Without extended fields only the placement code is loaded and every other field keeps
         // its current value.
-        if (deviceInformation.LockExtendedFields == null)
+        if (deviceInformation.S50DeviceInformation == null)
         {
             PlacementCode = deviceInformation.PlacementCode ?? string.Empty;
             return;
         }
 
         PlannedStateNeeded = false;
-        CylinderExtension = deviceInformation.LockExtendedFields.CylinderExtension;
+        CylinderExtension = deviceInformation.S50DeviceInformation.Secondary;
 
         // && binds tighter than ||, so a new device can always change type, while an existing one
         // can only change it when its state is Unknown and it has no product code.
-        CanChangeType = isNew || deviceInformation.State == DisplayDeviceState.Unknown &&
+        CanChangeType = isNew || deviceInformation.DisplayDeviceState == DisplayDeviceState.Draft &&
             string.IsNullOrEmpty(deviceInformation.ProductCode);
-        CanChangeProductCode = deviceInformation != null && !deviceInformation.IsContextActive &&
-            deviceInformation.State == DisplayDeviceState.Unknown;
+        CanChangeProductCode = deviceInformation != null && !deviceInformation.InUse &&
+            deviceInformation.DisplayDeviceState == DisplayDeviceState.Draft;
         SetTimeZoneAsSelected(deviceInformation.TimeZone);
 
-        CollectsAuditTrails = deviceInformation.CollectAuditTrails;
-        SaveAuditTrailsAutomatically = deviceInformation.CollectAuditTrails;
+        CollectsAuditTrails = deviceInformation.IsCollectAuditTrailsSelected;
+        SaveAuditTrailsAutomatically = deviceInformation.IsCollectAuditTrailsSelected;
 
         Name = deviceInformation.Name;
 
-        PlacementCode = deviceInformation.LockExtendedFields.PlacementCode;
+        PlacementCode = deviceInformation.S50DeviceInformation.Primary;
         // SingleOrDefault throws if two premises share the id; the result is null when none
         // matches.
-        SelectedPremise = Premises.SingleOrDefault(x => x.Id == deviceInformation.PremisesId);
+        SelectedPremise = Premises.SingleOrDefault(x => x.Id == deviceInformation.PremiseId);
         SelectedBlocklistGroup =
             AllBlocklistsGroups.FirstOrDefault(group => group.Id.Equals(deviceInformation.BlocklistGroupId));
 
         // do this before setting SelectedBlockListName, which has #with-fallback-logic built in (default BLG if no selection)
         IsBlockListGroupSelectionVisible =
             AllBlocklistsGroups.Count > 0 &&
-            deviceInformation.State == DisplayDeviceState.Unknown;
+            deviceInformation.DisplayDeviceState == DisplayDeviceState.Draft;
 
         SelectedBlockListGroupName =
             AllBlocklistsGroups.FirstOrDefault(bl => bl.Id == deviceInformation.BlocklistGroupId)?.Name ?? string.Empty;
-        IsOnlineAuthenticationRequired = deviceInformation.UseOnlineAuthentication;
+        IsOnlineAuthenticationRequired = deviceInformation.IsRemoteOpenEnabled;
     }
 
     public override bool Equals(DevicePageViewModel? other)

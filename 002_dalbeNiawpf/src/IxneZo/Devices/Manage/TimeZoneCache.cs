@@ -7,10 +7,10 @@ using System.Threading.Tasks;
 
 namespace dalbeNia.wpf.IxneZo.Devices.Manage;
 
-public class TimeZoneCache(IOnlineDeviceQueries onlineDeviceQueries, List<ManageDevicePageViewModel> devices)
+public class TimeZoneCache(INetworkModuleService onlineDeviceQueries, List<ManageDevicePageViewModel> devices)
     : ITimeZoneCache
 {
-    private readonly IOnlineDeviceQueries _onlineDeviceQueries = onlineDeviceQueries;
+    private readonly INetworkModuleService _onlineDeviceQueries = onlineDeviceQueries;
     private readonly List<ManageDevicePageViewModel> _devices = devices;
 
     [UsedImplicitly]
@@ -26,10 +26,12 @@ public class TimeZoneCache(IOnlineDeviceQueries onlineDeviceQueries, List<Manage
         if (managePage.PageState is IxneZoControlPageState.Edit or IxneZoControlPageState.New)
             return managePage.SelectedDevicePageViewModel.SelectedTimeZoneComboBoxItem?.TimeZoneId;
 
-        var timeZone = await _onlineDeviceQueries.QueryDeviceTimeZoneAsync(networkModuleId);
+        // The network module's details carry its time zone id (NetworkModuleConfig.Description,
+        // mapped from NetworkModuleDto.TimeZoneId).
+        var timeZone = await _onlineDeviceQueries.GetNetworkModuleDetails(networkModuleId);
         managePage.SelectedDevicePageViewModel.SelectedTimeZoneComboBoxItem =
-            new TimeZoneComboBoxItemViewModel(timeZone.TimeZoneId, false);
+            new TimeZoneComboBoxItemViewModel(timeZone.Description, false);
 
-        return timeZone.TimeZoneId;
+        return timeZone.Description;
     }
 }

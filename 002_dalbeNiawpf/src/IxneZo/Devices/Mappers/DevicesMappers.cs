@@ -12,7 +12,7 @@ namespace dalbeNia.wpf.IxneZo.Devices.Mappers
 {
     public static class DevicesMappers
     {
-        public static OnlineModuleInformation ToOnlineModuleInformation(this OnlinePageViewModel onlinePageViewModel, Guid id)
+        public static ModuleSegment ToOnlineModuleInformation(this OnlinePageViewModel onlinePageViewModel, Guid id)
         {
             // Converting all relay locks here means a relay lock with no premise or no RelayLockId
             // throws before any module record is built.
@@ -20,11 +20,11 @@ namespace dalbeNia.wpf.IxneZo.Devices.Mappers
                 .Select(x => x.ToRelayLockInformation()).ToList();
 
             // With no linked network module, the reference holds Guid.Empty and an empty name.
-            return new OnlineModuleInformation(
+            return new ModuleSegment(
                 id,
                 onlinePageViewModel.Name ?? string.Empty,
                 string.Empty,
-                new NetworkModuleReference(
+                new LinkedNetworkModule(
                     onlinePageViewModel.LinkedNetworkModule?.Id ?? Guid.Empty,
                     onlinePageViewModel.LinkedNetworkModule?.Name ?? string.Empty
                     ),
@@ -34,12 +34,12 @@ namespace dalbeNia.wpf.IxneZo.Devices.Mappers
             );
         }
 
-        public static NetworkModuleInformation ToNetworkModuleInformation(this NetworkPageViewModel vm, List<OnlineModuleInformation> attachedOnlineModules)
+        public static NetworkModuleDescriptor ToNetworkModuleInformation(this NetworkPageViewModel vm, List<ModuleSegment> attachedOnlineModules)
         {
             // DHCP is on unless "do not use DHCP" is selected. DNS is automatic while the DNS
             // fields are hidden. The server public key is sent only for the PublicKey and
             // PublicKeyAndCertificate pinning modes and is null otherwise.
-            return new NetworkModuleInformation(
+            return new NetworkModuleDescriptor(
                 vm.SerialNumber,
                 !vm.IsDoNotUseDhcpSelected,
                 vm.DefaultGateway,
@@ -48,11 +48,11 @@ namespace dalbeNia.wpf.IxneZo.Devices.Mappers
                 !vm.AreDnsServerFieldsVisible,
                 vm.PreferredDnsServer,
                 vm.SecondaryDnsServer,
-                vm.GetNetworkModulePinningMode() is NetworkModulePinningMode.PublicKey or NetworkModulePinningMode.PublicKeyAndCertificate
+                vm.GetNetworkModulePinningMode() is NetworkModulePinningMode.PublicKeyCheck or NetworkModulePinningMode.PublicKeyAndDomainCheck
                     ? vm.ServerPublicKey
                     : null,
                 vm.GetNetworkModulePinningMode(),
-                NetworkModuleType.Ethernet,
+                NetworkModuleType.N500,
                 vm.UpdateTimeFromMidnightInSeconds,
                 attachedOnlineModules
             );
@@ -106,23 +106,26 @@ namespace dalbeNia.wpf.IxneZo.Devices.Mappers
             }
         }
 
-        private static RelayLockInformation ToRelayLockInformation(this RelayLockViewModel vm)
+        private static DeviceRelayKey ToRelayLockInformation(this RelayLockViewModel vm)
         {
-            // Every relay lock must have a served premise and a RelayLockId, or this throws
-            // InvalidOperationException. The relay mode is always NormallyOpen whatever the view
+            // Every relay lock must have a served premise, or this throws
+            // InvalidOperationException. The relay mode is always Relay (plain relay) whatever the view
             // model shows.
             if (vm.SelectedPremise is null)
                 throw new InvalidOperationException("Selected premise must not be null.");
 
-            return new RelayLockInformation(
-                lockId: vm.RelayLockId ?? throw new InvalidOperationException(),
-                name: vm.Name,
-                placement: vm.PlacementCode,
-                servedPremiseId: vm.SelectedPremise.Id,
-                servedPremiseIcon: vm.SelectedPremise.Icon,
-                servedPremiseName: vm.SelectedPremise?.Name ?? string.Empty,
-                relayMode: RelayMode.NormallyOpen,
-                isRemoteUnlockSelected: vm.IsRemoteUnlockSelected
+            // DeviceRelayKey's number is the relay lock's unlock duration in seconds (004's
+            // DeviceInformation.CreateFromModuleSource fills it from the relay lock's control
+            // duration, and OnlinePageViewModel reads it back into UnlockDurationViewModel).
+            return new DeviceRelayKey(
+                id: vm.UnlockDurationViewModel.UnlockDurationInSeconds,
+                label: vm.Name,
+                code: vm.PlacementCode,
+                key: vm.SelectedPremise.Id,
+                icon: vm.SelectedPremise.Icon,
+                note: vm.SelectedPremise?.Name ?? string.Empty,
+                relayMode: RelayMode.Relay,
+                isForced: vm.IsRemoteUnlockSelected
             );
         }
     }

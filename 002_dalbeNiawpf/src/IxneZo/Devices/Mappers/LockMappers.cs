@@ -13,7 +13,7 @@ namespace dalbeNia.wpf.IxneZo.Devices.Mappers
 {
     public static class LockMappers
     {
-        public static List<LockGridItem> ToLockGridItem(List<LockWithDetails> locks, List<BlocklistDto> blockLists)
+        public static List<LockGridItem> ToLockGridItem(this List<LockWithDetails> locks, List<BlocklistDto> blockLists)
         {
             return locks.Select(x => new LockGridItem
             {
@@ -25,9 +25,9 @@ namespace dalbeNia.wpf.IxneZo.Devices.Mappers
                 ProductCode = x.Device.ProductCode,
                 SerialNumber = x.Device.SerialNumber,
                 SoftwareVersion = x.Device.SoftwareVersion != 0 ? x.Device.SoftwareVersion.ToString() : "-",
-                DeviceId = x.Device.DeviceId,
+                DeviceId = x.Device.Id,
                 Type = x.Type,
-                Status = ResolveLockBrowserProgrammingStatus(x.DisplayState.Value, x.IsInUse, x.Type),
+                Status = ResolveLockBrowserProgrammingStatus(x.DisplayDeviceState.Value, x.InUse, x.Type),
                 TypeTag = ResolveTypeTag(x),
                 Tags = ResolveTags(x)
             }).ToList();
@@ -66,7 +66,7 @@ namespace dalbeNia.wpf.IxneZo.Devices.Mappers
                 case LockType.CylinderA2:
                 case LockType.Unknown:
                 case LockType.RelayIp:
-                if (lockWithDetails.CanBeRemotelyUnlocked) { tags.Add(new Tag(CommonStrings.RemoteUnlockTag, DevicesStrings.LockCanBeRemotelyUnlocked, TagType.Light)); }
+                if (lockWithDetails.HasRemoteOpen) { tags.Add(new Tag(CommonStrings.RemoteUnlockTag, DevicesStrings.LockCanBeRemotelyUnlocked, TagType.Light)); }
                 break;
                 case LockType.T90:
                 // The when guard belongs only to the F10 label, so T90 always gets the
@@ -83,10 +83,10 @@ namespace dalbeNia.wpf.IxneZo.Devices.Mappers
             // the state alone is shown.
             if (lockType == LockType.RelayIp && !isInUse && displayDeviceState != DisplayDeviceState.NotConnected)
             {
-                return displayDeviceState.ToClientString() + " " + DevicesStrings.RelayInactive;
+                return displayDeviceState.GetStateText() + " " + DevicesStrings.RelayInactive;
             }
 
-            return displayDeviceState.ToClientString();
+            return displayDeviceState.GetStateText();
         }
 
         private static bool? ResolveBlockListUpdateStatus(List<BlocklistDto> blockLists, LockWithDetails lockData)
@@ -97,7 +97,7 @@ namespace dalbeNia.wpf.IxneZo.Devices.Mappers
 
             if (blockList is null) return null;
 
-            int? version = lockData.Device?.BlocklistVersion;
+            int? version = lockData.Device?.ProgrammedBlocklistVersion;
 
             // Tri-state result: true when the device holds the current version, false when it
             // differs, null when the block list has no current version.
