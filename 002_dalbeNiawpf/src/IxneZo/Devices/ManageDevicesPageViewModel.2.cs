@@ -17,7 +17,7 @@ using static dalbeNia.wpf.ApplicationStrings;
 
 namespace dalbeNia.wpf.IxneZo.Devices;
 
-public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevicePageViewModel, ListWizardInformation>, IDisposable
+public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevicePageViewModel, DeviceInformation>, IDisposable
 {
     /// <summary>
     /// Runs when the page collection changes and the description of the page should be updated with the amount of pages.
@@ -63,7 +63,7 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
         // builds.
         _blocklists = await _lockQueries.GetBlocklistGroups("");
         _selectableTimeZones = GetTimeZoneComboBoxItems().ToList();
-        _cylinders = await _lockQueries.GetCylinders();
+        _cylinders = await _lockQueries.GetLockSummaries();
 
         return _lockQueries
             .GetDeviceHeaders()
@@ -119,18 +119,18 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
     }
 
     /// <inheritdoc />
-    protected override ListWizardInformation ViewToData(ManageDevicePageViewModel view)
+    protected override DeviceInformation ViewToData(ManageDevicePageViewModel view)
     {
         var selectedDevicePageViewModel = view.SelectedDevicePageViewModel;
 
-        PhysicalCylinderInformation? s50CylinderInformation = null;
-        NetworkModuleInformation? networkModuleInformation = null;
-        OnlineModuleInformation? onlineModuleInformation = null;
+        ValuePair? s50CylinderInformation = null;
+        NetworkModuleDescriptor? networkModuleInformation = null;
+        ModuleSegment? onlineModuleInformation = null;
 
         switch (selectedDevicePageViewModel)
         {
             case S50PageViewModel s50PageViewModel:
-                s50CylinderInformation = new PhysicalCylinderInformation(s50PageViewModel.PlacementCode,
+                s50CylinderInformation = new ValuePair(s50PageViewModel.PlacementCode,
                     s50PageViewModel.CylinderExtension);
                 break;
             case NetworkPageViewModel networkPageViewModel:
@@ -140,7 +140,7 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
                     .Select(GetEntity)
                     .Where(x => x.OnlineModuleInformation != null)
                     .Select(x => x.OnlineModuleInformation!)
-                    .Where(x => x.NetworkModuleId == view.PageId)
+                    .Where(x => x.GetOwner().Id == view.PageId)
                     .ToList();
                 networkModuleInformation = networkPageViewModel.ToNetworkModuleInformation(pageAsModules);
                 break;
@@ -154,11 +154,11 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
 
         // Display text exists only for cylinders. The product code name is empty when no product
         // code is selected.
-        return new ListWizardInformation(view.PageId, physicalCylinderInformation: s50CylinderInformation, networkModuleInformation: networkModuleInformation, onlineModuleInformation: onlineModuleInformation,
+        return new DeviceInformation(view.PageId, S50DeviceInformation: s50CylinderInformation, NetworkModuleInformation: networkModuleInformation, OnlineModuleInformation: onlineModuleInformation,
             view.InUse,
             view.DisplayDeviceState,
             view.SelectedProductCode != null ? view.SelectedProductCode.Name : string.Empty,
-            s50CylinderInformation?.DisplayText,
+            s50CylinderInformation?.Primary,
             selectedDevicePageViewModel.Type, selectedDevicePageViewModel.Name ?? string.Empty,
             selectedDevicePageViewModel.SelectedBlocklistGroup?.Id, selectedDevicePageViewModel.SelectedBlocklistGroup?.Name,
             selectedDevicePageViewModel.SelectedPremise?.Name, selectedDevicePageViewModel.SelectedPremise?.Id,
@@ -170,19 +170,19 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
     }
 
     /// <inheritdoc />
-    protected override ListWizardInformation EmptySeedData()
+    protected override DeviceInformation EmptySeedData()
     {
         // The select-all filter entry is not a real premise, so a new device then gets no premise
         // and no time zone. Otherwise it inherits the current premise and that premise's time
         // zone.
         var selectAll = CurrentPremise?.Id == SelectAllId ? null : CurrentPremise;
         // A new device starts as a cylinder that collects audit trails and is not remote openable.
-        return new ListWizardInformation(Guid.NewGuid(), new PhysicalCylinderInformation(string.Empty, string.Empty), null, null,
+        return new DeviceInformation(Guid.NewGuid(), new ValuePair(string.Empty, string.Empty), null, null,
             false,
             default,
             string.Empty,
             null,
-            DeviceType.Cylinder, string.Empty,
+            DeviceType.S50, string.Empty,
             null, null,
             selectAll?.Name, selectAll?.Id,
             selectAll?.Icon,

@@ -21,7 +21,7 @@ using UserModel = JaldaTra.Shared.Locks.UserModel;
 
 namespace dalbeNia.wpf.IxneZo.Devices;
 
-public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevicePageViewModel, DeviceHeaderModel>, IDisposable
+public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevicePageViewModel, DeviceInformation>, IDisposable
 {
     private async Task FetchFullDetails(Guid deviceHeaderId)
     {

@@ -18,7 +18,7 @@ using SharedStrings = JaldaTra.Shared.SharedStrings;
 
 namespace dalbeNia.wpf.IxneZo.Devices;
 
-public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevicePageViewModel, OnlineManageDeviceRequestCommand>
+public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevicePageViewModel, DeviceInformation>
 {
     private List<ManageDevicePageViewModel> GetOnlineDevicePageViewModels()
     {

@@ -13,7 +13,7 @@ using JaldaTra.Shared.OnlineDevices;
 
 namespace dalbeNia.wpf.IxneZo.Devices;
 
-public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevicePageViewModel, DeviceHeader>, IDisposable
+public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevicePageViewModel, DeviceInformation>, IDisposable
 {
     partial void OnStateChanged(ManageDevicesPageState value) => StateChanged?.Invoke(this, EventArgs.Empty);
     

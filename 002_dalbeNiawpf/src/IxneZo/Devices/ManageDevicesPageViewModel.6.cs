@@ -17,7 +17,7 @@ using JaldaTra.Presentation.NodeEditor;
 #pragma warning disable IDE0052
 namespace dalbeNia.wpf.IxneZo.Devices
 {
-    public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevicePageViewModel, DeviceInput>, IDisposable
+    public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevicePageViewModel, DeviceInformation>, IDisposable
     {
         private async Task CheckMissingInformation()
         {

@@ -13,7 +13,7 @@ using PhoneNumbers;
 
 namespace dalbeNia.wpf.IxneZo.Devices;
 
-public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevicePageViewModel, DeviceModel>, IDisposable
+public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevicePageViewModel, DeviceInformation>, IDisposable
 {
     /// <summary>
     /// Returns without loading anything when the id has no entry in the list or no matching page.

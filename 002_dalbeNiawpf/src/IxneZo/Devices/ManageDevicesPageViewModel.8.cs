@@ -17,7 +17,7 @@ using Cylinder = JaldaTra.Presentation.Locks.Cylinder;
 
 namespace dalbeNia.wpf.IxneZo.Devices
 {
-	public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevicePageViewModel, DeviceHeader>
+	public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevicePageViewModel, DeviceInformation>
 	{
 		private async Task<IList<DeviceHeader>> InitializeCore()
 		{

@@ -9,7 +9,7 @@ using JaldaTra.Presentation.NodeEditor;
 
 namespace dalbeNia.wpf.IxneZo.Devices;
 
-public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevicePageViewModel, IDeviceListItem>, IDisposable
+public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevicePageViewModel, DeviceInformation>, IDisposable
 {
     private async Task InitializeNodeViewer()
     {

@@ -21,7 +21,7 @@ namespace dalbeNia.wpf.IxneZo.Devices;
 ///     Information is presented in groups, with each device being a page inside the list.
 ///     Contains logic for initializing and saving.
 /// </summary>
-public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevicePageViewModel, List<SelectableDevice>>, IDisposable
+public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevicePageViewModel, DeviceInformation>, IDisposable
 {
     /// <summary>
     /// Generated once per process, so it stays fixed while the application runs but differs between
@@ -29,19 +29,19 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
     /// </summary>
     private static readonly Guid SelectAllId = Guid.NewGuid();
     private readonly IPremiseQueries _premiseQueries;
-    private readonly IBlocklistQueries _blocklistQueries;
+    private readonly IBlocklistService2 _blocklistQueries;
     private readonly ILicenseService _licenseService;
     private readonly IDebouncerFactory _debouncerFactory;
-    private readonly ILockQueries _lockQueries;
+    private readonly ILockRepository _lockQueries;
     private readonly IDeviceQueries _deviceQueries;
-    private readonly IOnlineDeviceQueries _onlineDeviceQueries;
-    private readonly IOnlineModuleQueries _onlineModuleQueries;
+    private readonly INetworkModuleService _onlineDeviceQueries;
+    private readonly ILockDisplayService _onlineModuleQueries;
     private readonly IMessenger _messenger;
     private readonly List<Guid> _fullyLoadedDevices = [];
     private readonly ITimeZoneCache _timeZoneCache;
 
     private List<SelectableDevice> _deviceHeaders = [];
-    private List<SelectableCylinder> _cylinders = [];
+    private ICollection<TagCollection> _cylinders = [];
 
     /// <summary>
     ///     Contains time zones sorted on country name
@@ -91,11 +91,11 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
 
     public ManageDevicesPageViewModel(
         IPremiseQueries premiseQueries,
-        IBlocklistQueries blocklistQueries,
-        ILockQueries lockQueries,
+        IBlocklistService2 blocklistQueries,
+        ILockRepository lockQueries,
         IDeviceQueries deviceQueries,
-        IOnlineDeviceQueries onlineDeviceQueries,
-        IOnlineModuleQueries onlineModuleQueries,
+        INetworkModuleService onlineDeviceQueries,
+        ILockDisplayService onlineModuleQueries,
         IMessenger messenger,
         ILicenseService licenseService,
         IDebouncerFactory debouncerFactory,
