@@ -8,6 +8,7 @@ using dalbeNia.wpf.Controls.Wizard;
 using dalbeNia.wpf.IxneZo.Common.Mappers;
 using dalbeNia.wpf.IxneZo.Devices.Mappers;
 using dalbeNia.wpf.IxneZo.Messages;
+using JaldaTra.Application.Programming;
 using MaterialDesignThemes.Wpf;
 using JaldaTra.Presentation;
 using JaldaTra.Shared;
