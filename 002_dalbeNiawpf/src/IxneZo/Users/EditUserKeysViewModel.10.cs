@@ -29,26 +29,26 @@ public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
 			
 			Description = UsersStrings.KeysAndRightsDescriptionEdit;
 
-			var roles = await _roleQueries.GetCombinedRoleListForUser(UserId.Value);
+			var roles = await _roleQueries.GetByUserId(UserId.Value);
 			var userRoles = roles
 				.ToList();
 
 			OriginallyAssignedRoles = userRoles
-				.Select(o => (RoleInformation)o)
+				.Select(o => (RoleWithValidityPeriod)o)
 				.ToList();
 
 			var originalAccessRights = OriginallyAssignedRoles
-				.SelectMany(o => o.AccessRights)
+				.SelectMany(o => o.AllLocks)
 				.ToList();
 
 			var userTypeRoles = userRoles
-				.Where(o => o.Type == RoleType.User)
+				.Where(o => o.Type == RoleType.SharedAccess)
 				.ToList();
 
 			// Only the first overload of each user-type role is passed on, with duplicates
 			// removed.
 			var originalRoleIds = userTypeRoles
-				.Select(o => o.Overloads.FirstOrDefault())
+				.Select(o => o.Premises.FirstOrDefault())
 				.Distinct()
 				.ToList();
 
@@ -69,13 +69,13 @@ public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
 			foreach (var role in currentRoles)
 				AllSelectedRoles.Add(role);
 
-			var userKey = await _keyQueries.FindByUserIdAsync(UserId.Value);
+			var userKey = await _keyQueries.GetKeyById(UserId.Value);
 			if (userKey is not null)
 			{
 				IsPhoneKeySelected = true;
 
 				SelectedPhoneKeyRoles = currentRoles
-					.Where(o => o.KeyId == userKey.Id)
+					.Where(o => userKey.Roles.Contains(o.Id))
 					.ToObservableCollection();
 				
 				// Shared roles are added to the phone key whatever their KeyId, so they always
@@ -91,40 +91,40 @@ public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
 					KeySourcesControlViewModel.KeySourceItems.Add(keySourceItem);
 
 				PhoneKeySourceItemContainerViewModel = new KeySourceItemContainerViewModel(
-					userKey.KeyId, userKey.Serial, userKey.LicenseStatus, KeyType.Phone, _messenger);
+					userKey.Id, userKey.BlockingState, userKey.State, KeyType.PhoneKey, _messenger);
 
 				await PhoneKeySourceItemContainerViewModel.PopulateSelectedKeySourceItems(keySourceItems);
 			}
 
 			var keyFobKeys =
-				await _keyQueries.GetKeysWithRoleValidityGroupByUserDeliveryRules(UserId.Value,
-					new[] { KeyType.KeyFob_Original });
+				await _keyQueries.GetKeysByType(UserId.Value,
+					new[] { KeyType.KeyFob });
 			// Each key is tagged with its type so the loop can sort it into the fob or K5 list.
-			var keyFobs = keyFobKeys.Select(k => (k, KeyType.KeyFob_Original));
+			var keyFobs = keyFobKeys.Select(k => (k, KeyType.KeyFob));
 
 			var k5Keys =
-				await _keyQueries.GetKeysWithRoleValidityGroupByUserDeliveryRules(UserId.Value,
-					new[] { KeyType.K5 });
+				await _keyQueries.GetKeysByType(UserId.Value,
+					new[] { KeyType.K5Key });
 
 			var keyFobAndK5Keys = keyFobs
-				.Concat(k5Keys.Select(k => (k, KeyType.K5)))
+				.Concat(k5Keys.Select(k => (k, KeyType.K5Key)))
 				.ToList();
 
 			foreach (var (key, type) in keyFobAndK5Keys)
 			{
-				var blocklistGroup = await _blocklistsQueries.GetBlocklistGroup(key.LockingSystemId);
+				var blocklistGroup = await _blocklistsQueries.GetBlocklistGroup(key.BlocklistId);
 
 				var keyFobItemContainerViewModel = new KeyFobItemContainerViewModel(key, _roleQueries,
 					_blocklistsQueries, blocklistGroup, _messenger, type);
 				var keyRoles = (await _roleQueries.GetCombinedRoleListForKey(key.Id))
-					.Cast<RoleInformation>()
+					.Cast<RoleWithValidityPeriod>()
 					.ToList();
 
 				// A key role the user also holds is swapped for the user's own entry with the same
 				// RoleId, so both lists show the same role data.
 				for (var i = 0; i < keyRoles.Count; i++)
 				{
-					var userRole = userRoles.FirstOrDefault(o => o.RoleId == keyRoles[i].RoleId);
+					var userRole = userRoles.FirstOrDefault(o => o.Id == keyRoles[i].Id);
 					if (userRole != null)
 						keyRoles[i] = userRole;
 				}
@@ -138,15 +138,15 @@ public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
 					keySourceItems);
 
 				var assignedRoles = userRoles
-					.Where(o => o.KeyId == key.Id)
-					.Cast<RoleInformation>()
+					.Where(o => key.Roles.Contains(o.Id))
+					.Cast<RoleWithValidityPeriod>()
 					.ToObservableCollection();
 				keyFobItemContainerViewModel.UpdateCachedRoles(assignedRoles);
 				keyFobItemContainerViewModel.UpdateRoles(assignedRoles);
 				keyFobItemContainerViewModel.CompleteInitialization();
 
 				// Any type other than K5 goes to the key fob list.
-				if (type != KeyType.K5)
+				if (type != KeyType.K5Key)
 				{
 					KeyFobItemContainerViewModels.Add(keyFobItemContainerViewModel);
 				}
@@ -163,10 +163,10 @@ public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
 			IsKeyFobSelected = true;
 		}
 
-		// Selection stays enabled only while every fob is UpdateCompleted. With no fobs, All
+		// Selection stays enabled only while every fob is Programmed. With no fobs, All
 		// returns true, so it is enabled.
 		IsKeyFobSelectionEnabled = KeyFobItemContainerViewModels.All(keyFob =>
-			keyFob.KeyState == KeyProgrammingState.UpdateCompleted);
+			keyFob.KeyState == KeyProgrammingState.Programmed);
 
 		if (K5KeyItemContainerViewModels.Any())
 		{
@@ -175,14 +175,14 @@ public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
 		}
 
 		IsK5KeySelectionEnabled = K5KeyItemContainerViewModels.All(keyFob =>
-			keyFob.KeyState == KeyProgrammingState.UpdateCompleted);
+			keyFob.KeyState == KeyProgrammingState.Programmed);
 
 		// Handlers are attached only after all containers are built. Changes made while loading do
 		// not reach them.
-		_messenger.Register<RoleSelectionChangedMessage>(this, OnRoleSelectionChanged);
-		_messenger.Register<PrivatePremisesSelectionChangedMessage>(this, OnPrivatePremisesSelectionChanged);
+		_messenger.Register<RoleSelectionChangedMessage>(this, RoleSelectionChangedMessageHandler);
+		_messenger.Register<PrivatePremisesSelectionChangedMessage>(this, PrivatePremisesSelectionChangedMessageHandler);
 		_messenger.Register<SelectedPhoneKeySourceItemsChangedMessage>(this,
-			OnSelectedPhoneKeySourceItemsChanged);
+			SelectedPhoneKeySourceItemsChangedMessageHandler);
 		KeyFobItemContainerViewModels.CollectionChanged += KeyItemContainerViewModelsOnCollectionChanged;
 		K5KeyItemContainerViewModels.CollectionChanged += KeyItemContainerViewModelsOnCollectionChanged;
 		await UpdatePhoneKeyValidityComponent();

@@ -93,7 +93,7 @@ public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
         // instead of values from the previous user.
         PhoneKeySourceItemContainerViewModel =
             new KeySourceItemContainerViewModel(Guid.Empty,
-                BlockingState.NotBlocked,
+                BlockingState.Unblocked,
                 KeyProgrammingState.Unknown,
                 KeyType.Unknown,
                 _messenger);

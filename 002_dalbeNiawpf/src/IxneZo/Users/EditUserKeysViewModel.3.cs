@@ -166,7 +166,7 @@ public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
     /// The list is changed in place and returned. Only the two premises-linked role types take the
     /// override, and every other role is left as it is.
     /// </summary>
-    private List<Role> ApplyOverriddenValidityPeriods(List<Role> roles)
+    private List<RoleWithValidityPeriod> ApplyOverriddenValidityPeriods(List<RoleWithValidityPeriod> roles)
     {
         for (var i = 0; i < roles.Count; i++)
         {

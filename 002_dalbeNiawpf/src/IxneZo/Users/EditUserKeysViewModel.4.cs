@@ -48,49 +48,6 @@ namespace dalbeNia.wpf.IxneZo.Users
             }
         }
 
-        private async void OnRoleSelectionChanged(object? sender, RoleSelectionChangedMessage parameters)
-        {
-            var role = parameters.Role;
-
-            // This runs before the switch on every change. It removes the role from the phone
-            // container's selection whether the role was selected or cleared.
-            await UpdateSelectedRolesAndPhoneKeySourceItems(role.Id, parameters.IsSelected);
-
-            switch (parameters.IsSelected)
-            {
-                case true:
-                    if (role.IsPhoneKey == true)
-                    {
-                        await AddPhoneKeyRoles(role);
-                        break;
-                    }
-                    await AddFobKeyRoles(role);
-                    break;
-                case false:
-                    if (role.IsPhoneKey == false)
-                    {
-                        RemoveFobRoles(parameters.Role.Id);
-                        break;
-                    }
-                    RemovePhoneKeyRoles(parameters.Role.Id);
-                    break;
-            }
-        }
-
-        private void OnPrivatePremisesSelectionChanged(object? sender, PrivatePremisesSelectionChangedMessage parameters)
-        {
-            var roleId = parameters.RoleId;
-            var premisesId = parameters.PrivatePremisesId;
-
-            switch(parameters.IsSelected)
-            {
-                case true:
-                    break;
-                case false:
-                    break;
-            }
-        }
-
         /// <summary>
         /// Clearing a role expects a key source item with that role id to exist. The null-forgiving
         /// access throws otherwise.
@@ -108,7 +65,7 @@ namespace dalbeNia.wpf.IxneZo.Users
             }
         }
 
-        private async Task AddPhoneKeyRoles(Role role)
+        private async Task AddPhoneKeyRoles(RoleWithValidityPeriod role)
         {
             SelectedPhoneKeyRoles.Add(role);
         }
@@ -118,7 +75,7 @@ namespace dalbeNia.wpf.IxneZo.Users
         /// with two and put the third on a new fob. Roles of any other type only set
         /// IsKeyFobSelected.
         /// </summary>
-        private async Task AddFobKeyRoles(Role role)
+        private async Task AddFobKeyRoles(RoleWithValidityPeriod role)
         {
             IsKeyFobSelected = true;
 
@@ -227,7 +184,7 @@ namespace dalbeNia.wpf.IxneZo.Users
         /// <summary>
         /// Returns null when the query fails, returns no data, or has no role with this id.
         /// </summary>
-        private async Task<Role?> GetRoleByRoleId(Guid roleId)
+        private async Task<RoleWithValidityPeriod?> GetRoleByRoleId(Guid roleId)
         {
             var rolesResult = await _messenger.Send(new GetAllRolesQuery(IxneZoId, PremisesId));
             if (!rolesResult.IsSuccess || rolesResult.Data is null) { return null; }
@@ -315,7 +272,7 @@ namespace dalbeNia.wpf.IxneZo.Users
         /// Returns "All locks" when there are no roles, when the premises query fails, or when none
         /// of the roles' ids is found in the returned names.
         /// </summary>
-        private async Task<string> GetLocksSummary(List<Role> roles)
+        private async Task<string> GetLocksSummary(List<RoleWithValidityPeriod> roles)
         {
             if (roles.Count == 0)
                 return "All locks";

@@ -13,7 +13,7 @@ public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
     /// <summary>
     /// Looks in the locally held role lists first and asks the server only when neither has the id.
     /// </summary>
-    private async Task<Role> GetRole(Guid roleId)
+    private async Task<RoleWithValidityPeriod> GetRole(Guid roleId)
     {
         var role = this.OriginallyAssignedRoles.FirstOrDefault(e => e.Id == roleId);
         if (role is not null)
@@ -30,26 +30,26 @@ public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
         return await this._roleQueries.GetRoleWithDetails(roleId);
     }
 
-    private async Task<string> GetRoleName(Role role)
+    private async Task<string> GetRoleName(RoleWithValidityPeriod role)
     {
         switch (role.Type)
         {
-            case RoleType.Normal:
-            case RoleType.Special:
+            case RoleType.Basic:
+            case RoleType.MainUser:
                 return role.Name;
 
             case RoleType.Private:
                 {
-                    var privatePremise = await this._privatePremiseQueries.GetPrivatePremiseForRole(role.Id);
-                    return privatePremise?.Name ?? string.Empty;
+                    var privatePremise = await this._privatePremiseQueries.GetDeviceDetails(role.Id);
+                    return privatePremise?.DisplayName ?? string.Empty;
                 }
 
-            case RoleType.Shared:
+            case RoleType.SharedAccess:
                 {
                     var format = UsersStrings.SharedFromRole;
                     // Only the first premise is named; with no premise ids the default Guid is
                     // queried, and a null premise leaves the name blank in the format.
-                    var premise = await this._premisesQueries.GetPremise(role.PremiseIds.FirstOrDefault());
+                    var premise = await this._premisesQueries.GetPremiseAsync(role.Premises.FirstOrDefault());
                     return string.Format(format, premise?.Name);
                 }
 

@@ -18,7 +18,7 @@ namespace dalbeNia.wpf.IxneZo.Users
     public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
     {
         private readonly IKeyQueryService _keyQueries;
-        private readonly IPrivatePremiseQueries _privatePremiseQueries;
+        private readonly IDeviceRepository _privatePremiseQueries;
         private readonly IPremiseQueries _premisesQueries;
         private readonly IRoleRepository _roleQueries;
         private readonly IBlocklistService2 _blocklistsQueries;
@@ -82,10 +82,10 @@ namespace dalbeNia.wpf.IxneZo.Users
         private string _k5KeyCheckboxText = string.Empty;
 
         [ObservableProperty]
-        private ICollection<RoleInformation> _roleInformationForCombinedShares = [];
+        private ICollection<RoleWithValidityPeriod> _roleInformationForCombinedShares = [];
 
         [ObservableProperty]
-        private ICollection<RoleInformation> _originallyAssignedRoles = [];
+        private ICollection<RoleWithValidityPeriod> _originallyAssignedRoles = [];
 
         [ObservableProperty]
         private bool _arePhoneDetailsVisible;
@@ -100,10 +100,10 @@ namespace dalbeNia.wpf.IxneZo.Users
         private bool _isSourcesListVisible;
 
         [ObservableProperty]
-        private ObservableCollection<RoleInformation> _selectedPhoneKeyRoles = [];
+        private ObservableCollection<RoleWithValidityPeriod> _selectedPhoneKeyRoles = [];
 
         [ObservableProperty]
-        private ObservableCollection<RoleInformation> _allSelectedRoles = [];
+        private ObservableCollection<RoleWithValidityPeriod> _allSelectedRoles = [];
 
         [ObservableProperty]
         private string _description = string.Empty;
@@ -122,7 +122,7 @@ namespace dalbeNia.wpf.IxneZo.Users
 
         public EditUserKeysViewModel(
             IRoleRepository roleQueries,
-            IPrivatePremiseQueries privatePremiseQueries,
+            IDeviceRepository privatePremiseQueries,
             IPremiseQueries premiseQueries,
             IKeyQueryService keyQueries,
             IViewModelLocator viewModelLocator,
@@ -157,7 +157,7 @@ namespace dalbeNia.wpf.IxneZo.Users
             Description = UsersStrings.KeysAndRightsDescription;
             // Placeholder phone container with an empty key id, so bindings have an object to use
             // before Initialize runs.
-            PhoneKeySourceItemContainerViewModel = new KeySourceItemContainerViewModel(Guid.Empty, BlockingState.Unblocked, KeyProgrammingState.ProgrammingComplete, KeyType.Smartphone, _messenger);
+            PhoneKeySourceItemContainerViewModel = new KeySourceItemContainerViewModel(Guid.Empty, BlockingState.Unblocked, KeyProgrammingState.Programmed, KeyType.PhoneKey, _messenger);
             // Validity period changes sent through the messenger reach this page from construction
             // on.
             _messenger.Register<RoleValidityPeriodChangedMessage>(this, OnRoleValidityPeriodChanged);
@@ -198,7 +198,7 @@ namespace dalbeNia.wpf.IxneZo.Users
             // while an inactive key is still waiting for or undergoing programming or
             // reprogramming; in those states role additions and removals for this fob are left
             // alone.
-            return keyFobItemContainerViewModel.KeySourceItemContainerViewModel.BlockingState is BlockingState.Blocking or BlockingState.Unblocking ||
+            return keyFobItemContainerViewModel.KeySourceItemContainerViewModel.BlockingState is BlockingState.BlockingRequested or BlockingState.UnblockingRequested ||
                    keyFobItemContainerViewModel.KeySourceItemContainerViewModel.ProgrammingState is KeyProgrammingState.AddRolesInProgress or KeyProgrammingState.RemoveRolesInProgress ||
                    (keyFobItemContainerViewModel != null &&
                     !keyFobItemContainerViewModel.IsKeyActive &&
