@@ -72,7 +72,7 @@ namespace dalbeNia.wpf.IxneZo.Users
             else
             {
                 // The role is looked up once, before the key match, even if no key matches.
-                var role = await this.GetRoleByRoleId(parameters.RoleId);
+                var role = await this.GetRole(parameters.RoleId);
 
                 if (this.PhoneKeySourceItemContainerViewModel.KeyId == parameters.KeyId)
                 {

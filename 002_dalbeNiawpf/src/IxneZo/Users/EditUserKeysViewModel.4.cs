@@ -181,20 +181,6 @@ namespace dalbeNia.wpf.IxneZo.Users
             role.IsSelected = true;
         }
 
-        /// <summary>
-        /// Returns null when the query fails, returns no data, or has no role with this id.
-        /// </summary>
-        private async Task<RoleWithValidityPeriod?> GetRoleByRoleId(Guid roleId)
-        {
-            var rolesResult = await _messenger.Send(new GetAllRolesQuery(IxneZoId, PremisesId));
-            if (!rolesResult.IsSuccess || rolesResult.Data is null) { return null; }
-
-            var role = rolesResult.Data.FirstOrDefault(x => x.Id == roleId);
-            if (role is null) { return null; }
-
-            return role;
-        }
-
         [RelayCommand]
         private async Task AddNewK5KeyControl()
         {
