@@ -182,10 +182,14 @@ public partial class ManageBlocklistGroupPageViewModel : BlocklistGroupListContr
 
 	private void UpdateAssignToText()
 	{
-		// With 5 locks selected and 3 of them Available, the label reads "(3/5)" and the warning
-		// shows. With none Available, assign is disabled and the plain label is used.
+		// With 5 locks selected and 3 of them Programmed, the label reads "(3/5)" and the warning
+		// shows. With none Programmed, assign is disabled and the plain label is used.
 		var total = Locks.Count(l => l.IsSelected);
-		var selected = Locks.Count(l => l.Lock.GetState() == DisplayDeviceState.Available && l.IsSelected);
+		var selected = Locks.Count(l => l.Lock.DisplayDeviceState == DisplayDeviceState.Programmed && l.IsSelected);
+		foreach (var l in Locks)
+		{
+			l.IsWarningVisible = l.IsSelected && l.Lock.DisplayDeviceState != DisplayDeviceState.Programmed;
+		}
 		IsWarningVisible = total != selected;
 		IsAssignEnabled = selected > 0;
 		AssignToText = IsAssignEnabled

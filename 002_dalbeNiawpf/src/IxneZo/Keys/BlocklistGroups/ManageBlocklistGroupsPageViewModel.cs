@@ -6,6 +6,7 @@ using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.Common.Dialogs;
 using dalbeNia.wpf.IxneZo.Messages;
 using JaldaTra.Application.Blocklists;
+using JaldaTra.Application.WizardRouteWorkers.BlocklistGroups;
 using JaldaTra.Application.Locks.Mappers;
 using JaldaTra.Application.Premises;
 using JaldaTra.Domain.Common;
@@ -140,7 +141,7 @@ public partial class ManageBlocklistGroupsPageViewModel
 	protected override BlocklistGroup ViewToData(BlocklistGroupListControlPageBase view)
 	{
 		return new BlocklistGroup(view.PageId, view.PageTitle,
-			Locks.Select(x => new BlocklistGroupLockId(x.Id, x.Name)).ToList());
+			Locks.Select(x => new DeviceLock { Id = x.Id, Name = x.Name }).ToList());
 	}
 
 	protected override BlocklistGroup EmptySeedData()

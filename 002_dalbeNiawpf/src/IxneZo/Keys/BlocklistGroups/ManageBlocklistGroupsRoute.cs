@@ -7,6 +7,7 @@ using JetBrains.Annotations;
 using MaterialDesignThemes.Wpf;
 using JaldaTra.Application.WizardRouteWorkers.BlocklistGroups;
 using JaldaTra.Presentation;
+using JaldaTra.Shared.Locks;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -79,7 +80,8 @@ namespace dalbeNia.wpf.IxneZo.Keys.BlocklistGroups
                                 new DeviceLock
                                 {
                                     Id = y.Lock.Id,
-                                    Name = y.Lock.Name
+                                    Name = y.Lock.Name,
+                                    DeviceType = y.Lock.Device?.Type ?? LockDeviceType.S50
                                 }).ToList()
                         ,
                     })
@@ -91,7 +93,8 @@ namespace dalbeNia.wpf.IxneZo.Keys.BlocklistGroups
                     new DeviceLock
                     {
                         Id = x.Lock.Id,
-                        Name = x.Lock.Name
+                        Name = x.Lock.Name,
+                        DeviceType = x.Lock.Device?.Type ?? LockDeviceType.S50
                     }).ToList();
 
             return new ManageBlocklistGroupParameters

@@ -1,4 +1,5 @@
 using JaldaTra.Application.Common;
+using JaldaTra.Application.WizardRouteWorkers.BlocklistGroups;
 
 namespace JaldaTra.Application.Blocklists;
 
@@ -10,4 +11,10 @@ public class BlocklistGroup(Guid Id, string Name) : IDataEntity {
     public int? CurrentVersion { get; set; }
     public Guid Id { get; set; } = Id;
     public string Name { get; set; } = Name;
+    /// <summary>
+    /// The group's devices as the key-blocking group wizard hands a page back; empty for a group
+    /// read from the server.
+    /// </summary>
+    public BlocklistGroup(Guid Id, string Name, List<DeviceLock> Locks) : this(Id, Name) => this.Locks = Locks;
+    public List<DeviceLock> Locks { get; set; } = [];
 }
