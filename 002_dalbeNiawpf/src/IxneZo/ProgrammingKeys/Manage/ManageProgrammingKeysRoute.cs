@@ -121,7 +121,7 @@ namespace dalbeNia.wpf.IxneZo.ProgrammingKeys.Manage
             }
 
             // Validation runs first, so field errors are shown even when nothing has changed.
-            if (!page.ValidateAll(validateSetErrors: true))
+            if (!page.ValidateAll(highlightErrors: true))
             {
                 ShowSnackbar(WizardCommonStrings.WizardValidationFailedSnackbar);
 
