@@ -78,6 +78,7 @@ namespace JaldaTra
             builder.RegisterType<PhoneNumberFormattingService>().As<IPhoneNumberFormattingService>();
             builder.RegisterType<UserRightStringsHelper>().As<IUserRightStringsHelper>().As<IUserRightCatalog>();
             builder.RegisterType<DriverHelper>().As<IDriverHelper>();
+            builder.RegisterType<ErrorCodeHelper>().As<IErrorCodeHelper>();
             builder.RegisterType<dalbeNia.wpf.IxneZo.Users.TimeZoneHelper>().As<ITimeZoneHelper>();
 
             // In Autofac the last registration for a service wins, so the modules can override any
