@@ -68,7 +68,7 @@ public sealed class ProgrammingKeyProgrammingEventHandler : IProgrammingKeyProgr
     private static string GetProgrammingStartedText(ProgrammingKeyWork e, bool isFirstEmptyProgrammingKey)
     {
         // Clearing takes precedence over the first-empty flag when choosing the text.
-        if (e.Type == WorkType.Clearing)
+        if (e.Type == WorkType.Clear)
         {
             return string.Format(ProgrammingKeysStrings.ClearingProgrammingKey, e.Key.HexIdInt);
         }
@@ -88,7 +88,7 @@ public sealed class ProgrammingKeyProgrammingEventHandler : IProgrammingKeyProgr
     /// </summary>
     /// <returns>The action item.</returns>
     private ActionItem GetProgrammingKeyConnectedActionItem() =>
-        _actionItemFactory.CreateStatus(ProgrammingKeysStrings.ProgrammingKeyConnected, ActionItemIconType.Successful);
+        _actionItemFactory.CreateInfoItem(ProgrammingKeysStrings.ProgrammingKeyConnected, ActionItemIconType.ProgrammingKey);
 
     private void OnUpdateProgress(object? sender, EventArgs e)
     {
@@ -142,32 +142,33 @@ public sealed class ProgrammingKeyProgrammingEventHandler : IProgrammingKeyProgr
     {
         // Reasons not listed below throw ArgumentOutOfRangeException, so each new retry reason
         // needs an entry here.
-        e.GetReasonData(out var reason, out var id);
+        var reason = e.Reason;
+        var id = e.Label;
 
         (var displayText, var canSkip, var showConnected) = reason switch
         {
-            ProgrammingRetryReason.ConnectEmptyProgrammingKey
+            ProgrammingRetryReason.FirstEmptyProgrammingKeyDisconnected
                 => (ProgrammingKeysStrings.EmptyProgrammingKeyDisconnected, true, false),
-            ProgrammingRetryReason.ProgrammingKeyRemovedDuringProgramming
+            ProgrammingRetryReason.SlaveProgrammingKeyDisconnected
                 => (string.Format(ProgrammingKeysStrings.ProgrammingKeyRemovedDuringProgramming, id), true, false),
-            ProgrammingRetryReason.EmptyProgrammingKeyRemovedDuringProgramming
+            ProgrammingRetryReason.EmptySlaveProgrammingKeyDisconnected
                 => (ProgrammingKeysStrings.EmptyProgrammingKeyRemovedDuringProgramming, true, true),
-            ProgrammingRetryReason.EmptyProgrammingKeyIncorrectlyConnected
+            ProgrammingRetryReason.ProgrammingKeyDisconnected
                 => (string.Format(ProgrammingKeysStrings.ProgrammingKeyRemovedDuringProgramming, id), true, true),
-            ProgrammingRetryReason.InvalidLock
+            ProgrammingRetryReason.LockDisconnected
                 => (string.Format(ProgramLocksStrings.EnsureLockInPlace, id), true, true),
-            ProgrammingRetryReason.ProgrammingKeyRequiresReconnection
+            ProgrammingRetryReason.MasterProgrammingKeyDisconnectedDuringProgramming
                 => (ProgrammingKeysStrings.EnsureProgrammingKeyProperlyConnected, false, false),
-            ProgrammingRetryReason.UnknownError
+            ProgrammingRetryReason.EmptyLockDisconnected
                 => (string.Format(ProgramLocksStrings.EnsureEmptyLockInPlace, id), true, true),
             _ => throw new ArgumentOutOfRangeException(),
         };
 
         // Only retry reasons marked skippable get a skip callback.
-        // ProgrammingKeyRequiresReconnection leaves the user with a warning and no skip.
+        // MasterProgrammingKeyDisconnectedDuringProgramming leaves the user with a warning and no skip.
         ActionItem actionItem = canSkip
-            ? _actionItemFactory.Create(displayText, ActionItemIconType.Warning, HandleSkip)
-            : _actionItemFactory.Create(displayText, ActionItemIconType.Warning);
+            ? _actionItemFactory.CreateActionItemWithCallback(displayText, ActionItemIconType.None, HandleSkip)
+            : _actionItemFactory.CreateActionItem(displayText, ActionItemIconType.None);
 
         // When set, the "programming key connected" status stays visible above the warning.
         ActionItem[] progressItems = showConnected
@@ -182,42 +183,42 @@ public sealed class ProgrammingKeyProgrammingEventHandler : IProgrammingKeyProgr
         // Without work details, only the generic connect instruction can be shown.
         if (e is null)
         {
-            UpdateProgressAndActionItems([], _actionItemFactory.CreateInstruction(ProgramLocksStrings.ConnectYourProgrammingKey, ActionItemIconType.Warning));
+            UpdateProgressAndActionItems([], _actionItemFactory.CreateInfoItem(ProgramLocksStrings.ConnectYourProgrammingKey, ActionItemIconType.ConnectProgrammingKey));
             return;
         }
 
         if (e.IsEmpty())
         {
-            var newActionItem = _actionItemFactory.CreateInstruction(string.Format(ProgrammingKeysStrings.ConnectEmptyProgrammingKey, e.Key.HexIdInt), ActionItemIconType.Warning);
+            var newActionItem = _actionItemFactory.CreateInfoItem(string.Format(ProgrammingKeysStrings.ConnectEmptyProgrammingKey, e.Key.HexIdInt), ActionItemIconType.ConnectProgrammingKey);
             UpdateProgressAndActionItems([], newActionItem);
             return;
         }
 
-        var actionItem = _actionItemFactory.CreateInstruction(ProgramLocksStrings.ConnectYourProgrammingKey, ActionItemIconType.Warning);
+        var actionItem = _actionItemFactory.CreateInfoItem(ProgramLocksStrings.ConnectYourProgrammingKey, ActionItemIconType.ConnectProgrammingKey);
         UpdateProgressAndActionItems([], actionItem);
     }
 
     private void OnInvalidProgrammingKeyConnected(object? sender, EventArgs e)
     {
-        var actionItem = _actionItemFactory.Create(ProgramLocksStrings.InvalidProgrammingKeyConnected, ActionItemIconType.Successful);
+        var actionItem = _actionItemFactory.CreateActionItem(ProgramLocksStrings.InvalidProgrammingKeyConnected, ActionItemIconType.ProgrammingKey);
         UpdateProgressAndActionItems([], actionItem);
     }
 
     private void OnInvalidFirstProgrammingKeyConnected(object? sender, EventArgs e)
     {
-        var actionItem = _actionItemFactory.Create(ProgrammingKeysStrings.EmptyFirstProgrammingKeyRequired, ActionItemIconType.Successful);
+        var actionItem = _actionItemFactory.CreateActionItem(ProgrammingKeysStrings.EmptyFirstProgrammingKeyRequired, ActionItemIconType.ProgrammingKey);
         UpdateProgressAndActionItems([], actionItem);
     }
 
     private void OnOutdatedProgrammingKeyConnected(object? sender, (int expected, int current) e)
     {
-        var actionItem = _actionItemFactory.Create(string.Format(ProgrammingKeysStrings.OutdatedFirmwareVersion, e.expected, e.current), ActionItemIconType.Successful);
+        var actionItem = _actionItemFactory.CreateActionItem(string.Format(ProgrammingKeysStrings.OutdatedFirmwareVersion, e.expected, e.current), ActionItemIconType.ProgrammingKey);
         UpdateProgressAndActionItems([], actionItem);
     }
 
     private void OnDisconnectProgrammingKeyRequested(object? sender, ProgrammingKeyWork e)
     {
-        var actionItem = _actionItemFactory.CreateStatus(string.Format(ProgrammingKeysStrings.DisconnectProgrammedProgrammingKey, e.Key.HexIdInt), ActionItemIconType.Successful);
+        var actionItem = _actionItemFactory.CreateInfoItem(string.Format(ProgrammingKeysStrings.DisconnectProgrammedProgrammingKey, e.Key.HexIdInt), ActionItemIconType.ProgrammingKey);
         UpdateProgressAndActionItems([], actionItem);
     }
 
@@ -226,7 +227,7 @@ public sealed class ProgrammingKeyProgrammingEventHandler : IProgrammingKeyProgr
         // Version 0 is treated as an empty key, so the user is asked to place an empty key instead
         // of a programmed one.
         bool isProgrammedKey = e.Key.Version != 0;
-        var actionItem = _actionItemFactory.CreateInstruction(string.Format(isProgrammedKey ? ProgrammingKeysStrings.PlaceProgrammingKey : ProgrammingKeysStrings.PlaceEmptyProgrammingKey, e.Key.HexIdInt), ActionItemIconType.Warning);
+        var actionItem = _actionItemFactory.CreateInfoItem(string.Format(isProgrammedKey ? ProgrammingKeysStrings.PlaceProgrammingKey : ProgrammingKeysStrings.PlaceEmptyProgrammingKey, e.Key.HexIdInt), ActionItemIconType.ConnectProgrammingKey);
         UpdateProgressAndActionItems([GetProgrammingKeyConnectedActionItem()], actionItem);
     }
 
@@ -235,20 +236,20 @@ public sealed class ProgrammingKeyProgrammingEventHandler : IProgrammingKeyProgr
         // A null or empty expected id means any empty key is acceptable, so the generic "empty key
         // required" text is shown.
         var expected = string.IsNullOrEmpty(expectedString) ? ProgrammingKeysStrings.EmptyProgrammingKeyRequired : string.Format(ProgrammingKeysStrings.IncorrectProgrammingKeyFound, expectedString);
-        var actionItem = _actionItemFactory.Create(expected, ActionItemIconType.Successful);
+        var actionItem = _actionItemFactory.CreateActionItem(expected, ActionItemIconType.ProgrammingKey);
         UpdateProgressAndActionItems([GetProgrammingKeyConnectedActionItem()], actionItem);
     }
 
     private void OnOutdatedSlaveProgrammingKeyConnected(object? sender, (int expected, int current) e)
     {
-        var actionItem = _actionItemFactory.Create(string.Format(ProgrammingKeysStrings.SlaveOutdatedFirmwareVersion, e.expected, e.current), ActionItemIconType.Successful);
+        var actionItem = _actionItemFactory.CreateActionItem(string.Format(ProgrammingKeysStrings.SlaveOutdatedFirmwareVersion, e.expected, e.current), ActionItemIconType.ProgrammingKey);
         UpdateProgressAndActionItems([GetProgrammingKeyConnectedActionItem()], actionItem);
     }
 
     private void OnRemoveSlaveProgrammingKeyRequested(object? sender, ProgrammingKeyWork e)
     {
-        var expected = e.Type == WorkType.Clearing ? ProgrammingKeysStrings.RemoveClearedProgrammingKey : ProgrammingKeysStrings.RemoveProgrammedProgrammingKey;
-        var actionItem = _actionItemFactory.CreateStatus(string.Format(expected, e.Key.HexIdInt), ActionItemIconType.Successful);
+        var expected = e.Type == WorkType.Clear ? ProgrammingKeysStrings.RemoveClearedProgrammingKey : ProgrammingKeysStrings.RemoveProgrammedProgrammingKey;
+        var actionItem = _actionItemFactory.CreateInfoItem(string.Format(expected, e.Key.HexIdInt), ActionItemIconType.ProgrammingKey);
         UpdateProgressAndActionItems([GetProgrammingKeyConnectedActionItem()], actionItem);
     }
 
@@ -262,7 +263,7 @@ public sealed class ProgrammingKeyProgrammingEventHandler : IProgrammingKeyProgr
         // A first empty key is an empty work item whose key has version 0. A null key makes this
         // false instead of throwing.
         var isFirstEmptyProgrammingKey = e.IsEmpty() && e.Key?.Version == 0;
-        var actionItem = _actionItemFactory.CreateStatus(GetProgrammingStartedText(e, isFirstEmptyProgrammingKey), ActionItemIconType.Successful);
+        var actionItem = _actionItemFactory.CreateInfoItem(GetProgrammingStartedText(e, isFirstEmptyProgrammingKey), ActionItemIconType.ProgrammingKey);
 
         // For a first empty key, the started status replaces the "connected" status rather than
         // following it.
