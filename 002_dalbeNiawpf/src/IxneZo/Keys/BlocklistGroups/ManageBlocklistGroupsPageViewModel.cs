@@ -79,26 +79,27 @@ public partial class ManageBlocklistGroupsPageViewModel
 
 	static LockType ToLockType(DeviceType deviceType)
 	{
-		// Unknown maps to S50. Any type not listed falls back to Hybrid.
+		// Network and online modules show as online devices. Any type not listed falls back to S50.
 		return deviceType switch {
-			DeviceType.Unknown => LockType.S50,
+			DeviceType.Unknown => LockType.Unknown,
 			DeviceType.Hybrid => LockType.Hybrid,
-			DeviceType.OnlineModule => LockType.Hybrid,
+			DeviceType.OnlineModule => LockType.Online,
 			DeviceType.S50 => LockType.S50,
-			DeviceType.NetworkModule => LockType.Hybrid,
-			_ => LockType.Hybrid
+			DeviceType.NetworkModule => LockType.Online,
+			_ => LockType.S50
 		};
 	}
 	static LockDeviceType ToDeviceType(DeviceType deviceType)
 	{
-		// Unknown and S50 count as locks. Every other type counts as online.
+		// Network and online modules count as online devices, whose blocklist the route updates
+		// through the network-module client. Every other type counts as a lock.
 		return deviceType switch {
 			DeviceType.Unknown => LockDeviceType.S50,
 			DeviceType.S50 => LockDeviceType.S50,
 			DeviceType.OnlineModule => LockDeviceType.Online,
 			DeviceType.NetworkModule => LockDeviceType.Online,
-			DeviceType.Hybrid => LockDeviceType.Online,
-			_ => LockDeviceType.Online
+			DeviceType.Hybrid => LockDeviceType.S50,
+			_ => LockDeviceType.S50
 		};
 	}
 	static LockWithDetails ToLockWithDetails(LockRequest2 device)
