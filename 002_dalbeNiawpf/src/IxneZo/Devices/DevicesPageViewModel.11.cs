@@ -13,9 +13,6 @@ using dalbeNia.wpf.Converters;
 using System.Collections.Immutable;
 using System.Runtime.CompilerServices;
 using System.Windows.Threading;
-using Filter = dalbeNia.wpf.Services.Dialogs.DynamicDialog.FilterDialog.Filter;
-using MessageBox = dalbeNia.wpf.Services.MessageBox.MessageBox;
-using MessageBoxOptions = dalbeNia.wpf.Services.MessageBox.MessageBoxOptions;
 using WpfMessageBox = System.Windows.MessageBox;
 
 namespace dalbeNia.wpf.IxneZo.Devices
@@ -36,7 +33,7 @@ namespace dalbeNia.wpf.IxneZo.Devices
         /// pair each result with its device. This method never throws; an empty details tuple (null
         /// state, false, empty list) means either an unsupported type or a failed query.
         /// </summary>
-        private async Task<(Guid SelectedOnlineDeviceId, (Guid? BaseId, DisplayDeviceState? DisplayDeviceState, int? AlarmClockTime, bool Activated, List<OnlineModuleModes> OnlineModuleModes))> GetOnlineDeviceDetails(OnlineDevice onlineDevice)
+        private async Task<(Guid SelectedOnlineDeviceId, (Guid? BaseId, DisplayDeviceState? DisplayDeviceState, int? AlarmClockTime, bool Activated, List<RelayLockDescriptor> OnlineModuleModes))> GetOnlineDeviceDetails(OnlineDevice onlineDevice)
         {
             try
             {
@@ -52,19 +49,19 @@ namespace dalbeNia.wpf.IxneZo.Devices
                                 : DisplayDeviceState.Disconnected;
                             // The modes list is empty rather than null, so callers can enumerate
                             // it without a null check.
-                            return (onlineDevice.Id, (null, displayDeviceState, null, false, new List<OnlineModuleModes>()));
+                            return (onlineDevice.Id, (null, displayDeviceState, null, false, new List<RelayLockDescriptor>()));
                         }
                     case OnlineDeviceType.OnlineModule:
                         {
                             // The query returns the state first and the base id second. The next
                             // line swaps them into the (BaseId, DisplayDeviceState, ...) order of
                             // this method's return type, so keep the two orders in step.
-                            var (displayDeviceState, baseId, alarmClockTime, activated, onlineModuleModes) = await _onlineModuleQueries.GetOnlineDeviceDetailsAsync(onlineDevice.Id);
+                            var (displayDeviceState, baseId, alarmClockTime, activated, onlineModuleModes) = await _onlineModuleQueries.GetDisplayDeviceState(onlineDevice.Id);
                             return (onlineDevice.Id, (baseId, displayDeviceState, alarmClockTime, activated, onlineModuleModes));
                         }
                     // Other device types are not queried at all and get no display state.
                     default:
-                        return (onlineDevice.Id, (null, null, null, false, new List<OnlineModuleModes>()));
+                        return (onlineDevice.Id, (null, null, null, false, new List<RelayLockDescriptor>()));
                 }
             }
             catch
@@ -72,7 +69,7 @@ namespace dalbeNia.wpf.IxneZo.Devices
                 // Any exception from either query ends up here and gives the same empty result as
                 // an unknown device type. A failed read therefore shows as a missing state, not an
                 // error.
-                return (onlineDevice.Id, (null, null, null, false, new List<OnlineModuleModes>()));
+                return (onlineDevice.Id, (null, null, null, false, new List<RelayLockDescriptor>()));
             }
         }
 

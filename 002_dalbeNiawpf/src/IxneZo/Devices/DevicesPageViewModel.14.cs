@@ -9,7 +9,7 @@ namespace dalbeNia.wpf.IxneZo.Devices;
 
 public partial class DevicesPageViewModel : PremisesFilterPage
 {
-    protected override async Task FeedFlyoutDataGridText(string searchText)
+    protected async Task FeedFlyoutDataGridText(string searchText)
     {
         // The search text is stored before the refresh runs.
         NetworkGridSearchText = searchText;

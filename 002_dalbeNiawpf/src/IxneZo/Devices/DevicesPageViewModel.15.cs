@@ -7,13 +7,10 @@ using dalbeNia.wpf.IxneZo.Common.Controls;
 using dalbeNia.wpf.IxneZo.Devices.Program;
 using JaldaTra.Domain.Blocklists.Get;
 using JaldaTra.Domain.Common;
-using SydetoProperties = JaldaTra.Domain.Locks.OpeningMethods.SydetoProperties;
 using NetworkModuleQueryParameters = JaldaTra.Domain.NetworkModules.Get.NetworkModuleQueryParameters;
 using LockQueryParameters = JaldaTra.Domain.Locks.Get.LockQueryParameters;
-using SortingOrder = JaldaTra.Domain.Locks.OpeningMethods.SortingOrder;
 using dalbeNia.wpf.IxneZo.Common.Dialogs;
 using JaldaTra.Application.Locks;
-using LockType = dalbeNia.wpf.IxneZo.Locks.Common.LockType;
 using JaldaTra.Domain.Locks;
 
 namespace dalbeNia.wpf.IxneZo.Devices;

@@ -6,7 +6,6 @@ using JaldaTra.Application.Services;
 using JaldaTra.Presentation;
 using JaldaTra.Shared.OnlineDevices;
 using JaldaTra.Shared.Premises;
-using Devices = JaldaTra.Domain.Enums.Devices;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,7 +15,6 @@ using System.Windows.Input;
 using dalbeNia.wpf.IxneZo.Devices.Diagnostics;
 using dalbeNia.wpf.IxneZo.Devices.Mappers;
 using JaldaTra.Shared.NetworkModules;
-using DevicesStrings = JaldaTra.Presentation.Resources.DevicesStrings;
 
 namespace dalbeNia.wpf.IxneZo.Devices;
 
