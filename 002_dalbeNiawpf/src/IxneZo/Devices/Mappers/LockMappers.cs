@@ -22,7 +22,7 @@ namespace dalbeNia.wpf.IxneZo.Devices.Mappers
                 PlacementCode = x.PlacementCode,
                 Premise = x.Premise.Name,
                 Blocklist = ResolveBlockListUpdateStatus(blockLists, x),
-                ProductCode = x.Device.ProductCode,
+                ProductCode = x.Device.Cylinder,
                 SerialNumber = x.Device.SerialNumber,
                 SoftwareVersion = x.Device.SoftwareVersion != 0 ? x.Device.SoftwareVersion.ToString() : "-",
                 DeviceId = x.Device.Id,
@@ -49,7 +49,7 @@ namespace dalbeNia.wpf.IxneZo.Devices.Mappers
                 break;
                 case LockType.Hybrid: tags.Add(new Tag(SharedStrings.Hybrid, string.Empty, TagType.None)); break;
                 // string.Format renders a null product code as empty text.
-                case LockType.RelayIp: tags.Add(new Tag(SharedStrings.RelayLockUppercase,string.Format(DevicesStrings.RelayLockTagTooltip, lockWithDetails.RelayName,lockWithDetails.Device?.ProductCode), TagType.Dark)); break;
+                case LockType.RelayIp: tags.Add(new Tag(SharedStrings.RelayLockUppercase,string.Format(DevicesStrings.RelayLockTagTooltip, lockWithDetails.RelayName,lockWithDetails.Device?.Cylinder), TagType.Dark)); break;
                 case LockType.S50: tags.Add(new Tag(SharedStrings.S50Lock, string.Empty, TagType.None)); break;
                 default: break;
             }
