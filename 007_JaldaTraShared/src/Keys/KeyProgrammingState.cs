@@ -15,5 +15,11 @@ public enum KeyProgrammingState
     New                    = 10,
     MemoryFull             = 11,
 
-    Unknown = 12
+    Unknown = 12,
+
+    // States of a fob that the user's key list shows (KeyFobItemContainerViewModel).
+    DraftEmpty        = 13,
+    DraftOta          = 14,
+    Phased            = 15,
+    OpenedByFirstTime = 16
 }
