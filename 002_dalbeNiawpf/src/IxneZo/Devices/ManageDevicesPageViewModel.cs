@@ -13,6 +13,7 @@ using dalbeNia.wpf.Common;
 using dalbeNia.wpf.Controls.Wizard;
 using dalbeNia.wpf.IxneZo.Devices.Manage;
 using dalbeNia.wpf.IxneZo.Devices.Messages;
+using dalbeNia.wpf.IxneZo.Security.Sydeto;
 
 namespace dalbeNia.wpf.IxneZo.Devices;
 

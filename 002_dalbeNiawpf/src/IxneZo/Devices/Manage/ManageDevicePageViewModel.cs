@@ -17,6 +17,7 @@ using dalbeNia.wpf.Controls.Wizard.ListControl;
 using dalbeNia.wpf.IxneZo.Common.ValidationAttributes;
 using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.Devices.Messages;
+using dalbeNia.wpf.IxneZo.Security.Sydeto;
 
 namespace dalbeNia.wpf.IxneZo.Devices.Manage;
 

@@ -9,6 +9,7 @@ using dalbeNia.wpf.IxneZo.Common.ValidationAttributes;
 using JaldaTra.Domain.Common;
 using JaldaTra.Shared.Locks;
 using dalbeNia.wpf.IxneZo.Common.Controls;
+using dalbeNia.wpf.IxneZo.Security.Sydeto;
 using System;
 
 namespace dalbeNia.wpf.IxneZo.Devices.Manage;
