@@ -56,7 +56,8 @@ namespace dalbeNia.wpf.IxneZo.Devices
             TotalOnlineDeviceCount = totalNetworkModuleCount;
 
             // Details are fetched only for the online devices on the current page.
-            _onlineDeviceDetails = await GetOnlineDeviceDetails(networkModuleList);
+            _onlineDeviceDetails = (await Task.WhenAll(networkModuleList.Select(GetOnlineDeviceDetails)))
+                .ToDictionary(x => x.SelectedOnlineDeviceId, x => x.Item2);
 
             // With no premise filter the filtered count already equals the total, so the second
             // count query is skipped. With a filter, the unfiltered total is fetched separately.

@@ -46,38 +46,6 @@ public partial class DevicesPageViewModel : PremisesFilterPage
 		Refresh();
 	}
 
-	/// <summary>
-	/// Fetches details for the given devices in one POST and returns them keyed by device id.
-	/// Devices missing from the response are missing from the dictionary.
-	/// </summary>
-	private async Task<Dictionary<Guid, (Guid? ClientId, DisplayDeviceState? State, int? NetworkSignalStrength, bool NeedWebsiteConfiguration, List<LockDetailsDto> LockDetailsList)>> GetOnlineDeviceDetails(List<OnlineDeviceDetailsDto> onlineDevices)
-	{
-		GetOnlineDevicesDetailsDto request = new GetOnlineDevicesDetailsDto
-		{
-			OnlineDeviceIds = onlineDevices.Select((x) =>
-			{
-				return x.Id;
-			}).ToList()
-		};
-		// Request errors are shown as pop-ups and logged through ExpressErrorLogger.
-		List<GetOnlineDevicesDetailsResultDto> list = await HttpClientExtensions.HandleAsync<GetOnlineDevicesDetailsResultDto>(new LambdaHttpApiRequest<GetOnlineDevicesDetailsResultDto>(async (HttpClient client, string url) =>
-		{
-			HttpResponseMessage response = await client.PostAsync(url + "/online-devices/details", request.ToJsonStringContent());
-			return (await response.HandleResponse<GetOnlineDevicesDetailsResultDto>()).Results;
-		}, base.HttpClient).SetPopUpExceptions(_windowLocator, base.ExpressErrorLogger));
-		// ToDictionary throws if the server returns the same DeviceId twice.
-		return (from x in list
-		select new
-		{
-			x.DeviceId,
-			x.ClientId,
-			x.State,
-			x.NetworkSignalStrength,
-			x.NeedWebsiteConfiguration,
-			x.LockDetailsList
-		}).ToDictionary(x => x.DeviceId, x => (x.ClientId, x.State, x.NetworkSignalStrength, x.NeedWebsiteConfiguration, x.LockDetailsList));
-	}
-
 	[RelayCommand]
 	private void LocksPageChanged(int page)
 	{
