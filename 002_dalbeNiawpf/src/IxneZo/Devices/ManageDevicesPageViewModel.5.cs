@@ -15,7 +15,7 @@ namespace dalbeNia.wpf.IxneZo.Devices;
 
 public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevicePageViewModel, DeviceInformation>, IDisposable
 {
-    partial void OnStateChanged(ManageDevicesPageState value) => StateChanged?.Invoke(this, EventArgs.Empty);
+    partial void OnStateChanged(ManageDevicesPageState value) => ManageDevicesStateChanged?.Invoke(this, EventArgs.Empty);
     
     /// <summary>
     /// Takes the default view of each new list, so filtering and sorting follow the list that
