@@ -6,5 +6,5 @@ public interface IKeySourceItemHelper
     /// overriddenValidityPeriods is optional and null by default. Its keys are Guids, each mapped
     /// to a list of periods.
     /// </summary>
-    ICollection<KeySourceItem> CreateKeySourceItems(IEnumerable<RoleItem> roles, Dictionary<Guid, List<JaldaTra.Application.Roles.ValidityPeriod>> overriddenValidityPeriods = null);
+    ICollection<KeySourceItem> CreateKeySourceItems(IEnumerable<RoleWithValidityPeriod> roles, Dictionary<Guid, List<JaldaTra.Application.Roles.ValidityPeriod>> overriddenValidityPeriods = null);
 }

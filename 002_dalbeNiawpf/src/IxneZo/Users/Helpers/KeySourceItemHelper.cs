@@ -1,4 +1,5 @@
 using dalbeNia.wpf.IxneZo.Common;
+using JaldaTra.Application.Common;
 using JaldaTra.Application.Roles;
 using JaldaTra.Presentation.NodeEditor.Helpers;
 using JaldaTra.Shared;
@@ -11,23 +12,23 @@ namespace dalbeNia.wpf.IxneZo.Users.Helpers
 {
     public class KeySourceItemHelper : IKeySourceItemHelper
     {
-        public ICollection<KeySourceItem> CreateKeySourceItems(IEnumerable<Role> roles, Dictionary<Guid, List<ValidityPeriod>>? overriddenValidityPeriods = null)
+        public ICollection<KeySourceItem> CreateKeySourceItems(IEnumerable<RoleWithValidityPeriod> roles, Dictionary<Guid, List<ValidityPeriod>>? overriddenValidityPeriods = null)
         {
             // Roles without codes are dropped before anything is counted, so header counts include
             // only roles that have codes. ToList stops the filter from being re-run on each later
             // query.
-            roles = roles.Where(o => o.Pins.Count > 0).ToList();
+            roles = roles.Where(o => o.AllLocks.Count > 0).ToList();
             var keySourceItems = new List<KeySourceItem>();
 
             if (roles.Any(role => role.Type == RoleType.Private))
             {
-                keySourceItems.Add(new KeySourceItem(Guid.Empty, $"{SharedStrings.PrivatePremises} ({roles.Count(r => r.Type == RoleType.Private)})", string.Empty, KeySourceItemType.Header, new List<string>(), RoleType.Both, "", null));
-                keySourceItems.AddRange(roles.Where(role => role.Type == RoleType.Private).Select(privateRole => new KeySourceItem(privateRole.Id, SharedStrings.PrivatePremises, privateRole.Name, KeySourceItemType.PrivatePremise, privateRole.Pins.Select(o => o.DisplayName).ToList(), RoleType.Private, "", GetValidityPeriods(privateRole, overriddenValidityPeriods))));
+                keySourceItems.Add(new KeySourceItem(Guid.Empty, $"{SharedStrings.PrivatePremises} ({roles.Count(r => r.Type == RoleType.Private)})", string.Empty, KeySourceItemType.Header, new List<string>(), RoleType.Unknown, "", null));
+                keySourceItems.AddRange(roles.Where(role => role.Type == RoleType.Private).Select(privateRole => new KeySourceItem(privateRole.Id, SharedStrings.PrivatePremises, privateRole.Name, KeySourceItemType.PrivatePremise, privateRole.AllLocks.Select(o => o.Name).ToList(), RoleType.Private, "", GetValidityPeriods(privateRole, overriddenValidityPeriods))));
             }
 
             // The method returns early when no later group exists, so the list never ends with a
             // separator.
-            if (roles.All(role => !(role.Type == RoleType.MasterKey || role.Type == RoleType.KeyChange)))
+            if (roles.All(role => !(role.Type == RoleType.Basic || role.Type == RoleType.SharedAccess)))
             {
                 return keySourceItems;
             }
@@ -36,36 +37,36 @@ namespace dalbeNia.wpf.IxneZo.Users.Helpers
             // role give header (2), two rows, separator, header (1), one row.
             if (keySourceItems.Any())
             {
-                keySourceItems.Add(new KeySourceItem(Guid.Empty, string.Empty, string.Empty, KeySourceItemType.Separator, new List<string>(), RoleType.Both, "", null));
+                keySourceItems.Add(new KeySourceItem(Guid.Empty, string.Empty, string.Empty, KeySourceItemType.Separator, new List<string>(), RoleType.Unknown, "", null));
             }
 
-            if (roles.Any(role => role.Type == RoleType.MasterKey))
+            if (roles.Any(role => role.Type == RoleType.Basic))
             {
-                var MasterKeyRoles = roles.Where(role => role.Type == RoleType.MasterKey).ToList();
+                var MasterKeyRoles = roles.Where(role => role.Type == RoleType.Basic).ToList();
 
-                keySourceItems.Add(new KeySourceItem(Guid.Empty, $"{SharedStrings.UserRoles} ({MasterKeyRoles.Count(r => r.Type == RoleType.MasterKey)})", string.Empty, KeySourceItemType.Header, new List<string>(), RoleType.Both, "", null));
-                keySourceItems.AddRange(MasterKeyRoles.Select(role => new KeySourceItem(role.Id, SharedStrings.UserRole, role.Name, KeySourceItemType.UserRole, role.Pins.Select(o => o.DisplayName).ToList(), RoleType.MasterKey, "", GetValidityPeriods(role, overriddenValidityPeriods))));
+                keySourceItems.Add(new KeySourceItem(Guid.Empty, $"{SharedStrings.UserRoles} ({MasterKeyRoles.Count(r => r.Type == RoleType.Basic)})", string.Empty, KeySourceItemType.Header, new List<string>(), RoleType.Unknown, "", null));
+                keySourceItems.AddRange(MasterKeyRoles.Select(role => new KeySourceItem(role.Id, SharedStrings.UserRole, role.Name, KeySourceItemType.UserRole, role.AllLocks.Select(o => o.Name).ToList(), RoleType.Basic, "", GetValidityPeriods(role, overriddenValidityPeriods))));
             }
 
-            if (roles.All(role => role.Type != RoleType.KeyChange))
+            if (roles.All(role => role.Type != RoleType.SharedAccess))
             {
                 return keySourceItems;
             }
 
             if (keySourceItems.Any())
             {
-                keySourceItems.Add(new KeySourceItem(Guid.Empty, string.Empty, string.Empty, KeySourceItemType.Separator, new List<string>(), RoleType.Both, "", null));
+                keySourceItems.Add(new KeySourceItem(Guid.Empty, string.Empty, string.Empty, KeySourceItemType.Separator, new List<string>(), RoleType.Unknown, "", null));
             }
 
-            var KeySharingRoles = roles.Where(role => role.Type == RoleType.KeyChange).ToList();
-            keySourceItems.Add(new KeySourceItem(Guid.Empty, $"{UsersStrings.KeySharingRoles} ({KeySharingRoles.Count(r => r.Type == RoleType.KeyChange)})", string.Empty, KeySourceItemType.Header, new List<string>(), RoleType.Both, "", null));
-            // The shared-by name is empty for roles that are not HasKeyChangeRole.
-            keySourceItems.AddRange(KeySharingRoles.Select(role => new KeySourceItem(role.Id, CommonStrings.SharedAccess, role.Name, KeySourceItemType.ShareAccessWith, role.Pins.Select(o => o.DisplayName).ToList(), RoleType.KeyChange, (role as HasKeyChangeRole)?.GetSharedByName() ?? "", GetValidityPeriods(role, overriddenValidityPeriods))));
+            var KeySharingRoles = roles.Where(role => role.Type == RoleType.SharedAccess).ToList();
+            keySourceItems.Add(new KeySourceItem(Guid.Empty, $"{UsersStrings.KeySharingRoles} ({KeySharingRoles.Count(r => r.Type == RoleType.SharedAccess)})", string.Empty, KeySourceItemType.Header, new List<string>(), RoleType.Unknown, "", null));
+            // The shared-by name is empty for roles that are not SharedRoleWithValidityPeriod.
+            keySourceItems.AddRange(KeySharingRoles.Select(role => new KeySourceItem(role.Id, CommonStrings.SharedAccess, role.Name, KeySourceItemType.SharedRole, role.AllLocks.Select(o => o.Name).ToList(), RoleType.SharedAccess, (role as IDataEntity as SharedRoleWithValidityPeriod)?.SharedBy ?? "", GetValidityPeriods(role, overriddenValidityPeriods))));
 
             return keySourceItems;
         }
 
-        private List<ValidityPeriod>? GetValidityPeriods(Role role, Dictionary<Guid, List<ValidityPeriod>>? overriddenValidityPeriods = null)
+        private List<ValidityPeriod>? GetValidityPeriods(RoleWithValidityPeriod role, Dictionary<Guid, List<ValidityPeriod>>? overriddenValidityPeriods = null)
         {
             // An override for the role id replaces the role's own periods entirely, even when the
             // override list is empty.
@@ -74,9 +75,10 @@ namespace dalbeNia.wpf.IxneZo.Users.Helpers
                 return periods;
             }
 
-            // Returns null for a role that is neither HasMasterKeyRole nor HasKeyChangeRole.
-            return (role as HasMasterKeyRole)?.GetCurrentValidityPeriods()
-                ?? (role as HasKeyChangeRole)?.GetCurrentValidityPeriods();
+            // The current (unexpired) periods of user and shared roles; null for any other role.
+            return role.Type is RoleType.Basic or RoleType.SharedAccess
+                ? role.ValidityPeriods.Where(period => !period.HasExpired).ToList()
+                : null;
         }
     }
 }
