@@ -6,6 +6,9 @@ namespace dalbeNia.wpf.IxneZo.Users;
 /// </summary>
 public class UserRouteChecker(IBlocklistService changeCalculator) : IUserRouteChecker
 {
+    /// <summary>
+    /// GetBlocklist gives the entries of its second context whose roles the first lacks.
+    /// </summary>
     public RecordBuckets TimeZoneValidation(InvitationContext parameters, InvitationContext cachedParameters) =>
         changeCalculator.GetBlocklist(cachedParameters, parameters);
 
@@ -22,10 +25,12 @@ public class UserRouteChecker(IBlocklistService changeCalculator) : IUserRouteCh
             .Concat(changed.GetEntries())
             .ToList();
 
-        // The roles on the keys that the edit adds or changes, as the current entries of those
-        // roles.
-        var keyRoleIds = changeCalculator.GetSubscriptions(cachedParameters, parameters)
+        // The roles on the keys that the edit adds, and the roles it adds to kept keys, as the
+        // current entries of those roles. GetSubscriptions lists the keys of its first context
+        // that the second lacks; ListEvents the roles of the second's keys that the first's lack.
+        var keyRoleIds = changeCalculator.GetSubscriptions(parameters, cachedParameters)
             .SelectMany(key => key.LinkedRecords)
+            .Concat(changeCalculator.ListEvents(cachedParameters, parameters).SelectMany(group => group.GetItems()))
             .Select(role => role.GetUserId())
             .ToHashSet();
         var sender = parameters.GetSender();
