@@ -90,7 +90,7 @@ namespace JaldaTra
             ViewModelLocator.RegisterTypes(builder);
 
             builder.RegisterType<IsBusyInterceptor>().AsSelf();
-            builder.RegisterType<UserRouteValidationHelper>().As<IUserRouteValidationHelper>();
+            builder.RegisterType<UserRouteChecker>().As<IUserRouteChecker>();
 
             // Each call to Build replaces Container with a new container.
             Container = builder.Build();
