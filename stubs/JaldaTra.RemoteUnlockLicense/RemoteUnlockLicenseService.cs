@@ -16,8 +16,9 @@ public sealed class RemoteUnlockLicenseService : ILicenseService
     // Shown, so the relay page tells that no licence is available.
     public bool IsRemoteUnlockSectionVisible() => true;
 
-    // Not a system-access restriction: a relay already set to remote unlock can still be cleared.
-    public bool IsSystemAccess() => false;
+    // Answered as system access, so a relay page never enables the remote-unlock option (with no
+    // licence taken, a cleared option could otherwise be set again).
+    public bool IsSystemAccess() => true;
 
     // No licence is taken; the pages are told again that none is free.
     public void TakeLicense() => RemoteOpenLicenseCountChanged?.Invoke(this, 0);
