@@ -10,6 +10,7 @@ public static class KeyExtensions
     {
         return new Key(keyDto.KeyId,
             keyDto.KeyType, rolesForKey.Roles, rolesForKey.HiddenRoleCount, keyDto.SerialNumber, keyDto.Label, keyDto.ProgrammingState,
-            keyDto.UserId, keyDto.BlocklistId, keyDto.IsActive, keyDto.BlockingState);
+            keyDto.UserId, keyDto.BlocklistId, keyDto.IsActive, keyDto.BlockingState,
+            keyDto.DeviceType, keyDto.ActivationCode, keyDto.LockCustomerId, keyDto.LocationId, keyDto.CanBeCleared);
     }
 }

@@ -21,5 +21,10 @@ public enum KeyProgrammingState
     DraftEmpty        = 13,
     DraftOta          = 14,
     Phased            = 15,
-    OpenedByFirstTime = 16
+    OpenedByFirstTime = 16,
+
+    // Record states under which the clear-key dialog lets a connected empty key be cleared (ClearKeyDialogViewModel).
+    None                     = 17,
+    Activated                = 18,
+    ActivatedInvalidChecksum = 19
 }

@@ -1,4 +1,5 @@
 using JaldaTra.Shared.Keys;
+using JaldaTra.Shared.Locks;
 using System;
 
 namespace JaldaTra.Domain.Keys.Get
@@ -10,7 +11,7 @@ namespace JaldaTra.Domain.Keys.Get
         /// plain strings (label, swVersion, hwVersion, serialNumber), so passing them in the wrong
         /// order still compiles. No argument is checked for null.
         /// </summary>
-        public KeyDto(Guid keyId, KeyType keyType, string label, Guid userId, KeyProgrammingState programmingState, string swVersion, string hwVersion, Guid blocklistId, string serialNumber, int accessPointCount, bool isActive, BlockingState blockingState)
+        public KeyDto(Guid keyId, KeyType keyType, string label, Guid userId, KeyProgrammingState programmingState, string swVersion, string hwVersion, Guid blocklistId, string serialNumber, int accessPointCount, bool isActive, BlockingState blockingState, DeviceType deviceType, string activationCode, Guid lockCustomerId, Guid? locationId, bool canBeCleared)
         {
             KeyId = keyId;
             KeyType = keyType;
@@ -24,6 +25,11 @@ namespace JaldaTra.Domain.Keys.Get
             AccessPointCount = accessPointCount;
             IsActive = isActive;
             BlockingState = blockingState;
+            DeviceType = deviceType;
+            ActivationCode = activationCode;
+            LockCustomerId = lockCustomerId;
+            LocationId = locationId;
+            CanBeCleared = canBeCleared;
         }
 
         public Guid KeyId { get; }
@@ -38,5 +44,12 @@ namespace JaldaTra.Domain.Keys.Get
         public int AccessPointCount { get; }
         public bool IsActive { get; }
         public BlockingState BlockingState { get; }
+
+        // The key's clearing-form data (read by the clear-key dialog), as the backend's key answer gives it.
+        public DeviceType DeviceType { get; }
+        public string ActivationCode { get; }
+        public Guid LockCustomerId { get; }
+        public Guid? LocationId { get; }
+        public bool CanBeCleared { get; }
     }
 }

@@ -474,7 +474,7 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
         // Only these record states allow an empty key to be cleared. A null record falls to the
         // failed state.
         if (this._keyToClear?.State is KeyProgrammingState.None
-            or KeyProgrammingState.Cleared
+            or KeyProgrammingState.ClearingSuccessful
             or KeyProgrammingState.Activated
             or KeyProgrammingState.ActivatedInvalidChecksum)
         {

@@ -1,4 +1,5 @@
 using JaldaTra.Shared.Keys;
+using JaldaTra.Shared.Locks;
 
 namespace JaldaTra.Application.Keys;
 
@@ -8,7 +9,7 @@ namespace JaldaTra.Application.Keys;
 /// runs again on every read; pass a materialized collection. The constructor checks nothing, and
 /// equality stays by reference.
 /// </summary>
-public class Key(Guid id, KeyType type, IEnumerable<Guid> roles, int hiddenRolesCount, string serialNumber, string label, KeyProgrammingState state, Guid userId, Guid blocklistId, bool isActive, BlockingState blockingState)
+public class Key(Guid id, KeyType type, IEnumerable<Guid> roles, int hiddenRolesCount, string serialNumber, string label, KeyProgrammingState state, Guid userId, Guid blocklistId, bool isActive, BlockingState blockingState, DeviceType deviceType, string activationCode, Guid lockCustomerId, Guid? locationId, bool canBeCleared)
 {
     /// <summary>
     /// Id of the key used as public and unchangeable identifier.
@@ -65,4 +66,29 @@ public class Key(Guid id, KeyType type, IEnumerable<Guid> roles, int hiddenRoles
     /// Id of the blocklist of the key.
     /// </summary>
     public Guid BlocklistId { get; } = blocklistId;
+
+    /// <summary>
+    /// Type of the device the key is programmed for, handed to the programming queue when the key is cleared.
+    /// </summary>
+    public DeviceType DeviceType { get; } = deviceType;
+
+    /// <summary>
+    /// Activation code of the key, handed to the programming queue when the key is cleared.
+    /// </summary>
+    public string ActivationCode { get; } = activationCode;
+
+    /// <summary>
+    /// Customer id of the locks the key is programmed for.
+    /// </summary>
+    public Guid LockCustomerId { get; } = lockCustomerId;
+
+    /// <summary>
+    /// Id of the key's location, if it has one.
+    /// </summary>
+    public Guid? LocationId { get; } = locationId;
+
+    /// <summary>
+    /// Whether the back-end allows the key to be cleared.
+    /// </summary>
+    public bool CanBeCleared { get; } = canBeCleared;
 }
