@@ -79,6 +79,11 @@ namespace JaldaTra
             builder.RegisterType<UserRightStringsHelper>().As<IUserRightStringsHelper>().As<IUserRightCatalog>();
             builder.RegisterType<DriverHelper>().As<IDriverHelper>();
             builder.RegisterType<ErrorCodeHelper>().As<IErrorCodeHelper>();
+            // Plain stand-in of the remote-unlock licence server (stubs/): it always refuses. One
+            // instance, since every relay page listens to the same count.
+            builder.RegisterType<JaldaTra.RemoteUnlockLicense.RemoteUnlockLicenseService>()
+                .As<dalbeNia.wpf.IxneZo.Security.Sydeto.ILicenseService>()
+                .As<dalbeNia.wpf.IxneZo.Security.Sydeto.IRemoteUnlockLicenseService>().SingleInstance();
             builder.RegisterType<dalbeNia.wpf.IxneZo.Users.TimeZoneHelper>().As<ITimeZoneHelper>();
 
             // In Autofac the last registration for a service wins, so the modules can override any
