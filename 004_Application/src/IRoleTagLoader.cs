@@ -10,5 +10,5 @@ public interface IRoleTagLoader
 {
     Task<List<CombinedShare>> GetTagsByIds(List<Guid> premiseIds, string? roleName = null);
 
-    Task<List<IDataEntity>> FilterRoleTags(List<Guid> premiseIds, string roleName, List<IIdentifiedItem> items);
+    Task<List<RoleWithValidityPeriod>> FilterRoleTags(List<Guid> premiseIds, string roleName, List<IIdentifiedItem> items);
 }

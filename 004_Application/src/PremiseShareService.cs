@@ -35,7 +35,7 @@ public partial class PremiseShareService : IRoleTagLoader
         return combinedShares;
     }
 
-    public async Task<List<IDataEntity>> FilterRoleTags(List<Guid> premiseIds, string roleName, List<IIdentifiedItem> items)
+    public async Task<List<RoleWithValidityPeriod>> FilterRoleTags(List<Guid> premiseIds, string roleName, List<IIdentifiedItem> items)
     {
         var combinedShares = await GetTagsByIds(premiseIds, roleName);
         return combinedShares.Select(x => ToSharedRole(x, items)).ToList();
@@ -44,7 +44,7 @@ public partial class PremiseShareService : IRoleTagLoader
     /// <summary>
     /// Only items whose name appears in the share's lock list are attached.
     /// </summary>
-    private IDataEntity ToSharedRole(CombinedShare share, List<IIdentifiedItem> items)
+    private RoleWithValidityPeriod ToSharedRole(CombinedShare share, List<IIdentifiedItem> items)
     {
         return new SharedRoleWithValidityPeriod(
             share.Id,

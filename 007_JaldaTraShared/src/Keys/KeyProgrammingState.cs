@@ -21,5 +21,12 @@ public enum KeyProgrammingState
     DraftEmpty        = 13,
     DraftOta          = 14,
     Phased            = 15,
-    OpenedByFirstTime = 16
+    OpenedByFirstTime = 16,
+
+    // States of a fob whose roles or programming the user's keys page is waiting on (EditUserKeysViewModel leaves its roles alone meanwhile).
+    AddRolesInProgress      = 17,
+    RemoveRolesInProgress   = 18,
+    ProgrammingRequested    = 19,
+    ReprogrammingRequested  = 20,
+    ReprogrammingInProgress = 21
 }

@@ -72,6 +72,7 @@ public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
 			var userKey = await _keyQueries.GetKeyById(UserId.Value);
 			if (userKey is not null)
 			{
+				PhoneKey = userKey;
 				IsPhoneKeySelected = true;
 
 				SelectedPhoneKeyRoles = currentRoles
@@ -116,9 +117,7 @@ public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
 
 				var keyFobItemContainerViewModel = new KeyFobItemContainerViewModel(key, _roleQueries,
 					_blocklistsQueries, blocklistGroup, _messenger, type);
-				var keyRoles = (await _roleQueries.GetCombinedRoleListForKey(key.Id))
-					.Cast<RoleWithValidityPeriod>()
-					.ToList();
+				var keyRoles = await GetCombinedRoleListForKey(key);
 
 				// A key role the user also holds is swapped for the user's own entry with the same
 				// RoleId, so both lists show the same role data.

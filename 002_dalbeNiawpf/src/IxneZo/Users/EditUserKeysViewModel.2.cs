@@ -19,13 +19,13 @@ public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
         if (KeyFobItemContainerViewModels.Any(x => x.IsKeyFobDeleted is false))
         {
             // Deleted keys are skipped, and so are inactive keys that are already programmed. Only
-            // active keys, or keys whose state is NotProgrammed or Unknown, must have at least one
+            // active keys, or keys whose state is New (never programmed) or Unknown, must have at least one
             // source selected.
             allNewKeyFobsHaveSources = KeyFobItemContainerViewModels
                 .Where(x => x.IsKeyFobDeleted == false)
                 .Where(x => x.IsKeyActive || x.KeyState is
                 (
-                    KeyProgrammingState.NotProgrammed or
+                    KeyProgrammingState.New or
                     KeyProgrammingState.Unknown
                 ))
                 .All(y => y.KeySourceItemContainerViewModel.SelectedKeyItems.Any());
@@ -48,7 +48,7 @@ public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
                 .Where(x => x.IsKeyFobDeleted == false)
                 .Where(x => x.IsKeyActive || x.KeyState is
                 (
-                    KeyProgrammingState.NotProgrammed or
+                    KeyProgrammingState.New or
                     KeyProgrammingState.Unknown
                 ))
                 .All(y => y.KeySourceItemContainerViewModel.SelectedKeyItems.Any());

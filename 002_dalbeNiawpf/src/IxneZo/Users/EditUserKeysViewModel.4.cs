@@ -10,6 +10,7 @@ using CommunityToolkit.Mvvm.Messaging.Messages;
 using dalbeNia.wpf.Controls.Wizard;
 using dalbeNia.wpf.IxneZo.Messages;
 using dalbeNia.wpf.IxneZo.Premises;
+using JaldaTra.Shared.Keys;
 using System.Collections.Generic;
 using System.Text;
 
@@ -192,7 +193,7 @@ namespace dalbeNia.wpf.IxneZo.Users
                 return;
 
             K5KeyCount++;
-            var view = new KeyFobItemContainerView();
+            var view = new KeyFobs.KeyFobItemContainer(KeyType.K5Key);
             var viewModel = view.DataContext as KeyFobItemContainerViewModel;
 
             await viewModel.InitializeAsync();
@@ -229,7 +230,7 @@ namespace dalbeNia.wpf.IxneZo.Users
                 return;
 
             KeyFobCount++;
-            var view = new KeyFobItemContainerView();
+            var view = new KeyFobs.KeyFobItemContainer(KeyType.KeyFob);
             var viewModel = view.DataContext as KeyFobItemContainerViewModel;
 
             await viewModel.InitializeAsync();
@@ -255,8 +256,8 @@ namespace dalbeNia.wpf.IxneZo.Users
 
 
         /// <summary>
-        /// Returns "All locks" when there are no roles, when the premises query fails, or when none
-        /// of the roles' ids is found in the returned names.
+        /// Returns "All locks" when there are no roles, or when none of the roles' premises ids is
+        /// found among the private premises names.
         /// </summary>
         private async Task<string> GetLocksSummary(List<RoleWithValidityPeriod> roles)
         {
@@ -264,37 +265,37 @@ namespace dalbeNia.wpf.IxneZo.Users
                 return "All locks";
 
 
-            var premisesResult = await _messenger.Send(new GetAllPrivatePremisesNameByIdQuery(IxneZoId, PremisesId));
-            if (!premisesResult.IsSuccess)
-                return "All locks";
-
-            var premises = premisesResult.Data;
+            // The names of the roles' private premises by id; the lookup answers private premises
+            // only, so ids of other premises find no name.
+            var premises = (await _privatePremiseQueries.GetDevicesByIds(roles.SelectMany(x => x.Premises)))
+                .DistinctBy(x => x.Id)
+                .ToDictionary(x => x.Id, x => x.Name);
 
 
 
             var sb = new StringBuilder();
 
             var rolesWithLocks = roles
-                .Where(x => x.PrivatePremisesIds.Any())
+                .Where(x => x.Premises.Any())
                 .ToList();
 
             // Ids missing from the name lookup are dropped, and Distinct keeps a premises shared
             // by several roles from being counted twice.
             var allPrivatePremisesIds = rolesWithLocks
-                .SelectMany(x => x.PrivatePremisesIds)
+                .SelectMany(x => x.Premises)
                 .Where(x => premises.ContainsKey(x))
                 .Distinct()
                 .ToList();
 
-            // Roles are grouped by the IntersectionCount of their premises ids with the known set,
+            // Roles are grouped by how many of their premises ids are in the known set,
             // and the groups are taken from the highest key down. That decides which premises name
             // leads the summary. GroupBy and OrderByDescending both keep input order, so roles
             // with equal keys stay in the order they were given.
             var groupedPrivatePremisesIds = rolesWithLocks
-                .GroupBy(x => allPrivatePremisesIds.IntersectionCount(x.PrivatePremisesIds))
+                .GroupBy(x => allPrivatePremisesIds.Intersect(x.Premises).Count())
                 .OrderByDescending(x => x.Key)
                 .SelectMany(x => x.ToList())
-                .SelectMany(x => x.PrivatePremisesIds)
+                .SelectMany(x => x.Premises)
                 .Where(x => premises.ContainsKey(x))
                 .Distinct()
                 .ToList();

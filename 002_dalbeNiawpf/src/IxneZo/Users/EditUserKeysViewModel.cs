@@ -203,7 +203,7 @@ namespace dalbeNia.wpf.IxneZo.Users
                    (keyFobItemContainerViewModel != null &&
                     !keyFobItemContainerViewModel.IsKeyActive &&
                     keyFobItemContainerViewModel.KeySourceItemContainerViewModel != null &&
-                    keyFobItemContainerViewModel.KeySourceItemContainerViewModel.ProgrammingState is KeyProgrammingState.ProgrammingRequested or KeyProgrammingState.ProgrammingInProgress or KeyProgrammingState.ReprogrammingRequested or KeyProgrammingState.ReprogrammingInProgress);
+                    keyFobItemContainerViewModel.KeySourceItemContainerViewModel.ProgrammingState is KeyProgrammingState.ProgrammingRequested or KeyProgrammingState.ProgrammingStarted or KeyProgrammingState.ReprogrammingRequested or KeyProgrammingState.ReprogrammingInProgress);
         }
 
         private static void UpdateKeySourceContainer(KeySourceItemContainerViewModel container, Guid roleId, KeySourceItem newItem)
@@ -237,7 +237,7 @@ namespace dalbeNia.wpf.IxneZo.Users
             _isRefreshing = true;
             try
             {
-                await InitializeCommonData();
+                await InitializeCommonData(roleIds);
                 if (PhoneKey != null)
                 {
                     var affectedRolePhoneKeys = PhoneKeySourceItemContainerViewModel.SelectedKeyItems

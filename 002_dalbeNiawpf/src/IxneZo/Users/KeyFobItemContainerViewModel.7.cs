@@ -21,6 +21,16 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
         OnPropertyChanged(nameof(KeySourceItemContainerViewModel));
     }
 
+    /// <summary>
+    /// Readies a key the keys page has just added: its locks and blocklist groups are loaded, and
+    /// from then on role changes mark the key edited.
+    /// </summary>
+    public async Task InitializeAsync()
+    {
+        await PopulateAsync();
+        CompleteInitialization();
+    }
+
     // The key's sources were set up or changed: its locks and blocklist groups follow them.
     private Task OnKeySourceItemContainerViewModelOnKeySourcesChanged() => PopulateAsync();
 

@@ -57,6 +57,12 @@ public sealed class KeySourceItem : IEquatable<KeySourceItem>
     public List<ValidityPeriod> ValidityPeriods { get; }
 
     /// <summary>
+    /// Whether the item's role is ticked among the key sources; the keys page clears it when the
+    /// role is deselected and sets it when a phone key takes the role.
+    /// </summary>
+    public bool IsSelected { get; set; }
+
+    /// <summary>
     /// Built from Header and Name, for example "Staff" and "Door" give "Staff_Door_Button". Two
     /// items sharing both values get the same id.
     /// </summary>

@@ -1,4 +1,7 @@
 using System.Windows.Controls;
+using CommunityToolkit.Mvvm.Messaging;
+using JaldaTra.Application.Keys;
+using JaldaTra.Shared.Keys;
 
 namespace dalbeNia.wpf.IxneZo.Users.KeyFobs;
 
@@ -13,5 +16,22 @@ internal partial class KeyFobItemContainer : UserControl
     public KeyFobItemContainer()
     {
         InitializeComponent();
+    }
+
+    /// <summary>
+    /// The view of a key the keys page adds: its view model holds a new key of the given type with
+    /// a fresh id and no roles, label or blocklist group, not yet programmed (Unknown) and
+    /// unblocked.
+    /// </summary>
+    public KeyFobItemContainer(KeyType keyType) : this()
+    {
+        DataContext = new KeyFobItemContainerViewModel(
+            new Key(Guid.NewGuid(), keyType, [], 0, string.Empty, string.Empty, KeyProgrammingState.Unknown,
+                Guid.Empty, Guid.Empty, false, BlockingState.Unblocked),
+            ServiceLocator.GetService<IRoleRepository>(),
+            ServiceLocator.GetService<IBlocklistService2>(),
+            null!,
+            ServiceLocator.GetService<IMessenger>(),
+            keyType);
     }
 }

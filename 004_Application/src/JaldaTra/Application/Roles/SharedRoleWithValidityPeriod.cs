@@ -9,8 +9,8 @@ using JaldaTra.Application.Common;
 namespace JaldaTra.Application.Roles;
 
 /// <summary>
-/// Equality compares the list properties by reference, and with-copies share the same list
-/// instances.
+/// A role shared with the user: a user's role with the name of who shared it. Equality compares
+/// the list properties by reference, and with-copies share the same list instances.
 /// </summary>
 public record SharedRoleWithValidityPeriod(
     Guid Id,
@@ -21,4 +21,4 @@ public record SharedRoleWithValidityPeriod(
     RoleType Type,
     string? TimeZone,
     List<IIdentifiedItem> AllLocks,
-    string? SharedBy) : IDataEntity;
+    string? SharedBy) : RoleWithValidityPeriod(Id, Name, Description ?? string.Empty, Premises, ValidityPeriods, Type, TimeZone ?? string.Empty, AllLocks);
