@@ -23,10 +23,15 @@ public enum KeyProgrammingState
     Phased            = 15,
     OpenedByFirstTime = 16,
 
+    // Record states under which the clear-key dialog lets a connected empty key be cleared (ClearKeyDialogViewModel).
+    None                     = 17,
+    Activated                = 18,
+    ActivatedInvalidChecksum = 19,
+
     // States of a fob whose roles or programming the user's keys page is waiting on (EditUserKeysViewModel leaves its roles alone meanwhile).
-    AddRolesInProgress      = 17,
-    RemoveRolesInProgress   = 18,
-    ProgrammingRequested    = 19,
-    ReprogrammingRequested  = 20,
-    ReprogrammingInProgress = 21
+    AddRolesInProgress      = 20,
+    RemoveRolesInProgress   = 21,
+    ProgrammingRequested    = 22,
+    ReprogrammingRequested  = 23,
+    ReprogrammingInProgress = 24
 }

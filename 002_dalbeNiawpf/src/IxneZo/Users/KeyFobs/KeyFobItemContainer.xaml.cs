@@ -2,6 +2,7 @@ using System.Windows.Controls;
 using CommunityToolkit.Mvvm.Messaging;
 using JaldaTra.Application.Keys;
 using JaldaTra.Shared.Keys;
+using JaldaTra.Shared.Locks;
 
 namespace dalbeNia.wpf.IxneZo.Users.KeyFobs;
 
@@ -20,14 +21,15 @@ internal partial class KeyFobItemContainer : UserControl
 
     /// <summary>
     /// The view of a key the keys page adds: its view model holds a new key of the given type with
-    /// a fresh id and no roles, label or blocklist group, not yet programmed (Unknown) and
-    /// unblocked.
+    /// a fresh id and no roles, label, blocklist group or clearing-form data, not yet programmed
+    /// (Unknown) and unblocked.
     /// </summary>
     public KeyFobItemContainer(KeyType keyType) : this()
     {
         DataContext = new KeyFobItemContainerViewModel(
             new Key(Guid.NewGuid(), keyType, [], 0, string.Empty, string.Empty, KeyProgrammingState.Unknown,
-                Guid.Empty, Guid.Empty, false, BlockingState.Unblocked),
+                Guid.Empty, Guid.Empty, false, BlockingState.Unblocked, DeviceType.Unknown, string.Empty, Guid.Empty, null,
+                false),
             ServiceLocator.GetService<IRoleRepository>(),
             ServiceLocator.GetService<IBlocklistService2>(),
             null!,
