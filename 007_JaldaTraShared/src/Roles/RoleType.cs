@@ -8,5 +8,9 @@ public enum RoleType
     SharedAccess = 3,
     Admin        = 4,
 
-    Unknown = 5
+    Unknown = 5,
+
+    // Roles that go on one kind of key only (the user's keys page).
+    KeyFobRole = 6,
+    K5KeyRole  = 7
 }

@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using CommunityToolkit.Mvvm.Messaging.Messages;
+using JaldaTra.Shared.Roles;
 using dalbeNia.wpf.Controls.Wizard;
 using dalbeNia.wpf.IxneZo.Messages;
 using dalbeNia.wpf.IxneZo.Premises;
@@ -82,7 +83,7 @@ namespace dalbeNia.wpf.IxneZo.Users
 
             switch(role.Type)
             {
-                case RoleTypes.KeyFobRole:
+                case RoleType.KeyFobRole:
                     var targetKeyFobItemContainer = KeyFobItemContainerViewModels.FirstOrDefault(x => x.SelectedRoles.Count < 2);
 
                     if (targetKeyFobItemContainer is null)
@@ -95,7 +96,7 @@ namespace dalbeNia.wpf.IxneZo.Users
 
                     targetKeyFobItemContainer!.SelectedRoles.Add(role);
                     break;
-                case RoleTypes.K5KeyRole:
+                case RoleType.K5KeyRole:
                     var targetK5KeyItemContainer = K5KeyItemContainerViewModels.FirstOrDefault(x => x.SelectedRoles.Count < 1);
 
                     if(targetK5KeyItemContainer is null)
