@@ -78,6 +78,7 @@ namespace JaldaTra
             builder.RegisterType<PhoneNumberFormattingService>().As<IPhoneNumberFormattingService>();
             builder.RegisterType<UserRightStringsHelper>().As<IUserRightStringsHelper>().As<IUserRightCatalog>();
             builder.RegisterType<DriverHelper>().As<IDriverHelper>();
+            builder.RegisterType<ErrorCodeHelper>().As<IErrorCodeHelper>();
             builder.RegisterType<dalbeNia.wpf.IxneZo.Users.TimeZoneHelper>().As<ITimeZoneHelper>();
 
             // In Autofac the last registration for a service wins, so the modules can override any
@@ -89,7 +90,7 @@ namespace JaldaTra
             ViewModelLocator.RegisterTypes(builder);
 
             builder.RegisterType<IsBusyInterceptor>().AsSelf();
-            builder.RegisterType<UserRouteValidationHelper>().As<IUserRouteValidationHelper>();
+            builder.RegisterType<UserRouteChecker>().As<IUserRouteChecker>();
 
             // Each call to Build replaces Container with a new container.
             Container = builder.Build();
