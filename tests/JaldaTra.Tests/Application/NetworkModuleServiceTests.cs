@@ -1,0 +1,60 @@
+using JaldaTra.Domain.NetworkModules;
+using JaldaTra.Domain.NetworkModules.Create;
+using JaldaTra.Domain.NetworkModules.Get;
+using JaldaTra.Shared.NetworkModules;
+using JaldaTra.Shared.OnlineDevices;
+using Xunit;
+
+namespace JaldaTra.Tests.Application;
+
+public class NetworkModuleServiceTests
+{
+	private sealed class Provider(NetworkModuleDto module, SoftwareUpdateInfoDto update) : INetworkModulesProvider
+	{
+		public Task<NetworkModuleDto> GetNetworkModule(Guid moduleId) => Task.FromResult(module);
+		public Task<SoftwareUpdateInfoDto> GetNetworkModuleSoftwareUpdate(Guid moduleId) => Task.FromResult(update);
+		public Task<JaldaTra.Domain.Common.PaginatedResponse<List<OnlineDeviceDto>>> GetOnlineDevices(NetworkModuleQueryParameters q) => throw new NotSupportedException();
+		public Task<NetworkModuleDto> CreateNetworkModule(CreateNetworkModuleDto dto) => throw new NotSupportedException();
+		public Task UpdateNetworkModule(Guid id, CreateNetworkModuleDto request) => throw new NotSupportedException();
+		public Task<List<NetworkModuleTaskDto>> GetNetworkModuleTasks(Guid id) => throw new NotSupportedException();
+		public Task<NetworkModuleTaskDto> SetNetworkModuleTask(Guid id, DateTime? reboot, int? from, int? window, NetworkModuleTaskType type) => throw new NotSupportedException();
+		public Task DeleteNetworkModule(Guid id) => throw new NotSupportedException();
+		public Task<JaldaTra.Domain.NetworkModules.Readers.ReaderDto> GetReader(Guid readerId) => throw new NotSupportedException();
+		public Task ActivateDiagnostics(Guid id) => throw new NotSupportedException();
+		public Task DeactivateDiagnostics(Guid id) => throw new NotSupportedException();
+	}
+
+	// The network-module properties page reads these NetworkModuleConfig members: SessionId is the
+	// module id, Label its name, Description its time zone, RetryCount its serial number, Location
+	// the IP settings, Schedule the DNS servers; attached devices without an online module are left
+	// out. The software-update status carries the current version, availability and next version.
+	[Fact]
+	public async Task PropertiesPageDataComesFromTheModuleAndItsSoftwareUpdate()
+	{
+		var id = Guid.NewGuid();
+		var moduleId = Guid.NewGuid();
+		var dto = new NetworkModuleDto
+		{
+			Id = id, Name = "Hall", TimeZoneId = "Europe/Oslo", SerialNumber = 1234, Type = NetworkModuleType.N500,
+			NetworkSettings = new NetworkSettingsDto("10.0.0.1", "255.255.255.0", "", "10.0.0.9", false, false),
+			DnsSettings = new DnsSettingsDto("dns1", "", false),
+			ServerPinningSettings = new ServerPinningSettingsDto("key", NetworkModulePinningMode.DomainCheck),
+			UpdateSettings = new UpdateSettingsDto(true, 9000, 600),
+			AttachedDevices =
+			[
+				new AttachedDeviceDto { Id = moduleId, Type = OnlineDeviceType.OnlineModule, SerialNumber = "S1", OnlineModuleId = moduleId },
+				new AttachedDeviceDto { Id = Guid.NewGuid(), Type = OnlineDeviceType.Reader, SerialNumber = "S2" }
+			]
+		};
+		var service = new NetworkModuleService(new Provider(dto, new SoftwareUpdateInfoDto { CurrentVersion = 7, IsUpdateAvailable = true, NextVersion = 8 }));
+
+		var module = await service.GetNetworkModuleDetails(id);
+		var update = await service.GetNetworkModuleStatus(id);
+
+		Assert.Equal((id, "Hall", "Europe/Oslo", 1234, 9000), (module.SessionId, module.Label, module.Description, module.RetryCount, module.Channel));
+		Assert.Equal(("10.0.0.1", "255.255.255.0", "10.0.0.9", false), (module.Location!.Code, module.Location.Key, module.Location.Path, module.Location.IsLocked));
+		Assert.Equal(("dns1", NetworkModulePinningMode.DomainCheck), (module.Schedule.Label, module.Firmware!.PinningMode));
+		Assert.Equal(moduleId, Assert.Single(module.Entries).OwnerId);
+		Assert.Equal((7, true, 8), (update.UpdateTimeFromMidnightInSeconds, update.IsEnabled, update.RetryLimit));
+	}
+}
