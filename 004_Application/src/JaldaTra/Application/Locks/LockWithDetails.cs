@@ -117,6 +117,11 @@ public sealed class LockWithDetails : IEquatable<LockWithDetails>, ICloneable, I
 
     public DisplayDeviceState? DisplayDeviceState => _displayDeviceState;
     public bool HasRemoteOpen => _hasRemoteOpen;
+
+    /// <summary>
+    /// The name of the relay a relay (IP) lock hangs on; the devices page shows it in the lock's tag.
+    /// </summary>
+    public string? RelayName { get; set; }
     /// <summary>
     /// Rebuilt on every read, so it always reflects the current PlacementCode and Name.
     /// </summary>
