@@ -39,14 +39,14 @@ namespace dalbeNia.wpf.IxneZo.Devices
             {
                 switch (onlineDevice.DeviceType)
                 {
-                    case OnlineDeviceType.CommPoint:
+                    case OnlineDeviceType.NetworkModule:
                         {
                             // A comm point only reports whether it is connected. Base id, alarm
                             // clock time and modes stay null, false or empty for this type.
-                            var onlineDeviceStatus = await _onlineDeviceQueries.GetOnlineDeviceStatus(onlineDevice.Id);
-                            var displayDeviceState = onlineDeviceStatus.IsConnected
+                            var isConnected = await _onlineDeviceQueries.IsNetworkModuleActive(onlineDevice.Id);
+                            var displayDeviceState = isConnected
                                 ? DisplayDeviceState.Connected
-                                : DisplayDeviceState.Disconnected;
+                                : DisplayDeviceState.NotConnected;
                             // The modes list is empty rather than null, so callers can enumerate
                             // it without a null check.
                             return (onlineDevice.Id, (null, displayDeviceState, null, false, new List<RelayLockDescriptor>()));

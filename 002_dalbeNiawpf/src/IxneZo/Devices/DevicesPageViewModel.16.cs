@@ -79,10 +79,10 @@ namespace dalbeNia.wpf.IxneZo.Devices
         {
             // Single throws if the device is not on the currently loaded page or appears on it
             // more than once. Only rows from the last LoadGridData call can be resolved.
-            var onlineDevice = OnlineDevices.Single(x => x.OnlineDeviceId == onlineDeviceId);
-            return await _networkModuleIdResolver.ResolveNetworkModuleId(
+            var onlineDevice = OnlineDevices.Single(x => x.Id == onlineDeviceId);
+            return await _networkModuleIdResolver.RegisterOnlineDevice(
                             onlineDeviceId,
-                            onlineDevice.LockInterfaceNetworkModuleId);
+                            onlineDevice.ProductCode);
         }
 
         public async Task EnqueueNetworkModuleTask(Guid networkModuleId, 
@@ -92,7 +92,7 @@ namespace dalbeNia.wpf.IxneZo.Devices
         {
             try
             {
-                await _onlineDeviceCommands.EnqueueNetworkModuleTask(networkModuleId, null, null, null, type);
+                await _onlineDeviceCommands.SetNetworkModuleTaskAsync(networkModuleId, null, null, null, type);
                 // requestSendSucceededMessage is a format string whose {0} receives the device
                 // name. A placeholder index above 0 makes string.Format throw.
                 var notificationMessage = string.Format(requestSendSucceededMessage, onlineDeviceName);

@@ -190,9 +190,9 @@ public partial class DevicesPageViewModel : PremisesFilterPage
                 // A pending online device takes precedence; only when none is set does the request
                 // go to the selected locks.
                 if (_pendingRequestMenuDevice != null)
-                    await RequestAuditTrailsForSelectedDevices(_pendingRequestMenuDevice);
+                    await ShowSendAuditTrailsRequestForOnlineDevicePopup([_pendingRequestMenuDevice.Id]);
                 else
-                    await RequestAuditTrailsForSelectedLocks();
+                    await ShowSendAuditTrailsRequestPopup(SelectedLockIds);
             })
         };
 
@@ -206,21 +206,21 @@ public partial class DevicesPageViewModel : PremisesFilterPage
                     // Same routing as the request item: the pending device first, otherwise the
                     // selected locks.
                     if (_pendingRequestMenuDevice != null)
-                        await RequestAuditTrailsForSelectedDevices(_pendingRequestMenuDevice);
+                        await ShowSendAuditTrailsRequestForOnlineDevicePopup([_pendingRequestMenuDevice.Id]);
                     else
-                        await RequestAuditTrailsForSelectedLocks();
+                        await ShowSendAuditTrailsRequestPopup(SelectedLockIds);
                 })
             },
             RequestAuditTrailsMenuItem,
             new MenuItem
             {
-                Header = ClearLockDialogStrings.ClearLock,
+                Header = SharedStrings.Clear,
                 Command = new AsyncRelayCommand(async () =>
                 {
                     // Clears the pending device if one is set, otherwise every lock in
                     // SelectedLockIds.
                     if (_pendingRequestMenuDevice != null)
-                        await ClearDevice(_pendingRequestMenuDevice);
+                        await MarkOnlineDeviceForClearing([_pendingRequestMenuDevice.Id]);
                     else
                         await ClearLocks(SelectedLockIds);
                 })

@@ -144,7 +144,7 @@ namespace dalbeNia.wpf.IxneZo.Devices
             // trails, clear lock.
             _s50AndHybridContextMenuItems[0].Header = DialogStrings.ReadAuditTrails;
             _s50AndHybridContextMenuItems[1].Header = DevicesStrings.RequestAuditTrails;
-            _s50AndHybridContextMenuItems[2].Header = ClearLockDialogStrings.ClearLock;
+            _s50AndHybridContextMenuItems[2].Header = SharedStrings.Clear;
 
             // The grids are rebuilt on the UI thread so grid items pick up the new culture's
             // labels. This task is not awaited, so base.UpdateLocalization may run before the
@@ -213,7 +213,7 @@ namespace dalbeNia.wpf.IxneZo.Devices
             // The relay menu is used if any selected lock is neither S50 nor Hybrid. The
             // S50/Hybrid menu appears only when every matching selected lock is S50 or Hybrid,
             // which includes an empty selection or no matching lock.
-            if (Locks.Any(x => lockIds.Contains(x.Id) && x.Type is not (LockType.S50 or LockType.Hybrid)))
+            if (Locks.Any(x => lockIds.Contains(x.LockId) && x.Type is not (JaldaTra.Shared.Locks.LockType.S50 or JaldaTra.Shared.Locks.LockType.Hybrid)))
             {
                 var contextMenuItems = new ObservableCollection<MenuItem>();
                 foreach (var item in _relayLocksMenuItems)

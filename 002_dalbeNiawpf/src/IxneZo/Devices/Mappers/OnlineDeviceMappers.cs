@@ -17,7 +17,7 @@ namespace dalbeNia.wpf.IxneZo.Devices.Mappers
         /// display state, programmed blocklist version, audit-trail flag and relay locks.
         /// </summary>
         public static List<OnlineDeviceGridItem> ToOnlineDeviceGridItem(
-            List<OnlineDevice> onlineDevices,
+            this List<OnlineDevice> onlineDevices,
             List<BlocklistDto> blocklists,
             Dictionary<Guid, (Guid?, DisplayDeviceState?, int?, bool, List<RelayLockDescriptor>?)> onlineDeviceDetails
         )
