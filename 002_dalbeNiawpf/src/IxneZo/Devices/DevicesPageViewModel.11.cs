@@ -19,15 +19,6 @@ namespace dalbeNia.wpf.IxneZo.Devices
 {
     public partial class DevicesPageViewModel : PremisesFilterPage
     {
-        private async Task ReadAuditTrailsAsync()
-        {
-            await ReadAuditTrails();
-        }
-        private async Task ShowClearLocksDialog()
-        {
-            // Passes the lock selection as it stands when the dialog is opened.
-            await ShowClearLocksDialog(SelectedLockIds);
-        }
         /// <summary>
         /// Every path, including failure, returns the device id with the details, so the caller can
         /// pair each result with its device. This method never throws; an empty details tuple (null
@@ -80,9 +71,5 @@ namespace dalbeNia.wpf.IxneZo.Devices
             await OpenOnlineDevicePropertiesWindow(SelectedOnlineDeviceIds);
         }
 
-        private async Task ShowSendAuditTrailsRequestForOnlineDevicePopup()
-        {
-            await ShowSendAuditTrailsRequestForOnlineDevicePopup(SelectedOnlineDeviceIds);
-        }
     }
 }

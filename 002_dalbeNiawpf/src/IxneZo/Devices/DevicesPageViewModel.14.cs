@@ -59,11 +59,11 @@ public partial class DevicesPageViewModel : PremisesFilterPage
         HandleDiagnostics(menuDevice);
 
         // Connection test
-        if (tasks.Any(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.CheckConnection))
+        if (tasks.Any(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.Test))
         {
             // If several tasks of this type are pending, the first in collection order supplies
             // the timestamp.
-            var connectionTestRequest = tasks.First(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.CheckConnection).GetCreatedAt();
+            var connectionTestRequest = tasks.First(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.Test).GetCreatedAt();
             RequestConnectionTestMenuItem.Header = BuildRequestSentWithTimeStampString(DevicesStrings.ConnectionTestRequested, connectionTestRequest);
             RequestConnectionTestMenuItem.IsEnabled = false;
         }
@@ -74,9 +74,9 @@ public partial class DevicesPageViewModel : PremisesFilterPage
         }
 
         // Device setup refresh
-        if (tasks.Any(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.RefreshDeviceSetup))
+        if (tasks.Any(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.Setup))
         {
-            var refreshSetupRequest = tasks.First(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.RefreshDeviceSetup).GetCreatedAt();
+            var refreshSetupRequest = tasks.First(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.Setup).GetCreatedAt();
             RequestDeviceSetupRefreshMenuItem.Header = BuildRequestSentWithTimeStampString(DevicesStrings.DeviceSetupRefreshRequested, refreshSetupRequest);
             RequestDeviceSetupRefreshMenuItem.IsEnabled = false;
         }
@@ -100,13 +100,13 @@ public partial class DevicesPageViewModel : PremisesFilterPage
         }
 
         // Reboot
-        if (tasks.Any(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.RebootDevice))
+        if (tasks.Any(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.Reboot))
         {
             // Reboot prefers the time the request was made. It falls back to the task's creation
             // time when there is no request or no requested time. This item's IsEnabled is never
             // set here, so it keeps its current state.
             DateTime? rebootRequestDateTime = null;
-            var rebootTask = tasks.First(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.RebootDevice);
+            var rebootTask = tasks.First(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.Reboot);
             rebootRequestDateTime = rebootTask?.GetRequest()?.GetRequestedAt();
             if (rebootRequestDateTime.HasValue)
             {
@@ -114,7 +114,7 @@ public partial class DevicesPageViewModel : PremisesFilterPage
             }
             else
             {
-                var rebootCreatedAt = tasks.First(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.RebootDevice).GetCreatedAt();
+                var rebootCreatedAt = tasks.First(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.Reboot).GetCreatedAt();
                 RequestRebootMenuItem.Header = BuildRequestSentWithTimeStampString(DevicesStrings.EditRequestedReboot, rebootCreatedAt);
             }
         }
@@ -136,9 +136,9 @@ public partial class DevicesPageViewModel : PremisesFilterPage
 
         if (!showDiagnosticsLogsMenuItem)
             return;
-        if (tasks.Any(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.SendDiagnosticsLogs))
+        if (tasks.Any(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.DiagnosticsLogs))
         {
-            var diagnosticsLogRequest = tasks.First(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.SendDiagnosticsLogs).GetCreatedAt();
+            var diagnosticsLogRequest = tasks.First(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.DiagnosticsLogs).GetCreatedAt();
             RequestDiagnosticsLogsMenuItem.Header = BuildRequestSentWithTimeStampString(DevicesStrings.DiagnosticsLogsRequested, diagnosticsLogRequest);
             RequestDiagnosticsLogsMenuItem.IsEnabled = false;
         }

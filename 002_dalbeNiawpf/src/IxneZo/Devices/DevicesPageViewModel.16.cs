@@ -70,7 +70,7 @@ namespace dalbeNia.wpf.IxneZo.Devices
                 TotalLockCount = await _lockQueries.GetLockCount();
             }
 
-            await UpdateOverflowButtonBarIsEnabled();
+            await RefreshOverflowButtonBarIsEnabled();
 
             UpdateGridItems(lockList);
         }

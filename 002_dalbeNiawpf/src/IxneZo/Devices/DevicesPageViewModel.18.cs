@@ -18,18 +18,17 @@ public partial class DevicesPageViewModel : PremisesFilterPage
         if (onlineDeviceIds.Count == 1)
         {
             var onlineDeviceId = onlineDeviceIds[0];
-            var networkModuleId = await ResolveNetworkModuleId(onlineDeviceId);
+            var networkModuleId = await FetchNetworkModuleId(onlineDeviceId);
             // Single throws unless exactly one online device has this id as its NetworkModuleId,
             // so the id must already be in OnlineDevices.
-            var onlineDeviceName = OnlineDevices.Single(device => device.NetworkModuleId == onlineDeviceId).GetDescription();
+            var onlineDeviceName = OnlineDevices.Single(device => device.Id == onlineDeviceId).GetDescription();
             var confirmationMessage = string.Format(DevicesStrings.RequestConnectionTestConfirmation, onlineDeviceName);
             var response = await GenericDialogHandler.ShowConfirmationDialogWithStyledTexts(
                 $"{DevicesStrings.RequestConnectionTest}?", confirmationMessage, DevicesStrings.RequestConnectionTestNote, true,
                 DevicesStrings.SendRequest, CommonStrings.Cancel);
             if (response)
             {
-                await SendNetworkModuleTaskRequest(networkModuleId, onlineDeviceName,
-                    DevicesStrings.RequestConnectionTestSucceeded, NetworkModuleTaskType.RequestConnectionTest);
+                await EnqueueNetworkModuleTask(networkModuleId, NetworkModuleTaskType.Test, DevicesStrings.RequestConnectionTestSucceeded, onlineDeviceName);
             }
         }
     }
@@ -40,9 +39,9 @@ public partial class DevicesPageViewModel : PremisesFilterPage
         if (onlineDeviceIds.Count == 1)
         {
             var onlineDeviceId = onlineDeviceIds[0];
-            var networkModuleId = await ResolveNetworkModuleId(onlineDeviceId);
+            var networkModuleId = await FetchNetworkModuleId(onlineDeviceId);
             // Single throws unless exactly one online device has this id as its NetworkModuleId.
-            var onlineDeviceName = OnlineDevices.Single(device => device.NetworkModuleId == onlineDeviceId).GetDescription();
+            var onlineDeviceName = OnlineDevices.Single(device => device.Id == onlineDeviceId).GetDescription();
             var confirmationMessage = string.Format(DevicesStrings.RequestAuditTrailsForOnlineModuleConfirmation, onlineDeviceName);
             var response = await GenericDialogHandler.ShowConfirmationDialogWithStyledTexts(
                 $"{DevicesStrings.RequestAuditTrails}?", confirmationMessage, DevicesStrings.RequestAuditTrailsNote, true,
@@ -50,8 +49,7 @@ public partial class DevicesPageViewModel : PremisesFilterPage
             if (response)
             {
                 // Audit trails for an online module are requested as the SendDebugLog task type.
-                await SendNetworkModuleTaskRequest(networkModuleId, onlineDeviceName,
-                    DevicesStrings.RequestAuditTrailsSucceeded, NetworkModuleTaskType.SendDebugLog);
+                await EnqueueNetworkModuleTask(networkModuleId, NetworkModuleTaskType.DiagnosticsLogs, DevicesStrings.RequestAuditTrailsSucceeded, onlineDeviceName);
             }
         }
     }

@@ -29,16 +29,16 @@ namespace dalbeNia.wpf.IxneZo.Devices
                 Guid onlineDeviceId = onlineDeviceIds[0];
                 // The network module is resolved before the dialog is shown, so this lookup runs
                 // even if the user then cancels.
-                Guid networkModuleId = await ResolveNetworkModuleId(onlineDeviceId);
+                Guid networkModuleId = await FetchNetworkModuleId(onlineDeviceId);
                 // Single throws unless exactly one online device matches the id.
-                string deviceName = OnlineDevices.Single(device => device.k() == onlineDeviceId).j();
+                string deviceName = OnlineDevices.Single(device => device.Id == onlineDeviceId).Name;
                 string confirmationText = string.Format(DevicesStrings.RequestDeviceSetupRefreshConfirmation, deviceName);
                 // Cancelling returns here, so no request is sent and no notification appears.
                 if (!await GenericDialogHandler.ShowConfirmationDialogWithStyledTexts(DevicesStrings.RequestDeviceSetupRefresh + "?", confirmationText, DevicesStrings.RequestDeviceSetupRefreshNote, true, DevicesStrings.SendRequest, CommonStrings.Cancel))
                 {
                     return;
                 }
-                await SendNetworkModuleTaskRequest(networkModuleId, deviceName, DevicesStrings.RequestDeviceSetupRefreshSucceeded, NetworkModuleTaskType.RefreshViaSydetoConnect);
+                await EnqueueNetworkModuleTask(networkModuleId, NetworkModuleTaskType.Setup, DevicesStrings.RequestDeviceSetupRefreshSucceeded, deviceName);
             }
         }
         private async Task RequestDiagnostics(List<Guid> onlineDeviceIds)
@@ -46,12 +46,12 @@ namespace dalbeNia.wpf.IxneZo.Devices
             if (onlineDeviceIds.Count == 1)
             {
                 Guid onlineDeviceId = onlineDeviceIds[0];
-                Guid networkModuleId = await ResolveNetworkModuleId(onlineDeviceId);
+                Guid networkModuleId = await FetchNetworkModuleId(onlineDeviceId);
                 // The device held by the pending request menu is used only when it matches this
                 // id; otherwise the lookup throws unless exactly one online device matches.
-                i5 device = _pendingRequestMenuDevice != null && _pendingRequestMenuDevice.k() == onlineDeviceId
+                OnlineDevice device = _pendingRequestMenuDevice != null && _pendingRequestMenuDevice.Id == onlineDeviceId
                     ? _pendingRequestMenuDevice
-                    : OnlineDevices.Single(onlineDevice => onlineDevice.k() == onlineDeviceId);
+                    : OnlineDevices.Single(onlineDevice => onlineDevice.Id == onlineDeviceId);
                 var confirmationData = DevicesDiagnosticsMappers.ToConfirmationData(device);
                 // A default result means there is nothing to confirm, so no dialog is shown and no
                 // request is sent.
@@ -62,9 +62,9 @@ namespace dalbeNia.wpf.IxneZo.Devices
                 bool confirmed;
                 // Only the Canceling state gets the diagnostics dialog, which also shows the time
                 // left.
-                if (device.a() == DiagnosticsState.Canceling)
+                if (device.Diagnostics == DiagnosticsState.Active)
                 {
-                    confirmed = await GenericDialogHandler.ShowDiagnosticsConfirmationDialog(confirmationData.Question, confirmationData.ConfirmationText, DevicesStrings.SendRequest, CommonStrings.Cancel, device.e(), device.j(), DevicesDiagnosticsMappers.GetTimeLeft(device));
+                    confirmed = await GenericDialogHandler.ShowDiagnosticsConfirmationDialog(confirmationData.Question, confirmationData.ConfirmationText, DevicesStrings.SendRequest, CommonStrings.Cancel, device.DeviceType, device.Name, DevicesDiagnosticsMappers.GetTimeLeft(device));
                 }
                 else
                 {
@@ -74,7 +74,7 @@ namespace dalbeNia.wpf.IxneZo.Devices
                 {
                     return;
                 }
-                var result = await _onlineDeviceCommands.pq(networkModuleId, device);
+                var result = await _onlineDeviceCommands.GetNetworkModule(networkModuleId, device);
                 string message = DevicesDiagnosticsMappers.ToActionMessage(result);
                 Messenger.Send(new ShowSnackbarMessage(message, false, TimeSpan.FromSeconds(UserInterfaceConstants.DefaultSnackbarDuration)));
             }

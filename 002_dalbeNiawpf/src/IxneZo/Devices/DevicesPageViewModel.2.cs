@@ -190,9 +190,9 @@ public partial class DevicesPageViewModel : PremisesFilterPage
                 // A pending online device takes precedence; only when none is set does the request
                 // go to the selected locks.
                 if (_pendingRequestMenuDevice != null)
-                    await ShowSendAuditTrailsRequestForOnlineDevicePopup([_pendingRequestMenuDevice.Id]);
+                    await RunSendNetworkModuleAuditTrails([_pendingRequestMenuDevice.Id]);
                 else
-                    await ShowSendAuditTrailsRequestPopup(SelectedLockIds);
+                    await RunSendNetworkModuleDelayedAuditTrails(SelectedLockIds);
             })
         };
 
@@ -206,9 +206,9 @@ public partial class DevicesPageViewModel : PremisesFilterPage
                     // Same routing as the request item: the pending device first, otherwise the
                     // selected locks.
                     if (_pendingRequestMenuDevice != null)
-                        await ShowSendAuditTrailsRequestForOnlineDevicePopup([_pendingRequestMenuDevice.Id]);
+                        await RunSendNetworkModuleAuditTrails([_pendingRequestMenuDevice.Id]);
                     else
-                        await ShowSendAuditTrailsRequestPopup(SelectedLockIds);
+                        await RunSendNetworkModuleDelayedAuditTrails(SelectedLockIds);
                 })
             },
             RequestAuditTrailsMenuItem,
@@ -220,7 +220,7 @@ public partial class DevicesPageViewModel : PremisesFilterPage
                     // Clears the pending device if one is set, otherwise every lock in
                     // SelectedLockIds.
                     if (_pendingRequestMenuDevice != null)
-                        await MarkOnlineDeviceForClearing([_pendingRequestMenuDevice.Id]);
+                        await ClearLocks([_pendingRequestMenuDevice.Id]);
                     else
                         await ClearLocks(SelectedLockIds);
                 })

@@ -21,7 +21,7 @@ public partial class DevicesPageViewModel : PremisesFilterPage
         var onlineDeviceId = onlineDeviceIds[0];
 
         // Single throws if the id is absent or listed twice.
-        var onlineDevice = OnlineDevices.Single(onlineDevice => onlineDevice.OnlineDeviceId == onlineDeviceId);
+        var onlineDevice = OnlineDevices.Single(onlineDevice => onlineDevice.Id == onlineDeviceId);
 
         // If the product code matches neither case, both keep these defaults.
         var id = Guid.Empty;
@@ -47,7 +47,7 @@ public partial class DevicesPageViewModel : PremisesFilterPage
         var lastRebootTimeQuery = await _onlineDeviceQueries.GetLastRebootTime(id);
         // lastRebootTime stays null unless a RequestReboot task exists; otherwise it is the latest
         // UTC response time among tasks that have one.
-        if (lastRebootTimeQuery.Any(task => task.Type() == NetworkModuleTaskType.RequestReboot))
+        if (lastRebootTimeQuery.Any(task => task.Type() == NetworkModuleTaskType.Reboot))
         {
             lastRebootTime = lastRebootTimeQuery
                 .Where(task => task.ResponseTime() != null)
@@ -73,9 +73,9 @@ public partial class DevicesPageViewModel : PremisesFilterPage
 
         var onlineDeviceId = onlineDeviceIds[0];
 
-        var NetworkModuleId = await ResolveNetworkModuleId(onlineDeviceId);
+        var NetworkModuleId = await FetchNetworkModuleId(onlineDeviceId);
 
-        var Type = OnlineDevices.Single(onlineDevice => onlineDevice.OnlineDeviceId == onlineDeviceId).Type();
+        var Type = OnlineDevices.Single(onlineDevice => onlineDevice.Id == onlineDeviceId).Type();
 
         await GenericDialogHandler.ShowRequestSoftwareUpdateDialog(
             _viewModelLocator,

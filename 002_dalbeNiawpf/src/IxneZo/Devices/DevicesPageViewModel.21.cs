@@ -47,7 +47,7 @@ public partial class DevicesPageViewModel : PremisesFilterPage
         RequestMainMenuItem.Visibility = Visibility.Collapsed;
         RequestSoftwareUpdateMenuItem.Visibility = Visibility.Collapsed;
 
-        var productCode = onlineDevice.ProductCode();
+        var productCode = onlineDevice.ProductCode;
 
         if ((int)productCode is 0 or 1)
         {
@@ -58,16 +58,16 @@ public partial class DevicesPageViewModel : PremisesFilterPage
             // an earlier open.
             _pendingRequestMenuDevice = onlineDevice;
 
-            var networkModuleId = await ResolveNetworkModuleId(onlineDeviceId);
+            var networkModuleId = await FetchNetworkModuleId(onlineDeviceId);
 
             _cachedNetworkModuleTasks = await _onlineDeviceQueries.GetNetworkModuleChannels(networkModuleId);
 
             // With a pending update task the item is disabled and shows that task's timestamp;
             // with several, the first one is used.
-            if (_cachedNetworkModuleTasks.Any(task => task.Kind == NetworkModuleTaskType.RequestNetworkModuleSoftwareUpdate))
+            if (_cachedNetworkModuleTasks.Any(task => task.Kind == NetworkModuleTaskType.Update))
             {
                 var timeStampOfPendingUpdateRequest = _cachedNetworkModuleTasks
-                    .First(task => task.Kind == NetworkModuleTaskType.RequestNetworkModuleSoftwareUpdate).ScheduledTime;
+                    .First(task => task.Kind == NetworkModuleTaskType.Update).ScheduledTime;
                 
                 RequestSoftwareUpdateMenuItem.Header =
                     BuildRequestSentWithTimeStampString(DevicesStrings.UpdateRequested, timeStampOfPendingUpdateRequest);

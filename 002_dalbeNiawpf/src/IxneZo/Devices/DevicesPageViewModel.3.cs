@@ -161,51 +161,16 @@ namespace dalbeNia.wpf.IxneZo.Devices
                     Locks = _currentPageLocks.ToLockGridItem(
                                 _blockLists.Data)
                             .ToObservableCollection();
-                    // Only a tab that already shows data is re-read. A null Data stays null.
-                    if (CurrentViewTab?.Data != null)
-                    {
-                        CurrentViewTab.Data = CurrentViewTab.RefreshDataFunc();
-                    }
                 });
             });
             base.UpdateLocalization();
         }
 
-        public override async Task Refresh()
-        {
-            // Nothing is fetched while busy, or when communication is unavailable and not
-            // initialized.
-            if (base.BusyIndicator || PrimaryKeyManager.CantCommunicationAndIsNotInitialized())
-            {
-                return;
-            }
-            var refreshLocksTask = await _lockService.GetLocksAsync(_currentPageSelectedPremisesIds);
-            if (refreshLocksTask.IsFailure)
-            {
-                Debug.WriteLine(refreshLocksTask.Error);
-            }
-            else
-            {
-                var locks = refreshLocksTask.Value;
-                // On failure or a null value the previous locks are kept and the error is only
-                // written to debug output, so the grid keeps showing the last good data.
-                _currentPageLocks = locks ?? _currentPageLocks;
-            }
-
-            var refreshOnlineDevicesResult = await _onlineDeviceService.GetOnlineDevicesAsync(_currentPageSelectedPremisesIds);
-            if (refreshOnlineDevicesResult.IsFailure)
-            {
-                Debug.WriteLine(refreshOnlineDevicesResult.Error);
-            }
-            else
-            {
-                _currentPageOnlineDevices = refreshOnlineDevicesResult.Value;
-            }
-
-            // Both grids are rebuilt from the cached lists, including any kept after a failed
-            // fetch.
-            UpdateGridItems(_currentPageLocks);
-        }
+        /// <summary>
+        /// The page's loader is LoadGridData (DevicesPageViewModel.16.cs): it reads the current page of
+        /// locks and online devices for the premises filter and search text and fills both grids.
+        /// </summary>
+        public override Task Refresh() => LoadGridData();
 
         public void SetLockIdsToUseInContextMenu(List<Guid> lockIds)
         {
@@ -240,8 +205,7 @@ namespace dalbeNia.wpf.IxneZo.Devices
         }
 
         /// <summary>
-        /// Clears grids, filters, cached devices and premises-filtered lists on the UI thread, then
-        /// reloads premises.
+        /// Clears the grids and the cached devices on the UI thread.
         /// </summary>
         protected virtual void ClearGridData()
         {
@@ -249,12 +213,8 @@ namespace dalbeNia.wpf.IxneZo.Devices
             {
                 Locks.Clear();
                 OnlineDevicesGridItems.Clear();
-                BlockListFilters.Clear();
                 _currentPageLocks.Clear();
                 _currentPageOnlineDevices.Clear();
-                OnlineDevicesBySelectedPremisesFilter.Clear();
-                LocksBySelectedPremisesFilter.Clear();
-                LoadPremises();
             });
         }
 
@@ -269,58 +229,7 @@ namespace dalbeNia.wpf.IxneZo.Devices
                 OnlineDevicesGridItems = _currentPageOnlineDevices.ToOnlineDeviceGridItem(
                     _blockLists.Data,
                     _onlineDeviceDetails).ToObservableCollection();
-
-                if (CurrentViewTab.Data is null)
-                {
-                    CurrentViewTab.ToggleViewTab();
-                }
             });
-        }
-
-        [RelayCommand]
-        private async Task OnGridSearch(string searchText)
-        {
-            SearchBoxGridSearchText = searchText;
-            // One-element holders receive the filtered results from inside the dispatched lambda.
-            var gridLocks = new LinkedList<LockGridItem>?[1];
-            var gridOnlineDevices = new LinkedList<OnlineDeviceGridItem>?[1];
-
-            await BusyIndicator.ExecuteInTaskAsync(Task.Run(() => _dispatcherHelper.InvokeIfRequired(Application.Current.Dispatcher, async () =>
-                {
-                    var premisesWithUsersPremisesIdsMatchingAccessCode = new List<Guid>();
-                    // When the search text is an access code, the premises of users with that
-                    // exact code are passed on so locks at those premises also match.
-                    if (searchText.IsAccessCodeWithMinLength())
-                    {
-                        premisesWithUsersPremisesIdsMatchingAccessCode =
-                            SydetoUsers.ToUsersGridItem().Where(x => x.AccessCode == searchText)
-                                .Select(x => x.PremisesId).ToList();
-                    }
-                    var currentViewTab = CurrentViewTab;
-                    if (currentViewTab.ActiveDeviceTab == LockingDeviceTab.Lock)
-                    {
-                        // If the tab's data is not a lock sequence, for example null, the full
-                        // Locks list is searched instead.
-                        var lockItems = currentViewTab.Data as IEnumerable<LockGridItem> ?? Locks;
-                        gridLocks[0] = lockItems.Filter(currentViewTab.GridLocks!, searchText, premisesWithUsersPremisesIdsMatchingAccessCode);
-                        currentViewTab.Data = gridLocks[0];
-                    }
-                    else
-                    {
-                        var onlineDeviceItems = currentViewTab.Data as IEnumerable<OnlineDeviceGridItem> ?? OnlineDevicesGridItems;
-                        gridOnlineDevices[0] = onlineDeviceItems.Filter(currentViewTab.GridOnlineDevices!, searchText);
-                        currentViewTab.Data = gridOnlineDevices[0];
-                    }
-                })), _cancellationTokenSource.Token);
-        }
-
-        [RelayCommand]
-        private async Task OnNetworkGridSearch(string searchText)
-        {
-            SearchBoxGridSearchText = searchText;
-            var onlineDeviceItems = CurrentViewTab.Data as LinkedList<OnlineDeviceGridItem>;
-            var matchingOnlineDevices = onlineDeviceItems.Filter(CurrentViewTab.GridOnlineDevices!, searchText);
-            CurrentViewTab.Data = matchingOnlineDevices;
         }
 
         [RelayCommand]

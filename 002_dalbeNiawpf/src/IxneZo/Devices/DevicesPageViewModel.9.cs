@@ -50,7 +50,7 @@ namespace dalbeNia.wpf.IxneZo.Devices
 
         partial void OnSelectedLockIdsChanged(List<Guid> value)
         {
-            ShowSendAuditTrailRequest(value);
+            RequestAuditTrails(value);
         }
 
         partial void OnOnlineDevicesContextMenuItemsChanged(ObservableCollection<MenuItem> value)
@@ -62,7 +62,7 @@ namespace dalbeNia.wpf.IxneZo.Devices
         {
             // Selecting zero or several devices leaves the context menu as it is.
             if (value.Count != 1) return;
-            UpdateOnlineDevicesContextMenu(value[0]);
+            OpenOnlineDevicesContextMenu(value[0]);
         }
     }
 }

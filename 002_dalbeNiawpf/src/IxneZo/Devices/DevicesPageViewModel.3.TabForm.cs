@@ -1,0 +1,264 @@
+using System.Windows.Controls;
+using CommunityToolkit.Mvvm.Input;
+using JaldaTra.Shared;
+using System.Threading.Tasks;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Globalization;
+using System;
+using dalbeNia.wpf.IxneZo.Devices.Mappers;
+using dalbeNia.wpf.IxneZo.Devices.ClearLocksDialog;
+using dalbeNia.wpf.IxneZo.Common.Mappers;
+using dalbeNia.wpf.IxneZo.Common;
+using JaldaTra.Application.Locks;
+using System.Linq;
+using JaldaTra.Application;
+using System.Diagnostics;
+using dalbeNia.wpf.IxneZo.Common.Helpers;
+using System.Windows;
+using dalbeNia.wpf.IxneZo.Common.Dialogs;
+using NodaTime;
+
+// Moved out of DevicesPageViewModel.3.cs: the members as a tab form of the page had them. They read a
+// CurrentViewTab (Data, RefreshDataFunc, ToggleViewTab, ActiveDeviceTab, GridLocks, GridOnlineDevices),
+// premises-filter lists (BlockListFilters, LocksBySelectedPremisesFilter, OnlineDevicesBySelectedPremisesFilter,
+// LoadPremises), BusyIndicator, PrimaryKeyManager, SydetoUsers and services (_lockService,
+// _onlineDeviceService, _currentPageSelectedPremisesIds) that nothing in the project declares. The
+// built DevicesPageViewModel.3.cs keeps UpdateLocalization, ClearGridData and UpdateGridItems without
+// the tab lines, and its Refresh runs LoadGridData (.16); the grid search here has its twin in
+// FeedFlyoutDataGridText (.14) over NetworkGridSearchText.
+namespace dalbeNia.wpf.IxneZo.Devices
+{
+    public partial class DevicesPageViewModel : PremisesFilterPage
+    {
+        public override void UpdateLocalization()
+        {
+            DevicesPageHeader = CommonStrings.LockingDevices;
+            LocksTabButtonText = SharedStrings.Locks;
+            OnlineDevicesTabButtonText = CommonStrings.OnlineDevices;
+            FilterPremisesButtonText = DevicesStrings.PremiseFilterSubtitle;
+            NoGridDataAvailableText = SharedStrings.NoDevicesGridDataText;
+            ClearSearchCriteriaHeader = SharedStrings.NoDevicesMatchingSearchCriteria;
+            PremisesFilterButtonText = CommonStrings.FilterPremises;
+
+            // Index 0 must be the locks tab and index 1 the online devices tab. Fewer than two
+            // views throws here.
+            LockingDeviceViews[0].Name = LocksTabButtonText;
+            LockingDeviceViews[1].Name = OnlineDevicesTabButtonText;
+
+            // Overflow items are found by Name. If an item is absent its label is skipped rather
+            // than failing.
+            var manageDevicesOverflowButtonItem = 
+                OverflowButtonBarItems.FirstOrDefault(x => x.Name == "ManageDevices");
+            if (manageDevicesOverflowButtonItem is not null)
+            {
+                manageDevicesOverflowButtonItem.Content = DevicesStrings.ManageDevices;
+            }
+
+            var manageKeyBlockingGroupsOverflowButtonItem =
+                OverflowButtonBarItems.FirstOrDefault(x => x.Name == "ManageBlockListGroups");
+            if (manageKeyBlockingGroupsOverflowButtonItem is not null)
+            {
+                manageKeyBlockingGroupsOverflowButtonItem.Content = UserRightStrings.ManageKeyBlockingGroups;
+            }
+
+            var programDeviceOverflowButtonItem =
+                OverflowButtonBarItems.FirstOrDefault(x => x.Name == "PrepareDevices");
+            if (programDeviceOverflowButtonItem is not null)
+            {
+                programDeviceOverflowButtonItem.Content = DevicesStrings.ProgramDevices;
+            }
+            
+            // Menu items may not exist yet when localization runs, so each one is null-checked.
+            if (PropertiesMenuItem is not null)
+            {
+                PropertiesMenuItem.Header = DevicesStrings.Properties;
+            }
+            
+            if (RequestAuditTrailsForOnlineDeviceMenuItem is not null)
+            {
+                RequestAuditTrailsForOnlineDeviceMenuItem.Header = SharedStrings.AuditTrails;
+            }
+            
+            if (RequestConnectionTestMenuItem is not null)
+            {
+                RequestConnectionTestMenuItem.Header = DevicesStrings.ConnectionTest;
+            }
+            
+            if (RequestDeviceSetupRefreshMenuItem is not null)
+            {
+                RequestDeviceSetupRefreshMenuItem.Header = DevicesStrings.DeviceSetupRefresh;
+            }
+            
+            if (RequestRebootMenuItem is not null)
+            {
+                RequestRebootMenuItem.Header = DevicesStrings.Reboot;
+            }
+            
+            if (RequestSoftwareUpdateMenuItem is not null)
+            {
+                RequestSoftwareUpdateMenuItem.Header = DevicesStrings.CheckForUpdates;
+            }
+            
+            if (MarkForClearingMenuItem is not null)
+            {
+                MarkForClearingMenuItem.Header = DevicesStrings.MarkForClearing;
+            }
+
+            if (RequestMainMenuItem is not null)
+            {
+                RequestMainMenuItem.Header = DevicesStrings.Request;
+            }
+
+            // Requires at least three items in this order: read audit trails, request audit
+            // trails, clear lock.
+            _s50AndHybridContextMenuItems[0].Header = DialogStrings.ReadAuditTrails;
+            _s50AndHybridContextMenuItems[1].Header = DevicesStrings.RequestAuditTrails;
+            _s50AndHybridContextMenuItems[2].Header = SharedStrings.Clear;
+
+            // The grids are rebuilt on the UI thread so grid items pick up the new culture's
+            // labels. This task is not awaited, so base.UpdateLocalization may run before the
+            // rebuild finishes.
+            Task.Factory.StartNew(() =>
+            {
+                _dispatcherHelper.InvokeIfRequired(Application.Current.Dispatcher, () =>
+                {
+                    Locks.Clear();
+                    OnlineDevicesGridItems.Clear();
+                    OnlineDevicesGridItems = _currentPageOnlineDevices.ToOnlineDeviceGridItem(
+                                _blockLists.Data,
+                                _onlineDeviceDetails).ToObservableCollection();
+                    Locks = _currentPageLocks.ToLockGridItem(
+                                _blockLists.Data)
+                            .ToObservableCollection();
+                    // Only a tab that already shows data is re-read. A null Data stays null.
+                    if (CurrentViewTab?.Data != null)
+                    {
+                        CurrentViewTab.Data = CurrentViewTab.RefreshDataFunc();
+                    }
+                });
+            });
+            base.UpdateLocalization();
+        }
+
+        public override async Task Refresh()
+        {
+            // Nothing is fetched while busy, or when communication is unavailable and not
+            // initialized.
+            if (base.BusyIndicator || PrimaryKeyManager.CantCommunicationAndIsNotInitialized())
+            {
+                return;
+            }
+            var refreshLocksTask = await _lockService.GetLocksAsync(_currentPageSelectedPremisesIds);
+            if (refreshLocksTask.IsFailure)
+            {
+                Debug.WriteLine(refreshLocksTask.Error);
+            }
+            else
+            {
+                var locks = refreshLocksTask.Value;
+                // On failure or a null value the previous locks are kept and the error is only
+                // written to debug output, so the grid keeps showing the last good data.
+                _currentPageLocks = locks ?? _currentPageLocks;
+            }
+
+            var refreshOnlineDevicesResult = await _onlineDeviceService.GetOnlineDevicesAsync(_currentPageSelectedPremisesIds);
+            if (refreshOnlineDevicesResult.IsFailure)
+            {
+                Debug.WriteLine(refreshOnlineDevicesResult.Error);
+            }
+            else
+            {
+                _currentPageOnlineDevices = refreshOnlineDevicesResult.Value;
+            }
+
+            // Both grids are rebuilt from the cached lists, including any kept after a failed
+            // fetch.
+            UpdateGridItems(_currentPageLocks);
+        }
+
+        /// <summary>
+        /// Clears grids, filters, cached devices and premises-filtered lists on the UI thread, then
+        /// reloads premises.
+        /// </summary>
+        protected virtual void ClearGridData()
+        {
+            _dispatcherHelper.InvokeIfRequired(Application.Current.Dispatcher, () =>
+            {
+                Locks.Clear();
+                OnlineDevicesGridItems.Clear();
+                BlockListFilters.Clear();
+                _currentPageLocks.Clear();
+                _currentPageOnlineDevices.Clear();
+                OnlineDevicesBySelectedPremisesFilter.Clear();
+                LocksBySelectedPremisesFilter.Clear();
+                LoadPremises();
+            });
+        }
+
+        protected virtual void UpdateGridItems(List<LockWithDetails> locks)
+        {
+            _dispatcherHelper.InvokeIfRequired(Application.Current.Dispatcher, () =>
+            {
+                Locks.Clear();
+                OnlineDevicesGridItems.Clear();
+                Locks = locks.ToLockGridItem(_blockLists.Data).ToObservableCollection();
+
+                OnlineDevicesGridItems = _currentPageOnlineDevices.ToOnlineDeviceGridItem(
+                    _blockLists.Data,
+                    _onlineDeviceDetails).ToObservableCollection();
+
+                if (CurrentViewTab.Data is null)
+                {
+                    CurrentViewTab.ToggleViewTab();
+                }
+            });
+        }
+
+        [RelayCommand]
+        private async Task OnGridSearch(string searchText)
+        {
+            SearchBoxGridSearchText = searchText;
+            // One-element holders receive the filtered results from inside the dispatched lambda.
+            var gridLocks = new LinkedList<LockGridItem>?[1];
+            var gridOnlineDevices = new LinkedList<OnlineDeviceGridItem>?[1];
+
+            await BusyIndicator.ExecuteInTaskAsync(Task.Run(() => _dispatcherHelper.InvokeIfRequired(Application.Current.Dispatcher, async () =>
+                {
+                    var premisesWithUsersPremisesIdsMatchingAccessCode = new List<Guid>();
+                    // When the search text is an access code, the premises of users with that
+                    // exact code are passed on so locks at those premises also match.
+                    if (searchText.IsAccessCodeWithMinLength())
+                    {
+                        premisesWithUsersPremisesIdsMatchingAccessCode =
+                            SydetoUsers.ToUsersGridItem().Where(x => x.AccessCode == searchText)
+                                .Select(x => x.PremisesId).ToList();
+                    }
+                    var currentViewTab = CurrentViewTab;
+                    if (currentViewTab.ActiveDeviceTab == LockingDeviceTab.Lock)
+                    {
+                        // If the tab's data is not a lock sequence, for example null, the full
+                        // Locks list is searched instead.
+                        var lockItems = currentViewTab.Data as IEnumerable<LockGridItem> ?? Locks;
+                        gridLocks[0] = lockItems.Filter(currentViewTab.GridLocks!, searchText, premisesWithUsersPremisesIdsMatchingAccessCode);
+                        currentViewTab.Data = gridLocks[0];
+                    }
+                    else
+                    {
+                        var onlineDeviceItems = currentViewTab.Data as IEnumerable<OnlineDeviceGridItem> ?? OnlineDevicesGridItems;
+                        gridOnlineDevices[0] = onlineDeviceItems.Filter(currentViewTab.GridOnlineDevices!, searchText);
+                        currentViewTab.Data = gridOnlineDevices[0];
+                    }
+                })), _cancellationTokenSource.Token);
+        }
+
+        [RelayCommand]
+        private async Task OnNetworkGridSearch(string searchText)
+        {
+            SearchBoxGridSearchText = searchText;
+            var onlineDeviceItems = CurrentViewTab.Data as LinkedList<OnlineDeviceGridItem>;
+            var matchingOnlineDevices = onlineDeviceItems.Filter(CurrentViewTab.GridOnlineDevices!, searchText);
+            CurrentViewTab.Data = matchingOnlineDevices;
+        }
+    }
+}
