@@ -114,42 +114,6 @@ public partial class DevicesPageViewModel : PremisesFilterPage
     => $" ({string.Join(", ", nonAcceptanceEvents.ToString(IxneZoDateTimeFormat.FullDate))}): " +
         $"{(isReported ? "" : DevicesStrings.NotReportable)}";
 
-    public async Task MarkDeviceForClearing(List<Guid> onlineDeviceIds)
-    {
-        // Only a single selection is acted on; an empty list or several ids do nothing.
-        if (onlineDeviceIds.Count == 1)
-        {
-            // Single throws if the id is not among the loaded devices.
-            var onlineDevice = OnlineDevices.Single(d => d.Id == onlineDeviceIds[0]);
-
-            var dialogTitle = DevicesStrings.MarkForClearing + "?";
-            var dialogMessageLinePart1 = string.Format(DevicesStrings.MarkForClearingDescription, onlineDevice.Title);
-            // AH30 devices get an extra note, and the dialog is told to style it.
-            var dialogMessageLinePart2 =
-                (onlineDevice.ProductCode == OnlineDeviceProductCode.AH30)
-                    ? DevicesStrings.MarkForClearingNote
-                    : "";
-
-            var answer = await GenericDialogHandler.ShowConfirmationDialogWithStyledTexts(
-                dialogTitle,
-                dialogMessageLinePart1,
-                dialogMessageLinePart2,
-                onlineDevice.ProductCode == OnlineDeviceProductCode.AH30,
-                DevicesStrings.MarkForClearing,
-                CommonStrings.Cancel
-            );
-            if (!answer)
-            {
-                return;
-            }
-
-            // Runs only after the user confirms; cancelling returns before any command is sent.
-            await _onlineDeviceCommands.MarkForClearing(onlineDevice.Id);
-
-            await Refresh();
-        }
-    }
-
     public async Task OnSearchPropertyChanged(string searchText)
     {
         GridSearchText = searchText;

@@ -32,14 +32,14 @@ public partial class DevicesPageViewModel : PremisesFilterPage
             return;
 
         var menuDevice = _pendingRequestMenuDevice;
-        // When diagnostics are not enabled, the device is fetched again by serial number, and
+        // When diagnostics are not active, the device is fetched again by name, and
         // later checks use that fresh state. Single throws if the search returns no module or more
         // than one.
-        if (menuDevice.GetDiagnosticsState() != JaldaTra.Shared.NetworkModules.DiagnosticsState.DiagnosticsEnabled)
+        if (menuDevice.Diagnostics != JaldaTra.Shared.NetworkModules.DiagnosticsState.Active)
         {
             menuDevice = (await _onlineDeviceQueries.GetNetworkModules(new JaldaTra.Domain.NetworkModules.Get.NetworkModuleQueryParameters
             {
-                Search = _pendingRequestMenuDevice.GetSerialNumber()
+                Search = _pendingRequestMenuDevice.Name
             })).Single();
             // The fetched copy replaces the pending device, so later reads of the field see the
             // same state as this menu.
@@ -59,11 +59,11 @@ public partial class DevicesPageViewModel : PremisesFilterPage
         HandleDiagnostics(menuDevice);
 
         // Connection test
-        if (tasks.Any(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.Test))
+        if (tasks.Any(task => task.Kind == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.Test))
         {
             // If several tasks of this type are pending, the first in collection order supplies
             // the timestamp.
-            var connectionTestRequest = tasks.First(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.Test).GetCreatedAt();
+            var connectionTestRequest = tasks.First(task => task.Kind == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.Test).ScheduledTime;
             RequestConnectionTestMenuItem.Header = BuildRequestSentWithTimeStampString(DevicesStrings.ConnectionTestRequested, connectionTestRequest);
             RequestConnectionTestMenuItem.IsEnabled = false;
         }
@@ -74,9 +74,9 @@ public partial class DevicesPageViewModel : PremisesFilterPage
         }
 
         // Device setup refresh
-        if (tasks.Any(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.Setup))
+        if (tasks.Any(task => task.Kind == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.Setup))
         {
-            var refreshSetupRequest = tasks.First(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.Setup).GetCreatedAt();
+            var refreshSetupRequest = tasks.First(task => task.Kind == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.Setup).ScheduledTime;
             RequestDeviceSetupRefreshMenuItem.Header = BuildRequestSentWithTimeStampString(DevicesStrings.DeviceSetupRefreshRequested, refreshSetupRequest);
             RequestDeviceSetupRefreshMenuItem.IsEnabled = false;
         }
@@ -87,9 +87,9 @@ public partial class DevicesPageViewModel : PremisesFilterPage
         }
 
         // Audit trails
-        if (tasks.Any(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.FetchAuditTrails))
+        if (tasks.Any(task => task.Kind == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.GetRelayLogs))
         {
-            var auditTrailRequest = tasks.First(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.FetchAuditTrails).GetCreatedAt();
+            var auditTrailRequest = tasks.First(task => task.Kind == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.GetRelayLogs).ScheduledTime;
             RequestAuditTrailsForOnlineDeviceMenuItem.Header = BuildRequestSentWithTimeStampString(DevicesStrings.AuditTrailsRequested, auditTrailRequest);
             RequestAuditTrailsForOnlineDeviceMenuItem.IsEnabled = false;
         }
@@ -100,21 +100,21 @@ public partial class DevicesPageViewModel : PremisesFilterPage
         }
 
         // Reboot
-        if (tasks.Any(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.Reboot))
+        if (tasks.Any(task => task.Kind == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.Reboot))
         {
             // Reboot prefers the time the request was made. It falls back to the task's creation
             // time when there is no request or no requested time. This item's IsEnabled is never
             // set here, so it keeps its current state.
             DateTime? rebootRequestDateTime = null;
-            var rebootTask = tasks.First(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.Reboot);
-            rebootRequestDateTime = rebootTask?.GetRequest()?.GetRequestedAt();
+            var rebootTask = tasks.First(task => task.Kind == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.Reboot);
+            rebootRequestDateTime = rebootTask?.Info?.Time;
             if (rebootRequestDateTime.HasValue)
             {
                 RequestRebootMenuItem.Header = BuildRequestSentWithTimeStampString(DevicesStrings.EditRequestedReboot, rebootRequestDateTime.Value);
             }
             else
             {
-                var rebootCreatedAt = tasks.First(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.Reboot).GetCreatedAt();
+                var rebootCreatedAt = tasks.First(task => task.Kind == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.Reboot).ScheduledTime;
                 RequestRebootMenuItem.Header = BuildRequestSentWithTimeStampString(DevicesStrings.EditRequestedReboot, rebootCreatedAt);
             }
         }
@@ -124,21 +124,21 @@ public partial class DevicesPageViewModel : PremisesFilterPage
         }
 
         // Diagnostics logs
-        var diagnosticsState = menuDevice.GetDiagnosticsState();
+        var diagnosticsState = menuDevice.Diagnostics;
         bool showDiagnosticsLogsMenuItem = false;
         // The diagnostics item's header and enabled state are updated only in the
-        // DiagnosticsEnabled and UntilLogout states. In any other state they keep their previous
+        // Active and PendingDeactivation states. In any other state they keep their previous
         // values.
-        if (diagnosticsState is JaldaTra.Shared.NetworkModules.DiagnosticsState.DiagnosticsEnabled or JaldaTra.Shared.NetworkModules.DiagnosticsState.UntilLogout)
+        if (diagnosticsState is JaldaTra.Shared.NetworkModules.DiagnosticsState.Active or JaldaTra.Shared.NetworkModules.DiagnosticsState.PendingDeactivation)
         {
             showDiagnosticsLogsMenuItem = true;
         }
 
         if (!showDiagnosticsLogsMenuItem)
             return;
-        if (tasks.Any(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.DiagnosticsLogs))
+        if (tasks.Any(task => task.Kind == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.DiagnosticsLogs))
         {
-            var diagnosticsLogRequest = tasks.First(task => task.GetTaskType() == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.DiagnosticsLogs).GetCreatedAt();
+            var diagnosticsLogRequest = tasks.First(task => task.Kind == JaldaTra.Shared.NetworkModules.NetworkModuleTaskType.DiagnosticsLogs).ScheduledTime;
             RequestDiagnosticsLogsMenuItem.Header = BuildRequestSentWithTimeStampString(DevicesStrings.DiagnosticsLogsRequested, diagnosticsLogRequest);
             RequestDiagnosticsLogsMenuItem.IsEnabled = false;
         }

@@ -21,15 +21,15 @@ namespace dalbeNia.wpf.IxneZo.Devices
             {
                 var lockTask = LockTasks.FirstOrDefault(task => task.LockId == lockId);
 
-                // SmartKey tasks are queued only when the lock also has a grid item. A lock with
+                // Online-module tasks are queued only when the lock also has a grid item. A lock with
                 // no cached entry gets a regular lock task.
-                if (lockTask != null && lockTask.Type == LockType.SmartKey)
+                if (lockTask != null && lockTask.Type == LockType.Online)
                 {
                     var lockGridItem = Locks.FirstOrDefault(x => x.DeviceId == lockId);
 
                     if (lockGridItem != null)
                     {
-                        await _lockCommands.CreateSmartKeyTask(lockGridItem.DeviceId, LockTaskType.ReadAuditTrail);
+                        await _lockCommands.CancelLockTask(lockGridItem.DeviceId, LockTaskType.ReadAuditTrail);
                     }
                 }
                 else
@@ -64,7 +64,7 @@ namespace dalbeNia.wpf.IxneZo.Devices
                     {
                         LockId = lockId,
                         Type = lockGridItem.Type,
-                        LockTaskCollection = new List<LockTaskCollectionItem>()
+                        LockTaskCollection = new List<LockTaskHolder>()
                     };
 
                     // The new entry is cached in LockTasks, so later calls find it and read the
@@ -76,16 +76,16 @@ namespace dalbeNia.wpf.IxneZo.Devices
                 { 
                     switch (lockGridItem.Type)
                     {
-                        case LockType.Normal:
-                        case LockType.ESeries:
-                            lockTask.LockTaskCollection = await _lockQueries.GetLockGroups(lockId, new LockGroupsQueryParameters(LockQueryViewFilter.All));
+                        case LockType.S50:
+                        case LockType.Hybrid:
+                            lockTask.LockTaskCollection = await _lockQueries.GetLockGroups(lockId, new LockGroupsQueryParameters(LockQueryViewFilter.Edit));
                             break;
-                        case LockType.Cilindric:
-                        case LockType.SmartHandle:
+                        case LockType.C50:
+                        case LockType.Relay:
                             // These types are not queried and keep their current task list.
                             break;
-                        case LockType.SmartKey:
-                            lockTask.LockTaskCollection = await _lockQueries.GetLockGroupsPage(lockGridItem.DeviceId, new LockGroupsQueryParameters(LockQueryViewFilter.All));
+                        case LockType.Online:
+                            lockTask.LockTaskCollection = await _lockQueries.GetLockGroupsPage(lockGridItem.DeviceId, new LockGroupsQueryParameters(LockQueryViewFilter.Edit));
                             break;
                     }
                 }
@@ -101,7 +101,7 @@ namespace dalbeNia.wpf.IxneZo.Devices
             }
 
             // The menu stays enabled while any selected lock has an empty task list, including
-            // locks whose lookup failed and new Cilindric or SmartHandle entries.
+            // locks whose lookup failed and new C50 or Relay entries.
             if (LockTasks.Any(task => lockIds.Contains(task.LockId) && !task.LockTaskCollection.Any()))
             {
                 RequestAuditTrailsMenuItem.Header = DevicesStrings.RequestAuditTrails;

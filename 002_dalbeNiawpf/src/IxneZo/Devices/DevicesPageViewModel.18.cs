@@ -5,6 +5,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using dalbeNia.wpf.IxneZo.Common;
 using dalbeNia.wpf.IxneZo.Common.Dialogs;
+using JaldaTra.Shared.Locks;
 using JaldaTra.Shared.NetworkModules;
 
 namespace dalbeNia.wpf.IxneZo.Devices;
@@ -21,7 +22,7 @@ public partial class DevicesPageViewModel : PremisesFilterPage
             var networkModuleId = await FetchNetworkModuleId(onlineDeviceId);
             // Single throws unless exactly one online device has this id as its NetworkModuleId,
             // so the id must already be in OnlineDevices.
-            var onlineDeviceName = OnlineDevices.Single(device => device.Id == onlineDeviceId).GetDescription();
+            var onlineDeviceName = OnlineDevices.Single(device => device.Id == onlineDeviceId).Name;
             var confirmationMessage = string.Format(DevicesStrings.RequestConnectionTestConfirmation, onlineDeviceName);
             var response = await GenericDialogHandler.ShowConfirmationDialogWithStyledTexts(
                 $"{DevicesStrings.RequestConnectionTest}?", confirmationMessage, DevicesStrings.RequestConnectionTestNote, true,
@@ -41,15 +42,15 @@ public partial class DevicesPageViewModel : PremisesFilterPage
             var onlineDeviceId = onlineDeviceIds[0];
             var networkModuleId = await FetchNetworkModuleId(onlineDeviceId);
             // Single throws unless exactly one online device has this id as its NetworkModuleId.
-            var onlineDeviceName = OnlineDevices.Single(device => device.Id == onlineDeviceId).GetDescription();
+            var onlineDeviceName = OnlineDevices.Single(device => device.Id == onlineDeviceId).Name;
             var confirmationMessage = string.Format(DevicesStrings.RequestAuditTrailsForOnlineModuleConfirmation, onlineDeviceName);
             var response = await GenericDialogHandler.ShowConfirmationDialogWithStyledTexts(
                 $"{DevicesStrings.RequestAuditTrails}?", confirmationMessage, DevicesStrings.RequestAuditTrailsNote, true,
                 DevicesStrings.SendRequest, CommonStrings.Cancel);
             if (response)
             {
-                // Audit trails for an online module are requested as the SendDebugLog task type.
-                await EnqueueNetworkModuleTask(networkModuleId, NetworkModuleTaskType.DiagnosticsLogs, DevicesStrings.RequestAuditTrailsSucceeded, onlineDeviceName);
+                // Audit trails for an online module are requested as the GetRelayLogs task type.
+                await EnqueueNetworkModuleTask(networkModuleId, NetworkModuleTaskType.GetRelayLogs, DevicesStrings.RequestAuditTrailsSucceeded, onlineDeviceName);
             }
         }
     }
@@ -90,4 +91,8 @@ public partial class DevicesPageViewModel : PremisesFilterPage
             }
         }
     }
+
+    private bool IsS50(Guid lockId) => Locks.Any(x => x.LockId == lockId && x.Type == LockType.S50);
+
+    private bool IsRelay(Guid lockId) => Locks.Any(x => x.LockId == lockId && x.Type is LockType.Relay or LockType.RelayIp);
 }

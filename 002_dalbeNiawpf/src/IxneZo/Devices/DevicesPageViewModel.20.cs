@@ -27,41 +27,41 @@ public partial class DevicesPageViewModel : PremisesFilterPage
         var id = Guid.Empty;
         var deviceName = string.Empty;
 
-        switch (onlineDevice.ProductCode)
+        switch (onlineDevice.DeviceType)
         {
-            case OnlineDeviceProductCode.NetworkDevice:
-                deviceName = (await _onlineDeviceQueries.GetDeviceName(onlineDeviceId)).DeviceName();
+            case OnlineDeviceType.NetworkModule:
+                deviceName = onlineDevice.Name;
                 id = onlineDeviceId;
                 break;
 
-            case OnlineDeviceProductCode.NetworkModule:
-                var module = (await _onlineModuleQueries.GetModuleOnlineDevice(onlineDeviceId));
-                // For a module, the dialog receives the owning device's id; Value throws if the
-                // module has none.
-                id = module.OnlineDeviceId().Value;
-                deviceName = module.GetSerialNumber();
+            case OnlineDeviceType.OnlineModule:
+                // For a module, the dialog receives the id of the network module it hangs on.
+                id = await FetchNetworkModuleId(onlineDeviceId);
+                deviceName = onlineDevice.Name;
                 break;
         }
 
         DateTime? lastRebootTime = null;
-        var lastRebootTimeQuery = await _onlineDeviceQueries.GetLastRebootTime(id);
+        var lastRebootTimeQuery = await _onlineDeviceQueries.GetNetworkModuleChannels(id);
         // lastRebootTime stays null unless a RequestReboot task exists; otherwise it is the latest
         // UTC response time among tasks that have one.
-        if (lastRebootTimeQuery.Any(task => task.Type() == NetworkModuleTaskType.Reboot))
+        if (lastRebootTimeQuery.Any(task => task.Kind == NetworkModuleTaskType.Reboot))
         {
             lastRebootTime = lastRebootTimeQuery
-                .Where(task => task.ResponseTime() != null)
-                .OrderByDescending(rebootTime => rebootTime.ResponseTime()?.ToUniversalTime())
+                .Where(task => task.Info?.Time != null)
+                .OrderByDescending(rebootTime => rebootTime.Info?.Time?.ToUniversalTime())
                 .FirstOrDefault()
-                ?.ResponseTime()?.ToUniversalTime();
+                ?.Info?.Time?.ToUniversalTime();
         }
 
+        // No online-device record carries a time zone; the dialog treats an unknown zone as the
+        // user's own.
         await GenericDialogHandler.ShowRequestRebootDialog(
             _viewModelLocator,
             id,
-            onlineDevice.Type(),
+            deviceName,
             lastRebootTime,
-            deviceName);
+            string.Empty);
     }
 
     private async Task RequestSoftwareUpdate(List<Guid> onlineDeviceIds)
@@ -75,7 +75,7 @@ public partial class DevicesPageViewModel : PremisesFilterPage
 
         var NetworkModuleId = await FetchNetworkModuleId(onlineDeviceId);
 
-        var Type = OnlineDevices.Single(onlineDevice => onlineDevice.Id == onlineDeviceId).Type();
+        var Type = OnlineDevices.Single(onlineDevice => onlineDevice.Id == onlineDeviceId).Name;
 
         await GenericDialogHandler.ShowRequestSoftwareUpdateDialog(
             _viewModelLocator,

@@ -3,6 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using JaldaTra.Shared;
+using dalbeNia.wpf.IxneZo.Common;
+using dalbeNia.wpf.IxneZo.Common.Dialogs;
 using JaldaTra.Shared.NetworkModules;
 using JaldaTra.Shared.OnlineDevices;
 
@@ -89,9 +91,46 @@ public partial class DevicesPageViewModel : PremisesFilterPage
 
     async Task RefreshOverflowButtonBarIsEnabled()
     {
-        var premisesCount = await _premiseQueries.GetCount();
+        var premisesCount = await _premiseQueries.CountPremisesAsync();
 
         // Any nonzero premises count enables the bar.
         OverflowButtonBarIsEnabled = premisesCount != 0;
+    }
+
+    // From DevicesPageViewModel.13.cs: the mark-for-clearing request of the online-devices menu.
+    public async Task MarkDeviceForClearing(List<Guid> onlineDeviceIds)
+    {
+        // Only a single selection is acted on; an empty list or several ids do nothing.
+        if (onlineDeviceIds.Count == 1)
+        {
+            // Single throws if the id is not among the loaded devices.
+            var onlineDevice = OnlineDevices.Single(d => d.Id == onlineDeviceIds[0]);
+
+            var dialogTitle = DevicesStrings.MarkForClearing + "?";
+            var dialogMessageLinePart1 = string.Format(DevicesStrings.MarkForClearingDescription, onlineDevice.Name);
+            // AH30 devices get an extra note, and the dialog is told to style it.
+            var dialogMessageLinePart2 =
+                (onlineDevice.ProductCode == OnlineDeviceProductCode.AH30)
+                    ? DevicesStrings.MarkForClearingNote
+                    : "";
+
+            var answer = await GenericDialogHandler.ShowConfirmationDialogWithStyledTexts(
+                dialogTitle,
+                dialogMessageLinePart1,
+                dialogMessageLinePart2,
+                onlineDevice.ProductCode == OnlineDeviceProductCode.AH30,
+                DevicesStrings.MarkForClearing,
+                CommonStrings.Cancel
+            );
+            if (!answer)
+            {
+                return;
+            }
+
+            // Runs only after the user confirms; cancelling returns before any command is sent.
+            await _onlineDeviceCommands.MarkForClearing(onlineDevice.Id);
+
+            await Refresh();
+        }
     }
 }

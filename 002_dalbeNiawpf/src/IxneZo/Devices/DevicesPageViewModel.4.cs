@@ -150,7 +150,7 @@ public partial class DevicesPageViewModel : PremisesFilterPage
 		{
 			Header = DevicesStrings.MarkForClearing,
 			Visibility = Visibility.Collapsed,
-			Command = new AsyncRelayCommand(async () => await ClearLocks(SelectedOnlineDeviceIds))
+			Command = new AsyncRelayCommand(async () => await MarkDeviceForClearing(SelectedOnlineDeviceIds))
 		};
 		// Connection test, setup refresh, diagnostics and reboot are grouped under Request.
 		// Software update and mark for clearing stay at the top level.
