@@ -12,8 +12,6 @@ using dalbeNia.wpf.IxneZo.Devices.Mappers;
 using JaldaTra.Application.Licenses;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Locks;
-using PhoneNumbers;
-using static dalbeNia.wpf.ApplicationStrings;
 
 namespace dalbeNia.wpf.IxneZo.Devices;
 
@@ -57,25 +55,10 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
     }
 
     /// <inheritdoc />
-    protected override async Task<IList<ListWizardInformation>> InitializeListWizard()
-    {
-        // These lists are loaded before the headers because DataToView hands them to every page it
-        // builds.
-        _blocklists = await _lockQueries.GetBlocklistGroups("");
-        _selectableTimeZones = GetTimeZoneComboBoxItems().ToList();
-        _cylinders = await _lockQueries.GetLockSummaries();
-
-        return _lockQueries
-            .GetDeviceHeaders()
-            .Select(x => x.ToListWizardInformation())
-            .ToList();
-    }
-
-    /// <inheritdoc />
-    protected override ManageDevicePageViewModel DataToView(ListWizardInformation source, bool isNew)
+    protected override ManageDevicePageViewModel DataToView(DeviceInformation source, bool isNew)
     {
         // The select-all filter entry is excluded from the premises a device can be assigned to.
-        var info = new ManageDevicePageViewModel(source.Id, source.Name, source.HasOnlineModule, _cylinders, 
+        var info = new ManageDevicePageViewModel(source.Id, source.Name, source.PremiseId, _cylinders, 
             AllPremisesInFilterList.Where(x => x.Id != SelectAllId).ToList(),
             _blocklists.Select(x => new BlocklistGroupSelectionViewModel(x.Id, x.Name)).ToList(),
             _selectableTimeZones,
@@ -85,11 +68,8 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
             _licenseService,
             _debouncerFactory);
 
-        // A device with panels always opens the lock-device page, whatever its stored type; any
-        // other device opens the page matching its type. First throws if no page matches.
-        var selectedPageViewModel = _lockQueries.HasPanels(source.DeviceId)
-            ? info.AvailableDevicePages.First(devicePage => devicePage.Type == DeviceType.LockDevice)
-            : info.AvailableDevicePages.First(devicePage => devicePage.Type == source.Type);
+        // The device opens the page matching its type. First throws if no page matches.
+        var selectedPageViewModel = info.AvailableDevicePages.First(devicePage => devicePage.Type == source.DeviceType);
 
         switch (selectedPageViewModel)
         {
@@ -106,11 +86,13 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
                 throw new NotImplementedException(info.SelectedDevicePageViewModel.GetType().Name);
         }
 
-        var entity = source.ToEntity();
         // New pages always start with the default status and not in use, whatever the source
         // record holds.
-        entity.Status = isNew ? default : source.DeviceStatus;
-        entity.InUse = !isNew && source.InUse;
+        var entity = source with
+        {
+            DisplayDeviceState = isNew ? default : source.DisplayDeviceState,
+            InUse = !isNew && source.InUse
+        };
         info.Initialize(entity, isNew);
         // The description is updated after Initialize so that it reflects the loaded entity.
         info.UpdatePageDescription();
@@ -192,105 +174,9 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
             string.Empty);
     }
 
-    /// <summary>
-    /// Opens a right-click context menu on the device list.
-    /// </summary>
-    /// <param name="sender">Sender.</param>
-    /// <param name="deviceHeaderId">Device id</param> 
-    private async void OnContextMenuOpened(object sender, Guid deviceHeaderId)
-    {
-        // Single throws if the id is missing from Pages or appears more than once.
-        var deviceHeader = Pages.Single(x => x.PageId == deviceHeaderId);
-        var phoneNumbers = await _licenseService.GetPhoneNumbers();
-        var numberPlan = PhoneNumberUtil.GetInstance();
-        var options = phoneNumbers.Select(x =>
-        {
-            // With no default region, the parser only accepts numbers in international form with a
-            // leading plus; any other value throws NumberParseException out of this handler.
-            var parsedPhoneNumber = numberPlan.Parse(x.Value, null);
-            // The E.164 form is the one sent with the SMS message; the national form is only the
-            // menu label.
-            var formattedPhoneNumberE164 = numberPlan.Format(parsedPhoneNumber, PhoneNumberFormat.E164);
-            var formattedPhoneNumber = numberPlan.Format(parsedPhoneNumber, PhoneNumberFormat.NATIONAL);
-            // A number whose Sms flag is null is treated like one without SMS and gets the
-            // regular-text icon.
-            return new ContextMenuOption(formattedPhoneNumber, async () =>
-            {
-                var sendSms = new SendSmsToDeviceMessage((deviceHeaderId, formattedPhoneNumberE164));
-                _messenger.Send(sendSms);
-            }, x.Sms ?? false, false, SvgPath: !(x.Sms ?? false) ? InstallRegularText_Icon : SendSms_Icon);
-        }).ToList();
-
-        var contextMenu = new ContextMenu()
-            .WithSetModifyDeviceOption(deviceHeader, async void () =>
-            {
-                var onlineDevice = await _lockQueries.GetOnlineDevice(deviceHeaderId);
-                _messenger.Send(new ShowManageOnlineDeviceMessage(onlineDevice!));
-            })
-            .WithSubContextMenu(options);
-
-        // Key update options are only offered for devices without panels.
-        if (!_lockQueries.HasPanels(deviceHeaderId))
-        {
-            contextMenu = contextMenu
-                .WithInitiateKeyUpdateOption(deviceHeader, async () =>
-                {
-                    await _lockQueries.GetOnlineDevice(deviceHeaderId);
-                })
-                .WithUpdatePartialKeyOption(x => _messenger.Send(new ShowInitiateKeyUpdateMessage(Pages.Single(x => x.PageId == deviceHeaderId))));
-        }
-
-        // Remote control is limited to cylinders and to lock devices that are online modules.
-        if (deviceHeader.Type == DeviceType.Cylinder || 
-                (deviceHeader.Type == DeviceType.LockDevice && deviceHeader.IsOnlineModule))
-        {
-            contextMenu = contextMenu.WithRemoteControlOption(deviceHeader.Type, deviceHeader.IsOnlineModule, deviceHeaderId, 
-                _messenger.Send);
-        }
-        
-        _messenger.Send(new ShowContextMenuMessage(contextMenu));
-    }
-
     private void OnListInitialized(object sender, EventArgs e)
     {
         _isInitialized = true;
         PageSubTitle = GetPageSubtitle();
-    }
-    
-    /// <summary>
-    /// Fills in the remaining information for a device header. 
-    /// </summary>
-    /// <param name="partialDeviceInformation">Device header with incomplete information.</param>
-    private async Task<ListWizardInformation> FillDeviceHeader(ListWizardInformation partialDeviceInformation)
-    {
-        var databaseUnit = await _lockQueries.GetDevice(partialDeviceInformation.Id);
-
-        ListWizardInformation info;
-
-        // A header flagged as an online module must be stored as an OnlineModule, otherwise this
-        // throws.
-        if (partialDeviceInformation.IsOnlineModule)
-        {
-            info = new ListWizardInformation(partialDeviceInformation.Id,
-                onlineModuleInformation: databaseUnit is JaldaTra.Domain.Objects.OnlineModule.OnlineModule dbOnlineModule ? dbOnlineModule.ToOnlineModuleInformation()
-                    : throw new NotImplementedException(databaseUnit.GetType().Name),
-                deviceStatus: databaseUnit.Status);
-        }
-        else
-        {
-            // Other devices are resolved by their stored type. An unrecognised type returns the
-            // partial header unchanged.
-            info = databaseUnit is JaldaTra.Domain.Objects.PhysicalCylinder.PhysicalCylinder lc
-                ? new ListWizardInformation(partialDeviceInformation.Id, lc.ToPhysicalCylinderInformation(), deviceStatus: databaseUnit.Status)
-                : databaseUnit is JaldaTra.Domain.Objects.NetworkModule.NetworkModule nm
-                    ? new ListWizardInformation(partialDeviceInformation.Id, null, nm.ToNetworkModuleInformation(),
-                        deviceStatus: databaseUnit.Status)
-                    : databaseUnit is JaldaTra.Domain.Objects.OnlineModule.OnlineModule om
-                        ? new ListWizardInformation(partialDeviceInformation.Id,
-                            onlineModuleInformation: om.ToOnlineModuleInformation(), deviceStatus: databaseUnit.Status)
-                        : partialDeviceInformation;
-        }
-
-        return info;
     }
 }

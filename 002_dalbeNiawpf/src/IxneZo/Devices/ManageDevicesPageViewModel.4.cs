@@ -8,12 +8,12 @@ using dalbeNia.wpf.IxneZo.Devices.Manage;
 using dalbeNia.wpf.IxneZo.Devices.Messages;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Messaging;
 using JaldaTra.Presentation.NodeEditor;
 using JaldaTra.Shared.Locks;
 using DeviceType = JaldaTra.Shared.Locks.DeviceType;
 using JaldaTra.Application;
 using JaldaTra.Application.Common;
-using ResultHelper = JaldaTra.Shared.Common.Results.ResultHelper;
 using SharedStrings = JaldaTra.Shared.SharedStrings;
 
 namespace dalbeNia.wpf.IxneZo.Devices;
@@ -23,7 +23,7 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
     private List<ManageDevicePageViewModel> GetOnlineDevicePageViewModels()
     {
         return AllPages
-            .Where(device => device.SelectedDevicePageViewModel.Type == DeviceType.Online)
+            .Where(device => device.SelectedDevicePageViewModel.Type == DeviceType.OnlineModule)
             .ToList();
     }
 
@@ -49,7 +49,7 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
 
         // Only pages in the currently filtered list are looked up, so an update to a page hidden
         // by the filter is ignored. SingleOrDefault throws if two shown pages share an Id.
-        var existingPage = ListControl.Pages.SingleOrDefault(x => x.PageId == message.Value.Id);
+        var existingPage = ListControl.Pages.SingleOrDefault(x => x.PageId == message.PageId);
         if (existingPage is null)
         {
             return;
@@ -99,7 +99,7 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
             // Show premise count in node editor device description.
             var premiseNodeViewModel =
                 NodeViewerViewModel.Nodes.SingleOrDefault(node =>
-                    (node.Id == premise.Id.ToString()));
+                    (node.Id == premise.Id));
             if (premiseNodeViewModel is not null)
             {
                 premiseNodeViewModel.Description = $"{deviceCount} {SharedStrings.Devices}";
@@ -137,7 +137,7 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
 
         // message needs to be sent on UI thread
         Task.Run(() =>
-            System.Windows.Application.Current.Dispatcher.Invoke(async () => await Messenger.Send(new GoBackToWizardMessage())));
+            System.Windows.Application.Current.Dispatcher.Invoke(async () => await _messenger.Send(new GoBackToWizardMessage())));
     }
 
     private void OnPageDuplicated(object sender, ManageDevicePageViewModel manageDevicePageViewModel)
@@ -241,7 +241,7 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
     private void PremiseSelected(NodeViewModel premise)
     {
         State = ManageDevicesPageState.DeviceManagement;
-        // If no premise's Id string matches the node Id, CurrentPremise becomes null.
-        CurrentPremise = AllPremisesInFilterList.FirstOrDefault(x => x.Id.ToString() == premise.Id);
+        // If no premise's Id matches the node Id, CurrentPremise becomes null.
+        CurrentPremise = AllPremisesInFilterList.FirstOrDefault(x => x.Id == premise.Id);
     }
 }

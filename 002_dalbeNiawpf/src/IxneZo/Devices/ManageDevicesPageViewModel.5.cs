@@ -46,31 +46,12 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
     [SuppressMessage("Critical Code Smell", "S4487:Unread \u0027private\u0027 fields should be removed", Justification = "Field is in use. False positive by scanner")]
     [ObservableProperty] private int _deviceCount;
 
-    [ObservableProperty] private PremiseSelectionViewModel _currentPremise = null!;
-
-    private bool ShowableDeviceHeader(OnlineDevice x)
-    {
-        // Devices whose id is in _fullyLoadedDevices are never shown; with that collection empty,
-        // every device passes this check.
-        if (!_fullyLoadedDevices.All(guid => guid != x.DeviceId))
-            return false;
-
-        // Only network modules and gateways are shown.
-        var filteredUserRoles = x.OnlineDeviceType switch
-        {
-            OnlineDeviceType.NetworkModule or OnlineDeviceType.Gateway => true,
-            _ => false
-        };
-
-        return filteredUserRoles;
-    }
+    private PremiseSelectionViewModel PremiseToPremiseSelectionViewModel(PremiseSnapshot x) =>
+        x.ToPremiseSelectionViewModel(_deviceHeaders.Count(header => header.GroupId == x.Id));
     
-    private PremiseSelectionViewModel PremiseToPremiseSelectionViewModel(Premise x) =>
-        x.ToPremiseSelectionViewModel(_deviceHeaders.Count(header => header.PremiseId == x.PremiseId));
-    
-    private NodeViewModel PremiseToNodeViewModel(Premise premise)
+    private NodeViewModel PremiseToNodeViewModel(PremiseSnapshot premise)
     {
-        var deviceCount = _deviceHeaders.Count(header => header.PremiseId == premise.PremiseId);
+        var deviceCount = _deviceHeaders.Count(header => header.GroupId == premise.Id);
         // Three matching headers give "3" followed by the plural devices string.
         var description = deviceCount switch
         {
@@ -85,5 +66,4 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
         return nodeViewModel;
     }
 
-    public static Guid SelectAllId => Guid.Empty;
 }

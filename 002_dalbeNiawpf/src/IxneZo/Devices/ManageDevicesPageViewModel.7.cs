@@ -8,6 +8,7 @@ using JaldaTra.Application;
 using JaldaTra.Application.Blocklists;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Locks;
+using JaldaTra.Shared.OnlineDevices;
 
 using PhoneNumbers;
 
@@ -20,7 +21,7 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
     /// </summary>
     public async Task FillDeviceHeader(Guid deviceHeaderId)
     {
-        DeviceModel? device = InitialEntities.SingleOrDefault(device=>device.Id == deviceHeaderId);
+        DeviceInformation? device = InitialEntities.SingleOrDefault(device=>device.Id == deviceHeaderId);
 
         if (device == null)
         {
@@ -33,14 +34,14 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
             return;
         }
 
-        ManageDevicePageViewModel? existingPage = AllPages.SingleOrDefault(page=>page.DeviceGuid == deviceHeaderId);
+        ManageDevicePageViewModel? existingPage = AllPages.SingleOrDefault(page=>page.PageId == deviceHeaderId);
 
         if (existingPage is null)
         {
             return;
         }
 
-        DeviceModel fullyLoadedDevice = await FillDeviceHeader(device);
+        DeviceInformation fullyLoadedDevice = await FillDeviceHeader(device);
 
         // Marked only after the fetch returns, so a fetch that throws leaves the device unmarked
         // and a later call tries again.
@@ -56,27 +57,27 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
         InitialEntities[modelIndex] = fullyLoadedDevice;
     }
 
-    private async Task<DeviceModel> FillDeviceHeader(DeviceModel partialDeviceInformation)
+    private async Task<DeviceInformation> FillDeviceHeader(DeviceInformation partialDeviceInformation)
     {
-        switch (partialDeviceInformation.GetDeviceType())
+        switch (partialDeviceInformation.DeviceType)
         {
-            case DeviceType.Lock:
-            case DeviceType.Padlock:
-            case DeviceType.KeySafe:
-                var lockResponse = await _lockQueries.GetLock(partialDeviceInformation.Id);
+            case DeviceType.S50:
+            case DeviceType.Hybrid:
+            case DeviceType.Maximus:
+                var lockResponse = await _lockQueries.GetLockById(partialDeviceInformation.Id);
 
                 // Single throws unless exactly one premise matches the lock, while a missing
                 // blocklist passes null.
-                return DeviceModel.Create(partialDeviceInformation, lockResponse, _premises.Single(x=>x.PremiseId == lockResponse.PremiseId), _blocklists.SingleOrDefault(x=> x.BlocklistId == lockResponse.BlocklistId));
+                return DeviceInformation.CreateFromBlocklistDevice(partialDeviceInformation, lockResponse, _premises.Single(x=>x.Id == lockResponse.Premise.Id), _blocklists.SingleOrDefault(x=> x.Id == lockResponse.BlocklistId));
             case DeviceType.OnlineModule:
-                var onlineModuleResponse = await _onlineModuleQueries.GetOnlineModule(partialDeviceInformation.Id);
+                var onlineModuleResponse = await _onlineModuleQueries.GetDeviceDisplayInfo(partialDeviceInformation.Id);
 
-                return DeviceModel.Create(partialDeviceInformation, onlineModuleResponse, _premises, _blocklists.SingleOrDefault(x=> x.BlocklistId == onlineModuleResponse.BlocklistId));
-            case DeviceType.OnlineDevice:
+                return DeviceInformation.CreateFromModuleSource(partialDeviceInformation, onlineModuleResponse, _premises, _blocklists.SingleOrDefault(x=> x.Id == onlineModuleResponse.OwnerId));
+            case DeviceType.NetworkModule:
 
-                var onlineDeviceResponse = await _onlineDeviceQueries.GetOnlineDevice(partialDeviceInformation.Id);
+                var onlineDeviceResponse = await _onlineDeviceQueries.GetNetworkModuleDetails(partialDeviceInformation.Id);
 
-                var networkModule = onlineDeviceResponse.GetDevices().Where(x=>x.DeviceType != DeviceType.OnlineDevice);
+                var networkModule = onlineDeviceResponse.Entries.Where(x=>x.DeviceType != OnlineDeviceType.NetworkModule);
 
                 List<Guid> locksToHandle = new List<Guid>();
 
@@ -84,20 +85,19 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
                 {
                     // Connected devices are loaded one at a time, before their entities are read
                     // below.
-                    await FetchFullDetails(device.GetDeviceId());
+                    await FillDeviceHeader(device.Id);
 
-                    locksToHandle.Add(device.GetDeviceId());
+                    locksToHandle.Add(device.Id);
                 }
 
                 var aaa = locksToHandle.Select(GetEntity);
 
-                // Keeps only connected devices that have a premise, and duplicate premises are not
-                // removed.
-                var premisesViewModels = aaa.Where(x=>x.GetPremise() is not null).Select(x => x.GetPremise()).Where(x => x.HasValue).ToList();
+                // Keeps only connected devices that carry online-module information.
+                var moduleSegments = aaa.Where(x => x.OnlineModuleInformation is not null).Select(x => x.OnlineModuleInformation!).ToList();
 
-                return DeviceModel.Create(partialDeviceInformation, onlineDeviceResponse, premisesViewModels);
+                return DeviceInformation.CreateFromDeviceSource(partialDeviceInformation, onlineDeviceResponse, moduleSegments);
             default:
-                throw new InvalidOperationException($"Given type {partialDeviceInformation.GetDeviceType()} not supported");
+                throw new InvalidOperationException($"Given type {partialDeviceInformation.DeviceType} not supported");
         }
     }
 }

@@ -9,45 +9,46 @@ using dalbeNia.wpf.IxneZo.Premises;
 using JaldaTra.Application.Blocklists;
 using JaldaTra.Domain.Blocklists;
 using JaldaTra.Domain.Common;
+using JaldaTra.Application.Locks.Mappers;
+using JaldaTra.Shared;
 using JaldaTra.Shared.Locks;
 using JaldaTra.Shared.Premises;
 using NodaTime;
 using System.Collections.Generic;
-using Cylinder = JaldaTra.Presentation.Locks.Cylinder;
 
 namespace dalbeNia.wpf.IxneZo.Devices
 {
 	public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevicePageViewModel, DeviceInformation>
 	{
-		private async Task<IList<DeviceHeader>> InitializeCore()
+		protected override async Task<IList<DeviceInformation>> InitializeListWizard()
 		{
 			await _licenseService.GetLicenseChangesProgress();
 
-			var devices = await _deviceQueries.GetDevices();
+			var devices = await _deviceQueries.GetLockList();
 			_deviceHeaders = devices;
 
-			var cylinders = await _lockQueries.GetLocks();
+			var cylinders = await _lockQueries.GetLockSummaries();
 			_cylinders = cylinders.ToList();
 
-			IList<BlocklistGroup> blocklists = await _blocklistQueries.GetBlocklists(new PaginationQueryParameters
+			IList<BlocklistGroup> blocklists = await _blocklistQueries.GetBlocklistGroupsPage(new PaginationQueryParameters
 			{
 				Sort = "Name",
-				Order = JaldaTra.Shared.OrderBy.Ascending
+				Order = JaldaTra.Shared.OrderBy.Asc
 			});
 
 			_blocklists = blocklists.ToList();
 
-			// Only Lock devices are offered as network modules, and all start unselected.
+			// Only network modules are offered as network modules, and all start unselected.
 			SelectableNetworkModules = _deviceHeaders
-				.Where(x => x.DeviceType == DeviceType.Lock)
-				.Select(x => new NetworkModuleSelectionViewModel(x.Id, x.Name, false))
+				.Where(x => x.DeviceType == DeviceType.NetworkModule)
+				.Select(x => new NetworkModuleSelectionViewModel(x.Id, x.PlacementName, false))
 				.ToObservableCollection();
 
 			// Must run after _deviceHeaders is assigned, because the "All" entry's count is read
 			// from it.
 			await InitializePremiseFilter();
-			await InitializeTimeZoneSelections();
-			await InitializePremiseViewer();
+			await FetchTimeZoneComboSelectableItems();
+			await InitializeNodeViewer();
 
 			OnPagesDescriptionChanged();
 
@@ -61,28 +62,27 @@ namespace dalbeNia.wpf.IxneZo.Devices
 			PageAdded += OnPageAdded;
 			ListInitialized += OnListInitialized;
 			SelectedPageChanged += OnSelectedPageChanged;
-			ContextMenuOpened += OnContextMenuOpened;
 
 			// Devices are queried again after all handlers are registered, and the returned
 			// headers come from this second result, not from _deviceHeaders.
-			devices = await _deviceQueries.GetDevices();
+			devices = await _deviceQueries.GetLockList();
 
-			// Each returned header keeps only its id, lock type, description, type, name, version
-			// and premise. Every other field starts as null, false, Operational or an empty
-			// string.
-			return [.. devices.Select(x => new DeviceHeader(x.Id, null, null, null,
-				false, DisplayDeviceState.Operational,
-				x.LockType, x.Description, x.DeviceType, x.Name,
-				null, null, x.Version, x.PremiseId, null, false, false, string.Empty, string.Empty))];
+			// Each returned header keeps only its id, product code, placement code, type, name,
+			// premise name and premise. Every other field starts as null, false, Programmed or an
+			// empty string.
+			return [.. devices.Select(x => new DeviceInformation(x.Id, null, null, null,
+				false, DisplayDeviceState.Programmed,
+				x.Version, x.PlacementCode, x.DeviceType, x.PlacementName,
+				null, null, x.SerialNumber, x.GroupId, null, false, false, string.Empty, string.Empty))];
 		}
 
 		private async Task InitializePremiseFilter()
 		{
-			_premises = await _premiseQueries.GetPremises();
+			_premises = await _premiseQueries.GetAllPremisesAsync();
 
 			AllPremisesInFilterList = [.. _premises
-				.Where(p => p.Enabled)
-				.Select(p => new PremiseSelectionViewModel(p.Id, p.Name, p.Icon, string.Empty, p.DeviceCount))
+				.Where(p => p.IsActive)
+				.Select(PremiseToPremiseSelectionViewModel)
 				.OrderBy(p => p.Name)];
 
 			// Inserted after sorting so "All" stays first. Its count covers every device, not only

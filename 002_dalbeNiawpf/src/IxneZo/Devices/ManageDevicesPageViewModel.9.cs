@@ -13,7 +13,7 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
 {
     private async Task InitializeNodeViewer()
     {
-        List<NodeViewModel> nodes = _premises.Select(ToNodeViewModel).ToList();
+        List<NodeViewModel> nodes = _premises.Select(PremiseToNodeViewModel).ToList();
         await NodeViewerViewModel.InitializeAsync(nodes, PremiseMappers.ToNodeLinkList(_premises));
         // The filter is enabled only after the node graph has finished initializing, so it stays
         // off if initialization throws.
@@ -24,7 +24,7 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
     {
         try
         {
-            await FetchFullDetails(deviceHeaderId);
+            await FillDeviceHeader(deviceHeaderId);
         }
         catch (HttpRequestException)
         {
@@ -37,7 +37,7 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
         page.SelectedDevicePageViewModel.IsBusy = true;
         try
         {
-            await FetchFullDetails(page.PageId);
+            await FillDeviceHeader(page.PageId);
             page.SelectedDevicePageViewModel.IsBusy = false;
         }
         catch (HttpRequestException)
@@ -48,9 +48,9 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
 
     private async Task FetchTimeZoneComboSelectableItems()
     {
-        List<Application.Rest.TimeZone.SingleResponse> timeZones = await _premiseQueries.GetTimeZonesAsync();
+        List<TimeZoneMapping> timeZones = await _premiseQueries.GetPremiseTimeZonesAsync();
         List<TimeZoneComboBoxItemViewModel> selectableTimeZones = timeZones
-            .Select(x => new TimeZoneComboBoxItemViewModel(x.Data.Name, false))
+            .Select(x => new TimeZoneComboBoxItemViewModel(x.Iana, false))
             .OrderBy(x => x.TimeZoneId)
             .ToList();
 

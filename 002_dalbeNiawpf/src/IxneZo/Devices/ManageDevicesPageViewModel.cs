@@ -34,14 +34,14 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
     private readonly ILicenseService _licenseService;
     private readonly IDebouncerFactory _debouncerFactory;
     private readonly ILockRepository _lockQueries;
-    private readonly IDeviceQueries _deviceQueries;
+    private readonly ILockQueryService _deviceQueries;
     private readonly INetworkModuleService _onlineDeviceQueries;
     private readonly ILockDisplayService _onlineModuleQueries;
     private readonly IMessenger _messenger;
     private readonly List<Guid> _fullyLoadedDevices = [];
     private readonly ITimeZoneCache _timeZoneCache;
 
-    private List<SelectableDevice> _deviceHeaders = [];
+    private List<LockDescriptor> _deviceHeaders = [];
     private ICollection<TagCollection> _cylinders = [];
 
     /// <summary>
@@ -49,7 +49,7 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
     /// </summary>
     private List<TimeZoneComboBoxItemViewModel> _selectableTimeZones = [];
 
-    private List<Premises.NamedPremise> _premises = [];
+    private List<PremiseSnapshot> _premises = [];
     private List<BlocklistGroup> _blocklists = [];
 
     [ObservableProperty] private SnackbarController _snackbarController;
@@ -85,7 +85,6 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
     [ObservableProperty] private string _informationBannerText;
     [ObservableProperty] private bool _isInformationBannerVisible;
     [ObservableProperty] private int _readOnlyAccessPointCount;
-    [ObservableProperty] private int _deviceCount;
     [ObservableProperty] private PremiseSelectionViewModel? _currentPremise;
 
     public event EventHandler? ManageDevicesStateChanged;
@@ -94,7 +93,7 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
         IPremiseQueries premiseQueries,
         IBlocklistService2 blocklistQueries,
         ILockRepository lockQueries,
-        IDeviceQueries deviceQueries,
+        ILockQueryService deviceQueries,
         INetworkModuleService onlineDeviceQueries,
         ILockDisplayService onlineModuleQueries,
         IMessenger messenger,
@@ -170,8 +169,6 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
         return SharedStrings.Devices;
     }
 
-    [ObservableProperty] private ObservableCollection<NetworkModuleSelectionViewModel> _selectableNetworkModules = [];
-
     public override bool ValidateAll(bool highlightErrors = false, bool preserveExistingErrors = false)
     {
         // Set to true once any checked page fails and never reset; the return negates it, so the
@@ -233,7 +230,6 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
         PageAdded -= OnPageAdded;
         ListInitialized -= OnListInitialized;
         SelectedPageChanged -= OnSelectedPageChanged;
-        ContextMenuOpened -= OnContextMenuOpened;
 
         // Each message type is unregistered separately, so the messenger holds no registration for
         // this instance after disposal.

@@ -1,6 +1,7 @@
 using CommunityToolkit.Mvvm.Messaging;
 using dalbeNia.wpf.Common;
 using dalbeNia.wpf.Controls.Wizard;
+using dalbeNia.wpf.IxneZo.Devices.Messages;
 using MaterialDesignThemes.Wpf;
 using JaldaTra.Presentation;
 using System;
@@ -22,6 +23,7 @@ public record ManageDevicesParameters(
 public class ManageDevicesRoute : IxneZoRouteViewModelBase<CylinderLockSync, ManageDevicesRouteParameters>
 {
     private readonly IViewModelLocator _viewModelLocator;
+    private readonly IMessenger _messenger;
     private IReadOnlyList<DeviceInformation> _updatedDevices;
     private IReadOnlyList<DeviceInformation> _addedDevices;
     private IReadOnlyList<DeviceInformation> _deletedDevices;
@@ -35,6 +37,19 @@ public class ManageDevicesRoute : IxneZoRouteViewModelBase<CylinderLockSync, Man
         ILocalizationService localizationService) : base(routeWorkLocator, messenger, snackbarMessageQueue, dispatcherHelper, localizationService)
     {
         _viewModelLocator = viewModelLocator;
+        _messenger = messenger;
+        // The devices page asks to leave for the start of the wizard (its GoBack command).
+        _messenger.Register<GoBackToWizardMessage>(this, (_, message) => message.Reply(GoBackToWizard()));
+    }
+
+    /// <summary>
+    /// Goes back from the first page, which leaves the route for the start of the wizard once the
+    /// user confirms; true when it left.
+    /// </summary>
+    private async Task<bool> GoBackToWizard()
+    {
+        await GoToPreviousPage();
+        return IsWizardCancelInProgress;
     }
 
     public override void CacheData()
@@ -50,6 +65,7 @@ public class ManageDevicesRoute : IxneZoRouteViewModelBase<CylinderLockSync, Man
     public override void Dispose()
     {
         GetPage<ManageDevicesPageViewModel>().Dispose();
+        _messenger.Unregister<GoBackToWizardMessage>(this);
     }
 
     protected override async Task OnNavigatedToSummaryPage()
