@@ -18,7 +18,7 @@ using JaldaTra.Domain.Users;
 using JaldaTra.Domain.Users.Validations;
 using JaldaTra.Domain.VersionInfo;
 
-public static class ContainerSetup
+public static partial class ContainerSetup
 {
     public static void Configure(ContainerBuilder builder)
     {
@@ -60,31 +60,9 @@ public static class ContainerSetup
             Amazon.RegionEndpoint.EUCentral1)).As<IAmazonCognitoIdentityProvider>().SingleInstance();
 
         builder.RegisterType<ClientSession>().As<IEndpointClientProvider>().SingleInstance();
-        builder.RegisterType<EntryCoordinator>()
-            .As<IEntryProvider>()
-            .As<ILockManager>()
-            .InstancePerLifetimeScope();
-        builder.RegisterType<ProgrammingKeyDeleteJob>().AsSelf().InstancePerLifetimeScope();
-        builder.RegisterType<UserOperationHandler>().AsSelf().InstancePerLifetimeScope();
-        builder.RegisterType<SyncPipeline>().AsSelf().InstancePerLifetimeScope();
-        builder.RegisterType<ProcessingPipeline>().AsSelf().InstancePerLifetimeScope();
-        builder.RegisterType<ScheduledPipeline>().AsSelf().InstancePerLifetimeScope();
-        builder.RegisterType<PageCacheLoader>().AsSelf().InstancePerLifetimeScope();
-        builder.RegisterType<AuthorizationChecks>().AsSelf().InstancePerLifetimeScope();
-        builder.RegisterType<KeyClearingHandler>().AsSelf().InstancePerLifetimeScope();
-        builder.RegisterType<KeyProcessor>().AsSelf().InstancePerLifetimeScope();
-        builder.RegisterType<KeyInternalService>().As<IKeyTypeResolver>();
+        RegisterDeviceProgramming(builder);
         builder.RegisterType<EnabledGate>().As<Formatter>().SingleInstance();
-        builder.RegisterType<CacheEvents>().As<IClientEvents>().SingleInstance();
-        builder.RegisterType<ConnectionSession>().As<IAuthSession>().SingleInstance();
-        builder.RegisterType<ProgrammingKeyViewModel>().As<IDeviceSession>().SingleInstance();
-        builder.RegisterType<LockBridge>().As<IDeviceSession2>().SingleInstance();
-        builder.RegisterType<KeyDeviceSession>().As<IHardPacketService>().SingleInstance();
         builder.RegisterType<ProgrammingExceptionHandler>().As<IProgrammingErrorClassifier>();
-        builder.RegisterType<PageCacheViewModel>().As<ViewModelBase>().SingleInstance();
-        builder.RegisterType<RequestPacketProcessor>().As<IPageService>().SingleInstance();
-        builder.RegisterType<BlocklistSyncer>().As<IRefreshService>().SingleInstance();
-        builder.RegisterType<DeviceDriverDetector>().As<ISessionRunner>().SingleInstance();
         builder.RegisterType<DataProtector>().As<IEnvironmentSecretStore>().SingleInstance();
         builder.RegisterType<CredentialStore>().As<IUserCredentialManager>().SingleInstance();
         builder.RegisterType<RememberMeStore>().As<IRememberMeStore>().SingleInstance();
@@ -102,9 +80,14 @@ public static class ContainerSetup
         builder.RegisterType<NetworkSource>().As<INetworkStatus>();
         builder.RegisterType<UriSchemeRegistrar>().As<SchemeRegistrarBase>().SingleInstance();
         builder.RegisterType<PipeNotifier>().As<CallbackListener>().SingleInstance();
-        builder.RegisterType<FileProbe>().As<LockedFlagBase>().SingleInstance();
         builder.RegisterType<FeatureSettings2>().As<IFlagProvider>();
-        builder.RegisterType<LinkHandler>().As<HandlerBase>().SingleInstance();
         builder.RegisterType<LanguageCatalog>().As<ILanguageCatalog>();
+        RegisterUndeclared(builder);
     }
+
+    /// <summary>Registers the device-programming classes (ContainerSetup.Programming.cs).</summary>
+    static partial void RegisterDeviceProgramming(ContainerBuilder builder);
+
+    /// <summary>Registers the classes whose names nothing declares (ContainerSetup.Undeclared.cs).</summary>
+    static partial void RegisterUndeclared(ContainerBuilder builder);
 }

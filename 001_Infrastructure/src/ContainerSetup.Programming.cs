@@ -1,0 +1,36 @@
+using Autofac;
+
+/// <summary>
+/// The registrations of ContainerSetup for the device-programming classes, moved here unchanged.
+/// Not yet building: these classes talk to the device through 006's FobController, whose
+/// transport is missing (issue #8), so they are out of the build; once this piece joins the
+/// build, ContainerSetup.Configure calls it by itself.
+/// </summary>
+public static partial class ContainerSetup
+{
+    static partial void RegisterDeviceProgramming(ContainerBuilder builder)
+    {
+        builder.RegisterType<EntryCoordinator>()
+            .As<IEntryProvider>()
+            .As<ILockManager>()
+            .InstancePerLifetimeScope();
+        builder.RegisterType<ProgrammingKeyDeleteJob>().AsSelf().InstancePerLifetimeScope();
+        builder.RegisterType<UserOperationHandler>().AsSelf().InstancePerLifetimeScope();
+        builder.RegisterType<SyncPipeline>().AsSelf().InstancePerLifetimeScope();
+        builder.RegisterType<ProcessingPipeline>().AsSelf().InstancePerLifetimeScope();
+        builder.RegisterType<ScheduledPipeline>().AsSelf().InstancePerLifetimeScope();
+        builder.RegisterType<PageCacheLoader>().AsSelf().InstancePerLifetimeScope();
+        builder.RegisterType<AuthorizationChecks>().AsSelf().InstancePerLifetimeScope();
+        builder.RegisterType<KeyClearingHandler>().AsSelf().InstancePerLifetimeScope();
+        builder.RegisterType<KeyProcessor>().AsSelf().InstancePerLifetimeScope();
+        builder.RegisterType<KeyInternalService>().As<IKeyTypeResolver>();
+        builder.RegisterType<CacheEvents>().As<IClientEvents>().SingleInstance();
+        builder.RegisterType<ConnectionSession>().As<IAuthSession>().SingleInstance();
+        builder.RegisterType<ProgrammingKeyViewModel>().As<IDeviceSession>().SingleInstance();
+        builder.RegisterType<LockBridge>().As<IDeviceSession2>().SingleInstance();
+        builder.RegisterType<KeyDeviceSession>().As<IHardPacketService>().SingleInstance();
+        builder.RegisterType<RequestPacketProcessor>().As<IPageService>().SingleInstance();
+        builder.RegisterType<BlocklistSyncer>().As<IRefreshService>().SingleInstance();
+        builder.RegisterType<DeviceDriverDetector>().As<ISessionRunner>().SingleInstance();
+    }
+}
