@@ -1,0 +1,44 @@
+using Autofac;
+using CommunityToolkit.Mvvm.Messaging;
+using JaldaTra.Application;
+using JaldaTra.Infrastructure;
+using Xunit;
+
+namespace JaldaTra.Tests.Registration;
+
+public class ContainerRegistrationTests
+{
+	// The modules in the order IoCConfig.Build hands them the builder, after the messenger that
+	// IoCConfig.Build registers itself.
+	private static IContainer BuildContainer()
+	{
+		var builder = new ContainerBuilder();
+		builder.Register(_ => WeakReferenceMessenger.Default).As<IMessenger>().SingleInstance();
+		ApplicationModule.RegisterTypes(builder);
+		sydeto10IfModule.RegisterTypes(builder);
+		return builder.Build();
+	}
+
+	// The 001/004 services the login view model takes, and those the main view model takes
+	// once signed in (IUserRepository, ISessionInformation).
+	[Theory]
+	[InlineData(typeof(ICognitoAuthService))]
+	[InlineData(typeof(IRememberMeStore))]
+	[InlineData(typeof(IUserCredentialManager))]
+	[InlineData(typeof(IPermissionChecker2))]
+	[InlineData(typeof(IItemListProvider))]
+	[InlineData(typeof(ISelectionState))]
+	[InlineData(typeof(IAuthenticationService))]
+	[InlineData(typeof(IUpdateProvider))]
+	[InlineData(typeof(IBuildInfoProvider))]
+	[InlineData(typeof(ILanguageCatalog))]
+	[InlineData(typeof(IUserRepository))]
+	[InlineData(typeof(ISessionInformation))]
+	public void StartPathServicesResolve(Type service)
+	{
+		using var container = BuildContainer();
+		using var scope = container.BeginLifetimeScope();
+
+		Assert.IsAssignableFrom(service, scope.Resolve(service));
+	}
+}
