@@ -1,10 +1,12 @@
 using Autofac;
+using JaldaTra.Application.Programming;
 
 /// <summary>
-/// The registrations of ContainerSetup for the device-programming classes, moved here unchanged.
+/// The registrations of ContainerSetup for the device-programming classes, moved here from Configure.
 /// Not yet building: these classes talk to the device through 006's FobController, whose
 /// transport is missing (issue #8), so they are out of the build; once this piece joins the
-/// build, ContainerSetup.Configure calls it by itself.
+/// build, ContainerSetup.Configure calls it by itself. The three device sessions are also
+/// registered under the 004 manager interfaces they implement, which the UI resolves.
 /// </summary>
 public static partial class ContainerSetup
 {
@@ -26,9 +28,9 @@ public static partial class ContainerSetup
         builder.RegisterType<KeyInternalService>().As<IKeyTypeResolver>();
         builder.RegisterType<CacheEvents>().As<IClientEvents>().SingleInstance();
         builder.RegisterType<ConnectionSession>().As<IAuthSession>().SingleInstance();
-        builder.RegisterType<ProgrammingKeyViewModel>().As<IDeviceSession>().SingleInstance();
-        builder.RegisterType<LockBridge>().As<IDeviceSession2>().SingleInstance();
-        builder.RegisterType<KeyDeviceSession>().As<IHardPacketService>().SingleInstance();
+        builder.RegisterType<ProgrammingKeyViewModel>().As<IDeviceSession>().As<IProgrammingKeyProgrammingManager>().SingleInstance();
+        builder.RegisterType<LockBridge>().As<IDeviceSession2>().As<ILockProgrammingManager>().SingleInstance();
+        builder.RegisterType<KeyDeviceSession>().As<IHardPacketService>().As<IKeyProgrammingManager>().SingleInstance();
         builder.RegisterType<RequestPacketProcessor>().As<IPageService>().SingleInstance();
         builder.RegisterType<BlocklistSyncer>().As<IRefreshService>().SingleInstance();
         builder.RegisterType<DeviceDriverDetector>().As<ISessionRunner>().SingleInstance();
