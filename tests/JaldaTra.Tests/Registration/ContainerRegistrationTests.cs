@@ -19,9 +19,11 @@ public class ContainerRegistrationTests
 		return builder.Build();
 	}
 
-	// The 001/004 services the login view model takes, and those the main view model takes
-	// once signed in (IUserRepository, ISessionInformation).
+	// The 001/004 services App resolves at start (ISsoProvider, and the update and language
+	// services it hands MainWindow), those the login view model takes, and those the main view
+	// model takes once signed in (IUserRepository, ISessionInformation).
 	[Theory]
+	[InlineData(typeof(ISsoProvider))]
 	[InlineData(typeof(ICognitoAuthService))]
 	[InlineData(typeof(IRememberMeStore))]
 	[InlineData(typeof(IUserCredentialManager))]
