@@ -1,4 +1,8 @@
 using System.Windows.Controls;
+using CommunityToolkit.Mvvm.Messaging;
+using JaldaTra.Application.Keys;
+using JaldaTra.Shared.Keys;
+using JaldaTra.Shared.Locks;
 
 namespace dalbeNia.wpf.IxneZo.Users.KeyFobs;
 
@@ -13,5 +17,23 @@ internal partial class KeyFobItemContainer : UserControl
     public KeyFobItemContainer()
     {
         InitializeComponent();
+    }
+
+    /// <summary>
+    /// The view of a key the keys page adds: its view model holds a new key of the given type with
+    /// a fresh id and no roles, label, blocklist group or clearing-form data, not yet programmed
+    /// (Unknown) and unblocked.
+    /// </summary>
+    public KeyFobItemContainer(KeyType keyType) : this()
+    {
+        DataContext = new KeyFobItemContainerViewModel(
+            new Key(Guid.NewGuid(), keyType, [], 0, string.Empty, string.Empty, KeyProgrammingState.Unknown,
+                Guid.Empty, Guid.Empty, false, BlockingState.Unblocked, DeviceType.Unknown, string.Empty, Guid.Empty, null,
+                false),
+            ServiceLocator.GetService<IRoleRepository>(),
+            ServiceLocator.GetService<IBlocklistService2>(),
+            null!,
+            ServiceLocator.GetService<IMessenger>(),
+            keyType);
     }
 }
