@@ -218,6 +218,12 @@ public class LockDevice2 : IDevice
 
     #endregion [ IDevice § IsOnline ]
 
+    /// <summary>
+    /// Whether marking the module for clearing plans anything: it is in use and its newest version
+    /// is not already planned for clearing (the rule LockProvisioningService.DeleteNetworkModule applies).
+    /// </summary>
+    public bool CanBeMarkedForClearing => _isOnline && !(_status == DeviceStatus.Planned && _mode == WorkType.Clear);
+
     #region [ IDevice § IsActive ]
 
     public bool IsActive

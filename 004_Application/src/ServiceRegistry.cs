@@ -57,6 +57,7 @@ public static class ServiceRegistry
         builder.RegisterType<DeviceRouteLoader>().As<ILockReader>();
         builder.RegisterType<LocationMessageBuilder>().As<IConflictResolver>();
         builder.RegisterType<PremiseShareService>().As<IRoleTagLoader>();
+        builder.RegisterType<DeviceIdResolver>().As<IOnlineDeviceProvisioner>();
         // These three are shared as one instance for the container's lifetime, so any state they
         // hold is seen by every consumer. Without SingleInstance each consumer would get its own
         // copy.

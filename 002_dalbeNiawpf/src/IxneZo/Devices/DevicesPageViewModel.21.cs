@@ -38,7 +38,7 @@ public partial class DevicesPageViewModel : PremisesFilterPage
 
         if (onlineDeviceGridItem.Type == SharedStrings.OnlineModule)
         {
-            var onlineModule = await _onlineModuleQueries.Get(onlineDeviceId);
+            var onlineModule = await _onlineModuleQueries.GetDeviceDisplayInfo(onlineDeviceId);
 
             if (onlineModule.CanBeMarkedForClearing)
             {
@@ -127,8 +127,9 @@ public partial class DevicesPageViewModel : PremisesFilterPage
                 return;
             }
 
-            // Runs only after the user confirms; cancelling returns before any command is sent.
-            await _onlineDeviceCommands.MarkForClearing(onlineDevice.Id);
+            // Runs only after the user confirms; cancelling returns before any command is sent. An in-use
+            // module gets a version planned for clearing.
+            await _onlineDeviceCommands.DeleteNetworkModule(onlineDevice.Id);
 
             await Refresh();
         }
