@@ -25,7 +25,7 @@ namespace dalbeNia.wpf.IxneZo.Devices
                 // no cached entry gets a regular lock task.
                 if (lockTask != null && lockTask.Type == LockType.Online)
                 {
-                    var lockGridItem = Locks.FirstOrDefault(x => x.DeviceId == lockId);
+                    var lockGridItem = Locks.FirstOrDefault(x => x.LockId == lockId);
 
                     if (lockGridItem != null)
                     {
@@ -55,7 +55,7 @@ namespace dalbeNia.wpf.IxneZo.Devices
             {
                 // Each id must match exactly one grid item, or Single throws before any lookup for
                 // that id.
-                var lockGridItem = Locks.Single(x => x.DeviceId == lockId);
+                var lockGridItem = Locks.Single(x => x.LockId == lockId);
                 var lockTask = LockTasks.FirstOrDefault(task => task.LockId == lockId);
 
                 if (lockTask == null)

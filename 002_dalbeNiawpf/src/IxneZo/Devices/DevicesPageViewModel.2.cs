@@ -220,7 +220,7 @@ public partial class DevicesPageViewModel : PremisesFilterPage
                     // Clears the pending device if one is set, otherwise every lock in
                     // SelectedLockIds.
                     if (_pendingRequestMenuDevice != null)
-                        await ClearLocks([_pendingRequestMenuDevice.Id]);
+                        await MarkDeviceForClearing([_pendingRequestMenuDevice.Id]);
                     else
                         await ClearLocks(SelectedLockIds);
                 })

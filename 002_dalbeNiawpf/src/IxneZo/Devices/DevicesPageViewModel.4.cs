@@ -159,6 +159,9 @@ public partial class DevicesPageViewModel : PremisesFilterPage
 			Header = DevicesStrings.Request,
 			Items = { RequestConnectionTestMenuItem, RequestDeviceSetupRefreshMenuItem, RequestDiagnosticsLogsMenuItem, RequestRebootMenuItem }
 		};
+		// Visibility is recomputed each time the Request submenu opens, so it follows the current
+		// selection.
+		RequestMainMenuItem.SubmenuOpened += (_, _) => HandleAvailableRequestMenuActions();
 		OnlineDevicesContextMenuItems = new ObservableCollection<MenuItem> { PropertiesMenuItem, RequestMainMenuItem, RequestSoftwareUpdateMenuItem, MarkForClearingMenuItem };
 	}
 }
