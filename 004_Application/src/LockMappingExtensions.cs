@@ -115,6 +115,8 @@ public static class LockMappingExtensions
             DisplayDeviceState.ClearingPrepared          => SharedStrings.ClearingPrepared,
             DisplayDeviceState.ClearingPending           => SharedStrings.ClearingPending,
             DisplayDeviceState.ClearingIncomplete        => SharedStrings.ClearingIncomplete,
+            DisplayDeviceState.NotConnected              => SharedStrings.NotConnected,
+            DisplayDeviceState.Connected                 => SharedStrings.Connected,
             _                                            => throw new ArgumentException($"ProgrammingState {displayState} not implemented")
         };
     }

@@ -177,5 +177,17 @@ namespace JaldaTra.Shared {
                 return ResourceManager.GetString("Yes", b);
             }
         }
+        
+        public static string Connected {
+            get {
+                return ResourceManager.GetString("Connected", b);
+            }
+        }
+        
+        public static string NotConnected {
+            get {
+                return ResourceManager.GetString("NotConnected", b);
+            }
+        }
     }
 }
