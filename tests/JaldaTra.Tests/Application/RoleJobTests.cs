@@ -1,0 +1,104 @@
+using System.Net;
+using JaldaTra.Domain.Roles.Get;
+using JaldaTra.Shared.Roles;
+using Xunit;
+using Session = global::JaldaTra.Infrastructure.AWS.SessionState;
+
+namespace JaldaTra.Tests.Application;
+
+public class RoleJobTests
+{
+	// Answers each request with the body the test builds for its path and query, and records verb, path and query.
+	sealed class Server(Func<string, string> answer) : HttpClientHandler
+	{
+		public List<string> Requests { get; } = [];
+
+		protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+		{
+			Requests.Add($"{request.Method} {request.RequestUri!.PathAndQuery}");
+			return Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(answer(request.RequestUri.PathAndQuery)) });
+		}
+	}
+
+	sealed class Endpoints(RestApiClient client) : IEndpointClientProvider
+	{
+		public HttpClient CreateClient(string name) => client;
+		public RestApiClient GetPrimaryEndpoint() => client;
+		public RestApiClient GetBackupEndpoint() => client;
+	}
+
+	sealed class Rights(params string[] roles) : IPermissionChecker2
+	{
+		public bool HasRole(string role) => roles.Contains(role);
+		public bool HasAnyRight() => false;
+		public bool HasRight(string right) => false;
+		public bool HasAnyRole(string[] names) => false;
+		public Guid GetUserId() => Guid.Empty;
+		public string GetUserName() => "";
+		public bool HasAnyAdminRole(string token) => false;
+	}
+
+	static readonly Guid Role = Guid.NewGuid(), Period = Guid.NewGuid();
+
+	static Endpoints Backend(Server server)
+	{
+		var session = new Session();
+		return new Endpoints(new RestApiClient("http://backend.test/", session, server, new CacheRefresher(session)));
+	}
+
+	// The role services as the container builds them, over 001's RolesClient (and PremisesService).
+	static RoleService Roles(Server server, params string[] rights) => new(new RolesClient(Backend(server)), new Rights(rights));
+
+	static RoleService2 RoleQueries(Server server)
+	{
+		var backend = Backend(server);
+		return new RoleService2(new RolesClient(backend), new PremisesService(backend));
+	}
+
+	static string RolePage(string name, string? next) =>
+		$"{{\"data\":[{{\"id\":\"{Guid.NewGuid()}\",\"name\":\"{name}\",\"type\":\"Basic\",\"users\":2,\"accesses\":{{\"locks\":[],\"lockGroups\":[]}}}}],\"prevPageToken\":null,\"nextPageToken\":{(next == null ? "null" : $"\"{next}\"")}}}";
+
+	[Fact]
+	public async Task TheUserRolesPageAsksForOnePageOfBasicRolesWithoutUserRightsAndKeepsTheNextPageToken()
+	{
+		var server = new Server(_ => RolePage("Cleaners", "n2"));
+		var roles = RoleQueries(server);
+
+		var page = (await roles.GetRoles(new RoleQueryParameters { RoleType = RoleType.Basic, PageSize = 25 })).ToList();
+
+		Assert.Equal(["GET /V2/Roles?pageSize=25&order=asc&sort=Name&roleType=Basic&hasUserRights=false"], server.Requests);
+		Assert.Equal(["Cleaners"], page.Select(r => r.Name));
+		Assert.True(roles.HasRoles());
+	}
+
+	[Theory]
+	[InlineData("n2", 1)]
+	[InlineData(null, 0)]
+	public async Task TheNextAdministratorRolesPageIsAskedForWithTheTokenOfTheLastPageAndNotAtAllWithoutOne(string? next, int expectedCount)
+	{
+		var server = new Server(query => RolePage(query.Contains("pageToken=n2") ? "Keyholders" : "Cleaners", next));
+		var roles = RoleQueries(server);
+		await roles.GetRoles(10);
+
+		var second = await roles.GetNextPage();
+
+		Assert.Equal(expectedCount, second.Count);
+		Assert.Equal(next == null ? [] : ["Keyholders"], second.Roles.Select(r => r.Name));
+		Assert.Equal(1 + expectedCount, server.Requests.Count);
+	}
+
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public async Task DeletingARoleEndsItsUsersValidityPeriodsFirstOnlyForWhoMayManageUsers(bool manageUsers)
+	{
+		var server = new Server(_ => $"{{\"data\":[{{\"roleId\":\"{Role}\",\"userId\":\"{Guid.NewGuid()}\",\"validityPeriods\":[{{\"id\":\"{Period}\"}}]}}],\"page\":1,\"pageSize\":100,\"totalCount\":1}}");
+
+		await Roles(server, manageUsers ? ["ManageUsers"] : []).DeleteRoleAsync(Role);
+
+		string[] expected = manageUsers
+			? [$"GET /V2/Roles/{Role}/Users?page=1&pageSize=100&order=asc&sort=&validity=Any", $"DELETE /V2/Roles/ValidityPeriod/{Period}", $"DELETE /V2/Roles/{Role}"]
+			: [$"DELETE /V2/Roles/{Role}"];
+		Assert.Equal(expected, server.Requests);
+	}
+}
