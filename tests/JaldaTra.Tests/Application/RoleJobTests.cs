@@ -88,6 +88,22 @@ public class RoleJobTests
 	}
 
 	[Theory]
+	[InlineData("Private", "Hall")]
+	[InlineData("Basic", "Cleaners")]
+	public async Task APrivateRoleIsNamedAfterItsPrivatePremiseAndAnyOtherRoleKeepsItsOwnName(string type, string expectedName)
+	{
+		var premise = Guid.NewGuid();
+		var server = new Server(path => path.StartsWith("/premises/GetPremise?")
+			? $"{{\"id\":\"{premise}\",\"name\":\"Hall\",\"type\":{{\"id\":\"{Guid.NewGuid()}\"}}}}"
+			: $"{{\"id\":\"{Role}\",\"name\":\"Cleaners\",\"type\":\"{type}\",\"privatePremiseId\":\"{premise}\",\"users\":0,\"accesses\":{{\"locks\":[],\"lockGroups\":[]}}}}");
+
+		var role = await RoleQueries(server).GetRoleWithDetails(Role);
+
+		Assert.Equal(expectedName, role.Name);
+		Assert.Equal(type == "Private", server.Requests.Contains($"GET /premises/GetPremise?premiseId={premise}"));
+	}
+
+	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
 	public async Task DeletingARoleEndsItsUsersValidityPeriodsFirstOnlyForWhoMayManageUsers(bool manageUsers)
