@@ -85,8 +85,7 @@ public class LockJobTests
 			Assert.Null(await lookup);
 	}
 
-	// The lock-groups page lists the groups with locks, keeping the provider's total, and each
-	// group keeps its locks.
+	// The lock-groups page lists only the groups that hold locks, each with its locks.
 	[Fact]
 	public async Task LockGroupsPageListsGroupsThatHoldLocks()
 	{
