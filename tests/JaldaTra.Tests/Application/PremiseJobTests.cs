@@ -9,7 +9,7 @@ namespace JaldaTra.Tests.Application;
 public class PremiseJobTests
 {
 	// Answers each request with the body that the test builds for its path and query, and records the requests.
-	sealed class Server(Func<string, string> answer) : HttpClientHandler
+	internal sealed class Server(Func<string, string> answer) : HttpClientHandler
 	{
 		public List<string> Requests { get; } = [];
 
@@ -20,7 +20,7 @@ public class PremiseJobTests
 		}
 	}
 
-	sealed class Endpoints(RestApiClient client) : IEndpointClientProvider
+	internal sealed class Endpoints(RestApiClient client) : IEndpointClientProvider
 	{
 		public HttpClient CreateClient(string name) => client;
 		public RestApiClient GetPrimaryEndpoint() => client;

@@ -3,30 +3,14 @@ using JaldaTra.Domain.Roles.Get;
 using JaldaTra.Shared.Roles;
 using Xunit;
 using Session = global::JaldaTra.Infrastructure.AWS.SessionState;
+// The recording backend of the premise tests.
+using Server = JaldaTra.Tests.Application.PremiseJobTests.Server;
+using Endpoints = JaldaTra.Tests.Application.PremiseJobTests.Endpoints;
 
 namespace JaldaTra.Tests.Application;
 
 public class RoleJobTests
 {
-	// Answers each request with the body the test builds for its path and query, and records verb, path and query.
-	sealed class Server(Func<string, string> answer) : HttpClientHandler
-	{
-		public List<string> Requests { get; } = [];
-
-		protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-		{
-			Requests.Add($"{request.Method} {request.RequestUri!.PathAndQuery}");
-			return Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(answer(request.RequestUri.PathAndQuery)) });
-		}
-	}
-
-	sealed class Endpoints(RestApiClient client) : IEndpointClientProvider
-	{
-		public HttpClient CreateClient(string name) => client;
-		public RestApiClient GetPrimaryEndpoint() => client;
-		public RestApiClient GetBackupEndpoint() => client;
-	}
-
 	sealed class Rights(params string[] roles) : IPermissionChecker2
 	{
 		public bool HasRole(string role) => roles.Contains(role);
