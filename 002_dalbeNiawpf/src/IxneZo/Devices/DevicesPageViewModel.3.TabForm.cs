@@ -24,123 +24,13 @@ using NodaTime;
 // premises-filter lists (BlockListFilters, LocksBySelectedPremisesFilter, OnlineDevicesBySelectedPremisesFilter,
 // LoadPremises), BusyIndicator, PrimaryKeyManager, SydetoUsers and services (_lockService,
 // _onlineDeviceService, _currentPageSelectedPremisesIds) that nothing in the project declares. The
-// built DevicesPageViewModel.3.cs keeps UpdateLocalization, ClearGridData and UpdateGridItems without
-// the tab lines, and its Refresh runs LoadGridData (.16); the grid search here has its twin in
-// FeedFlyoutDataGridText (.14) over NetworkGridSearchText.
+// built DevicesPageViewModel.3.cs keeps UpdateLocalization, ClearGridData and UpdateGridItems, less
+// their lines on those members, and its Refresh runs LoadGridData (.16); the grid search here has its
+// twin in FeedFlyoutDataGridText (.14) over NetworkGridSearchText.
 namespace dalbeNia.wpf.IxneZo.Devices
 {
     public partial class DevicesPageViewModel : PremisesFilterPage
     {
-        public override void UpdateLocalization()
-        {
-            DevicesPageHeader = CommonStrings.LockingDevices;
-            LocksTabButtonText = SharedStrings.Locks;
-            OnlineDevicesTabButtonText = CommonStrings.OnlineDevices;
-            FilterPremisesButtonText = DevicesStrings.PremiseFilterSubtitle;
-            NoGridDataAvailableText = SharedStrings.NoDevicesGridDataText;
-            ClearSearchCriteriaHeader = SharedStrings.NoDevicesMatchingSearchCriteria;
-            PremisesFilterButtonText = CommonStrings.FilterPremises;
-
-            // Index 0 must be the locks tab and index 1 the online devices tab. Fewer than two
-            // views throws here.
-            LockingDeviceViews[0].Name = LocksTabButtonText;
-            LockingDeviceViews[1].Name = OnlineDevicesTabButtonText;
-
-            // Overflow items are found by Name. If an item is absent its label is skipped rather
-            // than failing.
-            var manageDevicesOverflowButtonItem = 
-                OverflowButtonBarItems.FirstOrDefault(x => x.Name == "ManageDevices");
-            if (manageDevicesOverflowButtonItem is not null)
-            {
-                manageDevicesOverflowButtonItem.Content = DevicesStrings.ManageDevices;
-            }
-
-            var manageKeyBlockingGroupsOverflowButtonItem =
-                OverflowButtonBarItems.FirstOrDefault(x => x.Name == "ManageBlockListGroups");
-            if (manageKeyBlockingGroupsOverflowButtonItem is not null)
-            {
-                manageKeyBlockingGroupsOverflowButtonItem.Content = UserRightStrings.ManageKeyBlockingGroups;
-            }
-
-            var programDeviceOverflowButtonItem =
-                OverflowButtonBarItems.FirstOrDefault(x => x.Name == "PrepareDevices");
-            if (programDeviceOverflowButtonItem is not null)
-            {
-                programDeviceOverflowButtonItem.Content = DevicesStrings.ProgramDevices;
-            }
-            
-            // Menu items may not exist yet when localization runs, so each one is null-checked.
-            if (PropertiesMenuItem is not null)
-            {
-                PropertiesMenuItem.Header = DevicesStrings.Properties;
-            }
-            
-            if (RequestAuditTrailsForOnlineDeviceMenuItem is not null)
-            {
-                RequestAuditTrailsForOnlineDeviceMenuItem.Header = SharedStrings.AuditTrails;
-            }
-            
-            if (RequestConnectionTestMenuItem is not null)
-            {
-                RequestConnectionTestMenuItem.Header = DevicesStrings.ConnectionTest;
-            }
-            
-            if (RequestDeviceSetupRefreshMenuItem is not null)
-            {
-                RequestDeviceSetupRefreshMenuItem.Header = DevicesStrings.DeviceSetupRefresh;
-            }
-            
-            if (RequestRebootMenuItem is not null)
-            {
-                RequestRebootMenuItem.Header = DevicesStrings.Reboot;
-            }
-            
-            if (RequestSoftwareUpdateMenuItem is not null)
-            {
-                RequestSoftwareUpdateMenuItem.Header = DevicesStrings.CheckForUpdates;
-            }
-            
-            if (MarkForClearingMenuItem is not null)
-            {
-                MarkForClearingMenuItem.Header = DevicesStrings.MarkForClearing;
-            }
-
-            if (RequestMainMenuItem is not null)
-            {
-                RequestMainMenuItem.Header = DevicesStrings.Request;
-            }
-
-            // Requires at least three items in this order: read audit trails, request audit
-            // trails, clear lock.
-            _s50AndHybridContextMenuItems[0].Header = DialogStrings.ReadAuditTrails;
-            _s50AndHybridContextMenuItems[1].Header = DevicesStrings.RequestAuditTrails;
-            _s50AndHybridContextMenuItems[2].Header = SharedStrings.Clear;
-
-            // The grids are rebuilt on the UI thread so grid items pick up the new culture's
-            // labels. This task is not awaited, so base.UpdateLocalization may run before the
-            // rebuild finishes.
-            Task.Factory.StartNew(() =>
-            {
-                _dispatcherHelper.InvokeIfRequired(Application.Current.Dispatcher, () =>
-                {
-                    Locks.Clear();
-                    OnlineDevicesGridItems.Clear();
-                    OnlineDevicesGridItems = _currentPageOnlineDevices.ToOnlineDeviceGridItem(
-                                _blockLists.Data,
-                                _onlineDeviceDetails).ToObservableCollection();
-                    Locks = _currentPageLocks.ToLockGridItem(
-                                _blockLists.Data)
-                            .ToObservableCollection();
-                    // Only a tab that already shows data is re-read. A null Data stays null.
-                    if (CurrentViewTab?.Data != null)
-                    {
-                        CurrentViewTab.Data = CurrentViewTab.RefreshDataFunc();
-                    }
-                });
-            });
-            base.UpdateLocalization();
-        }
-
         public override async Task Refresh()
         {
             // Nothing is fetched while busy, or when communication is unavailable and not
@@ -175,44 +65,6 @@ namespace dalbeNia.wpf.IxneZo.Devices
             // Both grids are rebuilt from the cached lists, including any kept after a failed
             // fetch.
             UpdateGridItems(_currentPageLocks);
-        }
-
-        /// <summary>
-        /// Clears grids, filters, cached devices and premises-filtered lists on the UI thread, then
-        /// reloads premises.
-        /// </summary>
-        protected virtual void ClearGridData()
-        {
-            _dispatcherHelper.InvokeIfRequired(Application.Current.Dispatcher, () =>
-            {
-                Locks.Clear();
-                OnlineDevicesGridItems.Clear();
-                BlockListFilters.Clear();
-                _currentPageLocks.Clear();
-                _currentPageOnlineDevices.Clear();
-                OnlineDevicesBySelectedPremisesFilter.Clear();
-                LocksBySelectedPremisesFilter.Clear();
-                LoadPremises();
-            });
-        }
-
-        protected virtual void UpdateGridItems(List<LockWithDetails> locks)
-        {
-            _dispatcherHelper.InvokeIfRequired(Application.Current.Dispatcher, () =>
-            {
-                Locks.Clear();
-                OnlineDevicesGridItems.Clear();
-                Locks = locks.ToLockGridItem(_blockLists.Data).ToObservableCollection();
-
-                OnlineDevicesGridItems = _currentPageOnlineDevices.ToOnlineDeviceGridItem(
-                    _blockLists.Data,
-                    _onlineDeviceDetails).ToObservableCollection();
-
-                if (CurrentViewTab.Data is null)
-                {
-                    CurrentViewTab.ToggleViewTab();
-                }
-            });
         }
 
         [RelayCommand]
