@@ -35,11 +35,11 @@ public abstract class CacheSessionBase : AsyncServiceBase
 	protected override IConnectionChecker GetFallback()
 	{
 		// When b() holds, the waiter is returned and the inherited reset is skipped.
-		if (Context().b())
+		if (Context().IsEnabled)
 		{
 			return new ProgrammingWaiter(Context(), Settings(), Reset(), true);
 		}
-		if (!Settings().jq())
+		if (!Settings().IsConnected())
 		{
 			// This calls the inherited Reset, not the local one, which only returns the event
 			// source; it runs only on the runner path.
@@ -50,7 +50,7 @@ public abstract class CacheSessionBase : AsyncServiceBase
 
 	protected override global::System.Threading.Tasks.Task CompleteAsync(global::System.Threading.CancellationToken cancellationToken)
 	{
-		Reset().gg(Context());
+		Reset().OnLockUpdated(Context());
 		return global::System.Threading.Tasks.Task.CompletedTask;
 	}
 }

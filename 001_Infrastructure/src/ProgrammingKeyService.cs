@@ -26,8 +26,8 @@ internal sealed class ProgrammingKeyService : CacheSessionBase
 
 	protected override async Task BeginAsync(CancellationToken token)
 	{
-		Reset().gg(Context());
-		_updateState = await _usersProvider.UpdateProgrammingKeyState(ProgrammingKeyState.CreatingKey, Context().d());
+		Reset().OnLockUpdated(Context());
+		_updateState = await _usersProvider.UpdateProgrammingKeyState(ProgrammingKeyState.ProgrammingStarted, Context().Key.Id);
 	}
 
 	protected override async Task RunCoreAsync(CancellationToken token)
@@ -37,27 +37,27 @@ internal sealed class ProgrammingKeyService : CacheSessionBase
 			return;
 		}
 
-		if (!Context().b())
+		if (!Context().IsEnabled)
 		{
 			token.ThrowIfCancellationRequested();
-			Settings().jo(_updateState.PacketValue);
+			Settings().SetRetryCount(_updateState.PacketValue);
 		}
 		else
 		{
 			token.ThrowIfCancellationRequested();
-			GetSecretResponse secret = await _usersProvider.GetSecret(SecretType.AccessToken);
+			GetSecretResponse secret = await _usersProvider.GetSecret(SecretType.SoftSecret);
 			Guid guid = _guidFactory.l6();
 			string id = guid.ToString().Replace(EnabledGate.DecodeString("", 13, "YZIWD4U4FNN0KDCTX3PMXQVA9PREM8GZIGHK1L21SGGQIA9R7XTHO0"), "");
 			token.ThrowIfCancellationRequested();
-			SecretRequest request = Settings().jn(secret.Value, id, _updateState.PacketValue);
+			var request = (SecretRequest)Settings().CreateLabel(secret.Value, id, _updateState.PacketValue);
 			token.ThrowIfCancellationRequested();
-			await _usersProvider.CreateSecret(SecretType.RefreshToken, request.dy());
-			await _usersProvider.CreateSecret(SecretType.DataToIlock, request.dz());
+			await _usersProvider.CreateSecret(SecretType.RDO, request.FirstId);
+			await _usersProvider.CreateSecret(SecretType.RDL, request.SecondId);
 		}
 	}
 
 	protected override async Task ReleaseAsync()
 	{
-		await _usersProvider.UpdateProgrammingKeyState(ProgrammingKeyState.CreatedKey, Context().d());
+		await _usersProvider.UpdateProgrammingKeyState(ProgrammingKeyState.Programmed, Context().Key.Id);
 	}
 }

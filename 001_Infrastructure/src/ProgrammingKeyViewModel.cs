@@ -15,7 +15,7 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
 
     private readonly DataService _dataService;
     private readonly IClientEvents _eventSource;
-    private readonly DriverScanner _driverScanner;
+    private readonly IProgrammingKeyQuery _driverScanner;
     private readonly IAuthSession _session;
     private readonly ILocksProvider _locksProvider;
     private readonly IMessenger _messenger;
@@ -32,7 +32,7 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
     public ProgrammingKeyViewModel(
         IAuthSession session,
         ILocksProvider locksProvider,
-        DriverScanner driverScanner,
+        IProgrammingKeyQuery driverScanner,
         DataService dataService,
         IClientEvents eventSource,
         ErrorTranslator errorTranslator,
@@ -48,10 +48,10 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
         _messenger = messenger;
         _driverDetector = driverDetector;
 
-        _session.AddStateChanged(OnStateChanged);
-        _session.AddConnected(OnSessionConnected);
-        _session.AddDataReceived(OnDataReceived);
-        _session.AddDisconnected(OnDisconnected);
+        _session.StateChanged += OnStateChanged;
+        _session.Connected += OnSessionConnected;
+        _session.DataReceived += OnDataReceived;
+        _session.Disconnected += OnDisconnected;
     }
 
     public bool IsKeyReady()
@@ -101,10 +101,10 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
 
     public void Dispose()
     {
-        _session.RemoveStateChanged(OnStateChanged);
-        _session.RemoveConnected(OnSessionConnected);
-        _session.RemoveDataReceived(OnDataReceived);
-        _session.RemoveDisconnected(OnDisconnected);
+        _session.StateChanged -= OnStateChanged;
+        _session.Connected -= OnSessionConnected;
+        _session.DataReceived -= OnDataReceived;
+        _session.Disconnected -= OnDisconnected;
     }
 
     public async Task RunInBackgroundAsync()
@@ -126,15 +126,15 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
 
         if (_session.IsReady())
         {
-            return DeviceState.Busy;
+            return DeviceState.WaitingToBeRetry;
         }
 
         if (IsKeyReady())
         {
-            return DeviceState.Ready;
+            return DeviceState.Valid;
         }
 
-        return DeviceState.NotReady;
+        return DeviceState.Invalid;
     }
 
     public void SubmitKeyCommand(Guid messageId, string value)
@@ -221,9 +221,9 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
         }
 
         var result = _session.GetItems();
-        if (result.IsFailure())
+        if (result.HasError())
         {
-            throw new ProgrammingException(_errorTranslator.GetMessage(result.Error.GetCode()));
+            throw new ProgrammingException(_errorTranslator.GetMessage(result.Error.Code));
         }
 
         _session.Start();
@@ -235,8 +235,8 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
 
     public SecretRequest CreateKeySession(string name, string description, int index)
     {
-        var firstId = IdGenerator.NewId();
-        var secondId = IdGenerator.NewId();
+        var firstId = Guid.NewGuid().ToString("N");
+        var secondId = Guid.NewGuid().ToString("N");
         var result = _session.Configuration.CreateSession(
             firstId,
             secondId,
@@ -244,13 +244,13 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
             description,
             name,
             index.ToString(EnabledGate.DecodeString("", 19, "JX3Z55KQC8R6BUY7ANKWMTW2ZYNPPZJHPMF9ODDA9YEHC9CZKE305D")));
-        if (result.IsFailure())
+        if (result.HasError())
         {
-            throw new ProgrammingException(_errorTranslator.GetMessage(result.Error.GetCode()));
+            throw new ProgrammingException(_errorTranslator.GetMessage(result.Error.Code));
         }
 
         _session.IsConnected();
-        return new SessionInfo(firstId, secondId);
+        return new SecretRequest(firstId, secondId);
     }
 
     public void SetKeyValue(int value)
@@ -266,9 +266,9 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
         }
 
         var result = _session.Configuration.WriteValue(value.ToString(EnabledGate.DecodeString("", 12, "4HEPHLQR7GRX9DTUAFMG1Q7W8OD0ONELCMKCQUR4X1WM2G4CEU8H69LAI1M70OR")), 16);
-        if (result.IsFailure())
+        if (result.HasError())
         {
-            throw new ProgrammingException(_errorTranslator.GetMessage(result.Error.GetCode()));
+            throw new ProgrammingException(_errorTranslator.GetMessage(result.Error.Code));
         }
 
         _session.Start();
@@ -294,7 +294,7 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
     {
         try
         {
-            var drivers = await _driverScanner.ScanAsync();
+            var drivers = await _driverScanner.GetKeyList();
             _session.IsActive = drivers.Any(MatchesDriver);
         }
         catch (IxneZoRestException)
@@ -332,7 +332,7 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
         var state = GetDeviceState();
         DeviceStateChanged?.Invoke(this, new DeviceStateEventArgs { State = state });
 
-        if (state == DeviceState.Ready)
+        if (state == DeviceState.Valid)
         {
             try
             {
@@ -353,7 +353,7 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
     {
         KeyStatusChanged?.Invoke(this, new DeviceStateEventArgs
         {
-            State = (int)e.Message.Page == KeyReadyCode ? DeviceState.Ready : DeviceState.Busy
+            State = (int)e.Message.Page == KeyReadyCode ? DeviceState.Valid : DeviceState.WaitingToBeRetry
         });
     }
 
@@ -368,9 +368,9 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
         _session.IsConnected();
     }
 
-    private bool MatchesDriver(DriverInfo driver)
+    private bool MatchesDriver(DeviceInfo driver)
     {
-        return driver.GetId().ToString() == _session.GetToken(true);
+        return driver.SerialNumber.ToString() == _session.GetToken(true);
     }
 
     // IProgrammingKeyProgrammingManager, as the dialogs name these members. Connected is raised
@@ -398,4 +398,70 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
     bool IProgrammingKeyProgrammingManager.IsProgrammingKeyConnected() => IsKeyAttached();
 
     bool IProgrammingKeyProgrammingManager.IsValidProgrammingKeyConnected() => IsAuthorized();
+
+    void IProgrammingKeyProgrammingManager.ResetProgrammingStatus() => _session.PendingMode = null;
+
+    // IDeviceSession, as the programming steps name these members: each hands on to the member
+    // above that does its work.
+    event EventHandler<DeviceStateEventArgs> IDeviceSession.StateChanged
+    {
+        add => DeviceStateChanged += value;
+        remove => DeviceStateChanged -= value;
+    }
+
+    event EventHandler IDeviceSession.Disconnected
+    {
+        add => StatusRefreshed += value;
+        remove => StatusRefreshed -= value;
+    }
+
+    event EventHandler<DeviceStateEventArgs> IDeviceSession.ProgrammingStateChanged
+    {
+        add => KeyStatusChanged += value;
+        remove => KeyStatusChanged -= value;
+    }
+
+    event EventHandler IDeviceSession.Synchronized
+    {
+        add => RequestFailed += value;
+        remove => RequestFailed -= value;
+    }
+
+    string IDeviceSession.SerialNumber => GetKeySerial();
+
+    int IDeviceSession.SoftwareVersion => GetConnectedKeyId();
+
+    string IDeviceSession.Model => GetProgrammingKeyName();
+
+    string IDeviceSession.FirmwareName => GetKeyLabel();
+
+    string IDeviceSession.PortName => GetDeviceIdText();
+
+    int IDeviceSession.HardwareVersion => GetKeyIdOrDefault();
+
+    string IDeviceSession.Description => GetNextIdText();
+
+    bool IDeviceSession.IsOpen => IsKeyReady();
+
+    bool IDeviceSession.IsPrepared => IsAuthorized();
+
+    void IDeviceSession.RegisterDevice(Guid deviceId, string name) => SubmitKeyCommand(deviceId, name);
+
+    void IDeviceSession.SetTimeout(int timeout) => EnsureKeyState(timeout);
+
+    Task IDeviceSession.ConnectAsync() => LoadKeyDataAsync();
+
+    ILabeled IDeviceSession.CreateLabel(string name, string text, int index) => CreateKeySession(name, text, index);
+
+    void IDeviceSession.SetRetryCount(int retryCount) => SetKeyValue(retryCount);
+
+    bool IDeviceSession.IsConnected() => IsKeyAttached();
+
+    bool IDeviceSession.IsReady() => IsKeyProgramming();
+
+    bool IDeviceSession.IsBusy() => IsKeyEnabled();
+
+    Task IDeviceSession.SynchronizeAsync() => SyncProgrammingResultsAsync();
+
+    Task IDeviceSession.DisconnectAsync() => RunInBackgroundAsync();
 }
