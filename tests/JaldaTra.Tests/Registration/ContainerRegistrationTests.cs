@@ -1,6 +1,10 @@
 using Autofac;
 using CommunityToolkit.Mvvm.Messaging;
 using JaldaTra.Application;
+using JaldaTra.Application.Programming;
+using JaldaTra.Domain.AuditLogs;
+using JaldaTra.Domain.Keys;
+using JaldaTra.Domain.Locks;
 using JaldaTra.Infrastructure;
 using Xunit;
 
@@ -37,6 +41,38 @@ public class ContainerRegistrationTests
 	[InlineData(typeof(IUserRepository))]
 	[InlineData(typeof(ISessionInformation))]
 	public void StartPathServicesResolve(Type service)
+	{
+		using var container = BuildContainer();
+		using var scope = container.BeginLifetimeScope();
+
+		Assert.IsAssignableFrom(service, scope.Resolve(service));
+	}
+
+	// The 004 services that the main view (JaldaTraView, JaldaTraViewModel, TopBarViewModel), the
+	// programming routes (ProgramLocksRoute, AddUserRoute, EditUserRoute,
+	// ManageProgrammingKeysRoute), their event handlers and the device dialogs (clear locks, clear
+	// key, read audit trails) inject; the WPF-side services of 002 are left to its own registrations.
+	[Theory]
+	[InlineData(typeof(IClientEvents))]
+	[InlineData(typeof(IProgrammingKeyProgrammingManager))]
+	[InlineData(typeof(ILockProgrammingManager))]
+	[InlineData(typeof(IKeyProgrammingManager))]
+	[InlineData(typeof(IConnectionMonitor))]
+	[InlineData(typeof(IDeviceOnConnectedUpdate))]
+	[InlineData(typeof(IValueFactory))]
+	[InlineData(typeof(IProgrammingQueueManager))]
+	[InlineData(typeof(IHardwareProgrammingEventNotifier))]
+	[InlineData(typeof(IApplicationEventNotifier))]
+	[InlineData(typeof(IProgrammingKeyProgrammingEventNotifier))]
+	[InlineData(typeof(IActionItemFactory))]
+	[InlineData(typeof(ILockRepository))]
+	[InlineData(typeof(IKeyQueryService))]
+	[InlineData(typeof(IKeyClearingService))]
+	[InlineData(typeof(ILocksProvider))]
+	[InlineData(typeof(IAuditLogsProvider))]
+	[InlineData(typeof(IDeviceBusyService))]
+	[InlineData(typeof(IKeysProvider))]
+	public void MainViewAndProgrammingServicesResolve(Type service)
 	{
 		using var container = BuildContainer();
 		using var scope = container.BeginLifetimeScope();
