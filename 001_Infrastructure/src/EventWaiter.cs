@@ -19,12 +19,12 @@ internal sealed class EventWaiter : IConnectionChecker
 
     public async Task<bool> CheckAsync(CancellationToken token)
     {
-        if (!_context.i9())
+        if (!_context.IsConnected())
         {
             return true;
         }
 
-        _context.i2(new EventHandler(OnEventRaised));
+        _context.Connected += OnEventRaised;
         try
         {
             _eventSource.gb(_entry);
@@ -33,7 +33,7 @@ internal sealed class EventWaiter : IConnectionChecker
         }
         finally
         {
-            _context.i3(new EventHandler(OnEventRaised));
+            _context.Connected -= OnEventRaised;
         }
     }
 

@@ -14,10 +14,10 @@ internal sealed class FetchJob : OperationFactoryBase
 
     protected override async Task RunCoreAsync(CancellationToken cancellationToken)
     {
-        if (_cacheOptions.GetConnectVersion() < _pageSource.GetConnectVersion())
+        if (_cacheOptions.ErrorCount < _pageSource.GetConnectVersion())
         {
             cancellationToken.ThrowIfCancellationRequested();
-            await _cacheOptions.DownloadAsync(_pageSource.GetConnectDownloadLocation() ?? string.Empty);
+            await _cacheOptions.SendCommand(_pageSource.GetConnectDownloadLocation() ?? string.Empty);
         }
     }
 }

@@ -13,13 +13,13 @@ internal sealed class FinishSetupStep : OperationFactoryBase
         _eventSource = eventSource;
     }
 
-    protected override Task<bool> RunCoreAsync(CancellationToken cancellationToken)
+    protected override Task RunCoreAsync(CancellationToken cancellationToken)
     {
         // Mark setup complete before saving, so the saved options include completion.
-        _cacheOptions.CompleteSetup();
-        _cacheOptions.Save();
+        _cacheOptions.Connect();
+        _cacheOptions.Close();
         // Raised only after Save returns.
-        _eventSource.RaiseSetupFinished();
-        return Task.FromResult(true);
+        _eventSource.OnNetworkModuleTasksCompleted();
+        return Task.CompletedTask;
     }
 }

@@ -26,14 +26,14 @@ public abstract class OperationFactoryBase : AsyncServiceBase
     /// </summary>
     protected override IConnectionChecker GetFallback()
     {
-        // When i9() is false the run ends with FinishStep, and the cache is neither checked nor
-        // reset.
-        if (!appContext.i9())
+        // Without a connected programming key the run ends with FinishStep, and the session is
+        // neither checked nor reset.
+        if (!appContext.IsConnected())
             return new FinishStep(appContext, events, true);
 
         // Reset runs before the LockSession is built, so the session starts after the reset
-        // whenever ko() is false.
-        if (!cacheOptions.ko())
+        // whenever the device session is not authenticated.
+        if (!cacheOptions.IsAuthenticated)
             Reset();
 
         return new LockSession(config, cacheOptions, appContext, events, true);

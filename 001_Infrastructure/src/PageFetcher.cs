@@ -23,7 +23,7 @@ internal sealed class PageFetcher : IConnectionChecker
     {
         // Reload only when the stored value is below the source's value. Equal or higher counts as
         // current, so true is returned without any call.
-        if (_cacheOptions.kd() < _pageSource.d())
+        if (_cacheOptions.AttemptCount < _pageSource.d())
         {
             int attempt = 0;
             while (attempt < 2)
@@ -31,11 +31,11 @@ internal sealed class PageFetcher : IConnectionChecker
                 try
                 {
                     cancellationToken.ThrowIfCancellationRequested();
-                    await _cacheOptions.kp(_pageSource.b() ?? string.Empty);
+                    await _cacheOptions.SendCommand(_pageSource.b() ?? string.Empty);
                     cancellationToken.ThrowIfCancellationRequested();
 
                     cancellationToken.ThrowIfCancellationRequested();
-                    await _cacheOptions.kp(_pageSource.a() ?? string.Empty);
+                    await _cacheOptions.SendCommand(_pageSource.a() ?? string.Empty);
 
                     return true;
                 }

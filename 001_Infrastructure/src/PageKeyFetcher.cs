@@ -23,7 +23,7 @@ internal sealed class PageKeyFetcher : IConnectionChecker
     {
         // Reload only when the stored value is below the source's value. Otherwise the data counts
         // as current and true is returned.
-        if (_cacheOptions.ke() < _pageSource.k())
+        if (_cacheOptions.TimeoutSeconds < _pageSource.k())
         {
             // The key is read once, so a retry reloads the same value.
             string key = _pageSource.l();
@@ -33,14 +33,14 @@ internal sealed class PageKeyFetcher : IConnectionChecker
                 try
                 {
                     cancellationToken.ThrowIfCancellationRequested();
-                    await _cacheOptions.kp(key ?? string.Empty);
+                    await _cacheOptions.SendCommand(key ?? string.Empty);
                     cancellationToken.ThrowIfCancellationRequested();
 
                     return true;
                 }
                 catch (ProgrammingException ex)
                 {
-                    // A second failure, or one that os rejects, propagates instead of retrying.
+                    // A second failure, or one that IsRetryable rejects, propagates instead of retrying.
                     if (!_packetFactory.IsRetryable(ex) || attempt != 0)
                         throw;
 

@@ -10,7 +10,7 @@ internal sealed class ProfileFetchOperation(
     LockRequest config,
     FeatureSettings settings,
     IDeviceSession2 cacheOptions,
-    PageIndex pageIndex,
+    IDeviceRegistrationService pageIndex,
     IClientEvents events)
     : IConnectionChecker
 {
@@ -21,20 +21,20 @@ internal sealed class ProfileFetchOperation(
     /// <returns><see langword="true"/> when the data was fetched; otherwise <see langword="false"/>.</returns>
     public async Task<bool> CheckAsync(CancellationToken cancellationToken)
     {
-        // Without a configuration nothing is fetched and hc is not raised.
+        // Without a configuration nothing is fetched and no start is reported.
         if (settings.Configuration is null)
             return false;
 
-        events.hc();
-        // The key stays empty unless m() holds, and it is passed to so either way.
+        events.OnOnlineDeviceProgrammingStarted();
+        // The key stays empty unless the configuration is enabled, and it is registered either way.
         var key = string.Empty;
-        if (settings.Configuration.m())
-            key = cacheOptions.ki(settings.Configuration, config.f());
+        if (settings.Configuration.IsEnabled)
+            key = cacheOptions.BuildDeviceKey(settings.Configuration, config.Kind);
 
-        // Cancellation is checked only here, after hc has already been raised and the key
+        // Cancellation is checked only here, after the start has already been reported and the key
         // resolved.
         cancellationToken.ThrowIfCancellationRequested();
-        await pageIndex.so(config.h(), config.f(), config.e(), key, settings.Configuration.k());
+        await pageIndex.RegisterDevice(config.OwnerId, config.Kind, config.SessionId, key, settings.Configuration.Note);
         return true;
     }
 }

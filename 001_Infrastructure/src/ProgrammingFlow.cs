@@ -35,18 +35,18 @@ internal sealed class ProgrammingFlow : IConnectionChecker
         {
             var savedText = m_pageSource.f();
 
-            if (m_cacheOptions.kl() == EnabledGate.DecodeString("", 8, "9JEBZACX731J1WK9LAA3UU27I7TN74G4B7KAF6T4E7HL45HGW93MYWLVY"))
+            if (m_cacheOptions.GetSessionId() == EnabledGate.DecodeString("", 8, "9JEBZACX731J1WK9LAA3UU27I7TN74G4B7KAF6T4E7HL45HGW93MYWLVY"))
             {
-                m_eventSource.e0();
+                m_eventSource.OnLockInformationFailed(m_cacheOptions.GetSessionId());
                 return false;
             }
 
             //Sees if is updated
-            if (m_cacheOptions.kj(m_cacheOptions.kf()) && m_cacheOptions.kl() == m_deviceConfig.c())
+            if (m_cacheOptions.IsDeviceTypeSupported(m_cacheOptions.GetDeviceType()) && m_cacheOptions.GetSessionId() == m_deviceConfig.Reference)
             {
                 ct.ThrowIfCancellationRequested();
-                await m_locksProvider.SetS50VersionState(m_deviceConfig.h(), m_deviceConfig.e(),
-                    m_cacheOptions.kl(), DeviceStatus.Programmed);
+                await m_locksProvider.SetS50VersionState(m_deviceConfig.OwnerId, m_deviceConfig.SessionId,
+                    m_cacheOptions.GetSessionId(), DeviceStatus.Programmed);
 
                 ct.ThrowIfCancellationRequested();
                 await Cleanup();
@@ -55,13 +55,13 @@ internal sealed class ProgrammingFlow : IConnectionChecker
 
             //Generic update
             ct.ThrowIfCancellationRequested();
-            await m_locksProvider.SetS50VersionState(m_deviceConfig.h(), m_deviceConfig.e(),
-                m_cacheOptions.kl(), DeviceStatus.ProgrammingInitiated);
+            await m_locksProvider.SetS50VersionState(m_deviceConfig.OwnerId, m_deviceConfig.SessionId,
+                m_cacheOptions.GetSessionId(), DeviceStatus.ProgrammingStarted);
 
             ct.ThrowIfCancellationRequested();
-            var programmingResult = await m_cacheOptions.kp(savedText);
+            var programmingResult = await m_cacheOptions.SendCommand(savedText);
 
-            if (!m_cacheOptions.kj(m_cacheOptions.kf()) && m_cacheOptions.kl() == m_deviceConfig.c())
+            if (!m_cacheOptions.IsDeviceTypeSupported(m_cacheOptions.GetDeviceType()) && m_cacheOptions.GetSessionId() == m_deviceConfig.Reference)
                 throw new ProgrammingException(LocalizedStrings.ResourceTextFifth());
 
             //send all the available data to backend
@@ -77,14 +77,14 @@ internal sealed class ProgrammingFlow : IConnectionChecker
         //Scannign or programming exception
         catch (ProgrammingException pe)
         {
-            m_cacheOptions.kk();
-            m_eventSource.fa(pe);
+            m_cacheOptions.Close();
+            m_eventSource.OnLockProgrammingError(pe);
             return false;
         }
     }
 
     private async Task Cleanup()
     {
-        m_eventSource.e8();
+        m_eventSource.NotifyReady();
     }
 }

@@ -42,7 +42,7 @@ internal sealed class ProgrammingRunner : IConnectionChecker
 
         try
         {
-            if (!context.IsProgrammerConnected)
+            if (!context.IsConnected())
             {
                 await WaitForProgrammerAsync();
             }
@@ -65,7 +65,7 @@ internal sealed class ProgrammingRunner : IConnectionChecker
 
     private bool IsKeyReady()
     {
-        if (!context.IsProgrammerConnected)
+        if (!context.IsConnected())
         {
             // Outside interactive mode this stays false, so PublishState reports the entry as
             // pending instead.
@@ -74,7 +74,7 @@ internal sealed class ProgrammingRunner : IConnectionChecker
             return false;
         }
 
-        if (!context.IsKeyPresent)
+        if (!context.IsReady())
         {
             waitingForProgrammer = false;
             PublishState();
@@ -86,7 +86,7 @@ internal sealed class ProgrammingRunner : IConnectionChecker
         if (requiresSpecificKey)
         {
             // This path skips the data, serial and firmware checks applied to generic keys.
-            if (context.KeyNumber != entry.Target.KeyNumber || context.KeyLockSystemId != entry.Target.LockSystemId)
+            if (context.HardwareVersion != entry.Target.KeyNumber || context.FirmwareName != entry.Target.LockSystemId)
             {
                 eventSource.ReportWrongKey(entry.Target.LockSystemId);
                 return false;
@@ -95,16 +95,16 @@ internal sealed class ProgrammingRunner : IConnectionChecker
             return true;
         }
 
-        if (!context.IsKeyDataValid
-            || !int.TryParse(context.KeyFirmwareVersion, out var version)
-            || string.IsNullOrEmpty(context.KeySerialNumber))
+        if (!context.IsOpen
+            || !int.TryParse(context.Description, out var version)
+            || string.IsNullOrEmpty(context.SerialNumber))
         {
             // Unreadable key data has no lock system to name, so none is passed.
             eventSource.ReportWrongKey(string.Empty);
             return false;
         }
 
-        if (context.KeyLockSystemId != entry.Target.LockSystemId)
+        if (context.FirmwareName != entry.Target.LockSystemId)
         {
             eventSource.ReportWrongKey(entry.Target.LockSystemId);
             return false;
@@ -175,7 +175,7 @@ internal sealed class ProgrammingRunner : IConnectionChecker
         RegisterEvents();
         waitingForProgrammer = false;
 
-        if (!context.IsKeyPresent)
+        if (!context.IsReady())
         {
             PublishState();
         }
@@ -203,15 +203,15 @@ internal sealed class ProgrammingRunner : IConnectionChecker
 
     private void RegisterEvents()
     {
-        context.DeviceStateChanged += OnDeviceStateChanged;
-        context.KeyRemoved += OnKeyRemoved;
-        context.ProgrammerDisconnected += OnProgrammerDisconnected;
+        context.StateChanged += OnDeviceStateChanged;
+        context.Disconnected += OnKeyRemoved;
+        context.Connected += OnProgrammerDisconnected;
     }
 
     private void UnregisterEvents()
     {
-        context.DeviceStateChanged -= OnDeviceStateChanged;
-        context.KeyRemoved -= OnKeyRemoved;
-        context.ProgrammerDisconnected -= OnProgrammerDisconnected;
+        context.StateChanged -= OnDeviceStateChanged;
+        context.Disconnected -= OnKeyRemoved;
+        context.Connected -= OnProgrammerDisconnected;
     }
 }

@@ -22,7 +22,7 @@ public abstract class ProgrammingStep : AsyncServiceBase
     {
         // With no key connected there is nothing to program, so the fallback finishes instead of
         // resuming.
-        if (!_appContext.IsKeyConnected())
+        if (!_appContext.IsConnected())
         {
             return new FinishStep(_appContext, _eventSource, true);
         }
@@ -30,7 +30,7 @@ public abstract class ProgrammingStep : AsyncServiceBase
         // A serial that does not parse as an integer counts as a mismatch, so Reset runs before
         // the workflow resumes.
         if (!int.TryParse(_keyContext.GetSerialNumber(), out var serialNumber)
-            || _appContext.ConnectedSerialNumber() != serialNumber)
+            || _appContext.HardwareVersion != serialNumber)
         {
             Reset();
         }

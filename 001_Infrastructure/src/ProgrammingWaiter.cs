@@ -43,7 +43,7 @@ internal sealed class ProgrammingWaiter(
     {
         var lockConnected = storeEntry.b();
 
-        if (!appContext.i9())
+        if (!appContext.IsConnected())
         {
             // When started from the UI, retrying makes TerminateOrRetry request a RetryRequested
             // retry. Otherwise it raises f8 with the store entry.
@@ -54,7 +54,7 @@ internal sealed class ProgrammingWaiter(
 
         if (lockConnected)
         {
-            if (appContext.jp() || !int.TryParse(appContext.je(), out var version))
+            if (!appContext.IsOpen || !int.TryParse(appContext.Description, out var version))
             {
                 retrying = false;
                 eventSource.ga();
@@ -69,7 +69,7 @@ internal sealed class ProgrammingWaiter(
                 return false;
             }
 
-            if (appContext.jp())
+            if (!appContext.IsOpen)
             {
                 return false;
             }
@@ -78,14 +78,14 @@ internal sealed class ProgrammingWaiter(
             return true;
         }
 
-        if (!appContext.i8() || !appContext.jp())
+        if (!appContext.IsReady() || appContext.IsOpen)
         {
             retrying = false;
             eventSource.e3();
             return false;
         }
 
-        if (!appContext.i8())
+        if (!appContext.IsReady())
         {
             return false;
         }
@@ -129,13 +129,13 @@ internal sealed class ProgrammingWaiter(
 
     private void Subscribe()
     {
-        appContext.i0(OnLockStateSnapshot);
-        appContext.i2(OnDutyModeEntered);
+        appContext.StateChanged += OnLockStateSnapshot;
+        appContext.Connected += OnDutyModeEntered;
     }
 
     private void Unsubscribe()
     {
-        appContext.i1(OnLockStateSnapshot);
-        appContext.i3(OnDutyModeEntered);
+        appContext.StateChanged -= OnLockStateSnapshot;
+        appContext.Connected -= OnDutyModeEntered;
     }
 }

@@ -14,12 +14,12 @@ internal sealed class RetryingFetchJob : OperationFactoryBase
 
     protected override async Task RunCoreAsync(CancellationToken cancellationToken)
     {
-        if (_cacheOptions.GetGatewayVersion() < _pageSource.GetGatewayVersion())
+        if (_cacheOptions.ErrorCount < _pageSource.GetGatewayVersion())
         {
             cancellationToken.ThrowIfCancellationRequested();
-            await _cacheOptions.DownloadAsync(_pageSource.GetGatewayFirmwareLocation() ?? string.Empty);
+            await _cacheOptions.SendCommand(_pageSource.GetGatewayFirmwareLocation() ?? string.Empty);
             cancellationToken.ThrowIfCancellationRequested();
-            await _cacheOptions.DownloadAsync(_pageSource.GetKeypadFirmwareLocation() ?? string.Empty);
+            await _cacheOptions.SendCommand(_pageSource.GetKeypadFirmwareLocation() ?? string.Empty);
         }
     }
 }

@@ -14,15 +14,14 @@ internal sealed class SendProgrammingResultStep : OperationFactoryBase
         _cacheOptions = cacheOptions;
     }
 
-    protected override async Task<bool> RunCoreAsync(CancellationToken cancellationToken)
+    protected override async Task RunCoreAsync(CancellationToken cancellationToken)
     {
         // Checked once up front; the token is not passed on, so the read and send are not
         // cancelled.
         cancellationToken.ThrowIfCancellationRequested();
         var locksProvider = _locksProvider;
-        string programmingResult = await _cacheOptions.GetProgrammingResultAsync();
-        // A failing send propagates its exception, so true means the send completed.
+        string programmingResult = await _cacheOptions.ReadResponse();
+        // A failing send propagates its exception.
         await locksProvider.SendProgrammingResult(programmingResult);
-        return true;
     }
 }

@@ -19,12 +19,12 @@ internal sealed class StatusWaiter : IConnectionChecker
 
     public async Task<bool> CheckAsync(CancellationToken token)
     {
-        if (!_context.jq())
+        if (!_context.IsBusy())
         {
             return true;
         }
 
-        _context.i6(new EventHandler(OnStatusChanged));
+        _context.Disconnected += OnStatusChanged;
         try
         {
             _eventSource.gf(_entry);
@@ -33,7 +33,7 @@ internal sealed class StatusWaiter : IConnectionChecker
         }
         finally
         {
-            _context.i7(new EventHandler(OnStatusChanged));
+            _context.Disconnected -= OnStatusChanged;
         }
     }
 

@@ -19,26 +19,25 @@ internal sealed class WaitForConnectionStep : OperationFactoryBase
         _deviceConfig = deviceConfig;
     }
 
-    protected override async Task<bool> RunCoreAsync(CancellationToken cancellationToken)
+    protected override async Task RunCoreAsync(CancellationToken cancellationToken)
     {
         // Nothing to wait for unless a connection is awaited.
-        if (!_cacheOptions.IsAwaitingConnection())
+        if (_cacheOptions.IsAuthenticated)
         {
-            return true;
+            return;
         }
 
         // Subscribe before requesting, so a connection raised during the request is not missed.
-        _cacheOptions.DeviceConnected += OnDeviceConnected;
+        _cacheOptions.SessionStarted += OnDeviceConnected;
         try
         {
-            _eventSource.RequestConnection(_deviceConfig);
+            _eventSource.OnOnlineDeviceDetected(_deviceConfig);
             // Throws on cancellation; the finally block still unsubscribes.
             await _connectionSource.Task.WaitAsync(cancellationToken);
-            return true;
         }
         finally
         {
-            _cacheOptions.DeviceConnected -= OnDeviceConnected;
+            _cacheOptions.SessionStarted -= OnDeviceConnected;
         }
     }
 
