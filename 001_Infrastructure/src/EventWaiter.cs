@@ -27,7 +27,7 @@ internal sealed class EventWaiter : IConnectionChecker
         _context.Connected += OnEventRaised;
         try
         {
-            _eventSource.gb(_entry);
+            _eventSource.OnSingleDisconnectProgrammingKeyRequested(_entry);
             await _completion.Task.WaitAsync(token);
             return true;
         }

@@ -29,7 +29,7 @@ internal sealed class ProgrammingRunner : IConnectionChecker
 
     public async Task<bool> CheckAsync(CancellationToken cancelToken)
     {
-        if (entry.IsCompleted)
+        if (entry.Operation == WorkType.Utilize)
         {
             return true;
         }
@@ -37,7 +37,7 @@ internal sealed class ProgrammingRunner : IConnectionChecker
         cancellationToken = cancelToken;
         // A nonzero key number or a test slot demands that exact key; zero accepts any key of the
         // target lock system.
-        requiresSpecificKey = entry.WorkType == WorkType.TestSlot || entry.Target.KeyNumber != 0;
+        requiresSpecificKey = entry.Operation == WorkType.Clear || entry.Key.SerialNumber != 0;
         RegisterEvents();
 
         try
@@ -86,9 +86,9 @@ internal sealed class ProgrammingRunner : IConnectionChecker
         if (requiresSpecificKey)
         {
             // This path skips the data, serial and firmware checks applied to generic keys.
-            if (context.HardwareVersion != entry.Target.KeyNumber || context.FirmwareName != entry.Target.LockSystemId)
+            if (context.HardwareVersion != entry.Key.SerialNumber || context.FirmwareName != entry.Key.Label)
             {
-                eventSource.ReportWrongKey(entry.Target.LockSystemId);
+                eventSource.OnInvalidSlaveProgrammingKeyConnected(entry.Key.Label);
                 return false;
             }
 
@@ -100,13 +100,13 @@ internal sealed class ProgrammingRunner : IConnectionChecker
             || string.IsNullOrEmpty(context.SerialNumber))
         {
             // Unreadable key data has no lock system to name, so none is passed.
-            eventSource.ReportWrongKey(string.Empty);
+            eventSource.OnInvalidSlaveProgrammingKeyConnected(string.Empty);
             return false;
         }
 
-        if (context.FirmwareName != entry.Target.LockSystemId)
+        if (context.FirmwareName != entry.Key.Label)
         {
-            eventSource.ReportWrongKey(entry.Target.LockSystemId);
+            eventSource.OnInvalidSlaveProgrammingKeyConnected(entry.Key.Label);
             return false;
         }
 
@@ -117,7 +117,7 @@ internal sealed class ProgrammingRunner : IConnectionChecker
             return true;
         }
 
-        eventSource.ReportUnsupportedKeyVersion(version, MinimumKeyVersion);
+        eventSource.OnOutdatedSlaveProgrammingKeyConnected(MinimumKeyVersion, version);
         return false;
     }
 
@@ -125,23 +125,23 @@ internal sealed class ProgrammingRunner : IConnectionChecker
     {
         if (!interactive)
         {
-            eventSource.ReportEntryPending(entry);
+            eventSource.OnSlaveProgrammingKeyRequested(entry);
             return;
         }
 
         if (waitingForProgrammer)
         {
-            eventSource.NotifyRetryNecessary(new RetryRequest(ProgrammingRetryReason.DeviceDisconnected, null));
+            eventSource.OnRetryLoopDetected(new ProgrammingRetryLoopEventArgs(ProgrammingRetryReason.MasterProgrammingKeyDisconnectedDuringProgramming, null));
             return;
         }
 
         if (requiresSpecificKey)
         {
-            eventSource.NotifyRetryNecessary(new RetryRequest(ProgrammingRetryReason.ReadyForSpecificCard, entry.Target.LockSystemId));
+            eventSource.OnRetryLoopDetected(new ProgrammingRetryLoopEventArgs(ProgrammingRetryReason.SlaveProgrammingKeyDisconnected, entry.Key.Label));
         }
         else
         {
-            eventSource.NotifyRetryNecessary(new RetryRequest(ProgrammingRetryReason.ReadyForCard, entry.Target.LockSystemId));
+            eventSource.OnRetryLoopDetected(new ProgrammingRetryLoopEventArgs(ProgrammingRetryReason.EmptySlaveProgrammingKeyDisconnected, entry.Key.Label));
         }
     }
 

@@ -1,9 +1,9 @@
 using JaldaTra.Application.Programming;
 
 /// <summary>
-/// Waits until the lock is ready for programming.
+/// Waits until the first programming key is ready for programming.
 /// Re-checks on every device state change. On a retry request, it asks for a new programming attempt.
-/// Completes when the lock qualifies; cancellation ends the wait with an exception.
+/// Completes when the key qualifies; cancellation ends the wait with an exception.
 /// </summary>
 internal sealed class ProgrammingWaiter(
     ProgrammingRequest storeEntry,
@@ -41,31 +41,31 @@ internal sealed class ProgrammingWaiter(
 
     private bool IsLockReady()
     {
-        var lockConnected = storeEntry.b();
+        var firstKey = storeEntry.IsEnabled;
 
         if (!appContext.IsConnected())
         {
-            // When started from the UI, retrying makes TerminateOrRetry request a RetryRequested
-            // retry. Otherwise it raises f8 with the store entry.
+            // When started from the UI, retrying makes TerminateOrRetry request a retry for the
+            // programming key. Otherwise it asks for the key of the store entry.
             retrying = fromUi;
             TerminateOrRetry();
             return false;
         }
 
-        if (lockConnected)
+        if (firstKey)
         {
             if (!appContext.IsOpen || !int.TryParse(appContext.Description, out var version))
             {
                 retrying = false;
-                eventSource.ga();
+                eventSource.OnSingleInvalidProgrammingKeyConnected();
                 return false;
             }
 
-            // The comparison is numeric: 10059 is reported through f9, while 10060 passes.
+            // The comparison is numeric: 10059 is reported as outdated, while 10060 passes.
             if (version < MinimumVersion)
             {
                 retrying = false;
-                eventSource.f9(version, MinimumVersion);
+                eventSource.OnSingleOutdatedProgrammingKeyConnected(MinimumVersion, version);
                 return false;
             }
 
@@ -81,7 +81,7 @@ internal sealed class ProgrammingWaiter(
         if (!appContext.IsReady() || appContext.IsOpen)
         {
             retrying = false;
-            eventSource.e3();
+            eventSource.OnSingleInvalidFirstProgrammingKeyConnected();
             return false;
         }
 
@@ -110,21 +110,21 @@ internal sealed class ProgrammingWaiter(
 
     private void TerminateOrRetry() {
         if (!fromUi) {
-            eventSource.f8(storeEntry);
+            eventSource.OnSingleProgrammingKeyRequested(storeEntry);
             return;
         }
 
         if (retrying)
         {
-            eventSource.gh(new RetryRequest(ProgrammingRetryReason.RetryRequested, null));
+            eventSource.OnRetryLoopDetected(new ProgrammingRetryLoopEventArgs(ProgrammingRetryReason.MasterProgrammingKeyDisconnectedDuringProgramming, null));
             return;
         }
 
         // The reason reflects the connection state at the moment of the call.
-        var reason = storeEntry.b()
-            ? ProgrammingRetryReason.LockConnected
-            : ProgrammingRetryReason.WaitingForReconnect;
-        eventSource.gh(new RetryRequest(reason, storeEntry.c().d()));
+        var reason = storeEntry.IsEnabled
+            ? ProgrammingRetryReason.FirstEmptyProgrammingKeyDisconnected
+            : ProgrammingRetryReason.ProgrammingKeyDisconnected;
+        eventSource.OnRetryLoopDetected(new ProgrammingRetryLoopEventArgs(reason, storeEntry.Key.Label));
     }
 
     private void Subscribe()

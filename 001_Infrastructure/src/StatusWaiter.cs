@@ -27,7 +27,7 @@ internal sealed class StatusWaiter : IConnectionChecker
         _context.Disconnected += OnStatusChanged;
         try
         {
-            _eventSource.gf(_entry);
+            _eventSource.OnRemoveSlaveProgrammingKeyRequested(_entry);
             await _completion.Task.WaitAsync(token);
             return true;
         }

@@ -283,6 +283,12 @@ public interface IClientEvents
     event EventHandler<TimePacketFailureCode>? TimePacketNotReceived;
 
     /// <summary>
+    /// Raises TimePacketNotReceived (the device sessions call it when no time packet came from the
+    /// server or sending it failed).
+    /// </summary>
+    void OnTimePacketNotReceived(TimePacketFailureCode code);
+
+    /// <summary>
     /// A blocklist update was written to a lock or keys (the sender is the lock or the programming
     /// key manager).
     /// </summary>
@@ -298,10 +304,64 @@ public interface IClientEvents
     /// </summary>
     event EventHandler? AckPacketReadFromProgrammingKey;
 
+    void OnAckPacketReadFromProgrammingKey();
+
     event EventHandler<Exception>? AckPacketReadErrorFromProgrammingKey;
 
     /// <summary>
     /// The programming results read from the programming key could not be sent to the server.
     /// </summary>
     event EventHandler<IxneZoRestException>? ErrorSendingAckPacketToServer;
+
+    void OnErrorSendingAckPacketToServer(IxneZoRestException exception);
+
+    /// <summary>
+    /// The programming-key programming, as the programming-keys wizard shows it
+    /// (IProgrammingKeyProgrammingEventNotifier): the first key (Single*) or a further, slave key
+    /// asked for, a key that is not the one asked for or too old (expected and current firmware),
+    /// the key to be disconnected or removed, and the start of a key's programming.
+    /// </summary>
+    event EventHandler<ProgrammingRequest>? SingleProgrammingKeyRequested;
+
+    event EventHandler? SingleInvalidProgrammingKeyConnected;
+
+    event EventHandler? SingleInvalidFirstProgrammingKeyConnected;
+
+    event EventHandler<(int expected, int current)>? SingleOutdatedProgrammingKeyConnected;
+
+    event EventHandler<ProgrammingRequest>? SingleDisconnectProgrammingKeyRequested;
+
+    event EventHandler<ProgrammingRequest>? SlaveProgrammingKeyRequested;
+
+    /// <summary>
+    /// Carries the lock system id of the key that was asked for, or empty when the connected key
+    /// could not be read.
+    /// </summary>
+    event EventHandler<string>? InvalidSlaveProgrammingKeyConnected;
+
+    event EventHandler<(int expected, int current)>? OutdatedSlaveProgrammingKeyConnected;
+
+    event EventHandler<ProgrammingRequest>? RemoveSlaveProgrammingKeyRequested;
+
+    event EventHandler<ProgrammingRequest>? ProgrammingKeyProgrammingStarted;
+
+    void OnSingleProgrammingKeyRequested(ProgrammingRequest request);
+
+    void OnSingleInvalidProgrammingKeyConnected();
+
+    void OnSingleInvalidFirstProgrammingKeyConnected();
+
+    void OnSingleOutdatedProgrammingKeyConnected(int expected, int current);
+
+    void OnSingleDisconnectProgrammingKeyRequested(ProgrammingRequest request);
+
+    void OnSlaveProgrammingKeyRequested(ProgrammingRequest request);
+
+    void OnInvalidSlaveProgrammingKeyConnected(string lockSystemId);
+
+    void OnOutdatedSlaveProgrammingKeyConnected(int expected, int current);
+
+    void OnRemoveSlaveProgrammingKeyRequested(ProgrammingRequest request);
+
+    void OnProgrammingKeyProgrammingStarted(ProgrammingRequest request);
 }
