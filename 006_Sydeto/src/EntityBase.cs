@@ -15,6 +15,11 @@ public abstract class EntityBase
         id = value;
     }
 
+    public string GetTitle()
+    {
+        return title;
+    }
+
     public void SetTitle(string value)
     {
         title = value;

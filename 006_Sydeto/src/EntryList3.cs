@@ -5,34 +5,34 @@ using System.Collections;
 	{
 		[NonSerialized]
 		internal string Tag;
-		public Entry3 AddEntry(int value1, int value2, int value3, int value4, int value5, int value6, string label)
+		public SessionConfig AddEntry(int value1, int value2, int value3, int value4, int value5, int value6, string label)
 		{
-			Entry3 result = new Entry3(value1, value2, value3, value4, value5, value6, label);
+			SessionConfig result = new SessionConfig(value1, value2, value3, value4, value5, value6, label);
 			Add(result);
 			return result;
 		}
 		/// <summary>
-		/// Keeps entries with g() equal to code, d() within min..max inclusive, c() equal to group
-		/// and e() strictly below limit.
+		/// Keeps entries with Depth equal to code, Timeout within min..max inclusive, Port equal to
+		/// group and Retries strictly below limit.
 		/// </summary>
 		public EntryList3 Filter(int code, int limit, int min, int max, int group)
 		{
 			EntryList3 result = new EntryList3();
-			foreach (Entry3 entry in this)
+			foreach (SessionConfig entry in this)
 			{
-				if (entry.g() != code)
+				if (entry.Depth != code)
 				{
 					continue;
 				}
-				if (entry.d() < min || entry.d() > max)
+				if (entry.Timeout < min || entry.Timeout > max)
 				{
 					continue;
 				}
-				if (entry.c() != group)
+				if (entry.Port != group)
 				{
 					continue;
 				}
-				if (entry.e() >= limit)
+				if (entry.Retries >= limit)
 				{
 					continue;
 				}
@@ -41,12 +41,13 @@ using System.Collections;
 			return result;
 		}
 		/// <summary>
-		/// The new list holds the same Entry3 objects, so changes to an entry show in both lists.
+		/// The new list holds the same SessionConfig objects, so changes to an entry show in both
+		/// lists.
 		/// </summary>
 		public EntryList3 Copy()
 		{
 			EntryList3 result = new EntryList3();
-			foreach (Entry3 entry in this)
+			foreach (SessionConfig entry in this)
 			{
 				result.Add(entry);
 			}
@@ -55,10 +56,10 @@ using System.Collections;
 		public EntryList3 FindByLabel(string label)
 		{
 			EntryList3 result = new EntryList3();
-			foreach (Entry3 entry in this)
+			foreach (SessionConfig entry in this)
 			{
 				// Case-sensitive value comparison; a null label matches only null.
-				if (entry.b() == label)
+				if (entry.Host == label)
 				{
 					result.Add(entry);
 				}
@@ -68,9 +69,9 @@ using System.Collections;
 		public EntryList3 FilterByCode(int code)
 		{
 			EntryList3 result = new EntryList3();
-			foreach (Entry3 entry in this)
+			foreach (SessionConfig entry in this)
 			{
-				if (entry.f() == code)
+				if (entry.Offset == code)
 				{
 					result.Add(entry);
 				}
@@ -78,23 +79,24 @@ using System.Collections;
 			return result;
 		}
 		/// <summary>
-		/// For each entry whose h() is zero or more, the first entry in list order with a matching
-		/// i() passes its f() to a(); an entry may match itself. Returns how many entries matched.
+		/// For each entry whose Height is zero or more, the first entry in list order whose Width
+		/// matches passes its Offset to Limit; an entry may match itself. Returns how many entries
+		/// matched.
 		/// </summary>
 		public int MergeAll()
 		{
 			int count = 0;
-			foreach (Entry3 entry in this)
+			foreach (SessionConfig entry in this)
 			{
-				if (entry.h() <= -1)
+				if (entry.Height <= -1)
 				{
 					continue;
 				}
-				foreach (Entry3 other in this)
+				foreach (SessionConfig other in this)
 				{
-					if (other.i() == entry.h())
+					if (other.Width == entry.Height)
 					{
-						entry.a(other.f());
+						entry.Limit = other.Offset;
 						count++;
 						break;
 					}

@@ -96,7 +96,7 @@ public class RecordList2 : ArrayList
 		RecordList2 result = new RecordList2();
 		foreach (ContentRecord record in this)
 		{
-			if (((EntityBase)record).GetName() == name)
+			if (((EntityBase)record).GetLabel() == name)
 			{
 				result.Add(record);
 			}
@@ -169,7 +169,7 @@ public class RecordList2 : ArrayList
 			// Only records that are neither function keys nor numeric codes, are not enabled, and
 			// whose kind parses as the integer 4 are kept; a non-numeric kind is skipped rather
 			// than throwing.
-			if (!record.IsFunctionKey() && !record.IsNumericCode() && !record.IsEnabled && int.TryParse(entity.GetKind(), out num) && num == 4)
+			if (!record.IsFunctionKey() && !record.IsNumericCode() && !record.IsEnabled && int.TryParse(entity.GetTitle(), out num) && num == 4)
 			{
 				result.Add(entity);
 			}

@@ -21,9 +21,9 @@ public class RecordList3 : ArrayList {
         // foreach casts each element to Panel, so any other object added through the base
         // ArrayList throws InvalidCastException.
         foreach (Panel item in this) {
-            if (item.Width2() == A_1) {
+            if (item.Width2 == A_1) {
                 item.Reset();
-                num = item.Width2();
+                num = item.Width2;
             }
         }
         return num;
@@ -43,7 +43,7 @@ public class RecordList3 : ArrayList {
         foreach (Panel item in this) {
             // The comparison is ordinal and case-sensitive, and a null name matches only null
             // labels.
-            if (item.Label() == A_0) {
+            if (item.Label == A_0) {
                 list.Add(item);
             }
         }
@@ -53,7 +53,7 @@ public class RecordList3 : ArrayList {
     public RecordList3 FilterById(int A_0) {
         RecordList3 list = new RecordList3();
         foreach (Panel item in this) {
-            if (item.Width2() == A_0) {
+            if (item.Width2 == A_0) {
                 list.Add(item);
             }
         }
@@ -71,11 +71,11 @@ public class RecordList3 : ArrayList {
     public int SetValueForId(int A_0, string A_1) {
         int num = 0;
         foreach (Panel item in this) {
-            if (item.Width2() == A_0) {
+            if (item.Width2 == A_0) {
                 // Conversion runs once per matching record, and only if one matches. A non-numeric
                 // string throws FormatException, an out-of-range value OverflowException, and null
                 // gives 0.
-                item.Capacity(Convert.ToInt32(A_1));
+                item.Capacity = Convert.ToInt32(A_1);
                 num = A_0;
             }
         }
@@ -85,10 +85,10 @@ public class RecordList3 : ArrayList {
     public int ConfigureRecord(int A_0, int A_1, int A_2, bool A_3) {
         int num = 0;
         foreach (Panel item in this) {
-            if (item.Width2() == A_0) {
-                item.Capacity(A_1);
-                item.Limit(A_2);
-                item.IsHidden(A_3);
+            if (item.Width2 == A_0) {
+                item.Capacity = A_1;
+                item.Limit = A_2;
+                item.IsHidden = A_3;
                 num = A_0;
             }
         }
@@ -98,8 +98,8 @@ public class RecordList3 : ArrayList {
     public int FindIdByCode(int A_0) {
         int num = 0;
         foreach (Panel item in this) {
-            if (item.Limit() == A_0) {
-                num = item.Width2();
+            if (item.Limit == A_0) {
+                num = item.Width2;
             }
         }
         return num;
@@ -112,8 +112,8 @@ public class RecordList3 : ArrayList {
     public int GetFirstValue(int A_0) {
         int num = 0;
         foreach (Panel item in this) {
-            if (item.Width2() == A_0) {
-                num = item.Capacity();
+            if (item.Width2 == A_0) {
+                num = item.Capacity;
             }
         }
         return num;
@@ -122,8 +122,8 @@ public class RecordList3 : ArrayList {
     public int GetIdByValue(int A_0) {
         int num = 0;
         foreach (Panel item in this) {
-            if (item.Capacity() == A_0) {
-                num = item.Width2();
+            if (item.Capacity == A_0) {
+                num = item.Width2;
             }
         }
         return num;
@@ -131,13 +131,13 @@ public class RecordList3 : ArrayList {
 
     public int ApplyGroups(EntryList3 A_0) {
         int num = 0;
-        foreach (Entry3 item in A_0) {
+        foreach (SessionConfig item in A_0) {
             // Entries valued 0 or less are skipped, so they never overwrite a record's secondary
             // value.
-            if (item.Value() > 0) {
+            if (item.Limit > 0) {
                 foreach (Panel item2 in this) {
-                    if (item2.Width2() == item.TargetId()) {
-                        item2.Position2(item.Value());
+                    if (item2.Width2 == item.Offset) {
+                        item2.Position2 = item.Limit;
                     }
                 }
             }
@@ -149,8 +149,8 @@ public class RecordList3 : ArrayList {
     public int GetSecondaryValue(int A_0) {
         int num = 0;
         foreach (Panel item in this) {
-            if (item.Width2() == A_0) {
-                num = item.Position2();
+            if (item.Width2 == A_0) {
+                num = item.Position2;
             }
         }
         return num;
@@ -159,8 +159,8 @@ public class RecordList3 : ArrayList {
     public int FindIdBySecondary(int A_0) {
         int result = 0;
         foreach (Panel item in this) {
-            if (item.Position2() == A_0) {
-                result = item.Width2();
+            if (item.Position2 == A_0) {
+                result = item.Width2;
             }
         }
         return result;
@@ -169,7 +169,7 @@ public class RecordList3 : ArrayList {
     public bool ContainsId(int A_0) {
         bool result = false;
         foreach (Panel item in this) {
-            if (item.Width2() == A_0) {
+            if (item.Width2 == A_0) {
                 result = true;
             }
         }

@@ -80,31 +80,40 @@ public class RecordParser : IDisposable
         contentRecords = new RecordList2();
         dimensionEntries = new EntryList2();
         bulkWriter = new BulkWriter();
-        // With a positive importMode, RecordImporter fills all three lists and the header fields,
-        // and the inline parse loop is skipped. Only this constructor creates bulkWriter.
+        // With a positive importMode, a second parser fills all three lists and the header
+        // fields, which are then copied from it. Only this constructor creates bulkWriter.
         if (importMode > 0)
         {
-            RecordImporter importer = new RecordImporter();
+            RecordParser importer = new RecordParser();
             importer.Import(data, importOption, eventRecords, contentRecords, dimensionEntries, bulkWriter);
-            TotalSize = importer.j();
-            SecondSize = importer.i();
-            FirstSize = importer.h();
-            Offset = importer.g();
-            Origin = importer.f();
-            FourthOffset = importer.e();
-            Limit = importer.d();
-            ThirdOffset = importer.c();
-            Flags = importer.b();
-            Mode = importer.a();
+            TotalSize = importer.TotalSize;
+            SecondSize = importer.SecondSize;
+            FirstSize = importer.FirstSize;
+            Offset = importer.Offset;
+            Origin = importer.Origin;
+            FourthOffset = importer.FourthOffset;
+            Limit = importer.Limit;
+            ThirdOffset = importer.ThirdOffset;
+            Flags = importer.Flags;
+            Mode = importer.Mode;
             return;
         }
-        else
-        {
-            // This path expects a 36-char header, so ParseHeaderRecord also reads the extended
-            // fields.
-            ProcessRecord("00", data.Substring(0, 36));
-            data = data.Substring(36);
-        }
+        Import(data, importOption, eventRecords, contentRecords, dimensionEntries, bulkWriter);
+    }
+
+    /// <summary>
+    /// Reads a header and the records after it into the given lists, which this parser keeps.
+    /// </summary>
+    public void Import(string data, int importOption, RecordList events, RecordList2 contents, EntryList2 dimensions, BulkWriter writer)
+    {
+        eventRecords = events;
+        contentRecords = contents;
+        dimensionEntries = dimensions;
+        bulkWriter = writer;
+        // This path expects a 36-char header, so ParseHeaderRecord also reads the extended
+        // fields.
+        ProcessRecord("00", data.Substring(0, 36));
+        data = data.Substring(36);
         // Each code has a fixed record length that is cut from the front of data. An unknown code
         // ends parsing and drops the rest. A tail shorter than its record length throws
         // ArgumentOutOfRangeException.
@@ -414,14 +423,14 @@ public class RecordParser : IDisposable
         }
         Guid identifier = new Guid(text);
         ContentRecord entry = contentRecords.NewRecord();
-        ((EntityBase)entry).a(Convert.ToInt32(record.Substring(0, 4), 16));
-        ((EntityBase)entry).b(record.Substring(4, 2));
+        ((EntityBase)entry).SetId(Convert.ToInt32(record.Substring(0, 4), 16));
+        ((EntityBase)entry).SetTitle(record.Substring(4, 2));
         entry.Title = Convert.ToInt32(record.Substring(6, 6), 16).ToString();
         entry.Identifier = identifier;
         entry.CreatedAt = ParseTimestamp(record.Substring(84, 8));
         entry.UpdatedAt = ParseTimestamp(record.Substring(92, 8));
         entry.IsEnabled = record.Substring(100, 2) == "01";
-        ((EntityBase)entry).a(record);
+        ((EntityBase)entry).SetLabel(record);
         return entry;
     }
 
@@ -435,14 +444,14 @@ public class RecordParser : IDisposable
         }
         Guid identifier = new Guid(text);
         ContentRecord entry = contentRecords.NewRecord();
-        ((EntityBase)entry).a(Convert.ToInt32(record.Substring(0, 4), 16));
-        ((EntityBase)entry).b(record.Substring(4, 2));
+        ((EntityBase)entry).SetId(Convert.ToInt32(record.Substring(0, 4), 16));
+        ((EntityBase)entry).SetTitle(record.Substring(4, 2));
         entry.Title = record.Substring(6, 16);
         entry.Identifier = identifier;
         entry.CreatedAt = ParseTimestamp(record.Substring(94, 8));
         entry.UpdatedAt = ParseTimestamp(record.Substring(102, 8));
         entry.IsEnabled = record.Substring(110, 2) == "01";
-        ((EntityBase)entry).a(record);
+        ((EntityBase)entry).SetLabel(record);
         return entry;
     }
 
