@@ -17,15 +17,16 @@ public class DeviceRecord : KeyAckRecord
 
     protected override int GetSlotCount()
     {
-        // r() takes precedence: q() is only used when r() is zero or less. For example r() = 3
-        // gives 164 + 40 * 3 = 284, q() = 2 gives 164 + 32 * 2 = 228, and both zero give 164.
-        if (r() > 0)
+        // The audit trail count takes precedence: the error count is only used when it is zero or
+        // less. For example 3 audit rows give 164 + 40 * 3 = 284, 2 errors give 164 + 32 * 2 = 228,
+        // and both zero give 164.
+        if (GetAuditTrailCount() > 0)
         {
-            return 164 + 40 * r();
+            return 164 + 40 * GetAuditTrailCount();
         }
-        if (q() > 0)
+        if (GetErrorCount() > 0)
         {
-            return 164 + 32 * q();
+            return 164 + 32 * GetErrorCount();
         }
         return 164;
     }
@@ -37,12 +38,12 @@ public class DeviceRecord : KeyAckRecord
 
     protected override bool CanAcknowledge()
     {
-        return ((RecordBase)this).g() == 143;
+        return ((RecordBase)this).GetTaskCode() == 143;
     }
 
     protected override bool IsKeyReady()
     {
-        return ((RecordBase)this).g() == 148;
+        return ((RecordBase)this).GetTaskCode() == 148;
     }
 
     protected override int GetKeyLength()
@@ -60,14 +61,14 @@ public class DeviceRecord : KeyAckRecord
         // Both offset readers parse the same four hex digits at 156; "00A0" yields 160. The string
         // must hold at least 160 characters.
         int offset = System.Convert.ToInt32(data.Substring(156, 4), 16);
-        n(offset);
+        SetAuditTrailCount(offset);
         return offset;
     }
 
     protected override int GetCryptOffset(string data)
     {
         int offset = System.Convert.ToInt32(data.Substring(156, 4), 16);
-        m(offset);
+        SetErrorCount(offset);
         return offset;
     }
 
@@ -79,21 +80,21 @@ public class DeviceRecord : KeyAckRecord
     {
         // The plain layout needs at least 62 characters, since the last field read ends at
         // character 61.
-        f(System.Convert.ToInt32(data.Substring(0, 2), 16));
-        e(System.Convert.ToInt32(data.Substring(2, 2), 16));
-        d(System.Convert.ToInt32(data.Substring(4, 2), 16));
-        v(System.Convert.ToInt32(data.Substring(6, 6), 16));
-        w(System.Convert.ToInt32(data.Substring(12, 6), 16));
-        k(System.Convert.ToInt32(data.Substring(54, 4), 16));
-        ac(System.Convert.ToInt32(data.Substring(58, 4), 16));
+        SetPacketTypeId(System.Convert.ToInt32(data.Substring(0, 2), 16));
+        SetPacketVersion(System.Convert.ToInt32(data.Substring(2, 2), 16));
+        SetTaskCode(System.Convert.ToInt32(data.Substring(4, 2), 16));
+        SetKeyId(System.Convert.ToInt32(data.Substring(6, 6), 16));
+        SetSecondaryId(System.Convert.ToInt32(data.Substring(12, 6), 16));
+        SetDataVersionSoft(System.Convert.ToInt32(data.Substring(54, 4), 16));
+        SetDataVersionHard(System.Convert.ToInt32(data.Substring(58, 4), 16));
         KeyAckRecord.KeyAckSlot slot = new KeyAckRecord.KeyAckSlot();
-        slot.SetStart(((RecordBase)this).i());
-        slot.SetLength(((RecordBase)this).h());
-        slot.SetPosition(((RecordBase)this).g());
-        slot.SetMark(aa());
-        slot.SetSpan(ab());
-        slot.SetStep(n());
-        slot.SetLimit(at());
+        slot.SetStart(((RecordBase)this).GetPacketTypeId());
+        slot.SetLength(((RecordBase)this).GetPacketVersion());
+        slot.SetPosition(((RecordBase)this).GetTaskCode());
+        slot.SetMark(GetKeyId());
+        slot.SetSpan(GetSecondaryId());
+        slot.SetStep(GetDataVersionSoft());
+        slot.SetLimit(GetDataVersionHard());
         return slot;
     }
 
@@ -103,51 +104,51 @@ public class DeviceRecord : KeyAckRecord
         // field read here ends at character 155, so shorter input makes Substring throw
         // ArgumentOutOfRangeException.
         PacketTypeText = data.Substring(76, 2);
-        f(System.Convert.ToInt32(PacketTypeText, 16));
+        SetPacketTypeId(System.Convert.ToInt32(PacketTypeText, 16));
         SubTypeText = data.Substring(78, 2);
-        e(System.Convert.ToInt32(SubTypeText, 16));
+        SetPacketVersion(System.Convert.ToInt32(SubTypeText, 16));
         TaskText = data.Substring(80, 2);
-        d(System.Convert.ToInt32(TaskText, 16));
+        SetTaskCode(System.Convert.ToInt32(TaskText, 16));
         KeyIdText = data.Substring(82, 6);
-        v(System.Convert.ToInt32(KeyIdText, 16));
-        w(System.Convert.ToInt32(data.Substring(88, 6), 16));
-        k(System.Convert.ToInt32(data.Substring(94, 4), 16));
-        ac(System.Convert.ToInt32(data.Substring(98, 4), 16));
+        SetKeyId(System.Convert.ToInt32(KeyIdText, 16));
+        SetSecondaryId(System.Convert.ToInt32(data.Substring(88, 6), 16));
+        SetDataVersionSoft(System.Convert.ToInt32(data.Substring(94, 4), 16));
+        SetDataVersionHard(System.Convert.ToInt32(data.Substring(98, 4), 16));
         ZoneIdText = data.Substring(102, 4);
-        b(System.Convert.ToInt32(ZoneIdText, 16));
+        SetZoneNumber(System.Convert.ToInt32(ZoneIdText, 16));
         ((PortBase)this).SetValue(System.Convert.ToInt32(data.Substring(144, 8), 16));
         DstVersionText = data.Substring(114, 4);
-        t(System.Convert.ToInt32(DstVersionText, 16));
-        p(System.Convert.ToInt32(data.Substring(120, 2), 16));
-        u(System.Convert.ToInt32(data.Substring(122, 8), 16));
+        SetBlacklistVersion(System.Convert.ToInt32(DstVersionText, 16));
+        SetDstVersion(System.Convert.ToInt32(data.Substring(120, 2), 16));
+        SetCounter(System.Convert.ToInt32(data.Substring(122, 8), 16));
         CounterText = data.Substring(122, 8);
         // This seeds the running counter that ProcessRecord decrements per entry. CounterText and
-        // u() read the same eight characters at 122.
+        // the counter read the same eight characters at 122.
         SetVersion(System.Convert.ToInt32(data.Substring(122, 8), 16));
         FlagsText = data.Substring(130, 4);
-        af(System.Convert.ToInt32(FlagsText, 16));
-        // ag() and PcbRevisionText read the same byte at 138.
-        ag(System.Convert.ToInt32(data.Substring(138, 2), 16));
-        r(System.Convert.ToInt32(data.Substring(134, 4), 16));
+        SetSoftwareVersion(System.Convert.ToInt32(FlagsText, 16));
+        // The PCB revision and PcbRevisionText read the same byte at 138.
+        SetPcbRevision(System.Convert.ToInt32(data.Substring(138, 2), 16));
+        SetPcbVersion(System.Convert.ToInt32(data.Substring(134, 4), 16));
         PcbRevisionText = data.Substring(138, 2);
         StateText = data.Substring(142, 2);
-        ad(System.Convert.ToInt32(data.Substring(142, 2), 16));
-        q(System.Convert.ToInt32(data.Substring(152, 4), 16));
+        SetStateCode(System.Convert.ToInt32(data.Substring(142, 2), 16));
+        SetProgrammingStatusCode(System.Convert.ToInt32(data.Substring(152, 4), 16));
         ProgrammingStatusText = data.Substring(152, 4);
-        ((RecordBase)this).c(data.Substring(134, 10));
-        ((RecordBase)this).a(RecordBase.ConfigMode.e);
-        l(true);
-        g(false);
-        f(false);
-        m(true);
-        e(false);
+        ((RecordBase)this).SetReference(data.Substring(134, 10));
+        ((RecordBase)this).SetMode(RecordBase.ConfigMode.Value4);
+        SetHasClock(true);
+        SetDeleted(false);
+        SetBlocked(false);
+        SetAvailable(true);
+        SetChanged(false);
         System.DateTime now = base.ParseTimestamp(data.Substring(106, 8));
-        ((RecordBase)this).a(now.ToString());
-        ((RecordBase)this).a(System.Convert.ToInt32(data.Substring(118, 2), 16));
-        x(0);
-        aa(0);
-        z(0);
-        y(0);
+        ((RecordBase)this).SetLatestTime(now.ToString());
+        ((RecordBase)this).SetTimeProfileCount(System.Convert.ToInt32(data.Substring(118, 2), 16));
+        SetStatusFlags(0);
+        SetUseCount(0);
+        SetRetryCount(0);
+        SetEventCount(0);
 
         var statusCode = Convert.ToInt32(data.Substring(140, 2), 16);
         // The cast is only made for defined codes. Unknown codes fall back to the name of
@@ -156,7 +157,7 @@ public class DeviceRecord : KeyAckRecord
         if (Enum.IsDefined(typeof(Sydeto.P10if.eFobType), statusCode))
         {
             var fobType = (Sydeto.P10if.eFobType)statusCode;
-            DeviceTypeText = $"0x{statusCode.ToString("X2")} : {EnumAttributes.a<DisplayAttribute>(fobType).Name}";
+            DeviceTypeText = $"0x{statusCode.ToString("X2")} : {EnumAttributes.GetAttribute<DisplayAttribute>(fobType).Name}";
         }
         else
         {
@@ -164,13 +165,13 @@ public class DeviceRecord : KeyAckRecord
         }
 
         KeyAckRecord.KeyAckSlot slot = new KeyAckRecord.KeyAckSlot();
-        slot.SetStart(((RecordBase)this).i());
-        slot.SetLength(((RecordBase)this).h());
-        slot.SetPosition(((RecordBase)this).g());
-        slot.SetMark(aa());
-        slot.SetSpan(ab());
-        slot.SetStep(n());
-        slot.SetLimit(at());
+        slot.SetStart(((RecordBase)this).GetPacketTypeId());
+        slot.SetLength(((RecordBase)this).GetPacketVersion());
+        slot.SetPosition(((RecordBase)this).GetTaskCode());
+        slot.SetMark(GetKeyId());
+        slot.SetSpan(GetSecondaryId());
+        slot.SetStep(GetDataVersionSoft());
+        slot.SetLimit(GetDataVersionHard());
         return slot;
     }
 
@@ -181,7 +182,7 @@ public class DeviceRecord : KeyAckRecord
         // parsed before Finish, or DeviceTypeText is still null.
         if (DeviceTypeText.StartsWith("0x11"))
         {
-            if (((RecordBase)this).i() == 1)
+            if (((RecordBase)this).GetPacketTypeId() == 1)
             {
                 stringBuilder.AppendLine("K55 Key");
             }
@@ -201,38 +202,38 @@ public class DeviceRecord : KeyAckRecord
         stringBuilder.AppendLine($"Task: 0x{TaskText}");
         stringBuilder.AppendLine($"PacketType: 0x{PacketTypeText}");
         // X02 pads to at least two uppercase hex digits, so 10 prints as "0A".
-        stringBuilder.AppendLine($"packetTypeVersion: {((RecordBase)this).h().ToString("X02")}");
-        stringBuilder.AppendLine($"Dataversion Hard/Soft: {at().ToString()}/{n().ToString()}");
-        stringBuilder.AppendLine($"BlackListVersion: {y().ToString()}");
-        stringBuilder.AppendLine($"DstVersion: {t()}");
+        stringBuilder.AppendLine($"packetTypeVersion: {((RecordBase)this).GetPacketVersion().ToString("X02")}");
+        stringBuilder.AppendLine($"Dataversion Hard/Soft: {GetDataVersionHard().ToString()}/{GetDataVersionSoft().ToString()}");
+        stringBuilder.AppendLine($"BlackListVersion: {GetBlacklistVersion().ToString()}");
+        stringBuilder.AppendLine($"DstVersion: {GetDstVersion()}");
         stringBuilder.AppendLine($"SerialNumber: {((PortBase)this).GetValue()}");
         stringBuilder.AppendLine($"ZoneId: 0x{ZoneIdText}");
         stringBuilder.AppendLine($"keyId: 0x{KeyIdText}");
-        stringBuilder.AppendLine($"PCBVersion: E{w()}{base.ParseCode(PcbRevisionText)}");
+        stringBuilder.AppendLine($"PCBVersion: E{GetPcbVersion()}{base.ParseCode(PcbRevisionText)}");
         stringBuilder.AppendLine($"Device type: {DeviceTypeText}");
 
-        string logText = ad() ? "Tekee lokia" : "Ei tee lokia.";
-        stringBuilder.AppendLine(string.Format("Bittivektorit: {0} {1}. {2 }", ay(), an(), logText));
-        stringBuilder.AppendLine($"SW: {aw()}");
-        stringBuilder.AppendLine($"Counter: {z()}");
-        stringBuilder.AppendLine($"LatestTime: {((RecordBase)this).d()}");
+        string logText = IsLoggingEnabled() ? "Tekee lokia" : "Ei tee lokia.";
+        stringBuilder.AppendLine(string.Format("Bittivektorit: {0} {1}. {2 }", GetAttributes(), GetStatusFlags(), logText));
+        stringBuilder.AppendLine($"SW: {GetSoftwareVersion()}");
+        stringBuilder.AppendLine($"Counter: {GetCounter()}");
+        stringBuilder.AppendLine($"LatestTime: {((RecordBase)this).GetLatestTime()}");
 
         // Task 0x94 prints the error count in place of the time-profile count. Any other task,
         // including an empty one, takes the else branch.
         if (TaskText == "94")
         {
-            stringBuilder.AppendLine($"Error count: {q()}");
+            stringBuilder.AppendLine($"Error count: {GetErrorCount()}");
         }
         else
         {
-            stringBuilder.AppendLine($"TimeProfilecount: {((RecordBase)this).c()}");
+            stringBuilder.AppendLine($"TimeProfilecount: {((RecordBase)this).GetTimeProfileCount()}");
         }
 
         // Only the low seven bits are compared, so 0x0F and 0x8F (143) both print the audit trail
         // count.
-        if ((((RecordBase)this).g() & 0x7F) == 15)
+        if ((((RecordBase)this).GetTaskCode() & 0x7F) == 15)
         {
-            stringBuilder.AppendLine($"AuditTrailCount {r()}:");
+            stringBuilder.AppendLine($"AuditTrailCount {GetAuditTrailCount()}:");
         }
 
         // The text is appended to the existing identifier rather than replacing it, so calling
@@ -263,7 +264,7 @@ public class DeviceRecord : KeyAckRecord
         // Flags 0x18 give 3 and count as expired, while 0x08 alone gives 1 and does not.
         entry.SetExpired(expiryBits == 2 || expiryBits == 3);
 
-        if ((DeviceTypeText != "0x11" && aw() >= 119) || (DeviceTypeText == "0x11" && aw() >= 2024))
+        if ((DeviceTypeText != "0x11" && GetSoftwareVersion() >= 119) || (DeviceTypeText == "0x11" && GetSoftwareVersion() >= 2024))
         {
             entry.SetVerified((flags & 0x20) == 0x20);
         }

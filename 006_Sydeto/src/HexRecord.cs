@@ -37,30 +37,30 @@ public class HexRecord : RecordBase{
 		if (p_sX.Length < 178)
 			return;
 
-		this.SetField76(System.Convert.ToInt32(p_sX.Substring(76, 2), 16));
-		this.SetField78(System.Convert.ToInt32(p_sX.Substring(78, 2), 16));
-		this.SetField80(System.Convert.ToInt32(p_sX.Substring(80, 2), 16));
-		this.SetField82(System.Convert.ToInt32(p_sX.Substring(82, 8), 16));
+		this.SetPacketTypeId(System.Convert.ToInt32(p_sX.Substring(76, 2), 16));
+		this.SetPacketVersion(System.Convert.ToInt32(p_sX.Substring(78, 2), 16));
+		this.SetTaskCode(System.Convert.ToInt32(p_sX.Substring(80, 2), 16));
+		this.SetTaskId(System.Convert.ToInt32(p_sX.Substring(82, 8), 16));
 		this.SetValue(System.Convert.ToInt32(p_sX.Substring(136, 8), 16));
 		// Eight hex digits convert as signed 32-bit: "FFFFFFFF" gives -1, which stops parsing
 		// after the first four fields.
 		if (this.GetValue() == -1)
 			return;
 
-		this.SetField58(System.Convert.ToInt32(p_sX.Substring(58, 6), 16));
-		if (this.GetExtendedFlag() != 0)
-			this.SetExtendedField(System.Convert.ToInt32(p_sX.Substring(188, 4), 16));
+		this.SetSecondaryId(System.Convert.ToInt32(p_sX.Substring(58, 6), 16));
+		if (this.GetPacketTypeId() != 0)
+			this.SetZoneNumber(System.Convert.ToInt32(p_sX.Substring(188, 4), 16));
 		else
-			this.SetExtendedField(0);
+			this.SetZoneNumber(0);
 
-		this.SetField90(System.Convert.ToInt32(p_sX.Substring(90, 8), 16));
+		this.SetCounter(System.Convert.ToInt32(p_sX.Substring(90, 8), 16));
 		this.SetField168(System.Convert.ToInt32(p_sX.Substring(168, 6), 16));
-		this.SetField98(System.Convert.ToInt32(p_sX.Substring(98, 4), 16));
+		this.SetBlacklistVersion(System.Convert.ToInt32(p_sX.Substring(98, 4), 16));
 		this.SetMessageLength(System.Convert.ToInt32(p_sX.Substring(102, 4), 16));
-		this.SetField106(System.Convert.ToInt32(p_sX.Substring(106, 4), 16));
-		this.SetField110(System.Convert.ToInt32(p_sX.Substring(110, 4), 16));
-		this.SetField114(System.Convert.ToInt32(p_sX.Substring(114, 2), 16));
-		this.SetField118(System.Convert.ToInt32(p_sX.Substring(118, 4), 16));
+		this.SetSoftwareVersion(System.Convert.ToInt32(p_sX.Substring(106, 4), 16));
+		this.SetPcbVersion(System.Convert.ToInt32(p_sX.Substring(110, 4), 16));
+		this.SetPcbRevision(System.Convert.ToInt32(p_sX.Substring(114, 2), 16));
+		this.SetExtraValue(System.Convert.ToInt32(p_sX.Substring(118, 4), 16));
 
 		// Byte FF stands for type 'A'; any other byte is taken as a character code, e.g. "41" also
 		// gives 'A'.
@@ -70,56 +70,56 @@ public class HexRecord : RecordBase{
 			cType = System.Convert.ToChar(System.Convert.ToInt16(p_sX.Substring(120, 2), 16));
 		this.SetTypeChar(cType);
 
-		this.SetField126(System.Convert.ToInt32(p_sX.Substring(126, 2), 16));
-		this.SetField128(System.Convert.ToInt32(p_sX.Substring(128, 4), 16));
-		this.SetField132(System.Convert.ToInt32(p_sX.Substring(132, 4), 16));
-		this.SetField144(System.Convert.ToInt32(p_sX.Substring(144, 4), 16));
-		this.SetField148(System.Convert.ToInt16(p_sX.Substring(148, 4), 16));
-		this.SetField152(System.Convert.ToInt32(p_sX.Substring(152, 4), 16));
-		this.SetField156(System.Convert.ToInt32(p_sX.Substring(156, 2), 16));
-		this.SetExtendedFlag(System.Convert.ToInt32(p_sX.Substring(158, 2), 16));
-		this.SetField160(System.Convert.ToInt32(p_sX.Substring(160, 4), 16));
-		this.SetField164(System.Convert.ToInt32(p_sX.Substring(164, 4), 16));
+		this.SetStateCode(System.Convert.ToInt32(p_sX.Substring(126, 2), 16));
+		this.SetProgrammingStatusCode(System.Convert.ToInt32(p_sX.Substring(128, 4), 16));
+		this.SetDstVersion(System.Convert.ToInt32(p_sX.Substring(132, 4), 16));
+		this.SetDataVersionHard(System.Convert.ToInt32(p_sX.Substring(144, 4), 16));
+		this.SetAttributes(System.Convert.ToInt16(p_sX.Substring(148, 4), 16));
+		this.SetDataVersionSoft(System.Convert.ToInt32(p_sX.Substring(152, 4), 16));
+		this.SetHardAccessRightCount(System.Convert.ToInt32(p_sX.Substring(156, 2), 16));
+		this.SetSoftAccessRightCount(System.Convert.ToInt32(p_sX.Substring(158, 2), 16));
+		this.SetBlacklistedKeyCount(System.Convert.ToInt32(p_sX.Substring(160, 4), 16));
+		this.SetBlacklistedTokenCount(System.Convert.ToInt32(p_sX.Substring(164, 4), 16));
 
-		// An element count of 711 or more selects the longer layout: MCC length at 208 and list at
-		// 210, not 168 and 170.
-		if (this.GetElementCount() >= 711)
-			this.SetMCCLength(System.Convert.ToInt32(p_sX.Substring(208, 2), 16));
+		// A software version of 711 or more selects the longer layout: pair count at 208 and list
+		// at 210, not 168 and 170.
+		if (this.GetSoftwareVersion() >= 711)
+			this.SetPairCount(System.Convert.ToInt32(p_sX.Substring(208, 2), 16));
 		else
-			this.SetMCCLength(System.Convert.ToInt32(p_sX.Substring(168, 2), 16));
+			this.SetPairCount(System.Convert.ToInt32(p_sX.Substring(168, 2), 16));
 
-		this.SetIdentifier(p_sX.Substring(110, 16));
-		// Attribute bit 8192 set marks the record read-only.
-		this.SetWritable(!((this.GetAttributes() & 8192) == 8192));
+		this.SetReference(p_sX.Substring(110, 16));
+		// Attribute bit 8192 set turns logging off.
+		this.SetLoggingEnabled(!((this.GetAttributes() & 8192) == 8192));
 		this.SetMode(ConfigMode.Value3);
-		this.SetLocked(false);
+		this.SetHasClock(false);
 		this.SetDeleted(false);
 		this.SetBlocked(false);
 		this.SetExtendedAttributes((this.GetAttributes() & 32) == 32);
-		this.SetActive(true);
+		this.SetAvailable(true);
 		this.SetChanged(false);
+		this.SetStatusFlags(0);
 		this.SetUseCount(0);
-		this.SetErrorCount(0);
 		this.SetRetryCount(0);
 		this.SetEventCount(0);
 
-		if (this.GetElementCount() >= 711)
+		if (this.GetSoftwareVersion() >= 711)
 		{
-			// Each list entry takes 10 hex characters, so a message length of 3 gives 218 + 30 =
+			// Each list entry takes 10 hex characters, so a pair count of 3 gives 218 + 30 =
 			// 248.
-			this.SetLength(218 + this.GetMessageLength() * 10);
-			this.SetMerchantName(p_sX.Substring(0, this.GetMCCLength()));
-			sMerchantsList = p_sX.Substring(210, this.GetMessageLength() * 10);
+			this.SetLength(218 + this.GetPairCount() * 10);
+			this.SetRawText(p_sX.Substring(0, this.GetLength()));
+			sMerchantsList = p_sX.Substring(210, this.GetPairCount() * 10);
 		}
 		else
 		{
-			this.SetLength(178 + this.GetMessageLength() * 10);
-			this.SetMerchantName(p_sX.Substring(0, this.GetMCCLength()));
-			sMerchantsList = p_sX.Substring(170, this.GetMessageLength() * 10);
+			this.SetLength(178 + this.GetPairCount() * 10);
+			this.SetRawText(p_sX.Substring(0, this.GetLength()));
+			sMerchantsList = p_sX.Substring(170, this.GetPairCount() * 10);
 		}
 
 		iElementCount = 0;
-		while (iElementCount < this.GetMessageLength())
+		while (iElementCount < this.GetPairCount())
 		{
 			// Each entry is 6 hex digits of reference, then 4 of value: "00012A000F" gives (298,
 			// 15).

@@ -49,7 +49,7 @@ public abstract class KeyAckRecord : RecordBase
 	{
         Entries = new List<Pair<int, KeyAckEntry>>();
 	    SetLabel(key);
-		l(this.GetSlotCount());
+		SetLength(this.GetSlotCount());
 	}
 
 	protected string ParseCode(string text)
@@ -83,13 +83,13 @@ public abstract class KeyAckRecord : RecordBase
 
 	    if (this.CanAcknowledge())
 		{
-			n(this.GetPlainOffset(value));
+			SetAuditTrailCount(this.GetPlainOffset(value));
 			// Throws when GetKeyLength() exceeds the length of value.
 			this.ParseEntries(value.Substring(this.GetKeyLength()));
 		}
 
 		if (this.IsKeyReady())
-			m(this.GetCryptOffset(value));
+			SetErrorCount(this.GetCryptOffset(value));
 
 		this.Finish();
 
@@ -99,7 +99,7 @@ public abstract class KeyAckRecord : RecordBase
 			return;
 
 		foreach (Pair<int, KeyAckEntry> entry in Entries)
-			this.WriteEntry(entry.First(), entry.Second());
+			this.WriteEntry(entry.First, entry.Second);
 	}
 
 	public override PortBase.PortKind GetKind()
@@ -117,7 +117,7 @@ public abstract class KeyAckRecord : RecordBase
 	{
 		this.Entries = new List<Pair<int, KeyAckEntry>>();
 		int size = this.GetEntryCount();
-        for (int count=0;count<r();count++)
+        for (int count=0;count<GetAuditTrailCount();count++)
         {
 			ProcessRecord(records);
             if (records.Length >= size)

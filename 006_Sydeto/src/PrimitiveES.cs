@@ -29,74 +29,74 @@ public class ShortRecord : RecordBase
         if (aInMessage.Length < 164)
             return;
 
-        f(System.Convert.ToInt32(aInMessage.Substring(76, 2), 16));
-        e(System.Convert.ToInt32(aInMessage.Substring(78, 2), 16));
-        d(System.Convert.ToInt32(aInMessage.Substring(80, 2), 16));
-        v(System.Convert.ToInt32(aInMessage.Substring(82, 2), 16));
-        w(System.Convert.ToInt32(aInMessage.Substring(88, 6), 16));
-        k(System.Convert.ToInt32(aInMessage.Substring(94, 4), 16));
-        ac(System.Convert.ToInt32(aInMessage.Substring(98, 4), 16));
+        SetPacketTypeId(System.Convert.ToInt32(aInMessage.Substring(76, 2), 16));
+        SetPacketVersion(System.Convert.ToInt32(aInMessage.Substring(78, 2), 16));
+        SetTaskCode(System.Convert.ToInt32(aInMessage.Substring(80, 2), 16));
+        SetKeyId(System.Convert.ToInt32(aInMessage.Substring(82, 2), 16));
+        SetSecondaryId(System.Convert.ToInt32(aInMessage.Substring(88, 6), 16));
+        SetDataVersionSoft(System.Convert.ToInt32(aInMessage.Substring(94, 4), 16));
+        SetDataVersionHard(System.Convert.ToInt32(aInMessage.Substring(98, 4), 16));
 
-        if (i() != 0)
-            b(System.Convert.ToInt32(aInMessage.Substring(102, 4), 16));
+        if (GetPacketTypeId() != 0)
+            SetZoneNumber(System.Convert.ToInt32(aInMessage.Substring(102, 4), 16));
         else
-            b(0);
+            SetZoneNumber(0);
 
         SetValue(System.Convert.ToInt32(aInMessage.Substring(144, 8), 16));
-        t(System.Convert.ToInt32(aInMessage.Substring(114, 4), 16));
+        SetBlacklistVersion(System.Convert.ToInt32(aInMessage.Substring(114, 4), 16));
 
-        if (i() != 0)
-            s(0);
+        if (GetPacketTypeId() != 0)
+            SetMessageLength(0);
         else
-            s(System.Convert.ToInt32(aInMessage.Substring(118, 4), 16));
+            SetMessageLength(System.Convert.ToInt32(aInMessage.Substring(118, 4), 16));
 
-        u(System.Convert.ToInt32(aInMessage.Substring(122, 8), 16));
-        af(System.Convert.ToInt32(aInMessage.Substring(130, 4), 16));
-        r(System.Convert.ToInt32(aInMessage.Substring(134, 4), 16));
-        ag(System.Convert.ToInt32(aInMessage.Substring(138, 2), 16));
-        ad(System.Convert.ToInt32(aInMessage.Substring(142, 2), 16));
-        q(System.Convert.ToInt32(aInMessage.Substring(152, 4), 16));
-        c(aInMessage.Substring(134, 10));
-        a(RecordBase.ConfigMode.d);
-        l(true);
-        g(false);
-        f(false);
-        m(true);
-        e(false);
-        x(0);
-        aa(0);
-        z(0);
-        y(0);
-        l(164);
-        m(0);
-        n(0);
+        SetCounter(System.Convert.ToInt32(aInMessage.Substring(122, 8), 16));
+        SetSoftwareVersion(System.Convert.ToInt32(aInMessage.Substring(130, 4), 16));
+        SetPcbVersion(System.Convert.ToInt32(aInMessage.Substring(134, 4), 16));
+        SetPcbRevision(System.Convert.ToInt32(aInMessage.Substring(138, 2), 16));
+        SetStateCode(System.Convert.ToInt32(aInMessage.Substring(142, 2), 16));
+        SetProgrammingStatusCode(System.Convert.ToInt32(aInMessage.Substring(152, 4), 16));
+        SetReference(aInMessage.Substring(134, 10));
+        SetMode(RecordBase.ConfigMode.Value3);
+        SetHasClock(true);
+        SetDeleted(false);
+        SetBlocked(false);
+        SetAvailable(true);
+        SetChanged(false);
+        SetStatusFlags(0);
+        SetUseCount(0);
+        SetRetryCount(0);
+        SetEventCount(0);
+        SetLength(164);
+        SetErrorCount(0);
+        SetAuditTrailCount(0);
         string entryText = "";
 
-        if (g() == 143)
+        if (GetTaskCode() == 143)
         {
-            n(System.Convert.ToInt32(aInMessage.Substring(156, 4), 16));
+            SetAuditTrailCount(System.Convert.ToInt32(aInMessage.Substring(156, 4), 16));
         }
         else
         {
-            if (g() == 148)
-                m(System.Convert.ToInt32(aInMessage.Substring(156, 4), 16));
+            if (GetTaskCode() == 148)
+                SetErrorCount(System.Convert.ToInt32(aInMessage.Substring(156, 4), 16));
             return;
         }
 
-        if (aInMessage.Length < 164 + r() * 30)
+        if (aInMessage.Length < 164 + GetAuditTrailCount() * 30)
         {
-            n(0);
-            l(164 + r() * 30);
+            SetAuditTrailCount(0);
+            SetLength(164 + GetAuditTrailCount() * 30);
         }
         else
         {
-            entryText = aInMessage.Substring(160, r() * 30);
-            l(164 + r() * 30);
+            entryText = aInMessage.Substring(160, GetAuditTrailCount() * 30);
+            SetLength(164 + GetAuditTrailCount() * 30);
         }
 
-        b(aInMessage.Substring(0, o()));
-        int counter = z();
-        for (int index = 0; index < r(); index++)
+        SetRawText(aInMessage.Substring(0, GetLength()));
+        int counter = GetCounter();
+        for (int index = 0; index < GetAuditTrailCount(); index++)
         {
             int startValue = System.Convert.ToInt32(entryText.Substring(0, 8), 16);
             int endValue = System.Convert.ToInt32(entryText.Substring(8, 8), 16);
@@ -107,11 +107,11 @@ public class ShortRecord : RecordBase
             if ((flags & 32768) == 32768)
                 counter--;
             else
-                Records.Add(new Entry(flags, aa(), entryLabel, endValue, counter--, startValue, level, false));
+                Records.Add(new Entry(flags, GetKeyId(), entryLabel, endValue, counter--, startValue, level, false));
 
             entryText = entryText.Substring(30);
         }
-        b(aInMessage.Substring(0, o()));
+        SetRawText(aInMessage.Substring(0, GetLength()));
     }
     //---------------------------------------------------------------------------------------
     #endregion
@@ -146,115 +146,115 @@ public class LongRecord : RecordBase
         if (aInMessage.Length < 178)
             return;
 
-        f(System.Convert.ToInt32(aInMessage.Substring(76, 2), 16));
-        e(System.Convert.ToInt32(aInMessage.Substring(78, 2), 16));
-        d(System.Convert.ToInt32(aInMessage.Substring(80, 2), 16));
-        ab(System.Convert.ToInt32(aInMessage.Substring(82, 8), 16));
+        SetPacketTypeId(System.Convert.ToInt32(aInMessage.Substring(76, 2), 16));
+        SetPacketVersion(System.Convert.ToInt32(aInMessage.Substring(78, 2), 16));
+        SetTaskCode(System.Convert.ToInt32(aInMessage.Substring(80, 2), 16));
+        SetTaskId(System.Convert.ToInt32(aInMessage.Substring(82, 8), 16));
         SetValue(System.Convert.ToInt32(aInMessage.Substring(136, 8), 16));
-        w(System.Convert.ToInt32(aInMessage.Substring(58, 6), 16));
+        SetSecondaryId(System.Convert.ToInt32(aInMessage.Substring(58, 6), 16));
 
-        if (i() != 0)
-            b(System.Convert.ToInt32(aInMessage.Substring(178, 4), 16));
+        if (GetPacketTypeId() != 0)
+            SetZoneNumber(System.Convert.ToInt32(aInMessage.Substring(178, 4), 16));
         else
-            b(0);
+            SetZoneNumber(0);
 
-        ac(System.Convert.ToInt32(aInMessage.Substring(144, 4), 16));
-        k(System.Convert.ToInt32(aInMessage.Substring(152, 4), 16));
-        j(System.Convert.ToInt32(aInMessage.Substring(156, 2), 16));
-        i(System.Convert.ToInt32(aInMessage.Substring(158, 2), 16));
-        h(System.Convert.ToInt32(aInMessage.Substring(160, 4), 16));
-        g(System.Convert.ToInt32(aInMessage.Substring(164, 4), 16));
-        ah((int)System.Convert.ToInt16(aInMessage.Substring(148, 4), 16));
-        u(System.Convert.ToInt32(aInMessage.Substring(90, 8), 16));
-        t(System.Convert.ToInt32(aInMessage.Substring(98, 4), 16));
+        SetDataVersionHard(System.Convert.ToInt32(aInMessage.Substring(144, 4), 16));
+        SetDataVersionSoft(System.Convert.ToInt32(aInMessage.Substring(152, 4), 16));
+        SetHardAccessRightCount(System.Convert.ToInt32(aInMessage.Substring(156, 2), 16));
+        SetSoftAccessRightCount(System.Convert.ToInt32(aInMessage.Substring(158, 2), 16));
+        SetBlacklistedKeyCount(System.Convert.ToInt32(aInMessage.Substring(160, 4), 16));
+        SetBlacklistedTokenCount(System.Convert.ToInt32(aInMessage.Substring(164, 4), 16));
+        SetAttributes((int)System.Convert.ToInt16(aInMessage.Substring(148, 4), 16));
+        SetCounter(System.Convert.ToInt32(aInMessage.Substring(90, 8), 16));
+        SetBlacklistVersion(System.Convert.ToInt32(aInMessage.Substring(98, 4), 16));
 
-        if (i() != 0)
-            s(0);
+        if (GetPacketTypeId() != 0)
+            SetMessageLength(0);
         else
-            s(System.Convert.ToInt32(aInMessage.Substring(102, 4), 16));
+            SetMessageLength(System.Convert.ToInt32(aInMessage.Substring(102, 4), 16));
 
-        af(System.Convert.ToInt32(aInMessage.Substring(106, 4), 16));
-        r(System.Convert.ToInt32(aInMessage.Substring(110, 4), 16));
-        ag(System.Convert.ToInt32(aInMessage.Substring(114, 2), 16));
-        ae(System.Convert.ToInt32(aInMessage.Substring(118, 4), 16));
+        SetSoftwareVersion(System.Convert.ToInt32(aInMessage.Substring(106, 4), 16));
+        SetPcbVersion(System.Convert.ToInt32(aInMessage.Substring(110, 4), 16));
+        SetPcbRevision(System.Convert.ToInt32(aInMessage.Substring(114, 2), 16));
+        SetExtraValue(System.Convert.ToInt32(aInMessage.Substring(118, 4), 16));
 
         char kind;
         if (aInMessage.Substring(120, 2).CompareTo("FF") == 0)
             kind = 'A';
         else
             kind = System.Convert.ToChar(System.Convert.ToInt16(aInMessage.Substring(120, 2), 16));
-        a(kind);
-        ad(System.Convert.ToInt32(aInMessage.Substring(126, 2), 16));
-        q(System.Convert.ToInt32(aInMessage.Substring(128, 4), 16));
-        p(System.Convert.ToInt32(aInMessage.Substring(132, 4), 16));
+        SetTypeChar(kind);
+        SetStateCode(System.Convert.ToInt32(aInMessage.Substring(126, 2), 16));
+        SetProgrammingStatusCode(System.Convert.ToInt32(aInMessage.Substring(128, 4), 16));
+        SetDstVersion(System.Convert.ToInt32(aInMessage.Substring(132, 4), 16));
 
-        if (aw() <= 500 || aw() >= 711)
-            o(System.Convert.ToInt32(aInMessage.Substring(208, 2), 16));
+        if (GetSoftwareVersion() <= 500 || GetSoftwareVersion() >= 711)
+            SetPairCount(System.Convert.ToInt32(aInMessage.Substring(208, 2), 16));
         else
-            o(System.Convert.ToInt32(aInMessage.Substring(168, 2), 16));
+            SetPairCount(System.Convert.ToInt32(aInMessage.Substring(168, 2), 16));
 
-        c(aInMessage.Substring(110, 16));
-        d(!((ay() & 8192) == 8192));
-        a(RecordBase.ConfigMode.d);
-        l(false);
-        g(false);
-        f(false);
-        j((ay() & 32) == 32);
-        m(true);
-        e(false);
-        x(0);
-        aa(0);
-        z(0);
-        y(0);
-        n(0);
+        SetReference(aInMessage.Substring(110, 16));
+        SetLoggingEnabled(!((GetAttributes() & 8192) == 8192));
+        SetMode(RecordBase.ConfigMode.Value3);
+        SetHasClock(false);
+        SetDeleted(false);
+        SetBlocked(false);
+        SetExtendedAttributes((GetAttributes() & 32) == 32);
+        SetAvailable(true);
+        SetChanged(false);
+        SetStatusFlags(0);
+        SetUseCount(0);
+        SetRetryCount(0);
+        SetEventCount(0);
+        SetAuditTrailCount(0);
         string slotText = "";
         string entryText = "";
 
-        if (aw() <= 500 || aw() >= 711)
+        if (GetSoftwareVersion() <= 500 || GetSoftwareVersion() >= 711)
         {
-            if (g() == 136)
+            if (GetTaskCode() == 136)
             {
-                n(System.Convert.ToInt32(aInMessage.Substring(210 + s() * 10, 4), 16));
-                if (aInMessage.Length < 222 + s() * 10 + r() * 28)
+                SetAuditTrailCount(System.Convert.ToInt32(aInMessage.Substring(210 + GetPairCount() * 10, 4), 16));
+                if (aInMessage.Length < 222 + GetPairCount() * 10 + GetAuditTrailCount() * 28)
                 {
-                    n(0);
-                    l(218 + s() * 10 + r() * 28);
+                    SetAuditTrailCount(0);
+                    SetLength(218 + GetPairCount() * 10 + GetAuditTrailCount() * 28);
                 }
                 else
                 {
-                    entryText = aInMessage.Substring(214 + s() * 10, r() * 28);
-                    l(222 + s() * 10 + r() * 28);
+                    entryText = aInMessage.Substring(214 + GetPairCount() * 10, GetAuditTrailCount() * 28);
+                    SetLength(222 + GetPairCount() * 10 + GetAuditTrailCount() * 28);
                 }
             }
-            else if (g() == 147)
+            else if (GetTaskCode() == 147)
             {
-                m(System.Convert.ToInt32(aInMessage.Substring(210 + s() * 10, 4), 16));
-                if (aInMessage.Length < 222 + s() * 10 + q() * 32)
+                SetErrorCount(System.Convert.ToInt32(aInMessage.Substring(210 + GetPairCount() * 10, 4), 16));
+                if (aInMessage.Length < 222 + GetPairCount() * 10 + GetErrorCount() * 32)
                 {
-                    n(0);
-                    l(218 + s() * 10 + q() * 32);
+                    SetAuditTrailCount(0);
+                    SetLength(218 + GetPairCount() * 10 + GetErrorCount() * 32);
                 }
                 else
                 {
-                    entryText = aInMessage.Substring(214 + s() * 10, q() * 32);
-                    l(222 + s() * 10 + q() * 32);
+                    entryText = aInMessage.Substring(214 + GetPairCount() * 10, GetErrorCount() * 32);
+                    SetLength(222 + GetPairCount() * 10 + GetErrorCount() * 32);
                 }
             }
             else
             {
-                l(218 + s() * 10);
+                SetLength(218 + GetPairCount() * 10);
             }
-            b(aInMessage.Substring(0, o()));
-            slotText = aInMessage.Substring(210, s() * 10);
+            SetRawText(aInMessage.Substring(0, GetLength()));
+            slotText = aInMessage.Substring(210, GetPairCount() * 10);
         }
         else
         {
-            l(178 + s() * 10);
-            b(aInMessage.Substring(0, o()));
-            slotText = aInMessage.Substring(170, s() * 10);
+            SetLength(178 + GetPairCount() * 10);
+            SetRawText(aInMessage.Substring(0, GetLength()));
+            slotText = aInMessage.Substring(170, GetPairCount() * 10);
         }
 
-        for (int slotIndex = 0; slotIndex < s(); slotIndex++)
+        for (int slotIndex = 0; slotIndex < GetPairCount(); slotIndex++)
         {
             int firstValue = System.Convert.ToInt32(slotText.Substring(0, 6), 16);
             int secondValue = System.Convert.ToInt32(slotText.Substring(6, 4), 16);
@@ -262,8 +262,8 @@ public class LongRecord : RecordBase
             slotText = slotText.Substring(10);
         }
 
-        int counter = z();
-        for (int entryIndex = 0; entryIndex < r(); entryIndex++)
+        int counter = GetCounter();
+        for (int entryIndex = 0; entryIndex < GetAuditTrailCount(); entryIndex++)
         {
             int flags = System.Convert.ToInt32(entryText.Substring(0, 4), 16);
             int options = System.Convert.ToInt32(entryText.Substring(4, 2), 16);
@@ -282,7 +282,7 @@ public class LongRecord : RecordBase
             entryText = entryText.Substring(28);
         }
 
-        for (int itemIndex = 0; itemIndex < q(); itemIndex++)
+        for (int itemIndex = 0; itemIndex < GetErrorCount(); itemIndex++)
         {
             int number = System.Convert.ToInt32(entryText.Substring(0, 4), 16);
             string name = System.Text.Encoding.ASCII.GetString(HexCodec.HexToBytes(entryText.Substring(4, 28)));

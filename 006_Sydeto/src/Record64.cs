@@ -23,7 +23,7 @@ public class Record64 : RecordBase {
         if (data.Length != 64)
             return;
         SetValue(Convert.ToInt32(data.Substring(0, 6), 16));
-        c(data.Substring(6, 8));
+        SetReference(data.Substring(6, 8));
         char code;
         // A "00" byte falls back to 'A'; otherwise the byte becomes a character, so "42" gives
         // 'B'.
@@ -31,65 +31,65 @@ public class Record64 : RecordBase {
             code = Convert.ToChar(Convert.ToInt16(data.Substring(10, 2), 16));
         else
             code = 'A';
-        a(code);
-        ah(Convert.ToInt32(data.Substring(12, 2), 16));
-        ag(Convert.ToInt32(data.Substring(18, 2), 16));
-        af(Convert.ToInt32(data.Substring(20, 2), 16));
-        x(Convert.ToInt32(data.Substring(46, 2), 16));
-        ae(Convert.ToInt32(data.Substring(22, 2), 16));
-        ad(Convert.ToInt32(data.Substring(24, 2), 16));
-        ac(Convert.ToInt32(data.Substring(26, 2), 16));
-        ab(Convert.ToInt32(data.Substring(28, 6), 16));
-        aa(Convert.ToInt32(data.Substring(34, 4), 16));
-        z(Convert.ToInt32(data.Substring(38, 4), 16));
-        y(Convert.ToInt32(data.Substring(42, 4), 16));
-        x(Convert.ToInt32(data.Substring(46, 2), 16));
+        SetTypeChar(code);
+        SetAttributes(Convert.ToInt32(data.Substring(12, 2), 16));
+        SetPcbRevision(Convert.ToInt32(data.Substring(18, 2), 16));
+        SetSoftwareVersion(Convert.ToInt32(data.Substring(20, 2), 16));
+        SetStatusFlags(Convert.ToInt32(data.Substring(46, 2), 16));
+        SetExtraValue(Convert.ToInt32(data.Substring(22, 2), 16));
+        SetStateCode(Convert.ToInt32(data.Substring(24, 2), 16));
+        SetDataVersionHard(Convert.ToInt32(data.Substring(26, 2), 16));
+        SetTaskId(Convert.ToInt32(data.Substring(28, 6), 16));
+        SetUseCount(Convert.ToInt32(data.Substring(34, 4), 16));
+        SetRetryCount(Convert.ToInt32(data.Substring(38, 4), 16));
+        SetEventCount(Convert.ToInt32(data.Substring(42, 4), 16));
+        SetStatusFlags(Convert.ToInt32(data.Substring(46, 2), 16));
         // Masking with 2 leaves only mode 0 or 2 here; bit 0 may be applied further down.
-        a((RecordBase.ConfigMode)(ay() & 2));
-        l((ay() & 4) == 4);
-        g((ay() & 8) == 8);
-        f((ay() & 16) == 16);
-        j((ay() & 32) == 32);
-        e((ay() & 128) == 128);
+        SetMode((RecordBase.ConfigMode)(GetAttributes() & 2));
+        SetHasClock((GetAttributes() & 4) == 4);
+        SetDeleted((GetAttributes() & 8) == 8);
+        SetBlocked((GetAttributes() & 16) == 16);
+        SetExtendedAttributes((GetAttributes() & 32) == 32);
+        SetChanged((GetAttributes() & 128) == 128);
         // From version 62 the four characters at offset 6 are decoded as a header. Older records
-        // keep them as raw text and mark ak as -1.
-        if (aw() >= 62) {
+        // keep them as raw text and mark the header type as -1.
+        if (GetSoftwareVersion() >= 62) {
             HexCodec.ParseHeader(data.Substring(6, 4), ref headerFlag1, ref headerValue1, ref headerFlag2, ref headerValue2, ref headerValue3);
-            o(headerFlag1);
-            n(headerFlag2);
-            aj(headerValue1);
-            ai(headerValue2);
-            ak(headerValue3);
-            d("");
+            SetHasM1(headerFlag1);
+            SetHasM2(headerFlag2);
+            SetM1Value(headerValue1);
+            SetM2Value(headerValue2);
+            SetHeaderType(headerValue3);
+            SetHeaderText("");
         } else {
-            d(data.Substring(6, 4));
-            o(false);
-            n(false);
-            aj(0);
-            ai(0);
-            ak(-1);
+            SetHeaderText(data.Substring(6, 4));
+            SetHasM1(false);
+            SetHasM2(false);
+            SetM1Value(0);
+            SetM2Value(0);
+            SetHeaderType(-1);
         }
-        // From version 94, i, h and d come from separate bits. Older records take i and h from bit
-        // 32 of ay and always set d to true.
-        if (aw() >= 94) {
-            i((ay() & 64) == 64);
-            h((an() & 64) == 64);
-            d(!((an() & 128) == 128));
+        // From version 94, the two bit-6 flags and logging come from separate bits. Older records take
+        // both flags from bit 32 of the attributes and always enable logging.
+        if (GetSoftwareVersion() >= 94) {
+            SetAttributeBit6((GetAttributes() & 64) == 64);
+            SetStatusBit6((GetStatusFlags() & 64) == 64);
+            SetLoggingEnabled(!((GetStatusFlags() & 128) == 128));
         } else {
-            i((ay() & 32) == 32);
-            h((ay() & 32) == 32);
-            d(true);
+            SetAttributeBit6((GetAttributes() & 32) == 32);
+            SetStatusBit6((GetAttributes() & 32) == 32);
+            SetLoggingEnabled(true);
         }
-        // An all-ones byte (255) skips the mode override and forces m false; k still reads bit 4.
-        if (an() == 255) {
-            m(false);
-            k((an() & 4) == 4);
+        // An all-ones byte (255) skips the mode override and clears Available; bit 4 is still read.
+        if (GetStatusFlags() == 255) {
+            SetAvailable(false);
+            SetStatusBit2((GetStatusFlags() & 4) == 4);
             return;
         }
-        // Only when ac is zero does bit 0 of an replace the mode, giving 0 or 1.
-        if (ac() == 0)
-            a((RecordBase.ConfigMode)(an() & 1));
-        k((an() & 4) == 4);
-        m((an() & 8) == 8);
+        // Only when the mode is zero does bit 0 of the status flags replace it, giving 0 or 1.
+        if (GetMode() == 0)
+            SetMode((RecordBase.ConfigMode)(GetStatusFlags() & 1));
+        SetStatusBit2((GetStatusFlags() & 4) == 4);
+        SetAvailable((GetStatusFlags() & 8) == 8);
     }
 }

@@ -67,64 +67,64 @@ public class Record84 : RecordBase {
             return;
         // Offsets here start at 2, so the first two characters are never read.
         SetValue(Convert.ToInt32(data.Substring(2, 6), 16));
-        c(data.Substring(8, 8));
+        SetReference(data.Substring(8, 8));
         // The header is always decoded here, whatever the version.
         HexCodec.ParseHeader(data.Substring(8, 4), ref headerFlag1, ref headerValue1, ref headerFlag2, ref headerValue2, ref headerValue3);
-        o(headerFlag1);
-        n(headerFlag2);
-        aj(headerValue1);
-        ai(headerValue2);
-        ak(headerValue3);
-        d("");
+        SetHasM1(headerFlag1);
+        SetHasM2(headerFlag2);
+        SetM1Value(headerValue1);
+        SetM2Value(headerValue2);
+        SetHeaderType(headerValue3);
+        SetHeaderText("");
         // There is no fallback for "00", which yields the null character.
-        base.a(Convert.ToChar(Convert.ToInt16(data.Substring(12, 2), 16)));
-        ah(Convert.ToInt32(data.Substring(14, 2), 16));
+        base.SetTypeChar(Convert.ToChar(Convert.ToInt16(data.Substring(12, 2), 16)));
+        SetAttributes(Convert.ToInt32(data.Substring(14, 2), 16));
         // Six hex digits, so the level ranges from 0 to 16777215.
         SetLevel(Convert.ToInt32(data.Substring(16, 6), 16));
-        ag(Convert.ToInt32(data.Substring(26, 2), 16));
-        af(Convert.ToInt32(data.Substring(28, 2), 16));
-        ae(Convert.ToInt32(data.Substring(30, 2), 16));
-        ad(Convert.ToInt32(data.Substring(32, 2), 16));
-        ac(Convert.ToInt32(data.Substring(34, 2), 16));
-        ab(Convert.ToInt32(data.Substring(36, 6), 16));
-        aa(Convert.ToInt32(data.Substring(42, 4), 16));
-        z(Convert.ToInt32(data.Substring(46, 6), 16));
-        y(Convert.ToInt32(data.Substring(52, 4), 16));
-        x(Convert.ToInt32(data.Substring(56, 2), 16));
+        SetPcbRevision(Convert.ToInt32(data.Substring(26, 2), 16));
+        SetSoftwareVersion(Convert.ToInt32(data.Substring(28, 2), 16));
+        SetExtraValue(Convert.ToInt32(data.Substring(30, 2), 16));
+        SetStateCode(Convert.ToInt32(data.Substring(32, 2), 16));
+        SetDataVersionHard(Convert.ToInt32(data.Substring(34, 2), 16));
+        SetTaskId(Convert.ToInt32(data.Substring(36, 6), 16));
+        SetUseCount(Convert.ToInt32(data.Substring(42, 4), 16));
+        SetRetryCount(Convert.ToInt32(data.Substring(46, 6), 16));
+        SetEventCount(Convert.ToInt32(data.Substring(52, 4), 16));
+        SetStatusFlags(Convert.ToInt32(data.Substring(56, 2), 16));
         // Only the 72 character form carries a priority; -1 marks it absent.
         if (data.Length == 72)
             SetPriority(Convert.ToInt32(data.Substring(58, 2), 16));
         else
             SetPriority(-1);
-        base.a((RecordBase.ConfigMode)(ay() & 2));
-        l((ay() & 4) == 4);
-        g((ay() & 8) == 8);
-        f((ay() & 16) == 16);
-        j((ay() & 32) == 32);
-        e((ay() & 128) == 128);
-        if (an() == 255) {
-            m(false);
-            k((an() & 4) == 4);
+        base.SetMode((RecordBase.ConfigMode)(GetAttributes() & 2));
+        SetHasClock((GetAttributes() & 4) == 4);
+        SetDeleted((GetAttributes() & 8) == 8);
+        SetBlocked((GetAttributes() & 16) == 16);
+        SetExtendedAttributes((GetAttributes() & 32) == 32);
+        SetChanged((GetAttributes() & 128) == 128);
+        if (GetStatusFlags() == 255) {
+            SetAvailable(false);
+            SetStatusBit2((GetStatusFlags() & 4) == 4);
         } else {
-            if (ac() == 0)
-                base.a((RecordBase.ConfigMode)(an() & 1));
-            k((an() & 4) == 4);
-            m((an() & 8) == 8);
+            if (GetMode() == 0)
+                base.SetMode((RecordBase.ConfigMode)(GetStatusFlags() & 1));
+            SetStatusBit2((GetStatusFlags() & 4) == 4);
+            SetAvailable((GetStatusFlags() & 8) == 8);
         }
         // Below versions 85 and 87, enabled and active are not touched and keep their previous
         // values.
-        if (aw() >= 85)
-            SetEnabled((an() & 16) == 16);
-        if (aw() >= 87)
-            SetActive((an() & 32) == 32);
-        if (aw() >= 94) {
-            i((ay() & 64) == 64);
-            h((an() & 64) == 64);
-            d(!((an() & 128) == 128));
+        if (GetSoftwareVersion() >= 85)
+            SetEnabled((GetStatusFlags() & 16) == 16);
+        if (GetSoftwareVersion() >= 87)
+            SetActive((GetStatusFlags() & 32) == 32);
+        if (GetSoftwareVersion() >= 94) {
+            SetAttributeBit6((GetAttributes() & 64) == 64);
+            SetStatusBit6((GetStatusFlags() & 64) == 64);
+            SetLoggingEnabled(!((GetStatusFlags() & 128) == 128));
         } else {
-            i((ay() & 32) == 32);
-            h((ay() & 32) == 32);
-            d(true);
+            SetAttributeBit6((GetAttributes() & 32) == 32);
+            SetStatusBit6((GetAttributes() & 32) == 32);
+            SetLoggingEnabled(true);
         }
     }
 }

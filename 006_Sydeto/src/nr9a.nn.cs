@@ -57,13 +57,13 @@ public class LockRecord : KeyAckRecord
     protected override bool CanAcknowledge()
     {
         // 136 is 0x88, which is the value 8 tested in Finish with the top bit set.
-        return g() == 136;
+        return GetTaskCode() == 136;
     }
 
     protected override bool IsKeyReady()
     {
         // 147 is 0x93, which is the value 19 tested in Finish with the top bit set.
-        return g() == 147;
+        return GetTaskCode() == 147;
     }
 
     protected override PortKind CreateResult()
@@ -81,44 +81,44 @@ public class LockRecord : KeyAckRecord
         stringBuilder.AppendLine($"State: 0x{GetState()} : {(GetState() == "82" ? "Factory" : GetState() == "86" ? "Programmed" : "Unknown")}");
         stringBuilder.AppendLine($"Task: 0x{GetTask()}");
         stringBuilder.AppendLine($"PacketType: 0x{GetPacketType()}");
-        int num2 = h();
+        int num2 = GetPacketVersion();
         stringBuilder.AppendLine($"PacketTypeVersion: 0x{num2:X02}");
-        stringBuilder.AppendLine($"DataVersionHard/Soft: {at()}/{n()}");
-        stringBuilder.AppendLine($"BlackListVersion: {y()}");
+        stringBuilder.AppendLine($"DataVersionHard/Soft: {GetDataVersionHard()}/{GetDataVersionSoft()}");
+        stringBuilder.AppendLine($"BlackListVersion: {GetBlacklistVersion()}");
         stringBuilder.AppendLine($"SerialNumber: {GetValue()}");
         stringBuilder.AppendLine($"ZoneID: 0x{GetZoneId()}");
-        stringBuilder.AppendLine($"DST Version: {t()}");
-        stringBuilder.AppendLine($"TaskId: {@as()}");
-        stringBuilder.AppendLine($"LockCounter: {z()}");
-        stringBuilder.AppendLine($"SW: {aw()}");
-        stringBuilder.AppendLine($"PCBVersion: E{w()}{ParseCode(GetPcbCode())}");
+        stringBuilder.AppendLine($"DST Version: {GetDstVersion()}");
+        stringBuilder.AppendLine($"TaskId: {GetTaskId()}");
+        stringBuilder.AppendLine($"LockCounter: {GetCounter()}");
+        stringBuilder.AppendLine($"SW: {GetSoftwareVersion()}");
+        stringBuilder.AppendLine($"PCBVersion: E{GetPcbVersion()}{ParseCode(GetPcbCode())}");
         stringBuilder.AppendLine($"CoreType: 0x{GetCoreType()}");
-        stringBuilder.AppendLine($"LatestTime: {d()}");
+        stringBuilder.AppendLine($"LatestTime: {GetLatestTime()}");
         // The value 255 is printed as "All" instead of a count.
-        stringBuilder.AppendLine($"TimeProfilecount: {(c() == byte.MaxValue ? "All" : c().ToString())}");
-        stringBuilder.AppendLine($"Number of hard/soft access rights: {m()}/{l()}");
-        stringBuilder.AppendLine($"Number of blacklisted keys: {k()} / tokens {j()}");
+        stringBuilder.AppendLine($"TimeProfilecount: {(GetTimeProfileCount() == byte.MaxValue ? "All" : GetTimeProfileCount().ToString())}");
+        stringBuilder.AppendLine($"Number of hard/soft access rights: {GetHardAccessRightCount()}/{GetSoftAccessRightCount()}");
+        stringBuilder.AppendLine($"Number of blacklisted keys: {GetBlacklistedKeyCount()} / tokens {GetBlacklistedTokenCount()}");
         stringBuilder.AppendLine($"Setting: 0x{GetSetting():X04}");
         if (GetDeviceType().StartsWith("0x26") || GetDeviceType().StartsWith("0x28") || GetDeviceType().StartsWith("0x2b"))
         {
             stringBuilder.AppendLine($"MF detected {((GetSetting() & 0x10) == 16 ? "Yes" : "No")}");
         }
-        stringBuilder.AppendLine($"LockHasClock: {al()}");
-        if (al())
+        stringBuilder.AppendLine($"LockHasClock: {HasClock()}");
+        if (HasClock())
         {
-            stringBuilder.AppendLine($"ClockInErrorState: {a()}");
+            stringBuilder.AppendLine($"ClockInErrorState: {IsClockError()}");
         }
-        stringBuilder.AppendLine($"SummerTime: {b()}");
+        stringBuilder.AppendLine($"SummerTime: {IsSummerTime()}");
         // The top bit is masked off, so for example 0x88 and 0x08 both select the audit-trail
         // line.
-        int num = g() & 0x7F;
+        int num = GetTaskCode() & 0x7F;
         if (num == 8 || num == 9)
         {
-            stringBuilder.AppendLine($"AuditTrailCount: {r()}");
+            stringBuilder.AppendLine($"AuditTrailCount: {GetAuditTrailCount()}");
         }
         else if (num == 19)
         {
-            stringBuilder.AppendLine($"Error count: {q()}");
+            stringBuilder.AppendLine($"Error count: {GetErrorCount()}");
         }
         base.SetIdentifier(base.GetIdentifier() + stringBuilder.ToString());
     }
@@ -127,9 +127,9 @@ public class LockRecord : KeyAckRecord
     {
         KeyAckEntry entry = new KeyAckEntry();
         entry.SetIndex(Convert.ToInt32(record.Substring(0, 2), 16));
-        // This flag comes from i() rather than from the record, so every entry in one read gets
-        // the same value.
-        entry.SetAcknowledged((i() & 0x40) == 64);
+        // This flag comes from the packet type rather than from the record, so every entry in one
+        // read gets the same value.
+        entry.SetAcknowledged((GetPacketTypeId() & 0x40) == 64);
         int num = 0;
         if ((entry.GetIndex() & 8) == 8)
         {
@@ -254,14 +254,14 @@ public class LockRecord : KeyAckRecord
         // 4-character offset. For example, a count of 0x03 gives 208 + 30 + 2 + 4 = 244.
         headerLength = 208 + num + 2 + 4;
         int offset = Convert.ToInt32(data.Substring(208 + num + 2, 4), 16);
-        n(offset);
+        SetAuditTrailCount(offset);
         return offset;
     }
 
     protected override int GetCryptOffset(string data)
     {
         int offset = Convert.ToInt32(data.Substring(210, 4), 16);
-        m(offset);
+        SetErrorCount(offset);
         return offset;
     }
 
@@ -274,9 +274,9 @@ public class LockRecord : KeyAckRecord
             int num = Convert.ToInt32(SourceKey.Substring(208, 2), 16) * 10;
             headerLength = 208 + num + 2 + 4;
         }
-        // Each audit record is 32 characters. For example, a header of 244 with r() = 5 gives 244
-        // + 160 = 404.
-        return headerLength + 32 * r();
+        // Each audit record is 32 characters. For example, a header of 244 with 5 audit rows gives
+        // 244 + 160 = 404.
+        return headerLength + 32 * GetAuditTrailCount();
     }
 
     protected override KeyAckSlot CreatePlainSlot(string data)
@@ -292,7 +292,7 @@ public class LockRecord : KeyAckRecord
         int total = Convert.ToInt32(data.Substring(64, 4), 16);
         KeyAckSlot slot = new KeyAckSlot();
         slot.SetStart(start);
-        slot.SetLength(h());
+        slot.SetLength(GetPacketVersion());
         slot.SetPosition(position);
         slot.SetCursor(cursor);
         slot.SetTotal(total);
@@ -302,60 +302,60 @@ public class LockRecord : KeyAckRecord
     protected override KeyAckSlot CreateCryptSlot(string data)
     {
         SetPacketType(data.Substring(76, 2));
-        f(Convert.ToInt32(GetPacketType(), 16));
+        SetPacketTypeId(Convert.ToInt32(GetPacketType(), 16));
         SetPacketVariant(data.Substring(78, 2));
-        e(Convert.ToInt32(GetPacketVariant(), 16));
+        SetPacketVersion(Convert.ToInt32(GetPacketVariant(), 16));
         SetTask(data.Substring(80, 2));
-        d(Convert.ToInt32(GetTask(), 16));
-        ab(Convert.ToInt32(data.Substring(82, 8), 16));
-        u(Convert.ToInt32(data.Substring(90, 8), 16));
-        SetVersion(z());
-        t(Convert.ToInt32(data.Substring(98, 4), 16));
-        af(Convert.ToInt32(data.Substring(106, 4), 16));
-        r(Convert.ToInt32(data.Substring(110, 4), 16));
+        SetTaskCode(Convert.ToInt32(GetTask(), 16));
+        SetTaskId(Convert.ToInt32(data.Substring(82, 8), 16));
+        SetCounter(Convert.ToInt32(data.Substring(90, 8), 16));
+        SetVersion(GetCounter());
+        SetBlacklistVersion(Convert.ToInt32(data.Substring(98, 4), 16));
+        SetSoftwareVersion(Convert.ToInt32(data.Substring(106, 4), 16));
+        SetPcbVersion(Convert.ToInt32(data.Substring(110, 4), 16));
         SetPcbCode(data.Substring(114, 2));
-        ag(Convert.ToInt32(GetPcbCode(), 16));
+        SetPcbRevision(Convert.ToInt32(GetPcbCode(), 16));
         SetCoreType(data.Substring(116, 2));
-        a(ConfigMode.e);
+        SetMode(ConfigMode.Value4);
         SetValue(Convert.ToInt32(data.Substring(136, 8), 16));
         SetZoneId(data.Substring(178, 4));
-        b(Convert.ToInt32(GetZoneId(), 16));
-        ac(Convert.ToInt32(data.Substring(144, 4), 16));
+        SetZoneNumber(Convert.ToInt32(GetZoneId(), 16));
+        SetDataVersionHard(Convert.ToInt32(data.Substring(144, 4), 16));
         SetSetting(Convert.ToInt32(data.Substring(148, 4), 16));
         // Setting bit 0 is inverted before use, while bits 1 and 2 are passed as they are.
-        l((GetSetting() & 1) != 1);
-        a((GetSetting() & 2) == 2);
-        b((GetSetting() & 4) == 4);
-        k(Convert.ToInt32(data.Substring(152, 4), 16));
-        // State is stored twice: the text feeds the report and the number goes to ad().
+        SetHasClock((GetSetting() & 1) != 1);
+        SetClockError((GetSetting() & 2) == 2);
+        SetSummerTime((GetSetting() & 4) == 4);
+        SetDataVersionSoft(Convert.ToInt32(data.Substring(152, 4), 16));
+        // State is stored twice: the text feeds the report and the number goes to SetStateCode.
         SetState(data.Substring(126, 2));
-        ad(Convert.ToInt32(data.Substring(126, 2), 16));
+        SetStateCode(Convert.ToInt32(data.Substring(126, 2), 16));
         SetProgrammingStatus(data.Substring(128, 4));
-        q(Convert.ToInt32(GetProgrammingStatus(), 16));
-        p(Convert.ToInt32(data.Substring(132, 4), 16));
-        j(Convert.ToInt32(data.Substring(156, 2), 16));
-        i(Convert.ToInt32(data.Substring(158, 2), 16));
-        h(Convert.ToInt32(data.Substring(160, 4), 16));
-        g(Convert.ToInt32(data.Substring(164, 4), 16));
-        a(ParseTimestamp(data.Substring(182, 8)).ToString());
-        a(Convert.ToInt32(data.Substring(190, 2), 16));
+        SetProgrammingStatusCode(Convert.ToInt32(GetProgrammingStatus(), 16));
+        SetDstVersion(Convert.ToInt32(data.Substring(132, 4), 16));
+        SetHardAccessRightCount(Convert.ToInt32(data.Substring(156, 2), 16));
+        SetSoftAccessRightCount(Convert.ToInt32(data.Substring(158, 2), 16));
+        SetBlacklistedKeyCount(Convert.ToInt32(data.Substring(160, 4), 16));
+        SetBlacklistedTokenCount(Convert.ToInt32(data.Substring(164, 4), 16));
+        SetLatestTime(ParseTimestamp(data.Substring(182, 8)).ToString());
+        SetTimeProfileCount(Convert.ToInt32(data.Substring(190, 2), 16));
         int num = Convert.ToInt32(data.Substring(168, 2), 16);
         // Codes outside eFobType still keep their raw hex, followed by None.
         if (Enum.IsDefined(typeof(eFobType), num))
         {
             eFobType fobType = (eFobType)num;
-            SetDeviceType($"0x{num:X2} : {EnumAttributes.a<DisplayAttribute>(fobType).Name}");
+            SetDeviceType($"0x{num:X2} : {EnumAttributes.GetAttribute<DisplayAttribute>(fobType).Name}");
         }
         else
         {
             SetDeviceType($"0x{num:X2} : {eFobType.None}");
         }
         KeyAckSlot slot = new KeyAckSlot();
-        slot.SetStart(i());
-        slot.SetLength(h());
-        slot.SetPosition(g());
+        slot.SetStart(GetPacketTypeId());
+        slot.SetLength(GetPacketVersion());
+        slot.SetPosition(GetTaskCode());
         slot.SetCursor(GetValue());
-        slot.SetTotal(e());
+        slot.SetTotal(GetZoneNumber());
         return slot;
     }
 
