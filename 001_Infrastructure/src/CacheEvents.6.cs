@@ -87,18 +87,18 @@ internal partial class CacheEvents : IClientEvents
             RaiseStateChanged(status);
             return;
         }
-        string name = LockNameMapper.MapPlacementCodeAndNameToString(status.d(), status.j());
+        string name = LockNameMapper.MapPlacementCodeAndNameToString(status.Label, status.LockName);
         ProgrammingRetryReason programmingRetryReason;
         string details;
-        if (status.c() == string.Empty)
+        if (status.LockDescription == string.Empty)
         {
-            programmingRetryReason = ProgrammingRetryReason.LockWithoutDetails;
-            details = name + "YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV" + status.i() + "YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV";
+            programmingRetryReason = ProgrammingRetryReason.EmptyLockDisconnected;
+            details = name + "YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV" + status.Status + "YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV";
         }
         else
         {
-            programmingRetryReason = ProgrammingRetryReason.LockWithDetails;
-            details = $"{name}YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV{status.i()}YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV{status.c()}YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV";
+            programmingRetryReason = ProgrammingRetryReason.LockDisconnected;
+            details = $"{name}YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV{status.Status}YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV{status.LockDescription}YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV";
         }
         RaiseNotified(new ProgrammingRetryLoopEventArgs(programmingRetryReason, details));
     }
@@ -107,30 +107,30 @@ internal partial class CacheEvents : IClientEvents
     {
         if (isRetry)
         {
-            KeyType keyType = context.j();
+            KeyType keyType = context.Kind;
             ProgrammingRetryReason programmingRetryReason;
-            if (keyType == KeyType.Normal)
+            if (keyType == KeyType.KeyFob)
             {
-                programmingRetryReason = withoutLocks ? ProgrammingRetryReason.KeyWithoutLocks : ProgrammingRetryReason.KeyLocks;
+                programmingRetryReason = withoutLocks ? ProgrammingRetryReason.EmptyKeyFobDisconnected : ProgrammingRetryReason.KeyFobDisconnected;
             }
-            else if (keyType == KeyType.Programming)
+            else if (keyType == KeyType.K5Key)
             {
-                programmingRetryReason = withoutLocks ? ProgrammingRetryReason.ProgrammingKeyWithoutLocks : ProgrammingRetryReason.ProgrammingKeyLocks;
+                programmingRetryReason = withoutLocks ? ProgrammingRetryReason.EmptyK5KeyDisconnected : ProgrammingRetryReason.K5KeyDisconnected;
             }
             else
             {
-                throw new ArgumentOutOfRangeException("YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV", $"YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV{context.j()}");
+                throw new ArgumentOutOfRangeException("YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV", $"YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV{context.Kind}");
             }
-            string details = withoutLocks ? null : context.i();
+            string details = withoutLocks ? null : context.Title;
             RaiseNotified(new ProgrammingRetryLoopEventArgs(programmingRetryReason, details));
             return;
         }
         if (withoutLocks)
         {
-            OnKeyPressed(context.j());
+            OnKeyPressed(context.Kind);
             return;
         }
-        OnKeyAdded(context.i() ?? string.Empty, context.j());
+        OnKeyAdded(context.Title ?? string.Empty, context.Kind);
     }
 
     public void RaiseStateChanged(LockRequest status)

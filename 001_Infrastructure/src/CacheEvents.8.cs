@@ -58,23 +58,23 @@ internal partial class CacheEvents : IClientEvents
     }
 
     /// <summary>
-    /// Subscribers get a new exception tied to syncId.Value; only the message is copied, and the
+    /// Subscribers get a new exception tied to syncId.Id; only the message is copied, and the
     /// original ExceptionType is not passed on.
     /// </summary>
     public void OnErrorRaised(ProgrammingException exception, KeyRecord syncId)
     {
-        var ex = new ProgrammingException(exception.Message, syncId.Value);
+        var ex = new ProgrammingException(exception.Message, syncId.Id);
 
         ErrorRaised?.Invoke(this, ex);
     }
 
     /// <summary>
     /// Unlike OnErrorRaised, this keeps the original ExceptionType alongside the message and
-    /// syncId.Value.
+    /// syncId.Id.
     /// </summary>
     public void OnFailed(ProgrammingException exception, KeyRecord syncId)
     {
-        var ex = new ProgrammingException(exception.Message, syncId.Value, exception.ExceptionType);
+        var ex = new ProgrammingException(exception.Message, syncId.Id, exception.ExceptionType);
 
         Failed?.Invoke(this, ex);
     }

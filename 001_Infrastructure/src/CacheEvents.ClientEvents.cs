@@ -59,6 +59,16 @@ internal partial class CacheEvents
     void IClientEvents.OnLockDisconnected(ProgrammingRequest request) => RaiseSaved(request);
     void IClientEvents.OnRetryLoopDetected(ProgrammingRetryLoopEventArgs args) => RaiseNotified(args);
 
+    // No piece holds a store for the stage, so it has its own; Reset raises the store RaiseReset
+    // raises (the name is the only evidence).
+    private EventHandler<ProgrammingStage>? stageChanged;
+
+    event EventHandler<ProgrammingStage>? IClientEvents.StageChanged { add => AddHandler(ref stageChanged, value); remove => RemoveHandler(ref stageChanged, value); }
+
+    void IClientEvents.OnProgrammingStageChanged(ProgrammingStage stage) => stageChanged?.Invoke(this, stage);
+
+    void IClientEvents.Reset() => RaiseReset();
+
     event EventHandler? IClientEvents.NetworkModuleProgrammingStarted { add => AddOpenedHandler(value); remove => RemoveOpenedHandler(value); }
     event EventHandler? IClientEvents.NetworkModuleProgrammingFinished { add => AddStartedHandler(value); remove => RemoveStartedHandler(value); }
     event EventHandler<LockRequest>? IClientEvents.NetworkModuleConnected { add => AddProgressedHandler(value); remove => RemoveProgressedHandler(value); }

@@ -26,7 +26,6 @@ public static partial class ContainerSetup
         builder.RegisterType<KeyClearingHandler>().AsSelf().InstancePerLifetimeScope();
         builder.RegisterType<KeyProcessor>().AsSelf().InstancePerLifetimeScope();
         builder.RegisterType<KeyInternalService>().As<IKeyTypeResolver>();
-        builder.RegisterType<CacheEvents>().As<IClientEvents>().SingleInstance();
         builder.RegisterType<ConnectionSession>().As<IAuthSession>().SingleInstance();
         builder.RegisterType<ProgrammingKeyViewModel>().As<IDeviceSession>().As<IProgrammingKeyProgrammingManager>().SingleInstance();
         builder.RegisterType<LockBridge>().As<IDeviceSession2>().As<ILockProgrammingManager>().SingleInstance();

@@ -60,6 +60,7 @@ public static partial class ContainerSetup
             Amazon.RegionEndpoint.EUCentral1)).As<IAmazonCognitoIdentityProvider>().SingleInstance();
 
         builder.RegisterType<ClientSession>().As<IEndpointClientProvider>().SingleInstance();
+        builder.RegisterType<CacheEvents>().As<IClientEvents>().SingleInstance();
         RegisterDeviceProgramming(builder);
         builder.RegisterType<EnabledGate>().As<Formatter>().SingleInstance();
         builder.RegisterType<ProgrammingExceptionHandler>().As<IProgrammingErrorClassifier>();
