@@ -4,6 +4,7 @@ using Amazon.CognitoIdentityProvider;
 using Amazon.Runtime;
 using Autofac;
 using Microsoft.Extensions.Configuration;
+using JaldaTra.Application.Programming;
 using JaldaTra.Domain.AuditLogs;
 using JaldaTra.Domain.Associations;
 using JaldaTra.Domain.Blocklists;
@@ -61,6 +62,13 @@ public static partial class ContainerSetup
 
         builder.RegisterType<ClientSession>().As<IEndpointClientProvider>().SingleInstance();
         builder.RegisterType<CacheEvents>().As<IClientEvents>().SingleInstance();
+        builder.RegisterType<HardwareProgrammingEventNotifier>().As<IHardwareProgrammingEventNotifier>().SingleInstance();
+        builder.RegisterType<ApplicationEventNotifier>().As<IApplicationEventNotifier>().SingleInstance();
+        builder.RegisterType<ProgrammingKeyProgrammingEventNotifier>().As<IProgrammingKeyProgrammingEventNotifier>().SingleInstance();
+        // One per dialog or route: each clears and disposes the queues it was handed, and the top
+        // bar turns its update off when it goes.
+        builder.RegisterType<ProgrammingQueueManager>().As<IProgrammingQueueManager>();
+        builder.RegisterType<DeviceOnConnectedUpdate>().As<IDeviceOnConnectedUpdate>();
         RegisterDeviceProgramming(builder);
         builder.RegisterType<EnabledGate>().As<Formatter>().SingleInstance();
         builder.RegisterType<ProgrammingExceptionHandler>().As<IProgrammingErrorClassifier>();
