@@ -28,6 +28,12 @@ internal sealed class ProgramQueue<T>(Func<IReadOnlyList<T>, Task> work) : IProg
             items.Add(item);
         }
 
+        // Nothing queued (or all of it cleared) reaches no device.
+        if (items.Count == 0)
+        {
+            return;
+        }
+
         try
         {
             await work(items);
