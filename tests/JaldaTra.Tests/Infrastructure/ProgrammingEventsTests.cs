@@ -70,7 +70,7 @@ public class ProgrammingEventsTests
 	}
 
 	[Fact]
-	public void TheLockWizardHearsTheLockAskedForAndEachLockDoneAndItsSkipReachesTheFlows()
+	public void TheLockWizardHearsTheLockAskedForAndEachLockDoneAndTheWizardsSkipsReachTheFlows()
 	{
 		using var container = BuildContainer();
 		var events = container.Resolve<IClientEvents>();
@@ -87,9 +87,10 @@ public class ProgrammingEventsTests
 		events.OnOnlineDeviceDetected(request);
 		events.OnProgrammingProgress(this, LogLevel.Information);
 		notifier.RaiseSkipRequested();
+		container.Resolve<IProgrammingKeyProgrammingEventNotifier>().OnSkipProgrammingKeyRequested();
 
 		Assert.Same(request, requested);
 		Assert.Equal(1, progress);
-		Assert.Equal(1, cancelled);
+		Assert.Equal(2, cancelled);
 	}
 }
