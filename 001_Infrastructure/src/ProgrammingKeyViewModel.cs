@@ -13,7 +13,7 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
 {
     private const int KeyReadyCode = 134;
 
-    private readonly DataService _dataService;
+    private readonly ITimeZoneProvider _dataService;
     private readonly IClientEvents _eventSource;
     private readonly IProgrammingKeyQuery _driverScanner;
     private readonly IAuthSession _session;
@@ -33,7 +33,7 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
         IAuthSession session,
         ILocksProvider locksProvider,
         IProgrammingKeyQuery driverScanner,
-        DataService dataService,
+        ITimeZoneProvider dataService,
         IClientEvents eventSource,
         ErrorTranslator errorTranslator,
         IMessenger messenger,
@@ -66,7 +66,7 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
 
     public int GetConnectedKeyId()
     {
-        return _session.Configuration.GetKeyId();
+        return _session.Configuration.PortState;
     }
 
     public string GetKeySerial()
@@ -91,12 +91,12 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
 
     public int GetKeyIdOrDefault()
     {
-        return _session.ActiveSettings?.GetKeyId() ?? 0;
+        return _session.ActiveSettings?.PortState ?? 0;
     }
 
     public string GetKeyLabel()
     {
-        return _session.ActiveSettings?.GetName() ?? string.Empty;
+        return _session.ActiveSettings?.Title ?? string.Empty;
     }
 
     public void Dispose()
@@ -144,20 +144,20 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
 
     public async Task LoadKeyDataAsync()
     {
-        var data = await _dataService.GetKeyDataAsync();
+        var data = await _dataService.GetCurrentTimeZoneName();
         if (data == null)
         {
-            _eventSource.ReportStatus(DeviceStatusCode.NoData);
+            _eventSource.OnTimePacketNotReceived(TimePacketFailureCode.ServerError);
             return;
         }
 
         try
         {
-            await _session.ReadValueAsync(data, (int)_session.Configuration.GetReadTimeout());
+            await _session.ReadValueAsync(data, (int)_session.Configuration.GetFobType());
         }
         catch (ProgrammingException)
         {
-            _eventSource.ReportStatus(DeviceStatusCode.ReadFailed);
+            _eventSource.OnTimePacketNotReceived(TimePacketFailureCode.ProgrammingKeyError);
         }
     }
 
@@ -166,28 +166,28 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
         try
         {
             var drivers = _session.CreateRequest();
-            if (drivers.GetResults().Count > 0 || drivers.GetFailures().Count > 0)
+            if (drivers.AllEntries().Count > 0 || drivers.RetiredEntries().Count > 0)
             {
                 var builder = new RequestKeyBuilder(_session.Configuration);
-                foreach (DriverEntry entry in drivers.GetResults())
+                foreach (ContentRecord entry in drivers.AllEntries())
                 {
                     try
                     {
                         var key = builder.BuildShortKey(
-                            entry.GetKeyNumber().ToString(EnabledGate.DecodeString("", 18, "KJR0PVCJIQWLCXJ52682TZJI0N6PA30HFE4EH7ZYSR31R78CJ94WK")),
-                            entry.GetMessageId());
+                            entry.GetId().ToString(EnabledGate.DecodeString("", 18, "KJR0PVCJIQWLCXJ52682TZJI0N6PA30HFE4EH7ZYSR31R78CJ94WK")),
+                            entry.Identifier);
                         await _locksProvider.SendProgrammingResult(key);
                         builder.BuildRequestKey(
-                            entry.GetKeyNumber().ToString(EnabledGate.DecodeString("", 18, "KJR0PVCJIQWLCXJ52682TZJI0N6PA30HFE4EH7ZYSR31R78CJ94WK")),
-                            entry.GetMessageId().ToString().Replace(EnabledGate.DecodeString("", 18, "KJR0PVCJIQWLCXJ52682TZJI0N6PA30HFE4EH7ZYSR31R78CJ94WK"), ""),
+                            entry.GetId().ToString(EnabledGate.DecodeString("", 18, "KJR0PVCJIQWLCXJ52682TZJI0N6PA30HFE4EH7ZYSR31R78CJ94WK")),
+                            entry.Identifier.ToString().Replace(EnabledGate.DecodeString("", 18, "KJR0PVCJIQWLCXJ52682TZJI0N6PA30HFE4EH7ZYSR31R78CJ94WK"), ""),
                             _session.GetTimeout().GetValueOrDefault());
                     }
                     catch (IxneZoRestException ex)
                     {
-                        _eventSource.ReportError(ex);
+                        _eventSource.OnErrorSendingAckPacketToServer(ex);
                     }
                 }
-                _eventSource.OnResultsSynced();
+                _eventSource.OnAckPacketReadFromProgrammingKey();
             }
 
             drivers.Dispose();
@@ -210,7 +210,7 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
             throw new ProgrammingException(SharedStrings.ProgrammingKeyNotAttachedToConnectedProgrammingKey);
         }
 
-        if (keyId != _session.ActiveSettings?.GetKeyId())
+        if (keyId != _session.ActiveSettings?.PortState)
         {
             throw new ProgrammingException(LocalizedStrings.ResourceTextSeventh());
         }
@@ -237,7 +237,7 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
     {
         var firstId = Guid.NewGuid().ToString("N");
         var secondId = Guid.NewGuid().ToString("N");
-        var result = _session.Configuration.CreateSession(
+        var result = _session.Configuration.SendConfigBlock(
             firstId,
             secondId,
             EnabledGate.DecodeString("", 19, "JX3Z55KQC8R6BUY7ANKWMTW2ZYNPPZJHPMF9ODDA9YEHC9CZKE305D"),
@@ -260,12 +260,12 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
             throw new ProgrammingException(SharedStrings.ProgrammingKeyNotAttachedToConnectedProgrammingKey);
         }
 
-        if ((int)_session.Configuration.GetStatus().GetCode() == KeyReadyCode)
+        if ((int)_session.Configuration.Holder == KeyReadyCode)
         {
             return;
         }
 
-        var result = _session.Configuration.WriteValue(value.ToString(EnabledGate.DecodeString("", 12, "4HEPHLQR7GRX9DTUAFMG1Q7W8OD0ONELCMKCQUR4X1WM2G4CEU8H69LAI1M70OR")), 16);
+        var result = _session.Configuration.SendFobAssignment(value.ToString(EnabledGate.DecodeString("", 12, "4HEPHLQR7GRX9DTUAFMG1Q7W8OD0ONELCMKCQUR4X1WM2G4CEU8H69LAI1M70OR")), 16);
         if (result.HasError())
         {
             throw new ProgrammingException(_errorTranslator.GetMessage(result.Error.Code));
@@ -314,7 +314,7 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
         _session.IsEnabled = true;
     }
 
-    private IKeyClient CreateKeyClient()
+    private IPathBuilder CreateKeyClient()
     {
         return new RequestKeyBuilder(_session.Configuration);
     }
@@ -427,11 +427,11 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
         remove => RequestFailed -= value;
     }
 
-    string IDeviceSession.SerialNumber => GetKeySerial();
+    string IDeviceSession.SerialNumber => GetConnectedKeyId().ToString();
 
     int IDeviceSession.SoftwareVersion => GetConnectedKeyId();
 
-    string IDeviceSession.Model => GetProgrammingKeyName();
+    string IDeviceSession.Model => GetKeySerial();
 
     string IDeviceSession.FirmwareName => GetKeyLabel();
 

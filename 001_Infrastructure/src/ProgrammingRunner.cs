@@ -97,7 +97,7 @@ internal sealed class ProgrammingRunner : IConnectionChecker
 
         if (!context.IsOpen
             || !int.TryParse(context.Description, out var version)
-            || string.IsNullOrEmpty(context.SerialNumber))
+            || string.IsNullOrEmpty(context.PortName))
         {
             // Unreadable key data has no lock system to name, so none is passed.
             eventSource.OnInvalidSlaveProgrammingKeyConnected(string.Empty);

@@ -54,7 +54,7 @@ internal sealed class ProgrammingWaiter(
 
         if (firstKey)
         {
-            if (!appContext.IsOpen || !int.TryParse(appContext.Description, out var version))
+            if (!appContext.IsOpen || !int.TryParse(appContext.GetProgrammingKeyName(), out var version))
             {
                 retrying = false;
                 eventSource.OnSingleInvalidProgrammingKeyConnected();

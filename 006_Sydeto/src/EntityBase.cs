@@ -10,6 +10,11 @@ public abstract class EntityBase
 
     private string label;
 
+    public int GetId()
+    {
+        return id;
+    }
+
     public void SetId(int value)
     {
         id = value;
