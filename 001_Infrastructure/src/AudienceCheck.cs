@@ -18,21 +18,19 @@ internal sealed class AudienceCheck : ProgrammingStep
         m_keysProvider = a_keysProvider;
     }
 
-    protected override async Task<bool> RunCoreAsync(CancellationToken a_cancellationToken)
+    protected override async Task RunCoreAsync(CancellationToken a_cancellationToken)
     {
-        if (m_keyStore.IsKeyApplicationDataInitialized())
+        if (m_keyStore.IsPacketLocked)
         {
-            return true;
+            return;
         }
 
         if (m_payloadUpdater.ReadHardPacket() == null)
         {
-            return false;
+            return;
         }
 
         a_cancellationToken.ThrowIfCancellationRequested();
-        await m_keysProvider.UpdateHardPacket(m_key.ConvertToKeyDto(), m_payloadUpdater.ReadHardPacket());
-
-        return true;
+        await m_keysProvider.UpdateHardPacket(m_key.Id, m_payloadUpdater.ReadHardPacket());
     }
 }

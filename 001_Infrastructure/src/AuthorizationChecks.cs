@@ -29,7 +29,7 @@ public class AuthorizationChecks : KeyOperationHandler
     public override async Task ProcessQueueAsync()
     {
         await base.ProcessQueueAsync();
-        Context().PublishCompleted();
+        Context().OnKeyProgrammingFinished();
     }
 
     protected override IEnumerable<IConnectionChecker> CreateSteps(KeyRecord process)

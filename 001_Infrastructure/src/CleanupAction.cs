@@ -10,9 +10,9 @@ internal sealed class CleanupAction : ProgrammingStep
         m_keyStore = a_keyStore;
     }
 
-    protected override Task<bool> RunCoreAsync(CancellationToken a_cancellationToken)
+    protected override Task RunCoreAsync(CancellationToken a_cancellationToken)
     {
-        m_keyStore.Cleanup();
-        return Task.FromResult(true);
+        m_keyStore.ResetPacket();
+        return Task.CompletedTask;
     }
 }

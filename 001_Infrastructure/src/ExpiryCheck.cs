@@ -17,33 +17,31 @@ internal sealed class ExpiryCheck : ProgrammingStep
         m_keysProvider = a_keysProvider;
     }
 
-    protected override async Task<bool> RunCoreAsync(CancellationToken a_cancellationToken)
+    protected override async Task RunCoreAsync(CancellationToken a_cancellationToken)
     {
         a_cancellationToken.ThrowIfCancellationRequested();
-        if (m_key.IsInitialDataUpdated())
+        if (m_key.HasCode)
         {
-            return true;
+            return;
         }
 
-        if (string.IsNullOrEmpty(m_keyStore.GetKeyValidTo()))
+        if (string.IsNullOrEmpty(m_keyStore.PacketSerial))
         {
             throw new ProgrammingException("Cannot determine key definition by old key number");
         }
 
-        var l_keyType = m_key.GetKeyType();
-        if (l_keyType is KeyType.K5)
+        var l_keyType = m_key.Kind;
+        if (l_keyType is KeyType.K5Key)
         {
-            await m_keysProvider.UpdateK5KeyInitialData(m_key.ConvertToKeyDto(), m_keyStore.GetKeyId(), m_keyStore.GetKeyValidTo());
-            m_key.SetKeyValidTo(m_keyStore.GetKeyValidTo());
-            m_key.SetKeyId(m_keyStore.GetKeyId());
+            await m_keysProvider.UpdateK5KeyInitialData(m_key.Id, m_keyStore.PacketLabel, m_keyStore.PacketSerial);
+            m_key.Code = m_keyStore.PacketSerial;
+            m_key.Title = m_keyStore.PacketLabel;
         }
-        else if (l_keyType is KeyType.S10)
+        else if (l_keyType is KeyType.KeyFob)
         {
-            await m_keysProvider.UpdateInitialData(m_key.ConvertToKeyDto(), m_keyStore.GetKeyId(), m_keyStore.GetKeyValidTo(), m_keyStore.GetKeyIssued(), m_keyStore.GetApplicationNumber());
-            m_key.SetKeyValidTo(m_keyStore.GetKeyValidTo());
-            m_key.SetKeyId(m_keyStore.GetKeyId());
+            await m_keysProvider.UpdateInitialData(m_key.Id, m_keyStore.PacketLabel, m_keyStore.PacketSerial, m_keyStore.PacketVersion, m_keyStore.PacketDescription);
+            m_key.Code = m_keyStore.PacketSerial;
+            m_key.Title = m_keyStore.PacketLabel;
         }
-
-        return true;
     }
 }

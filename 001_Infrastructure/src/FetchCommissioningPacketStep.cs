@@ -18,20 +18,19 @@ internal sealed class FetchCommissioningPacketStep : ProgrammingStep
         _keyContext = keyContext;
     }
 
-    protected override async Task<bool> RunCoreAsync(CancellationToken cancellationToken)
+    protected override async Task RunCoreAsync(CancellationToken cancellationToken)
     {
         // A stored packet skips the fetch, so reruns make no request.
-        if (_keyStore.HasCommissioningPacket())
+        if (_keyStore.IsPacketPending)
         {
-            return true;
+            return;
         }
 
         // Checked only before the request; the provider call does not get the token.
         cancellationToken.ThrowIfCancellationRequested();
-        var response = await _keysProvider.GetCommissioningPacket(_keyContext.GetKeyId());
+        var response = await _keysProvider.GetCommissioningPacket(_keyContext.Id);
         _pageSource.SetCommissioningTimeLimitPacket(response.CommissioningTimeLimitPacket);
         // The key store builds the hard packet from the same response.
-        _pageSource.SetHardPacket(_keyStore.BuildHardPacket(response));
-        return true;
+        _pageSource.SetHardPacket(_keyStore.BuildPacketInfo(response));
     }
 }

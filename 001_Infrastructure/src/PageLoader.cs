@@ -36,7 +36,7 @@ internal sealed class PageLoader : ProgrammingStep
 
         // Stops once the loaded count reaches the reported total, e.g. 50 of 50 loaded sends no
         // request.
-        if (_keyStore.GetCount() >= _pageSource.GetTotalCount())
+        if (_keyStore.PacketSize >= _pageSource.GetTotalCount())
         {
             return;
         }
@@ -46,7 +46,7 @@ internal sealed class PageLoader : ProgrammingStep
             token.ThrowIfCancellationRequested();
             // The returned token replaces the stored one, so the next run requests the following
             // page.
-            _pageSource.SetNextPageToken(await _keyStore.LoadPageAsync(_pageSource.GetNextPageToken()));
+            _pageSource.SetNextPageToken(await _keyStore.ReadPacket(_pageSource.GetNextPageToken()));
         }
         catch (ProgrammingException)
         {

@@ -20,7 +20,7 @@ internal class ProgrammingKeyDeleteJob : QueueProcessor<ProgrammingRequest>
 
     protected override Task HandleFailureAsync(ProgrammingRequest request, Exception exception)
     {
-        results.Add(ErrorReport.Create(request.Key().Name(), request.Key().Id, exception.ToProgrammingException()));
+        results.Add(ErrorReport.CreateFromException(request.Key.Name, request.Key.Id, exception.ToProgrammingException()));
         return Task.CompletedTask;
     }
 
@@ -32,14 +32,14 @@ internal class ProgrammingKeyDeleteJob : QueueProcessor<ProgrammingRequest>
             new ProgrammingRunner(request, appContext, Context(), false)
         };
 
-        if (request.Key().Mode() == 0)
+        if (request.Key.SerialNumber == 0)
         {
             tasks.Add(new KeyRegistrationJob(request, appContext, keyLinksProvider));
         }
 
         tasks.Add(new ProgrammingKeyService(request, appContext, usersProvider, guidFactory, Context()));
 
-        if (request.UsesEvents())
+        if (request.IsEnabled)
         {
             tasks.Add(new EventWaiter(request, appContext, Context()));
         }
@@ -51,6 +51,6 @@ internal class ProgrammingKeyDeleteJob : QueueProcessor<ProgrammingRequest>
         return tasks;
     }
 
-    protected override string DescribeItem(ProgrammingRequest request) => request.Key().Name() ?? request.EntryId().ToString();
-    protected override Guid? GetItemId(ProgrammingRequest request) => request.Key().Id;
+    protected override string DescribeItem(ProgrammingRequest request) => request.Key.Name ?? request.Id.ToString();
+    protected override Guid? GetItemId(ProgrammingRequest request) => request.Key.Id;
 }

@@ -16,26 +16,26 @@ internal sealed class ProgrammingKeyDeleteStep : CacheSessionBase
 
     protected override async Task BeginAsync(CancellationToken token)
     {
-        Reset().Track(Context());
-        if (Context().Key().State() != ProgrammingKeyState.DELETING)
+        Reset().OnProgrammingKeyProgrammingStarted(Context());
+        if (Context().Key.State != ProgrammingKeyState.ClearingStarted)
         {
-            await usersProvider.UpdateProgrammingKeyState(ProgrammingKeyState.DELETING, Context().EntryId());
+            await usersProvider.UpdateProgrammingKeyState(ProgrammingKeyState.ClearingStarted, Context().Id);
         }
     }
 
     protected override async Task RunCoreAsync(CancellationToken token)
     {
         token.ThrowIfCancellationRequested();
-        Settings().ApplyMode(Context().Key().Mode());
+        Settings().SetTimeout(Context().Key.SerialNumber);
         token.ThrowIfCancellationRequested();
         if (!Settings().IsReady())
         {
             throw new ProgrammingException(EnabledGate.DecodeString("", 0, "UR472UQQZXSGE448Q4EZMAL9FJL1ZW5H8O2SV9DW2DKP96DFCO"));
         }
         token.ThrowIfCancellationRequested();
-        foreach (Guid id in Context().Key().LinkedUserIds())
+        foreach (Guid id in Context().Key.UserIds)
         {
-            await usersProvider.DeleteProgrammingKeyLinkFromUser(Context().EntryId(), id);
+            await usersProvider.DeleteProgrammingKeyLinkFromUser(Context().Id, id);
         }
     }
 
@@ -43,7 +43,7 @@ internal sealed class ProgrammingKeyDeleteStep : CacheSessionBase
 
     protected override async Task ReleaseAsync()
     {
-        await usersProvider.UpdateProgrammingKeyState(ProgrammingKeyState.DELETED, Context().EntryId());
-        await usersProvider.DeleteProgrammingKey(Context().EntryId());
+        await usersProvider.UpdateProgrammingKeyState(ProgrammingKeyState.Cleared, Context().Id);
+        await usersProvider.DeleteProgrammingKey(Context().Id);
     }
 }

@@ -19,24 +19,24 @@ internal sealed class KeyBlockWaiter : IConnectionChecker
     {
         // The local state decides whether the server is contacted at all. Only the polling loop
         // reads the server's state.
-        if (_keyProgrammingInfo.BlockingState() != BlockingState.Blocked)
+        if (_keyProgrammingInfo.Blocking != BlockingState.Blocked)
         {
             return true;
         }
 
         cancellationToken.ThrowIfCancellationRequested();
-        await _keysProvider.BlockOrUnblockKey(_keyProgrammingInfo.KeyNumber(), false);
+        await _keysProvider.BlockOrUnblockKey(_keyProgrammingInfo.Id, false);
         await Task.Delay(3000, cancellationToken);
 
         // The count starts at 1, so the loop polls the server nine times. With the first delay,
-        // that is about 30 seconds (10 × 3 s) of waiting before KeyStillBlocked is thrown.
+        // that is about 30 seconds (10 × 3 s) of waiting before UnblockBlockedKeyFailed is thrown.
         var count = 1;
         KeyDto keyData;
 
         while (count < 10)
         {
             cancellationToken.ThrowIfCancellationRequested();
-            keyData = await _keysProvider.GetKey(_keyProgrammingInfo.VirtualKeyId());
+            keyData = await _keysProvider.GetKey(_keyProgrammingInfo.Code);
 
             if (keyData.BlockingState != BlockingState.Blocked)
             {
@@ -47,7 +47,7 @@ internal sealed class KeyBlockWaiter : IConnectionChecker
             count++;
         }
 
-        throw new ProgrammingException(ProgrammingExceptionType.KeyStillBlocked);
+        throw new ProgrammingException(ProgrammingExceptionType.UnblockBlockedKeyFailed);
     }
 }
 
@@ -95,19 +95,19 @@ internal sealed class BlocklistUpdater : IConnectionChecker
 
     public async Task<bool> CheckAsync(CancellationToken cancellationToken)
     {
-        if (_keyProgrammingInfo.ProgrammingState() != KeyProgrammingState.Completed)
+        if (_keyProgrammingInfo.ProgrammingStatus != KeyProgrammingState.Programmed)
         {
             return true;
         }
 
         cancellationToken.ThrowIfCancellationRequested();
 
-        if (_keyProgrammingInfo.BlockListId() == Guid.Empty)
+        if (_keyProgrammingInfo.OwnerId == Guid.Empty)
         {
             return true;
         }
 
-        await _keys.UpdateBlocklistId(_keyProgrammingInfo.KeyNumber(), _keyProgrammingInfo.BlockListId());
+        await _keys.UpdateBlocklistId(_keyProgrammingInfo.Id, _keyProgrammingInfo.OwnerId);
 
         return true;
     }

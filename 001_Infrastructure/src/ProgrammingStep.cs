@@ -29,7 +29,7 @@ public abstract class ProgrammingStep : AsyncServiceBase
 
         // A serial that does not parse as an integer counts as a mismatch, so Reset runs before
         // the workflow resumes.
-        if (!int.TryParse(_keyContext.GetSerialNumber(), out var serialNumber)
+        if (!int.TryParse(_keyContext.Code, out var serialNumber)
             || _appContext.HardwareVersion != serialNumber)
         {
             Reset();
@@ -40,7 +40,7 @@ public abstract class ProgrammingStep : AsyncServiceBase
 
     protected override Task CompleteAsync(CancellationToken ct)
     {
-        _eventSource.RaiseCompleted(_keyContext);
+        _eventSource.OnKeyWritten(_keyContext);
 
         return Task.CompletedTask;
     }

@@ -19,18 +19,18 @@ internal sealed class ResetAction : IConnectionChecker
     }
 
     /// <summary>
-    /// The order matters: the state is set to CompletedAll, stored data is handled, then the state
-    /// returns to WaitingForConnection. A cancellation between steps can leave the key at
-    /// CompletedAll.
+    /// The order matters: the state is set to ClearingSuccessful, stored data is handled, then the
+    /// state returns to ClearingStarted. A cancellation between steps can leave the key at
+    /// ClearingSuccessful.
     /// </summary>
     public async Task<bool> CheckAsync(CancellationToken cancellationToken)
     {
         cancellationToken.ThrowIfCancellationRequested();
-        await _keysProvider.UpdateKeyClearingState(_keyContext.g(), KeyClearingState.CompletedAll);
+        await _keysProvider.UpdateKeyClearingState(_keyContext.Id, KeyClearingState.ClearingSuccessful);
         cancellationToken.ThrowIfCancellationRequested();
-        await _keyStore.lg(_pageSource.f());
+        await _keyStore.DecryptPacket(_pageSource.f());
         cancellationToken.ThrowIfCancellationRequested();
-        await _keysProvider.UpdateKeyClearingState(_keyContext.g(), KeyClearingState.WaitingForConnection);
+        await _keysProvider.UpdateKeyClearingState(_keyContext.Id, KeyClearingState.ClearingStarted);
         // Always true when reached; failures surface as exceptions.
         return true;
     }

@@ -17,19 +17,18 @@ internal sealed class ScopeCheck : ProgrammingStep
         m_keyStore = a_keyStore;
     }
 
-    protected override async Task<bool> RunCoreAsync(CancellationToken a_cancellationToken)
+    protected override async Task RunCoreAsync(CancellationToken a_cancellationToken)
     {
-        if (m_keyStore.IsKeyApplicationDataInitialized())
+        if (m_keyStore.IsPacketLocked)
         {
-            return true;
+            return;
         }
 
         a_cancellationToken.ThrowIfCancellationRequested();
-        var l_key = await m_keysProvider.GetHardPacket(m_key.ConvertToKeyDto());
+        var l_key = await m_keysProvider.GetHardPacket(m_key.Id);
         a_cancellationToken.ThrowIfCancellationRequested();
-        m_payloadUpdater.WriteApplicationDataPayload(m_keyStore.CreateLegacyApplicationDataPayload(l_key));
+        m_payloadUpdater.WriteApplicationDataPayload(m_keyStore.ParsePacketInfo(l_key));
         a_cancellationToken.ThrowIfCancellationRequested();
         m_payloadUpdater.WriteApplicationHeaderPayload(l_key.BlocklistNumber);
-        return true;
     }
 }

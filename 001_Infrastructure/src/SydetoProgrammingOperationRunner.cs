@@ -23,7 +23,7 @@ internal sealed class CompositeKeyFetcher : ProgrammingStep
 
     protected override async Task RunCoreAsync(CancellationToken cancellationToken)
     {
-        if (!this.keyStore.lc())
+        if (!this.keyStore.IsPacketReady)
         {
             return;
         }
@@ -36,7 +36,7 @@ internal sealed class CompositeKeyFetcher : ProgrammingStep
         try
         {
             cancellationToken.ThrowIfCancellationRequested();
-            await this.keyStore.lf(this.pageSource.j() + this.pageSource.i());
+            await this.keyStore.WritePacket(this.pageSource.j() + this.pageSource.i());
         }
         catch (ProgrammingException)
         {
@@ -74,7 +74,7 @@ internal sealed class PageIdFetcher : ProgrammingStep
         try
         {
             cancellationToken.ThrowIfCancellationRequested();
-            await this.keyStore.lj(value);
+            await this.keyStore.ApplyPacket(value);
         }
         catch (ProgrammingException)
         {
@@ -107,19 +107,19 @@ public class KeyProgrammingResolver : ProgrammingStep
 
     protected override async Task RunCoreAsync(CancellationToken cancellationToken)
     {
-        if (this.keyContext.f() == KeyProgrammingState.Deleted)
+        if (this.keyContext.ProgrammingStatus == KeyProgrammingState.ClearingSuccessful)
         {
             return;
         }
 
-        Guid? keyId = this.keyContext.d();
+        Guid? keyId = this.keyContext.LinkedId;
         if (!keyId.HasValue)
         {
             return;
         }
 
         cancellationToken.ThrowIfCancellationRequested();
-        this.pageSource.c(await this.keyStore.lf(this.pageSource.h().First()));
+        this.pageSource.c(await this.keyStore.WritePacket(this.pageSource.h().First()));
     }
 }
 
@@ -143,12 +143,12 @@ internal sealed class KeyListFetcher : ProgrammingStep
 
     protected override async Task RunCoreAsync(CancellationToken cancellationToken)
     {
-        if (this.keyContext.f() == KeyProgrammingState.Deleted)
+        if (this.keyContext.ProgrammingStatus == KeyProgrammingState.ClearingSuccessful)
         {
             return;
         }
 
-        Guid? keyId = this.keyContext.d();
+        Guid? keyId = this.keyContext.LinkedId;
         if (!keyId.HasValue)
         {
             return;
@@ -157,7 +157,7 @@ internal sealed class KeyListFetcher : ProgrammingStep
         try
         {
             cancellationToken.ThrowIfCancellationRequested();
-            await this.keyStore.ln(this.pageSource.h());
+            await this.keyStore.SerializePackets(this.pageSource.h());
         }
         catch (ProgrammingException)
         {

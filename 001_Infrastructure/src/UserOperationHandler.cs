@@ -12,7 +12,7 @@ internal class UserOperationHandler(IDeviceSession ssmidFactory, IUsersProvider 
     /// </summary>
     protected override Task HandleFailureAsync(ProgrammingRequest context, Exception ex)
     {
-        results.Add(ErrorReport.Task(context.EntryExternalId(), context.SyncId, ex.ToProgrammingException()));
+        results.Add(ErrorReport.CreateFromException(context.Key.Name, context.Id, ex.ToProgrammingException()));
 
         return Task.CompletedTask;
     }
@@ -33,12 +33,12 @@ internal class UserOperationHandler(IDeviceSession ssmidFactory, IUsersProvider 
 
     protected override string DescribeItem(ProgrammingRequest context)
     {
-        // Only a null external id falls back to the sync id; an empty one is returned as is.
-        return context.EntryExternalId() ?? context.SyncId.ToString();
+        // Only a null key name falls back to the id; an empty one is returned as is.
+        return context.Key.Name ?? context.Id.ToString();
     }
 
     protected override Guid? GetItemId(ProgrammingRequest context)
     {
-        return context.SyncId;
+        return context.Id;
     }
 }
