@@ -6,9 +6,11 @@ using JaldaTra.Shared.Keys;
 /// <summary>
 /// The key fob and K5 key programming events the user wizards show. Those the flows already raise
 /// through IClientEvents are handed on from there: the retry loop, a wrong device, a failed key,
-/// the progress, and the key asked for (OnKeyStateReported raises the empty key's type alone and a
-/// labelled key with its label); the others are raised here by the flows that know of them. A skip
-/// goes back to the flows as IClientEvents' cancel, which skips the key being programmed.
+/// the progress, the key asked for (OnKeyStateReported raises the empty key's type alone and a
+/// labelled key with its label), and the key notices of ProgrammingWorkflow (a key not empty, not
+/// readable, wrong or unassigned, an old key fob or K5 key); the others are raised here by the
+/// flows that know of them. A skip goes back to the flows as IClientEvents' cancel, which skips
+/// the key being programmed.
 /// </summary>
 internal sealed class ApplicationEventNotifier : IApplicationEventNotifier
 {
@@ -47,7 +49,11 @@ internal sealed class ApplicationEventNotifier : IApplicationEventNotifier
         remove => clientEvents.KeyConnectionStateChanged -= value;
     }
 
-    public event EventHandler<(string label, KeyType keyType)>? NotEmptyKeyConnected;
+    public event EventHandler<(string label, KeyType keyType)>? NotEmptyKeyConnected
+    {
+        add => clientEvents.NotEmptyKeyConnected += value;
+        remove => clientEvents.NotEmptyKeyConnected -= value;
+    }
 
     public event EventHandler<(string label, KeyType keyType)>? KeyWithLabelRequested
     {
@@ -55,11 +61,23 @@ internal sealed class ApplicationEventNotifier : IApplicationEventNotifier
         remove => clientEvents.KeyDetected -= value;
     }
 
-    public event EventHandler<(string label, KeyType keyType)>? InvalidKeyConnectedInReprogramming;
+    public event EventHandler<(string label, KeyType keyType)>? InvalidKeyConnectedInReprogramming
+    {
+        add => clientEvents.InvalidKeyConnectedInReprogramming += value;
+        remove => clientEvents.InvalidKeyConnectedInReprogramming -= value;
+    }
 
-    public event EventHandler<(string label, KeyType keyType)>? WrongKeyConnected;
+    public event EventHandler<(string label, KeyType keyType)>? WrongKeyConnected
+    {
+        add => clientEvents.WrongKeyConnected += value;
+        remove => clientEvents.WrongKeyConnected -= value;
+    }
 
-    public event EventHandler<(string label, KeyType keyType)>? WrongKeyFobConnectedInProgramming;
+    public event EventHandler<(string label, KeyType keyType)>? WrongKeyFobConnectedInProgramming
+    {
+        add => clientEvents.WrongKeyFobConnectedInProgramming += value;
+        remove => clientEvents.WrongKeyFobConnectedInProgramming -= value;
+    }
 
     public event EventHandler<KeyProgrammingItem>? RemoveKeyRequested;
 
@@ -69,9 +87,17 @@ internal sealed class ApplicationEventNotifier : IApplicationEventNotifier
         remove => clientEvents.RetryLoopDetected -= value;
     }
 
-    public event EventHandler<(int batchNo, int version)>? OldKeyFobConnected;
+    public event EventHandler<(int batchNo, int version)>? OldKeyFobConnected
+    {
+        add => clientEvents.OldKeyFobConnected += value;
+        remove => clientEvents.OldKeyFobConnected -= value;
+    }
 
-    public event EventHandler<(int batchNo, int version, int deviceType)>? OldK5KeyConnected;
+    public event EventHandler<(int batchNo, int version, int deviceType)>? OldK5KeyConnected
+    {
+        add => clientEvents.OldK5KeyConnected += value;
+        remove => clientEvents.OldK5KeyConnected -= value;
+    }
 
     public event EventHandler<DeviceExpectation>? WrongDeviceTypeConnected
     {
@@ -93,17 +119,17 @@ internal sealed class ApplicationEventNotifier : IApplicationEventNotifier
 
     public void RaiseInvalidProgrammingKeyConnected() => InvalidProgrammingKeyConnected?.Invoke(this, EventArgs.Empty);
 
-    public void RaiseNotEmptyKeyConnected(string label, KeyType keyType) => NotEmptyKeyConnected?.Invoke(this, (label, keyType));
+    public void RaiseNotEmptyKeyConnected(string label, KeyType keyType) => clientEvents.OnNotEmptyKeyConnected(label, keyType);
 
-    public void RaiseInvalidKeyConnectedInReprogramming(string label, KeyType keyType) => InvalidKeyConnectedInReprogramming?.Invoke(this, (label, keyType));
+    public void RaiseInvalidKeyConnectedInReprogramming(string label, KeyType keyType) => clientEvents.OnInvalidKeyConnectedInReprogramming(label, keyType);
 
-    public void RaiseWrongKeyConnected(string label, KeyType keyType) => WrongKeyConnected?.Invoke(this, (label, keyType));
+    public void RaiseWrongKeyConnected(string label, KeyType keyType) => clientEvents.OnWrongKeyConnected(label, keyType);
 
-    public void RaiseWrongKeyFobConnectedInProgramming(string label, KeyType keyType) => WrongKeyFobConnectedInProgramming?.Invoke(this, (label, keyType));
+    public void RaiseWrongKeyFobConnectedInProgramming(string label, KeyType keyType) => clientEvents.OnWrongKeyFobConnectedInProgramming(label, keyType);
 
     public void RaiseRemoveKeyRequested(KeyProgrammingItem key) => RemoveKeyRequested?.Invoke(this, key);
 
-    public void RaiseOldKeyFobConnected(int batchNo, int version) => OldKeyFobConnected?.Invoke(this, (batchNo, version));
+    public void RaiseOldKeyFobConnected(int batchNo, int version) => clientEvents.OnOldKeyFobConnected(batchNo, version);
 
-    public void RaiseOldK5KeyConnected(int batchNo, int version, int deviceType) => OldK5KeyConnected?.Invoke(this, (batchNo, version, deviceType));
+    public void RaiseOldK5KeyConnected(int batchNo, int version, int deviceType) => clientEvents.OnOldK5KeyConnected(batchNo, version, deviceType);
 }

@@ -1,11 +1,13 @@
 using System;
 using JaldaTra.Application.Programming;
 using JaldaTra.Domain.Common.Exceptions;
+using JaldaTra.Shared.Keys;
 
 /// <summary>
 /// The IClientEvents members that the programming key's flows raise: the programming-key
 /// programming notices (ProgrammingWaiter for the first key, ProgrammingRunner for a slave key,
-/// the waiters and the session steps), the time packet and the acknowledgement packets.
+/// the waiters and the session steps), the key fob and K5 key notices (ProgrammingWorkflow), the
+/// time packet and the acknowledgement packets.
 /// </summary>
 internal partial class CacheEvents
 {
@@ -48,6 +50,30 @@ internal partial class CacheEvents
     void IClientEvents.OnRemoveSlaveProgrammingKeyRequested(ProgrammingRequest request) => RemoveSlaveProgrammingKeyRequested?.Invoke(this, request);
 
     void IClientEvents.OnProgrammingKeyProgrammingStarted(ProgrammingRequest request) => ProgrammingKeyProgrammingStarted?.Invoke(this, request);
+
+    public event EventHandler<(string label, KeyType keyType)>? NotEmptyKeyConnected;
+
+    public event EventHandler<(string label, KeyType keyType)>? InvalidKeyConnectedInReprogramming;
+
+    public event EventHandler<(string label, KeyType keyType)>? WrongKeyConnected;
+
+    public event EventHandler<(string label, KeyType keyType)>? WrongKeyFobConnectedInProgramming;
+
+    public event EventHandler<(int batchNo, int version)>? OldKeyFobConnected;
+
+    public event EventHandler<(int batchNo, int version, int deviceType)>? OldK5KeyConnected;
+
+    void IClientEvents.OnNotEmptyKeyConnected(string label, KeyType keyType) => NotEmptyKeyConnected?.Invoke(this, (label, keyType));
+
+    void IClientEvents.OnInvalidKeyConnectedInReprogramming(string label, KeyType keyType) => InvalidKeyConnectedInReprogramming?.Invoke(this, (label, keyType));
+
+    void IClientEvents.OnWrongKeyConnected(string label, KeyType keyType) => WrongKeyConnected?.Invoke(this, (label, keyType));
+
+    void IClientEvents.OnWrongKeyFobConnectedInProgramming(string label, KeyType keyType) => WrongKeyFobConnectedInProgramming?.Invoke(this, (label, keyType));
+
+    void IClientEvents.OnOldKeyFobConnected(int batchNo, int version) => OldKeyFobConnected?.Invoke(this, (batchNo, version));
+
+    void IClientEvents.OnOldK5KeyConnected(int batchNo, int version, int deviceType) => OldK5KeyConnected?.Invoke(this, (batchNo, version, deviceType));
 
     void IClientEvents.OnTimePacketNotReceived(TimePacketFailureCode code) => TimePacketNotReceived?.Invoke(this, code);
 

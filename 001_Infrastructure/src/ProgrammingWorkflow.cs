@@ -27,9 +27,9 @@ internal sealed class ProgrammingWorkflow : IConnectionChecker
         completion = new TaskCompletionSource<bool>();
     }
 
-    private bool IsBlankKey => !this.connectedDevice.IsProgrammed;
+    private bool IsBlankKey => this.connectedDevice.ProgrammingStatus != KeyProgrammingState.Programmed;
 
-    private bool HasKeyId => !string.IsNullOrEmpty(this.connectedDevice.KeyId);
+    private bool HasKeyId => !string.IsNullOrEmpty(this.connectedDevice.Code);
 
     public async Task<bool> CheckAsync(CancellationToken cancellationToken)
     {
@@ -52,15 +52,15 @@ internal sealed class ProgrammingWorkflow : IConnectionChecker
 
     private bool Evaluate()
     {
-        if (!this.keyProgrammingClient.IsConnected)
+        if (!this.keyProgrammingClient.IsConnected())
         {
             this.ReportDisconnected();
             return false;
         }
 
-        if (!this.programmableKey.IsLoaded)
+        if (!this.programmableKey.IsPacketValid)
         {
-            this.outputProvider.ProgrammingResult(this.refreshConnection, this.connectedDevice, !this.HasKeyId);
+            this.outputProvider.OnKeyStateReported(this.refreshConnection, this.connectedDevice, !this.HasKeyId);
             return false;
         }
 
@@ -74,67 +74,67 @@ internal sealed class ProgrammingWorkflow : IConnectionChecker
             return this.MatchesProgrammableKey();
         }
 
-        int? firmwareBuild = int.TryParse(this.programmableKey.FirmwareBuild, out int build) ? build : null;
-        string keyNumber = int.TryParse(this.programmableKey.KeyId, out int number) ? number.ToString(KeyNumberFormat) : string.Empty;
-        KeyType keyType = this.connectedDevice.KeyType;
+        int? firmwareBuild = int.TryParse(this.programmableKey.PacketVersion, out int build) ? build : null;
+        string keyNumber = int.TryParse(this.programmableKey.PacketSerial, out int number) ? number.ToString(KeyNumberFormat) : string.Empty;
+        KeyType keyType = this.connectedDevice.Kind;
 
         switch (keyType)
         {
-            case KeyType.Maxx:
+            case KeyType.KeyFob:
                 if (this.IsBlankKey)
                 {
-                    if (!this.programmableKey.IsMaxx)
+                    if (!this.programmableKey.IsPacketPending)
                     {
-                        this.outputProvider.ReportKeyTypeMismatch(this.connectedDevice.KeyType);
+                        this.outputProvider.ReportKeyType(this.connectedDevice.Kind);
                         return false;
                     }
 
-                    if (!this.programmableKey.IsAssigned)
+                    if (!this.programmableKey.IsPacketLocked)
                     {
-                        this.outputProvider.ReportKeyNotAssigned(this.connectedDevice.SerialNumber ?? string.Empty, KeyType.Maxx);
+                        this.outputProvider.OnWrongKeyFobConnectedInProgramming(this.connectedDevice.Title ?? string.Empty, KeyType.KeyFob);
                         return false;
                     }
 
-                    return this.connectedDevice.KeyType == KeyType.Maxx && this.ValidateMaxxKeyType(firmwareBuild);
+                    return this.connectedDevice.Kind == KeyType.KeyFob && this.ValidateKeyFobType(firmwareBuild);
                 }
 
                 break;
 
-            case KeyType.Guard:
+            case KeyType.K5Key:
                 if (this.IsBlankKey)
                 {
-                    if (!this.programmableKey.IsGuard)
+                    if (!this.programmableKey.IsPacketOpen)
                     {
-                        this.outputProvider.ReportKeyTypeMismatch(this.connectedDevice.KeyType);
+                        this.outputProvider.ReportKeyType(this.connectedDevice.Kind);
                         return false;
                     }
 
-                    if (!this.programmableKey.IsAssigned)
+                    if (!this.programmableKey.IsPacketLocked)
                     {
-                        this.outputProvider.ReportKeyNotAssigned(keyNumber, KeyType.Guard);
+                        this.outputProvider.OnWrongKeyFobConnectedInProgramming(keyNumber, KeyType.K5Key);
                         return false;
                     }
 
-                    return this.connectedDevice.KeyType == KeyType.Guard && this.ValidateGuardKeyType(firmwareBuild);
+                    return this.connectedDevice.Kind == KeyType.K5Key && this.ValidateK5KeyType(firmwareBuild);
                 }
 
                 break;
 
             default:
-                throw new ArgumentOutOfRangeException($"Key type {this.connectedDevice.KeyType}");
+                throw new ArgumentOutOfRangeException($"Key type {this.connectedDevice.Kind}");
         }
 
-        if (this.connectedDevice.IsRegistered)
+        if (this.connectedDevice.HasCode)
         {
-            if (this.programmableKey.IsAssigned)
+            if (this.programmableKey.IsPacketLocked)
             {
-                this.outputProvider.ReportKeyAlreadyRegistered(this.connectedDevice.SerialNumber ?? string.Empty, this.connectedDevice.KeyType);
+                this.outputProvider.OnNotEmptyKeyConnected(this.connectedDevice.Title ?? string.Empty, this.connectedDevice.Kind);
                 return false;
             }
 
-            if (!this.programmableKey.CanRecover)
+            if (!this.programmableKey.IsPacketReady)
             {
-                this.outputProvider.ReportKeyReadFailed(this.connectedDevice.SerialNumber ?? string.Empty, this.connectedDevice.KeyType);
+                this.outputProvider.OnInvalidKeyConnectedInReprogramming(this.connectedDevice.Title ?? string.Empty, this.connectedDevice.Kind);
                 return false;
             }
         }
@@ -144,32 +144,32 @@ internal sealed class ProgrammingWorkflow : IConnectionChecker
 
     private bool MatchesProgrammableKey()
     {
-        if (this.connectedDevice.KeyId == this.programmableKey.KeyId)
+        if (this.connectedDevice.Code == this.programmableKey.PacketSerial)
         {
             return true;
         }
 
-        this.outputProvider.ReportSerialNumberMismatch(this.connectedDevice.SerialNumber ?? string.Empty, this.connectedDevice.KeyType);
+        this.outputProvider.OnWrongKeyConnected(this.connectedDevice.Title ?? string.Empty, this.connectedDevice.Kind);
         return false;
     }
 
     private bool TryReportKeyTypeMismatch()
     {
-        KeyType keyType = this.connectedDevice.KeyType;
+        KeyType keyType = this.connectedDevice.Kind;
         ConnectedDeviceType? expectedDeviceType = null;
 
-        if (keyType == KeyType.Maxx)
+        if (keyType == KeyType.KeyFob)
         {
-            if (this.programmableKey.IsGuard)
+            if (this.programmableKey.IsPacketOpen)
             {
-                expectedDeviceType = ConnectedDeviceType.Guard;
+                expectedDeviceType = ConnectedDeviceType.K5Key;
             }
         }
-        else if (keyType == KeyType.Guard)
+        else if (keyType == KeyType.K5Key)
         {
-            if (this.programmableKey.IsMaxx)
+            if (this.programmableKey.IsPacketPending)
             {
-                expectedDeviceType = ConnectedDeviceType.Maxx;
+                expectedDeviceType = ConnectedDeviceType.KeyFob;
             }
         }
 
@@ -178,13 +178,13 @@ internal sealed class ProgrammingWorkflow : IConnectionChecker
             return false;
         }
 
-        string? serialNumber = this.IsBlankKey ? null : this.connectedDevice.SerialNumber;
+        string? serialNumber = this.IsBlankKey ? null : this.connectedDevice.Title;
 
         this.outputProvider.ReportKeyResult(new DeviceExpectation(keyType, expectedDeviceType.Value, serialNumber));
         return true;
     }
 
-    private bool ValidateMaxxKeyType(int? intValue)
+    private bool ValidateKeyFobType(int? intValue)
     {
         if (!intValue.HasValue)
         {
@@ -196,11 +196,11 @@ internal sealed class ProgrammingWorkflow : IConnectionChecker
             return true;
         }
 
-        this.outputProvider.ReportMaxxFirmwareTooOld(intValue.Value, 2150);
+        this.outputProvider.OnOldKeyFobConnected(intValue.Value, 2150);
         return false;
     }
 
-    private bool ValidateGuardKeyType(int? intValue)
+    private bool ValidateK5KeyType(int? intValue)
     {
         if (!intValue.HasValue)
         {
@@ -214,7 +214,7 @@ internal sealed class ProgrammingWorkflow : IConnectionChecker
             return true;
         }
 
-        this.outputProvider.ReportGuardFirmwareUnsupported(intValue.Value, 217, 257);
+        this.outputProvider.OnOldK5KeyConnected(intValue.Value, 217, 257);
         return false;
     }
 
@@ -225,9 +225,9 @@ internal sealed class ProgrammingWorkflow : IConnectionChecker
             return;
         }
 
-        DeviceState state = e.State;
+        DeviceState state = e.GetDeviceState();
 
-        if (state is DeviceState.Connected or DeviceState.Ready)
+        if (state is DeviceState.Valid or DeviceState.Empty)
         {
             if (this.Evaluate())
             {
@@ -237,39 +237,39 @@ internal sealed class ProgrammingWorkflow : IConnectionChecker
             return;
         }
 
-        if (state != DeviceState.Failed)
+        if (state != DeviceState.Unknown)
         {
             return;
         }
 
-        if (this.programmableKey.CanRecover)
+        if (this.programmableKey.IsPacketReady)
         {
             this.ReportRecoverableFailure(e);
             return;
         }
 
-        this.outputProvider.ReportKeyReadFailed(this.connectedDevice.SerialNumber ?? string.Empty, this.connectedDevice.KeyType);
+        this.outputProvider.OnInvalidKeyConnectedInReprogramming(this.connectedDevice.Title ?? string.Empty, this.connectedDevice.Kind);
     }
 
     private bool TryReportDeviceMismatch(DeviceConnectedEventArgs e)
     {
-        ConnectedDeviceType? deviceType = e.DeviceType;
+        ConnectedDeviceType? deviceType = e.GetConnectedDeviceType();
 
         if (!deviceType.HasValue)
         {
             return false;
         }
 
-        KeyType keyType = this.connectedDevice.KeyType;
+        KeyType keyType = this.connectedDevice.Kind;
         bool isMismatch;
 
-        if (keyType == KeyType.Maxx)
+        if (keyType == KeyType.KeyFob)
         {
-            isMismatch = deviceType != ConnectedDeviceType.Maxx;
+            isMismatch = deviceType != ConnectedDeviceType.KeyFob;
         }
-        else if (keyType == KeyType.Guard)
+        else if (keyType == KeyType.K5Key)
         {
-            isMismatch = deviceType != ConnectedDeviceType.Guard;
+            isMismatch = deviceType != ConnectedDeviceType.K5Key;
         }
         else
         {
@@ -281,7 +281,7 @@ internal sealed class ProgrammingWorkflow : IConnectionChecker
             return false;
         }
 
-        string? serialNumber = this.IsBlankKey ? null : this.connectedDevice.SerialNumber;
+        string? serialNumber = this.IsBlankKey ? null : this.connectedDevice.Title;
 
         this.outputProvider.ReportKeyResult(new DeviceExpectation(keyType, deviceType.Value, serialNumber));
         return true;
@@ -289,21 +289,21 @@ internal sealed class ProgrammingWorkflow : IConnectionChecker
 
     private void ReportRecoverableFailure(DeviceConnectedEventArgs e)
     {
-        KeyType keyType = this.connectedDevice.KeyType;
+        KeyType keyType = this.connectedDevice.Kind;
 
         if (this.IsBlankKey)
         {
-            this.outputProvider.ReportKeyNotAssigned(string.Empty, keyType);
+            this.outputProvider.OnWrongKeyFobConnectedInProgramming(string.Empty, keyType);
         }
         else
         {
-            this.outputProvider.ReportKeyReadFailed(this.connectedDevice.SerialNumber ?? string.Empty, keyType);
+            this.outputProvider.OnInvalidKeyConnectedInReprogramming(this.connectedDevice.Title ?? string.Empty, keyType);
         }
     }
 
     private void OnSerialNumberChanged(object? sender, EventArgs e)
     {
-        this.outputProvider.ProgrammingResult(this.refreshConnection, this.connectedDevice, !this.HasKeyId);
+        this.outputProvider.OnKeyStateReported(this.refreshConnection, this.connectedDevice, !this.HasKeyId);
     }
 
     private async void OnConnectionChanged(object? sender, EventArgs e)
@@ -331,24 +331,24 @@ internal sealed class ProgrammingWorkflow : IConnectionChecker
     {
         if (this.refreshConnection)
         {
-            this.outputProvider.RequestRetry(new RetryRequest(ProgrammingRetryReason.KeyAssociatedWithCsk, null));
+            this.outputProvider.OnRetryLoopDetected(new ProgrammingRetryLoopEventArgs(ProgrammingRetryReason.ProgrammingKeyDisconnected, null));
             return;
         }
 
-        this.outputProvider.ReportDisconnected();
+        this.outputProvider.NotifyDisconnected();
     }
 
     private void Subscribe()
     {
-        this.programmableKey.DeviceStateChanged += this.OnDeviceStateChanged;
-        this.programmableKey.KeyChanged += this.OnSerialNumberChanged;
-        this.keyProgrammingClient.ConnectionChanged += this.OnConnectionChanged;
+        this.programmableKey.PacketUpdated += this.OnDeviceStateChanged;
+        this.programmableKey.PacketFailed += this.OnSerialNumberChanged;
+        this.keyProgrammingClient.Connected += this.OnConnectionChanged;
     }
 
     private void Unsubscribe()
     {
-        this.programmableKey.DeviceStateChanged -= this.OnDeviceStateChanged;
-        this.programmableKey.KeyChanged -= this.OnSerialNumberChanged;
-        this.keyProgrammingClient.ConnectionChanged -= this.OnConnectionChanged;
+        this.programmableKey.PacketUpdated -= this.OnDeviceStateChanged;
+        this.programmableKey.PacketFailed -= this.OnSerialNumberChanged;
+        this.keyProgrammingClient.Connected -= this.OnConnectionChanged;
     }
 }

@@ -364,4 +364,34 @@ public interface IClientEvents
     void OnRemoveSlaveProgrammingKeyRequested(ProgrammingRequest request);
 
     void OnProgrammingKeyProgrammingStarted(ProgrammingRequest request);
+
+    /// <summary>
+    /// The key fob and K5 key notices of a key's programming, as the user wizards show them
+    /// (IApplicationEventNotifier): a key that is not empty, one that cannot be read for
+    /// reprogramming, the wrong key, a key fob that is not assigned, and a key fob's or K5 key's
+    /// firmware too old (its build, then the builds it needs).
+    /// </summary>
+    event EventHandler<(string label, KeyType keyType)>? NotEmptyKeyConnected;
+
+    event EventHandler<(string label, KeyType keyType)>? InvalidKeyConnectedInReprogramming;
+
+    event EventHandler<(string label, KeyType keyType)>? WrongKeyConnected;
+
+    event EventHandler<(string label, KeyType keyType)>? WrongKeyFobConnectedInProgramming;
+
+    event EventHandler<(int batchNo, int version)>? OldKeyFobConnected;
+
+    event EventHandler<(int batchNo, int version, int deviceType)>? OldK5KeyConnected;
+
+    void OnNotEmptyKeyConnected(string label, KeyType keyType);
+
+    void OnInvalidKeyConnectedInReprogramming(string label, KeyType keyType);
+
+    void OnWrongKeyConnected(string label, KeyType keyType);
+
+    void OnWrongKeyFobConnectedInProgramming(string label, KeyType keyType);
+
+    void OnOldKeyFobConnected(int batchNo, int version);
+
+    void OnOldK5KeyConnected(int batchNo, int version, int deviceType);
 }
