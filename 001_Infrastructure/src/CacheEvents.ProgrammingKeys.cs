@@ -23,7 +23,7 @@ internal partial class CacheEvents
 
     public event EventHandler<ProgrammingRequest>? SlaveProgrammingKeyRequested;
 
-    public event EventHandler<string>? InvalidSlaveProgrammingKeyConnected;
+    public event EventHandler<string?>? InvalidSlaveProgrammingKeyConnected;
 
     public event EventHandler<(int expected, int current)>? OutdatedSlaveProgrammingKeyConnected;
 
@@ -43,7 +43,7 @@ internal partial class CacheEvents
 
     void IClientEvents.OnSlaveProgrammingKeyRequested(ProgrammingRequest request) => SlaveProgrammingKeyRequested?.Invoke(this, request);
 
-    void IClientEvents.OnInvalidSlaveProgrammingKeyConnected(string lockSystemId) => InvalidSlaveProgrammingKeyConnected?.Invoke(this, lockSystemId);
+    void IClientEvents.OnInvalidSlaveProgrammingKeyConnected(string? lockSystemId) => InvalidSlaveProgrammingKeyConnected?.Invoke(this, lockSystemId);
 
     void IClientEvents.OnOutdatedSlaveProgrammingKeyConnected(int expected, int current) => OutdatedSlaveProgrammingKeyConnected?.Invoke(this, (expected, current));
 

@@ -337,7 +337,7 @@ public interface IClientEvents
     /// Carries the lock system id of the key that was asked for, or empty when the connected key
     /// could not be read.
     /// </summary>
-    event EventHandler<string>? InvalidSlaveProgrammingKeyConnected;
+    event EventHandler<string?>? InvalidSlaveProgrammingKeyConnected;
 
     event EventHandler<(int expected, int current)>? OutdatedSlaveProgrammingKeyConnected;
 
@@ -357,7 +357,7 @@ public interface IClientEvents
 
     void OnSlaveProgrammingKeyRequested(ProgrammingRequest request);
 
-    void OnInvalidSlaveProgrammingKeyConnected(string lockSystemId);
+    void OnInvalidSlaveProgrammingKeyConnected(string? lockSystemId);
 
     void OnOutdatedSlaveProgrammingKeyConnected(int expected, int current);
 
