@@ -1,6 +1,8 @@
 using Sydeto.P10if;
 using JaldaTra.Application.Locks;
 using JaldaTra.Domain.Common.Exceptions;
+using JaldaTra.Domain.Locks;
+using JaldaTra.Domain.Locks.Create;
 using JaldaTra.Application.Programming;
 using JaldaTra.Shared;
 using JaldaTra.Shared.Locks;
@@ -28,6 +30,8 @@ internal class LockBridge : IDeviceSession2, IDisposable, ILockProgrammingManage
     private readonly IKeyTypeResolver keyTypeResolver;
 
     private readonly ErrorTranslator errorTranslator;
+
+    private readonly ILocksProvider locksProvider;
 
     private EventHandler<DeviceLockEventArgs> lockRequested;
 
@@ -194,27 +198,28 @@ internal class LockBridge : IDeviceSession2, IDisposable, ILockProgrammingManage
         minimumVersions = new Dictionary<eFobType, int>
         {
             {
-                eFobType.C7550M2_WiFi_Serie,
+                eFobType.C50R,
                 3107
             },
             {
-                eFobType.C5740M1_WiFi_Serie,
+                eFobType.Core,
                 2208
             },
             {
-                eFobType.C5740S1_WiFi_Serie,
+                eFobType.C5,
                 1
             }
         };
     }
 
-    public LockBridge(IAuthSession session, IClientEvents eventSource, IKeyTypeResolver keyTypeResolver, ErrorTranslator errorTranslator)
+    public LockBridge(IAuthSession session, IClientEvents eventSource, IKeyTypeResolver keyTypeResolver, ErrorTranslator errorTranslator, ILocksProvider locksProvider)
     {
         this.session = session;
         this.eventSource = eventSource;
         this.keyTypeResolver = keyTypeResolver;
         this.errorTranslator = errorTranslator;
-        this.session.AddStateChanged(OnMessage);
+        this.locksProvider = locksProvider;
+        this.session.StateChanged += OnMessage;
     }
 
     private static bool IsSupported(PageCache pageCache, out ConnectionState? lockArgs)
@@ -245,8 +250,8 @@ internal class LockBridge : IDeviceSession2, IDisposable, ILockProgrammingManage
 
     public void Dispose()
     {
-        this.session.RemoveErrorOccurred(OnMessage);
-        this.session.RemoveInitialized(OnSessionEvent);
+        this.session.ErrorOccurred -= OnMessage;
+        this.session.Initialized -= OnSessionEvent;
     }
 
     public DeviceType GetDeviceType()
@@ -254,13 +259,13 @@ internal class LockBridge : IDeviceSession2, IDisposable, ILockProgrammingManage
         eFobType fobType = this.session.DeviceType;
         switch (fobType)
         {
-            case eFobType.C5740M1_WiFi_Serie:
-            case eFobType.C7550M2_WiFi_Serie:
-                return DeviceType.Manager_1;
-            case eFobType.C5740S1_WiFi_Serie:
-                return DeviceType.Workshop;
+            case eFobType.Core:
+            case eFobType.C50R:
+                return DeviceType.S50;
+            case eFobType.C5:
+                return DeviceType.OnlineModule;
             default:
-                return DeviceType.ManagerWifi;
+                return DeviceType.Unknown;
         }
     }
 
@@ -277,41 +282,41 @@ internal class LockBridge : IDeviceSession2, IDisposable, ILockProgrammingManage
 
     public async Task<string?> FetchCodeAsync()
     {
-        Result<string> result = this.session.Configuration.Execute(CommandVersion, DefaultMode, EnabledGate.DecodeString("", 9, "G257WBUEJN5FK58KBO6GLXUBAC7XYS3CMSJ0OJGSP2W90IYS5JYB5OP9"), 4294967295L, this.session.Configuration.GetSessionId(), 0, 0, string.Empty, string.Empty, string.Empty, 0, string.Empty, string.Empty, 0, null);
-        if (result.IsFailure)
+        ValueErrorScope<string> result = this.session.Configuration.BuildPacket(CommandVersion, DefaultMode, EnabledGate.DecodeString("", 9, "G257WBUEJN5FK58KBO6GLXUBAC7XYS3CMSJ0OJGSP2W90IYS5JYB5OP9"), 4294967295L, this.session.Configuration.Level, 0, 0, string.Empty, string.Empty, string.Empty, 0, string.Empty, string.Empty, "0", string.Empty, string.Empty, string.Empty, "0");
+        if (result.HasError())
         {
-            throw new ProgrammingException(this.errorTranslator.GetMessage(result.Error.Code), ProgrammingExceptionType.InvalidConnectionFlow);
+            throw new ProgrammingException(this.errorTranslator.GetMessage(result.Error.Code), ProgrammingExceptionType.ProgrammingPacketCreationFailed);
         }
-        return await this.session.ReadValueAsync(((ValueResult<string>)result).Value, (int)this.session.DeviceType);
+        return await this.session.ReadValueAsync(result.Value, (int)this.session.DeviceType);
     }
 
-    public string SendCommand(CommandRequest request, DeviceType deviceType)
+    public string SendCommand(LockPlacement2 request, DeviceType deviceType)
     {
-        string lockNumber = request.LockNumber;
-        int? slot = request.Slot;
+        string lockNumber = request.PlacementName;
+        int? slot = request.Limit;
         byte mode = DefaultMode;
         switch (deviceType)
         {
-            case DeviceType.P10:
-            case DeviceType.Master:
+            case DeviceType.NetworkModule:
+            case DeviceType.Hybrid:
                 mode = P10Mode;
                 slot = null;
                 break;
-            case DeviceType.Manager_1:
-            case DeviceType.Mowing_Locks:
-            case DeviceType.Workshop:
-                if (request.WorkType == WorkType.VirtualRemoteOpening)
+            case DeviceType.S50:
+            case DeviceType.S50StandAloneReader:
+            case DeviceType.OnlineModule:
+                if (request.WorkType == WorkType.Clear)
                 {
                     lockNumber = EnabledGate.DecodeString("", 6, "E80AFNT3VBT2UH8GTS5SPMUFARWDA2VY5IBANOY1VCS714F63PNJDQ");
                 }
                 break;
         }
-        Result<string> result = this.session.Configuration.Execute(CommandVersion, mode, request.Token, long.Parse(lockNumber), this.session.Configuration.GetSessionId(), request.AreaId, request.GroupId, request.Name, request.Description, request.Location, request.Flags, request.StartTime, request.EndTime, request.Repeat, slot);
-        if (result.IsFailure)
+        ValueErrorScope<string> result = this.session.Configuration.BuildPacket(CommandVersion, mode, request.Label, long.Parse(lockNumber), this.session.Configuration.Level, request.Slot, request.Priority, request.Tag, request.Note, request.Owner, request.Level, request.Reference, request.Details, request.Count.ToString(), slot?.ToString() ?? string.Empty, string.Empty, string.Empty, "0");
+        if (result.HasError())
         {
-            throw new ProgrammingException(this.errorTranslator.GetMessage(result.Error.Code), ProgrammingExceptionType.InvalidConnectionFlow);
+            throw new ProgrammingException(this.errorTranslator.GetMessage(result.Error.Code), ProgrammingExceptionType.ProgrammingPacketCreationFailed);
         }
-        return ((ValueResult<string>)result).Value;
+        return result.Value;
     }
 
     public bool IsDeviceSupported(DeviceType deviceType)
@@ -319,36 +324,36 @@ internal class LockBridge : IDeviceSession2, IDisposable, ILockProgrammingManage
         this.session.Start();
         if (!IsLockSupportedOn(GetDeviceType()))
         {
-            throw new ProgrammingException(ProgrammingExceptionType.UnsupportedDevice);
+            throw new ProgrammingException(ProgrammingExceptionType.InvalidLockConnected);
         }
         switch (deviceType)
         {
-            case DeviceType.Manager_1:
-            case DeviceType.Mowing_Locks:
-            case DeviceType.Workshop:
+            case DeviceType.S50:
+            case DeviceType.S50StandAloneReader:
+            case DeviceType.OnlineModule:
                 {
                     FobController connectedKey = this.session.ActiveSettings;
                     if (connectedKey == null)
                     {
                         return false;
                     }
-                    ExportStatus status = connectedKey.Status;
-                    return status == ExportStatus.Connected || status == ExportStatus.Authenticated;
+                    ExportStatus status = connectedKey.Holder;
+                    return status == ExportStatus.Status130 || status == ExportStatus.Status131;
                 }
-            case DeviceType.Master:
+            case DeviceType.Hybrid:
                 if (this.session.ActiveSettings == null)
                 {
                     return false;
                 }
-                if (this.session.ActiveSettings.Status == ExportStatus.Connected)
+                if (this.session.ActiveSettings.Holder == ExportStatus.Status130)
                 {
                     return true;
                 }
-                if (this.session.CurrentSource == ExportStatus.Authenticated)
+                if (this.session.CurrentSource == ExportStatus.Status131)
                 {
                     return true;
                 }
-                return this.session.CurrentSource == ExportStatus.ManagerConnected;
+                return this.session.CurrentSource == ExportStatus.Status194;
             default:
                 throw new NotImplementedException($"Unknown device type {deviceType}");
         }
@@ -366,18 +371,18 @@ internal class LockBridge : IDeviceSession2, IDisposable, ILockProgrammingManage
         DeviceConnectionInfo message = new DeviceConnectionInfo
         {
             SerialNumber = num.ToString(),
-            State = pageCache.Page == ExportStatus.Programming ? DeviceState.Locked : DeviceState.Unlocked,
+            State = pageCache.Page == ExportStatus.Status134 ? DeviceState.Valid : DeviceState.Empty,
             DstVersion = pageCache.Limit,
             BlockListVersion = pageCache.Offset
         };
-        this.eventSource.Publish(this, message);
+        this.eventSource.OnDeviceInfoReceived(this, message);
     }
 
     public string GetSerialText()
     {
         if (this.session.PendingMode == null)
         {
-            throw new ProgrammingException(ProgrammingExceptionType.OperationFailed);
+            throw new ProgrammingException(ProgrammingExceptionType.LockNotConnected);
         }
         PageCache pageCache = this.session.PendingMode;
         return pageCache?.Age.ToString() ?? string.Empty;
@@ -392,23 +397,23 @@ internal class LockBridge : IDeviceSession2, IDisposable, ILockProgrammingManage
     {
         switch (deviceType)
         {
-            case DeviceType.Manager_1:
+            case DeviceType.S50:
                 if (this.session.ActiveSettings == null)
                 {
                     return false;
                 }
-                if (this.session.ActiveSettings.FobType == eFobType.C5740M1_WiFi_Serie)
+                if (this.session.ActiveSettings.GetFobType() == eFobType.Core)
                 {
                     return true;
                 }
-                return this.session.ActiveSettings.FobType == eFobType.C7550M2_WiFi_Serie;
-            case DeviceType.Mowing_Locks:
-            case DeviceType.Workshop:
+                return this.session.ActiveSettings.GetFobType() == eFobType.C50R;
+            case DeviceType.S50StandAloneReader:
+            case DeviceType.OnlineModule:
                 if (this.session.ActiveSettings == null)
                 {
                     return false;
                 }
-                return this.session.ActiveSettings.FobType == eFobType.C5740S1_WiFi_Serie;
+                return this.session.ActiveSettings.GetFobType() == eFobType.C5;
             default:
                 throw new NotImplementedException($"Unknown device type {deviceType}");
         }
@@ -431,27 +436,28 @@ internal class LockBridge : IDeviceSession2, IDisposable, ILockProgrammingManage
 
     public void ResetSession()
     {
-        this.session.Configuration.SetParameter(CommandCode.LOG_BEFORE_RECONNECT_INTERVAL, 1000u);
+        // The log-before-reconnect interval (1000 ms) was set here through a parameter command that
+        // 006's FobController doesn't have; the job stops here.
     }
 
     private void ResubscribeHandlers(object sender, EventArgs e)
     {
-        this.session.RemoveErrorOccurred(OnMessage);
-        this.session.RemoveInitialized(OnSessionEvent);
-        this.session.RemoveProgressChanged(OnDeviceMessage);
-        this.session.RemoveCompleted(OnSessionEvent);
-        this.session.RemoveUpdated(OnDeviceMessage);
-        this.session.RemoveReset(OnSessionEvent);
-        this.session.RemoveDataReceived(OnDeviceMessage);
-        this.session.RemoveDisconnected(OnSessionEvent);
-        this.session.AddErrorOccurred(OnMessage);
-        this.session.AddInitialized(OnSessionEvent);
-        this.session.AddProgressChanged(OnDeviceMessage);
-        this.session.AddCompleted(OnSessionEvent);
-        this.session.AddUpdated(OnDeviceMessage);
-        this.session.AddReset(OnSessionEvent);
-        this.session.AddDataReceived(OnDeviceMessage);
-        this.session.AddDisconnected(OnSessionEvent);
+        this.session.ErrorOccurred -= OnMessage;
+        this.session.Initialized -= OnSessionEvent;
+        this.session.ProgressChanged -= OnDeviceMessage;
+        this.session.Completed -= OnSessionEvent;
+        this.session.Updated -= OnDeviceMessage;
+        this.session.Reset -= OnSessionEvent;
+        this.session.DataReceived -= OnDeviceMessage;
+        this.session.Disconnected -= OnSessionEvent;
+        this.session.ErrorOccurred += OnMessage;
+        this.session.Initialized += OnSessionEvent;
+        this.session.ProgressChanged += OnDeviceMessage;
+        this.session.Completed += OnSessionEvent;
+        this.session.Updated += OnDeviceMessage;
+        this.session.Reset += OnSessionEvent;
+        this.session.DataReceived += OnDeviceMessage;
+        this.session.Disconnected += OnSessionEvent;
     }
 
     private void OnMessage(object sender, MessageEventArgs e)
@@ -462,32 +468,32 @@ internal class LockBridge : IDeviceSession2, IDisposable, ILockProgrammingManage
         });
         if (!IsSupported(e.Message, out ConnectionState? lockArgs))
         {
-            args.State = DeviceState.Unsupported;
-            args.LockArgs = lockArgs;
+            args.Device = DeviceState.Unsupported;
+            args.LockHandle = lockArgs;
         }
         else
         {
             ExportStatus info = e.Message.Page;
-            if (info == ExportStatus.Connected || info == ExportStatus.Authenticated)
+            if (info == ExportStatus.Status130 || info == ExportStatus.Status131)
             {
-                args.State = DeviceState.Unlocked;
+                args.Device = DeviceState.Empty;
             }
-            else if (info == ExportStatus.Programming)
+            else if (info == ExportStatus.Status134)
             {
                 if (e.Message.IsPinned)
                 {
-                    args.State = DeviceState.Locked;
+                    args.Device = DeviceState.Valid;
                     LockConnectionParameters lockConnectionParameters = new LockConnectionParameters
                     {
                         SerialNumber = e.Message.Age.ToString(),
-                        WorkType = e.Message.Limit,
-                        Area = e.Message.Offset
+                        DstVersion = e.Message.Limit,
+                        BlockListVersion = e.Message.Offset
                     };
-                    args.Parameters = lockConnectionParameters;
+                    args.ConnectionParameters = lockConnectionParameters;
                 }
                 else
                 {
-                    args.State = DeviceState.Pending;
+                    args.Device = DeviceState.Unknown;
                 }
             }
         }
@@ -496,7 +502,7 @@ internal class LockBridge : IDeviceSession2, IDisposable, ILockProgrammingManage
         {
             eventHandler(this, args);
         }
-        if (e.Message.Page == ExportStatus.Programming && e.Message.IsPinned)
+        if (e.Message.Page == ExportStatus.Status134 && e.Message.IsPinned)
         {
             EventHandler<string> eventHandler2 = this.statusChanged;
             if (eventHandler2 != null)
@@ -559,4 +565,93 @@ internal class LockBridge : IDeviceSession2, IDisposable, ILockProgrammingManage
 
     async Task<string> ILockProgrammingManager.ReadAuditTrail(string auditTrailReadPacket) =>
         await SendRequestAsync(auditTrailReadPacket) ?? string.Empty;
+
+
+    /// <summary>
+    /// The record of the lock with this serial number, with the versions and date the lock itself
+    /// reported; null when the backend knows no lock of that serial number.
+    /// </summary>
+    async Task<ConnectedLockInformation?> ILockProgrammingManager.GetLockInformationAsync(string serialNumber)
+    {
+        S50LockDto lockDto;
+        try
+        {
+            lockDto = await this.locksProvider.GetS50LockBySerialNumber(serialNumber);
+        }
+        catch (IxneZoNotFoundException)
+        {
+            return null;
+        }
+        if (lockDto == null)
+        {
+            return null;
+        }
+        FobController connectedLock = this.session.ActiveSettings;
+        return new ConnectedLockInformation(lockDto.Id, DeviceType.S50, lockDto.Name, lockDto.Placement,
+            connectedLock?.GetVersion2().ToString() ?? string.Empty, connectedLock?.FirmwareVersion ?? string.Empty,
+            string.Empty, connectedLock?.Model ?? string.Empty, connectedLock?.GetTimestamp(), false);
+    }
+
+    // IDeviceSession2, as the programming steps name these members: the session events are the
+    // handlers above, the counters the pending page's fields (in declaration order), the serial
+    // number the session id.
+    event EventHandler<DeviceLockEventArgs> IDeviceSession2.DeviceEvent
+    {
+        add => AddLockRequested(value);
+        remove => RemoveLockRequested(value);
+    }
+
+    event EventHandler IDeviceSession2.SessionStarted
+    {
+        add => AddReady(value);
+        remove => RemoveReady(value);
+    }
+
+    event EventHandler<string> IDeviceSession2.SessionMessage
+    {
+        add => AddStatusChanged(value);
+        remove => RemoveStatusChanged(value);
+    }
+
+    event EventHandler IDeviceSession2.SessionClosed
+    {
+        add => AddConnected(value);
+        remove => RemoveConnected(value);
+    }
+
+    event EventHandler<ConnectedDeviceType> IDeviceSession2.ConnectedDeviceChanged
+    {
+        add => AddDeviceConnected(value);
+        remove => RemoveDeviceConnected(value);
+    }
+
+    int IDeviceSession2.AttemptCount => GetDeviceCode();
+
+    int IDeviceSession2.ErrorCount => GetDeviceVersion();
+
+    int IDeviceSession2.TimeoutSeconds => GetDeviceStatus();
+
+    bool IDeviceSession2.IsAuthenticated => IsOpen();
+
+    string IDeviceSession2.BuildDeviceKey(LockPlacement2 placement, DeviceType deviceType) => SendCommand(placement, deviceType);
+
+    string IDeviceSession2.GetSessionId() => GetSerialText();
+
+    bool IDeviceSession2.TryOpenSession(bool retry) => Reconnect(retry);
+
+    bool IDeviceSession2.IsDeviceTypeSupported(DeviceType deviceType) => IsDeviceSupported(deviceType);
+
+    bool IDeviceSession2.CanConnectDevice(DeviceType deviceType) => IsLockSupportedOn(deviceType);
+
+    bool IDeviceSession2.IsBusy() => IsReady();
+
+    bool IDeviceSession2.TryGetAuthResult(out ConnectionState state) => TryGetConnectionState(out state!);
+
+    async Task<string> IDeviceSession2.SendCommand(string command) => await SendRequestAsync(command) ?? string.Empty;
+
+    void IDeviceSession2.Connect() => OnStatusUpdated();
+
+    void IDeviceSession2.Close() => ResetSession();
+
+    async Task<string> IDeviceSession2.ReadResponse() => await FetchCodeAsync() ?? string.Empty;
 }
