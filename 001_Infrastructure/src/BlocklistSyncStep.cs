@@ -19,14 +19,14 @@ internal sealed class BlocklistSyncStep : IConnectionChecker
     public async Task<bool> CheckAsync(CancellationToken ct)
     {
         // A blocked key skips the blocklist fetch and still reports success.
-        if(_keyContext.ProgrammingState() == KeyProgrammingState.Blocked)
+        if(_keyContext.Blocking == BlockingState.Blocked)
         {
             return true;
         }
 
         if (!_pageSource.BlocklistVersion().HasValue)
         {
-            _pageSource.SetBlocklistVersion(_keyStore.StoredBlocklistVersion());
+            _pageSource.SetBlocklistVersion(_keyStore.PacketSize);
         }
 
         // Neither the page source nor the store holds a version, so there is nothing to request

@@ -14,9 +14,9 @@ public sealed class BlocklistSyncer(IBlocklistsProvider blocklistsProvider, IKey
     public async Task SyncBlocklistsAsync(IHardPacketService keyStore, CancellationToken stopToken)
     {
         if (formatter.IsSuspended()) return;
-        if (!keyStore.SupportsBlocklist()) return;
+        if (!keyStore.IsPacketValid) return;
 
-        var blocklist = await blocklistsProvider.GetBlocklistPacket(keyStore.GetBlocklistId());
+        var blocklist = await blocklistsProvider.GetBlocklistPacket(keyStore.PacketSize);
         if (stopToken.IsCancellationRequested) return;
 
         var processed = await ProcessPacketAsync(blocklist.Version, blocklist.IncrementPacket, keyStore, stopToken);
@@ -25,7 +25,7 @@ public sealed class BlocklistSyncer(IBlocklistsProvider blocklistsProvider, IKey
 
         await WaitForKeyAsync(keyStore);
         if (processed)
-            keyStore.CommitBlocklist();
+            keyStore.ResetPacket();
     }
 
     /// <summary>Waits until the key is ready again.</summary>
@@ -36,14 +36,14 @@ public sealed class BlocklistSyncer(IBlocklistsProvider blocklistsProvider, IKey
         // instead of being thrown.
         try
         {
-            await keyStore.WaitForKeyAsync(true);
+            await keyStore.SubmitPacket(true);
         }
         catch (OperationCanceledException)
         {
         }
-        catch (ProgrammingException)
+        catch (ProgrammingException exception)
         {
-            eventSource.RaiseStatus(DeviceStatusCode.Error);
+            eventSource.OnProgrammingFailed(exception);
         }
     }
 
@@ -58,7 +58,7 @@ public sealed class BlocklistSyncer(IBlocklistsProvider blocklistsProvider, IKey
     {
         // Equal versions count as up to date, e.g. key 5 and packet 5 skip while key 3 and packet
         // 5 load; no event is raised here.
-        if (keyStore.GetBlocklistVersion() >= requiredCount) return false;
+        if (keyStore.PacketSize >= requiredCount) return false;
 
         try
         {
@@ -72,11 +72,11 @@ public sealed class BlocklistSyncer(IBlocklistsProvider blocklistsProvider, IKey
             {
                 // The stored programming result is updated only after the key load succeeded.
                 await new ProgrammingResultUpdater(keysProvider, source).CheckAsync(stopToken);
-                eventSource.RaiseDataUpdated(keyStore, LogLevel.Information);
+                eventSource.OnProgrammingProgress(keyStore, LogLevel.Information);
             }
             else
             {
-                eventSource.RaiseDataUpdated(keyStore, LogLevel.Error);
+                eventSource.OnProgrammingProgress(keyStore, LogLevel.Error);
             }
         }
         catch (OperationCanceledException)
@@ -84,7 +84,7 @@ public sealed class BlocklistSyncer(IBlocklistsProvider blocklistsProvider, IKey
         }
         catch (ProgrammingException)
         {
-            eventSource.RaiseDataUpdated(keyStore, LogLevel.Error);
+            eventSource.OnProgrammingProgress(keyStore, LogLevel.Error);
         }
 
         // Returns true whenever the key was behind, even when loading failed or was cancelled, so

@@ -17,36 +17,37 @@ internal sealed class DeviceStateOperation(
     /// <returns><see langword="true"/> when the device is accepted; otherwise <see langword="false"/>.</returns>
     public async Task<bool> CheckAsync(CancellationToken cancellationToken)
     {
-        var deviceType = config.f();
-        // A failed kf() check rejects the device before the c() or device-type checks run.
-        if (!cacheOptions.kn(cacheOptions.kf()))
+        var deviceType = config.Kind;
+        // A failed connected-type check rejects the device before the serial-number or device-type checks run.
+        if (!cacheOptions.CanConnectDevice(cacheOptions.GetDeviceType()))
         {
-            events.e1();
+            events.NotifyDisconnected();
             return false;
         }
 
-        // A non-empty c() value must equal kl() exactly (ordinal string comparison); if it
+        // A non-empty serial number value must equal the connected serial number exactly (ordinal string comparison); if it
         // matches, the device-type check is skipped.
-        if (!string.IsNullOrEmpty(config.c()))
+        if (!string.IsNullOrEmpty(config.Reference))
         {
-            if (config.c() != cacheOptions.kl())
+            if (config.Reference != cacheOptions.GetSessionId())
             {
-                events.e1();
+                events.NotifyDisconnected();
                 return false;
             }
 
-            events.hh(config);
+            events.OnOnlineDeviceConnected(config);
             return true;
         }
 
-        // Reached only when c() is null or empty; a rejection here raises hi rather than e1.
-        if (!cacheOptions.kj(deviceType))
+        // Reached only when the serial number is null or empty; a rejection here reports the type as
+        // unsupported rather than the lock as gone.
+        if (!cacheOptions.IsDeviceTypeSupported(deviceType))
         {
-            events.hi();
+            events.OnConnectionStateChanged(new ConnectionState { IsUnsupported = true });
             return false;
         }
 
-        events.hh(config);
+        events.OnOnlineDeviceConnected(config);
         return true;
     }
 }

@@ -32,17 +32,17 @@ internal sealed class DeviceStatusJob : OperationFactoryBase
 
     protected override async Task RunCoreAsync(CancellationToken cancellationToken)
     {
-        var appVersion = _cacheOptions.GetLocksVersion();
+        var appVersion = _cacheOptions.GetSessionId();
         if (appVersion == "UNDEFINED_VERSION")
         {
-            throw new ProgrammingException(ProgrammingExceptionType.FeaturesDisabled);
+            throw new ProgrammingException(ProgrammingExceptionType.LockNotConnected);
         }
 
         cancellationToken.ThrowIfCancellationRequested();
-        await _locksProvider.SetS50VersionState(_deviceConfig.GetCustomerId(), _deviceConfig.GetS50Id(), appVersion, DeviceStatus.UpdateRequested);
-        _deviceConfig.UpdateLocksVersion(appVersion);
+        await _locksProvider.SetS50VersionState(_deviceConfig.OwnerId, _deviceConfig.SessionId, appVersion, DeviceStatus.ProgrammingStarted);
+        _deviceConfig.Reference = appVersion;
         cancellationToken.ThrowIfCancellationRequested();
 
-        await _cacheOptions.DownloadAsync(_pageSource.GetProductDownloadLocationForDevice());
+        await _cacheOptions.SendCommand(_pageSource.GetProductDownloadLocationForDevice());
     }
 }

@@ -36,8 +36,8 @@ internal class EntryCoordinator(
     {
         IProgrammingOperation<ProgrammingRequest> transition = action switch
         {
-            ProgrammingAction.ProgrammingV1 => programmingKeyDeleteJob,
-            ProgrammingAction.ProgrammingFides => userOperationHandler,
+            ProgrammingAction.Program => programmingKeyDeleteJob,
+            ProgrammingAction.Clear => userOperationHandler,
             _ => throw new InvalidOperationException("Invalid programming apparatus")
         };
 
@@ -49,10 +49,10 @@ internal class EntryCoordinator(
     {
         IProgrammingOperation<LockRequest> transition = action switch
         {
-            ProgrammingAction.ProgrammingPC => syncPipeline,
-            ProgrammingAction.ProgrammingV1 => processingPipeline,
-            ProgrammingAction.ProgrammingV2 => scheduledPipeline,
-            ProgrammingAction.ProgrammingFides => pageCacheLoader,
+            ProgrammingAction.Prepare => syncPipeline,
+            ProgrammingAction.Program => processingPipeline,
+            ProgrammingAction.Transfer => scheduledPipeline,
+            ProgrammingAction.Clear => pageCacheLoader,
             _ => throw new InvalidOperationException("Invalid programming apparatus")
         };
 
@@ -64,9 +64,9 @@ internal class EntryCoordinator(
     {
         IProgrammingOperation<KeyRecord> transition = action switch
         {
-            ProgrammingAction.ProgrammingV1 when keyType is KeyType.SlCylinder => authorizationChecks,
-            ProgrammingAction.ProgrammingV1 => keyProcessor,
-            ProgrammingAction.ProgrammingFides => keyClearingHandler,
+            ProgrammingAction.Program when keyType is KeyType.K5Key => authorizationChecks,
+            ProgrammingAction.Program => keyProcessor,
+            ProgrammingAction.Clear => keyClearingHandler,
             _ => throw new InvalidOperationException("Invalid programming apparatus")
         };
 
@@ -78,7 +78,7 @@ internal class EntryCoordinator(
     {
         IProgrammingOperation<KeyRecord> transition = action switch
         {
-            ProgrammingAction.ProgrammingFides => keyClearingHandler,
+            ProgrammingAction.Clear => keyClearingHandler,
             _ => throw new InvalidOperationException("Invalid programming apparatus")
         };
 

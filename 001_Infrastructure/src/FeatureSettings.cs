@@ -5,5 +5,5 @@ public class FeatureSettings
     /// <summary>
     /// Configuration has no default and stays null until it is assigned.
     /// </summary>
-    public CommandRequest Configuration { get; set; }
+    public LockPlacement2 Configuration { get; set; }
 }

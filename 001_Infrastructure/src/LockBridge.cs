@@ -305,7 +305,7 @@ internal class LockBridge : IDeviceSession2, IDisposable, ILockProgrammingManage
             case DeviceType.S50:
             case DeviceType.S50StandAloneReader:
             case DeviceType.OnlineModule:
-                if (request.WorkType == WorkType.Clear)
+                if (request.WorkType == WorkType.Utilize)
                 {
                     lockNumber = EnabledGate.DecodeString("", 6, "E80AFNT3VBT2UH8GTS5SPMUFARWDA2VY5IBANOY1VCS714F63PNJDQ");
                 }

@@ -42,7 +42,7 @@ internal sealed class LockSession : IConnectionChecker
                 await _invalidPasswordDecision.Task.WaitAsync(ct);
             }
 
-            _notifier.NotifyConnected(_lock);
+            _notifier.OnOnlineDeviceConnected(_lock);
             return true;
         }
         finally
@@ -53,73 +53,73 @@ internal sealed class LockSession : IConnectionChecker
 
     private bool TryConnect()
     {
-        if (!_deviceManager.IsConnected)
+        if (!_deviceManager.IsAuthenticated)
         {
-            _notifier.NotifyFailure(requireNfcInit, _lock);
+            _notifier.OnNetworkModuleConnected(requireNfcInit, _lock);
             return false;
         }
 
-        if (!_deviceManager.TryGetLockArgs(out ConnectionState? lockArgs))
+        if (!_deviceManager.TryGetAuthResult(out ConnectionState? lockArgs))
         {
             if (lockArgs == null)
             {
-                _notifier.NotifyFailure(requireNfcInit, _lock);
+                _notifier.OnNetworkModuleConnected(requireNfcInit, _lock);
             }
             else
             {
-                _notifier.NotifyLocked(lockArgs);
+                _notifier.OnConnectionStateChanged(lockArgs);
             }
 
             return false;
         }
 
-        if (_lock.Password == string.Empty)
+        if (_lock.Reference == string.Empty)
         {
-            if (!_deviceManager.HasAccess(_lock.LockId))
+            if (!_deviceManager.IsDeviceTypeSupported(_lock.Kind))
             {
-                _notifier.NotifyInvalidPassword(_lock);
+                _notifier.OnNetworkModuleReplaced(_lock);
                 return false;
             }
         }
-        else if (_lock.Password != _deviceManager.Password)
+        else if (_lock.Reference != _deviceManager.GetSessionId())
         {
-            _notifier.NotifyInvalidPassword(_lock);
+            _notifier.OnNetworkModuleReplaced(_lock);
             return false;
         }
 
-        if (_deviceManager.TryOpen(_lock.LockId))
+        if (_deviceManager.TryOpenSession())
         {
             return true;
         }
 
-        _notifier.NotifyAccessDenied(_lock);
+        _notifier.OnOnlineDeviceDetected(_lock);
         return false;
     }
 
     private void OnDeviceDisconnected(object? sender, EventArgs e)
     {
-        _notifier.NotifyFailure(requireNfcInit, _lock);
+        _notifier.OnNetworkModuleConnected(requireNfcInit, _lock);
     }
 
     private void OnDeviceConnected(object? sender, ConnectedDeviceType type)
     {
-        _notifier.NotifyDeviceConnected(new DeviceExpectation(type, GetConnectionName()));
+        _notifier.OnUnexpectedDevice(new DeviceExpectation(type, GetConnectionName()));
     }
 
     private void OnDeviceStateChanged(object? sender, DeviceLockEventArgs args)
     {
-        switch (args.State)
+        switch (args.Device)
         {
-            case DeviceState.Locked:
-                OnLockStateChanged(args.LockArgs);
+            case DeviceState.Unsupported:
+                OnLockStateChanged(args.LockHandle);
                 return;
-            case DeviceState.Authenticated:
-                OnAuthenticated(args.Parameters);
+            case DeviceState.Valid:
+                OnAuthenticated(args.ConnectionParameters);
                 return;
-            case DeviceState.Connected:
-                OnConnected(args.Parameters);
+            case DeviceState.Unknown:
+                OnConnected(args.ConnectionParameters);
                 return;
-            case DeviceState.Idle:
+            case DeviceState.Empty:
                 OnLockStateChanged(null);
                 return;
             default:
@@ -129,31 +129,31 @@ internal sealed class LockSession : IConnectionChecker
 
     private string? GetConnectionName()
     {
-        if (_lock.Password == string.Empty)
+        if (_lock.Reference == string.Empty)
         {
             return null;
         }
 
-        var lockname = LockNameMapper.MapPlacementCodeAndNameToString(_lock.PlacementCode, _lock.Name);
-        return $"{lockname}/{_lock.SerialNumber}/{_lock.Password}/";
+        var lockname = LockNameMapper.MapPlacementCodeAndNameToString(_lock.Label, _lock.LockName);
+        return $"{lockname}/{_lock.LockDescription}/{_lock.Reference}/";
     }
 
     private void OnLockStateChanged(ConnectionState? lockArgs)
     {
         if (lockArgs != null)
         {
-            _notifier.NotifyLocked(lockArgs);
+            _notifier.OnConnectionStateChanged(lockArgs);
             return;
         }
 
-        _notifier.NotifyUnlocked();
+        _notifier.NotifyReady();
     }
 
     private void OnAuthenticated(LockConnectionParameters parameters)
     {
-        if (_lock.Password == string.Empty || _lock.Password != parameters.Password)
+        if (_lock.Reference == string.Empty || _lock.Reference != parameters.SerialNumber)
         {
-            _notifier.NotifyInvalidPassword(_lock);
+            _notifier.OnNetworkModuleReplaced(_lock);
             return;
         }
 
@@ -162,15 +162,15 @@ internal sealed class LockSession : IConnectionChecker
 
     private void OnConnected(LockConnectionParameters parameters)
     {
-        if (!_deviceManager.TryOpen(_lock.LockId))
+        if (!_deviceManager.TryOpenSession())
         {
-            _notifier.NotifyAccessDenied(_lock);
+            _notifier.OnOnlineDeviceDetected(_lock);
             return;
         }
 
-        if (_lock.Password != string.Empty && _lock.Password != parameters.Password)
+        if (_lock.Reference != string.Empty && _lock.Reference != parameters.SerialNumber)
         {
-            _notifier.NotifyInvalidPassword(_lock);
+            _notifier.OnNetworkModuleReplaced(_lock);
             return;
         }
 
@@ -197,17 +197,17 @@ internal sealed class LockSession : IConnectionChecker
 
     private void SubscribeToEvents()
     {
-        _deviceManager.StateChanged += OnDeviceStateChanged;
-        _deviceManager.Disconnected += OnDeviceDisconnected;
-        _deviceManager.DeviceConnected += OnDeviceConnected;
-        _context.Reconnected += OnReconnected;
+        _deviceManager.DeviceEvent += OnDeviceStateChanged;
+        _deviceManager.SessionClosed += OnDeviceDisconnected;
+        _deviceManager.ConnectedDeviceChanged += OnDeviceConnected;
+        _context.Connected += OnReconnected;
     }
 
     private void UnsubscribeFromEvents()
     {
-        _deviceManager.StateChanged -= OnDeviceStateChanged;
-        _deviceManager.Disconnected -= OnDeviceDisconnected;
-        _deviceManager.DeviceConnected -= OnDeviceConnected;
-        _context.Reconnected -= OnReconnected;
+        _deviceManager.DeviceEvent -= OnDeviceStateChanged;
+        _deviceManager.SessionClosed -= OnDeviceDisconnected;
+        _deviceManager.ConnectedDeviceChanged -= OnDeviceConnected;
+        _context.Connected -= OnReconnected;
     }
 }

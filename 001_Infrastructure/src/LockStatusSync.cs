@@ -4,12 +4,12 @@ internal sealed class LockStatusSync : IConnectionChecker
 {
     private readonly LockRequest _deviceConfig;
     private readonly FeatureSettings _featureSettings;
-    private readonly LockCatalog _lockCatalog;
+    private readonly ILockQueryService _lockCatalog;
 
     public LockStatusSync(
         LockRequest deviceConfig,
         FeatureSettings featureSettings,
-        LockCatalog lockCatalog)
+        ILockQueryService lockCatalog)
     {
         _deviceConfig = deviceConfig;
         _featureSettings = featureSettings;
@@ -25,16 +25,16 @@ internal sealed class LockStatusSync : IConnectionChecker
         var featureSettings = _featureSettings;
         featureSettings.Configuration = await
             _lockCatalog
-                .GetCommandRequestAsync(
-                    _deviceConfig.S50Version,
-                    _deviceConfig.CurrentWorkItemId,
-                    _deviceConfig.EscapingPoint);
+                .GetLockDevice(
+                    _deviceConfig.OwnerId,
+                    _deviceConfig.SessionId,
+                    _deviceConfig.Kind);
 
         // An Unknown work type enables the feature whatever the fetched configuration says. The
         // configuration is still loaded and stored first.
         _featureSettings.IsEnabled =
-            _deviceConfig.WorkType == WorkType.Unknown ||
-            _featureSettings.Configuration.IsActive;
+            _deviceConfig.Operation == WorkType.Unknown ||
+            _featureSettings.Configuration.IsEnabled;
 
         return true;
     }

@@ -2,7 +2,7 @@ using JaldaTra.Domain.Locks;
 
 internal class PageCacheLoader(
     IDeviceSession2 logger,
-    LockCatalog p10ManagerProvider,
+    ILockQueryService p10ManagerProvider,
     ILocksProvider locksProvider,
     IDeviceSession idCardSoundService,
     IClientEvents cancellationRegistry
@@ -26,7 +26,7 @@ internal class PageCacheLoader(
     protected override Task HandleFailureAsync(LockRequest config, Exception exception)
     {
         // Clear the running flag before rethrowing, so a failure leaves processing marked stopped.
-        SetRunning(false);
+        IsRunning = false;
         throw exception;
     }
 }

@@ -7,12 +7,12 @@ internal class ProcessingPipeline : QueueProcessor<LockRequest>
 {
     private readonly IDeviceSession2               cacheOptions;
     private readonly IDeviceSession                appContext;
-    private readonly LockCatalog                lockCatalog;
+    private readonly ILockQueryService          lockCatalog;
     private readonly ILocksProvider             locksProvider;
     private readonly ITimeZonesProvider         timeZonesProvider;
     private readonly IBlocklistsProvider        blocklistsProvider;
 
-    public ProcessingPipeline(IDeviceSession2 cacheOptions, IDeviceSession appContext, LockCatalog lockCatalog,
+    public ProcessingPipeline(IDeviceSession2 cacheOptions, IDeviceSession appContext, ILockQueryService lockCatalog,
               ILocksProvider locksProvider, ITimeZonesProvider timeZonesProvider,
               IBlocklistsProvider blocklistsProvider, IClientEvents eventSource)
         : base(eventSource)
@@ -26,15 +26,15 @@ internal class ProcessingPipeline : QueueProcessor<LockRequest>
     }
 
     /// <summary>
-    /// Every failure is recorded as a programming error keyed by the item's c() and h() values.
+    /// Every failure is recorded as a programming error keyed by the item's serial number and lock id.
     /// Nothing is rethrown here.
     /// </summary>
     protected override Task HandleFailureAsync(LockRequest item, Exception exception)
     {
-        cacheOptions.kk();
-        results.Add(ErrorReport.a(
-                        item.c(),
-                        item.h(),
+        cacheOptions.Close();
+        results.Add(ErrorReport.CreateFromException(
+                        item.Reference,
+                        item.OwnerId,
                         exception.ToProgrammingException()));
         return Task.CompletedTask;
     }
@@ -61,8 +61,8 @@ internal class ProcessingPipeline : QueueProcessor<LockRequest>
     }
 
     protected override string DescribeItem(LockRequest input)
-        => input.c() ?? input.h().ToString();
+        => input.Reference ?? input.OwnerId.ToString();
 
     protected override Guid? GetItemId(LockRequest input)
-        => input.h();
+        => input.OwnerId;
 }

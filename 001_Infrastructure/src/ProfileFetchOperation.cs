@@ -10,7 +10,7 @@ internal sealed class ProfileFetchOperation(
     LockRequest config,
     FeatureSettings settings,
     IDeviceSession2 cacheOptions,
-    PageIndex pageIndex,
+    IDeviceRegistrationService pageIndex,
     IClientEvents events)
     : IConnectionChecker
 {

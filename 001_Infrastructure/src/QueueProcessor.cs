@@ -20,7 +20,7 @@ public abstract partial class QueueProcessor<T> :
         IClientEvents context)
     {
         SetContext(context);
-        Context.ec(OnCancelRequested);
+        Context().ec(OnCancelRequested);
     }
 
     private void OnCancelRequested(
@@ -31,7 +31,7 @@ public abstract partial class QueueProcessor<T> :
         cancellation?.Cancel();
     }
 
-    public IClientEvents Context => context;
+    public IClientEvents Context() => context;
 
     protected void SetContext(
         IClientEvents value)
@@ -44,7 +44,7 @@ public abstract partial class QueueProcessor<T> :
         return results;
     }
 
-    IClientEvents IProgrammingOperation<T>.GetClient => Context;
+    IClientEvents IProgrammingOperation<T>.GetClient => Context();
 
     IReadOnlyList<ErrorReport> IProgrammingOperation<T>.GetOperationLocks => GetResults();
 
@@ -101,7 +101,7 @@ public abstract partial class QueueProcessor<T> :
         }
 
         // Runs even when nothing was queued.
-        Context.e9();
+        Context().e9();
     }
 
     public virtual void Enqueue(
@@ -163,7 +163,7 @@ public abstract partial class QueueProcessor<T> :
                     // Cleared per item so that only a request made while this item runs counts as
                     // a skip.
                     cancelRequested = false;
-                    Context.e7();
+                    Context().e7();
                     await RunStepsAsync(CreateSteps(item), token);
                     results.Add(ErrorReport.Empty());
                 }

@@ -25,45 +25,45 @@ internal sealed class S50LockSync : IConnectionChecker
     {
         // This runs before the planned-state step, which may overwrite WorkType. After that step,
         // the stale version could no longer be detected.
-        if (_deviceConfig.DeviceStatus == DeviceStatus.Ok &&
-            _deviceConfig.WorkType != WorkType.Normal)
+        if (_deviceConfig.Status == DeviceStatus.Planned &&
+            _deviceConfig.Operation != WorkType.Clear)
         {
             cancellationToken.ThrowIfCancellationRequested();
             await
                 _locksProvider
-                    .DeleteS50Version(_deviceConfig.S50Version, _deviceConfig.CurrentWorkItemId);
+                    .DeleteS50Version(_deviceConfig.OwnerId, _deviceConfig.SessionId);
         }
 
-        if (_deviceConfig.WorkType != WorkType.Normal)
+        if (_deviceConfig.Operation != WorkType.Clear)
         {
             cancellationToken.ThrowIfCancellationRequested();
             var lockVersion = await
                 _locksProvider
-                    .SetS50LockToPlannedState(_deviceConfig.S50Version, WorkType.Normal);
+                    .SetS50LockToPlannedState(_deviceConfig.OwnerId, WorkType.Clear);
 
             // Copies the returned version back so the packet step and later checks see the planned
             // state.
-            _deviceConfig.Id = lockVersion.Id;
-            _deviceConfig.WorkType = lockVersion.WorkType;
-            _deviceConfig.State = lockVersion.State;
+            _deviceConfig.SessionId = lockVersion.Id;
+            _deviceConfig.Operation = lockVersion.WorkType;
+            _deviceConfig.Status = lockVersion.State;
         }
 
-        if (_deviceConfig.DeviceStatus == DeviceStatus.Ok)
+        if (_deviceConfig.Status == DeviceStatus.Planned)
         {
             cancellationToken.ThrowIfCancellationRequested();
             var packetData = await
                 _locksProvider
-                    .GetS50ProgrammingPacketData(_deviceConfig.S50Version, _deviceConfig.CurrentWorkItemId);
+                    .GetS50ProgrammingPacketData(_deviceConfig.OwnerId, _deviceConfig.SessionId);
 
-            var encodedPacket = _cacheOptions.Encode(PacketMapper.Map(packetData), DeviceType.Lock);
+            var encodedPacket = _cacheOptions.BuildDeviceKey(packetData.MapPacketData(), DeviceType.S50);
 
             cancellationToken.ThrowIfCancellationRequested();
             // Stores the packet with the timestamp of the data it was encoded from.
             await
                 _locksProvider
                     .SaveS50HardPacket(
-                        _deviceConfig.S50Version,
-                        _deviceConfig.CurrentWorkItemId,
+                        _deviceConfig.OwnerId,
+                        _deviceConfig.SessionId,
                         encodedPacket,
                         packetData.VersionTimeStamp);
         }

@@ -5,15 +5,15 @@ using JaldaTra.Domain.TimeZones;
 internal class ScheduledPipeline : QueueProcessor<LockRequest>
 {
     private readonly IDeviceSession2        cacheOptions;
-    private readonly LockCatalog         lockCatalog;
+    private readonly ILockQueryService   lockCatalog;
     private readonly IDeviceSession         appContext;
     private readonly ITimeZonesProvider  timeZonesProvider;
     private readonly IBlocklistsProvider blocklistsProvider;
-    private readonly PageIndex           pageIndex;
+    private readonly IDeviceRegistrationService pageIndex;
     private          TimeSpan?           scheduledTime;
 
-    public ScheduledPipeline(IDeviceSession2 cacheOptions, IDeviceSession appContext, LockCatalog lockCatalog,
-              PageIndex pageIndex, ITimeZonesProvider timeZonesProvider, IBlocklistsProvider blocklistsProvider,
+    public ScheduledPipeline(IDeviceSession2 cacheOptions, IDeviceSession appContext, ILockQueryService lockCatalog,
+              IDeviceRegistrationService pageIndex, ITimeZonesProvider timeZonesProvider, IBlocklistsProvider blocklistsProvider,
               IClientEvents eventSource)
         : base(eventSource)
     {
@@ -30,11 +30,11 @@ internal class ScheduledPipeline : QueueProcessor<LockRequest>
         // An empty queue still signals hr() on the context but never sets the running flag.
         if (pending.IsEmpty)
         {
-            Context().hr();
+            Context().OnLockProgrammingFinished();
             return;
         }
 
-        SetRunning(true);
+        IsRunning = true;
         // Cancellation is reset before processing so this run starts with a fresh token.
         ResetCancellation();
         await ProcessAsync(cancellation.Token);
@@ -46,8 +46,8 @@ internal class ScheduledPipeline : QueueProcessor<LockRequest>
         {
         }
 
-        SetRunning(false);
-        Context().hr();
+        IsRunning = false;
+        Context().OnLockProgrammingFinished();
     }
 
     protected override Task HandleFailureAsync(LockRequest item, Exception exception)
@@ -56,16 +56,16 @@ internal class ScheduledPipeline : QueueProcessor<LockRequest>
         // ToProgrammingException.
         if (exception is SendCommandException sendCommandException)
         {
-            results.Add(ErrorReport.a(
-                            item.c(),
-                            item.h(),
+            results.Add(ErrorReport.CreateFromException(
+                            item.Reference,
+                            item.OwnerId,
                             sendCommandException));
         }
         else
         {
-            results.Add(ErrorReport.a(
-                            item.c(),
-                            item.h(),
+            results.Add(ErrorReport.CreateFromException(
+                            item.Reference,
+                            item.OwnerId,
                             exception.ToProgrammingException()));
         }
         return Task.CompletedTask;

@@ -4,29 +4,29 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-internal class SyncPipeline(IDeviceSession2 cacheOptions, IDeviceSession appContext, LockCatalog lockCatalog, PageIndex pageIndex, IClientEvents eventSource) : QueueProcessor<LockRequest>(eventSource) {
+internal class SyncPipeline(IDeviceSession2 cacheOptions, IDeviceSession appContext, ILockQueryService lockCatalog, IDeviceRegistrationService pageIndex, IClientEvents eventSource) : QueueProcessor<LockRequest>(eventSource) {
     private readonly IDeviceSession2 cacheOptions = cacheOptions;
     private readonly IDeviceSession appContext = appContext;
-    private readonly LockCatalog lockCatalog = lockCatalog;
-    private readonly PageIndex pageIndex = pageIndex;
+    private readonly ILockQueryService lockCatalog = lockCatalog;
+    private readonly IDeviceRegistrationService pageIndex = pageIndex;
 
     public override async Task ProcessQueueAsync() {
         if (!pending.IsEmpty) {
-            this.SetRunning(true);
+            this.IsRunning = true;
             // Reset before reading the token so an earlier cancellation does not stop this run.
             this.ResetCancellation();
             await this.ProcessAsync(cancellation.Token);
-            this.SetRunning(false);
-            this.Context().hd();
+            this.IsRunning = false;
+            this.Context().PrepareProgramming();
         } else {
-            this.Context().hd();
+            this.Context().PrepareProgramming();
         }
     }
 
     protected override Task HandleFailureAsync(LockRequest config, Exception exception) {
         // Recording the failure instead of rethrowing lets the remaining devices in the batch
         // still run.
-        results.Add(ErrorReport.a(config.c(), config.h(), exception.ToProgrammingException()));
+        results.Add(ErrorReport.CreateFromException(config.Reference, config.OwnerId, exception.ToProgrammingException()));
         return Task.CompletedTask;
     }
 

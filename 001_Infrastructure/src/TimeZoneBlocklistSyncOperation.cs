@@ -7,13 +7,13 @@ using JaldaTra.Shared.Locks;
 /// </summary>
 /// <param name="config">Device configuration that identifies the lock.</param>
 /// <param name="pageSource">Target that receives the loaded values.</param>
-/// <param name="catalog">Catalog used to load the lock entry.</param>
+/// <param name="catalog">Query service used to load the lock entry.</param>
 /// <param name="timeZonesProvider">Provider used to fetch time-zone data, when present.</param>
 /// <param name="blocklistsProvider">Provider used to fetch blocklist data, when present.</param>
 internal sealed class TimeZoneBlocklistSyncOperation(
     LockRequest config,
     PageSource pageSource,
-    LockCatalog catalog,
+    ILockQueryService catalog,
     ITimeZonesProvider timeZonesProvider,
     IBlocklistsProvider blocklistsProvider)
     : IConnectionChecker
@@ -26,14 +26,14 @@ internal sealed class TimeZoneBlocklistSyncOperation(
     public async Task<bool> CheckAsync(CancellationToken cancellationToken)
     {
         cancellationToken.ThrowIfCancellationRequested();
-        // The entry is loaded first because the blocklist fetch below is keyed by its a() value.
-        var entry = await catalog.qg(config.h(), config.e(), config.f());
-        // Programming work stores the entry's c() value through d; every other work type stores it
+        // The entry is loaded first because the blocklist fetch below is keyed by its blocklist value.
+        var entry = await catalog.GetLockDevice(config.OwnerId, config.SessionId, config.Kind);
+        // Programming work stores the entry's version through d; every other work type stores it
         // through e.
-        if (config.a() != WorkType.Programming)
-            pageSource.e(entry.c());
+        if (config.Operation != WorkType.Program)
+            pageSource.e(entry.Slot);
         else
-            pageSource.d(entry.c());
+            pageSource.d(entry.Slot);
 
         // Each provider may be null; a missing one skips its packets and the step still returns
         // true.
@@ -41,7 +41,7 @@ internal sealed class TimeZoneBlocklistSyncOperation(
         {
             // Checked before each fetch, so cancellation stops the run between fetches.
             cancellationToken.ThrowIfCancellationRequested();
-            var timeZones = await timeZonesProvider.GetTimeZoneDstPacket(config.b());
+            var timeZones = await timeZonesProvider.GetTimeZoneDstPacket(config.Notes);
             pageSource.h(timeZones.Packet);
             pageSource.b(timeZones.Version);
         }
@@ -49,7 +49,7 @@ internal sealed class TimeZoneBlocklistSyncOperation(
         if (blocklistsProvider is not null)
         {
             cancellationToken.ThrowIfCancellationRequested();
-            var blocklist = await blocklistsProvider.GetBlocklistPacket(entry.a());
+            var blocklist = await blocklistsProvider.GetBlocklistPacket(entry.Level);
             pageSource.b(blocklist.FullPacket);
             pageSource.a(blocklist.Version);
             pageSource.a(blocklist.IncrementPacket);
