@@ -27,7 +27,8 @@ internal class ScheduledPipeline : QueueProcessor<LockRequest>
 
     public override async Task ProcessQueueAsync()
     {
-        // An empty queue still signals hr() on the context but never sets the running flag.
+        // An empty queue still signals the end of the run on the context but never sets the running
+        // flag.
         if (pending.IsEmpty)
         {
             Context().OnLockProgrammingFinished();
