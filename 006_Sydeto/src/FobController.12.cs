@@ -276,4 +276,88 @@ public partial class FobController : EventSourceBase, IDisposable
 
         return result;
     }
+
+    /// <summary>
+    /// As SerialLink.Connect and EventHub.OpenPort: keeps the port name, and unless another open
+    /// is running, configures and opens a closed port, then closes it again if the device does
+    /// not answer the probe (ProcessFobSession, command 10). No error is reported; callers check
+    /// IsConnected.
+    /// </summary>
+    public ValueErrorScope<string> Open(string portName, string settings)
+    {
+        ValueErrorScope<string> result = new ValueErrorScope<string>();
+        CommandName = portName;
+        if (isReading || serialPort == null || string.IsNullOrEmpty(portName))
+        {
+            return result;
+        }
+        isReading = true;
+        try
+        {
+            if (!serialPort.IsOpen)
+            {
+                serialPort.PortName = portName;
+                serialPort.BaudRate = 115200;
+                serialPort.DataBits = 8;
+                serialPort.StopBits = StopBits.One;
+                serialPort.Parity = Parity.None;
+                serialPort.Handshake = Handshake.RequestToSend;
+                serialPort.ReadBufferSize = ReadBufferSize;
+                serialPort.WriteTimeout = 500;
+                if (isEnabled)
+                {
+                    try
+                    {
+                        serialPort.Open();
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+                // The port is closed again if the device does not answer.
+                if (serialPort.IsOpen && ProcessFobSession().HasError())
+                {
+                    serialPort.Close();
+                }
+            }
+            isOpen = serialPort.IsOpen;
+        }
+        catch (Exception)
+        {
+            isOpen = false;
+        }
+        finally
+        {
+            // Cleared even after an exception, or every later Open would return at the check.
+            isReading = false;
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// As SerialLink.Disconnect and EventHub.CloseConnection: always succeeds.
+    /// </summary>
+    public ValueErrorScope<bool> Close()
+    {
+        ValueErrorScope<bool> result = new ValueErrorScope<bool>();
+        result.Value = true;
+        if (serialPort != null && serialPort.IsOpen)
+        {
+            serialPort.Close();
+        }
+        isOpen = false;
+        SetIsRunning(false);
+        return result;
+    }
+
+    public ValueErrorScope<string> Disconnect()
+    {
+        ValueErrorScope<string> result = new ValueErrorScope<string>();
+        ValueErrorScope<bool> closed = Close();
+        if (closed.HasError())
+        {
+            result.Error.CopyFrom(closed.Error);
+        }
+        return result;
+    }
 }

@@ -376,4 +376,14 @@ public partial class FobController : EventSourceBase, IDisposable
 
         return result;
     }
+
+    /// <summary>
+    /// A change whose start and end are the same carries no period, so a list of only such
+    /// changes is sent as the empty table.
+    /// </summary>
+    private static bool Matches(object item)
+    {
+        ciDaylightChange change = (ciDaylightChange)item;
+        return change.StartTimeUTC == change.EndTimeUTC;
+    }
 }

@@ -254,4 +254,68 @@ public partial class FobController : EventSourceBase, IDisposable
 		{
 		}
 	}
+
+	/// <summary>
+	/// As EventHub.HandleFrame: the length field counts the frame's characters (the builders
+	/// write 32 plus the payload), and the CRC-16 covers everything before the last four. The
+	/// message handed on is the frame without length and CRC: type at 0-1, counter at 16-23,
+	/// payload from 24. Type 25 (0x19) is an acknowledgement, kept in ownerId for the waiting
+	/// request; type 26 (0x1a) is an event whose kind sits where EventHub reads it (22-23); every
+	/// other message is a reply, kept in authToken, and type 1 is also handed on as event 42.
+	/// </summary>
+	private void ParseMessage(string frame)
+	{
+		// A frame needs more than the 4-character length field and the 2-character type.
+		if (frame.Length <= 6)
+		{
+			return;
+		}
+		int frameLength = Convert.ToInt32(frame.Substring(0, 4), 16);
+		if (frameLength != frame.Length)
+		{
+			StartWorker(this, ColumnKind.Column0, string.Format("Uart viestin pituus Fail,oli {0} pitäisi olla {1}. Viesti= {2}", frame.Substring(0, 4), frame.Length.ToString("X4"), frame));
+			return;
+		}
+		byte[] checkedData = HexCodec.GetUtf8Bytes(frame.Substring(0, frameLength - 4));
+		ushort receivedCrc = Convert.ToUInt16(frame.Substring(frameLength - 4, 4), 16);
+		uint computedCrc = Crc16.ComputeCrc16(checkedData);
+		if (receivedCrc != computedCrc)
+		{
+			StartWorker(this, ColumnKind.Column0, string.Format("Uart viestin CRC Fail,oli {0} pitäisi olla {1}. Viesti= {2}", frame.Substring(frameLength - 4, 4), computedCrc.ToString("X4"), frame));
+			return;
+		}
+		string message = frame.Substring(4, frameLength - 8);
+		int messageType = Convert.ToInt32(message.Substring(0, 2), 16);
+		switch (messageType)
+		{
+			case 25:
+				ownerId = message;
+				return;
+			case 26:
+				if (message.Length < 24)
+				{
+					return;
+				}
+				switch (message.Substring(22, 2))
+				{
+					case "01":
+						StartWorker(this, ColumnKind.Column53, message);
+						return;
+					case "04":
+						StartWorker(this, ColumnKind.Column54, message);
+						return;
+					case "06":
+						StartWorker(this, ColumnKind.Column55, message);
+						return;
+				}
+				return;
+			case 1:
+				authToken = message;
+				StartWorker(this, ColumnKind.Column42, message);
+				return;
+			default:
+				authToken = message;
+				return;
+		}
+	}
 }

@@ -178,4 +178,22 @@ public partial class FobController : EventSourceBase, IDisposable
         result = AesStringCipher.EncryptText(frame, key, iv);
         return result;
     }
+
+    /// <summary>
+    /// The host's half of the key exchange, as far as this code shows it: a fresh secp256r1 key
+    /// pair from EcdhHelper, whose compressed public key (its last 66 hex characters) is handed
+    /// back. How the device answers and how the shared secret becomes DeviceId are not in this
+    /// code, so DeviceId stays unset and signed requests stop at "No communication crypt key".
+    /// </summary>
+    public ValueErrorScope<string> BuildAuthToken()
+    {
+        ValueErrorScope<string> result = new ValueErrorScope<string>();
+        string keyPair = EcdhHelper.GenerateKeyPair();
+        result.Value = keyPair.Substring(keyPair.Length - 66);
+        if (DeviceId == null)
+        {
+            result.Error.Report(-1, "No communication crypt key");
+        }
+        return result;
+    }
 }

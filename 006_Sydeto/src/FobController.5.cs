@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Security.Cryptography;
 using System.Threading;
 using Sydeto.P10if;
@@ -144,6 +145,178 @@ public partial class FobController :
             res = SendCommand(this, telegram, RequestCounter, timeo, false);
         }
         return res;
+    }
+
+    /// <summary>
+    /// As EventHub.SendCommandWithRetry: at most two attempts of 300 ticks; only the listed codes
+    /// get a 100 ms pause and a second try.
+    /// </summary>
+    public ValueErrorScope<string> SendRequest(FobController sender, string telegram, int counter, bool noReply = false)
+    {
+        ValueErrorScope<string> result = new ValueErrorScope<string>();
+        for (int attempt = 0; attempt < 2; attempt++)
+        {
+            result = SendCommand(sender, telegram, counter, 300, noReply);
+            if (!result.HasError())
+            {
+                return result;
+            }
+            if (result.Error.Code == 2596 || result.Error.Code == 2598 || result.Error.Code == 2607 || result.Error.Code == 2614 || result.Error.Code == 2615 || result.Error.Code == 2616)
+            {
+                Pause(100);
+            }
+            else
+            {
+                return result;
+            }
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// Writes the framed telegram and waits up to maxWait ticks of 10 ms, as EventHub.SendCommand
+    /// and SerialLink.ExchangeFrame do. The telegram goes through the client session when there is
+    /// one, else through the hub, else through the serial port, which is reopened if closed. The
+    /// sender is the controller the telegram was built for; replies come to this one.
+    /// ParseMessage leaves the last reply in authToken and the last acknowledgement in ownerId; a
+    /// reply whose counter (characters 16-23) is this request's, or of type "0d", becomes the
+    /// value. An acknowledgement of this counter carries the status at 24-27: "0000" ends the wait
+    /// without a value, any other is the device code.
+    /// </summary>
+    public ValueErrorScope<string> SendCommand(FobController sender, string telegram, int counter, int maxWait, bool noReply = false)
+    {
+        int waited = 0;
+        ValueErrorScope<string> result = new ValueErrorScope<string>();
+        // The telegram needs at least STX, the length and the command.
+        if (telegram == null || telegram.Length <= 7)
+        {
+            return result;
+        }
+        // One request at a time owns the link, including any reopen.
+        lock (sendQueue)
+        {
+            try
+            {
+                if (Session == null && context == null && !serialPort.IsOpen)
+                {
+                    Open(CommandName, "");
+                    if (!serialPort.IsOpen)
+                    {
+                        result.Error.Report(307, ErrorMessages.GetErrorMessage(307));
+                        return result;
+                    }
+                }
+                if (Session != null && !Session.IsReady())
+                {
+                    result.Error.Report(307, ErrorMessages.GetErrorMessage(307));
+                    return result;
+                }
+                try
+                {
+                    if (Session != null)
+                    {
+                        Session.LoadAsync(telegram).GetAwaiter().GetResult();
+                    }
+                    else if (context != null)
+                    {
+                        // The hub carries the telegram, without STX and ETX, in its own frame
+                        // "1d", and hands the reply back in a frame of type 29 (0x1d) to its
+                        // Channel, which is this controller, through ProcessBuffer.
+                        ValueErrorScope<string> written = context.SendFrame(this, "1d", telegram.Substring(1, telegram.Length - 2), 25);
+                        if (written.HasError())
+                        {
+                            return written;
+                        }
+                    }
+                    else
+                    {
+                        serialPort.Write(telegram);
+                    }
+                }
+                catch (IOException)
+                {
+                    // Closing the port makes the next request reopen it.
+                    Close();
+                    result.Error.Report(9999, "");
+                    return result;
+                }
+                // Without a reply the result has neither value nor error.
+                if (noReply || counter <= 1)
+                {
+                    return result;
+                }
+                while (telegram.Length > 0)
+                {
+                    if (Session == null && context == null && !serialPort.IsOpen)
+                    {
+                        result.Error.Report(9999, "");
+                        return result;
+                    }
+                    Pause(10);
+                    waited++;
+                    string reply = authToken;
+                    if (reply.Length > 23)
+                    {
+                        int replyCounter = Convert.ToInt32(reply.Substring(16, 8), 16);
+                        if (replyCounter == counter || reply.Substring(0, 2) == "0d")
+                        {
+                            result.Value = reply;
+                            authToken = "";
+                            telegram = "";
+                        }
+                    }
+                    string ack = ownerId;
+                    if (ack.Length > 27)
+                    {
+                        int ackCounter = Convert.ToInt32(ack.Substring(16, 8), 16);
+                        string status = ack.Substring(24, 4);
+                        if (ackCounter != counter)
+                        {
+                            // An acknowledgement of another request is dropped so a later one
+                            // can be read.
+                            ownerId = "";
+                        }
+                        else if (status == "0000")
+                        {
+                            ownerId = "";
+                            telegram = "";
+                        }
+                        else
+                        {
+                            // The status is the device code "TTEE", e.g. "100c" gives 4108.
+                            int code = Convert.ToInt32(status, 16);
+                            string message = ErrorMessages.GetErrorMessage(code);
+                            if (message == null || message.Length < 1)
+                            {
+                                message = ErrorMessages.GetErrorMessage(-1);
+                            }
+                            ownerId = "";
+                            telegram = "";
+                            result.Error.Report(code, message);
+                        }
+                    }
+                    if (telegram.Length > 0 && waited >= maxWait)
+                    {
+                        result.Error.Report(338, ErrorMessages.GetErrorMessage(338));
+                        if (Session == null && context == null)
+                        {
+                            // Unsent output is dropped so it does not precede the next telegram.
+                            serialPort.DiscardOutBuffer();
+                        }
+                        return result;
+                    }
+                }
+            }
+            catch (IOException ex)
+            {
+                result.Error.Report(339, ex.ToString());
+            }
+            catch (Exception ex)
+            {
+                result.Error.Report(339, ex.ToString());
+            }
+        }
+        return result;
     }
 
     public void StartWorker(object sender, ColumnKind kind, string asn)
