@@ -189,25 +189,25 @@ public partial class EventHub : EventSourceBase, IDisposable
 
 				entryId = Convert.ToInt32(data.Substring(0, 8), 16);
 
-				bitResult = GetBitFlag(entryId, 0);
+				bitResult = codec.CheckPrimaryItem(entryId, 0);
 				if (!bitResult.HasError())
 				{
 					oldBit0 = bitResult.Value;
 				}
 
-				bitResult = GetBitFlag(entryId, 1);
+				bitResult = codec.CheckPrimaryItem(entryId, 1);
 				if (!bitResult.HasError())
 				{
 					oldBit1 = bitResult.Value;
 				}
 
-				bitResult = CheckBit(entryId, 0);
+				bitResult = codec.CheckSecondaryItem(entryId, 0);
 				if (!bitResult.HasError())
 				{
 					oldFlag0 = bitResult.Value;
 				}
 
-				bitResult = CheckBit(entryId, 1);
+				bitResult = codec.CheckSecondaryItem(entryId, 1);
 				if (!bitResult.HasError())
 				{
 					oldFlag1 = bitResult.Value;
@@ -215,27 +215,27 @@ public partial class EventHub : EventSourceBase, IDisposable
 
 				// Flags are read before and after removing the entry so that events fire only for
 				// bits whose value changed. A failed read counts as false on both sides.
-				codec.RemoveEntry(data.Substring(8, 8), entryId);
+				codec.RenameItem(data.Substring(8, 8), entryId);
 
-				bitResult = GetBitFlag(entryId, 0);
+				bitResult = codec.CheckPrimaryItem(entryId, 0);
 				if (!bitResult.HasError())
 				{
 					newBit0 = bitResult.Value;
 				}
 
-				bitResult = GetBitFlag(entryId, 1);
+				bitResult = codec.CheckPrimaryItem(entryId, 1);
 				if (!bitResult.HasError())
 				{
 					newBit1 = bitResult.Value;
 				}
 
-				bitResult = CheckBit(entryId, 0);
+				bitResult = codec.CheckSecondaryItem(entryId, 0);
 				if (!bitResult.HasError())
 				{
 					newFlag0 = bitResult.Value;
 				}
 
-				bitResult = CheckBit(entryId, 1);
+				bitResult = codec.CheckSecondaryItem(entryId, 1);
 				if (!bitResult.HasError())
 				{
 					newFlag1 = bitResult.Value;

@@ -138,7 +138,7 @@ public partial class EventHub : EventSourceBase, IDisposable
                 deviceName = frame.Substring(4, frameLength - 8);
                 if (!IsBusy)
                 {
-                    codec.Import(BuildDeviceToken(frame.Substring(4, frameLength - 8)));
+                    codec.RemoveItem(BuildDeviceToken(frame.Substring(4, frameLength - 8)));
                     this.StartWorker(this, InvoiceField.Field42, frame.Substring(4, frameLength - 8));
                 }
                 return;
@@ -152,12 +152,12 @@ public partial class EventHub : EventSourceBase, IDisposable
                     string subType = frame.Substring(26, 2);
                     if (subType == "00" || subType == "19")
                     {
-                        codec.Import(frame.Substring(4, frameLength - 8));
+                        codec.RemoveItem(frame.Substring(4, frameLength - 8));
                         this.StartWorker(this, InvoiceField.Field40, frame.Substring(4, frameLength - 8));
                     }
                     else if (subType == "16")
                     {
-                        codec.Import(frame.Substring(4, frameLength - 8));
+                        codec.RemoveItem(frame.Substring(4, frameLength - 8));
                         this.StartWorker(this, InvoiceField.Field41, frame.Substring(4, frameLength - 8));
                     }
                 }
@@ -241,7 +241,7 @@ public partial class EventHub : EventSourceBase, IDisposable
             case "0a":
                 // The six hex digits at 28 give the number, e.g. "00012c" is 300. The ten
                 // characters at 34 give the entry.
-                codec.RemoveEntry(frame.Substring(34, 10), Convert.ToInt32(frame.Substring(28, 6), 16));
+                codec.RenameItem(frame.Substring(34, 10), Convert.ToInt32(frame.Substring(28, 6), 16));
                 this.StartWorker(this, InvoiceField.Field0, "State Changed:" + frame.Substring(28, frameLength - 32));
                 this.StartWorker(this, InvoiceField.Field47, frame.Substring(28, 6));
                 return;

@@ -14,7 +14,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 
         ValueErrorScope<string> meneva = new ValueErrorScope<string>();
 
-        int adminFobeId = codec.CountTagsByGroup(fobianNumero);
+        int adminFobeId = codec.CountTagsByTag(fobianNumero);
 
         // The payload is 2+8+8+2 hex digits, 10 bytes, so the frame length is 25.
         if (fobianNumero > 0)
@@ -60,9 +60,9 @@ public partial class EventHub : EventSourceBase, IDisposable
     public ValueErrorScope<string> QueryRecord(int avain, int pereParkki, int pyynto)
     {
         ValueErrorScope<string> palautus = new ValueErrorScope<string>();
-        int sekv = GetConfig().CountTagsByCode(avain);
+        int sekv = GetConfig().CountTagsByTag(avain);
 
-        int joranValiLaskuri = GetConfig().CountTagsByKind(sekv);
+        int joranValiLaskuri = GetConfig().CountTagsByName(sekv);
 
         if (joranValiLaskuri > 0)
         {
@@ -445,6 +445,37 @@ public partial class EventHub : EventSourceBase, IDisposable
         paketti = "\u0002" + paketti;
 
         return SendCommandWithRetry(lahettaja, paketti, expectedCount);
+    }
+
+    /// <summary>
+    /// As SerialLink.GetStatus.
+    /// </summary>
+    public ValueErrorScope<string> ReadStatus()
+    {
+        return SendFrame(this, "05", "", 25);
+    }
+
+    /// <summary>
+    /// As SerialLink.WriteConfig: without start, command "01" with the port; with it, "04".
+    /// </summary>
+    public ValueErrorScope<string> ResetChannel(bool start, string portText)
+    {
+        if (!start)
+        {
+            return SendFrame(this, "01", portText, 1);
+        }
+        return SendFrame(this, "04", "", 4);
+    }
+
+    /// <summary>
+    /// The last device message HandleFrame kept (types 1, 2, 12, 13, 16, 20 and 48).
+    /// </summary>
+    public ValueErrorScope<string> GetDeviceState()
+    {
+        return new ValueErrorScope<string>
+        {
+            Value = deviceName
+        };
     }
 
     public static string ErrorText(int koodi)

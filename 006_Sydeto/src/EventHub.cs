@@ -360,11 +360,11 @@ public partial class EventHub : EventSourceBase, IDisposable
 	{
 		Guid guid = new Guid();
 		ValueErrorScope<string> q = new ValueErrorScope<string>();
-		LoadKey(seed);
-		// new Guid(byte[]) throws unless the hash is exactly 16 bytes.
-		guid = new Guid(ComputeKeyHash());
+		e(seed);
+		// As SerialLink.RegisterDevice: new Guid throws unless the seed is a GUID string.
+		guid = new Guid(d());
 		// The "N" format gives 32 hex digits with no hyphens, uppercased here.
-		StoreToken(guid.ToString("N").ToUpper());
+		e(guid.ToString("N").ToUpper());
 		return q;
 	}
 
@@ -372,9 +372,9 @@ public partial class EventHub : EventSourceBase, IDisposable
 	{
 		Guid guid = new Guid();
 		ValueErrorScope<string> q = new ValueErrorScope<string>();
-		LoadKey(seed.ToString());
-		guid = new Guid(ComputeKeyHash());
-		StoreToken(guid.ToString("N").ToUpper());
+		e(seed.ToString());
+		guid = new Guid(d());
+		e(guid.ToString("N").ToUpper());
 		return q;
 	}
 
