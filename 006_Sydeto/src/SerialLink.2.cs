@@ -49,7 +49,8 @@ public partial class SerialLink : EventSourceBase, IDisposable {
             result.Error.Report(-1, "Key not found");
             return result;
         }
-        result = SendPacket("3b", "ffffffffffffffffffff" + base.Connect().ToLower() + suffix, 25, false);
+        // The checked key is sent, as BuildSpecialKey sends its key.
+        result = SendPacket("3b", "ffffffffffffffffffff" + key.ToLower() + suffix, 25, false);
         return result;
     }
 
@@ -161,7 +162,7 @@ public partial class SerialLink : EventSourceBase, IDisposable {
         // lengths, 31 and 32 included, come back unchanged with no error.
         if (result.Value.Length > 32) {
             result.Value = result.Value.Substring(32);
-            PortBase.PortKind kind = base.GetPortKind(result.Value).Value;
+            PortBase.PortKind kind = GetPortKind(result.Value).Value;
             if (kind == PortBase.PortKind.Value1) {
                 // For this port kind, 6 leading and 4 trailing characters around the payload are
                 // removed as well.
@@ -217,5 +218,14 @@ public partial class SerialLink : EventSourceBase, IDisposable {
             frameQueue = new FirmwareUpdater(this, acknowledger);
         }
         return frameQueue.CheckReadiness();
+    }
+
+    /// <summary>
+    /// Which record kind a page holds is not in this code: unsupported, as the Reject methods.
+    /// </summary>
+    private ValueErrorScope<PortBase.PortKind> GetPortKind(string page) {
+        ValueErrorScope<PortBase.PortKind> result = new ValueErrorScope<PortBase.PortKind>();
+        result.Error.Report(-1, "Not supported");
+        return result;
     }
 }

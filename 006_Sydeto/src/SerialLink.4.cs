@@ -245,4 +245,71 @@ public partial class SerialLink : EventSourceBase, IDisposable
 
         return result;
     }
+
+    /// <summary>
+    /// As EventHub.SendCommandWithRetry: at most two exchanges of 300 ticks; only the listed codes
+    /// get a 100 ms pause and a second try.
+    /// </summary>
+    private ValueErrorScope<string> Envelope(string frame, int expectedId, bool noReply)
+    {
+        ValueErrorScope<string> result = new ValueErrorScope<string>();
+        for (int attempt = 0; attempt < 2; attempt++)
+        {
+            result = ExchangeFrame(frame, expectedId, 300, noReply);
+            if (!result.HasError())
+            {
+                return result;
+            }
+            int code = result.Error.Code;
+            if (code != 2596 && code != 2598 && code != 2607 && code != 2614 && code != 2615 && code != 2616)
+            {
+                return result;
+            }
+            WaitMilliseconds(100);
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// As EventHub.HandleFrame: the length field counts bytes, two hex characters each, and the
+    /// CRC-16 covers all but the last four characters. Acknowledgements (type 25) are kept in
+    /// baudText and every other message in payload, where ExchangeFrame looks for them; the
+    /// replies to commands 01, 02 and 04 also refill the acknowledger's lists.
+    /// </summary>
+    private void HandleFrame(string frame)
+    {
+        if (frame.Length <= 6)
+        {
+            return;
+        }
+        int frameLength = 2 * Convert.ToInt32(frame.Substring(0, 4), 16);
+        if (frameLength != frame.Length)
+        {
+            LogAsync(this, ReportField.Field0, string.Format("Uart viestin pituus Fail,oli {0} pitäisi olla {1}. Viesti= {2}", frame.Substring(0, 4), (frame.Length / 2).ToString("X4"), frame));
+            return;
+        }
+        ushort receivedCrc = Convert.ToUInt16(frame.Substring(frameLength - 4, 4), 16);
+        uint computedCrc = Crc16.ComputeCrc16(HexCodec.GetUtf8Bytes(frame.Substring(0, frameLength - 4)));
+        if (receivedCrc != computedCrc)
+        {
+            LogAsync(this, ReportField.Field0, string.Format("Uart viestin CRC Fail,oli {0} pitäisi olla {1}. Viesti= {2}", frame.Substring(frameLength - 4, 4), computedCrc.ToString("X4"), frame));
+            return;
+        }
+        string message = frame.Substring(4, frameLength - 8);
+        switch (Convert.ToInt32(message.Substring(0, 2), 16))
+        {
+            case 25:
+                baudText = message;
+                return;
+            case 1:
+            case 2:
+            case 4:
+                acknowledger.RemoveItem(message);
+                payload = message;
+                return;
+            default:
+                payload = message;
+                return;
+        }
+    }
 }

@@ -163,6 +163,18 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		}
 		return q6Var;
 	}
+	/// <summary>
+	/// As EventHub.DispatchCommand for the fields this link raises: the default field's text goes to
+	/// the message handler; Field20 (link lost) has no handler, as in the hub.
+	/// </summary>
+	internal void ApplyChange(object sender, ReportField field, string value)
+	{
+		if (field == default(ReportField) && logSink != null)
+		{
+			logSink(value);
+		}
+	}
+
 	public void LogAsync(object A_0, ReportField A_1, string A_2)
 	{
 		// Each message runs on its own thread, so listeners may receive messages out of order.
