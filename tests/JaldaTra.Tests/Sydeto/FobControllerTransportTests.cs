@@ -1,0 +1,95 @@
+using System;
+using System.Text;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace JaldaTra.Tests.Sydeto;
+
+/// <summary>
+/// FobController's transport over its client-session seam: what the controller writes is answered
+/// with frames built by hand, which come back through ProcessBuffer and ParseMessage.
+/// </summary>
+public class FobControllerTransportTests
+{
+	// Answers each telegram through the status handler the controller registered.
+	private sealed class AnsweringSession : ClientMessage
+	{
+		private EventHandler<NoticeEventArgs> handler;
+
+		public Func<int, string> Answer = counter => "";
+
+		public bool IsReady() => true;
+
+		public void AddStatusHandler(EventHandler<NoticeEventArgs> value) => handler += value;
+
+		public void RemoveStatusHandler(EventHandler<NoticeEventArgs> value) => handler -= value;
+
+		public Task LoadAsync(string value)
+		{
+			// STX, the 4-character length, then the counter at 16-23 of the header.
+			int counter = Convert.ToInt32(value.Substring(1 + 4 + 16, 8), 16);
+			handler?.Invoke(this, new NoticeEventArgs { Message = Answer(counter) });
+			return Task.CompletedTask;
+		}
+	}
+
+	// A message framed as the device frames it: length in characters, CRC-16, STX and ETX.
+	private static string Frame(string message, bool badCrc = false)
+	{
+		string text = (message.Length + 8).ToString("x4") + message;
+		uint crc = global::Crc16.ComputeCrc16(Encoding.UTF8.GetBytes(text));
+		return "\u0002" + text + (badCrc ? crc ^ 1 : crc).ToString("x4") + "\u0003";
+	}
+
+	private static string Message(string type, int counter, string payload)
+		=> type + "00" + "2000" + "0000003c" + counter.ToString("x8") + payload;
+
+	[Fact]
+	public void ReplyWithTheRequestsCounterIsTheResult()
+	{
+		var session = new AnsweringSession();
+		// A stray reply to another request comes first and is passed over.
+		session.Answer = counter => Frame(Message("0c", counter + 5, "11111111")) + Frame(Message("0c", counter, "2a3b4c5d"));
+		var controller = new FobController(false, null, session);
+
+		ValueErrorScope<string> result = controller.BuildFramedRequest("0c", "", 12);
+
+		Assert.False(result.HasError());
+		Assert.Equal("2a3b4c5d", result.Value.Substring(24));
+	}
+
+	[Theory]
+	[InlineData("badCrc")]
+	[InlineData("stray")]
+	[InlineData("silent")]
+	public void OnlyAnIntactReplyOfThisRequestEndsTheWait(string answer)
+	{
+		var session = new AnsweringSession();
+		session.Answer = counter => answer switch
+		{
+			"badCrc" => Frame(Message("0c", counter, "2a3b4c5d"), badCrc: true),
+			"stray" => Frame(Message("0c", counter + 1, "2a3b4c5d")),
+			_ => "",
+		};
+		var controller = new FobController(false, null, session);
+
+		ValueErrorScope<string> result = controller.SendCommand(controller, Frame(Message("0c", 7, "")), 7, 20);
+
+		Assert.Equal(338, result.Error.Code);
+		Assert.Null(result.Value);
+	}
+
+	[Fact]
+	public void AcknowledgementStatusIsTheDeviceCode()
+	{
+		var session = new AnsweringSession();
+		// An acknowledgement (type 19) carries the status after the counter: fob type 0x10, error
+		// 0x0c.
+		session.Answer = counter => Frame(Message("19", counter, "100c"));
+		var controller = new FobController(false, null, session);
+
+		ValueErrorScope<string> result = controller.BuildFramedRequest("31", "", 31);
+
+		Assert.Equal(4108, result.Error.Code);
+	}
+}
