@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -91,5 +92,18 @@ public class FobControllerTransportTests
 		ValueErrorScope<string> result = controller.BuildFramedRequest("31", "", 31);
 
 		Assert.Equal(4108, result.Error.Code);
+	}
+
+	[Fact]
+	public void KeyExitEventReachesTheController()
+	{
+		var controller = new FobController(false, null, new AnsweringSession());
+		var closed = new ManualResetEventSlim();
+		controller.AddResized(sender => closed.Set());
+
+		// An event (type 1a) whose kind, read where EventHub reads it (22-23), is 06: key exit.
+		controller.ProcessBuffer(Frame(Message("1a", 0x06, "")));
+
+		Assert.True(closed.Wait(TimeSpan.FromSeconds(5)));
 	}
 }
