@@ -60,39 +60,39 @@ internal class CommandRouter
 		switch (this.Kind)
 		{
 		case StatusCode.None:
-			this.Owner.RaiseItemRemoved(this.Name);
+			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
 			return;
 		case StatusCode.Activated:
 		case StatusCode.Validated:
 			break;
 		case StatusCode.Unknown:
-			this.Owner.RaiseItemAdded(this.Name);
+			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
 			return;
 		case StatusCode.Ready:
-			this.Owner.Notify(this.Name, this.Value);
+			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
 			return;
 		case StatusCode.Started:
 			this.Owner.RaiseSaved();
 			return;
 		case StatusCode.Stopped:
-			this.Owner.Route(this.Name, this.Value);
+			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
 			return;
 		case StatusCode.Paused:
-			// Paused and Rejected share this handler, just as Resumed and Cancelled both call
-			// Finish.
-			this.Owner.NotifyMessage(this.Name);
+			// Notices without a handler of their own reach the owner's ChangeTracker handlers with
+			// their kind, name and value.
+			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
 			return;
 		case StatusCode.Resumed:
-			this.Owner.Finish();
+			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
 			return;
 		case StatusCode.Queued:
-			this.Owner.OnSettingsChanged(this.Name, this.Value);
+			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
 			return;
 		case StatusCode.Dequeued:
 			this.Owner.RaiseOpened();
 			return;
 		case StatusCode.Sent:
-			this.Owner.Dispatch((object)this.Name);
+			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
 			return;
 		case StatusCode.Received:
 			// Only the constructor taking ref flag sets Change, so elsewhere this passes null.
@@ -101,56 +101,56 @@ internal class CommandRouter
 		case StatusCode.Acknowledged:
 			break;
 		case StatusCode.Rejected:
-			this.Owner.NotifyMessage(this.Name);
+			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
 			return;
 		case StatusCode.Timeout:
 			// No constructor sets Enabled, so it is false unless assigned directly.
 			this.Owner.WriteRecord(this.Name, this.Value, this.Text, this.Flag, this.Extra, this.Enabled);
 			return;
 		case StatusCode.Cancelled:
-			this.Owner.Finish();
+			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
 			return;
 		case StatusCode.Failed:
 			this.Owner.RaiseClosed();
 			return;
 		case StatusCode.Retried:
-			this.Owner.IncrementCount();
+			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
 			return;
 		case StatusCode.Skipped:
 		case StatusCode.Completed:
 			return;
 		case StatusCode.Archived:
-			this.Owner.RunPolling();
+			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
 			return;
 		case StatusCode.Restored:
-			this.Owner.OnErrorRaised(this.Name);
+			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
 			return;
 		case StatusCode.Deleted:
-			this.Owner.ClassifyCode(this.Name);
+			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
 			return;
 		case StatusCode.Locked:
-			this.Owner.IncrementTotal();
+			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
 			return;
 		case StatusCode.Unlocked:
-			this.Owner.ForwardMessage(this.Name);
+			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
 			return;
 		case StatusCode.Expired:
-			this.Owner.RaiseItemUpdated(this.Name);
+			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
 			return;
 		case StatusCode.Renewed:
-			this.Owner.RaiseError(this.Name, this.Value);
+			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
 			return;
 		case StatusCode.Suspended:
-			this.Owner.RaiseInfo(this.Name);
+			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
 			return;
 		case StatusCode.Deactivated:
-			this.Owner.RaiseDebug(this.Name);
+			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
 			return;
 		case StatusCode.Invalidated:
-			this.Owner.RaisePair(this.Name, this.Value);
+			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
 			return;
 		case StatusCode.Synced:
-			this.Owner.RaiseWarning(this.Name);
+			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
 			return;
 		default:
 			return;

@@ -18,13 +18,13 @@ public partial class DeviceFrameArgs : EventArgs
 		bool result = false;
 		boundDevice = device;
 		boundOptions = options;
-		if (Process().HasError())
+		if (Connect().HasError())
 		{
 			return result;
 		}
 		autoReconnect = true;
 		result = true;
-		Ping();
+		MatchDefault();
 		return result;
 	}
 
@@ -80,7 +80,7 @@ public partial class DeviceFrameArgs : EventArgs
 				}
 				if (IsConnected)
 				{
-					if (Process().HasError())
+					if (Connect().HasError())
 					{
 						serialPort.Close();
 					}
@@ -94,7 +94,7 @@ public partial class DeviceFrameArgs : EventArgs
 			{
 				isDone = false;
 				RequestAllStatuses();
-				HandleSerialData(this, new MessageEventArgs("", "", StatusCode.Failed));
+				receivedHandler?.Invoke(this, new MessageEventArgs("", "", StatusCode.Failed));
 				IsEnabled = false;
 			}
 		}
@@ -102,7 +102,7 @@ public partial class DeviceFrameArgs : EventArgs
 		{
 			isDone = false;
 			RequestAllStatuses();
-			HandleSerialData(this, new MessageEventArgs("", "", StatusCode.Failed));
+			receivedHandler?.Invoke(this, new MessageEventArgs("", "", StatusCode.Failed));
 			IsEnabled = false;
 		}
 		finally

@@ -43,12 +43,12 @@ public partial class DeviceFrameArgs : EventArgs
 		Parser.SetStatus(message.Substring(52, 16).CompareTo("0000000000000000") != 0 ? message.Substring(52, 16).ToUpper() : "", message.Substring(68, 10).ToUpper());
 		Options.OnKeyUpdate(message.Substring(0, 16).CompareTo("0000000000000000") != 0 ? message.Substring(0, 16).ToUpper() : "", message.Substring(16, 10).ToUpper());
 		Source.HandleInput(message.Substring(26, 16).CompareTo("0000000000000000") != 0 ? message.Substring(26, 16).ToUpper() : "", message.Substring(42, 10).ToUpper());
-		Source = message.Substring(130, 2);
+		LockStatus = message.Substring(130, 2);
 		if (receivedBytes > 19)
 		{
-			if (Source.CompareTo("01") != 0 || !Options.IsKeyLoaded)
+			if (LockStatus.CompareTo("01") != 0 || !Options.IsKeyLoaded)
 			{
-				Payload = Source;
+				Payload = LockStatus;
 				return;
 			}
 			if (configured || receivedHandler == null)
@@ -56,16 +56,16 @@ public partial class DeviceFrameArgs : EventArgs
 				return;
 			}
 			// Payload holds the last status, so the notice fires once per change to "01".
-			if (Payload != null && Payload.CompareTo(Source) == 0)
+			if (Payload != null && Payload.CompareTo(LockStatus) == 0)
 			{
 				return;
 			}
 			receivedHandler.Invoke(this, new MessageEventArgs("", "", StatusCode.Sent));
-			Payload = Source;
+			Payload = LockStatus;
 		}
 		else
 		{
-			if (Source.CompareTo("01") != 0 || !Options.IsKeyLoaded || configured || receivedHandler == null)
+			if (LockStatus.CompareTo("01") != 0 || !Options.IsKeyLoaded || configured || receivedHandler == null)
 			{
 				return;
 			}

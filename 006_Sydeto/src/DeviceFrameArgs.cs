@@ -44,7 +44,7 @@ public partial class DeviceFrameArgs : EventArgs
     set => replyBuffer = value;
   }
 
-  public string Source
+  public string LockStatus
   {
     get => this.frameStart;
     set => frameStart = value;

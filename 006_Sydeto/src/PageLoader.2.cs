@@ -22,7 +22,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 			}
 			else
 			{
-				result.Value = ((Record)entries[listNum]).Width;
+				result.Value = ((Record)entries[listNum]).Flags;
 			}
 		}
 		else
@@ -46,8 +46,8 @@ public partial class PageLoader : EventSourceBase, IDisposable
 			}
 			else
 			{
-				// Tests bit 0x10 of Width. For example, 0x13 gives true and 0x0F gives false.
-				result.Value = (((Record)entries[num]).Width & 0x10) == 16;
+				// Tests bit 0x10 of Flags. For example, 0x13 gives true and 0x0F gives false.
+				result.Value = (((Record)entries[num]).Flags & 0x10) == 16;
 			}
 		}
 		else
@@ -175,7 +175,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 					int target = Convert.ToInt32(e.Title().Substring(6, 6), 16);
 					for (int index = 0; index < 6; index++)
 					{
-						if (GetRecordValue(index).Value == target)
+						if (GetDeviceCount(index).Value == target)
 						{
 							// Becomes the two-digit index of the matching record, e.g. 3 gives
 							// "03". If several records match, the last one wins. With no match the
@@ -274,6 +274,17 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		if (!accessAllowedByLL)
 		{
 			backend.SetBusy(true);
+		}
+	}
+	/// <summary>
+	/// A timed-out notice goes to the Ab handlers, the only ones taking its six values; enabled is
+	/// passed as the count (1 or 0).
+	/// </summary>
+	internal void WriteRecord(string name, string value, string text, bool flag, string extra, bool enabled)
+	{
+		if (abHandlers != null)
+		{
+			abHandlers(name, value, text, flag, extra, enabled ? 1 : 0);
 		}
 	}
 	internal void RaiseClosed()

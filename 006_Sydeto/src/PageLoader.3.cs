@@ -31,10 +31,10 @@ public partial class PageLoader : EventSourceBase, IDisposable
 			// A failure other than code 210 is retried once, and a second failure ends the page. A
 			// 210 failure is not retried, and the loop moves on to the next line. The returned
 			// result is the one from the last line sent.
-			result = backend.TransmitText(lines[index]);
+			result = backend.WriteDataBlock(lines[index]);
 			if (result.HasError() && result.Error.Code != 210)
 			{
-				result = backend.TransmitText(lines[index]);
+				result = backend.WriteDataBlock(lines[index]);
 				if (result.HasError())
 				{
 					return result;
@@ -63,32 +63,32 @@ public partial class PageLoader : EventSourceBase, IDisposable
 
 	public ValueErrorScope<string> LookupEntryById(int code, Guid primary, Guid secondary, string extra)
 	{
-		return LookupEntryByKey(Convert.ToString(code, 16).PadLeft(6, '0').Substring(0, 6).ToLower(), primary.ToString(), secondary.ToString(), extra);
+		return GetEntryByKey(Convert.ToString(code, 16).PadLeft(6, '0').Substring(0, 6).ToLower(), primary.ToString(), secondary.ToString(), extra);
 	}
 
 	public ValueErrorScope<string> LookupEntry(int code, string primary, string secondary, string extra)
 	{
-		return LookupEntryByKey(Convert.ToString(code, 16).PadLeft(6, '0').Substring(0, 6).ToLower(), primary, secondary, extra);
+		return GetEntryByKey(Convert.ToString(code, 16).PadLeft(6, '0').Substring(0, 6).ToLower(), primary, secondary, extra);
 	}
 
 	public ValueErrorScope<string> LookupEntryByGuid(string key, Guid primary, Guid secondary, string extra)
 	{
-		return LookupEntryByKey(key, primary.ToString(), secondary.ToString(), extra);
+		return GetEntryByKey(key, primary.ToString(), secondary.ToString(), extra);
 	}
 
 	public ValueErrorScope<string> FindEntryById(int code, Guid primary, Guid secondary, string extra)
 	{
-		return FindEntryByKey(Convert.ToString(code, 16).PadLeft(6, '0').Substring(0, 6).ToLower(), primary.ToString(), secondary.ToString(), extra);
+		return GetEntryByKey(Convert.ToString(code, 16).PadLeft(6, '0').Substring(0, 6).ToLower(), primary.ToString(), secondary.ToString(), extra);
 	}
 
 	public ValueErrorScope<string> FindEntry(int code, string primary, string secondary, string extra)
 	{
-		return FindEntryByKey(Convert.ToString(code, 16).PadLeft(6, '0').Substring(0, 6).ToLower(), primary, secondary, extra);
+		return GetEntryByKey(Convert.ToString(code, 16).PadLeft(6, '0').Substring(0, 6).ToLower(), primary, secondary, extra);
 	}
 
 	public ValueErrorScope<string> FindEntryByGuid(string key, Guid primary, Guid secondary, string extra)
 	{
-		return FindEntryByKey(key, primary.ToString(), secondary.ToString(), extra);
+		return GetEntryByKey(key, primary.ToString(), secondary.ToString(), extra);
 	}
 
 	public ValueErrorScope<string> GetModel(string value)
@@ -200,7 +200,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
-		result = backend.Source.a(base.a(), value);
+		result = backend.Source.a(base.d(), value);
 		return result;
 	}
 
@@ -212,7 +212,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
-		result = backend.Source.a(base.a(), value, suffix);
+		result = backend.Source.a(base.d(), value, suffix);
 		return result;
 	}
 
@@ -236,16 +236,16 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		}
 		else
 		{
-			result = backend.RequestInfo(request);
+			result = backend.ReadDataBlock(request);
 		}
 		if (result.HasError())
 		{
 			return result;
 		}
-		// r runs only on a reply with no error that carries a value.
+		// GetMode runs only on a reply with no error that carries a value.
 		if (result.Value != null)
 		{
-			r(result.Value);
+			GetMode(result.Value);
 		}
 		return result;
 	}

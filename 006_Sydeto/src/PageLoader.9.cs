@@ -56,12 +56,12 @@ public partial class PageLoader : EventSourceBase, IDisposable
 	// Token: 0x060004B7 RID: 1207 RVA: 0x0000ED92 File Offset: 0x0000E192
 	public DefaultErrorScope FindItems(System.Collections.ArrayList items)
 	{
-		return backend.Parser.a(items);
+		return backend.Parser.BuildDaylightData(items);
 	}
 
 	// Token: 0x060004B8 RID: 1208 RVA: 0x0000EDA4 File Offset: 0x0000E1A4
 	public ValueErrorScope<string> FindByDate(DateTime date)
 	{
-		return backend.Parser.a(new DateTime?(date));
+		return backend.Parser.RunExchange(new DateTime?(date));
 	}
 }

@@ -88,6 +88,8 @@ public partial class PageLoader : EventSourceBase, IDisposable
 
     private EventSourceBase.StartedHandler listener;
 
+    private ConnectionManager poller;
+
     private EventSourceBase.LoadState progress;
 
     private EventSourceBase.ChangeHandler resized;

@@ -50,7 +50,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable
             {
                 Thread.Sleep(500);
             }
-            label = backend.PortName;
+            label = backend.PortName2();
         }
         return result;
     }
@@ -73,7 +73,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable
             {
                 Thread.Sleep(500);
             }
-            label = backend.PortName;
+            label = backend.PortName2();
         }
         return result;
     }
@@ -95,7 +95,21 @@ public partial class PageLoader : EventSourceBase, System.IDisposable
             {
                 Thread.Sleep(500);
             }
-            label = backend.PortName;
+            label = backend.PortName2();
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// Opens the backend on the named port, or on the first port that opens when no name is given.
+    /// </summary>
+    private ValueErrorScope<string> EnsureConnection(string portName)
+    {
+        var result = new ValueErrorScope<string>();
+        var opened = backend.IsConnected || (string.IsNullOrEmpty(portName) ? PortFinder.HasAvailablePort(backend) : PortFinder.TryConnect(backend, portName));
+        if (!opened)
+        {
+            result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
         }
         return result;
     }
@@ -202,7 +216,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable
             result.Error.Report(-1, "");
             return result;
         }
-        q(result.Value.Substring(6, result.Value.Length - 10));
+        GetMode(result.Value.Substring(6, result.Value.Length - 10));
         return result;
     }
 
@@ -227,7 +241,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable
             {
                 Thread.Sleep(500);
             }
-            label = backend.PortName;
+            label = backend.PortName2();
         }
         return result;
     }
@@ -261,7 +275,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable
         }
         else
         {
-            result.Value = backend.GetRetryCount();
+            result.Value = backend.GetTimeout();
         }
         return result;
     }

@@ -189,7 +189,7 @@ public class ProtocolSession
                 // handlers are told that pairing data is missing.
                 if (Link.Writer.PrimaryValue != "" && Link.Monitor.SecondaryValue != "" && Status != "")
                 {
-                    Link.Packets.Add(HexCodec.ParseHex(Link.Writer.PrimaryValue), HexCodec.ParseHex(Link.Monitor.SecondaryValue), HexCodec.ParseHex(Status), stamp);
+                    Link.Packets.Initialize(HexCodec.ParseHex(Link.Writer.PrimaryValue), HexCodec.ParseHex(Link.Monitor.SecondaryValue), HexCodec.ParseHex(Status), stamp);
                 }
                 else if (errorHandlers != null)
                 {

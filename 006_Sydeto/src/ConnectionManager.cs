@@ -1,0 +1,43 @@
+using System;
+
+/// <summary>
+/// The poller whose worker thread PageLoader stops and joins (PageLoader.6): it tells its
+/// state-changed handlers what PageLoader.Dispatch takes. Written from PageLoader's calls, with
+/// only those members; nothing in the first commit starts one.
+/// </summary>
+public class ConnectionManager
+{
+    public delegate void StateChangedHandler(object sender, MessageEventArgs e);
+
+    private StateChangedHandler stateChanged;
+
+    private volatile bool running = true;
+
+    public void RemoveStateChanged(StateChangedHandler handler)
+    {
+        stateChanged = (StateChangedHandler)Delegate.Remove(stateChanged, handler);
+    }
+
+    public void Stop()
+    {
+        running = false;
+    }
+
+    public bool IsConnected()
+    {
+        return running;
+    }
+
+    /// <summary>
+    /// Stops polling; with keepHandlers false the handlers are dropped too. True once released.
+    /// </summary>
+    public bool TryRelease(bool keepHandlers)
+    {
+        running = false;
+        if (!keepHandlers)
+        {
+            stateChanged = null;
+        }
+        return true;
+    }
+}
