@@ -3,6 +3,18 @@ using System.Threading;
 
 public partial class SerialLink : EventSourceBase, IDisposable
 {
+	/// <summary>
+	/// What LogAsync hands to a thread of its own (PageLoadRequest), as EventHub.DispatchCommand
+	/// takes it: the default field's text goes to StateChanged; other fields have no handler.
+	/// </summary>
+	internal void DispatchCommand(ReportField field, string data)
+	{
+		if (field == ReportField.Field0 && stateChangedHandler != null)
+		{
+			stateChangedHandler(data);
+		}
+	}
+
 	public event StateChangedHandler StateChanged
 	{
 		add
