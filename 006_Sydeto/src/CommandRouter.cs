@@ -79,11 +79,11 @@ internal class CommandRouter
 			return;
 		case StatusCode.Paused:
 			// Notices without a handler of their own reach the owner's ChangeTracker handlers with
-			// their kind, name and value.
+			// their kind, name and value. Resumed and Cancelled both release the poller (Close).
 			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
 			return;
 		case StatusCode.Resumed:
-			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
+			this.Owner.Close();
 			return;
 		case StatusCode.Queued:
 			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
@@ -108,7 +108,7 @@ internal class CommandRouter
 			this.Owner.WriteRecord(this.Name, this.Value, this.Text, this.Flag, this.Extra, this.Enabled);
 			return;
 		case StatusCode.Cancelled:
-			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
+			this.Owner.Close();
 			return;
 		case StatusCode.Failed:
 			this.Owner.RaiseClosed();

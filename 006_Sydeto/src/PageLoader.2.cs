@@ -31,6 +31,22 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		}
 		return result;
 	}
+	/// <summary>
+	/// The value of one of the six records of the lock list, checked as GetDeviceCount checks.
+	/// </summary>
+	private ValueErrorScope<int> GetRecordValue(int index)
+	{
+		ValueErrorScope<int> result = new ValueErrorScope<int>();
+		if (entries == null || entries.Count != 6 || index >= 6)
+		{
+			result.Error.Report(-1, "Ei lukkolistaa");
+		}
+		else
+		{
+			result.Value = ((Record)entries[index]).Value;
+		}
+		return result;
+	}
 	public ValueErrorScope<bool> IsDeviceAt(int num)
 	{
 		ValueErrorScope<bool> result = new ValueErrorScope<bool>();
@@ -175,7 +191,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 					int target = Convert.ToInt32(e.Title().Substring(6, 6), 16);
 					for (int index = 0; index < 6; index++)
 					{
-						if (GetDeviceCount(index).Value == target)
+						if (GetRecordValue(index).Value == target)
 						{
 							// Becomes the two-digit index of the matching record, e.g. 3 gives
 							// "03". If several records match, the last one wins. With no match the
