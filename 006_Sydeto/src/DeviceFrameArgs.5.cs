@@ -236,7 +236,10 @@ public partial class DeviceFrameArgs : System.EventArgs
 		}
 		if (length - 10 == 132)
 		{
-			ProcessMessage(frame.Substring(6, 132));
+			// On a thread of its own, as EventHub hands on its events: ProcessMessage may start an
+			// exchange, whose reply this receive handler must be free to read.
+			string message = frame.Substring(6, 132);
+			new System.Threading.Thread(() => ProcessMessage(message)).Start();
 			return;
 		}
 		replyBuffer = frame;

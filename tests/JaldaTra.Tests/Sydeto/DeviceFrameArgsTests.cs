@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Text;
+using System.Threading;
 using Xunit;
 
 namespace JaldaTra.Tests.Sydeto;
@@ -20,25 +21,33 @@ public class DeviceFrameArgsTests
 	}
 
 	[Fact]
-	public void StatusFramesAreCheckedAndReported()
+	public void FramesAreCheckedBeforeTheStatusIsRead()
+	{
+		var link = new DeviceFrameArgs();
+		var notices = new List<StatusCode>();
+		link.AddDataReceivedHandler((sender, e) => { lock (notices) notices.Add(e.Session); });
+
+		// A wrong CRC and a frame cut off by the next STX are dropped; the whole frame after them
+		// reports the lock.
+		link.ParseIncoming(Frame("0a", Status("1122334455667788", "01"), goodCrc: false));
+		string good = Frame("0a", Status("1122334455667788", "01"));
+		link.ParseIncoming(good.Substring(0, 40) + good);
+		Assert.True(SpinWait.SpinUntil(() => { lock (notices) return notices.Count > 0; }, 5000));
+		Assert.Equal(new[] { StatusCode.Sent }, notices);
+		Assert.Equal("01", link.LockStatus);
+	}
+
+	[Fact]
+	public void LockIsReportedOnlyWithAMasterKey()
 	{
 		var link = new DeviceFrameArgs();
 		var notices = new List<StatusCode>();
 		link.AddDataReceivedHandler((sender, e) => notices.Add(e.Session));
-
-		// A wrong CRC, a lock state other than "01" and a frame cut off by the next STX say nothing.
-		link.ParseIncoming(Frame("0a", Status("1122334455667788", "01"), goodCrc: false));
-		link.ParseIncoming(Frame("0a", Status("1122334455667788", "00")));
+		link.ProcessMessage(Status("1122334455667788", "00"));
+		link.ProcessMessage(Status("0000000000000000", "01"));
 		Assert.Empty(notices);
-
-		string good = Frame("0a", Status("1122334455667788", "01"));
-		link.ParseIncoming(good.Substring(0, 40) + good);
+		link.ProcessMessage(Status("1122334455667788", "01"));
 		Assert.Equal(new[] { StatusCode.Sent }, notices);
-		Assert.Equal("01", link.LockStatus);
-
-		// Without a master key the lock present is not reported.
-		link.ParseIncoming(Frame("0a", Status("0000000000000000", "01")));
-		Assert.Single(notices);
 	}
 
 	[Fact]
