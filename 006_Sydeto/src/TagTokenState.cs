@@ -48,16 +48,15 @@ public class TagTokenState
     }
 
     /// <summary>
-    /// The key is the first 16 hex digits of the ticket a link registers with, as SerialLink
-    /// registers it; value takes the rest of the keyed frame (6 hex digits).
+    /// The keyed frames of the link, keyed with the ticket the caller passes.
     /// </summary>
     public ValueErrorScope<string> a(string ticket, string value)
     {
-        return Link.SendKeyedCommand(new Guid(ticket).ToString("N").Substring(0, 16), value);
+        return Link.SendKeyedCommand(ticket, value);
     }
 
     public ValueErrorScope<string> a(string ticket, string value, string suffix)
     {
-        return Link.SendLockCommand(new Guid(ticket).ToString("N").Substring(0, 16), value + suffix);
+        return Link.SendLockCommand(ticket, value + suffix);
     }
 }
