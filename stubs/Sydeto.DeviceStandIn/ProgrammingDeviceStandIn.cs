@@ -5,7 +5,7 @@
 // timestamp, counter, payload, CRC-16, ETX), and answers in the layout ParseMessage reads, echoing
 // the counter: a reply of the command's type where there is something to read back, then an
 // acknowledgement whose status is "0000", or the error code CrcErrorCode when the telegram's CRC
-// is wrong. It answers from its own identity and the held key's (serial number, fob type), given
+// is wrong (NoKeyErrorCode when it is for a key and none is held). It answers from its own identity and the held key's (serial number, fob type), given
 // at set-up, and from what was written to them; signed telegrams are kept like any other, since
 // nothing in the code says how the device reads them.
 using System;
@@ -34,6 +34,11 @@ public class ProgrammingDeviceStandIn : ClientMessage
 	/// "TTEE" as ErrorMessages reads it: the device's fob type, then the error.
 	/// </summary>
 	public int CrcErrorCode => ((int)device.FobType << 8) | 0x01;
+
+	/// <summary>
+	/// The answer to a telegram for the held key when none is held.
+	/// </summary>
+	public int NoKeyErrorCode => ((int)device.FobType << 8) | 0x02;
 
 	/// <summary>
 	/// The payloads written to the held key, in order.
@@ -98,8 +103,9 @@ public class ProgrammingDeviceStandIn : ClientMessage
 		string sendField = telegram.Substring(6, 2);
 		int counter = Convert.ToInt32(telegram.Substring(20, 8), 16);
 		string payload = telegram.Substring(28, telegram.Length - 32);
+		Unit heldKey = key;
 		// "40" and "c0" go on to the held key, "00" and "80" stay with the device.
-		Unit target = sendField == "40" || sendField == "c0" ? key : device;
+		Unit target = sendField == "40" || sendField == "c0" ? heldKey : device;
 		ushort crc = Convert.ToUInt16(telegram.Substring(telegram.Length - 4), 16);
 		bool intact = Convert.ToInt32(telegram.Substring(0, 4), 16) == telegram.Length
 			&& crc == Crc16.ComputeCrc16(Encoding.UTF8.GetBytes(telegram.Substring(0, telegram.Length - 4)));
@@ -108,26 +114,32 @@ public class ProgrammingDeviceStandIn : ClientMessage
 			Notify(Frame("19", sendField, device, counter, CrcErrorCode.ToString("x4")));
 			return Task.CompletedTask;
 		}
+		// Command 82 hands a packet to the held key, led by the key's type (FobController.SendFobAssignment).
+		if (command == "82" && target == device)
+		{
+			target = heldKey;
+			payload = payload.Substring(Math.Min(2, payload.Length));
+		}
 		if (target == null)
 		{
-			// No key is held: the device says the key is missing.
-			Notify(Frame("19", sendField, device, counter, (((int)device.FobType << 8) | 0x02).ToString("x4")));
+			// No key is held: the device says so.
+			Notify(Frame("19", sendField, device, counter, NoKeyErrorCode.ToString("x4")));
 			return Task.CompletedTask;
 		}
 		string reply = null;
 		if (command == "10")
 		{
-			reply = target.Identity(target == device ? key : null);
+			reply = target.Identity(target == device ? heldKey : null);
 		}
 		else if (payload.Length > 0)
 		{
 			target.Written.Add(payload);
 			target.LastWritten[command] = payload;
-			if (target == key)
+			if (target == heldKey)
 			{
-				// Data written to a key programs it.
-				key.Status = 134;
-				key.Tag = "01";
+				// Data written to a key programs it: it then reports itself ready (134) and in use.
+				heldKey.Status = 134;
+				heldKey.Tag = "01";
 			}
 		}
 		else if (target.LastWritten.TryGetValue(command, out string written))

@@ -14,7 +14,7 @@ namespace JaldaTra.Tests.Sydeto;
 public class ProgrammingDeviceTests
 {
 	[Fact]
-	public void KeyHeldToTheDeviceIsReportedWithItsSerialNumberAndType()
+	public void KeyHeldToTheDeviceIsReportedAndProgrammed()
 	{
 		var device = new ProgrammingDeviceStandIn(0x00a1b2c3);
 		var controller = new FobController(false, null, device);
@@ -41,6 +41,12 @@ public class ProgrammingDeviceTests
 		Assert.Equal(eFobType.K5, kind);
 		Assert.Equal(0x00123456, serialNumber);
 		Assert.Equal(eFobType.K5, controller.Parent.GetFobType());
+		Assert.Equal(ExportStatus.Status130, controller.Parent.Holder);
+
+		// A packet handed to the key programs it, and the key's next probe says so.
+		Assert.False(controller.SendFobAssignment("0102030405", (int)eFobType.K5).HasError());
+		Assert.False(controller.Parent.ProcessFobSession().HasError());
+		Assert.Equal(ExportStatus.Status134, controller.Parent.Holder);
 	}
 
 	[Fact]
