@@ -21,6 +21,7 @@ public class ProgrammingDeviceStandIn : ClientMessage
 	private readonly object sync = new object();
 	private readonly List<EventHandler<NoticeEventArgs>> handlers = new List<EventHandler<NoticeEventArgs>>();
 	private readonly Unit device;
+	private readonly Dictionary<long, Unit> knownKeys = new Dictionary<long, Unit>();
 	private Unit key;
 
 	public ProgrammingDeviceStandIn(long serialNumber, eFobType fobType = eFobType.AdminFob)
@@ -39,11 +40,6 @@ public class ProgrammingDeviceStandIn : ClientMessage
 	/// The answer to a telegram for the held key when none is held.
 	/// </summary>
 	public int NoKeyErrorCode => ((int)device.FobType << 8) | 0x02;
-
-	/// <summary>
-	/// The payloads written to the held key, in order.
-	/// </summary>
-	public IReadOnlyList<string> WrittenToKey => key?.Written ?? new List<string>();
 
 	public bool IsReady() => true;
 
@@ -65,12 +61,20 @@ public class ProgrammingDeviceStandIn : ClientMessage
 
 	/// <summary>
 	/// A key is held to the device: the device reports it (event "02", as FobController.HandleFobEvent
-	/// reads it: version at 34, fob type at 38, tag at 40, label from 42).
+	/// reads it: version at 34, fob type at 38, tag at 40, label from 42). A key held before keeps
+	/// what was written to it.
 	/// </summary>
 	public void HoldKey(long serialNumber, eFobType fobType)
 	{
-		key = new Unit(serialNumber, fobType);
-		key.Status = 130;
+		lock (sync)
+		{
+			if (!knownKeys.TryGetValue(serialNumber, out key))
+			{
+				key = new Unit(serialNumber, fobType);
+				key.Status = 130;
+				knownKeys[serialNumber] = key;
+			}
+		}
 		string label = serialNumber.ToString("x8");
 		string payload = "02" + (serialNumber & 0xffffff).ToString("x6") + "00" + key.Version.ToString("x4") + ((int)fobType).ToString("x2") + key.Tag + (label.Length / 2).ToString("x2") + label;
 		Notify(Frame("01", "00", device, 0, payload));
@@ -133,7 +137,6 @@ public class ProgrammingDeviceStandIn : ClientMessage
 		}
 		else if (payload.Length > 0)
 		{
-			target.Written.Add(payload);
 			target.LastWritten[command] = payload;
 			if (target == heldKey)
 			{
@@ -191,8 +194,6 @@ public class ProgrammingDeviceStandIn : ClientMessage
 		public int Status { get; set; }
 
 		public string Tag { get; set; } = "00";
-
-		public List<string> Written { get; } = new List<string>();
 
 		public Dictionary<string, string> LastWritten { get; } = new Dictionary<string, string>();
 
