@@ -1,13 +1,12 @@
 // A plain stand-in for the programming device (the key reader at the other end of FobController's
 // serial port), not a rebuilt device. It sits behind ClientMessage, the seam through which
-// FobController writes its telegrams (LoadAsync) and hears the device's notices (ProcessBuffer):
-// it reads each telegram as FobController frames it (STX, length, command, send and fob fields,
-// timestamp, counter, payload, CRC-16, ETX), and answers in the layout ParseMessage reads, echoing
+// FobController writes its telegrams (LoadAsync) and hears the device's notices (ProcessBuffer).
+// It reads each telegram as FobController frames it (STX, length, command, send and fob fields,
+// timestamp, counter, payload, CRC-16, ETX) and answers in the layout ParseMessage reads, echoing
 // the counter: a reply of the command's type where there is something to read back, then an
-// acknowledgement whose status is "0000", or the error code CrcErrorCode when the telegram's CRC
-// is wrong (NoKeyErrorCode when it is for a key and none is held). It answers from its own identity and the held key's (serial number, fob type), given
-// at set-up, and from what was written to them; signed telegrams are kept like any other, since
-// nothing in the code says how the device reads them.
+// acknowledgement whose status is "0000", or CrcErrorCode when the telegram's CRC is wrong, or
+// NoKeyErrorCode when it is for a key and none is held. Its answers come from its own identity and
+// the held key's (serial number, fob type), given at set-up, and from what was written to them.
 using System;
 using System.Collections.Generic;
 using System.Text;
