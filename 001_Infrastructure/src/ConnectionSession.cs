@@ -35,7 +35,7 @@ public class ConnectionSession : IAuthSession, IDisposable
 
     #region 属性
 
-    public FobController ActiveSettings => Configuration.acg();
+    public FobController ActiveSettings => Configuration.Parent;
 
     public FobController Configuration { get; }
 
@@ -43,9 +43,9 @@ public class ConnectionSession : IAuthSession, IDisposable
 
     public PageCache CurrentMode { get; set; }
 
-    public ExportStatus CurrentSource => Configuration.acc();
+    public ExportStatus CurrentSource => Configuration.Holder;
 
-    public eFobType DeviceType => ActiveSettings?.ab8() ?? (eFobType)0;
+    public eFobType DeviceType => ActiveSettings?.GetFobType() ?? (eFobType)0;
 
     public bool IsActive { get; set; }
 
@@ -60,10 +60,10 @@ public class ConnectionSession : IAuthSession, IDisposable
         Configuration = connection;
         _errorTranslator = errorTranslator;
 
-        Configuration.zx(new CallbackSet.RecordCallback(OnRecordReceived));
-        Configuration.yp(new CallbackSet.StatusCallback(OnStatusChanged));
-        Configuration.yr(new CallbackSet.ErrorCallback(OnError));
-        Log.f();
+        Configuration.AddErrorHandler(new EventSourceBase.ChangedHandler3(OnRecordReceived));
+        Configuration.AddResized(new EventSourceBase.ClearedHandler(OnStatusChanged));
+        Configuration.AddLoaded(new EventSourceBase.DataNak(OnError));
+        UsbDeviceMonitor.Start();
     }
     #endregion
 
@@ -71,30 +71,30 @@ public class ConnectionSession : IAuthSession, IDisposable
 
     public void BindConnection (FobController connection)
     {
-        connection.zy(new CallbackSet.RecordCallback(OnRecordReceived));
-        connection.yq(new CallbackSet.StatusCallback(OnStatusChanged));
-        connection.ys(new CallbackSet.ErrorCallback(OnError));
+        connection.RemoveErrorHandler(new EventSourceBase.ChangedHandler3(OnRecordReceived));
+        connection.RemoveResized(new EventSourceBase.ClearedHandler(OnStatusChanged));
+        connection.RemoveLoaded(new EventSourceBase.DataNak(OnError));
     }
 
     public async Task<string> ReadValueAsync (string query, int limit)
     {
         try
         {
-            var result = await Task.Factory.StartNew(() => Configuration.abq(query, limit));
+            var result = await Task.Factory.StartNew(() => Configuration.SendFobAssignment(query, limit));
 
-            if (!result.a())
+            if (!result.HasError())
             {
-                return result.d;
+                return result.Value;
             }
 
-            var translated = _errorTranslator.TranslateCode(result.a.e());
-            var text = string.IsNullOrEmpty(translated) ? result.a.c() : translated;
+            var translated = _errorTranslator.TranslateCode(result.Error.Code.ToString());
+            var text = string.IsNullOrEmpty(translated) ? result.Error.Message : translated;
             var separator = EnabledGate.DecodeString("", 15, "FISHT83V4BZE4H36D0HMCJOK5VQOCZD7H890DKH2WY20JMMYLNWRS");
-            var message = $"{result.a.e()}{separator}{text}";
+            var message = $"{result.Error.Code.ToString()}{separator}{text}";
 
-            if (!string.IsNullOrEmpty(result.a.f()))
+            if (!string.IsNullOrEmpty(result.Error.Source))
             {
-                message = message + separator + result.a.f() + separator;
+                message = message + separator + result.Error.Source + separator;
             }
 
             throw new ProgrammingException(message);
@@ -147,44 +147,44 @@ public class ConnectionSession : IAuthSession, IDisposable
 
     public bool IsConnected ()
     {
-        var result = Configuration.abn();
+        var result = Configuration.ProcessFobSession();
 
-        if (result.a() | result.d == "")
+        if (result.HasError() | result.Value == "")
         {
             return false;
         }
 
-        var value = result.d;
+        var value = result.Value;
 
         if (value == null || value.Length <= 28)
         {
             return true;
         }
 
-        Configuration.abv(this, (ErrorCode)54, value.Substring(0, value.Length));
+        Configuration.StartWorker(this, ColumnKind.Column54, value.Substring(0, value.Length));
         return true;
     }
 
-    public DriverCollection CreateRequest ()
+    public RecordParser CreateRequest ()
     {
-        var previousType = Configuration.ab8();
-        Configuration.ab9((eFobType)0);
+        var previousType = Configuration.GetFobType();
+        Configuration.Kind = (eFobType)0;
 
-        var result = Configuration.abu(EnabledGate.DecodeString("", 0, "VHY51PTEKQV82U2WGE1MXNPYPN0G3UVBWEM9VZ84FSQWXCS35O"), EnabledGate.DecodeString("", 0, "VHY51PTEKQV82U2WGE1MXNPYPN0G3UVBWEM9VZ84FSQWXCS35O"), 10, false);
+        var result = Configuration.BuildFramedRequest(EnabledGate.DecodeString("", 0, "VHY51PTEKQV82U2WGE1MXNPYPN0G3UVBWEM9VZ84FSQWXCS35O"), EnabledGate.DecodeString("", 0, "VHY51PTEKQV82U2WGE1MXNPYPN0G3UVBWEM9VZ84FSQWXCS35O"), 10, false);
 
-        Configuration.ab9(previousType);
+        Configuration.Kind = previousType;
 
-        if (result.a())
+        if (result.HasError())
         {
-            throw new Exception(result.a.c());
+            throw new Exception(result.Error.Message);
         }
 
-        return new DriverCollection(result.d, 2, Configuration.acm());
+        return new RecordParser(result.Value, 2, Configuration.GetVersion2());
     }
 
     public bool TryReset (bool checkSource = true)
     {
-        if (!Configuration.acs())
+        if (!Configuration.IsConnected())
         {
             return false;
         }
@@ -218,21 +218,21 @@ public class ConnectionSession : IAuthSession, IDisposable
             return false;
         }
 
-        return settings.ab8() == (eFobType)16;
+        return settings.GetFobType() == (eFobType)16;
     }
 
-    public Result<string> GetItems ()
+    public ValueErrorScope<string> GetItems ()
     {
         if (CanRetry())
         {
-            return Configuration.abq(EnabledGate.DecodeString("", 11, "M9N04AWY62ZYXW8UGCDRZZTK2MOOK0NB1NUT67U6B9WW3Z0WXCCMXD9"), 16);
+            return Configuration.SendFobAssignment(EnabledGate.DecodeString("", 11, "M9N04AWY62ZYXW8UGCDRZZTK2MOOK0NB1NUT67U6B9WW3Z0WXCCMXD9"), 16);
         }
 
-        var result = new Result<string>();
-        var builder = new MessageBuilder();
-        builder.a(-999999);
-        builder.a(EnabledGate.DecodeString("", 11, "M9N04AWY62ZYXW8UGCDRZZTK2MOOK0NB1NUT67U6B9WW3Z0WXCCMXD9"));
-        result.a = builder;
+        var result = new ValueErrorScope<string>();
+        var builder = new ErrorInfo();
+        builder.Code = -999999;
+        builder.Message = EnabledGate.DecodeString("", 11, "M9N04AWY62ZYXW8UGCDRZZTK2MOOK0NB1NUT67U6B9WW3Z0WXCCMXD9");
+        result.Error = builder;
         return result;
     }
 
@@ -245,7 +245,7 @@ public class ConnectionSession : IAuthSession, IDisposable
             return false;
         }
 
-        var source = ActiveSettings?.acc();
+        var source = ActiveSettings?.Holder;
 
         if (!source.HasValue)
         {
@@ -272,15 +272,15 @@ public class ConnectionSession : IAuthSession, IDisposable
             return;
         }
 
-        var result = ActiveSettings.abn();
+        var result = ActiveSettings.ProcessFobSession();
 
-        if (result.a() && result.a.c() == EnabledGate.DecodeString("", 13, "FDSBDUAGDDH7MRWMECNSG9S3T7TJVSU0D6BC49XP0NPL5RUU3NZ3OT"))
+        if (result.HasError() && result.Error.Message == EnabledGate.DecodeString("", 13, "FDSBDUAGDDH7MRWMECNSG9S3T7TJVSU0D6BC49XP0NPL5RUU3NZ3OT"))
         {
-            Configuration.abn();
+            Configuration.ProcessFobSession();
 
             if (ActiveSettings != null)
             {
-                result = ActiveSettings.abn();
+                result = ActiveSettings.ProcessFobSession();
             }
             else
             {
@@ -288,12 +288,12 @@ public class ConnectionSession : IAuthSession, IDisposable
             }
         }
 
-        if (result.a())
+        if (result.HasError())
         {
             return;
         }
 
-        var data = result.d;
+        var data = result.Value;
 
         if (data == null || data.Length <= 24)
         {
@@ -305,17 +305,17 @@ public class ConnectionSession : IAuthSession, IDisposable
             return;
         }
 
-        PendingMode.Path = ActiveSettings.abw();
-        PendingMode.Kind = ActiveSettings.ab8();
-        PendingMode.Size = ParseHex(ActiveSettings.ab0());
-        PendingMode.Page = ActiveSettings.acc();
-        PendingMode.IsPinned = ActiveSettings.aca();
-        PendingMode.Limit = ActiveSettings.ab2();
-        PendingMode.Key = ActiveSettings.aby();
-        PendingMode.Priority = ActiveSettings.ack();
-        PendingMode.Capacity = ActiveSettings.aci();
-        PendingMode.Slots = ActiveSettings.ace();
-        PendingMode.Age = ActiveSettings.acr();
+        PendingMode.Path = ActiveSettings.Description;
+        PendingMode.Kind = ActiveSettings.GetFobType();
+        PendingMode.Size = ParseHex(ActiveSettings.GetSerial());
+        PendingMode.Page = ActiveSettings.Holder;
+        PendingMode.IsPinned = ActiveSettings.IsActive;
+        PendingMode.Limit = ActiveSettings.GetFlags();
+        PendingMode.Key = ActiveSettings.GetLabel();
+        PendingMode.Priority = ActiveSettings.Total;
+        PendingMode.Capacity = ActiveSettings.Width;
+        PendingMode.Slots = ActiveSettings.Level;
+        PendingMode.Age = ActiveSettings.PortState;
         var payload = data.Substring(24);
 
         if (payload.Length < 64)
@@ -325,7 +325,7 @@ public class ConnectionSession : IAuthSession, IDisposable
 
         PendingMode.Offset = Convert.ToInt32(payload.Substring(56, 4), 16);
 
-        var kind = ActiveSettings.ab8();
+        var kind = ActiveSettings.GetFobType();
 
         if (kind == (eFobType)26 || kind == (eFobType)38 || kind == (eFobType)40 || kind == (eFobType)43 || kind == (eFobType)44)
         {
@@ -347,7 +347,7 @@ public class ConnectionSession : IAuthSession, IDisposable
 
     public void Stop ()
     {
-        Log.c();
+        UsbDeviceMonitor.Stop();
     }
 
     public void Dispose ()
@@ -535,14 +535,14 @@ public class ConnectionSession : IAuthSession, IDisposable
 
             while (attempts < 5)
             {
-                var result = Configuration.abr();
+                var result = Configuration.BuildStatusPacket();
 
                 if (token.IsCancellationRequested)
                 {
                     break;
                 }
 
-                if (!result.a() && Configuration.acq())
+                if (!result.HasError() && Configuration.GetIsRunning())
                 {
                     break;
                 }
@@ -581,7 +581,7 @@ public class ConnectionSession : IAuthSession, IDisposable
         return kind == (eFobType)16;
     }
 
-    private void OnStatusChanged (FobController reason)
+    private void OnStatusChanged (object reason)
     {
         _cancellation?.Cancel();
 

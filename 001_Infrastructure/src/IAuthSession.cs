@@ -36,9 +36,9 @@ public interface IAuthSession
     bool IsConnected();
     bool TryReset(bool force = true);
     bool CanRetry();
-    DriverCollection CreateRequest();
+    RecordParser CreateRequest();
     Task<string> ReadValueAsync(string key, int timeout);
-    Result<string> GetItems();
+    ValueErrorScope<string> GetItems();
     bool HasPending();
     /// <summary>
     /// Both retry getters are nullable; check for a value before comparing them.

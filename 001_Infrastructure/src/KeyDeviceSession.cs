@@ -8,6 +8,7 @@ using JaldaTra.Domain.Common.Exceptions;
 using JaldaTra.Domain.Keys.Get;
 using JaldaTra.Domain.Keys.Update;
 using JaldaTra.Shared;
+using JaldaTra.Shared.Keys;
 
 public class KeyDeviceSession : IHardPacketService, IKeyProgrammingManager
 {
@@ -27,7 +28,7 @@ public class KeyDeviceSession : IHardPacketService, IKeyProgrammingManager
 
     private readonly IAuthSession _session;
 
-    private readonly DataService _dataService;
+    private readonly ITimeZoneProvider _dataService;
 
     private readonly IClientEvents _eventSource;
 
@@ -40,7 +41,7 @@ public class KeyDeviceSession : IHardPacketService, IKeyProgrammingManager
     #region Ctor
 
     public KeyDeviceSession(IAuthSession session,
-                            DataService dataService,
+                            ITimeZoneProvider dataService,
                             IClientEvents eventSource,
                             IKeyTypeResolver keyTypeResolver,
                             ErrorTranslator errorTranslator)
@@ -81,17 +82,19 @@ public class KeyDeviceSession : IHardPacketService, IKeyProgrammingManager
 
     private void OnKeyMessage(object sender, MessageEventArgs e)
     {
-        var parameters = new KeyConnectionParameters();
-        parameters.KeyNumber = e.Message.Age.ToString();
-        parameters.Limit = e.Message.Limit;
-        parameters.Offset = e.Message.Offset;
-        parameters.Size = e.Message.Size;
-        parameters.Generation = e.Message.Generation;
-        parameters.Path = e.Message.Path;
-        parameters.KeyType = _keyTypeResolver.ResolveKeyType(e.Message.Kind);
+        var parameters = new KeyConnectionParameters
+        {
+            SerialNumber = e.Message.Age.ToString(),
+            DstVersion = e.Message.Limit,
+            BlockListVersion = e.Message.Offset,
+            HardwareVersion = e.Message.Size,
+            SoftwareVersion = e.Message.Generation,
+            Label = e.Message.Path,
+            Type = _keyTypeResolver.ResolveKeyType(e.Message.Kind)
+        };
 
         var eventArgs = new DeviceConnectedEventArgs(parameters);
-        eventArgs.DeviceType = _keyTypeResolver.ResolveDeviceType(e.Message.Kind);
+        eventArgs.SetConnectedDeviceType(_keyTypeResolver.ResolveDeviceType(e.Message.Kind));
 
         var fobType = e.Message.Kind;
         bool isSupported = fobType == SimpleFobType || fobType == CommissionedFobType;
@@ -101,16 +104,16 @@ public class KeyDeviceSession : IHardPacketService, IKeyProgrammingManager
             var page = e.Message.Page;
             if ((int)page == 130 || (int)page == 131)
             {
-                eventArgs.State = DeviceState.Boost;
+                eventArgs.SetDeviceState(DeviceState.Empty);
             }
             else if ((int)page == 134)
             {
-                eventArgs.State = e.Message.IsPinned ? DeviceState.Eco : DeviceState.Unknown;
+                eventArgs.SetDeviceState(e.Message.IsPinned ? DeviceState.Valid : DeviceState.Unknown);
             }
         }
         else
         {
-            eventArgs.State = DeviceState.Unknown;
+            eventArgs.SetDeviceState(DeviceState.Unknown);
         }
 
         KeyDataReceived?.Invoke(this, eventArgs);
@@ -176,22 +179,22 @@ public class KeyDeviceSession : IHardPacketService, IKeyProgrammingManager
         {
             if (_session.DeviceType == CommissionedFobType)
             {
-                return _session.ActiveSettings?.EncodedNumber;
+                return _session.ActiveSettings?.Title;
             }
             var key = _session.ActiveSettings;
             if (key == null)
             {
                 return null;
             }
-            return key.SerialNumber.ToString("X10");
+            return key.PortState.ToString("X10");
         }
     }
 
-    public string SerialNumberText => _session.ActiveSettings?.SerialNumber.ToString();
+    public string SerialNumberText => _session.ActiveSettings?.PortState.ToString();
 
-    public string DeviceName => _session.ActiveSettings?.DeviceId.ToString();
+    public string DeviceName => _session.ActiveSettings?.GetLabel();
 
-    public string Version => _session.ActiveSettings?.Version;
+    public string Version => _session.ActiveSettings?.FirmwareVersion;
 
     public bool IsLocked
     {
@@ -202,7 +205,7 @@ public class KeyDeviceSession : IHardPacketService, IKeyProgrammingManager
             {
                 return false;
             }
-            return (int)key.Mode == 134;
+            return (int)key.Holder == 134;
         }
     }
 
@@ -215,7 +218,7 @@ public class KeyDeviceSession : IHardPacketService, IKeyProgrammingManager
             {
                 return false;
             }
-            var mode = key.Mode;
+            var mode = key.Holder;
             return (int)mode == 130 || (int)mode == 131;
         }
     }
@@ -229,7 +232,7 @@ public class KeyDeviceSession : IHardPacketService, IKeyProgrammingManager
             {
                 return false;
             }
-            return key.HasAlarm;
+            return key.IsActive;
         }
     }
 
@@ -267,22 +270,26 @@ public class KeyDeviceSession : IHardPacketService, IKeyProgrammingManager
 
     public string QueryRecord(long serialNumber, int keyNumber, int dataVersion)
     {
-        var result = _session.Configuration.GetCayKeyWithVersion(
+        var result = _session.Configuration.BuildPacket(
             QueryVersion,
             QueryDeviceType,
             EnabledGate.DecodeString("", 12, "5OIVN5SX0WBGAF0ZLM8V5BB79HY6ECOSB9CRN689MWWKZDVEB0B7E0M2PEGK"),
             serialNumber,
             keyNumber,
             dataVersion,
-            _session.Configuration.GetCommunicationKey(),
+            _session.Configuration.PortState,
             string.Empty,
             EnabledGate.DecodeString("", 12, "5OIVN5SX0WBGAF0ZLM8V5BB79HY6ECOSB9CRN689MWWKZDVEB0B7E0M2PEGK"),
-            (short)_session.Configuration.GetBlocklistNumber(),
-            0,
-            0,
-            0,
-            false);
-        if (result.HasError)
+            string.Empty,
+            (short)BlocklistNumber,
+            string.Empty,
+            string.Empty,
+            string.Empty,
+            string.Empty,
+            string.Empty,
+            string.Empty,
+            "0");
+        if (result.HasError())
         {
             throw new ProgrammingException(_errorTranslator.GetMessage(result.Error.Code));
         }
@@ -291,14 +298,14 @@ public class KeyDeviceSession : IHardPacketService, IKeyProgrammingManager
 
     public async Task<string> PrepareAsync(bool keepAlive = false)
     {
-        var code = await _dataService.GetKeyCodeAsync();
+        var code = await _dataService.GetCurrentTimeZoneName();
         if (!keepAlive)
         {
             return await ReadDataAsync(code);
         }
         if (code == null)
         {
-            _eventSource.ReportStatus(DeviceStatusCode.None);
+            _eventSource.OnTimePacketNotReceived(TimePacketFailureCode.ServerError);
             return string.Empty;
         }
         try
@@ -307,15 +314,15 @@ public class KeyDeviceSession : IHardPacketService, IKeyProgrammingManager
         }
         catch (Exception)
         {
-            _eventSource.ReportStatus(DeviceStatusCode.Error);
+            _eventSource.OnTimePacketNotReceived(TimePacketFailureCode.ProgrammingKeyError);
             return string.Empty;
         }
     }
 
     public async Task<string> ResolveAsync(string input)
     {
-        var result = await Task.Factory.StartNew(() => _session.Configuration.GetPageStore().GetPage(input));
-        if (result.HasError)
+        var result = await Task.Factory.StartNew(() => _session.Configuration.SendChunkedData(input));
+        if (result.HasError())
         {
             throw new ProgrammingException(_errorTranslator.GetMessage(result.Error.Code));
         }
@@ -347,14 +354,14 @@ public class KeyDeviceSession : IHardPacketService, IKeyProgrammingManager
         var message = new DeviceConnectionInfo
         {
             SerialNumber = pending.Age.ToString(),
-            State = (int)pending.Page == 134 ? DeviceState.Eco : DeviceState.Boost,
+            State = (int)pending.Page == 134 ? DeviceState.Valid : DeviceState.Empty,
             DstVersion = pending.Limit,
             BlockListVersion = pending.Offset,
             HardwareVersion = pending.Size,
             SoftwareVersion = pending.Generation,
             Model = pending.Path
         };
-        _eventSource.Publish(this, message);
+        _eventSource.OnDeviceInfoReceived(this, message);
     }
 
     public async Task<string> ReadAllAsync(ICollection<string> keys)
@@ -365,11 +372,11 @@ public class KeyDeviceSession : IHardPacketService, IKeyProgrammingManager
         }
         var result = await Task.Factory.StartNew(() =>
         {
-            var current = new Result<string>();
+            var current = new ValueErrorScope<string>();
             foreach (var key in keys)
             {
-                current = _session.Configuration.QueryKey(key);
-                if (current.HasError)
+                current = _session.Configuration.SendLockCommand(key);
+                if (current.HasError())
                 {
                     throw new ProgrammingException(_errorTranslator.GetMessage(current.Error.Code));
                 }
@@ -403,22 +410,26 @@ public class KeyDeviceSession : IHardPacketService, IKeyProgrammingManager
 
     public string SendQuery(KeyHardPacketInformationQueryResponseDto dto)
     {
-        var cayKeyWithVersion = _session.Configuration.GetCayKeyWithVersion(
+        var cayKeyWithVersion = _session.Configuration.BuildPacket(
             QueryVersion,
             QueryDeviceType,
             "FOB",
             dto.SerialNumber,
             dto.KeyNumber,
             dto.DataVersion,
-            _session.Configuration.GetCommunicationKey(),
+            _session.Configuration.PortState,
             string.Empty,
             "FOB",
+            string.Empty,
             (short)dto.BlocklistNumber,
-            0,
-            0,
-            0,
-            false);
-        if (cayKeyWithVersion.HasError)
+            string.Empty,
+            string.Empty,
+            string.Empty,
+            string.Empty,
+            string.Empty,
+            string.Empty,
+            "0");
+        if (cayKeyWithVersion.HasError())
         {
             throw new ProgrammingException(_errorTranslator.GetMessage(cayKeyWithVersion.Error.Code));
         }
@@ -447,22 +458,26 @@ public class KeyDeviceSession : IHardPacketService, IKeyProgrammingManager
 
     private string QueryFactoryRecord()
     {
-        var result = _session.Configuration.GetCayKeyWithVersion(
+        var result = _session.Configuration.BuildPacket(
             QueryVersion,
             QueryDeviceType,
             EnabledGate.DecodeString("", 6, "QQBB1TKTTSN9U9NAGDX34A9TX2OPFS1KL3M7KLH677ZS9KD8QWWUCTLGBKCPVX"),
             uint.MaxValue,
             0,
             0,
-            _session.Configuration.GetCommunicationKey(),
+            _session.Configuration.PortState,
             string.Empty,
             EnabledGate.DecodeString("", 6, "QQBB1TKTTSN9U9NAGDX34A9TX2OPFS1KL3M7KLH677ZS9KD8QWWUCTLGBKCPVX"),
+            string.Empty,
             0,
-            0,
-            0,
-            0,
-            false);
-        if (result.HasError)
+            string.Empty,
+            string.Empty,
+            string.Empty,
+            string.Empty,
+            string.Empty,
+            string.Empty,
+            "0");
+        if (result.HasError())
         {
             throw new ProgrammingException(_errorTranslator.GetMessage(result.Error.Code));
         }
@@ -471,8 +486,7 @@ public class KeyDeviceSession : IHardPacketService, IKeyProgrammingManager
 
     #endregion
 
-    // IKeyProgrammingManager, as the dialogs name these members. The clear-key dialog's
-    // IsBluetoothK5Key, SkipKeyProgramming and ConnectedProgrammingKeyId have no counterpart here.
+    // IKeyProgrammingManager, as the dialogs name these members.
     event EventHandler<DeviceConnectedEventArgs> IKeyProgrammingManager.KeyFobConnected
     {
         add => KeyDataReceived += value;
@@ -489,6 +503,17 @@ public class KeyDeviceSession : IHardPacketService, IKeyProgrammingManager
 
     bool IKeyProgrammingManager.IsKeyConnected => IsFobPresent;
 
+    // A K5 key is the key type the resolver gives the connected key's fob type.
+    bool IKeyProgrammingManager.IsBluetoothK5Key =>
+        _session.ActiveSettings != null && _keyTypeResolver.ResolveKeyType(_session.DeviceType) == KeyType.K5Key;
+
+    // An empty key (holder 130 or 131, reported as DeviceState.Empty) has nothing on it to clear.
+    bool IKeyProgrammingManager.SkipKeyProgramming => IsReady;
+
+    // The connected key's label is its 32-digit key id; any other label gives no id.
+    Guid? IKeyProgrammingManager.ConnectedProgrammingKeyId =>
+        Guid.TryParseExact(_session.ActiveSettings?.GetLabel(), "N", out var id) ? id : null;
+
     string? IKeyProgrammingManager.ConnectedKeyLabel => DeviceName;
 
     bool IKeyProgrammingManager.IsAnyDeviceConnected() => IsFobPresent;
@@ -497,4 +522,86 @@ public class KeyDeviceSession : IHardPacketService, IKeyProgrammingManager
 
     Task<string> IKeyProgrammingManager.ReadSydetoDataFromAuditMemoryAsync(string auditTrailReadPacket) =>
         ReadDataAsync(auditTrailReadPacket);
+
+    // IHardPacketService, as the programming steps name these members: each hands on to the member
+    // of this class with the same parameters and result.
+    event EventHandler<DeviceConnectedEventArgs> IHardPacketService.PacketUpdated
+    {
+        add => KeyDataReceived += value;
+        remove => KeyDataReceived -= value;
+    }
+
+    event EventHandler IHardPacketService.PacketFailed
+    {
+        add => Disconnected += value;
+        remove => Disconnected -= value;
+    }
+
+    event EventHandler IHardPacketService.PacketStarted
+    {
+        add => Connected += value;
+        remove => Connected -= value;
+    }
+
+    event EventHandler IHardPacketService.PacketCompleted
+    {
+        add => StatusChanged += value;
+        remove => StatusChanged -= value;
+    }
+
+    string IHardPacketService.PacketVersion => Version;
+
+    string IHardPacketService.PacketSerial => SerialNumberText;
+
+    string IHardPacketService.PacketLabel => DeviceName;
+
+    string IHardPacketService.PacketDescription => EncodedSerialNumber;
+
+    int IHardPacketService.PacketSize => BlocklistNumber;
+
+    int IHardPacketService.PacketRetries => DataVersion;
+
+    bool IHardPacketService.IsPacketValid => IsFobPresent;
+
+    bool IHardPacketService.IsPacketLocked => IsLocked;
+
+    bool IHardPacketService.IsPacketPending => IsCommissioned;
+
+    bool IHardPacketService.IsPacketReady => IsReady;
+
+    bool IHardPacketService.IsPacketOpen => IsSimpleFob;
+
+    bool IHardPacketService.IsPacketClosed => HasAlarm;
+
+    string IHardPacketService.BuildPacketData(K5KeyHardPacketDataQueryResponseDto packetData) => BuildCommissionQuery(packetData);
+
+    string IHardPacketService.ParsePacketData(K5KeyHardPacketDataQueryResponseDto packetData) => BuildHardPacketQuery(packetData);
+
+    string IHardPacketService.BuildPacketInfo(KeyHardPacketInformationQueryResponseDto packetInformation) => SendQuery(packetInformation);
+
+    string IHardPacketService.ParsePacketInfo(KeyHardPacketInformationQueryResponseDto packetInformation) => SendSerialQuery(packetInformation);
+
+    string IHardPacketService.FormatPacketHeader(long serialNumber, int offset, int length) => QueryRecord(serialNumber, offset, length);
+
+    string IHardPacketService.GetPacketHeader() => ReadSerial();
+
+    Task<string> IHardPacketService.SerializePackets(ICollection<string> packets) => ReadAllAsync(packets);
+
+    Task<string> IHardPacketService.EncryptPacket(string packet) => ResolveAsync(packet);
+
+    Task<string> IHardPacketService.DecryptPacket(string packet) => ReadPagesAsync(packet);
+
+    Task<string> IHardPacketService.SubmitPacket(bool force) => PrepareAsync(force);
+
+    Task<string> IHardPacketService.ValidatePacket(string packet) => LookupAsync(packet);
+
+    Task<string> IHardPacketService.ApplyPacket(string packet) => CommitAsync(packet);
+
+    Task<string> IHardPacketService.ReadPacket(string packet) => ReadDataAsync(packet);
+
+    Task<string> IHardPacketService.WritePacket(string packet) => WriteDataAsync(packet);
+
+    Task<string> IHardPacketService.GeneratePacket() => ReadCodeAsync();
+
+    void IHardPacketService.ResetPacket() => RaiseStatusChanged();
 }

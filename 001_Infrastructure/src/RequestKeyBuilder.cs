@@ -1,13 +1,12 @@
 using JaldaTra.Domain;
-using JaldaTra.Domain.Common.Interfaces;
-using JaldaTra.Domain.Api.Entities;
 using System;
 
-public partial class RequestKeyBuilder : IKeyClient
+public partial class RequestKeyBuilder : IPathBuilder
 {
     private const string _XION_COMMAND_TYPE = "2B";
     private const string _XION_Command_Type_V3 = "2E";
     private const string _XION_Command_Type_V4 = "2F";
+    private const int DefaultAttempts = 25;
     private readonly FobController _apiManager;
 
     public RequestKeyBuilder(FobController apiManager)
@@ -23,10 +22,10 @@ public partial class RequestKeyBuilder : IKeyClient
         }
 
         var stringGuidEmpty = loggerSN ?? Guid.Empty.ToString().Replace(GetCommandType(2), "");
-        var response = _apiManager.CreateRadioCommandA(GetCommandType(2), hexCommands + stringGuidEmpty, attempts);
+        var response = _apiManager.BuildFramedRequest(GetCommandType(2), hexCommands + stringGuidEmpty, attempts);
 
-        if (response.IsSuccess)
-            return response.Result;
+        if (!response.HasError())
+            return response.Value;
 
         throw new JaldaTra.Domain.Common.Exceptions.SendCommandException(response.Error.Message);
     }
@@ -40,18 +39,18 @@ public partial class RequestKeyBuilder : IKeyClient
 
         var guidWithoutLines = loggerId.ToString().Replace(GetCommandType(2), "");
 
-        var response = _apiManager.CreateRadioCommandA(GetCommandType(2), hexCommands + guidWithoutLines);
+        var response = _apiManager.BuildFramedRequest(GetCommandType(2), hexCommands + guidWithoutLines, DefaultAttempts);
 
-        if (response.IsSuccess)
+        if (!response.HasError())
         {
-            if (response.Result == null)
+            if (response.Value == null)
             {
                 return string.Empty;
             }
 
-            var betterHex = response.Result.Substring(58, response.Result.Length - 58);
+            var betterHex = response.Value.Substring(58, response.Value.Length - 58);
 
-            return response.Result.Substring(0, 24) + betterHex;
+            return response.Value.Substring(0, 24) + betterHex;
         }
 
         throw new JaldaTra.Domain.Common.Exceptions.SendCommandException(response.Error.Message);
@@ -79,11 +78,32 @@ public partial class RequestKeyBuilder : IKeyClient
                 : loggerId.ToString().Replace(GetCommandType(2), "");
         }
 
-        var response = _apiManager.CreateRadioCommandA(GetCommandType(2), commandPrefix + nextDestinationSN + hexCommands);
+        var response = _apiManager.BuildFramedRequest(GetCommandType(2), commandPrefix + nextDestinationSN + hexCommands, DefaultAttempts);
 
-        if (response.IsSuccess)
-            return response.Result;
+        if (!response.HasError())
+            return response.Value;
 
         throw new JaldaTra.Domain.Common.Exceptions.SendCommandException(response.Error.Message);
+    }
+
+    /// <summary>
+    /// The command type of a protocol version: 3 and 4 have their own, any other takes the first.
+    /// </summary>
+    private static string GetCommandType(int version)
+    {
+        return version switch
+        {
+            3 => _XION_Command_Type_V3,
+            4 => _XION_Command_Type_V4,
+            _ => _XION_COMMAND_TYPE,
+        };
+    }
+
+    /// <summary>
+    /// The high digit that makes a one-digit command a whole byte.
+    /// </summary>
+    private static string GetCommandQualifier(CommandQualifierOptions option)
+    {
+        return ((int)option).ToString("X");
     }
 }

@@ -12,22 +12,22 @@ using System.Threading.Tasks;
 #nullable disable
 public sealed class RequestPacketProcessor : IPageService
 {
-  private readonly DataService dataService;
+  private readonly ITimeZoneProvider dataService;
   private readonly ITimeZonesProvider timeZonesProvider;
   private readonly IBlocklistsProvider blocklistsProvider;
   private readonly ILocksProvider locksProvider;
-  private readonly ProfileStore profileStore;
+  private readonly ILockRepository profileStore;
   private readonly IProgrammingErrorClassifier packetFactory;
   private readonly IDeviceSession2 cacheOptions;
   private readonly Formatter formatter;
   private readonly IClientEvents eventSource;
 
   public RequestPacketProcessor(
-    DataService dataService,
+    ITimeZoneProvider dataService,
     ITimeZonesProvider timeZonesProvider,
     IBlocklistsProvider blocklistsProvider,
     ILocksProvider locksProvider,
-    ProfileStore profileStore,
+    ILockRepository profileStore,
     IProgrammingErrorClassifier packetFactory,
     IDeviceSession2 cacheOptions,
     Formatter formatter,
@@ -65,7 +65,7 @@ public sealed class RequestPacketProcessor : IPageService
   {
     Task<GetTimeZoneDstPacketResponseDto> timeZonePacketTask = this.timeZonesProvider.GetTimeZoneDstPacket(key);
     Task<BlocklistPacketDto> blocklistPacketTask = this.blocklistsProvider.GetBlocklistPacket(context.kb());
-    Task<string> passwordTask = this.dataService.nh();
+    Task<string> passwordTask = this.dataService.GetCurrentTimeZoneName();
     // All three fetches start before any await, so they run concurrently; if one faults, WhenAll
     // throws and the whole request ends here.
     await Task.WhenAll(new List<Task>() { timeZonePacketTask, blocklistPacketTask, passwordTask });
@@ -150,14 +150,14 @@ public sealed class RequestPacketProcessor : IPageService
   {
     if (this.formatter.h())
       return;
-    PacketResult programmingDto = await this.profileStore.q1(key);
+    LockedDevice programmingDto = await this.profileStore.GetLockByName(key);
     // A missing programming record or a false ko() ends the request before anything is fetched or
     // sent.
     if (programmingDto == null || !context.ko())
       return;
     if (cancellationToken.IsCancellationRequested)
       return;
-    PageSource pageSource = await this.BuildPageSourceAsync(programmingDto.rj(), context);
+    PageSource pageSource = await this.BuildPageSourceAsync(programmingDto.TimeZoneId, context);
     if (cancellationToken.IsCancellationRequested)
       return;
     bool flag = false;

@@ -283,6 +283,12 @@ public interface IClientEvents
     event EventHandler<TimePacketFailureCode>? TimePacketNotReceived;
 
     /// <summary>
+    /// Raises TimePacketNotReceived (the device sessions call it when no time packet came from the
+    /// server or sending it failed).
+    /// </summary>
+    void OnTimePacketNotReceived(TimePacketFailureCode code);
+
+    /// <summary>
     /// A blocklist update was written to a lock or keys (the sender is the lock or the programming
     /// key manager).
     /// </summary>

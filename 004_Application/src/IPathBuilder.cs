@@ -1,11 +1,11 @@
 public interface IPathBuilder
 {
-    string BuildKeyPath(string basePath, string serialNumber, int index);
+    string BuildRequestKey(string hexCommands, string loggerSN, int attempts);
 
-    string BuildDevicePath(string basePath, Guid deviceId);
+    string BuildShortKey(string hexCommands, Guid loggerId);
 
     /// <summary>
-    /// The directory is created only when asked, and the default is false.
+    /// The V4.1 command type is used only when asked, and the default is false.
     /// </summary>
-    string BuildFullPath(string basePath, string name, Guid deviceId, bool createDirectory = false);
+    string ResolveKey(string hexCommands, string nextDestinationSN, Guid loggerId, bool isV41Support = false);
 }
