@@ -17,7 +17,7 @@ internal sealed class HardKeyDataSyncStep : IConnectionChecker
     {
         ct.ThrowIfCancellationRequested();
 
-        var hardPacketData = await _keysProvider.GetHardPacketData(_keyContext.P10IIdentifier());
+        var hardPacketData = await _keysProvider.GetHardPacketData(_keyContext.Id);
 
         // Once set, this version is used by BlocklistSyncStep instead of falling back to the
         // stored one.

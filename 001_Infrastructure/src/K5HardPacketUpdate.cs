@@ -6,7 +6,7 @@ internal sealed class K5HardPacketUpdate(KeyRecord ctx, IKeysProvider keys, Page
     public async Task<bool> CheckAsync(CancellationToken cancellation)
     {
         // Skip this step if the key is not in a state that requires packet reprogramming.
-        if (ctx.ProgrammingState != KeyProgrammingState.Unknown) return true;
+        if (ctx.ProgrammingStatus != KeyProgrammingState.Unknown) return true;
 
         // A missing organization fails the step, unlike the skip above, which succeeds.
         if (source.Organization == null) return false;
@@ -17,7 +17,7 @@ internal sealed class K5HardPacketUpdate(KeyRecord ctx, IKeysProvider keys, Page
 
         // Update the K5 key payloads using the current key, original organization,
         // and new organization.
-        await keys.UpdateK5KeyHardPackets(ctx.K5Key, source.Organization, source.NewOrganization);
+        await keys.UpdateK5KeyHardPackets(ctx.Id, source.Organization, source.NewOrganization);
 
         return true;
     }

@@ -10,15 +10,15 @@ public sealed class KeyApplier(
 {
     protected override async Task RunCoreAsync(CancellationToken ct)
     {
-        // A key already in Success needs no transfer, so no verify id is stored.
-        if (state.ProgrammingState == KeyProgrammingState.Success)
+        // A key already Programmed needs no transfer, so no verify id is stored.
+        if (state.ProgrammingStatus == KeyProgrammingState.Programmed)
             return;
 
         try
         {
             ct.ThrowIfCancellationRequested();
 
-            pageSource.SetVerifyId(await keyStore.Transfer());
+            pageSource.SetVerifyId(await keyStore.GeneratePacket());
         }
         catch (ProgrammingException)
         {

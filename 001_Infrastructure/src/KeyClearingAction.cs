@@ -27,22 +27,22 @@ internal sealed class KeyClearingAction : IConnectionChecker
     {
         cancellationToken.ThrowIfCancellationRequested();
         string? keyData = null;
-        var keyType = _keyContext.j();
-        // Only S10PlusSX and K5 keys yield data; any other key type leaves keyData null.
+        var keyType = _keyContext.Kind;
+        // Only key fobs and K5 keys yield data; any other key type leaves keyData null.
         switch (keyType)
         {
-            case KeyType.S10PlusSX:
+            case KeyType.KeyFob:
                 {
-                    KeyHardPacketInformationQueryResponseDto hardPacket = await _keysProvider.GetHardPacket(_keyContext.g());
-                    keyData = _keyStore.lh(hardPacket.SerialNumber, hardPacket.KeyNumber, hardPacket.DataVersion);
+                    KeyHardPacketInformationQueryResponseDto hardPacket = await _keysProvider.GetHardPacket(_keyContext.Id);
+                    keyData = _keyStore.FormatPacketHeader(hardPacket.SerialNumber, hardPacket.KeyNumber, hardPacket.DataVersion);
                     break;
                 }
-            case KeyType.K5:
+            case KeyType.K5Key:
                 {
                     // K5 keys need a different query, whose version field is
-                    // DataVersionHardPacket, but the result goes to lh the same way.
-                    K5KeyHardPacketDataQueryResponseDto dataHardPacket = await _keysProvider.GetHardPacketData(_keyContext.g());
-                    keyData = _keyStore.lh(dataHardPacket.SerialNumber, dataHardPacket.KeyNumber, dataHardPacket.DataVersionHardPacket);
+                    // DataVersionHardPacket, but the result goes to FormatPacketHeader the same way.
+                    K5KeyHardPacketDataQueryResponseDto dataHardPacket = await _keysProvider.GetHardPacketData(_keyContext.Id);
+                    keyData = _keyStore.FormatPacketHeader(dataHardPacket.SerialNumber, dataHardPacket.KeyNumber, dataHardPacket.DataVersionHardPacket);
                     break;
                 }
         }

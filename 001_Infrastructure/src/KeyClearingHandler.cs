@@ -35,15 +35,15 @@ public class KeyClearingHandler : QueueProcessor<KeyRecord>
         // publishing the failure still happen before the rethrow.
         try
         {
-            await _keysProvider.UpdateKeyClearingState(process.GetKeyId(), KeyClearingState.UnlockingFailed);
+            await _keysProvider.UpdateKeyClearingState(process.Id, KeyClearingState.ClearingFailed);
         }
         catch (Exception)
         {
         }
 
-        SetRunning(false);
-        _keyStore.Release();
-        Context().PublishClearingFailure(e.ToProgrammingException(), process);
+        IsRunning = false;
+        _keyStore.ResetPacket();
+        Context.OnKeyProgrammingFailed(e.ToProgrammingException(), process);
         throw e;
     }
 
@@ -54,7 +54,7 @@ public class KeyClearingHandler : QueueProcessor<KeyRecord>
         var pageSource = new PageSource();
         return new List<IConnectionChecker>
         {
-            new ProgrammingWorkflow(process, _keyStore, _appContext, Context(), false),
+            new ProgrammingWorkflow(process, _keyStore, _appContext, Context, false),
             new KeyBlockWaiter(process, _keysProvider),
             new KeyClearingAction(process, pageSource, _keyStore, _keysProvider),
             new ResetAction(process, pageSource, _keyStore, _keysProvider),

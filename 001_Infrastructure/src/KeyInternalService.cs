@@ -5,16 +5,16 @@ using JaldaTra.Shared.Keys;
 public sealed class KeyInternalService : IKeyTypeResolver
 {
     /// <summary>
-    /// Only the K5 iFob and the S10 key get their own key type; every other value, including
-    /// unlisted ones, falls back to K10.
+    /// Only the K5 gets its own key type; the K55R and every other value, including unlisted
+    /// ones, are key fobs.
     /// </summary>
     public KeyType ResolveKeyType(eFobType eType)
     {
         switch (eType)
         {
-            case eFobType.toF_TYPE_K5_IFOB: return KeyType.K5;
-            case eFobType.toF_TYPE_S10_KEY: return KeyType.S10PlusSX;
-            default: return KeyType.K10;
+            case eFobType.K5: return KeyType.K5Key;
+            case eFobType.K55R: return KeyType.KeyFob;
+            default: return KeyType.KeyFob;
         }
     }
 
@@ -25,20 +25,15 @@ public sealed class KeyInternalService : IKeyTypeResolver
     {
         switch (eType)
         {
-            case eFobType.toF_TYPE_I3_IFOB: return ConnectedDeviceType.Key3;
-            case eFobType.toF_TYPE_K5_IFOB: return ConnectedDeviceType.Key5;
-            case eFobType.toF_TYPE_K10_IFOB:
-            case eFobType.toF_TYPE_K10HS_IFOB:
-            case eFobType.toF_TYPE_K10PLUS_IFOB:
-            case eFobType.toF_TYPE_K10PLUSHS_IFOB:
-            case eFobType.toF_TYPE_K10PLUSHA_IFOB:
-            case eFobType.toF_TYPE_K15_IFOB:
-            case eFobType.toF_TYPE_K25_IFOB:
-            case eFobType.toF_TYPE_S10_IFOB: return ConnectedDeviceType.Key10;
-            case eFobType.toF_TYPE_S10_KEY: return ConnectedDeviceType.K10Compatible;
+            case eFobType.AdminFob: return ConnectedDeviceType.ProgrammingKey;
+            case eFobType.K5: return ConnectedDeviceType.K5Key;
+            // 006's eFobType names no other fob of the KeyFob's family.
+            case eFobType.KeyFob: return ConnectedDeviceType.KeyFob;
+            case eFobType.K55R: return ConnectedDeviceType.KeyFob;
             default:
-                // The raw value 0x90 has no named case but is still sorted as Key3.
-                if ((int)eType == 0x90) return ConnectedDeviceType.Key3;
+                // The raw value 0x90 (AdminFobErr, the AdminFob's other error space) has no named
+                // case but is still sorted as the programming key.
+                if ((int)eType == 0x90) return ConnectedDeviceType.ProgrammingKey;
                 return null;
         }
     }

@@ -9,11 +9,11 @@ internal sealed class KeyLoader(
             return false;
 
         // At the limit no new id is fetched, yet true is returned.
-        if (keyStore.VerifyCount < pageSource.MaxVerifyCount)
+        if (keyStore.PacketRetries < pageSource.MaxVerifyCount)
         {
             ct.ThrowIfCancellationRequested();
 
-            pageSource.SetVerifyId(await keyStore.Verify(pageSource.TransferId));
+            pageSource.SetVerifyId(await keyStore.ValidatePacket(pageSource.TransferId));
         }
 
         return true;

@@ -24,17 +24,17 @@ public class KeyOperationHandler : QueueProcessor<KeyRecord>
 
     protected override string DescribeItem(KeyRecord process)
     {
-        return process.GetName() ?? process.GetIdentifier();
+        return process.Title ?? process.Code;
     }
 
     protected override Guid? GetItemId(KeyRecord process)
     {
-        return process.GetKeyId();
+        return process.Id;
     }
 
     protected override async Task HandleFailureAsync(KeyRecord process, Exception e)
     {
-        var processId = process.GetProcessId();
+        var processId = process.LinkedId;
         // The key state can only be marked as failed when the process has an id.
         if (processId.HasValue)
         {
@@ -42,16 +42,16 @@ public class KeyOperationHandler : QueueProcessor<KeyRecord>
             // store and reporting the failure still happen.
             try
             {
-                await _keysProvider.UpdateKeyState(process.GetKeyId(), process.GetProcessId().Value, KeyProgrammingState.LockingFail);
+                await _keysProvider.UpdateKeyState(process.Id, process.LinkedId.Value, KeyProgrammingState.ProgrammingFailed);
             }
             catch (Exception)
             {
             }
         }
 
-        SetRunning(false);
-        _keyStore.Release();
-        Context().PublishProgrammingFailure(e.ToProgrammingException(), process);
-        results.Add(ErrorReport.CreateFailure(process.GetName() ?? process.GetIdentifier(), process.GetKeyId(), (Exception)e.ToProgrammingException()));
+        IsRunning = false;
+        _keyStore.ResetPacket();
+        Context.OnKeyProgrammingFailed(e.ToProgrammingException(), process);
+        results.Add(ErrorReport.CreateFromException(process.Title ?? process.Code, process.Id, (Exception)e.ToProgrammingException()));
     }
 }

@@ -16,20 +16,20 @@ internal sealed class KeyPacketSyncStep : IConnectionChecker
 
     public async Task<bool> CheckAsync(CancellationToken ct)
     {
-        if (_keyContext.ProgrammingState() == KeyProgrammingState.Blocked)
+        if (_keyContext.ProgrammingStatus == KeyProgrammingState.PacketsCannotBeCreated)
         {
             return true;
         }
 
         ct.ThrowIfCancellationRequested();
 
-        var keyType = _keyContext.GetKeyType();
+        var keyType = _keyContext.Kind;
 
-        if (keyType == KeyType.P10)
+        if (keyType == KeyType.KeyFob)
         {
-            var keyPacketData = await _keysProvider.GetKeyPacketData(_keyContext.P10IIdentifier());
+            var keyPacketData = await _keysProvider.GetKeyPacketData(_keyContext.Id);
 
-            _keyContext.SetLogicalKeyId(keyPacketData.LogicalKeyId);
+            _keyContext.LinkedId = keyPacketData.LogicalKeyId;
 
             // A null or empty packet list leaves the page source's key packets as they were. The
             // logical key id is set either way.
@@ -38,16 +38,16 @@ internal sealed class KeyPacketSyncStep : IConnectionChecker
                 _pageSource.SetKeyPackets(keyPacketData.KeyPackets.ToList());
             }
         }
-        else if (keyType == KeyType.K5)
+        else if (keyType == KeyType.K5Key)
         {
-            var k5KeyPacketData = await _keysProvider.GetK5KeyPacketData(_keyContext.P10IIdentifier());
+            var k5KeyPacketData = await _keysProvider.GetK5KeyPacketData(_keyContext.Id);
 
-            _keyContext.SetLogicalKeyId(k5KeyPacketData.LogicalKeyId);
+            _keyContext.LinkedId = k5KeyPacketData.LogicalKeyId;
             // K5 data carries one packet, wrapped as a single-item list.
             _pageSource.SetKeyPackets(new List<string> { k5KeyPacketData.KeyPacket });
         }
 
-        // Key types other than P10 and K5 fetch nothing and still succeed.
+        // Key types other than key fobs and K5 keys fetch nothing and still succeed.
         return true;
     }
 }

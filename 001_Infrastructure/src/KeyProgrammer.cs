@@ -8,14 +8,14 @@ internal sealed class KeyProgrammer(
     IKeysProvider keysProvider) : IConnectionChecker
 {
     /// <summary>
-    /// Reads the key at most three times; only a Success reading waits two seconds and polls again.
+    /// Reads the key at most three times; only a Programmed reading waits two seconds and polls again.
     /// Always returns true, even with no key.
     /// </summary>
     public async Task<bool> CheckAsync(CancellationToken ct)
     {
         const int maxRetryCount = 3;
 
-        if (state.KeyGuid == string.Empty)
+        if (state.Code == string.Empty)
             return true;
 
         var i = 0;
@@ -25,10 +25,10 @@ internal sealed class KeyProgrammer(
 
             try
             {
-                var keyDto = await keysProvider.GetKey(state.KeyGuid);
-                state.SetKeyProgrammingState(keyDto.ProgrammingState);
+                var keyDto = await keysProvider.GetKey(state.Code);
+                state.ProgrammingStatus = keyDto.ProgrammingState;
 
-                if (state.ProgrammingState != KeyProgrammingState.Success)
+                if (state.ProgrammingStatus != KeyProgrammingState.Programmed)
                     break;
 
                 await Task.Delay(2000, ct);

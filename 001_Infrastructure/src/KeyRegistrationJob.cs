@@ -15,25 +15,25 @@ internal sealed class KeyRegistrationJob : IConnectionChecker
 
 	public async global::System.Threading.Tasks.Task<bool> CheckAsync(global::System.Threading.CancellationToken cancellationToken)
 	{
-		// Registration runs only when g() is zero; otherwise the entry is left untouched and the
-		// check still returns true.
-		if (entry.c().g() == 0)
+		// Registration runs only when the key's serial number is zero; otherwise the entry is left
+		// untouched and the check still returns true.
+		if (entry.Key.SerialNumber == 0)
 		{
 			JaldaTra.Application.Programming.ProgrammingKey programmingKey = new JaldaTra.Application.Programming.ProgrammingKey(
-				entry.c().Id,
-				entry.c().h(),
-				entry.b() ? appContext.ja() : appContext.jf(),
-				entry.b() ? appContext.jb() : appContext.jc(),
-				entry.b() ? appContext.je() : appContext.jd(),
-				entry.c().d(),
-				entry.c().c(),
-				entry.c().b(),
-				entry.c().a());
-			// If o2 throws, the identifier and both settings updates below are skipped, leaving
-			// the entry unchanged.
-			entry.a(await keyLinks.SaveProgrammingKey(programmingKey));
-			entry.c().a(appContext.jf());
-			entry.c().a(appContext.jg());
+				entry.Key.Id,
+				entry.Key.State,
+				entry.IsEnabled ? appContext.GetConnectedKeyId() : appContext.GetKeyIdOrDefault(),
+				entry.IsEnabled ? appContext.GetKeySerial() : appContext.GetDeviceIdText(),
+				entry.IsEnabled ? appContext.GetProgrammingKeyName() : appContext.GetNextIdText(),
+				entry.Key.Label,
+				entry.Key.IsActive,
+				entry.Key.UserIds,
+				entry.Key.HasRestrictedUsers);
+			// If SaveProgrammingKey throws, the identifier and both settings updates below are
+			// skipped, leaving the entry unchanged.
+			entry.Id = await keyLinks.SaveProgrammingKey(programmingKey);
+			entry.Key.SerialNumber = appContext.GetKeyIdOrDefault();
+			entry.Key.Label = appContext.GetKeyLabel();
 		}
 		return true;
 	}

@@ -20,18 +20,17 @@ internal sealed class KeyRevocationAction : ProgrammingStep
         m_key = a_key;
     }
 
-    protected override async Task<bool> RunCoreAsync(CancellationToken a_cancellationToken)
+    protected override async Task RunCoreAsync(CancellationToken a_cancellationToken)
     {
         a_cancellationToken.ThrowIfCancellationRequested();
-        var l_key = await m_keysProvider.GetHardPacketData(m_key.ConvertToKeyDto());
+        var l_key = await m_keysProvider.GetHardPacketData(m_key.Id);
         a_cancellationToken.ThrowIfCancellationRequested();
-        m_payloadUpdater.WriteInitialDataPayload(m_keyStore.CreateInitialDataPayload(l_key));
+        m_payloadUpdater.WriteInitialDataPayload(m_keyStore.BuildPacketData(l_key));
 
         a_cancellationToken.ThrowIfCancellationRequested();
-        m_payloadUpdater.WriteApplicationDataPayload(m_keyStore.CreateApplicationDataPayload(l_key));
+        m_payloadUpdater.WriteApplicationDataPayload(m_keyStore.ParsePacketData(l_key));
 
         a_cancellationToken.ThrowIfCancellationRequested();
         m_payloadUpdater.WriteApplicationHeaderPayload(l_key.BlocklistNumber);
-        return true;
     }
 }

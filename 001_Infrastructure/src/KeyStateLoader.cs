@@ -1,7 +1,7 @@
 using JaldaTra.Domain.Common.Exceptions;
 using JaldaTra.Shared.Keys;
 
-// Reloads the stored key data unless programming of the current key was cancelled.
+// Reloads the stored key data unless the current key is being cleared.
 internal sealed class KeyStateLoader : ProgrammingStep
 {
     private readonly IHardPacketService _keyStore;
@@ -28,8 +28,8 @@ internal sealed class KeyStateLoader : ProgrammingStep
 
     protected override async Task RunCoreAsync(CancellationToken token)
     {
-        // A cancelled key skips the reload without checking the token or throwing.
-        if (_keyContext.GetProgrammingState() == KeyProgrammingState.Cancelled)
+        // A key being cleared skips the reload without checking the token or throwing.
+        if (_keyContext.ProgrammingStatus == KeyProgrammingState.ClearingStarted)
         {
             return;
         }
@@ -39,7 +39,7 @@ internal sealed class KeyStateLoader : ProgrammingStep
         try
         {
             token.ThrowIfCancellationRequested();
-            await _keyStore.LoadAsync(false);
+            await _keyStore.SubmitPacket(false);
         }
         catch (ProgrammingException)
         {

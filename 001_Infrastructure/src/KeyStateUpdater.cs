@@ -23,17 +23,17 @@ internal sealed class KeyStateUpdater : IConnectionChecker
 
     public async Task<bool> CheckAsync(CancellationToken token)
     {
-        // A cancelled key counts as handled, and nothing is published.
-        if (_keyContext.GetProgrammingState() == KeyProgrammingState.Cancelled)
+        // A key being cleared counts as handled, and nothing is published.
+        if (_keyContext.ProgrammingStatus == KeyProgrammingState.ClearingStarted)
         {
             return true;
         }
 
         // Publishing comes before the id check, so listeners are notified even when false is
         // returned.
-        _eventSource.Publish(_keyContext);
+        _eventSource.OnKeyProgrammed(_keyContext);
 
-        if (!_keyContext.GetProgrammingId().HasValue)
+        if (!_keyContext.LinkedId.HasValue)
         {
             return false;
         }
@@ -41,8 +41,8 @@ internal sealed class KeyStateUpdater : IConnectionChecker
         token.ThrowIfCancellationRequested();
         // The token is not passed on, so the update cannot be cancelled once started.
         await _keysProvider.UpdateKeyState(
-            _keyContext.GetKeyId(),
-            _keyContext.GetProgrammingId()!.Value,
+            _keyContext.Id,
+            _keyContext.LinkedId!.Value,
             KeyProgrammingState.Programmed);
 
         return true;

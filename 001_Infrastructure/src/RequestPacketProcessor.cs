@@ -4,6 +4,7 @@ using JaldaTra.Domain.Common.Exceptions;
 using JaldaTra.Domain.Locks;
 using JaldaTra.Domain.TimeZones;
 using JaldaTra.Domain.TimeZones.Get;
+using JaldaTra.Application.Programming;
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -49,8 +50,8 @@ public sealed class RequestPacketProcessor : IPageService
     try
     {
       // Only cancellation and ProgrammingException are swallowed, so either one still lets the
-      // caller reach kk().
-      string password = await this.cacheOptions.kh();
+      // caller reach Connect().
+      string password = await this.cacheOptions.ReadResponse();
       await this.locksProvider.SendProgrammingResult(password);
     }
     catch (OperationCanceledException ex)
@@ -64,7 +65,7 @@ public sealed class RequestPacketProcessor : IPageService
   private async Task<PageSource> BuildPageSourceAsync(string key, IDeviceSession2 context)
   {
     Task<GetTimeZoneDstPacketResponseDto> timeZonePacketTask = this.timeZonesProvider.GetTimeZoneDstPacket(key);
-    Task<BlocklistPacketDto> blocklistPacketTask = this.blocklistsProvider.GetBlocklistPacket(context.kb());
+    Task<BlocklistPacketDto> blocklistPacketTask = this.blocklistsProvider.GetBlocklistPacket(context.AttemptCount);
     Task<string> passwordTask = this.dataService.GetCurrentTimeZoneName();
     // All three fetches start before any await, so they run concurrently; if one faults, WhenAll
     // throws and the whole request ends here.
@@ -81,25 +82,25 @@ public sealed class RequestPacketProcessor : IPageService
 
   private async Task<bool> CheckQuotaAsync(IDeviceSession2 context, PageSource quota, CancellationToken cancellationToken)
   {
-    // Returns false without reporting when kd() is at or above d(), so a skipped step never sets
+    // Returns false without reporting when ErrorCount is at or above d(), so a skipped step never sets
     // the change flag.
-    if (context.kd() >= quota.d())
+    if (context.ErrorCount >= quota.d())
       return false;
     try
     {
       // Cancellation is swallowed without an event, and the caller then stops at its next token
       // check.
       if (await new PageFetcher(quota, context, this.packetFactory).CheckAsync(cancellationToken))
-        this.eventSource.fb(context, LogLevel.Information);
+        this.eventSource.OnBlocklistReceived(context, BlocklistProgrammingState.ProgrammingSucceeded);
       else
-        this.eventSource.fb(context, LogLevel.Error);
+        this.eventSource.OnBlocklistReceived(context, BlocklistProgrammingState.ProgrammingFailed);
     }
     catch (OperationCanceledException ex)
     {
     }
     catch (ProgrammingException ex)
     {
-      this.eventSource.fb(context, LogLevel.Error);
+      this.eventSource.OnBlocklistReceived(context, BlocklistProgrammingState.ProgrammingFailed);
     }
     // Returns true even after a failure or a cancellation, so any attempted step sets the caller's
     // change flag.
@@ -108,21 +109,21 @@ public sealed class RequestPacketProcessor : IPageService
 
   private async Task<bool> ValidateQuotaAsync(IDeviceSession2 context, PageSource quota, CancellationToken cancellationToken)
   {
-    if (context.ke() >= quota.k())
+    if (context.TimeoutSeconds >= quota.k())
       return false;
     try
     {
       if (await new PageKeyFetcher(quota, context, this.packetFactory).CheckAsync(cancellationToken))
-        this.eventSource.hs(context, LogLevel.Information);
+        this.eventSource.OnDstReceived(context, BlocklistProgrammingState.ProgrammingSucceeded);
       else
-        this.eventSource.hs(context, LogLevel.Error);
+        this.eventSource.OnDstReceived(context, BlocklistProgrammingState.ProgrammingFailed);
     }
     catch (OperationCanceledException ex)
     {
     }
     catch (ProgrammingException ex)
     {
-      this.eventSource.hs(context, LogLevel.Error);
+      this.eventSource.OnDstReceived(context, BlocklistProgrammingState.ProgrammingFailed);
     }
     return true;
   }
@@ -133,17 +134,17 @@ public sealed class RequestPacketProcessor : IPageService
     {
       try
       {
-        await context.kp(packet.i());
+        await context.SendCommand(packet.i());
       }
       catch (Exception ex)
       {
         // Any failure to send the pending data is reported as Error and swallowed, so the
         // programming result is still sent.
-        this.eventSource.fe(DeviceStatusCode.Error);
+        this.eventSource.OnTimePacketNotReceived(TimePacketFailureCode.LockProgrammingError);
       }
     }
     else
-      this.eventSource.fe(DeviceStatusCode.None);
+      this.eventSource.OnTimePacketNotReceived(TimePacketFailureCode.ServerError);
   }
 
   public async Task ProcessRequestAsync(string key, IDeviceSession2 context, CancellationToken cancellationToken)
@@ -151,9 +152,9 @@ public sealed class RequestPacketProcessor : IPageService
     if (this.formatter.h())
       return;
     LockedDevice programmingDto = await this.profileStore.GetLockByName(key);
-    // A missing programming record or a false ko() ends the request before anything is fetched or
+    // A missing programming record or a false IsBusy() ends the request before anything is fetched or
     // sent.
-    if (programmingDto == null || !context.ko())
+    if (programmingDto == null || !context.IsBusy())
       return;
     if (cancellationToken.IsCancellationRequested)
       return;
@@ -173,9 +174,9 @@ public sealed class RequestPacketProcessor : IPageService
     if (cancellationToken.IsCancellationRequested)
       return;
     await this.SendProgrammingResultAsync();
-    // kk() runs only after the result is sent, so a cancellation earlier in the request skips it
+    // Connect() runs only after the result is sent, so a cancellation earlier in the request skips it
     // even when a step changed something.
     if (flag)
-      context.kk();
+      context.Connect();
   }
 }

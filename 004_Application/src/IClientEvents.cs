@@ -299,6 +299,10 @@ public interface IClientEvents
     /// </summary>
     event EventHandler<BlocklistProgrammingState>? DstReceived;
 
+    void OnBlocklistReceived(object sender, BlocklistProgrammingState state);
+
+    void OnDstReceived(object sender, BlocklistProgrammingState state);
+
     /// <summary>
     /// The programming results (acknowledgement packets) were read from the programming key.
     /// </summary>

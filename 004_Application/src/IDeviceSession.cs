@@ -57,4 +57,21 @@ public interface IDeviceSession : IDisposable
     Task SynchronizeAsync();
 
     Task DisconnectAsync();
+
+    // What KeyRegistrationJob reads to register a programming key: the number, hardware and
+    // software version of the programming key itself, then of the device held to it, and that
+    // device's label (ProgrammingKeyViewModel's members).
+    int GetConnectedKeyId();
+
+    string GetKeySerial();
+
+    string GetDeviceIdText();
+
+    string GetNextIdText();
+
+    string GetProgrammingKeyName();
+
+    int GetKeyIdOrDefault();
+
+    string GetKeyLabel();
 }
