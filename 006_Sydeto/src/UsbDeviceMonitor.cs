@@ -93,6 +93,10 @@ public static class UsbDeviceMonitor
         catch (ManagementException)
         {
         }
+        catch (PlatformNotSupportedException)
+        {
+            // Without WMI (off Windows) no watcher runs, as when the query fails.
+        }
     }
 
     private static void UpdatePorts()
