@@ -499,7 +499,8 @@ public class KeyDeviceSession : IHardPacketService, IKeyProgrammingManager
         remove => Disconnected -= value;
     }
 
-    bool IKeyProgrammingManager.IsProgrammingKeyConnected => IsReady;
+    // The programming key is connected once its own record (an AdminFob) is the session's current one.
+    bool IKeyProgrammingManager.IsProgrammingKeyConnected => _session.TryReset(false);
 
     bool IKeyProgrammingManager.IsKeyConnected => IsFobPresent;
 
