@@ -43,7 +43,7 @@ public class KeyClearingHandler : QueueProcessor<KeyRecord>
 
         IsRunning = false;
         _keyStore.ResetPacket();
-        Context.OnKeyProgrammingFailed(e.ToProgrammingException(), process);
+        Context().OnKeyProgrammingFailed(e.ToProgrammingException(), process);
         throw e;
     }
 
@@ -54,7 +54,7 @@ public class KeyClearingHandler : QueueProcessor<KeyRecord>
         var pageSource = new PageSource();
         return new List<IConnectionChecker>
         {
-            new ProgrammingWorkflow(process, _keyStore, _appContext, Context, false),
+            new ProgrammingWorkflow(process, _keyStore, _appContext, Context(), false),
             new KeyBlockWaiter(process, _keysProvider),
             new KeyClearingAction(process, pageSource, _keyStore, _keysProvider),
             new ResetAction(process, pageSource, _keyStore, _keysProvider),

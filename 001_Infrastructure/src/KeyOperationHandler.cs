@@ -51,7 +51,7 @@ public class KeyOperationHandler : QueueProcessor<KeyRecord>
 
         IsRunning = false;
         _keyStore.ResetPacket();
-        Context.OnKeyProgrammingFailed(e.ToProgrammingException(), process);
+        Context().OnKeyProgrammingFailed(e.ToProgrammingException(), process);
         results.Add(ErrorReport.CreateFromException(process.Title ?? process.Code, process.Id, (Exception)e.ToProgrammingException()));
     }
 }

@@ -35,7 +35,7 @@ public class KeyProcessor : KeyOperationHandler
     {
         await base.ProcessQueueAsync();
         // Reached only if the base processing returns without throwing.
-        Context.OnKeyProgrammingFinished();
+        Context().OnKeyProgrammingFinished();
     }
 
     protected override IEnumerable<IConnectionChecker> CreateSteps(KeyRecord process)
@@ -46,8 +46,8 @@ public class KeyProcessor : KeyOperationHandler
         var pageSource = new PageSource();
         var steps = new List<IConnectionChecker>
         {
-            new FinishStep(_appContext, Context, false),
-            new ProgrammingWorkflow(process, _keyStore, _appContext, Context, false),
+            new FinishStep(_appContext, Context(), false),
+            new ProgrammingWorkflow(process, _keyStore, _appContext, Context(), false),
             new KeyProgrammer(process, _keysProvider),
         };
 
@@ -63,25 +63,25 @@ public class KeyProcessor : KeyOperationHandler
         else
         {
             steps.Add(new BlocklistUpdater(process, _keysProvider));
-            steps.Add(new ExpiryCheck(process, _keyStore, _keysProvider, _appContext, Context));
-            steps.Add(new KeyRevocationAction(process, _keysProvider, _keyStore, pageSource, _appContext, Context));
+            steps.Add(new ExpiryCheck(process, _keyStore, _keysProvider, _appContext, Context()));
+            steps.Add(new KeyRevocationAction(process, _keysProvider, _keyStore, pageSource, _appContext, Context()));
             steps.Add(new K5HardPacketUpdate(process, _keysProvider, pageSource));
         }
 
         // These steps are added for every key type, after the type-specific steps.
-        steps.Add(new PageIdFetcher(process, _appSettings, _keyStore, _appContext, Context));
+        steps.Add(new PageIdFetcher(process, _appSettings, _keyStore, _appContext, Context()));
         steps.Add(new KeyPacketSyncStep(process, pageSource, _keysProvider));
-        steps.Add(new KeyStateUpdater(process, _keysProvider, Context));
-        steps.Add(new KeyProgrammingResolver(process, pageSource, _keyStore, _appContext, Context));
+        steps.Add(new KeyStateUpdater(process, _keysProvider, Context()));
+        steps.Add(new KeyProgrammingResolver(process, pageSource, _keyStore, _appContext, Context()));
         steps.Add(new ProgrammingResultUpdater(_keysProvider, pageSource));
-        steps.Add(new KeyStateLoader(process, _keyStore, _appContext, Context));
+        steps.Add(new KeyStateLoader(process, _keyStore, _appContext, Context()));
         steps.Add(new BlocklistSyncStep(process, pageSource, _keyStore, _blocklistsProvider));
-        steps.Add(new PageLoader(process, pageSource, _keyStore, _appContext, Context));
+        steps.Add(new PageLoader(process, pageSource, _keyStore, _appContext, Context()));
         // This is a second ProgrammingResultUpdater. It reads the same pageSource after
         // PageLoader, while the first one runs after KeyProgrammingResolver.
         steps.Add(new ProgrammingResultUpdater(_keysProvider, pageSource));
-        steps.Add(new CleanupAction(process, _keyStore, _appContext, Context));
-        steps.Add(new FinalizeAction(process, _keyStore, _appContext, Context));
+        steps.Add(new CleanupAction(process, _keyStore, _appContext, Context()));
+        steps.Add(new FinalizeAction(process, _keyStore, _appContext, Context()));
         return steps;
     }
 }
