@@ -9,7 +9,7 @@ internal sealed class KeyLoader(
             return false;
 
         // At the limit no new id is fetched, yet true is returned.
-        if (keyStore.PacketRetries < pageSource.MaxVerifyCount)
+        if (keyStore.PacketSize < pageSource.MaxVerifyCount)
         {
             ct.ThrowIfCancellationRequested();
 
