@@ -283,6 +283,12 @@ public interface IClientEvents
     event EventHandler<TimePacketFailureCode>? TimePacketNotReceived;
 
     /// <summary>
+    /// Raises TimePacketNotReceived (the device sessions call it when no time packet came from the
+    /// server or sending it failed).
+    /// </summary>
+    void OnTimePacketNotReceived(TimePacketFailureCode code);
+
+    /// <summary>
     /// A blocklist update was written to a lock or keys (the sender is the lock or the programming
     /// key manager).
     /// </summary>
@@ -292,6 +298,10 @@ public interface IClientEvents
     /// A daylight-saving update was written to a lock (the sender is the lock manager).
     /// </summary>
     event EventHandler<BlocklistProgrammingState>? DstReceived;
+
+    void OnBlocklistReceived(object sender, BlocklistProgrammingState state);
+
+    void OnDstReceived(object sender, BlocklistProgrammingState state);
 
     /// <summary>
     /// The programming results (acknowledgement packets) were read from the programming key.
