@@ -137,4 +137,8 @@ internal partial class CacheEvents
     public event EventHandler? AckPacketReadFromProgrammingKey;
     public event EventHandler<Exception>? AckPacketReadErrorFromProgrammingKey;
     public event EventHandler<IxneZoRestException>? ErrorSendingAckPacketToServer;
+
+    void IClientEvents.OnTimePacketNotReceived(TimePacketFailureCode code) => TimePacketNotReceived?.Invoke(this, code);
+    void IClientEvents.OnBlocklistReceived(object sender, BlocklistProgrammingState state) => BlocklistReceived?.Invoke(sender, state);
+    void IClientEvents.OnDstReceived(object sender, BlocklistProgrammingState state) => DstReceived?.Invoke(sender, state);
 }
