@@ -6,8 +6,8 @@ using JaldaTra.Shared.Keys;
 /// <summary>
 /// The IClientEvents members that the programming key's flows raise: the programming-key
 /// programming notices (ProgrammingWaiter for the first key, ProgrammingRunner for a slave key,
-/// the waiters and the session steps), the key fob and K5 key notices (ProgrammingWorkflow), the
-/// time packet and the acknowledgement packets.
+/// the waiters and the session steps), the key fob and K5 key notices (ProgrammingWorkflow) and the
+/// acknowledgement packets.
 /// </summary>
 internal partial class CacheEvents
 {
@@ -74,8 +74,6 @@ internal partial class CacheEvents
     void IClientEvents.OnOldKeyFobConnected(int batchNo, int version) => OldKeyFobConnected?.Invoke(this, (batchNo, version));
 
     void IClientEvents.OnOldK5KeyConnected(int batchNo, int version, int deviceType) => OldK5KeyConnected?.Invoke(this, (batchNo, version, deviceType));
-
-    void IClientEvents.OnTimePacketNotReceived(TimePacketFailureCode code) => TimePacketNotReceived?.Invoke(this, code);
 
     void IClientEvents.OnAckPacketReadFromProgrammingKey() => AckPacketReadFromProgrammingKey?.Invoke(this, EventArgs.Empty);
 

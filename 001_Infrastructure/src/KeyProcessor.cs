@@ -35,7 +35,7 @@ public class KeyProcessor : KeyOperationHandler
     {
         await base.ProcessQueueAsync();
         // Reached only if the base processing returns without throwing.
-        Context().PublishCompleted();
+        Context().OnKeyProgrammingFinished();
     }
 
     protected override IEnumerable<IConnectionChecker> CreateSteps(KeyRecord process)
@@ -53,9 +53,9 @@ public class KeyProcessor : KeyOperationHandler
 
         // Virtual keys get no extra sync step. Hard keys get HardKeyDataSyncStep only. All other
         // keys get the blocklist, expiry, revocation and K5 packet steps.
-        if (process == null || process.IsVirtual() || process.IsHardKey())
+        if (process == null || process.IsActive || process.HasCode)
         {
-            if (!process.IsVirtual())
+            if (!process.IsActive)
             {
                 steps.Add(new HardKeyDataSyncStep(process, _keysProvider, pageSource));
             }

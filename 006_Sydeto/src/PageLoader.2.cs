@@ -22,12 +22,28 @@ public partial class PageLoader : EventSourceBase, IDisposable
 			}
 			else
 			{
-				result.Value = ((Record)entries[listNum]).Width;
+				result.Value = ((Record)entries[listNum]).Flags;
 			}
 		}
 		else
 		{
 			result.Error.Report(-1, "Ei lukkolistaa");
+		}
+		return result;
+	}
+	/// <summary>
+	/// The value of one of the six records of the lock list, checked as GetDeviceCount checks.
+	/// </summary>
+	private ValueErrorScope<int> GetRecordValue(int index)
+	{
+		ValueErrorScope<int> result = new ValueErrorScope<int>();
+		if (entries == null || entries.Count != 6 || index >= 6)
+		{
+			result.Error.Report(-1, "Ei lukkolistaa");
+		}
+		else
+		{
+			result.Value = ((Record)entries[index]).Value;
 		}
 		return result;
 	}
@@ -46,8 +62,8 @@ public partial class PageLoader : EventSourceBase, IDisposable
 			}
 			else
 			{
-				// Tests bit 0x10 of Width. For example, 0x13 gives true and 0x0F gives false.
-				result.Value = (((Record)entries[num]).Width & 0x10) == 16;
+				// Tests bit 0x10 of Flags. For example, 0x13 gives true and 0x0F gives false.
+				result.Value = (((Record)entries[num]).Flags & 0x10) == 16;
 			}
 		}
 		else
@@ -274,6 +290,17 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		if (!accessAllowedByLL)
 		{
 			backend.SetBusy(true);
+		}
+	}
+	/// <summary>
+	/// A timed-out notice goes to the Ab handlers, the only ones taking its six values; enabled is
+	/// passed as the count (1 or 0).
+	/// </summary>
+	internal void WriteRecord(string name, string value, string text, bool flag, string extra, bool enabled)
+	{
+		if (abHandlers != null)
+		{
+			abHandlers(name, value, text, flag, extra, enabled ? 1 : 0);
 		}
 	}
 	internal void RaiseClosed()
