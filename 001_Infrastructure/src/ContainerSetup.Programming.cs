@@ -2,11 +2,9 @@ using Autofac;
 using JaldaTra.Application.Programming;
 
 /// <summary>
-/// The registrations of ContainerSetup for the device-programming classes, moved here from Configure.
-/// Not yet building: these classes talk to the device through 006's FobController, whose
-/// transport is missing (issue #8), so they are out of the build; once this piece joins the
-/// build, ContainerSetup.Configure calls it by itself. The three device sessions are also
-/// registered under the 004 manager interfaces they implement, which the UI resolves.
+/// The registrations of ContainerSetup for the device-programming classes, moved here from Configure,
+/// which calls this piece. The three device sessions are also registered under the 004 manager
+/// interfaces they implement, which the UI resolves.
 /// </summary>
 public static partial class ContainerSetup
 {
