@@ -126,7 +126,7 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
 
         if (_session.IsReady())
         {
-            return DeviceState.WaitingToBeRetry;
+            return DeviceState.Empty;
         }
 
         if (IsKeyReady())
@@ -353,7 +353,7 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
     {
         KeyStatusChanged?.Invoke(this, new DeviceStateEventArgs
         {
-            State = (int)e.Message.Page == KeyReadyCode ? DeviceState.Valid : DeviceState.WaitingToBeRetry
+            State = (int)e.Message.Page == KeyReadyCode ? DeviceState.Valid : DeviceState.Empty
         });
     }
 

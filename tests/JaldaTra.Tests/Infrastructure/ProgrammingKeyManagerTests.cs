@@ -1,0 +1,57 @@
+using Autofac;
+using CommunityToolkit.Mvvm.Messaging;
+using JaldaTra.Application;
+using JaldaTra.Application.Programming;
+using JaldaTra.Infrastructure;
+using JaldaTra.Shared;
+using Sydeto.DeviceStandIn;
+using Sydeto.P10if;
+using Xunit;
+
+namespace JaldaTra.Tests.Infrastructure;
+
+/// <summary>
+/// A programming key held to the programming device, as the top bar and the dialogs hear of it
+/// through the manager the UI resolves, with the device's stand-in as FobController's client session.
+/// </summary>
+public class ProgrammingKeyManagerTests
+{
+	private const long KeySerialNumber = 0x00123456;
+
+	[Fact]
+	public async Task AHeldProgrammingKeyIsReportedEmptyThenValidOnceProgrammed()
+	{
+		var device = new ProgrammingDeviceStandIn(0x00a1b2c3);
+		var builder = new ContainerBuilder();
+		builder.Register(_ => WeakReferenceMessenger.Default).As<IMessenger>().SingleInstance();
+		ApplicationModule.RegisterTypes(builder);
+		sydeto10IfModule.RegisterTypes(builder);
+		builder.RegisterInstance(device).As<ClientMessage>();
+		using var container = builder.Build();
+		using var scope = container.BeginLifetimeScope();
+		// The programming key counts as the user's, as DetectDriversAsync decides from the backend.
+		var session = scope.Resolve<IAuthSession>();
+		session.IsEnabled = true;
+		session.IsActive = true;
+		var manager = scope.Resolve<IProgrammingKeyProgrammingManager>();
+
+		var first = await HoldAsync(device, manager);
+		Assert.Equal(DeviceState.Empty, first);
+
+		await scope.Resolve<IHardPacketService>().WritePacket("0102030405");
+		device.RemoveKey();
+		var again = await HoldAsync(device, manager);
+		Assert.Equal(DeviceState.Valid, again);
+	}
+
+	private static async Task<DeviceState> HoldAsync(ProgrammingDeviceStandIn device, IProgrammingKeyProgrammingManager manager)
+	{
+		var held = new TaskCompletionSource<DeviceState>(TaskCreationOptions.RunContinuationsAsynchronously);
+		EventHandler<DeviceStateEventArgs> handler = (_, e) => held.TrySetResult(e.State);
+		manager.ProgrammingKeyConnected += handler;
+		device.HoldKey(KeySerialNumber, eFobType.AdminFob);
+		var state = await held.Task.WaitAsync(TimeSpan.FromSeconds(10));
+		manager.ProgrammingKeyConnected -= handler;
+		return state;
+	}
+}
