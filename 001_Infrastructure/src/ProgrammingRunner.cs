@@ -86,7 +86,7 @@ internal sealed class ProgrammingRunner : IConnectionChecker
         if (requiresSpecificKey)
         {
             // This path skips the data, serial and firmware checks applied to generic keys.
-            if (context.HardwareVersion != entry.Key.SerialNumber || context.FirmwareName != entry.Key.Label)
+            if (context.GetKeyIdOrDefault() != entry.Key.SerialNumber || context.GetKeyLabel() != entry.Key.Label)
             {
                 eventSource.OnInvalidSlaveProgrammingKeyConnected(entry.Key.Label);
                 return false;
@@ -96,15 +96,15 @@ internal sealed class ProgrammingRunner : IConnectionChecker
         }
 
         if (!context.IsOpen
-            || !int.TryParse(context.Description, out var version)
-            || string.IsNullOrEmpty(context.PortName))
+            || !int.TryParse(context.GetNextIdText(), out var version)
+            || string.IsNullOrEmpty(context.GetDeviceIdText()))
         {
             // Unreadable key data has no lock system to name, so none is passed.
             eventSource.OnInvalidSlaveProgrammingKeyConnected(string.Empty);
             return false;
         }
 
-        if (context.FirmwareName != entry.Key.Label)
+        if (context.GetKeyLabel() != entry.Key.Label)
         {
             eventSource.OnInvalidSlaveProgrammingKeyConnected(entry.Key.Label);
             return false;

@@ -30,7 +30,7 @@ public abstract class ProgrammingStep : AsyncServiceBase
         // A serial that does not parse as an integer counts as a mismatch, so Reset runs before
         // the workflow resumes.
         if (!int.TryParse(_keyContext.Code, out var serialNumber)
-            || _appContext.HardwareVersion != serialNumber)
+            || _appContext.GetKeyIdOrDefault() != serialNumber)
         {
             Reset();
         }
