@@ -220,6 +220,7 @@ internal class LockBridge : IDeviceSession2, IDisposable, ILockProgrammingManage
         this.errorTranslator = errorTranslator;
         this.locksProvider = locksProvider;
         this.session.StateChanged += OnMessage;
+        ResubscribeHandlers(this, EventArgs.Empty);
     }
 
     private static bool IsSupported(PageCache pageCache, out ConnectionState? lockArgs)

@@ -90,4 +90,27 @@ public class KeyProgrammingDeviceTests
 		var error = await Assert.ThrowsAsync<ProgrammingException>(() => scope.Resolve<IHardPacketService>().WritePacket("0102030405"));
 		Assert.StartsWith(device.NoKeyErrorCode.ToString(), error.Message);
 	}
+
+	[Fact]
+	public async Task LockHeldToTheDeviceIsReportedAndItsGoingToo()
+	{
+		var device = new ProgrammingDeviceStandIn(0x00a1b2c3);
+		using var container = BuildContainer(device);
+		using var scope = container.BeginLifetimeScope();
+		ResolveKeys(scope);
+		var locks = scope.Resolve<ILockProgrammingManager>();
+		var connected = new TaskCompletionSource<DeviceLockEventArgs>(TaskCreationOptions.RunContinuationsAsynchronously);
+		var disconnected = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
+		locks.LockConnected += (_, e) => connected.TrySetResult(e);
+		locks.LockDisconnected += (_, _) => disconnected.TrySetResult();
+
+		device.HoldKey(KeySerialNumber, eFobType.Core);
+		var args = await connected.Task.WaitAsync(TimeSpan.FromSeconds(10));
+		// The stand-in's firmware (1) is below the C50's minimum, so the lock is reported outdated.
+		Assert.Equal(DeviceState.Unsupported, args.Device);
+		Assert.True(args.LockHandle!.IsOutdated);
+
+		device.RemoveKey();
+		await disconnected.Task.WaitAsync(TimeSpan.FromSeconds(10));
+	}
 }
