@@ -3,8 +3,9 @@ using JaldaTra.Application.Programming;
 
 /// <summary>
 /// The lock programming events the program-locks wizard shows. Those the flows already raise
-/// through IClientEvents are handed on from there (the lock asked for, the retry loop, a wrong
-/// device, the progress of each lock); the others are raised here by the flows that know of them.
+/// through IClientEvents are handed on from there (the lock asked for, found, wrong or unsupported,
+/// the retry loop, a wrong device, the progress of each lock); the others are raised here by the
+/// flows that know of them.
 /// A skip goes back to the flows as IClientEvents' cancel, which skips the item being programmed.
 /// </summary>
 internal sealed class HardwareProgrammingEventNotifier : IHardwareProgrammingEventNotifier
@@ -16,6 +17,13 @@ internal sealed class HardwareProgrammingEventNotifier : IHardwareProgrammingEve
         this.clientEvents = clientEvents;
         // Both live as long as the container, so this subscription is never removed.
         clientEvents.ProgressReported += (_, _) => UpdateProgress?.Invoke(this, EventArgs.Empty);
+        // The lock checks' notices (LockSession, DeviceStateOperation): the lock found
+        // (OnOnlineDeviceConnected), another lock than the one asked for (OnNetworkModuleReplaced),
+        // a lock of a type or firmware that can't be programmed (OnConnectionStateChanged).
+        clientEvents.NetworkModuleChanged += (_, request) => DeviceConnected?.Invoke(this, request);
+        clientEvents.NetworkModuleReplaced += (_, request) => WrongLockConnected?.Invoke(this, request);
+        clientEvents.ConnectionStateChanged += (_, state) => UnsupportedLockConnected?.Invoke(this,
+            new UnsupportedLockConnectedEventArgs(state.IsOutdated, state.IsUnsupported, state.RequiredVersion.ToString(), state.CurrentVersion.ToString()));
     }
 
     public event EventHandler? ConnectionProblem;
@@ -32,10 +40,21 @@ internal sealed class HardwareProgrammingEventNotifier : IHardwareProgrammingEve
 
     public event EventHandler? PrepareCompleted;
 
+    // The lock is asked for when a connection is requested (LockRequested) and when the lock
+    // session finds none, before any retry (NetworkModuleConnected, the first branch of the retry
+    // notice whose second is RetryLoopDetected).
     public event EventHandler<LockRequest>? LockRequested
     {
-        add => clientEvents.LockRequested += value;
-        remove => clientEvents.LockRequested -= value;
+        add
+        {
+            clientEvents.LockRequested += value;
+            clientEvents.NetworkModuleConnected += value;
+        }
+        remove
+        {
+            clientEvents.LockRequested -= value;
+            clientEvents.NetworkModuleConnected -= value;
+        }
     }
 
     public event EventHandler<LockRequest>? WrongLockConnected;

@@ -70,7 +70,7 @@ public class ProgrammingEventsTests
 	}
 
 	[Fact]
-	public void TheLockWizardHearsTheLockAskedForAndEachLockDoneAndTheWizardsSkipsReachTheFlows()
+	public void TheLockWizardHearsTheLockAskedForFoundWrongOrOutdatedAndEachLockDoneAndTheWizardsSkipsReachTheFlows()
 	{
 		using var container = BuildContainer();
 		var events = container.Resolve<IClientEvents>();
@@ -90,6 +90,23 @@ public class ProgrammingEventsTests
 		container.Resolve<IProgrammingKeyProgrammingEventNotifier>().OnSkipProgrammingKeyRequested();
 
 		Assert.Same(request, requested);
+		// The lock session finding no lock asks for it too, before any retry; what it then finds
+		// reaches the wizard as found, wrong or outdated.
+		requested = null;
+		events.OnNetworkModuleConnected(false, request);
+		Assert.Same(request, requested);
+		LockRequest? found = null, wrong = null;
+		UnsupportedLockConnectedEventArgs? unsupported = null;
+		notifier.DeviceConnected += (_, e) => found = e;
+		notifier.WrongLockConnected += (_, e) => wrong = e;
+		notifier.UnsupportedLockConnected += (_, e) => unsupported = e;
+		events.OnOnlineDeviceConnected(request);
+		events.OnNetworkModuleReplaced(request);
+		events.OnConnectionStateChanged(new ConnectionState { IsOutdated = true, CurrentVersion = 3106, RequiredVersion = 3107 });
+		Assert.Same(request, found);
+		Assert.Same(request, wrong);
+		Assert.True(unsupported!.IsLockVersionOutdated());
+		Assert.Equal(("3107", "3106"), (unsupported.GetMinimumSuggestedLockStateString(), unsupported.GetLockVersion()));
 		Assert.Equal(1, progress);
 		Assert.Equal(2, cancelled);
 	}
