@@ -4,8 +4,8 @@ using JaldaTra.Application.Programming;
 /// <summary>
 /// The lock programming events the program-locks wizard shows. Those the flows already raise
 /// through IClientEvents are handed on from there (the lock asked for, found, wrong or unsupported,
-/// the retry loop, a wrong device, the progress of each lock); the others are raised here by the
-/// flows that know of them.
+/// the retry loop, a wrong device, the progress of each lock, the end of each run); the others are
+/// raised here by the flows that know of them.
 /// A skip goes back to the flows as IClientEvents' cancel, which skips the item being programmed.
 /// </summary>
 internal sealed class HardwareProgrammingEventNotifier : IHardwareProgrammingEventNotifier
@@ -24,6 +24,13 @@ internal sealed class HardwareProgrammingEventNotifier : IHardwareProgrammingEve
         clientEvents.NetworkModuleReplaced += (_, request) => WrongLockConnected?.Invoke(this, request);
         clientEvents.ConnectionStateChanged += (_, state) => UnsupportedLockConnected?.Invoke(this,
             new UnsupportedLockConnectedEventArgs(state.IsOutdated, state.IsUnsupported, state.RequiredVersion.ToString(), state.CurrentVersion.ToString()));
+        // The lock runs' phases: a lock's packet being prepared (ProfileFetchOperation), the end of
+        // the prepare run (SyncPipeline), of the programming run (QueueProcessor) and of the
+        // transfer run (ScheduledPipeline).
+        clientEvents.OnlineDeviceProgrammingStarted += (_, _) => PrepareStarted?.Invoke(this, EventArgs.Empty);
+        clientEvents.ProgrammingPrepared += (_, _) => PrepareCompleted?.Invoke(this, EventArgs.Empty);
+        clientEvents.ProgrammingFinished += (_, _) => ProgrammingFinished?.Invoke(this, EventArgs.Empty);
+        clientEvents.LockProgrammingFinished += (_, _) => TransferringFinished?.Invoke(this, EventArgs.Empty);
     }
 
     public event EventHandler? ConnectionProblem;

@@ -110,4 +110,22 @@ public class ProgrammingEventsTests
 		Assert.Equal(1, progress);
 		Assert.Equal(2, cancelled);
 	}
+
+	[Theory]
+	[InlineData(ProgrammingAction.Prepare, "prepared")]
+	[InlineData(ProgrammingAction.Program, "programmed")]
+	[InlineData(ProgrammingAction.Transfer, "transferred")]
+	public async Task TheEndOfEachLockRunReachesTheLockWizard(ProgrammingAction action, string expected)
+	{
+		using var container = BuildContainer();
+		var notifier = container.Resolve<IHardwareProgrammingEventNotifier>();
+		var ends = new List<string>();
+		notifier.PrepareCompleted += (_, _) => ends.Add("prepared");
+		notifier.ProgrammingFinished += (_, _) => ends.Add("programmed");
+		notifier.TransferringFinished += (_, _) => ends.Add("transferred");
+
+		await container.Resolve<ILockManager>().GetLockState(action).ExecuteAsync();
+
+		Assert.Equal([expected], ends);
+	}
 }
