@@ -6,7 +6,7 @@ using JaldaTra.Shared.Keys;
 /// <summary>
 /// The key fob and K5 key programming events the user wizards show. Those the flows already raise
 /// through IClientEvents are handed on from there: the retry loop, a wrong device, a failed key,
-/// the progress, the key asked for (OnKeyStateReported raises the empty key's type alone and a
+/// the progress, the end of the run, the key asked for (OnKeyStateReported raises the empty key's type alone and a
 /// labelled key with its label), and the key notices of ProgrammingWorkflow (a key not empty, not
 /// readable, wrong or unassigned, an old key fob or K5 key); the others are raised here by the
 /// flows that know of them. A skip goes back to the flows as IClientEvents' cancel, which skips
@@ -21,6 +21,8 @@ internal sealed class ApplicationEventNotifier : IApplicationEventNotifier
         this.clientEvents = clientEvents;
         // Both live as long as the container, so this subscription is never removed.
         clientEvents.ProgressReported += (_, _) => UpdateProgress?.Invoke(this, EventArgs.Empty);
+        // The end of a key run (KeyProcessor, AuthorizationChecks).
+        clientEvents.KeyProgrammingFinished += (_, _) => ProgrammingFinished?.Invoke(this, EventArgs.Empty);
     }
 
     public event EventHandler? ConnectionProblem;

@@ -5,7 +5,7 @@ using JaldaTra.Application.Programming;
 /// The programming-key programming events the programming-keys wizard shows. The retry loop and
 /// the key notices come from IClientEvents, where the flows raise them; the keys asked for carry
 /// the flows' ProgrammingRequest there and are handed on here as the ProgrammingKeyWork the wizard
-/// reads. The others are raised here by the flows that know of them. A skip goes back to the flows
+/// reads; the end of a run is handed on too. The others are raised here by the flows that know of them. A skip goes back to the flows
 /// as IClientEvents' cancel, which skips the key being programmed.
 /// </summary>
 internal sealed class ProgrammingKeyProgrammingEventNotifier : IProgrammingKeyProgrammingEventNotifier
@@ -21,6 +21,8 @@ internal sealed class ProgrammingKeyProgrammingEventNotifier : IProgrammingKeyPr
         clientEvents.SlaveProgrammingKeyRequested += (_, request) => RaiseSlaveProgrammingKeyRequested(ToWork(request));
         clientEvents.RemoveSlaveProgrammingKeyRequested += (_, request) => RaiseRemoveSlaveProgrammingKeyRequested(ToWork(request));
         clientEvents.ProgrammingKeyProgrammingStarted += (_, request) => RaiseProgrammingKeyProgrammingStarted(ToWork(request));
+        // The end of a run (QueueProcessor's, which the programming-key jobs keep).
+        clientEvents.ProgrammingFinished += (_, _) => RaiseProgrammingProgressFinished();
     }
 
     public event EventHandler? SingleProgrammingKeyFilterPropertyChanged;

@@ -128,4 +128,20 @@ public class ProgrammingEventsTests
 
 		Assert.Equal([expected], ends);
 	}
+
+	[Fact]
+	public async Task TheEndOfAKeyRunReachesTheUserWizardAndOfAProgrammingKeyRunTheProgrammingKeysWizard()
+	{
+		using var container = BuildContainer();
+		var keysFinished = 0;
+		var programmingKeysFinished = 0;
+		container.Resolve<IApplicationEventNotifier>().ProgrammingFinished += (_, _) => keysFinished++;
+		container.Resolve<IProgrammingKeyProgrammingEventNotifier>().ProgrammingProgressFinished += (_, _) => programmingKeysFinished++;
+		var lockManager = container.Resolve<ILockManager>();
+
+		await lockManager.GetActionLocks(ProgrammingAction.Program).ExecuteAsync();
+		Assert.Equal((0, 1), (keysFinished, programmingKeysFinished));
+		await lockManager.GetKeyLock(ProgrammingAction.Program, KeyType.KeyFob).ExecuteAsync();
+		Assert.Equal(1, keysFinished);
+	}
 }
