@@ -374,11 +374,22 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
     }
 
     // IProgrammingKeyProgrammingManager, as the dialogs name these members. Connected is raised
-    // by OnDisconnected, so it stands for the key's disconnection.
+    // by OnDisconnected, so it stands for the key's disconnection. The key is reported connected
+    // both as a record held to the device (KeyStatusChanged) and as the device's own record on its
+    // serial port, once the backend has been asked whether it is the user's (DeviceStateChanged,
+    // with the valid, empty or invalid state the top bar shows).
     event EventHandler<DeviceStateEventArgs> IProgrammingKeyProgrammingManager.ProgrammingKeyConnected
     {
-        add => KeyStatusChanged += value;
-        remove => KeyStatusChanged -= value;
+        add
+        {
+            KeyStatusChanged += value;
+            DeviceStateChanged += value;
+        }
+        remove
+        {
+            KeyStatusChanged -= value;
+            DeviceStateChanged -= value;
+        }
     }
 
     event EventHandler IProgrammingKeyProgrammingManager.ProgrammingKeyDisconnected

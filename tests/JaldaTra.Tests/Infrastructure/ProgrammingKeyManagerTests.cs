@@ -1,3 +1,4 @@
+using System.Reflection;
 using Autofac;
 using CommunityToolkit.Mvvm.Messaging;
 using JaldaTra.Application;
@@ -53,5 +54,36 @@ public class ProgrammingKeyManagerTests
 		var state = await held.Task.WaitAsync(TimeSpan.FromSeconds(10));
 		manager.ProgrammingKeyConnected -= handler;
 		return state;
+	}
+
+	[Fact]
+	public async Task TheDevicesOwnKeyOnItsSerialPortIsReportedOnceTheBackendIsAsked()
+	{
+		var device = new ProgrammingDeviceStandIn(0x00a1b2c3);
+		var builder = new ContainerBuilder();
+		builder.Register(_ => WeakReferenceMessenger.Default).As<IMessenger>().SingleInstance();
+		ApplicationModule.RegisterTypes(builder);
+		sydeto10IfModule.RegisterTypes(builder);
+		builder.RegisterInstance(device).As<ClientMessage>();
+		// The backend lists none of the user's programming keys.
+		builder.RegisterInstance(DispatchProxy.Create<IProgrammingKeyQuery, NoKeys>()).As<IProgrammingKeyQuery>();
+		using var container = builder.Build();
+		using var scope = container.BeginLifetimeScope();
+		// The controller as if opened on a serial port: its own record carries the port name.
+		scope.Resolve<FobController>().CommandName = "COM3";
+		var session = scope.Resolve<IAuthSession>();
+		var manager = scope.Resolve<IProgrammingKeyProgrammingManager>();
+		var reported = new TaskCompletionSource<DeviceState>(TaskCreationOptions.RunContinuationsAsynchronously);
+		manager.ProgrammingKeyConnected += (_, e) => reported.TrySetResult(e.State);
+
+		session.IsConnected();
+
+		Assert.Equal(DeviceState.Invalid, await reported.Task.WaitAsync(TimeSpan.FromSeconds(10)));
+	}
+
+	public class NoKeys : DispatchProxy
+	{
+		protected override object? Invoke(MethodInfo? targetMethod, object?[]? args) =>
+			targetMethod!.Name == nameof(IProgrammingKeyQuery.GetKeyList) ? Task.FromResult(new List<DeviceInfo>()) : null;
 	}
 }
