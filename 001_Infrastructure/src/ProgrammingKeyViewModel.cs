@@ -392,10 +392,20 @@ public class ProgrammingKeyViewModel : IDeviceSession, IDisposable, IProgramming
         }
     }
 
+    // The device's own key goes when the session is reset on the device's close notice
+    // (ConnectionSession.OnStatusChanged raises Connected, handed on here as StatusRefreshed).
     event EventHandler IProgrammingKeyProgrammingManager.ProgrammingKeyDisconnected
     {
-        add => Connected += value;
-        remove => Connected -= value;
+        add
+        {
+            Connected += value;
+            StatusRefreshed += value;
+        }
+        remove
+        {
+            Connected -= value;
+            StatusRefreshed -= value;
+        }
     }
 
     event EventHandler IProgrammingKeyProgrammingManager.NetworkErrorOccurred

@@ -72,8 +72,12 @@ public class KeyProgrammingDeviceTests
 		// The programming steps write the key's packet through the same manager.
 		await scope.Resolve<IHardPacketService>().WritePacket("0102030405");
 
-		// Held again, the key says it is programmed, which the top bar shows as a valid key.
+		// Held again, the key says it is programmed, which the top bar shows as a valid key. Each
+		// notice is handled on a thread of its own, so it is held again once its going is heard.
+		var removed = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
+		keys.KeyFobDisconnected += (_, _) => removed.TrySetResult();
 		device.RemoveKey();
+		await removed.Task.WaitAsync(TimeSpan.FromSeconds(10));
 		var again = await HoldAsync(device, keys);
 		Assert.Equal(DeviceState.Valid, again.GetDeviceState());
 	}

@@ -40,7 +40,12 @@ public class ProgrammingKeyManagerTests
 		Assert.Equal(DeviceState.Empty, first);
 
 		await scope.Resolve<IHardPacketService>().WritePacket("0102030405");
+		// Each notice is handled on a thread of its own, so the key is held again only once its
+		// going has been heard.
+		var removed = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
+		manager.ProgrammingKeyDisconnected += (_, _) => removed.TrySetResult();
 		device.RemoveKey();
+		await removed.Task.WaitAsync(TimeSpan.FromSeconds(10));
 		var again = await HoldAsync(device, manager);
 		Assert.Equal(DeviceState.Valid, again);
 	}
@@ -57,7 +62,7 @@ public class ProgrammingKeyManagerTests
 	}
 
 	[Fact]
-	public async Task TheDevicesOwnKeyOnItsSerialPortIsReportedOnceTheBackendIsAsked()
+	public async Task TheDevicesOwnKeyOnItsSerialPortIsReportedOnceTheBackendIsAskedAndItsGoingToo()
 	{
 		var device = new ProgrammingDeviceStandIn(0x00a1b2c3);
 		var builder = new ContainerBuilder();
@@ -79,6 +84,13 @@ public class ProgrammingKeyManagerTests
 		session.IsConnected();
 
 		Assert.Equal(DeviceState.Invalid, await reported.Task.WaitAsync(TimeSpan.FromSeconds(10)));
+
+		// The device's close notice (event 55) takes it away.
+		var gone = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
+		manager.ProgrammingKeyDisconnected += (_, _) => gone.TrySetResult();
+		var controller = scope.Resolve<FobController>();
+		controller.StartWorker(controller, ColumnKind.Column55, "");
+		await gone.Task.WaitAsync(TimeSpan.FromSeconds(10));
 	}
 
 	public class NoKeys : DispatchProxy
