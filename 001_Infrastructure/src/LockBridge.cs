@@ -560,7 +560,9 @@ internal class LockBridge : IDeviceSession2, IDisposable, ILockProgrammingManage
 
     bool ILockProgrammingManager.IsProgrammingKeyConnected() => IsOpen();
 
-    bool ILockProgrammingManager.IsProgrammingKeyProgrammer() => IsLockSupportedOn(GetDeviceType());
+    // The device's own key is a programmer once programmed (status 134), as the dialogs' valid key;
+    // it is asked before any lock is held.
+    bool ILockProgrammingManager.IsProgrammingKeyProgrammer() => Reconnect(true);
 
     string ILockProgrammingManager.GetLockSerialNumber() => GetSerialText();
 

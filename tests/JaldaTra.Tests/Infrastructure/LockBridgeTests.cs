@@ -46,7 +46,6 @@ public class LockBridgeTests
 		var connectedLock = new FobController(true) { Kind = kind, Holder = status };
 		IDeviceSession2 bridge = new LockBridge(FakeSession.Create(connectedLock), null!, null!, null!, null!);
 
-		Assert.True(((ILockProgrammingManager)bridge).IsProgrammingKeyProgrammer());
 		Assert.Equal(supported, bridge.IsDeviceTypeSupported(bridge.GetDeviceType()));
 	}
 

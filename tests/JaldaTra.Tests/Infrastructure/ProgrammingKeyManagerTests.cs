@@ -84,6 +84,8 @@ public class ProgrammingKeyManagerTests
 		session.IsConnected();
 
 		Assert.Equal(DeviceState.Invalid, await reported.Task.WaitAsync(TimeSpan.FromSeconds(10)));
+		// Asked with no lock held, as the audit-trail dialog asks when it opens.
+		Assert.True(scope.Resolve<ILockProgrammingManager>().IsProgrammingKeyProgrammer());
 
 		// The device's close notice (event 55) takes it away.
 		var gone = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
