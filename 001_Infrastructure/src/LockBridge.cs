@@ -554,7 +554,9 @@ internal class LockBridge : IDeviceSession2, IDisposable, ILockProgrammingManage
         remove => RemoveConnected(value);
     }
 
-    bool ILockProgrammingManager.IsLockConnected(bool viaProgrammingKey) => TryGetConnectionState(out _);
+    // The dialogs ask this for the connection itself, the device's own key (with its status when
+    // asked via the programming key); a lock on it is IsLockTouching.
+    bool ILockProgrammingManager.IsLockConnected(bool viaProgrammingKey) => Reconnect(viaProgrammingKey);
 
     bool ILockProgrammingManager.IsLockTouching() => IsReady();
 

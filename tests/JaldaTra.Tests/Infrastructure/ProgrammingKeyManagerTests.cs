@@ -84,8 +84,11 @@ public class ProgrammingKeyManagerTests
 		session.IsConnected();
 
 		Assert.Equal(DeviceState.Invalid, await reported.Task.WaitAsync(TimeSpan.FromSeconds(10)));
-		// Asked with no lock held, as the audit-trail dialog asks when it opens.
-		Assert.True(scope.Resolve<ILockProgrammingManager>().IsProgrammingKeyProgrammer());
+		// Asked with no lock held, as the audit-trail and clearing dialogs ask when they open.
+		var locks = scope.Resolve<ILockProgrammingManager>();
+		Assert.True(locks.IsProgrammingKeyProgrammer());
+		Assert.True(locks.IsLockConnected(true));
+		Assert.False(locks.IsLockTouching());
 
 		// The device's close notice (event 55) takes it away.
 		var gone = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
