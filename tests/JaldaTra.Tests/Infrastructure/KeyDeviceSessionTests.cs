@@ -12,9 +12,9 @@ namespace JaldaTra.Tests.Infrastructure;
 /// </summary>
 public class KeyDeviceSessionTests
 {
+	// An empty and a programmed key are reported through the device in KeyProgrammingDeviceTests;
+	// here a programmed key not in use, and a fob type the manager does not program.
 	[Theory]
-	[InlineData(eFobType.K5, ExportStatus.Status134, true, DeviceState.Valid, KeyType.K5Key)]
-	[InlineData(eFobType.K55R, ExportStatus.Status130, true, DeviceState.Empty, KeyType.KeyFob)]
 	[InlineData(eFobType.K55R, ExportStatus.Status134, false, DeviceState.Unknown, KeyType.KeyFob)]
 	[InlineData(eFobType.KeyFob, ExportStatus.Status134, true, DeviceState.Unknown, KeyType.KeyFob)]
 	public void AConnectedKeyIsReportedWithItsTypeAndState(eFobType kind, ExportStatus holder, bool active, DeviceState state, KeyType type)

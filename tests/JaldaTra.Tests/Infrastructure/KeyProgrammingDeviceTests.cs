@@ -1,13 +1,10 @@
 using System;
-using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
-using CommunityToolkit.Mvvm.Messaging;
-using JaldaTra.Application;
 using JaldaTra.Application.Programming;
 using JaldaTra.Domain.Common.Exceptions;
-using JaldaTra.Infrastructure;
 using JaldaTra.Shared;
+using JaldaTra.Tests.Registration;
 using Sydeto.DeviceStandIn;
 using Sydeto.P10if;
 using Xunit;
@@ -15,8 +12,8 @@ using Xunit;
 namespace JaldaTra.Tests.Infrastructure;
 
 /// <summary>
-/// The key jobs through the managers the UI resolves, with the programming device's stand-in as
-/// FobController's client session.
+/// The key jobs through the managers the UI resolves (the key manager and the programming-key
+/// manager), with the programming device's stand-in as FobController's client session.
 /// </summary>
 public class KeyProgrammingDeviceTests
 {
@@ -24,15 +21,8 @@ public class KeyProgrammingDeviceTests
 
 	// As IoCConfig.Build builds it, with the stand-in registered as the ClientMessage that
 	// FobController's constructor takes.
-	private static IContainer BuildContainer(ProgrammingDeviceStandIn device)
-	{
-		var builder = new ContainerBuilder();
-		builder.Register(_ => WeakReferenceMessenger.Default).As<IMessenger>().SingleInstance();
-		ApplicationModule.RegisterTypes(builder);
-		sydeto10IfModule.RegisterTypes(builder);
-		builder.RegisterInstance(device).As<ClientMessage>();
-		return builder.Build();
-	}
+	private static IContainer BuildContainer(ProgrammingDeviceStandIn device) =>
+		ContainerRegistrationTests.BuildContainer(builder => builder.RegisterInstance(device).As<ClientMessage>());
 
 	// The programming key counts as the user's, as ProgrammingKeyViewModel.DetectDriversAsync
 	// decides from the backend's list once the device is reported.
@@ -44,14 +34,16 @@ public class KeyProgrammingDeviceTests
 		return scope.Resolve<IKeyProgrammingManager>();
 	}
 
-	private static async Task<DeviceConnectedEventArgs> HoldAsync(ProgrammingDeviceStandIn device, IKeyProgrammingManager keys)
+	// Holds a key of this type to the device and waits for what a manager reports of it.
+	private static async Task<T> HoldAsync<T>(ProgrammingDeviceStandIn device, eFobType fobType,
+		Action<EventHandler<T>> subscribe, Action<EventHandler<T>> unsubscribe)
 	{
-		var connected = new TaskCompletionSource<DeviceConnectedEventArgs>(TaskCreationOptions.RunContinuationsAsynchronously);
-		EventHandler<DeviceConnectedEventArgs> handler = (_, e) => connected.TrySetResult(e);
-		keys.KeyFobConnected += handler;
-		device.HoldKey(KeySerialNumber, eFobType.K5);
-		var args = await connected.Task.WaitAsync(TimeSpan.FromSeconds(10));
-		keys.KeyFobConnected -= handler;
+		var reported = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
+		EventHandler<T> handler = (_, e) => reported.TrySetResult(e);
+		subscribe(handler);
+		device.HoldKey(KeySerialNumber, fobType);
+		var args = await reported.Task.WaitAsync(TimeSpan.FromSeconds(10));
+		unsubscribe(handler);
 		return args;
 	}
 
@@ -62,8 +54,10 @@ public class KeyProgrammingDeviceTests
 		using var container = BuildContainer(device);
 		using var scope = container.BeginLifetimeScope();
 		var keys = ResolveKeys(scope);
+		Task<DeviceConnectedEventArgs> Hold() => HoldAsync<DeviceConnectedEventArgs>(device, eFobType.K5,
+			h => keys.KeyFobConnected += h, h => keys.KeyFobConnected -= h);
 
-		var first = await HoldAsync(device, keys);
+		var first = await Hold();
 		Assert.True(keys.IsKeyConnected);
 		// The type is the one the resolver gives for the fob type the device reported.
 		Assert.Equal(scope.Resolve<IKeyTypeResolver>().ResolveKeyType(eFobType.K5), first.GetConnectionParameters().Type);
@@ -74,8 +68,26 @@ public class KeyProgrammingDeviceTests
 
 		// Held again, the key says it is programmed, which the top bar shows as a valid key.
 		device.RemoveKey();
-		var again = await HoldAsync(device, keys);
-		Assert.Equal(DeviceState.Valid, again.GetDeviceState());
+		Assert.Equal(DeviceState.Valid, (await Hold()).GetDeviceState());
+	}
+
+	// A programming key held to the device, as the top bar and the dialogs hear of it.
+	[Fact]
+	public async Task AHeldProgrammingKeyIsReportedEmptyThenValidOnceProgrammed()
+	{
+		var device = new ProgrammingDeviceStandIn(0x00a1b2c3);
+		using var container = BuildContainer(device);
+		using var scope = container.BeginLifetimeScope();
+		ResolveKeys(scope);
+		var manager = scope.Resolve<IProgrammingKeyProgrammingManager>();
+		Task<DeviceStateEventArgs> Hold() => HoldAsync<DeviceStateEventArgs>(device, eFobType.AdminFob,
+			h => manager.ProgrammingKeyConnected += h, h => manager.ProgrammingKeyConnected -= h);
+
+		Assert.Equal(DeviceState.Empty, (await Hold()).State);
+
+		await scope.Resolve<IHardPacketService>().WritePacket("0102030405");
+		device.RemoveKey();
+		Assert.Equal(DeviceState.Valid, (await Hold()).State);
 	}
 
 	[Fact]

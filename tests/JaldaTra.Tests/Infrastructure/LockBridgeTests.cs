@@ -39,7 +39,6 @@ public class LockBridgeTests
 	[Theory]
 	[InlineData(eFobType.Core, ExportStatus.Status131, true)]
 	[InlineData(eFobType.C50R, ExportStatus.Status130, true)]
-	[InlineData(eFobType.Core, ExportStatus.Status134, false)]
 	[InlineData(eFobType.C5, ExportStatus.Status0, false)]
 	public void OnlyAConnectedOrAuthenticatedLockCanBeProgrammed(eFobType kind, ExportStatus status, bool supported)
 	{

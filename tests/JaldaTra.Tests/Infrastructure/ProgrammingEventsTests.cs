@@ -1,10 +1,8 @@
 using Autofac;
-using CommunityToolkit.Mvvm.Messaging;
-using JaldaTra.Application;
 using JaldaTra.Application.Programming;
-using JaldaTra.Infrastructure;
 using JaldaTra.Shared.Keys;
 using JaldaTra.Shared.Locks;
+using JaldaTra.Tests.Registration;
 using Xunit;
 
 namespace JaldaTra.Tests.Infrastructure;
@@ -15,22 +13,13 @@ namespace JaldaTra.Tests.Infrastructure;
 /// </summary>
 public class ProgrammingEventsTests
 {
-	private static IContainer BuildContainer()
-	{
-		var builder = new ContainerBuilder();
-		builder.Register(_ => WeakReferenceMessenger.Default).As<IMessenger>().SingleInstance();
-		ApplicationModule.RegisterTypes(builder);
-		sydeto10IfModule.RegisterTypes(builder);
-		return builder.Build();
-	}
-
 	private static KeyRecord Key(KeyType type) =>
 		new(Guid.NewGuid(), "Front door", "1234", Guid.NewGuid(), type, KeyProgrammingState.Draft, true);
 
 	[Fact]
 	public void AKeyRetryLoopReachesTheUserWizardUntilItsHandlerIsRemoved()
 	{
-		using var container = BuildContainer();
+		using var container = ContainerRegistrationTests.BuildContainer();
 		var events = container.Resolve<IClientEvents>();
 		var notifier = container.Resolve<IApplicationEventNotifier>();
 		var seen = new List<ProgrammingRetryLoopEventArgs>();
@@ -53,7 +42,7 @@ public class ProgrammingEventsTests
 	[Fact]
 	public void AKeyStateReportAsksForTheEmptyKeyOrTheLabelledOne()
 	{
-		using var container = BuildContainer();
+		using var container = ContainerRegistrationTests.BuildContainer();
 		var events = container.Resolve<IClientEvents>();
 		var notifier = container.Resolve<IApplicationEventNotifier>();
 		KeyType? empty = null;
@@ -72,7 +61,7 @@ public class ProgrammingEventsTests
 	[Fact]
 	public void TheLockWizardHearsTheLockAskedForAndEachLockDoneAndTheWizardsSkipsReachTheFlows()
 	{
-		using var container = BuildContainer();
+		using var container = ContainerRegistrationTests.BuildContainer();
 		var events = container.Resolve<IClientEvents>();
 		var notifier = container.Resolve<IHardwareProgrammingEventNotifier>();
 		LockRequest? requested = null;

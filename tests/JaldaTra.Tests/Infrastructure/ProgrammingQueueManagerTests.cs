@@ -1,11 +1,9 @@
 using Autofac;
-using CommunityToolkit.Mvvm.Messaging;
-using JaldaTra.Application;
 using JaldaTra.Application.Programming;
 using JaldaTra.Domain.Common.Exceptions;
-using JaldaTra.Infrastructure;
 using JaldaTra.Shared.Keys;
 using JaldaTra.Shared.Locks;
+using JaldaTra.Tests.Registration;
 using Xunit;
 
 namespace JaldaTra.Tests.Infrastructure;
@@ -16,15 +14,8 @@ namespace JaldaTra.Tests.Infrastructure;
 /// </summary>
 public class ProgrammingQueueManagerTests
 {
-	private static IContainer BuildContainer(RecordingLockManager locks)
-	{
-		var builder = new ContainerBuilder();
-		builder.Register(_ => WeakReferenceMessenger.Default).As<IMessenger>().SingleInstance();
-		ApplicationModule.RegisterTypes(builder);
-		sydeto10IfModule.RegisterTypes(builder);
-		builder.RegisterInstance<ILockManager>(locks);
-		return builder.Build();
-	}
+	private static IContainer BuildContainer(RecordingLockManager locks) =>
+		ContainerRegistrationTests.BuildContainer(builder => builder.RegisterInstance<ILockManager>(locks));
 
 	private static ClearingQueueItem Lock() =>
 		new(Guid.NewGuid(), DeviceType.S50, "Hall", "A1", "1", "2", "3", "4", null, false);

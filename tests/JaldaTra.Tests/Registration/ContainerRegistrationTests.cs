@@ -13,19 +13,26 @@ namespace JaldaTra.Tests.Registration;
 public class ContainerRegistrationTests
 {
 	// The modules in the order IoCConfig.Build hands them the builder, after the messenger that
-	// IoCConfig.Build registers itself.
-	private static IContainer BuildContainer()
+	// IoCConfig.Build registers itself; a test's own registrations (a device or lock manager that
+	// stands in for the real one) come last and win.
+	internal static IContainer BuildContainer(Action<ContainerBuilder>? register = null)
 	{
 		var builder = new ContainerBuilder();
 		builder.Register(_ => WeakReferenceMessenger.Default).As<IMessenger>().SingleInstance();
 		ApplicationModule.RegisterTypes(builder);
 		sydeto10IfModule.RegisterTypes(builder);
+		register?.Invoke(builder);
 		return builder.Build();
 	}
 
 	// The 001/004 services App resolves at start (ISsoProvider, and the update and language
 	// services it hands MainWindow), those the login view model takes, and those the main view
-	// model takes once signed in (IUserRepository, ISessionInformation).
+	// model takes once signed in (IUserRepository, ISessionInformation); then the 004 services that
+	// the main view (JaldaTraView, JaldaTraViewModel, TopBarViewModel), the programming routes
+	// (ProgramLocksRoute, AddUserRoute, EditUserRoute, ManageProgrammingKeysRoute) and the device
+	// dialogs (clear locks, clear key, read audit trails) inject. The client events and the wizards'
+	// notifiers resolve in ProgrammingEventsTests; the WPF-side services of 002 are left to its own
+	// registrations.
 	[Theory]
 	[InlineData(typeof(ISsoProvider))]
 	[InlineData(typeof(ICognitoAuthService))]
@@ -40,20 +47,6 @@ public class ContainerRegistrationTests
 	[InlineData(typeof(ILanguageCatalog))]
 	[InlineData(typeof(IUserRepository))]
 	[InlineData(typeof(ISessionInformation))]
-	public void StartPathServicesResolve(Type service)
-	{
-		using var container = BuildContainer();
-		using var scope = container.BeginLifetimeScope();
-
-		Assert.IsAssignableFrom(service, scope.Resolve(service));
-	}
-
-	// The 004 services that the main view (JaldaTraView, JaldaTraViewModel, TopBarViewModel), the
-	// programming routes (ProgramLocksRoute, AddUserRoute, EditUserRoute,
-	// ManageProgrammingKeysRoute), their event handlers and the device dialogs (clear locks, clear
-	// key, read audit trails) inject; the WPF-side services of 002 are left to its own registrations.
-	[Theory]
-	[InlineData(typeof(IClientEvents))]
 	[InlineData(typeof(IProgrammingKeyProgrammingManager))]
 	[InlineData(typeof(ILockProgrammingManager))]
 	[InlineData(typeof(IKeyProgrammingManager))]
@@ -61,9 +54,6 @@ public class ContainerRegistrationTests
 	[InlineData(typeof(IDeviceOnConnectedUpdate))]
 	[InlineData(typeof(IValueFactory))]
 	[InlineData(typeof(IProgrammingQueueManager))]
-	[InlineData(typeof(IHardwareProgrammingEventNotifier))]
-	[InlineData(typeof(IApplicationEventNotifier))]
-	[InlineData(typeof(IProgrammingKeyProgrammingEventNotifier))]
 	[InlineData(typeof(IActionItemFactory))]
 	[InlineData(typeof(ILockRepository))]
 	[InlineData(typeof(IKeyQueryService))]
@@ -72,7 +62,7 @@ public class ContainerRegistrationTests
 	[InlineData(typeof(IAuditLogsProvider))]
 	[InlineData(typeof(IDeviceBusyService))]
 	[InlineData(typeof(IKeysProvider))]
-	public void MainViewAndProgrammingServicesResolve(Type service)
+	public void StartAndProgrammingServicesResolve(Type service)
 	{
 		using var container = BuildContainer();
 		using var scope = container.BeginLifetimeScope();

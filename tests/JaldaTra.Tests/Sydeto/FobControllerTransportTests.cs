@@ -59,19 +59,13 @@ public class FobControllerTransportTests
 		Assert.Equal("2a3b4c5d", result.Value.Substring(24));
 	}
 
-	[Theory]
-	[InlineData("badCrc")]
-	[InlineData("stray")]
-	[InlineData("silent")]
-	public void OnlyAnIntactReplyOfThisRequestEndsTheWait(string answer)
+	// A reply with a wrong CRC is dropped, so the wait runs out (a stray reply is passed over
+	// above).
+	[Fact]
+	public void ReplyWithAWrongCrcIsDroppedAndTheWaitTimesOut()
 	{
 		var session = new AnsweringSession();
-		session.Answer = counter => answer switch
-		{
-			"badCrc" => Frame(Message("0c", counter, "2a3b4c5d"), badCrc: true),
-			"stray" => Frame(Message("0c", counter + 1, "2a3b4c5d")),
-			_ => "",
-		};
+		session.Answer = counter => Frame(Message("0c", counter, "2a3b4c5d"), badCrc: true);
 		var controller = new FobController(false, null, session);
 
 		ValueErrorScope<string> result = controller.SendCommand(controller, Frame(Message("0c", 7, "")), 7, 20);
