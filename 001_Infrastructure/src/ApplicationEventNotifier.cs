@@ -8,9 +8,9 @@ using JaldaTra.Shared.Keys;
 /// through IClientEvents are handed on from there: the retry loop, a wrong device, a failed key,
 /// the progress, the key asked for (OnKeyStateReported raises the empty key's type alone and a
 /// labelled key with its label), and the key notices of ProgrammingWorkflow (a key not empty, not
-/// readable, wrong or unassigned, an old key fob or K5 key); the others are raised here by the
-/// flows that know of them. A skip goes back to the flows as IClientEvents' cancel, which skips
-/// the key being programmed.
+/// readable, wrong or unassigned, an old key fob or K5 key); no flow raises the others (connection
+/// problem, started, finished, programming key asked for, connected or invalid, key removal). A
+/// skip goes back to the flows as IClientEvents' cancel, which skips the key being programmed.
 /// </summary>
 internal sealed class ApplicationEventNotifier : IApplicationEventNotifier
 {
@@ -106,30 +106,4 @@ internal sealed class ApplicationEventNotifier : IApplicationEventNotifier
     }
 
     public void SkipRetryLoop() => clientEvents.OnProgrammingCancelled();
-
-    public void RaiseConnectionProblem() => ConnectionProblem?.Invoke(this, EventArgs.Empty);
-
-    public void RaiseProgrammingStarted(KeyProgrammingItem key) => ProgrammingStarted?.Invoke(this, key);
-
-    public void RaiseProgrammingFinished() => ProgrammingFinished?.Invoke(this, EventArgs.Empty);
-
-    public void RaiseProgrammingKeyConnected() => ProgrammingKeyConnected?.Invoke(this, EventArgs.Empty);
-
-    public void RaiseProgrammingKeyRequested(ProgrammingKeyRequestedEventArgs args) => ProgrammingKeyRequested?.Invoke(this, args);
-
-    public void RaiseInvalidProgrammingKeyConnected() => InvalidProgrammingKeyConnected?.Invoke(this, EventArgs.Empty);
-
-    public void RaiseNotEmptyKeyConnected(string label, KeyType keyType) => clientEvents.OnNotEmptyKeyConnected(label, keyType);
-
-    public void RaiseInvalidKeyConnectedInReprogramming(string label, KeyType keyType) => clientEvents.OnInvalidKeyConnectedInReprogramming(label, keyType);
-
-    public void RaiseWrongKeyConnected(string label, KeyType keyType) => clientEvents.OnWrongKeyConnected(label, keyType);
-
-    public void RaiseWrongKeyFobConnectedInProgramming(string label, KeyType keyType) => clientEvents.OnWrongKeyFobConnectedInProgramming(label, keyType);
-
-    public void RaiseRemoveKeyRequested(KeyProgrammingItem key) => RemoveKeyRequested?.Invoke(this, key);
-
-    public void RaiseOldKeyFobConnected(int batchNo, int version) => clientEvents.OnOldKeyFobConnected(batchNo, version);
-
-    public void RaiseOldK5KeyConnected(int batchNo, int version, int deviceType) => clientEvents.OnOldK5KeyConnected(batchNo, version, deviceType);
 }

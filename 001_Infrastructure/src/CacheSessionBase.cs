@@ -34,7 +34,7 @@ public abstract class CacheSessionBase : AsyncServiceBase
 
 	protected override IConnectionChecker GetFallback()
 	{
-		// When b() holds, the waiter is returned and the inherited reset is skipped.
+		// When IsEnabled holds, the waiter is returned and the inherited reset is skipped.
 		if (Context().IsEnabled)
 		{
 			return new ProgrammingWaiter(Context(), Settings(), Reset(), true);

@@ -4,8 +4,11 @@ using JaldaTra.Application.Programming;
 /// <summary>
 /// The lock programming events the program-locks wizard shows. Those the flows already raise
 /// through IClientEvents are handed on from there (the lock asked for, the retry loop, a wrong
-/// device, the progress of each lock); the others are raised here by the flows that know of them.
-/// A skip goes back to the flows as IClientEvents' cancel, which skips the item being programmed.
+/// device, the progress of each lock); no flow raises the others (a connection problem, the
+/// programming key asked for, connected or invalid, prepare and transfer started and finished, a
+/// wrong, invalid, incompatible or unsupported lock, a device connected, a lock to remove,
+/// programming finished). A skip goes back to the flows as IClientEvents' cancel, which skips the
+/// item being programmed.
 /// </summary>
 internal sealed class HardwareProgrammingEventNotifier : IHardwareProgrammingEventNotifier
 {
@@ -69,34 +72,4 @@ internal sealed class HardwareProgrammingEventNotifier : IHardwareProgrammingEve
     }
 
     public void RaiseSkipRequested() => clientEvents.OnProgrammingCancelled();
-
-    public void RaiseConnectionProblem() => ConnectionProblem?.Invoke(this, EventArgs.Empty);
-
-    public void RaiseProgrammingKeyRequested(ProgrammingKeyRequestedEventArgs args) => ProgrammingKeyRequested?.Invoke(this, args);
-
-    public void RaiseProgrammingKeyConnected() => ProgrammingKeyConnected?.Invoke(this, EventArgs.Empty);
-
-    public void RaiseInvalidProgrammingKeyConnected() => InvalidProgrammingKeyConnected?.Invoke(this, EventArgs.Empty);
-
-    public void RaisePrepareStarted() => PrepareStarted?.Invoke(this, EventArgs.Empty);
-
-    public void RaisePrepareCompleted() => PrepareCompleted?.Invoke(this, EventArgs.Empty);
-
-    public void RaiseWrongLockConnected(LockRequest request) => WrongLockConnected?.Invoke(this, request);
-
-    public void RaiseInvalidLockConnected() => InvalidLockConnected?.Invoke(this, EventArgs.Empty);
-
-    public void RaiseIncompatibleLockConnected(LockRequest request) => IncompatibleLockConnected?.Invoke(this, request);
-
-    public void RaiseUnsupportedLockConnected(UnsupportedLockConnectedEventArgs args) => UnsupportedLockConnected?.Invoke(this, args);
-
-    public void RaiseDeviceConnected(LockRequest request) => DeviceConnected?.Invoke(this, request);
-
-    public void RaiseRemoveLockRequested(LockRequest request) => RemoveLockRequested?.Invoke(this, request);
-
-    public void RaiseProgrammingFinished() => ProgrammingFinished?.Invoke(this, EventArgs.Empty);
-
-    public void RaiseTransferringStarted() => TransferringStarted?.Invoke(this, EventArgs.Empty);
-
-    public void RaiseTransferringFinished() => TransferringFinished?.Invoke(this, EventArgs.Empty);
 }

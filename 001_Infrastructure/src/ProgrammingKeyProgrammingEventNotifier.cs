@@ -5,8 +5,8 @@ using JaldaTra.Application.Programming;
 /// The programming-key programming events the programming-keys wizard shows. The retry loop and
 /// the key notices come from IClientEvents, where the flows raise them; the keys asked for carry
 /// the flows' ProgrammingRequest there and are handed on here as the ProgrammingKeyWork the wizard
-/// reads. The others are raised here by the flows that know of them. A skip goes back to the flows
-/// as IClientEvents' cancel, which skips the key being programmed.
+/// reads. No flow raises the others (the filter change and the progress finished). A skip goes
+/// back to the flows as IClientEvents' cancel, which skips the key being programmed.
 /// </summary>
 internal sealed class ProgrammingKeyProgrammingEventNotifier : IProgrammingKeyProgrammingEventNotifier
 {
@@ -16,11 +16,11 @@ internal sealed class ProgrammingKeyProgrammingEventNotifier : IProgrammingKeyPr
     {
         this.clientEvents = clientEvents;
         // Both live as long as the container, so these subscriptions are never removed.
-        clientEvents.SingleProgrammingKeyRequested += (_, request) => RaiseSingleProgrammingKeyRequested(ToWork(request));
-        clientEvents.SingleDisconnectProgrammingKeyRequested += (_, request) => RaiseSingleDisconnectProgrammingKeyRequested(ToWork(request));
-        clientEvents.SlaveProgrammingKeyRequested += (_, request) => RaiseSlaveProgrammingKeyRequested(ToWork(request));
-        clientEvents.RemoveSlaveProgrammingKeyRequested += (_, request) => RaiseRemoveSlaveProgrammingKeyRequested(ToWork(request));
-        clientEvents.ProgrammingKeyProgrammingStarted += (_, request) => RaiseProgrammingKeyProgrammingStarted(ToWork(request));
+        clientEvents.SingleProgrammingKeyRequested += (_, request) => SingleProgrammingKeyRequested?.Invoke(this, ToWork(request));
+        clientEvents.SingleDisconnectProgrammingKeyRequested += (_, request) => SingleDisconnectProgrammingKeyRequested?.Invoke(this, ToWork(request));
+        clientEvents.SlaveProgrammingKeyRequested += (_, request) => SlaveProgrammingKeyRequested?.Invoke(this, ToWork(request));
+        clientEvents.RemoveSlaveProgrammingKeyRequested += (_, request) => RemoveSlaveProgrammingKeyRequested?.Invoke(this, ToWork(request));
+        clientEvents.ProgrammingKeyProgrammingStarted += (_, request) => ProgrammingKeyProgrammingStarted?.Invoke(this, ToWork(request));
     }
 
     public event EventHandler? SingleProgrammingKeyFilterPropertyChanged;
@@ -74,30 +74,6 @@ internal sealed class ProgrammingKeyProgrammingEventNotifier : IProgrammingKeyPr
     public event EventHandler? ProgrammingProgressFinished;
 
     public void OnSkipProgrammingKeyRequested() => clientEvents.OnProgrammingCancelled();
-
-    public void RaiseSingleProgrammingKeyFilterPropertyChanged() => SingleProgrammingKeyFilterPropertyChanged?.Invoke(this, EventArgs.Empty);
-
-    public void RaiseSingleProgrammingKeyRequested(ProgrammingKeyWork? work) => SingleProgrammingKeyRequested?.Invoke(this, work);
-
-    public void RaiseSingleInvalidProgrammingKeyConnected() => clientEvents.OnSingleInvalidProgrammingKeyConnected();
-
-    public void RaiseSingleInvalidFirstProgrammingKeyConnected() => clientEvents.OnSingleInvalidFirstProgrammingKeyConnected();
-
-    public void RaiseSingleOutdatedProgrammingKeyConnected(int expected, int current) => clientEvents.OnSingleOutdatedProgrammingKeyConnected(expected, current);
-
-    public void RaiseSingleDisconnectProgrammingKeyRequested(ProgrammingKeyWork work) => SingleDisconnectProgrammingKeyRequested?.Invoke(this, work);
-
-    public void RaiseSlaveProgrammingKeyRequested(ProgrammingKeyWork work) => SlaveProgrammingKeyRequested?.Invoke(this, work);
-
-    public void RaiseInvalidSlaveProgrammingKeyConnected(string? expectedKeyId) => clientEvents.OnInvalidSlaveProgrammingKeyConnected(expectedKeyId);
-
-    public void RaiseOutdatedSlaveProgrammingKeyConnected(int expected, int current) => clientEvents.OnOutdatedSlaveProgrammingKeyConnected(expected, current);
-
-    public void RaiseRemoveSlaveProgrammingKeyRequested(ProgrammingKeyWork work) => RemoveSlaveProgrammingKeyRequested?.Invoke(this, work);
-
-    public void RaiseProgrammingKeyProgrammingStarted(ProgrammingKeyWork? work) => ProgrammingKeyProgrammingStarted?.Invoke(this, work);
-
-    public void RaiseProgrammingProgressFinished() => ProgrammingProgressFinished?.Invoke(this, EventArgs.Empty);
 
     /// <summary>
     /// The key a request is for, as the wizard announces it: its serial number in hex, and that

@@ -1,9 +1,9 @@
 using System;
 
 /// <summary>
-/// The poller whose worker thread PageLoader stops and joins (PageLoader.6): it tells its
-/// state-changed handlers what PageLoader.Dispatch takes. Written from PageLoader's calls, with
-/// only those members; nothing in the first commit starts one.
+/// The poller whose worker thread PageLoader stops and joins (PageLoader.6), with the members
+/// PageLoader calls. Nothing in the first commit creates one or starts its thread, so nothing
+/// raises its state-changed handlers (PageLoader.Dispatch).
 /// </summary>
 public class ConnectionManager
 {
