@@ -90,7 +90,8 @@ public partial class DeviceFrameArgs : System.EventArgs
 	}
 
 	/// <summary>
-	/// Nonzero while a lock is present; RequestAllStatuses reports its leaving and clears it.
+	/// The present lock's code: RequestAllStatuses reports the lock leaving while it is nonzero and
+	/// clears it. Nothing sets it nonzero (the lock's info reply is not in the code).
 	/// </summary>
 	public int GetErrorCode()
 	{
@@ -103,7 +104,8 @@ public partial class DeviceFrameArgs : System.EventArgs
 	}
 
 	/// <summary>
-	/// The lock's version, which decides the read timeouts and whether daylight data is sent.
+	/// The lock's version, which decides the read timeouts and whether daylight data is sent; it
+	/// stays 0, as nothing reads the lock's info reply into it.
 	/// </summary>
 	public int GetTimeout()
 	{
