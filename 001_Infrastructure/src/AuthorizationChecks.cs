@@ -3,9 +3,9 @@ using System.Threading.Tasks;
 using JaldaTra.Domain.Keys;
 
 /// <summary>
-/// Builds the step list for programming one SL cylinder key (EntryCoordinator picks it for
-/// ProgrammingV1 with KeyType.SlCylinder) and publishes completion once the whole queue has been
-/// handled. The key's commissioning and hard packets are fetched and checked, its application
+/// Builds the step list for programming one K5 key (EntryCoordinator picks it for
+/// ProgrammingAction.Program with KeyType.K5Key) and publishes completion once the whole queue has
+/// been handled. The key's commissioning and hard packets are fetched and checked, its application
 /// data and key packets are written, and the transfer is verified.
 /// </summary>
 public class AuthorizationChecks : KeyOperationHandler
