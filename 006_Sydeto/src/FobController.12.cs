@@ -287,7 +287,7 @@ public partial class FobController : EventSourceBase, IDisposable
     {
         ValueErrorScope<string> result = new ValueErrorScope<string>();
         CommandName = portName;
-        if (isReading || serialPort == null || string.IsNullOrEmpty(portName))
+        if (isReading || serialPort == null)
         {
             return result;
         }
