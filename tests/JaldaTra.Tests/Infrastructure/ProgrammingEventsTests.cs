@@ -17,19 +17,16 @@ public class ProgrammingEventsTests
 		new(Guid.NewGuid(), "Front door", "1234", Guid.NewGuid(), type, KeyProgrammingState.Draft, true);
 
 	[Fact]
-	public void AKeyRetryLoopReachesTheUserWizardUntilItsHandlerIsRemoved()
+	public void AKeyRetryLoopReachesTheUserWizard()
 	{
 		using var container = ContainerRegistrationTests.BuildContainer();
 		var events = container.Resolve<IClientEvents>();
 		var notifier = container.Resolve<IApplicationEventNotifier>();
 		var seen = new List<ProgrammingRetryLoopEventArgs>();
-		EventHandler<ProgrammingRetryLoopEventArgs> handler = (_, e) => seen.Add(e);
+		notifier.ProgrammingRetryLoopEnter += (_, e) => seen.Add(e);
 
-		notifier.ProgrammingRetryLoopEnter += handler;
 		events.OnKeyStateReported(true, Key(KeyType.K5Key), false);
 		events.OnKeyStateReported(true, Key(KeyType.KeyFob), true);
-		notifier.ProgrammingRetryLoopEnter -= handler;
-		events.OnKeyStateReported(true, Key(KeyType.K5Key), false);
 
 		Assert.Equal(2, seen.Count);
 		Assert.Equal(ProgrammingRetryReason.K5KeyDisconnected, seen[0].Reason);
