@@ -1,13 +1,12 @@
 using System;
-using System.Threading;
+using System.Collections.Generic;
+using System.Reflection;
 using System.Threading.Tasks;
 using Autofac;
-using CommunityToolkit.Mvvm.Messaging;
-using JaldaTra.Application;
 using JaldaTra.Application.Programming;
 using JaldaTra.Domain.Common.Exceptions;
-using JaldaTra.Infrastructure;
 using JaldaTra.Shared;
+using JaldaTra.Tests.Registration;
 using Sydeto.DeviceStandIn;
 using Sydeto.P10if;
 using Xunit;
@@ -15,8 +14,8 @@ using Xunit;
 namespace JaldaTra.Tests.Infrastructure;
 
 /// <summary>
-/// The key jobs through the managers the UI resolves, with the programming device's stand-in as
-/// FobController's client session.
+/// The key jobs through the managers the UI resolves (the key manager and the programming-key
+/// manager), with the programming device's stand-in as FobController's client session.
 /// </summary>
 public class KeyProgrammingDeviceTests
 {
@@ -24,15 +23,8 @@ public class KeyProgrammingDeviceTests
 
 	// As IoCConfig.Build builds it, with the stand-in registered as the ClientMessage that
 	// FobController's constructor takes.
-	private static IContainer BuildContainer(ProgrammingDeviceStandIn device)
-	{
-		var builder = new ContainerBuilder();
-		builder.Register(_ => WeakReferenceMessenger.Default).As<IMessenger>().SingleInstance();
-		ApplicationModule.RegisterTypes(builder);
-		sydeto10IfModule.RegisterTypes(builder);
-		builder.RegisterInstance(device).As<ClientMessage>();
-		return builder.Build();
-	}
+	private static IContainer BuildContainer(ProgrammingDeviceStandIn device) =>
+		ContainerRegistrationTests.BuildContainer(builder => builder.RegisterInstance(device).As<ClientMessage>());
 
 	// The programming key counts as the user's, as ProgrammingKeyViewModel.DetectDriversAsync
 	// decides from the backend's list once the device is reported.
@@ -44,15 +36,27 @@ public class KeyProgrammingDeviceTests
 		return scope.Resolve<IKeyProgrammingManager>();
 	}
 
-	private static async Task<DeviceConnectedEventArgs> HoldAsync(ProgrammingDeviceStandIn device, IKeyProgrammingManager keys)
+	// Holds a key of this type to the device and waits for what a manager reports of it.
+	private static async Task<T> HoldAsync<T>(ProgrammingDeviceStandIn device, eFobType fobType,
+		Action<EventHandler<T>> subscribe, Action<EventHandler<T>> unsubscribe)
 	{
-		var connected = new TaskCompletionSource<DeviceConnectedEventArgs>(TaskCreationOptions.RunContinuationsAsynchronously);
-		EventHandler<DeviceConnectedEventArgs> handler = (_, e) => connected.TrySetResult(e);
-		keys.KeyFobConnected += handler;
-		device.HoldKey(KeySerialNumber, eFobType.K5);
-		var args = await connected.Task.WaitAsync(TimeSpan.FromSeconds(10));
-		keys.KeyFobConnected -= handler;
+		var reported = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
+		EventHandler<T> handler = (_, e) => reported.TrySetResult(e);
+		subscribe(handler);
+		device.HoldKey(KeySerialNumber, fobType);
+		var args = await reported.Task.WaitAsync(TimeSpan.FromSeconds(10));
+		unsubscribe(handler);
 		return args;
+	}
+
+	// Takes the key away and waits until a manager hears of it: each notice is handled on a thread
+	// of its own, so a key held again before that could be heard first.
+	private static async Task RemoveAsync(ProgrammingDeviceStandIn device, Action<EventHandler> subscribe)
+	{
+		var removed = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
+		subscribe((_, _) => removed.TrySetResult());
+		device.RemoveKey();
+		await removed.Task.WaitAsync(TimeSpan.FromSeconds(10));
 	}
 
 	[Fact]
@@ -62,8 +66,10 @@ public class KeyProgrammingDeviceTests
 		using var container = BuildContainer(device);
 		using var scope = container.BeginLifetimeScope();
 		var keys = ResolveKeys(scope);
+		Task<DeviceConnectedEventArgs> Hold() => HoldAsync<DeviceConnectedEventArgs>(device, eFobType.K5,
+			h => keys.KeyFobConnected += h, h => keys.KeyFobConnected -= h);
 
-		var first = await HoldAsync(device, keys);
+		var first = await Hold();
 		Assert.True(keys.IsKeyConnected);
 		// The type is the one the resolver gives for the fob type the device reported.
 		Assert.Equal(scope.Resolve<IKeyTypeResolver>().ResolveKeyType(eFobType.K5), first.GetConnectionParameters().Type);
@@ -72,14 +78,71 @@ public class KeyProgrammingDeviceTests
 		// The programming steps write the key's packet through the same manager.
 		await scope.Resolve<IHardPacketService>().WritePacket("0102030405");
 
-		// Held again, the key says it is programmed, which the top bar shows as a valid key. Each
-		// notice is handled on a thread of its own, so it is held again once its going is heard.
-		var removed = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
-		keys.KeyFobDisconnected += (_, _) => removed.TrySetResult();
-		device.RemoveKey();
-		await removed.Task.WaitAsync(TimeSpan.FromSeconds(10));
-		var again = await HoldAsync(device, keys);
-		Assert.Equal(DeviceState.Valid, again.GetDeviceState());
+		// Held again, the key says it is programmed, which the top bar shows as a valid key.
+		await RemoveAsync(device, h => keys.KeyFobDisconnected += (s, e) => h(s, e));
+		Assert.Equal(DeviceState.Valid, (await Hold()).GetDeviceState());
+	}
+
+	// A programming key held to the device, as the top bar and the dialogs hear of it.
+	[Fact]
+	public async Task AHeldProgrammingKeyIsReportedEmptyThenValidOnceProgrammed()
+	{
+		var device = new ProgrammingDeviceStandIn(0x00a1b2c3);
+		using var container = BuildContainer(device);
+		using var scope = container.BeginLifetimeScope();
+		ResolveKeys(scope);
+		var manager = scope.Resolve<IProgrammingKeyProgrammingManager>();
+		Task<DeviceStateEventArgs> Hold() => HoldAsync<DeviceStateEventArgs>(device, eFobType.AdminFob,
+			h => manager.ProgrammingKeyConnected += h, h => manager.ProgrammingKeyConnected -= h);
+
+		Assert.Equal(DeviceState.Empty, (await Hold()).State);
+
+		await scope.Resolve<IHardPacketService>().WritePacket("0102030405");
+		await RemoveAsync(device, h => manager.ProgrammingKeyDisconnected += (s, e) => h(s, e));
+		Assert.Equal(DeviceState.Valid, (await Hold()).State);
+	}
+
+	// The device's own key, its controller opened on a serial port, as the top bar and the dialogs
+	// hear of it once the backend is asked, and its going on the device's close notice.
+	[Fact]
+	public async Task TheDevicesOwnKeyOnItsSerialPortIsReportedOnceTheBackendIsAskedAndItsGoingToo()
+	{
+		var device = new ProgrammingDeviceStandIn(0x00a1b2c3);
+		// The backend lists none of the user's programming keys.
+		using var container = ContainerRegistrationTests.BuildContainer(builder =>
+		{
+			builder.RegisterInstance(device).As<ClientMessage>();
+			builder.RegisterInstance(DispatchProxy.Create<IProgrammingKeyQuery, NoKeys>()).As<IProgrammingKeyQuery>();
+		});
+		using var scope = container.BeginLifetimeScope();
+		// The controller as if opened on a serial port: its own record carries the port name.
+		scope.Resolve<FobController>().CommandName = "COM3";
+		var session = scope.Resolve<IAuthSession>();
+		var manager = scope.Resolve<IProgrammingKeyProgrammingManager>();
+		var reported = new TaskCompletionSource<DeviceState>(TaskCreationOptions.RunContinuationsAsynchronously);
+		manager.ProgrammingKeyConnected += (_, e) => reported.TrySetResult(e.State);
+
+		session.IsConnected();
+
+		Assert.Equal(DeviceState.Invalid, await reported.Task.WaitAsync(TimeSpan.FromSeconds(10)));
+		// Asked with no lock held, as the audit-trail and clearing dialogs ask when they open.
+		var locks = scope.Resolve<ILockProgrammingManager>();
+		Assert.True(locks.IsProgrammingKeyProgrammer());
+		Assert.True(locks.IsLockConnected(true));
+		Assert.False(locks.IsLockTouching());
+
+		// The device's close notice (event 55) takes it away.
+		var gone = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
+		manager.ProgrammingKeyDisconnected += (_, _) => gone.TrySetResult();
+		var controller = scope.Resolve<FobController>();
+		controller.StartWorker(controller, ColumnKind.Column55, "");
+		await gone.Task.WaitAsync(TimeSpan.FromSeconds(10));
+	}
+
+	public class NoKeys : DispatchProxy
+	{
+		protected override object? Invoke(MethodInfo? targetMethod, object?[]? args) =>
+			targetMethod!.Name == nameof(IProgrammingKeyQuery.GetKeyList) ? Task.FromResult(new List<DeviceInfo>()) : null;
 	}
 
 	[Fact]

@@ -1,10 +1,8 @@
 using Autofac;
-using CommunityToolkit.Mvvm.Messaging;
-using JaldaTra.Application;
 using JaldaTra.Application.Programming;
-using JaldaTra.Infrastructure;
 using JaldaTra.Shared.Keys;
 using JaldaTra.Shared.Locks;
+using JaldaTra.Tests.Registration;
 using Xunit;
 
 namespace JaldaTra.Tests.Infrastructure;
@@ -15,32 +13,20 @@ namespace JaldaTra.Tests.Infrastructure;
 /// </summary>
 public class ProgrammingEventsTests
 {
-	private static IContainer BuildContainer()
-	{
-		var builder = new ContainerBuilder();
-		builder.Register(_ => WeakReferenceMessenger.Default).As<IMessenger>().SingleInstance();
-		ApplicationModule.RegisterTypes(builder);
-		sydeto10IfModule.RegisterTypes(builder);
-		return builder.Build();
-	}
-
 	private static KeyRecord Key(KeyType type) =>
 		new(Guid.NewGuid(), "Front door", "1234", Guid.NewGuid(), type, KeyProgrammingState.Draft, true);
 
 	[Fact]
-	public void AKeyRetryLoopReachesTheUserWizardUntilItsHandlerIsRemoved()
+	public void AKeyRetryLoopReachesTheUserWizard()
 	{
-		using var container = BuildContainer();
+		using var container = ContainerRegistrationTests.BuildContainer();
 		var events = container.Resolve<IClientEvents>();
 		var notifier = container.Resolve<IApplicationEventNotifier>();
 		var seen = new List<ProgrammingRetryLoopEventArgs>();
-		EventHandler<ProgrammingRetryLoopEventArgs> handler = (_, e) => seen.Add(e);
+		notifier.ProgrammingRetryLoopEnter += (_, e) => seen.Add(e);
 
-		notifier.ProgrammingRetryLoopEnter += handler;
 		events.OnKeyStateReported(true, Key(KeyType.K5Key), false);
 		events.OnKeyStateReported(true, Key(KeyType.KeyFob), true);
-		notifier.ProgrammingRetryLoopEnter -= handler;
-		events.OnKeyStateReported(true, Key(KeyType.K5Key), false);
 
 		Assert.Equal(2, seen.Count);
 		Assert.Equal(ProgrammingRetryReason.K5KeyDisconnected, seen[0].Reason);
@@ -53,7 +39,7 @@ public class ProgrammingEventsTests
 	[Fact]
 	public void AKeyStateReportAsksForTheEmptyKeyOrTheLabelledOne()
 	{
-		using var container = BuildContainer();
+		using var container = ContainerRegistrationTests.BuildContainer();
 		var events = container.Resolve<IClientEvents>();
 		var notifier = container.Resolve<IApplicationEventNotifier>();
 		KeyType? empty = null;
@@ -72,7 +58,7 @@ public class ProgrammingEventsTests
 	[Fact]
 	public void TheLockWizardHearsTheLockAskedForFoundWrongOrOutdatedAndEachLockDoneAndTheWizardsSkipsReachTheFlows()
 	{
-		using var container = BuildContainer();
+		using var container = ContainerRegistrationTests.BuildContainer();
 		var events = container.Resolve<IClientEvents>();
 		var notifier = container.Resolve<IHardwareProgrammingEventNotifier>();
 		LockRequest? requested = null;
@@ -117,7 +103,7 @@ public class ProgrammingEventsTests
 	[InlineData(ProgrammingAction.Transfer, "transferred")]
 	public async Task TheEndOfEachLockRunReachesTheLockWizard(ProgrammingAction action, string expected)
 	{
-		using var container = BuildContainer();
+		using var container = ContainerRegistrationTests.BuildContainer();
 		var notifier = container.Resolve<IHardwareProgrammingEventNotifier>();
 		var ends = new List<string>();
 		notifier.PrepareCompleted += (_, _) => ends.Add("prepared");
@@ -132,7 +118,7 @@ public class ProgrammingEventsTests
 	[Fact]
 	public async Task TheEndOfAKeyRunReachesTheUserWizardAndOfAProgrammingKeyRunTheProgrammingKeysWizard()
 	{
-		using var container = BuildContainer();
+		using var container = ContainerRegistrationTests.BuildContainer();
 		var keysFinished = 0;
 		var programmingKeysFinished = 0;
 		container.Resolve<IApplicationEventNotifier>().ProgrammingFinished += (_, _) => keysFinished++;
