@@ -437,8 +437,7 @@ internal class LockBridge : IDeviceSession2, IDisposable, ILockProgrammingManage
 
     public void ResetSession()
     {
-        // The log-before-reconnect interval (1000 ms) was set here through a parameter command that
-        // 006's FobController doesn't have; the job stops here.
+        this.session.Configuration.SetParameter(CommandCode.LOG_BEFORE_RECONNECT_INTERVAL, 1000u);
     }
 
     private void ResubscribeHandlers(object sender, EventArgs e)

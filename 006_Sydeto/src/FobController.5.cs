@@ -363,6 +363,18 @@ public partial class FobController :
         return cleanHex;
     }
 
+    /// <summary>
+    /// Sets one of the device's parameters (LockBridge.ResetSession, the log-before-reconnect
+    /// interval). The telegram that sets a parameter is not in this code, so it is unsupported, as
+    /// EventHub's unsupported commands are.
+    /// </summary>
+    public ValueErrorScope<string> SetParameter(CommandCode code, uint value)
+    {
+        ValueErrorScope<string> result = new ValueErrorScope<string>();
+        result.Error.Report(-1, "Not supported");
+        return result;
+    }
+
     public void RaiseStatusUpdate()
     {
         // A controller with a parent reports only through the parent's callback, and without a
