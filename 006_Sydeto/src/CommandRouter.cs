@@ -60,39 +60,39 @@ internal class CommandRouter
 		switch (this.Kind)
 		{
 		case StatusCode.None:
-			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
+			this.Owner.RaiseItemRemoved(this.Name);
 			return;
 		case StatusCode.Activated:
 		case StatusCode.Validated:
 			break;
 		case StatusCode.Unknown:
-			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
+			this.Owner.RaiseItemAdded(this.Name);
 			return;
 		case StatusCode.Ready:
-			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
+			this.Owner.Notify(this.Name, this.Value);
 			return;
 		case StatusCode.Started:
 			this.Owner.RaiseSaved();
 			return;
 		case StatusCode.Stopped:
-			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
+			this.Owner.Route(this.Name, this.Value);
 			return;
 		case StatusCode.Paused:
-			// Notices without a handler of their own reach the owner's ChangeTracker handlers with
-			// their kind, name and value. Resumed and Cancelled both release the poller (Close).
-			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
+			// Paused and Rejected share this handler, just as Resumed and Cancelled both call
+			// Close.
+			this.Owner.NotifyMessage(this.Name);
 			return;
 		case StatusCode.Resumed:
 			this.Owner.Close();
 			return;
 		case StatusCode.Queued:
-			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
+			this.Owner.OnSettingsChanged(this.Name, this.Value);
 			return;
 		case StatusCode.Dequeued:
 			this.Owner.RaiseOpened();
 			return;
 		case StatusCode.Sent:
-			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
+			this.Owner.Dispatch((object)this.Name);
 			return;
 		case StatusCode.Received:
 			// Only the constructor taking ref flag sets Change, so elsewhere this passes null.
@@ -101,7 +101,7 @@ internal class CommandRouter
 		case StatusCode.Acknowledged:
 			break;
 		case StatusCode.Rejected:
-			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
+			this.Owner.NotifyMessage(this.Name);
 			return;
 		case StatusCode.Timeout:
 			// No constructor sets Enabled, so it is false unless assigned directly.
@@ -114,43 +114,43 @@ internal class CommandRouter
 			this.Owner.RaiseClosed();
 			return;
 		case StatusCode.Retried:
-			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
+			this.Owner.IncrementCount();
 			return;
 		case StatusCode.Skipped:
 		case StatusCode.Completed:
 			return;
 		case StatusCode.Archived:
-			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
+			this.Owner.RunPolling();
 			return;
 		case StatusCode.Restored:
-			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
+			this.Owner.OnErrorRaised(this.Name);
 			return;
 		case StatusCode.Deleted:
-			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
+			this.Owner.ClassifyCode(this.Name);
 			return;
 		case StatusCode.Locked:
-			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
+			this.Owner.IncrementTotal();
 			return;
 		case StatusCode.Unlocked:
-			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
+			this.Owner.ForwardMessage(this.Name);
 			return;
 		case StatusCode.Expired:
-			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
+			this.Owner.RaiseItemUpdated(this.Name);
 			return;
 		case StatusCode.Renewed:
-			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
+			this.Owner.RaiseError(this.Name, this.Value);
 			return;
 		case StatusCode.Suspended:
-			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
+			this.Owner.RaiseInfo(this.Name);
 			return;
 		case StatusCode.Deactivated:
-			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
+			this.Owner.RaiseDebug(this.Name);
 			return;
 		case StatusCode.Invalidated:
-			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
+			this.Owner.RaisePair(this.Name, this.Value);
 			return;
 		case StatusCode.Synced:
-			this.Owner.RaiseChanged(this.Owner, new ResultEventArgs(this.Name, this.Value, this.Kind));
+			this.Owner.RaiseWarning(this.Name);
 			return;
 		default:
 			return;

@@ -325,4 +325,128 @@ public partial class PageLoader : EventSourceBase, IDisposable
 			flushed();
 		}
 	}
+
+	/// <summary>
+	/// A removed item goes to the Evicted handlers (AddEvictedHandler).
+	/// </summary>
+	internal void RaiseItemRemoved(string name)
+	{
+		if (evictedHandler != null)
+		{
+			evictedHandler(name);
+		}
+	}
+
+	/// <summary>
+	/// An updated item goes to the Aa handlers, whose type the device API names Updated
+	/// (IDocumentSession.AddUpdated).
+	/// </summary>
+	internal void RaiseItemUpdated(string name)
+	{
+		if (aaHandlers != null)
+		{
+			aaHandlers(name);
+		}
+	}
+
+	/// <summary>
+	/// A raised error goes to the Ax handlers, whose type the device API names ErrorRaised
+	/// (IDocumentSession.AddErrorRaised).
+	/// </summary>
+	internal void OnErrorRaised(string name)
+	{
+		if (axHandlers != null)
+		{
+			axHandlers(name);
+		}
+	}
+
+	/// <summary>
+	/// A paused or rejected notice's message goes to the Progress handlers, whose type the device API
+	/// names MessageHandler (IDocumentSession.AddMessageHandler).
+	/// </summary>
+	internal void NotifyMessage(string name)
+	{
+		if (progress != null)
+		{
+			progress(name);
+		}
+	}
+
+	// The notices below have no handler of their own that takes their values: each reaches the
+	// ChangeTracker handlers (RaiseChanged) with its kind, name and value.
+	internal void RaiseItemAdded(string name)
+	{
+		RaiseChanged(this, new ResultEventArgs(name, "", StatusCode.Unknown));
+	}
+
+	internal void Notify(string name, string value)
+	{
+		RaiseChanged(this, new ResultEventArgs(name, value, StatusCode.Ready));
+	}
+
+	internal void Route(string name, string value)
+	{
+		RaiseChanged(this, new ResultEventArgs(name, value, StatusCode.Stopped));
+	}
+
+	internal void OnSettingsChanged(string name, string value)
+	{
+		RaiseChanged(this, new ResultEventArgs(name, value, StatusCode.Queued));
+	}
+
+	internal void Dispatch(object name)
+	{
+		RaiseChanged(this, new ResultEventArgs((string)name, "", StatusCode.Sent));
+	}
+
+	internal void IncrementCount()
+	{
+		RaiseChanged(this, new ResultEventArgs("", "", StatusCode.Retried));
+	}
+
+	internal void RunPolling()
+	{
+		RaiseChanged(this, new ResultEventArgs("", "", StatusCode.Archived));
+	}
+
+	internal void ClassifyCode(string name)
+	{
+		RaiseChanged(this, new ResultEventArgs(name, "", StatusCode.Deleted));
+	}
+
+	internal void IncrementTotal()
+	{
+		RaiseChanged(this, new ResultEventArgs("", "", StatusCode.Locked));
+	}
+
+	internal void ForwardMessage(string name)
+	{
+		RaiseChanged(this, new ResultEventArgs(name, "", StatusCode.Unlocked));
+	}
+
+	internal void RaiseError(string name, string value)
+	{
+		RaiseChanged(this, new ResultEventArgs(name, value, StatusCode.Renewed));
+	}
+
+	internal void RaiseInfo(string name)
+	{
+		RaiseChanged(this, new ResultEventArgs(name, "", StatusCode.Suspended));
+	}
+
+	internal void RaiseDebug(string name)
+	{
+		RaiseChanged(this, new ResultEventArgs(name, "", StatusCode.Deactivated));
+	}
+
+	internal void RaisePair(string name, string value)
+	{
+		RaiseChanged(this, new ResultEventArgs(name, value, StatusCode.Invalidated));
+	}
+
+	internal void RaiseWarning(string name)
+	{
+		RaiseChanged(this, new ResultEventArgs(name, "", StatusCode.Synced));
+	}
 }
