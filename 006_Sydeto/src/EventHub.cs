@@ -364,7 +364,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		// As SerialLink.RegisterDevice: new Guid throws unless the seed is a GUID string.
 		guid = new Guid(d());
 		// The "N" format gives 32 hex digits with no hyphens, uppercased here.
-		e(guid.ToString("N").ToUpper());
+		h(guid.ToString("N").ToUpper());
 		return q;
 	}
 
@@ -374,7 +374,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 		ValueErrorScope<string> q = new ValueErrorScope<string>();
 		e(seed.ToString());
 		guid = new Guid(d());
-		e(guid.ToString("N").ToUpper());
+		h(guid.ToString("N").ToUpper());
 		return q;
 	}
 

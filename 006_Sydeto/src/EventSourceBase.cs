@@ -131,6 +131,22 @@ public abstract class EventSourceBase
 		ticket = value;
 	}
 
+	private string token;
+
+	/// <summary>
+	/// The token a link keeps once it is registered (h stores it, a reads it back), beside the
+	/// ticket it registered with.
+	/// </summary>
+	public string a()
+	{
+		return token;
+	}
+
+	public void h(string value)
+	{
+		token = value;
+	}
+
 	private static readonly DateTime Epoch = new DateTime(2007, 1, 1);
 
 	/// <summary>

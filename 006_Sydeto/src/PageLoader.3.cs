@@ -200,7 +200,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
-		result = backend.Source.a(base.d(), value);
+		result = backend.Source.a(base.a(), value);
 		return result;
 	}
 
@@ -212,7 +212,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
-		result = backend.Source.a(base.d(), value, suffix);
+		result = backend.Source.a(base.a(), value, suffix);
 		return result;
 	}
 

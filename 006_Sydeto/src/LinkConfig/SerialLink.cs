@@ -14,7 +14,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
         base.e(Ticket);
         // new Guid throws if d() does not return a GUID string, and this method does not catch it.
         var val = new Guid(base.d());
-        base.e(val.ToString("N").ToUpper());
+        base.h(val.ToString("N").ToUpper());
         return Notifier.c(base.d().Substring(0, 16));
     }
 
@@ -22,7 +22,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     {
         base.e(PoptokenGuid.ToString());
         var value = new Guid(base.d());
-        base.e(value.ToString("N").ToUpper());
+        base.h(value.ToString("N").ToUpper());
         return Notifier.c(base.d().Substring(0, 16));
     }
 
