@@ -90,7 +90,7 @@ internal partial class CacheEvents : IClientEvents
         string name = LockNameMapper.MapPlacementCodeAndNameToString(status.Label, status.LockName);
         ProgrammingRetryReason programmingRetryReason;
         string details;
-        if (status.LockDescription == string.Empty)
+        if (status.Reference == string.Empty)
         {
             programmingRetryReason = ProgrammingRetryReason.EmptyLockDisconnected;
             details = name + "YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV" + status.Status + "YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV";
@@ -98,7 +98,7 @@ internal partial class CacheEvents : IClientEvents
         else
         {
             programmingRetryReason = ProgrammingRetryReason.LockDisconnected;
-            details = $"{name}YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV{status.Status}YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV{status.LockDescription}YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV";
+            details = $"{name}YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV{status.Status}YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV{status.Reference}YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV";
         }
         RaiseNotified(new ProgrammingRetryLoopEventArgs(programmingRetryReason, details));
     }

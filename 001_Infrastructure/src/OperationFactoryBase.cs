@@ -33,7 +33,7 @@ public abstract class OperationFactoryBase : AsyncServiceBase
 
         // Reset runs before the LockSession is built, so the session starts after the reset
         // whenever the device session is not authenticated.
-        if (!cacheOptions.IsAuthenticated)
+        if (!cacheOptions.IsBusy())
             Reset();
 
         return new LockSession(config, cacheOptions, appContext, events, true);

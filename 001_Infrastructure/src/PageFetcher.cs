@@ -23,7 +23,7 @@ internal sealed class PageFetcher : IConnectionChecker
     {
         // Reload only when the stored value is below the source's value. Equal or higher counts as
         // current, so true is returned without any call.
-        if (_cacheOptions.AttemptCount < _pageSource.d())
+        if (_cacheOptions.ErrorCount < _pageSource.d())
         {
             int attempt = 0;
             while (attempt < 2)

@@ -31,7 +31,7 @@ internal class ProcessingPipeline : QueueProcessor<LockRequest>
     /// </summary>
     protected override Task HandleFailureAsync(LockRequest item, Exception exception)
     {
-        cacheOptions.Close();
+        cacheOptions.Connect();
         results.Add(ErrorReport.CreateFromException(
                         item.Reference,
                         item.OwnerId,

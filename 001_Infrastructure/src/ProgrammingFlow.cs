@@ -77,7 +77,7 @@ internal sealed class ProgrammingFlow : IConnectionChecker
         //Scannign or programming exception
         catch (ProgrammingException pe)
         {
-            m_cacheOptions.Close();
+            m_cacheOptions.Connect();
             m_eventSource.OnLockProgrammingError(pe);
             return false;
         }
