@@ -36,7 +36,7 @@ internal sealed class CompositeKeyFetcher : ProgrammingStep
         try
         {
             cancellationToken.ThrowIfCancellationRequested();
-            await this.keyStore.WritePacket(this.pageSource.j() + this.pageSource.i());
+            await this.keyStore.ReadPacket(this.pageSource.j() + this.pageSource.i());
         }
         catch (ProgrammingException)
         {
@@ -74,7 +74,7 @@ internal sealed class PageIdFetcher : ProgrammingStep
         try
         {
             cancellationToken.ThrowIfCancellationRequested();
-            await this.keyStore.ApplyPacket(value);
+            await this.keyStore.EncryptPacket(value);
         }
         catch (ProgrammingException)
         {
@@ -119,7 +119,7 @@ public class KeyProgrammingResolver : ProgrammingStep
         }
 
         cancellationToken.ThrowIfCancellationRequested();
-        this.pageSource.c(await this.keyStore.WritePacket(this.pageSource.h().First()));
+        this.pageSource.c(await this.keyStore.ReadPacket(this.pageSource.h().First()));
     }
 }
 
