@@ -39,7 +39,7 @@ public abstract class CacheSessionBase : AsyncServiceBase
 		{
 			return new ProgrammingWaiter(Context(), Settings(), Reset(), true);
 		}
-		if (!Settings().IsBusy())
+		if (!Settings().IsReady())
 		{
 			// This calls the inherited Reset, not the local one, which only returns the event
 			// source; it runs only on the runner path.

@@ -19,12 +19,12 @@ internal sealed class EventWaiter : IConnectionChecker
 
     public async Task<bool> CheckAsync(CancellationToken token)
     {
-        if (!_context.IsConnected())
+        if (!_context.IsPrepared)
         {
             return true;
         }
 
-        _context.Connected += OnEventRaised;
+        _context.Disconnected += OnEventRaised;
         try
         {
             _eventSource.OnSingleDisconnectProgrammingKeyRequested(_entry);
@@ -33,7 +33,7 @@ internal sealed class EventWaiter : IConnectionChecker
         }
         finally
         {
-            _context.Connected -= OnEventRaised;
+            _context.Disconnected -= OnEventRaised;
         }
     }
 

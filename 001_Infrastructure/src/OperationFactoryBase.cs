@@ -28,7 +28,7 @@ public abstract class OperationFactoryBase : AsyncServiceBase
     {
         // Without a connected programming key the run ends with FinishStep, and the session is
         // neither checked nor reset.
-        if (!appContext.IsConnected())
+        if (!appContext.IsPrepared)
             return new FinishStep(appContext, events, true);
 
         // Reset runs before the LockSession is built, so the session starts after the reset

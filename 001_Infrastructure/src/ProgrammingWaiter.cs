@@ -43,7 +43,7 @@ internal sealed class ProgrammingWaiter(
     {
         var firstKey = storeEntry.IsEnabled;
 
-        if (!appContext.IsConnected())
+        if (!appContext.IsPrepared)
         {
             // When started from the UI, retrying makes TerminateOrRetry request a retry for the
             // programming key. Otherwise it asks for the key of the store entry.
@@ -54,7 +54,7 @@ internal sealed class ProgrammingWaiter(
 
         if (firstKey)
         {
-            if (!appContext.IsOpen || !int.TryParse(appContext.GetProgrammingKeyName(), out var version))
+            if (appContext.IsConnected() || !int.TryParse(appContext.GetProgrammingKeyName(), out var version))
             {
                 retrying = false;
                 eventSource.OnSingleInvalidProgrammingKeyConnected();
@@ -69,7 +69,7 @@ internal sealed class ProgrammingWaiter(
                 return false;
             }
 
-            if (!appContext.IsOpen)
+            if (appContext.IsConnected())
             {
                 return false;
             }
@@ -78,14 +78,14 @@ internal sealed class ProgrammingWaiter(
             return true;
         }
 
-        if (!appContext.IsReady() || appContext.IsOpen)
+        if (!appContext.IsOpen || !appContext.IsConnected())
         {
             retrying = false;
             eventSource.OnSingleInvalidFirstProgrammingKeyConnected();
             return false;
         }
 
-        if (!appContext.IsReady())
+        if (!appContext.IsOpen)
         {
             return false;
         }
@@ -130,12 +130,12 @@ internal sealed class ProgrammingWaiter(
     private void Subscribe()
     {
         appContext.StateChanged += OnLockStateSnapshot;
-        appContext.Connected += OnDutyModeEntered;
+        appContext.Disconnected += OnDutyModeEntered;
     }
 
     private void Unsubscribe()
     {
         appContext.StateChanged -= OnLockStateSnapshot;
-        appContext.Connected -= OnDutyModeEntered;
+        appContext.Disconnected -= OnDutyModeEntered;
     }
 }

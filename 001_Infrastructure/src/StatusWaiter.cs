@@ -19,12 +19,12 @@ internal sealed class StatusWaiter : IConnectionChecker
 
     public async Task<bool> CheckAsync(CancellationToken token)
     {
-        if (!_context.IsBusy())
+        if (!_context.IsReady())
         {
             return true;
         }
 
-        _context.Disconnected += OnStatusChanged;
+        _context.Connected += OnStatusChanged;
         try
         {
             _eventSource.OnRemoveSlaveProgrammingKeyRequested(_entry);
@@ -33,7 +33,7 @@ internal sealed class StatusWaiter : IConnectionChecker
         }
         finally
         {
-            _context.Disconnected -= OnStatusChanged;
+            _context.Connected -= OnStatusChanged;
         }
     }
 
