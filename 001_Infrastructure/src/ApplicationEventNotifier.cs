@@ -10,7 +10,8 @@ using JaldaTra.Shared.Keys;
 /// labelled key with its label), and the key notices of ProgrammingWorkflow (a key not empty, not
 /// readable, wrong or unassigned, an old key fob or K5 key); no flow raises the others (connection
 /// problem, started, finished, programming key asked for, connected or invalid, key removal). A
-/// skip goes back to the flows as IClientEvents' cancel, which skips the key being programmed.
+/// skip goes back to the flows as IClientEvents' StopProgramming, the store the queues hear as a
+/// cancel (ProgrammingFinished), which skips the key being programmed.
 /// </summary>
 internal sealed class ApplicationEventNotifier : IApplicationEventNotifier
 {
@@ -107,5 +108,5 @@ internal sealed class ApplicationEventNotifier : IApplicationEventNotifier
         remove => clientEvents.UnexpectedKeyConnected -= value;
     }
 
-    public void SkipRetryLoop() => clientEvents.OnProgrammingCancelled();
+    public void SkipRetryLoop() => clientEvents.StopProgramming();
 }

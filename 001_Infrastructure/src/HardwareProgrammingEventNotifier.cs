@@ -7,7 +7,8 @@ using JaldaTra.Application.Programming;
 /// the retry loop, a wrong device, the progress of each lock, a lock's packet being prepared, the
 /// end of each run); no flow raises the others (a connection problem, the programming key asked
 /// for, connected or invalid, transfer started, an invalid or incompatible lock, a lock to remove).
-/// A skip goes back to the flows as IClientEvents' cancel, which skips the item being programmed.
+/// A skip goes back to the flows as IClientEvents' StopProgramming, the store the queues hear as a
+/// cancel (ProgrammingFinished), which skips the item being programmed.
 /// </summary>
 internal sealed class HardwareProgrammingEventNotifier : IHardwareProgrammingEventNotifier
 {
@@ -26,11 +27,11 @@ internal sealed class HardwareProgrammingEventNotifier : IHardwareProgrammingEve
         clientEvents.ConnectionStateChanged += (_, state) => UnsupportedLockConnected?.Invoke(this,
             new UnsupportedLockConnectedEventArgs(state.IsOutdated, state.IsUnsupported, state.RequiredVersion.ToString(), state.CurrentVersion.ToString()));
         // The lock runs' phases: a lock's packet being prepared (ProfileFetchOperation), the end of
-        // the prepare run (SyncPipeline), of the programming run (QueueProcessor) and of the
-        // transfer run (ScheduledPipeline).
+        // the prepare run (SyncPipeline), of the programming run (QueueProcessor's
+        // OnProgrammingCancelled) and of the transfer run (ScheduledPipeline).
         clientEvents.OnlineDeviceProgrammingStarted += (_, _) => PrepareStarted?.Invoke(this, EventArgs.Empty);
         clientEvents.ProgrammingPrepared += (_, _) => PrepareCompleted?.Invoke(this, EventArgs.Empty);
-        clientEvents.ProgrammingFinished += (_, _) => ProgrammingFinished?.Invoke(this, EventArgs.Empty);
+        clientEvents.ProgrammingCancelled += (_, _) => ProgrammingFinished?.Invoke(this, EventArgs.Empty);
         clientEvents.LockProgrammingFinished += (_, _) => TransferringFinished?.Invoke(this, EventArgs.Empty);
     }
 
@@ -95,5 +96,5 @@ internal sealed class HardwareProgrammingEventNotifier : IHardwareProgrammingEve
         remove => clientEvents.UnexpectedDeviceConnected -= value;
     }
 
-    public void RaiseSkipRequested() => clientEvents.OnProgrammingCancelled();
+    public void RaiseSkipRequested() => clientEvents.StopProgramming();
 }

@@ -37,7 +37,7 @@ internal sealed class ProgrammingFlow : IConnectionChecker
 
             if (m_cacheOptions.GetSessionId() == EnabledGate.DecodeString("", 8, "9JEBZACX731J1WK9LAA3UU27I7TN74G4B7KAF6T4E7HL45HGW93MYWLVY"))
             {
-                m_eventSource.OnLockInformationFailed(m_cacheOptions.GetSessionId());
+                m_eventSource.NotifyConnected();
                 return false;
             }
 
@@ -78,13 +78,13 @@ internal sealed class ProgrammingFlow : IConnectionChecker
         catch (ProgrammingException pe)
         {
             m_cacheOptions.Connect();
-            m_eventSource.OnLockProgrammingError(pe);
+            m_eventSource.OnProgrammingFailed(pe);
             return false;
         }
     }
 
     private async Task Cleanup()
     {
-        m_eventSource.NotifyReady();
+        m_eventSource.OnKeyProgrammingFinished();
     }
 }

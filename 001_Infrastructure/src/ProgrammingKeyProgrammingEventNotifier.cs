@@ -6,7 +6,8 @@ using JaldaTra.Application.Programming;
 /// the key notices come from IClientEvents, where the flows raise them; the keys asked for carry
 /// the flows' ProgrammingRequest there and are handed on here as the ProgrammingKeyWork the wizard
 /// reads; the end of a run is handed on too. No flow raises the others (the filter change). A skip
-/// goes back to the flows as IClientEvents' cancel, which skips the key being programmed.
+/// goes back to the flows as IClientEvents' StopProgramming, the store the queues hear as a cancel
+/// (ProgrammingFinished), which skips the key being programmed.
 /// </summary>
 internal sealed class ProgrammingKeyProgrammingEventNotifier : IProgrammingKeyProgrammingEventNotifier
 {
@@ -21,8 +22,8 @@ internal sealed class ProgrammingKeyProgrammingEventNotifier : IProgrammingKeyPr
         clientEvents.SlaveProgrammingKeyRequested += (_, request) => SlaveProgrammingKeyRequested?.Invoke(this, ToWork(request));
         clientEvents.RemoveSlaveProgrammingKeyRequested += (_, request) => RemoveSlaveProgrammingKeyRequested?.Invoke(this, ToWork(request));
         clientEvents.ProgrammingKeyProgrammingStarted += (_, request) => ProgrammingKeyProgrammingStarted?.Invoke(this, ToWork(request));
-        // The end of a run (QueueProcessor's, which the programming-key jobs keep).
-        clientEvents.ProgrammingFinished += (_, _) => ProgrammingProgressFinished?.Invoke(this, EventArgs.Empty);
+        // The end of a run (QueueProcessor's OnProgrammingCancelled, which the programming-key jobs keep).
+        clientEvents.ProgrammingCancelled += (_, _) => ProgrammingProgressFinished?.Invoke(this, EventArgs.Empty);
     }
 
     public event EventHandler? SingleProgrammingKeyFilterPropertyChanged;
@@ -75,7 +76,7 @@ internal sealed class ProgrammingKeyProgrammingEventNotifier : IProgrammingKeyPr
 
     public event EventHandler? ProgrammingProgressFinished;
 
-    public void OnSkipProgrammingKeyRequested() => clientEvents.OnProgrammingCancelled();
+    public void OnSkipProgrammingKeyRequested() => clientEvents.StopProgramming();
 
     /// <summary>
     /// The key a request is for, as the wizard announces it: its serial number in hex, and that

@@ -20,7 +20,7 @@ public abstract partial class QueueProcessor<T> :
         IClientEvents context)
     {
         SetContext(context);
-        Context().ProgrammingCancelled += OnCancelRequested;
+        Context().ProgrammingFinished += OnCancelRequested;
     }
 
     private void OnCancelRequested(
@@ -101,7 +101,7 @@ public abstract partial class QueueProcessor<T> :
         }
 
         // Runs even when nothing was queued.
-        Context().StopProgramming();
+        Context().OnProgrammingCancelled();
     }
 
     public virtual void Enqueue(
@@ -163,7 +163,7 @@ public abstract partial class QueueProcessor<T> :
                     // Cleared per item so that only a request made while this item runs counts as
                     // a skip.
                     cancelRequested = false;
-                    Context().StartProgramming();
+                    Context().OnKeyProgrammingStarted();
                     await RunStepsAsync(CreateSteps(item), token);
                     results.Add(ErrorReport.Empty());
                 }

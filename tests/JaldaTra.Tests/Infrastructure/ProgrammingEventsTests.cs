@@ -66,7 +66,7 @@ public class ProgrammingEventsTests
 		var cancelled = 0;
 		notifier.LockRequested += (_, request) => requested = request;
 		notifier.UpdateProgress += (_, _) => progress++;
-		events.ProgrammingCancelled += (_, _) => cancelled++;
+		events.ProgrammingFinished += (_, _) => cancelled++;
 
 		var request = new LockRequest(Guid.NewGuid(), Guid.NewGuid(), "Hall", "A1", null, DeviceStatus.Planned,
 			DeviceType.S50, null, string.Empty, WorkType.Program);
