@@ -50,7 +50,7 @@ public abstract class CacheSessionBase : AsyncServiceBase
 
 	protected override global::System.Threading.Tasks.Task CompleteAsync(global::System.Threading.CancellationToken cancellationToken)
 	{
-		Reset().OnProgrammingKeyProgrammingStarted(Context());
+		Reset().OnLockConnected(Context());
 		return global::System.Threading.Tasks.Task.CompletedTask;
 	}
 }

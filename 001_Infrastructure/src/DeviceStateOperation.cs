@@ -39,11 +39,11 @@ internal sealed class DeviceStateOperation(
             return true;
         }
 
-        // Reached only when the serial number is null or empty; a rejection here reports the type as
-        // unsupported rather than the lock as gone.
+        // Reached only when the serial number is null or empty; a rejection here raises
+        // OnNetworkModuleTasksCompleted rather than NotifyDisconnected.
         if (!cacheOptions.IsDeviceTypeSupported(deviceType))
         {
-            events.OnConnectionStateChanged(new ConnectionState { IsUnsupported = true });
+            events.OnNetworkModuleTasksCompleted();
             return false;
         }
 

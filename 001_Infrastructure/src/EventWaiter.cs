@@ -27,7 +27,7 @@ internal sealed class EventWaiter : IConnectionChecker
         _context.Disconnected += OnEventRaised;
         try
         {
-            _eventSource.OnSingleDisconnectProgrammingKeyRequested(_entry);
+            _eventSource.OnLockReplaced(_entry);
             await _completion.Task.WaitAsync(token);
             return true;
         }

@@ -21,18 +21,19 @@ internal sealed class HardwareProgrammingEventNotifier : IHardwareProgrammingEve
         clientEvents.ProgressReported += (_, _) => UpdateProgress?.Invoke(this, EventArgs.Empty);
         // The lock checks' notices (LockSession, DeviceStateOperation): the lock found
         // (OnOnlineDeviceConnected), another lock than the one asked for (OnNetworkModuleReplaced),
-        // a lock of a type or firmware that can't be programmed (OnConnectionStateChanged).
+        // a lock of a type or firmware that can't be programmed (LockSession's OnConnectionStateChanged).
         clientEvents.NetworkModuleChanged += (_, request) => DeviceConnected?.Invoke(this, request);
         clientEvents.NetworkModuleReplaced += (_, request) => WrongLockConnected?.Invoke(this, request);
         clientEvents.ConnectionStateChanged += (_, state) => UnsupportedLockConnected?.Invoke(this,
             new UnsupportedLockConnectedEventArgs(state.IsOutdated, state.IsUnsupported, state.RequiredVersion.ToString(), state.CurrentVersion.ToString()));
-        // The lock runs' phases: a lock's packet being prepared (ProfileFetchOperation), the end of
-        // the prepare run (SyncPipeline), of the programming run (QueueProcessor's
-        // OnProgrammingCancelled) and of the transfer run (ScheduledPipeline).
-        clientEvents.OnlineDeviceProgrammingStarted += (_, _) => PrepareStarted?.Invoke(this, EventArgs.Empty);
-        clientEvents.ProgrammingPrepared += (_, _) => PrepareCompleted?.Invoke(this, EventArgs.Empty);
+        // The lock runs' phases: a lock's packet being prepared (ProfileFetchOperation's
+        // OnNetworkModuleProgrammingStarted), the end of the prepare run (SyncPipeline's
+        // OnNetworkModuleProgrammingFinished), of the programming run (QueueProcessor's
+        // OnProgrammingCancelled) and of the transfer run (ScheduledPipeline's OnOnlineDeviceCompleted).
+        clientEvents.NetworkModuleProgrammingStarted += (_, _) => PrepareStarted?.Invoke(this, EventArgs.Empty);
+        clientEvents.NetworkModuleProgrammingFinished += (_, _) => PrepareCompleted?.Invoke(this, EventArgs.Empty);
         clientEvents.ProgrammingCancelled += (_, _) => ProgrammingFinished?.Invoke(this, EventArgs.Empty);
-        clientEvents.LockProgrammingFinished += (_, _) => TransferringFinished?.Invoke(this, EventArgs.Empty);
+        clientEvents.OnlineDeviceCompleted += (_, _) => TransferringFinished?.Invoke(this, EventArgs.Empty);
     }
 
     public event EventHandler? ConnectionProblem;

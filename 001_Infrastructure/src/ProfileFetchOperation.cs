@@ -25,7 +25,7 @@ internal sealed class ProfileFetchOperation(
         if (settings.Configuration is null)
             return false;
 
-        events.OnOnlineDeviceProgrammingStarted();
+        events.OnNetworkModuleProgrammingStarted();
         // The key stays empty unless the configuration is enabled, and it is registered either way.
         var key = string.Empty;
         if (settings.Configuration.IsEnabled)

@@ -16,7 +16,7 @@ internal sealed class ProgrammingKeyDeleteStep : CacheSessionBase
 
     protected override async Task BeginAsync(CancellationToken token)
     {
-        Reset().OnProgrammingKeyProgrammingStarted(Context());
+        Reset().OnLockConnected(Context());
         if (Context().Key.State != ProgrammingKeyState.ClearingStarted)
         {
             await usersProvider.UpdateProgrammingKeyState(ProgrammingKeyState.ClearingStarted, Context().Id);

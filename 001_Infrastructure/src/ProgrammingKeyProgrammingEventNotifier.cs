@@ -17,11 +17,18 @@ internal sealed class ProgrammingKeyProgrammingEventNotifier : IProgrammingKeyPr
     {
         this.clientEvents = clientEvents;
         // Both live as long as the container, so these subscriptions are never removed.
-        clientEvents.SingleProgrammingKeyRequested += (_, request) => SingleProgrammingKeyRequested?.Invoke(this, ToWork(request));
-        clientEvents.SingleDisconnectProgrammingKeyRequested += (_, request) => SingleDisconnectProgrammingKeyRequested?.Invoke(this, ToWork(request));
+        // The waiters' and the programming-key jobs' notices, on the stores their raisers raise: the
+        // key asked for (ProgrammingWaiter's OnLockUpdated; NotifyKeysChanged raises the same store
+        // without a request, which the wizard shows as the plain connect instruction), to
+        // disconnect (EventWaiter's OnLockReplaced), to remove (StatusWaiter's OnLockDisconnected),
+        // a job on a key started (OnLockConnected).
+        clientEvents.RequestReceived += (_, request) => SingleProgrammingKeyRequested?.Invoke(this, request is null ? null : ToWork(request));
+        clientEvents.LockReplaced += (_, request) => SingleDisconnectProgrammingKeyRequested?.Invoke(this, ToWork(request));
         clientEvents.SlaveProgrammingKeyRequested += (_, request) => SlaveProgrammingKeyRequested?.Invoke(this, ToWork(request));
-        clientEvents.RemoveSlaveProgrammingKeyRequested += (_, request) => RemoveSlaveProgrammingKeyRequested?.Invoke(this, ToWork(request));
-        clientEvents.ProgrammingKeyProgrammingStarted += (_, request) => ProgrammingKeyProgrammingStarted?.Invoke(this, ToWork(request));
+        clientEvents.LockDisconnected += (_, request) => RemoveSlaveProgrammingKeyRequested?.Invoke(this, ToWork(request));
+        clientEvents.LockConnected += (_, request) => ProgrammingKeyProgrammingStarted?.Invoke(this, ToWork(request));
+        // An outdated first key: ProgrammingWaiter passes its version, then the minimum.
+        clientEvents.LockPackageTransferred += (_, e) => SingleOutdatedProgrammingKeyConnected?.Invoke(this, (e.total, e.current));
         // The end of a run (QueueProcessor's OnProgrammingCancelled, which the programming-key jobs keep).
         clientEvents.ProgrammingCancelled += (_, _) => ProgrammingProgressFinished?.Invoke(this, EventArgs.Empty);
     }
@@ -32,21 +39,17 @@ internal sealed class ProgrammingKeyProgrammingEventNotifier : IProgrammingKeyPr
 
     public event EventHandler? SingleInvalidProgrammingKeyConnected
     {
-        add => clientEvents.SingleInvalidProgrammingKeyConnected += value;
-        remove => clientEvents.SingleInvalidProgrammingKeyConnected -= value;
+        add => clientEvents.LockProgrammingFinished += value;
+        remove => clientEvents.LockProgrammingFinished -= value;
     }
 
     public event EventHandler? SingleInvalidFirstProgrammingKeyConnected
     {
-        add => clientEvents.SingleInvalidFirstProgrammingKeyConnected += value;
-        remove => clientEvents.SingleInvalidFirstProgrammingKeyConnected -= value;
+        add => clientEvents.ProgrammingPrepared += value;
+        remove => clientEvents.ProgrammingPrepared -= value;
     }
 
-    public event EventHandler<(int expected, int current)>? SingleOutdatedProgrammingKeyConnected
-    {
-        add => clientEvents.SingleOutdatedProgrammingKeyConnected += value;
-        remove => clientEvents.SingleOutdatedProgrammingKeyConnected -= value;
-    }
+    public event EventHandler<(int expected, int current)>? SingleOutdatedProgrammingKeyConnected;
 
     public event EventHandler<ProgrammingKeyWork>? SingleDisconnectProgrammingKeyRequested;
 

@@ -26,7 +26,7 @@ internal sealed class ProgrammingKeyService : CacheSessionBase
 
 	protected override async Task BeginAsync(CancellationToken token)
 	{
-		Reset().OnProgrammingKeyProgrammingStarted(Context());
+		Reset().OnLockConnected(Context());
 		_updateState = await _usersProvider.UpdateProgrammingKeyState(ProgrammingKeyState.ProgrammingStarted, Context().Key.Id);
 	}
 

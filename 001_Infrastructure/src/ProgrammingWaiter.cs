@@ -57,7 +57,7 @@ internal sealed class ProgrammingWaiter(
             if (appContext.IsConnected() || !int.TryParse(appContext.GetProgrammingKeyName(), out var version))
             {
                 retrying = false;
-                eventSource.OnSingleInvalidProgrammingKeyConnected();
+                eventSource.OnLockProgrammingFinished();
                 return false;
             }
 
@@ -65,7 +65,7 @@ internal sealed class ProgrammingWaiter(
             if (version < MinimumVersion)
             {
                 retrying = false;
-                eventSource.OnSingleOutdatedProgrammingKeyConnected(MinimumVersion, version);
+                eventSource.OnLockPackageTransferred(version, MinimumVersion);
                 return false;
             }
 
@@ -81,7 +81,7 @@ internal sealed class ProgrammingWaiter(
         if (!appContext.IsOpen || !appContext.IsConnected())
         {
             retrying = false;
-            eventSource.OnSingleInvalidFirstProgrammingKeyConnected();
+            eventSource.PrepareProgramming();
             return false;
         }
 
@@ -110,7 +110,7 @@ internal sealed class ProgrammingWaiter(
 
     private void TerminateOrRetry() {
         if (!fromUi) {
-            eventSource.OnSingleProgrammingKeyRequested(storeEntry);
+            eventSource.OnLockUpdated(storeEntry);
             return;
         }
 

@@ -31,7 +31,7 @@ internal class ScheduledPipeline : QueueProcessor<LockRequest>
         // flag.
         if (pending.IsEmpty)
         {
-            Context().OnLockProgrammingFinished();
+            Context().OnOnlineDeviceCompleted();
             return;
         }
 
@@ -48,7 +48,7 @@ internal class ScheduledPipeline : QueueProcessor<LockRequest>
         }
 
         IsRunning = false;
-        Context().OnLockProgrammingFinished();
+        Context().OnOnlineDeviceCompleted();
     }
 
     protected override Task HandleFailureAsync(LockRequest item, Exception exception)

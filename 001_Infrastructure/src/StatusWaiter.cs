@@ -27,7 +27,7 @@ internal sealed class StatusWaiter : IConnectionChecker
         _context.Connected += OnStatusChanged;
         try
         {
-            _eventSource.OnRemoveSlaveProgrammingKeyRequested(_entry);
+            _eventSource.OnLockDisconnected(_entry);
             await _completion.Task.WaitAsync(token);
             return true;
         }

@@ -17,9 +17,9 @@ internal class SyncPipeline(IDeviceSession2 cacheOptions, IDeviceSession appCont
             this.ResetCancellation();
             await this.ProcessAsync(cancellation.Token);
             this.IsRunning = false;
-            this.Context().PrepareProgramming();
+            this.Context().OnNetworkModuleProgrammingFinished();
         } else {
-            this.Context().PrepareProgramming();
+            this.Context().OnNetworkModuleProgrammingFinished();
         }
     }
 

@@ -320,21 +320,10 @@ public interface IClientEvents
     void OnErrorSendingAckPacketToServer(IxneZoRestException exception);
 
     /// <summary>
-    /// The programming-key programming, as the programming-keys wizard shows it
-    /// (IProgrammingKeyProgrammingEventNotifier): the first key (Single*) or a further, slave key
-    /// asked for, a key that is not the one asked for or too old (expected and current firmware),
-    /// the key to be disconnected or removed, and the start of a key's programming.
+    /// The slave programming key's notices, as the programming-keys wizard shows them
+    /// (IProgrammingKeyProgrammingEventNotifier): a further key asked for, and a key that is not
+    /// the one asked for or too old (expected and current firmware).
     /// </summary>
-    event EventHandler<ProgrammingRequest>? SingleProgrammingKeyRequested;
-
-    event EventHandler? SingleInvalidProgrammingKeyConnected;
-
-    event EventHandler? SingleInvalidFirstProgrammingKeyConnected;
-
-    event EventHandler<(int expected, int current)>? SingleOutdatedProgrammingKeyConnected;
-
-    event EventHandler<ProgrammingRequest>? SingleDisconnectProgrammingKeyRequested;
-
     event EventHandler<ProgrammingRequest>? SlaveProgrammingKeyRequested;
 
     /// <summary>
@@ -345,29 +334,11 @@ public interface IClientEvents
 
     event EventHandler<(int expected, int current)>? OutdatedSlaveProgrammingKeyConnected;
 
-    event EventHandler<ProgrammingRequest>? RemoveSlaveProgrammingKeyRequested;
-
-    event EventHandler<ProgrammingRequest>? ProgrammingKeyProgrammingStarted;
-
-    void OnSingleProgrammingKeyRequested(ProgrammingRequest request);
-
-    void OnSingleInvalidProgrammingKeyConnected();
-
-    void OnSingleInvalidFirstProgrammingKeyConnected();
-
-    void OnSingleOutdatedProgrammingKeyConnected(int expected, int current);
-
-    void OnSingleDisconnectProgrammingKeyRequested(ProgrammingRequest request);
-
     void OnSlaveProgrammingKeyRequested(ProgrammingRequest request);
 
     void OnInvalidSlaveProgrammingKeyConnected(string? lockSystemId);
 
     void OnOutdatedSlaveProgrammingKeyConnected(int expected, int current);
-
-    void OnRemoveSlaveProgrammingKeyRequested(ProgrammingRequest request);
-
-    void OnProgrammingKeyProgrammingStarted(ProgrammingRequest request);
 
     /// <summary>
     /// The key fob and K5 key notices of a key's programming, as the user wizards show them
