@@ -35,7 +35,7 @@ internal sealed class DeviceStateOperation(
                 return false;
             }
 
-            events.OnOnlineDeviceConnected(config);
+            events.OnNetworkModuleReplaced(config);
             return true;
         }
 
@@ -47,7 +47,7 @@ internal sealed class DeviceStateOperation(
             return false;
         }
 
-        events.OnOnlineDeviceConnected(config);
+        events.OnNetworkModuleReplaced(config);
         return true;
     }
 }

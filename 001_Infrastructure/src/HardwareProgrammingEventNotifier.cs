@@ -20,10 +20,10 @@ internal sealed class HardwareProgrammingEventNotifier : IHardwareProgrammingEve
         // Both live as long as the container, so this subscription is never removed.
         clientEvents.ProgressReported += (_, _) => UpdateProgress?.Invoke(this, EventArgs.Empty);
         // The lock checks' notices (LockSession, DeviceStateOperation): the lock found
-        // (OnOnlineDeviceConnected), another lock than the one asked for (OnNetworkModuleReplaced),
+        // (OnNetworkModuleReplaced), another lock than the one asked for (OnOnlineDeviceConnected),
         // a lock of a type or firmware that can't be programmed (LockSession's OnConnectionStateChanged).
-        clientEvents.NetworkModuleChanged += (_, request) => DeviceConnected?.Invoke(this, request);
-        clientEvents.NetworkModuleReplaced += (_, request) => WrongLockConnected?.Invoke(this, request);
+        clientEvents.NetworkModuleReplaced += (_, request) => DeviceConnected?.Invoke(this, request);
+        clientEvents.NetworkModuleChanged += (_, request) => WrongLockConnected?.Invoke(this, request);
         clientEvents.ConnectionStateChanged += (_, state) => UnsupportedLockConnected?.Invoke(this,
             new UnsupportedLockConnectedEventArgs(state.IsOutdated, state.IsUnsupported, state.RequiredVersion.ToString(), state.CurrentVersion.ToString()));
         // The lock runs' phases: a lock's packet being prepared (ProfileFetchOperation's

@@ -42,7 +42,7 @@ internal sealed class LockSession : IConnectionChecker
                 await _invalidPasswordDecision.Task.WaitAsync(ct);
             }
 
-            _notifier.OnOnlineDeviceConnected(_lock);
+            _notifier.OnNetworkModuleReplaced(_lock);
             return true;
         }
         finally
@@ -77,13 +77,13 @@ internal sealed class LockSession : IConnectionChecker
         {
             if (!_deviceManager.IsDeviceTypeSupported(_lock.Kind))
             {
-                _notifier.OnNetworkModuleReplaced(_lock);
+                _notifier.OnOnlineDeviceConnected(_lock);
                 return false;
             }
         }
         else if (_lock.Reference != _deviceManager.GetSessionId())
         {
-            _notifier.OnNetworkModuleReplaced(_lock);
+            _notifier.OnOnlineDeviceConnected(_lock);
             return false;
         }
 
@@ -153,7 +153,7 @@ internal sealed class LockSession : IConnectionChecker
     {
         if (_lock.Reference == string.Empty || _lock.Reference != parameters.SerialNumber)
         {
-            _notifier.OnNetworkModuleReplaced(_lock);
+            _notifier.OnOnlineDeviceConnected(_lock);
             return;
         }
 
@@ -170,7 +170,7 @@ internal sealed class LockSession : IConnectionChecker
 
         if (_lock.Reference != string.Empty && _lock.Reference != parameters.SerialNumber)
         {
-            _notifier.OnNetworkModuleReplaced(_lock);
+            _notifier.OnOnlineDeviceConnected(_lock);
             return;
         }
 

@@ -86,8 +86,8 @@ public class ProgrammingEventsTests
 		notifier.DeviceConnected += (_, e) => found = e;
 		notifier.WrongLockConnected += (_, e) => wrong = e;
 		notifier.UnsupportedLockConnected += (_, e) => unsupported = e;
-		events.OnOnlineDeviceConnected(request);
 		events.OnNetworkModuleReplaced(request);
+		events.OnOnlineDeviceConnected(request);
 		events.OnConnectionStateChanged(new ConnectionState { IsOutdated = true, CurrentVersion = 3106, RequiredVersion = 3107 });
 		Assert.Same(request, found);
 		Assert.Same(request, wrong);
