@@ -39,7 +39,7 @@ public abstract class CacheSessionBase : AsyncServiceBase
 		{
 			return new ProgrammingWaiter(Context(), Settings(), Reset(), true);
 		}
-		if (!Settings().IsBusy())
+		if (!Settings().IsReady())
 		{
 			// This calls the inherited Reset, not the local one, which only returns the event
 			// source; it runs only on the runner path.
@@ -50,7 +50,7 @@ public abstract class CacheSessionBase : AsyncServiceBase
 
 	protected override global::System.Threading.Tasks.Task CompleteAsync(global::System.Threading.CancellationToken cancellationToken)
 	{
-		Reset().OnProgrammingKeyProgrammingStarted(Context());
+		Reset().OnLockConnected(Context());
 		return global::System.Threading.Tasks.Task.CompletedTask;
 	}
 }

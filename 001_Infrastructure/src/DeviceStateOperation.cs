@@ -35,19 +35,19 @@ internal sealed class DeviceStateOperation(
                 return false;
             }
 
-            events.OnOnlineDeviceConnected(config);
+            events.OnNetworkModuleReplaced(config);
             return true;
         }
 
-        // Reached only when the serial number is null or empty; a rejection here reports the type as
-        // unsupported rather than the lock as gone.
+        // Reached only when the serial number is null or empty; a rejection here raises
+        // OnNetworkModuleTasksCompleted rather than NotifyDisconnected.
         if (!cacheOptions.IsDeviceTypeSupported(deviceType))
         {
-            events.OnConnectionStateChanged(new ConnectionState { IsUnsupported = true });
+            events.OnNetworkModuleTasksCompleted();
             return false;
         }
 
-        events.OnOnlineDeviceConnected(config);
+        events.OnNetworkModuleReplaced(config);
         return true;
     }
 }

@@ -19,21 +19,21 @@ internal sealed class EventWaiter : IConnectionChecker
 
     public async Task<bool> CheckAsync(CancellationToken token)
     {
-        if (!_context.IsConnected())
+        if (!_context.IsPrepared)
         {
             return true;
         }
 
-        _context.Connected += OnEventRaised;
+        _context.Disconnected += OnEventRaised;
         try
         {
-            _eventSource.OnSingleDisconnectProgrammingKeyRequested(_entry);
+            _eventSource.OnLockReplaced(_entry);
             await _completion.Task.WaitAsync(token);
             return true;
         }
         finally
         {
-            _context.Connected -= OnEventRaised;
+            _context.Disconnected -= OnEventRaised;
         }
     }
 

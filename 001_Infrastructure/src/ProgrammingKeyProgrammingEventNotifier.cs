@@ -6,7 +6,8 @@ using JaldaTra.Application.Programming;
 /// the key notices come from IClientEvents, where the flows raise them; the keys asked for carry
 /// the flows' ProgrammingRequest there and are handed on here as the ProgrammingKeyWork the wizard
 /// reads; the end of a run is handed on too. No flow raises the others (the filter change). A skip
-/// goes back to the flows as IClientEvents' cancel, which skips the key being programmed.
+/// goes back to the flows as IClientEvents' StopProgramming, the store the queues hear as a cancel
+/// (ProgrammingFinished), which skips the key being programmed.
 /// </summary>
 internal sealed class ProgrammingKeyProgrammingEventNotifier : IProgrammingKeyProgrammingEventNotifier
 {
@@ -16,13 +17,20 @@ internal sealed class ProgrammingKeyProgrammingEventNotifier : IProgrammingKeyPr
     {
         this.clientEvents = clientEvents;
         // Both live as long as the container, so these subscriptions are never removed.
-        clientEvents.SingleProgrammingKeyRequested += (_, request) => SingleProgrammingKeyRequested?.Invoke(this, ToWork(request));
-        clientEvents.SingleDisconnectProgrammingKeyRequested += (_, request) => SingleDisconnectProgrammingKeyRequested?.Invoke(this, ToWork(request));
+        // The waiters' and the programming-key jobs' notices, on the stores their raisers raise: the
+        // key asked for (ProgrammingWaiter's OnLockUpdated; NotifyKeysChanged raises the same store
+        // without a request, which the wizard shows as the plain connect instruction), to
+        // disconnect (EventWaiter's OnLockReplaced), to remove (StatusWaiter's OnLockDisconnected),
+        // a job on a key started (OnLockConnected).
+        clientEvents.RequestReceived += (_, request) => SingleProgrammingKeyRequested?.Invoke(this, request is null ? null : ToWork(request));
+        clientEvents.LockReplaced += (_, request) => SingleDisconnectProgrammingKeyRequested?.Invoke(this, ToWork(request));
         clientEvents.SlaveProgrammingKeyRequested += (_, request) => SlaveProgrammingKeyRequested?.Invoke(this, ToWork(request));
-        clientEvents.RemoveSlaveProgrammingKeyRequested += (_, request) => RemoveSlaveProgrammingKeyRequested?.Invoke(this, ToWork(request));
-        clientEvents.ProgrammingKeyProgrammingStarted += (_, request) => ProgrammingKeyProgrammingStarted?.Invoke(this, ToWork(request));
-        // The end of a run (QueueProcessor's, which the programming-key jobs keep).
-        clientEvents.ProgrammingFinished += (_, _) => ProgrammingProgressFinished?.Invoke(this, EventArgs.Empty);
+        clientEvents.LockDisconnected += (_, request) => RemoveSlaveProgrammingKeyRequested?.Invoke(this, ToWork(request));
+        clientEvents.LockConnected += (_, request) => ProgrammingKeyProgrammingStarted?.Invoke(this, ToWork(request));
+        // An outdated first key: ProgrammingWaiter passes its version, then the minimum.
+        clientEvents.LockPackageTransferred += (_, e) => SingleOutdatedProgrammingKeyConnected?.Invoke(this, (e.total, e.current));
+        // The end of a run (QueueProcessor's OnProgrammingCancelled, which the programming-key jobs keep).
+        clientEvents.ProgrammingCancelled += (_, _) => ProgrammingProgressFinished?.Invoke(this, EventArgs.Empty);
     }
 
     public event EventHandler? SingleProgrammingKeyFilterPropertyChanged;
@@ -31,21 +39,17 @@ internal sealed class ProgrammingKeyProgrammingEventNotifier : IProgrammingKeyPr
 
     public event EventHandler? SingleInvalidProgrammingKeyConnected
     {
-        add => clientEvents.SingleInvalidProgrammingKeyConnected += value;
-        remove => clientEvents.SingleInvalidProgrammingKeyConnected -= value;
+        add => clientEvents.LockProgrammingFinished += value;
+        remove => clientEvents.LockProgrammingFinished -= value;
     }
 
     public event EventHandler? SingleInvalidFirstProgrammingKeyConnected
     {
-        add => clientEvents.SingleInvalidFirstProgrammingKeyConnected += value;
-        remove => clientEvents.SingleInvalidFirstProgrammingKeyConnected -= value;
+        add => clientEvents.ProgrammingPrepared += value;
+        remove => clientEvents.ProgrammingPrepared -= value;
     }
 
-    public event EventHandler<(int expected, int current)>? SingleOutdatedProgrammingKeyConnected
-    {
-        add => clientEvents.SingleOutdatedProgrammingKeyConnected += value;
-        remove => clientEvents.SingleOutdatedProgrammingKeyConnected -= value;
-    }
+    public event EventHandler<(int expected, int current)>? SingleOutdatedProgrammingKeyConnected;
 
     public event EventHandler<ProgrammingKeyWork>? SingleDisconnectProgrammingKeyRequested;
 
@@ -75,7 +79,7 @@ internal sealed class ProgrammingKeyProgrammingEventNotifier : IProgrammingKeyPr
 
     public event EventHandler? ProgrammingProgressFinished;
 
-    public void OnSkipProgrammingKeyRequested() => clientEvents.OnProgrammingCancelled();
+    public void OnSkipProgrammingKeyRequested() => clientEvents.StopProgramming();
 
     /// <summary>
     /// The key a request is for, as the wizard announces it: its serial number in hex, and that

@@ -43,7 +43,7 @@ internal sealed class ProgrammingWaiter(
     {
         var firstKey = storeEntry.IsEnabled;
 
-        if (!appContext.IsConnected())
+        if (!appContext.IsPrepared)
         {
             // When started from the UI, retrying makes TerminateOrRetry request a retry for the
             // programming key. Otherwise it asks for the key of the store entry.
@@ -54,10 +54,10 @@ internal sealed class ProgrammingWaiter(
 
         if (firstKey)
         {
-            if (!appContext.IsOpen || !int.TryParse(appContext.GetProgrammingKeyName(), out var version))
+            if (appContext.IsConnected() || !int.TryParse(appContext.GetProgrammingKeyName(), out var version))
             {
                 retrying = false;
-                eventSource.OnSingleInvalidProgrammingKeyConnected();
+                eventSource.OnLockProgrammingFinished();
                 return false;
             }
 
@@ -65,11 +65,11 @@ internal sealed class ProgrammingWaiter(
             if (version < MinimumVersion)
             {
                 retrying = false;
-                eventSource.OnSingleOutdatedProgrammingKeyConnected(MinimumVersion, version);
+                eventSource.OnLockPackageTransferred(version, MinimumVersion);
                 return false;
             }
 
-            if (!appContext.IsOpen)
+            if (appContext.IsConnected())
             {
                 return false;
             }
@@ -78,14 +78,14 @@ internal sealed class ProgrammingWaiter(
             return true;
         }
 
-        if (!appContext.IsReady() || appContext.IsOpen)
+        if (!appContext.IsOpen || !appContext.IsConnected())
         {
             retrying = false;
-            eventSource.OnSingleInvalidFirstProgrammingKeyConnected();
+            eventSource.PrepareProgramming();
             return false;
         }
 
-        if (!appContext.IsReady())
+        if (!appContext.IsOpen)
         {
             return false;
         }
@@ -110,7 +110,7 @@ internal sealed class ProgrammingWaiter(
 
     private void TerminateOrRetry() {
         if (!fromUi) {
-            eventSource.OnSingleProgrammingKeyRequested(storeEntry);
+            eventSource.OnLockUpdated(storeEntry);
             return;
         }
 
@@ -130,12 +130,12 @@ internal sealed class ProgrammingWaiter(
     private void Subscribe()
     {
         appContext.StateChanged += OnLockStateSnapshot;
-        appContext.Connected += OnDutyModeEntered;
+        appContext.Disconnected += OnDutyModeEntered;
     }
 
     private void Unsubscribe()
     {
         appContext.StateChanged -= OnLockStateSnapshot;
-        appContext.Connected -= OnDutyModeEntered;
+        appContext.Disconnected -= OnDutyModeEntered;
     }
 }

@@ -19,21 +19,21 @@ internal sealed class StatusWaiter : IConnectionChecker
 
     public async Task<bool> CheckAsync(CancellationToken token)
     {
-        if (!_context.IsBusy())
+        if (!_context.IsReady())
         {
             return true;
         }
 
-        _context.Disconnected += OnStatusChanged;
+        _context.Connected += OnStatusChanged;
         try
         {
-            _eventSource.OnRemoveSlaveProgrammingKeyRequested(_entry);
+            _eventSource.OnLockDisconnected(_entry);
             await _completion.Task.WaitAsync(token);
             return true;
         }
         finally
         {
-            _context.Disconnected -= OnStatusChanged;
+            _context.Connected -= OnStatusChanged;
         }
     }
 

@@ -66,7 +66,7 @@ public class ProgrammingEventsTests
 		var cancelled = 0;
 		notifier.LockRequested += (_, request) => requested = request;
 		notifier.UpdateProgress += (_, _) => progress++;
-		events.ProgrammingCancelled += (_, _) => cancelled++;
+		events.ProgrammingFinished += (_, _) => cancelled++;
 
 		var request = new LockRequest(Guid.NewGuid(), Guid.NewGuid(), "Hall", "A1", null, DeviceStatus.Planned,
 			DeviceType.S50, null, string.Empty, WorkType.Program);
@@ -86,8 +86,8 @@ public class ProgrammingEventsTests
 		notifier.DeviceConnected += (_, e) => found = e;
 		notifier.WrongLockConnected += (_, e) => wrong = e;
 		notifier.UnsupportedLockConnected += (_, e) => unsupported = e;
-		events.OnOnlineDeviceConnected(request);
 		events.OnNetworkModuleReplaced(request);
+		events.OnOnlineDeviceConnected(request);
 		events.OnConnectionStateChanged(new ConnectionState { IsOutdated = true, CurrentVersion = 3106, RequiredVersion = 3107 });
 		Assert.Same(request, found);
 		Assert.Same(request, wrong);
