@@ -78,7 +78,7 @@ public partial class FobController : EventSourceBase, IDisposable
                 data += "f";
             }
         }
-        else if (changes.Count == 0 || changes.ToArray().All(Matches))
+        else if (changes.Count == 0 || changes.ToArray().All(IsValidDaylightChange))
         {
             for (int i = 0; i < 320; i++)
             {
@@ -375,15 +375,5 @@ public partial class FobController : EventSourceBase, IDisposable
         }
 
         return result;
-    }
-
-    /// <summary>
-    /// A change whose start and end are the same carries no period, so a list of only such
-    /// changes is sent as the empty table.
-    /// </summary>
-    private static bool Matches(object item)
-    {
-        ciDaylightChange change = (ciDaylightChange)item;
-        return change.StartTimeUTC == change.EndTimeUTC;
     }
 }

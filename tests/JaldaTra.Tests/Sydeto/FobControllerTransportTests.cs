@@ -49,8 +49,7 @@ public class FobControllerTransportTests
 	public void ReplyWithTheRequestsCounterIsTheResult()
 	{
 		var session = new AnsweringSession();
-		// A stray reply to another request comes first and is passed over.
-		session.Answer = counter => Frame(Message("0c", counter + 5, "11111111")) + Frame(Message("0c", counter, "2a3b4c5d"));
+		session.Answer = counter => Frame(Message("0c", counter, "2a3b4c5d"));
 		var controller = new FobController(false, null, session);
 
 		ValueErrorScope<string> result = controller.BuildFramedRequest("0c", "", 12);
@@ -59,13 +58,13 @@ public class FobControllerTransportTests
 		Assert.Equal("2a3b4c5d", result.Value.Substring(24));
 	}
 
-	// A reply with a wrong CRC is dropped, so the wait runs out (a stray reply is passed over
-	// above).
+	// A stray reply to another request is not taken, and the request's own reply with a wrong
+	// CRC is dropped, so the wait runs out.
 	[Fact]
-	public void ReplyWithAWrongCrcIsDroppedAndTheWaitTimesOut()
+	public void StrayReplyOrAWrongCrcDoesNotEndTheWaitWhichTimesOut()
 	{
 		var session = new AnsweringSession();
-		session.Answer = counter => Frame(Message("0c", counter, "2a3b4c5d"), badCrc: true);
+		session.Answer = counter => Frame(Message("0c", counter + 5, "11111111")) + Frame(Message("0c", counter, "2a3b4c5d"), badCrc: true);
 		var controller = new FobController(false, null, session);
 
 		ValueErrorScope<string> result = controller.SendCommand(controller, Frame(Message("0c", 7, "")), 7, 20);
