@@ -75,12 +75,14 @@ public class KeyProgrammingDeviceTests
 		Assert.Equal(scope.Resolve<IKeyTypeResolver>().ResolveKeyType(eFobType.K5), first.GetConnectionParameters().Type);
 		Assert.Equal(DeviceState.Empty, first.GetDeviceState());
 
-		// The programming steps write the key's packet through the same manager.
-		await scope.Resolve<IHardPacketService>().WritePacket("0102030405");
-
-		// Held again, the key says it is programmed, which the top bar shows as a valid key.
-		await RemoveAsync(device, h => keys.KeyFobDisconnected += (s, e) => h(s, e));
-		Assert.Equal(DeviceState.Valid, (await Hold()).GetDeviceState());
+		// The programming steps write the key's packet through the same manager, and the job's last
+		// step (CleanupAction) reads the key again: the top bar hears it from the key manager, valid.
+		var packets = scope.Resolve<IHardPacketService>();
+		await packets.WritePacket("0102030405");
+		var reported = new List<(object? Sender, DeviceState State)>();
+		scope.Resolve<IClientEvents>().DeviceInfoReceived += (s, e) => reported.Add((s, e.State));
+		packets.ResetPacket();
+		Assert.Equal([(keys, DeviceState.Valid)], reported);
 	}
 
 	// A programming key held to the device, as the top bar and the dialogs hear of it.
