@@ -219,7 +219,7 @@ internal class LockBridge : IDeviceSession2, IDisposable, ILockProgrammingManage
         this.keyTypeResolver = keyTypeResolver;
         this.errorTranslator = errorTranslator;
         this.locksProvider = locksProvider;
-        this.session.StateChanged += OnMessage;
+        this.session.ErrorOccurred += OnMessage;
         ResubscribeHandlers(this, EventArgs.Empty);
     }
 

@@ -119,14 +119,18 @@ public class KeyProgrammingDeviceTests
 		scope.Resolve<FobController>().CommandName = "COM3";
 		var session = scope.Resolve<IAuthSession>();
 		var manager = scope.Resolve<IProgrammingKeyProgrammingManager>();
+		var locks = scope.Resolve<ILockProgrammingManager>();
 		var reported = new TaskCompletionSource<DeviceState>(TaskCreationOptions.RunContinuationsAsynchronously);
 		manager.ProgrammingKeyConnected += (_, e) => reported.TrySetResult(e.State);
+		DeviceLockEventArgs? lockReported = null;
+		locks.LockConnected += (_, e) => lockReported = e;
 
 		session.IsConnected();
 
 		Assert.Equal(DeviceState.Invalid, await reported.Task.WaitAsync(TimeSpan.FromSeconds(10)));
-		// Asked with no lock held, as the audit-trail and clearing dialogs ask when they open.
-		var locks = scope.Resolve<ILockProgrammingManager>();
+		// The key is no lock, and it is asked with no lock held, as the audit-trail and clearing
+		// dialogs ask when they open.
+		Assert.Null(lockReported);
 		Assert.True(locks.IsProgrammingKeyProgrammer());
 		Assert.True(locks.IsLockConnected(true));
 		Assert.False(locks.IsLockTouching());

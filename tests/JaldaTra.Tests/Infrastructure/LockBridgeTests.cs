@@ -25,7 +25,7 @@ public class LockBridgeTests
 		((ILockProgrammingManager)bridge).LockConnected += (_, e) => reported = e;
 		((IDeviceSession2)bridge).SessionMessage += (_, serial) => programmedSerial = serial;
 
-		((FakeSession)session).RaiseStateChanged(kind, firmware, status, pinned);
+		((FakeSession)session).RaiseErrorOccurred(kind, firmware, status, pinned);
 
 		Assert.Equal(expected, reported!.Device);
 		Assert.Equal("1234", reported.ConnectionParameters.SerialNumber);
@@ -58,7 +58,7 @@ public class LockBridgeTests
 		private static readonly Assembly Infrastructure = typeof(LockBridge).Assembly;
 		private FobController? connectedLock;
 		private object? page;
-		private Delegate? stateChanged;
+		private Delegate? errorOccurred;
 
 		public static IAuthSession Create(FobController? connectedLock)
 		{
@@ -67,21 +67,21 @@ public class LockBridgeTests
 			return session;
 		}
 
-		public void RaiseStateChanged(eFobType kind, int firmware, ExportStatus status, bool pinned)
+		public void RaiseErrorOccurred(eFobType kind, int firmware, ExportStatus status, bool pinned)
 		{
 			Type pageType = Infrastructure.GetType("PageCache")!;
 			page = Activator.CreateInstance(pageType);
 			foreach (var (name, value) in new (string, object)[] { ("Kind", kind), ("Generation", firmware), ("Page", status), ("IsPinned", pinned), ("Age", 1234), ("Limit", 7), ("Offset", 9) })
 				pageType.GetProperty(name)!.SetValue(page, value);
-			stateChanged!.DynamicInvoke(this, Activator.CreateInstance(Infrastructure.GetType("MessageEventArgs")!, page));
+			errorOccurred!.DynamicInvoke(this, Activator.CreateInstance(Infrastructure.GetType("MessageEventArgs")!, page));
 		}
 
 		protected override object? Invoke(MethodInfo? targetMethod, object?[]? args)
 		{
 			switch (targetMethod!.Name)
 			{
-				case "add_StateChanged":
-					stateChanged = Delegate.Combine(stateChanged, (Delegate)args![0]!);
+				case "add_ErrorOccurred":
+					errorOccurred = Delegate.Combine(errorOccurred, (Delegate)args![0]!);
 					return null;
 				case "get_ActiveSettings":
 					return connectedLock;
