@@ -29,10 +29,10 @@ public class ContainerRegistrationTests
 	// services it hands MainWindow), those the login view model takes, and those the main view
 	// model takes once signed in (IUserRepository, ISessionInformation); then the 004 services that
 	// the main view (JaldaTraView, JaldaTraViewModel, TopBarViewModel), the programming routes
-	// (ProgramLocksRoute, AddUserRoute, EditUserRoute, ManageProgrammingKeysRoute) and the device
-	// dialogs (clear locks, clear key, read audit trails) inject. The client events and the wizards'
-	// notifiers resolve in ProgrammingEventsTests; the WPF-side services of 002 are left to its own
-	// registrations.
+	// (ProgramLocksRoute, AddUserRoute, EditUserRoute, ManageProgrammingKeysRoute; EditUserRoute's
+	// route checker takes IBlocklistService) and the device dialogs (clear locks, clear key, read
+	// audit trails) inject. The client events and the wizards' notifiers resolve in
+	// ProgrammingEventsTests; the WPF-side services of 002 are left to its own registrations.
 	[Theory]
 	[InlineData(typeof(ISsoProvider))]
 	[InlineData(typeof(ICognitoAuthService))]
@@ -54,6 +54,7 @@ public class ContainerRegistrationTests
 	[InlineData(typeof(IDeviceOnConnectedUpdate))]
 	[InlineData(typeof(IValueFactory))]
 	[InlineData(typeof(IProgrammingQueueManager))]
+	[InlineData(typeof(IBlocklistService))]
 	[InlineData(typeof(IActionItemFactory))]
 	[InlineData(typeof(ILockRepository))]
 	[InlineData(typeof(IKeyQueryService))]
