@@ -73,7 +73,7 @@ public class ProgrammingQueueManagerTests
 	}
 
 	[Fact]
-	public async Task AbortingEndsWhatTheDeviceRunsAndDropsTheQueuedItems()
+	public async Task ReleasingEndsWhatTheDeviceRunsAndAbortingAlsoDropsTheQueuedItems()
 	{
 		var locks = new RecordingLockManager();
 		using var container = BuildContainer(locks);
@@ -81,10 +81,13 @@ public class ProgrammingQueueManagerTests
 		var queue = manager.GetProgrammingQueue(ProgrammingAction.Clear);
 		queue.Add(Lock());
 
+		// The program-locks wizard releases the device when it closes.
+		manager.ReleaseDevice();
+		Assert.Equal(1, locks.Unlocked);
 		await manager.AbortProgrammingQueueAsync();
 		await queue.Process();
 
-		Assert.Equal(1, locks.Unlocked);
+		Assert.Equal(2, locks.Unlocked);
 		Assert.Empty(locks.Submitted);
 	}
 
