@@ -6,8 +6,7 @@ namespace JaldaTra.Application.Programming;
 
 /// <summary>
 /// The key fob and K5 key programming events that 002's KeyProgrammingEventHandler shows on the
-/// wizard's done page, and the skip it sends back. Declared for the UI only: the device layer that
-/// raises them (001/006) is out of the build (issue #8), so nothing implements it yet.
+/// wizard's done page, and the skip it sends back; implemented by 001's ApplicationEventNotifier.
 /// </summary>
 public interface IApplicationEventNotifier
 {

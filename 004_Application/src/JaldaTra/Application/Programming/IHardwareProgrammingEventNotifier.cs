@@ -4,8 +4,8 @@ namespace JaldaTra.Application.Programming;
 
 /// <summary>
 /// The lock programming events that 002's LockProgrammingEventHandler mirrors on the program-locks
-/// wizard's done page, and the skip it sends back. Declared for the UI only: the device layer that
-/// raises them (001/006) is out of the build (issue #8), so nothing implements it yet.
+/// wizard's done page, and the skip it sends back; implemented by 001's
+/// HardwareProgrammingEventNotifier.
 /// </summary>
 public interface IHardwareProgrammingEventNotifier
 {

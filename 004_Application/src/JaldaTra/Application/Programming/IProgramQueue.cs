@@ -15,7 +15,7 @@ public interface IProgramQueue
 
 /// <summary>
 /// The items of one programming action, added and then worked through by Process. Declared for
-/// the clear-locks and clear-key dialogs; implemented by the device layer's programming flows.
+/// the clear-locks and clear-key dialogs; implemented by 001's ProgramQueue.
 /// </summary>
 public interface IProgramQueue<in T> : IProgramQueue
 {

@@ -4,9 +4,8 @@ namespace JaldaTra.Application.Programming;
 
 /// <summary>
 /// The programming-key programming events that 002's ProgrammingKeyProgrammingEventHandler mirrors
-/// on the programming-keys wizard's done page, and the skip it sends back. Declared for the UI only:
-/// the device layer that raises them (001/006) is out of the build (issue #8), so nothing implements
-/// it yet.
+/// on the programming-keys wizard's done page, and the skip it sends back; implemented by 001's
+/// ProgrammingKeyProgrammingEventNotifier.
 /// </summary>
 public interface IProgrammingKeyProgrammingEventNotifier
 {

@@ -8,7 +8,7 @@ namespace JaldaTra.Application.Programming;
 /// Hands out the programming queues of one action to the dialogs and routes that program, clear or
 /// release devices, and ends them. Declared for its 002 callers (the clear-locks and clear-key
 /// dialogs, the program-locks, add/edit-user and programming-keys routes) with the members they
-/// call; the programming flows that implement it belong to the device layer (issues #7/#8).
+/// call; implemented by 001's ProgrammingQueueManager.
 /// </summary>
 public interface IProgrammingQueueManager : IDisposable
 {
