@@ -6,12 +6,13 @@ using JaldaTra.Shared.Keys;
 /// <summary>
 /// The key fob and K5 key programming events the user wizards show. Those the flows already raise
 /// through IClientEvents are handed on from there: the retry loop, a wrong device, a failed key,
-/// the progress, the end of the run, the key asked for (OnKeyStateReported raises the empty key's type alone and a
-/// labelled key with its label), and the key notices of ProgrammingWorkflow (a key not empty, not
-/// readable, wrong or unassigned, an old key fob or K5 key); no flow raises the others (connection
-/// problem, started, finished, programming key asked for, connected or invalid, key removal). A
-/// skip goes back to the flows as IClientEvents' StopProgramming, the store the queues hear as a
-/// cancel (ProgrammingFinished), which skips the key being programmed.
+/// the progress, the end of the run, the programming key asked for and connected, the key asked
+/// for (OnKeyStateReported raises the empty key's type alone and a labelled key with its label),
+/// and the key notices of ProgrammingWorkflow (a key not empty, not readable, wrong or unassigned,
+/// an old key fob or K5 key); no flow raises the others (connection problem, started, invalid
+/// programming key, key removal). A skip goes back to the flows as IClientEvents' StopProgramming,
+/// the store the queues hear as a cancel (ProgrammingFinished), which skips the key being
+/// programmed.
 /// </summary>
 internal sealed class ApplicationEventNotifier : IApplicationEventNotifier
 {
@@ -24,6 +25,10 @@ internal sealed class ApplicationEventNotifier : IApplicationEventNotifier
         clientEvents.ProgressReported += (_, _) => UpdateProgress?.Invoke(this, EventArgs.Empty);
         // The end of a key run (KeyProcessor, AuthorizationChecks).
         clientEvents.KeyProgrammingFinished += (_, _) => ProgrammingFinished?.Invoke(this, EventArgs.Empty);
+        // The programming key asked for and connected again (FinishStep, and ProgrammingWorkflow when
+        // it goes during a key's programming).
+        clientEvents.ProgrammingDisconnected += (_, _) => ProgrammingKeyRequested?.Invoke(this, new ProgrammingKeyRequestedEventArgs());
+        clientEvents.ProgrammingConnected += (_, _) => ProgrammingKeyConnected?.Invoke(this, EventArgs.Empty);
     }
 
     public event EventHandler? ConnectionProblem;

@@ -3,10 +3,11 @@ using JaldaTra.Application.Programming;
 
 /// <summary>
 /// The lock programming events the program-locks wizard shows. Those the flows already raise
-/// through IClientEvents are handed on from there (the lock asked for, found, wrong or unsupported,
-/// the retry loop, a wrong device, the progress of each lock, a lock's packet being prepared, the
-/// end of each run); no flow raises the others (a connection problem, the programming key asked
-/// for, connected or invalid, transfer started, an invalid or incompatible lock, a lock to remove).
+/// through IClientEvents are handed on from there (the programming key asked for and connected,
+/// the lock asked for, found, wrong or unsupported, the retry loop, a wrong device, the progress of
+/// each lock, a lock's packet being prepared, the end of each run); no flow raises the others (a
+/// connection problem, an invalid programming key, transfer started, an invalid or incompatible
+/// lock, a lock to remove).
 /// A skip goes back to the flows as IClientEvents' StopProgramming, the store the queues hear as a
 /// cancel (ProgrammingFinished), which skips the item being programmed.
 /// </summary>
@@ -19,6 +20,11 @@ internal sealed class HardwareProgrammingEventNotifier : IHardwareProgrammingEve
         this.clientEvents = clientEvents;
         // Both live as long as the container, so this subscription is never removed.
         clientEvents.ProgressReported += (_, _) => UpdateProgress?.Invoke(this, EventArgs.Empty);
+        // The programming key asked for and connected again (FinishStep, where each run and
+        // LockSession wait for it); DeviceStateOperation and ProgrammingFlow raise these stores
+        // only in the clear-locks dialog's run (PageCacheLoader), which no wizard shows.
+        clientEvents.ProgrammingDisconnected += (_, _) => ProgrammingKeyRequested?.Invoke(this, new ProgrammingKeyRequestedEventArgs());
+        clientEvents.ProgrammingConnected += (_, _) => ProgrammingKeyConnected?.Invoke(this, EventArgs.Empty);
         // The lock checks' notices (LockSession, DeviceStateOperation): the lock found
         // (OnNetworkModuleReplaced), another lock than the one asked for (OnOnlineDeviceConnected),
         // a lock of a type or firmware that can't be programmed (LockSession's OnConnectionStateChanged).

@@ -97,6 +97,34 @@ public class ProgrammingEventsTests
 		Assert.Equal(2, cancelled);
 	}
 
+	[Fact]
+	public async Task ALockRunWithoutTheProgrammingKeyAsksTheWizardsForItAndReportsItConnected()
+	{
+		using var container = ContainerRegistrationTests.BuildContainer();
+		var locks = container.Resolve<IHardwareProgrammingEventNotifier>();
+		var keys = container.Resolve<IApplicationEventNotifier>();
+		var seen = new List<string>();
+		var asked = new TaskCompletionSource();
+		locks.ProgrammingKeyRequested += (_, _) => { seen.Add("lock wizard: asked for"); asked.TrySetResult(); };
+		keys.ProgrammingKeyRequested += (_, _) => seen.Add("user wizard: asked for");
+		locks.ProgrammingKeyConnected += (_, _) => seen.Add("lock wizard: connected");
+		keys.ProgrammingKeyConnected += (_, _) => seen.Add("user wizard: connected");
+
+		// The run's first step waits for the programming key, which no device holds; the wizard's
+		// skip ends the wait.
+		var run = container.Resolve<ILockManager>().GetLockState(ProgrammingAction.Program);
+		run.Submit(new LockRequest(Guid.NewGuid(), Guid.NewGuid(), "Hall", "A1", null, DeviceStatus.Planned,
+			DeviceType.S50, "S50-1", string.Empty, WorkType.Program));
+		var running = run.ExecuteAsync();
+		await asked.Task.WaitAsync(TimeSpan.FromSeconds(10));
+		locks.RaiseSkipRequested();
+		await running;
+		// FinishStep's notice once the key is back.
+		container.Resolve<IClientEvents>().NotifyConnected();
+
+		Assert.Equal(["lock wizard: asked for", "user wizard: asked for", "lock wizard: connected", "user wizard: connected"], seen);
+	}
+
 	[Theory]
 	[InlineData(ProgrammingAction.Prepare, "prepared")]
 	[InlineData(ProgrammingAction.Program, "programmed")]
