@@ -23,7 +23,7 @@ namespace dalbeNia.wpf.Common
             // runtime type; a non-empty string result becomes the error message.
             var isValid = (validationContext.ObjectInstance.GetType()
                 .GetMethod(IsValidFunctionName, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public)
-                .Invoke(validationContext.ObjectInstance, null)).ToString();
+                .Invoke(validationContext.ObjectInstance, null))?.ToString();
             if (!string.IsNullOrEmpty(isValid))
             {
                 return new ValidationResult(isValid, [validationContext.MemberName]);
