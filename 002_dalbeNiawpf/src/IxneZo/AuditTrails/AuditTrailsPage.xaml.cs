@@ -17,6 +17,9 @@ internal partial class AuditTrailsPage : UserControl
 {
     private ScrollViewer? _dataGridScrollViewer;
     private AuditTrailsPageViewModel? _viewModel;
+    private AdornerLayer? _adornerLayer;
+    private AdornerContentPresenter? _adornerContentPresenter;
+    private bool _isSizeChangedHandlerAttached;
 
     public AuditTrailsPage(ILocalizationService localizationService)
     {
@@ -121,28 +124,35 @@ internal partial class AuditTrailsPage : UserControl
 
     private void CreateAdorner(Button showMoreButton)
     {
-        var adornerLayer = AdornerLayer.GetAdornerLayer(AuditTrailsDataGrid);
+        if (_adornerContentPresenter is not null)
+            _adornerLayer?.Remove(_adornerContentPresenter);
+        _adornerLayer = AdornerLayer.GetAdornerLayer(AuditTrailsDataGrid);
 
-        var adornerContentPresenter = new AdornerContentPresenter(AuditTrailsDataGrid)
+        _adornerContentPresenter = new AdornerContentPresenter(AuditTrailsDataGrid)
         {
             Content = showMoreButton
         };
-        adornerLayer?.Add(adornerContentPresenter);
+        _adornerLayer?.Add(_adornerContentPresenter);
+
+        if (_isSizeChangedHandlerAttached)
+            return;
+        _isSizeChangedHandlerAttached = true;
 
         // Keeps adorner attached to the ui so custom content will be shown properly
         SizeChanged += (s, e) =>
         {
             // The old presenter is removed before a new one takes the same button, so at most one
             // presenter in this layer holds it at a time.
-            adornerLayer?.Remove(adornerContentPresenter);
+            if (_adornerContentPresenter is not null)
+                _adornerLayer?.Remove(_adornerContentPresenter);
             // The layer is looked up again on each resize rather than reusing the one captured
             // earlier.
-            adornerLayer = AdornerLayer.GetAdornerLayer(AuditTrailsDataGrid);
-            adornerContentPresenter = new AdornerContentPresenter(AuditTrailsDataGrid)
+            _adornerLayer = AdornerLayer.GetAdornerLayer(AuditTrailsDataGrid);
+            _adornerContentPresenter = new AdornerContentPresenter(AuditTrailsDataGrid)
             {
                 Content = showMoreButton
             };
-            adornerLayer?.Add(adornerContentPresenter);
+            _adornerLayer?.Add(_adornerContentPresenter);
         };
     }
 
