@@ -156,7 +156,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.FlowDocumentControl
                     // not the tag name.
                     tokens.Add(new FlowDocumentControlToken(match.Groups[1].Value, FlowDocumentControlTokenFontWeight.Bold));
                 }
-                else if (fontWeight == "normal")
+                else
                 {
                     tokens.Add(new FlowDocumentControlToken(match.Groups[1].Value, FlowDocumentControlTokenFontWeight.Normal));
                 }
