@@ -849,8 +849,9 @@ internal partial class GenericDataGrid : INotifyPropertyChanged, IDisposable
         }
         else if (isShiftPressed)
         {
-            // A Shift-click with no anchor yet acts like a plain click and sets the anchor.
-            if (_lastSelectedIndex < 0)
+            // A Shift-click with no anchor yet, or an anchor past the current rows, acts like a
+            // plain click and sets the anchor.
+            if (_lastSelectedIndex < 0 || _lastSelectedIndex >= dataGrid.Items.Count)
             {
                 dataGrid.SelectedItems.Clear();
                 dataGrid.SelectedItems.Add(row.Item);
