@@ -99,7 +99,7 @@ public static class InlineTextUtilities
             element.SetAttributeValue("fill", hex);
         }
 
-        using MemoryStream memoryStream = new();
+        MemoryStream memoryStream = new();
         document.Save(memoryStream);
         // Rewind after saving so the viewbox reads the SVG from the start.
         memoryStream.Position = 0;
