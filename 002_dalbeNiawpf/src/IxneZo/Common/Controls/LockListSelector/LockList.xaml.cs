@@ -14,7 +14,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.LockListSelector;
 internal partial class LockList : IDisposable
 {
     /// <summary>
-    /// Payload of the drag currently over this grid. DragEnter sets it, DragLeave clears it, and
+    /// Payload of the drag currently over this grid. DragEnter sets or clears it, DragLeave and Drop clear it, and
     /// DragOver and Drop read it without going back to the data object.
     /// </summary>
     private LockDragDropDataViewModel? _draggedUserRoleLocks;
@@ -91,10 +91,14 @@ internal partial class LockList : IDisposable
             viewModel.Locks.Add(lockModel);
             _draggedUserRoleLocks.Source.Locks.Remove(lockModel);
         }
+
+        _draggedUserRoleLocks = null;
     }
 
     private void DataGrid_OnDragEnter(object? sender, DragEventArgs e)
     {
+        _draggedUserRoleLocks = null;
+
         if (e.Data is not DataObject dataObject)
         {
             return;
