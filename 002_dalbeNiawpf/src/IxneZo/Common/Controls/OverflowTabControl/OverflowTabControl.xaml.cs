@@ -195,10 +195,12 @@ public class OverflowTabControl : TabControl, IDisposable
             return;
         }
 
-        // This requires OnApplyTemplate to have found the panel and both buttons.
-        OverflowTabPanel.OverflowItemsChanged -= OnOverflowTabPanelOverflowItemsChanged;
-        OverflowTabPanel.OverflowButton.Click -= OverflowButton_Click;
-        OverflowTabPanel.OverflowButton.SizeChanged -= OverflowButton_SizeChanged;
+        // Only what OnApplyTemplate actually found is unsubscribed.
+        if (_overflowTabPanel is not { } panel) { return; }
+        panel.OverflowItemsChanged -= OnOverflowTabPanelOverflowItemsChanged;
+        if (panel.OverflowButton is not { } overflowButton) { return; }
+        overflowButton.Click -= OverflowButton_Click;
+        overflowButton.SizeChanged -= OverflowButton_SizeChanged;
     }
 
     protected override AutomationPeer OnCreateAutomationPeer()
@@ -265,9 +267,8 @@ public class OverflowTabControl : TabControl, IDisposable
         // on the selected hidden tab instead of opening the menu.
         if (e.OriginalSource is Button originalButton && originalButton.Name == "CloseButton")
         {
-            // Cast assumes every overflow item is a IxneZoTabItem and throws on any other
-            // element.
-            IEnumerable<IxneZoTabItem> tabs = OverflowTabPanel.OverflowItems.Cast<IxneZoTabItem>();
+            // Only tab items among the overflow items are considered.
+            IEnumerable<TabItem> tabs = OverflowTabPanel.OverflowItems.OfType<TabItem>();
             var selectedTab = tabs.FirstOrDefault(x => x.IsSelected);
             if (selectedTab != null)
             {
