@@ -89,9 +89,8 @@ internal partial class ReadOnlyDeviceInfoField : UserControl
             return;
         }
 
-        // Collapsing the layer hides every adorner in it, including the icon added below, until
-        // the layer is made visible.
-        adornerLayer.Visibility = Visibility.Collapsed;
+        // Making the layer visible shows every adorner in it, including the icon added below.
+        adornerLayer.Visibility = Visibility.Visible;
         // The position is taken once, from the text box size at load. For a 200 x 40 box: left 200
         // - 18 - 14 = 168, top 20 - 9 = 11.
         var infoIconAdorner = new SvgAdorner(TextBox, infoButtonSvg)
@@ -111,13 +110,13 @@ internal partial class ReadOnlyDeviceInfoField : UserControl
 
     private void TextBox_OnIsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
     {
-        // Runs on every visibility change, in either direction, and collapses the layer again.
+        // Runs on every visibility change, in either direction, and matches the layer to the text box.
         var adornerLayer = AdornerLayer.GetAdornerLayer(TextBox);
         if (adornerLayer is null)
         {
             return;
         }
 
-        adornerLayer.Visibility = Visibility.Collapsed;
+        adornerLayer.Visibility = (bool)e.NewValue ? Visibility.Visible : Visibility.Collapsed;
     }
 }
