@@ -123,7 +123,7 @@ public static class TextBlockHelper
             hintTextBlock.Foreground,
             VisualTreeHelper.GetDpi(parent).PixelsPerDip);
 
-        return formattedText.Width > hintTextBlock.Width;
+        return formattedText.Width > hintTextBlock.ActualWidth;
     }
 
     private static void OnIsMonitoringTrimChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
