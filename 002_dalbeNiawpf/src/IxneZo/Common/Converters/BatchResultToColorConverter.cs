@@ -31,7 +31,7 @@ public class BatchResultToColorConverter : IValueConverter
             BatchItemState.Queued => ResourceProvider.GetBrush("ExtendedOrangeBrush"),
             BatchItemState.Initializing => ResourceProvider.GetBrush("OnSurfaceVariantBrush"),
             BatchItemState.Running => ResourceProvider.GetBrush("TertiaryBrush"),
-            BatchItemState.Success => ResourceProvider.GetBrush("ErrorBrush"),
+            BatchItemState.Success => ResourceProvider.GetBrush("TertiaryBrush"),
             BatchItemState.Failed => ResourceProvider.GetBrush("ErrorBrush"),
             BatchItemState.Canceled => ResourceProvider.GetBrush("ErrorBrush"),
             BatchItemState.CompletedWithErrors => ResourceProvider.GetBrush("TertiaryBrush"),
