@@ -18,7 +18,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.ResetUserMfaDialog
     {
         public static DependencyProperty ResultDataContextProperty =
             DependencyProperty.RegisterAttached("ResultDataContext", typeof(ResultDataType), 
-                typeof(ResetUserMfaDialog), new PropertyMetadata(null));
+                typeof(ResetUserMfaDialog), new PropertyMetadata(ResultDataType.Success));
 
         /// <summary>
         /// Success is set to 0 explicitly, so it is the default value of the enum and Error is 1.
