@@ -43,7 +43,7 @@ namespace dalbeNia.wpf.IxneZo.Common
         {
             IxneZoAwaitableContent? control = d as IxneZoAwaitableContent;
 
-            if (control == null)
+            if (control == null || control.progressControl == null || control.dynamicContent == null)
                 return;
 
             bool busy = (bool)e.NewValue;
@@ -60,8 +60,8 @@ namespace dalbeNia.wpf.IxneZo.Common
             // cell.
             Grid grid = new Grid();
 
-            ProgressControl = new ProgressBar { Height = 10, IsIndeterminate = true, VerticalAlignment = VerticalAlignment.Top, Visibility = Visibility.Collapsed };
-            DynamicContent = new ContentPresenter { Content = Content };
+            ProgressControl = new ProgressBar { Height = 10, IsIndeterminate = true, VerticalAlignment = VerticalAlignment.Top, Visibility = (IsBusy && IsProgressBarEnabled) ? Visibility.Visible : Visibility.Collapsed };
+            DynamicContent = new ContentPresenter { Content = Content, Visibility = (IsBusy && IsProgressBarEnabled) ? Visibility.Collapsed : Visibility.Visible };
 
             grid.Children.Add(DynamicContent);
             // Added last, so the bar draws over the presenter, pinned to the top at 10 units high.
