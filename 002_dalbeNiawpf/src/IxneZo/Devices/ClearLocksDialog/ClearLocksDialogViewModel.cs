@@ -123,11 +123,12 @@ public partial class ClearLocksDialogViewModel : ObservableValidatorBase, IDispo
             if (ConnectedLockData is null) return;
 
             // The in-progress flag is set before the queue work starts, so the spinner shows
-            // during Process. The confirmation and failure flags from an earlier attempt are
-            // removed so they cannot decide the result of this one.
+            // during Process. The confirmation, success and failure flags from an earlier attempt
+            // are removed so they cannot decide the result of this one.
             State |= ConnectedLockClearingState.ClearingInProgress;
             State &= ~ConnectedLockClearingState.ClearingRequiresConfirmation;
             State &= ~ConnectedLockClearingState.ClearFailed;
+            State &= ~ConnectedLockClearingState.ClearSuccessful;
             IsTryAgainButtonVisible = false;
             
             _lockClearingQueue.Add(new ClearingQueueItem(
