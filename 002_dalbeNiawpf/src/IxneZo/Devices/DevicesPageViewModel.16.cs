@@ -59,9 +59,9 @@ namespace dalbeNia.wpf.IxneZo.Devices
             _onlineDeviceDetails = (await Task.WhenAll(networkModuleList.Select(GetOnlineDeviceDetails)))
                 .ToDictionary(x => x.SelectedOnlineDeviceId, x => x.Item2);
 
-            // With no premise filter the filtered count already equals the total, so the second
+            // With no premise filter and no search text the filtered count already equals the total, so the second
             // count query is skipped. With a filter, the unfiltered total is fetched separately.
-            if (PremiseIdsFilter.Count == 0)
+            if (PremiseIdsFilter.Count == 0 && string.IsNullOrEmpty(GridSearchText))
             {
                 TotalLockCount = FilteredLockCount;
             }
