@@ -185,7 +185,20 @@ public partial class DevicesPageViewModel : PremisesFilterPage
 
     private async Task OnlineModuleDoubleClicked(MouseButtonEventArgs args)
     {
-        // First throws when OnlineDevices is empty.
-        await OpenOnlineDevicePropertiesWindow(new List<Guid> { OnlineDevices.First().Id });
+        // The clicked row's data context identifies the device; a click outside a device row opens
+        // nothing.
+        object? clicked = args.OriginalSource switch
+        {
+            FrameworkElement element => element.DataContext,
+            FrameworkContentElement contentElement => contentElement.DataContext,
+            _ => null
+        };
+
+        if (clicked is not OnlineDeviceGridItem onlineDevice)
+        {
+            return;
+        }
+
+        await OpenOnlineDevicePropertiesWindow(new List<Guid> { onlineDevice.Id });
     }
 }
