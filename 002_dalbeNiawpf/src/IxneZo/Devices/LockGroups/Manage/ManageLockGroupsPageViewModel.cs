@@ -6,7 +6,7 @@ using Microsoft.VisualBasic;
 
 namespace dalbeNia.wpf.IxneZo.Devices.LockGroups.Manage
 {
-    public partial class ManageLockGroupsPageViewModel : ObservableValidator
+    public partial class ManageLockGroupsPageViewModel
     {
     }
 }
