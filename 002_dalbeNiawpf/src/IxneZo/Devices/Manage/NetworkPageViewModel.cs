@@ -292,7 +292,12 @@ public partial class NetworkPageViewModel : DevicePageViewModel
 
                 var networkModulePinningMode = networkModule.GetPinningMode();
 
-                // Only the flag for the stored mode is set here. The other flags are not reset.
+                // All mode flags are cleared first, then only the flag for the stored mode is set.
+                IsPublicKeyPinningAndDomainNameVerificationSelected = false;
+                IsPublicKeyPinningSelected = false;
+                IsDomainNameVerificationSelected = false;
+                IsNoServerVerificationSelected = false;
+
                 switch (networkModulePinningMode)
                 {
                     case NetworkModulePinningMode.None:
