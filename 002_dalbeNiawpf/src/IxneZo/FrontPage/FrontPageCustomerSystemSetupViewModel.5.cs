@@ -181,12 +181,11 @@ public partial class FrontPageCustomerSystemSetupViewModel : LocalizableObservab
         var viewModel = _serviceProvider.GetRequiredService<FrontPageProgrammingKeyDevicesViewModel>();
         // The mode is set before the dialog opens, so the dialog starts in programming mode.
         viewModel.OperationStatus = ProgrammingKeyDevicesOperationKind.Program;
-        _customWindowsService.ShowDialog<FrontPageProgrammingKeyDevicesWindow, bool>(viewModel, GetActiveWindow());
-        
-        viewModel.PropertyChanged -= (_, _) => 
+        viewModel.PropertyChanged += (_, _) => 
         { 
             _ = LoadRolesAndPremisesAsync(CancellationToken.None);
         };
+        _customWindowsService.ShowDialog<FrontPageProgrammingKeyDevicesWindow, bool>(viewModel, GetActiveWindow());
     }
 
     [RelayCommand]
@@ -198,12 +197,11 @@ public partial class FrontPageCustomerSystemSetupViewModel : LocalizableObservab
         // The same view-model type serves both Create and Link, so the mode must be set before the
         // dialog is shown.
         viewModel.OperationStatus = ManagePremisesOperationKind.Create;
-        _ = _customWindowsService.ShowDialog<FrontPagePrivatePremisesWindow, bool?>(viewModel, GetActiveWindow());
-        
-        viewModel.PropertyChanged -= (_, _) =>
+        viewModel.PropertyChanged += (_, _) =>
         {
             _ = LoadRolesAndPremisesAsync(CancellationToken.None);
         };
+        _ = _customWindowsService.ShowDialog<FrontPagePrivatePremisesWindow, bool?>(viewModel, GetActiveWindow());
     }
 
     [RelayCommand]
@@ -227,12 +225,11 @@ public partial class FrontPageCustomerSystemSetupViewModel : LocalizableObservab
     private void PremisesManage()
     {
         var frontPageAllPrivatePremisesViewModel = _serviceProvider.GetRequiredService<FrontPageAllPrivatePremisesViewModel>();
-        _ = _customWindowsService.ShowDialog<FrontPageAllPrivatePremisesWindow, bool?>(frontPageAllPrivatePremisesViewModel, GetActiveWindow());
-        
-        frontPageAllPrivatePremisesViewModel.PropertyChanged -= (_, _) =>
+        frontPageAllPrivatePremisesViewModel.PropertyChanged += (_, _) =>
         {
             _ = LoadRolesAndPremisesAsync(CancellationToken.None);
         };
+        _ = _customWindowsService.ShowDialog<FrontPageAllPrivatePremisesWindow, bool?>(frontPageAllPrivatePremisesViewModel, GetActiveWindow());
     }
 
     [RelayCommand]
