@@ -132,7 +132,8 @@ namespace dalbeNia.wpf.IxneZo.FrontPage
 				tasks.Add((_premiseService.GetPremisesByTypeAsync(typeName).ContinueWith(t => t.Result.Count),
 					count =>
 					{
-						_premisesCount = count;
+						premiseTypeCount += count;
+						_premisesCount = premiseTypeCount;
 					}));
 
 			}
