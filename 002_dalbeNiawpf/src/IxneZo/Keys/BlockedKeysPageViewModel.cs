@@ -177,6 +177,6 @@ public partial class BlockedKeysPageViewModel : ManagerViewPageViewModelBase
         // caller's context.
         _blockedKeys = await _keyQueries.GetKeysPage(queryParameters).ConfigureAwait(true);
         PopulateGrid();
-        TotalCount = 0;
+        TotalCount = _blockedKeys.Count;
     }
 }
