@@ -129,6 +129,7 @@ public partial class ManageDevicesWithoutBlocklistGroupPageViewModel : Blocklist
         // removed group lingers.
         SelectableBlocklistGroups =
             new ObservableCollection<BlocklistGroupSelectionViewModel>(blocklistGroups);
+        OnPropertyChanged(nameof(SelectableBlocklistGroups));
     }
 
     private void LockListOnPageChanged(object? sender, EventArgs e)
