@@ -13,7 +13,7 @@ namespace dalbeNia.wpf.IxneZo.Keys.ClearKeyDialog;
 
 public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposable
 {
-    private readonly CancellationTokenSource _timerCancellationSource = new();
+    private CancellationTokenSource _timerCancellationSource = new();
     private readonly IProgrammingKeyProgrammingManager _programmingKeyProgrammingManager;
     private readonly IKeyProgrammingManager _keyProgrammingManager;
     private readonly IProgrammingQueueManager _programmingQueueManager;
@@ -252,13 +252,14 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
         // button text.
         this._secondsUntilRetry = 0;
 
-        if (this._keyProgrammingManager.IsProgrammingKeyConnected)
+        if (this._keyProgrammingManager.IsProgrammingKeyConnected && this._keyProgrammingManager.IsKeyConnected)
         {
             this.State = ClearKeyDialogState.KeyConnected;
         }
         else
         {
             this.State = ClearKeyDialogState.KeyNotConnected;
+            this._keyToClear = null;
         }
     }
 
@@ -324,6 +325,12 @@ public partial class ClearKeyDialogViewModel : ObservableValidatorBase, IDisposa
         if (this.State is ClearKeyDialogState.ClearingKey or ClearKeyDialogState.KeyClearingFailedKeyRemoved)
         {
             this.State = ClearKeyDialogState.KeyClearingFailedKeyRemoved;
+            if (this._timerCancellationSource.IsCancellationRequested)
+            {
+                this._timerCancellationSource.Dispose();
+                this._timerCancellationSource = new CancellationTokenSource();
+            }
+
             this._secondsUntilRetry = 7;
             this._timerTask = this.Timer();
         }
