@@ -52,7 +52,7 @@ public partial class MfaRegistrationViewModel : LoginObservableValidatorBase
 		{
 			// An item that is not MfaMethodValues gives null, which matches no case below, so the
 			// screen stays unchanged.
-			var value = (args.AddedItems[0] as MfaMethodValues)?.MfaMethod;
+			var value = args.AddedItems.Count > 0 ? (args.AddedItems[0] as MfaMethodValues)?.MfaMethod : null;
 
 			// Enum values without a case change nothing.
 			switch (value)
