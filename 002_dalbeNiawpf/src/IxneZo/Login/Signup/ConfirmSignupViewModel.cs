@@ -48,7 +48,7 @@ namespace dalbeNia.wpf.IxneZo.Login.Signup
         [RelayCommand]
         protected virtual async Task ResendConfirmationCodeAsync()
         {
-            // Shown with int.MaxValue so it stays until the resend succeeds and the close event
+            // Shown with int.MaxValue so it stays until the resend finishes and a close event
             // below removes it.
             InvokeSnackbarMessageEvent(LoginStrings.ResendingCode, int.MaxValue);
 
@@ -60,6 +60,7 @@ namespace dalbeNia.wpf.IxneZo.Login.Signup
             }
             catch (CognitoException ex)
             {
+                InvokeCloseSnackbarMessageEvent();
                 MessageService.ShowError(ex.Message, string.Empty);
             }
         }
@@ -120,6 +121,10 @@ namespace dalbeNia.wpf.IxneZo.Login.Signup
                         MessageService.ShowError(ex.Message, string.Empty);
                     }
                 }
+            }
+            else
+            {
+                InvokeCloseSnackbarMessageEvent();
             }
         }
         #endregion
