@@ -19,11 +19,11 @@ public partial class EditPremiseTypePageViewModel
         List<IconButtonViewModel> iconButtons
     )
     {
-        // Backing fields are set directly, so the change hooks don't run here; Icon is therefore
-        // derived explicitly below.
+        // Icon backing fields are set directly, so their change hooks don't run here; Icon is therefore
+        // derived explicitly below. Name uses the property so the page title follows it.
         _selectedPremiseIcon = selectedPremiseIcon;
         _iconButtons = iconButtons;
-        _name = name;
+        Name = name;
         Icon = selectedPremiseIcon.PremiseIconToFullSvgPath();
     }
 
