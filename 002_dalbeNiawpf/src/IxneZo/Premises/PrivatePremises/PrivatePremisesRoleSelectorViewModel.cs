@@ -115,6 +115,7 @@ public partial class PrivatePremisesRoleSelectorViewModel : ObservableValidatorB
 
         // Reset so that only the single-differing case uses the merge path in RefreshCollections.
         _originalPremiseRoleAssignments = null;
+        IsVaryingAmountOfUserRoles = false;
 
         switch (resolvedRoleCombination)
         {
@@ -172,16 +173,16 @@ public partial class PrivatePremisesRoleSelectorViewModel : ObservableValidatorB
 
         RefreshCurrentlySelectedUserRoles();
 
-        // Guarantees at least one row. Adding it also marks the page as updated.
-        if (AssignedUserRoles.Count == 0)
-        {
-            AddAssociatedUserRole();
-        }
-
         foreach (var item in AssignedUserRoles)
         {
             item.UserRoleSelected += UserRoleSelected;
             item.UserRowRemoved   += UserRowRemoved;
+        }
+
+        // Guarantees at least one row. Adding it also marks the page as updated.
+        if (AssignedUserRoles.Count == 0)
+        {
+            AddAssociatedUserRole();
         }
     }
 
