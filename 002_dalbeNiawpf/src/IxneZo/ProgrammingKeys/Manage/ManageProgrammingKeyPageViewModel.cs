@@ -108,7 +108,7 @@ namespace dalbeNia.wpf.IxneZo.ProgrammingKeys.Manage
                                {
                                    switch (e.PropertyName)
                                    {
-                                       case nameof(IxneZoControlPageState):
+                                       case nameof(PageState):
                                            UpdateDeleteCommandAppearance();
                                            break;
                                    }
