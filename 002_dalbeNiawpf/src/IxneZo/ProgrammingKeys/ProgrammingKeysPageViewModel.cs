@@ -105,9 +105,9 @@ public partial class ProgrammingKeysPageViewModel : ManagerViewPageViewModelBase
         // the administrators depending on whether there is more than one or not
         Task.Factory.StartNew(() =>
         {
-            // Runs on the UI thread. Keys with more than one user get the counted text, and every
-            // other key gets the generic administrator text, which replaces any name Refresh
-            // showed.
+            // Runs on the UI thread. Keys with more than one user get the counted text, single-user
+            // keys whose administrator could not be loaded get the generic administrator text, and
+            // other keys keep the text Refresh showed.
             _dispatcherHelper.InvokeIfRequired(Application.Current.Dispatcher, (() =>
             {
                 foreach (var visibleProgrammingKey in ProgrammingKeys)
@@ -118,7 +118,7 @@ public partial class ProgrammingKeysPageViewModel : ManagerViewPageViewModelBase
                             ProgrammingKeysStrings.ProgrammingKeysPage_ProgrammingKeyAdministrators,
                             visibleProgrammingKey.UserCount);
                     }
-                    else
+                    else if (visibleProgrammingKey.UserCount == 1 && visibleProgrammingKey.Administrator is null)
                     {
                         visibleProgrammingKey.Administrators =
                             ProgrammingKeysStrings.ProgrammingKeysPage_ProgrammingKeyAdministrator;
