@@ -30,7 +30,7 @@ public partial class UserPopupViewModel(IMessenger messenger) : ObservableValida
 
     public void Initialize(User currentUser)
     {
-        ParseInitialsAndName(currentUser.LastName, currentUser.FirstName);
+        ParseInitialsAndName(currentUser.FirstName, currentUser.LastName);
         Email = currentUser.Email;
     }
 
@@ -62,6 +62,6 @@ public partial class UserPopupViewModel(IMessenger messenger) : ObservableValida
         Fullname = $"{lastName}, {firstName}";
         // Both names must be non-empty, or Substring(0, 1) throws. With FirstName "Ada" and
         // LastName "Lovelace" passed from Initialize, this gives "AL".
-        UserInitials = $"{lastName.Substring(0, 1)}{firstName.Substring(0, 1)}";
+        UserInitials = $"{firstName.Substring(0, 1)}{lastName.Substring(0, 1)}";
     }
 }
