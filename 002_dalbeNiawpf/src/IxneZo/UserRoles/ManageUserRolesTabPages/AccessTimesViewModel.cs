@@ -117,7 +117,6 @@ public partial class AccessTimesViewModel : ListControlPageTabPageViewModelBase
       if (value == _isSameTimeRestrictionForAllChecked) return;
       _isSameTimeRestrictionForAllChecked = value;
       OnPropertyChanged(nameof(IsSameTimeRestrictionForAllChecked));
-      SetGroupsTimeProfilesValidation(  value);
 
       // Only a true value clears the other two modes. Their setters return early once a value is
       // unchanged, so these mutual assignments cannot recurse.
@@ -127,6 +126,7 @@ public partial class AccessTimesViewModel : ListControlPageTabPageViewModelBase
         IsNoTimeRestrictionChecked      = false;
         IsSetupTimeRestrictionsForAccessPointGroupsChecked = false;
       }
+      SetGroupsTimeProfilesValidation(  value);
     }
   }
 
@@ -138,7 +138,6 @@ public partial class AccessTimesViewModel : ListControlPageTabPageViewModelBase
       if (value == _isSetupTimeRestrictionsForAccessPointGroupsChecked) return;
       _isSetupTimeRestrictionsForAccessPointGroupsChecked = value;
       OnPropertyChanged(nameof(IsSetupTimeRestrictionsForAccessPointGroupsChecked));
-      SetCommonTimeProfilesValidation(value);
 
       if (value)
       {
@@ -146,6 +145,7 @@ public partial class AccessTimesViewModel : ListControlPageTabPageViewModelBase
         IsNoTimeRestrictionChecked         = false;
         IsSameTimeRestrictionForAllChecked = false;
       }
+      SetCommonTimeProfilesValidation(value);
     }
   }
 
@@ -233,10 +233,13 @@ public partial class AccessTimesViewModel : ListControlPageTabPageViewModelBase
       return;
 
     // A lock left with no schedules after a selection change gets a fresh, empty control. It is
-    // not subscribed to TimeProfilesChanged the way CreateAccessPointTimeProfiles subscribes its
+    // subscribed to TimeProfilesChanged the way CreateAccessPointTimeProfiles subscribes its
     // control.
     if (!accessPointTimeProfiles.TimeProfilesControlViewModel.TimeProfiles.Any())
+    {
       accessPointTimeProfiles.TimeProfilesControlViewModel = new TimeProfilesControlViewModel(_dateTimeHelper);
+      accessPointTimeProfiles.TimeProfilesControlViewModel.TimeProfilesChanged += TimeProfilesControlViewModelOnTimeProfilesChanged;
+    }
   }
 
   [RelayCommand]
