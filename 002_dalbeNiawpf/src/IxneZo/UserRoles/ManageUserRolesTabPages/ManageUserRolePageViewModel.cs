@@ -150,7 +150,10 @@ public partial class ManageUserRolePageViewModel : IxneZoControlPageBase
                 .ForEach(x => x.IsEnabled = x.Type == JaldaTra.Shared.Users.PermissionType.Management);
             LocksViewModel.LockListSelectorViewModel.SelectedLockListViewModel.Locks.ToList().ForEach(x =>
             {
-                x.AccessesViewModel.AccessTypes.Insert(0, JaldaTra.Shared.Locks.AccessType.Normal);
+                if (!x.AccessesViewModel.AccessTypes.Contains(JaldaTra.Shared.Locks.AccessType.Normal))
+                {
+                    x.AccessesViewModel.AccessTypes.Insert(0, JaldaTra.Shared.Locks.AccessType.Normal);
+                }
                 if (features is not null)
                 {
                     features.Items.Add(
