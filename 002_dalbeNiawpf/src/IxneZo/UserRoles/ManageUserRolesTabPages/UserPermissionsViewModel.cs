@@ -87,8 +87,7 @@ public partial class UserPermissionsViewModel : ListControlPageTabPageViewModelB
                     viewModel.Items.Remove(item);
                 }
 
-                // An empty feature group is unsubscribed and dropped, and the header is recounted
-                // then.
+                // An empty feature group is unsubscribed and dropped.
                 if (viewModel.Items.Count == 0)
                 {
                     RemoveUserFeatureViewModel(viewModel);
@@ -97,6 +96,7 @@ public partial class UserPermissionsViewModel : ListControlPageTabPageViewModelB
         }
 
         UpdateFeaturesWarning();
+        UpdateHeader();
     }
 
     public void InitializeRoleFeatures(RoleWithDetails source)
@@ -124,7 +124,7 @@ public partial class UserPermissionsViewModel : ListControlPageTabPageViewModelB
         {
             featureItem.FeatureWarningTooltip = warningCount == 1
                 ? SharedStrings.UserRolesRemotelyUnlockFeatureWarningTooltip
-                : string.Format(SharedStrings.UserRolesRemotelyUnlockFeatureWarningTooltipPlural, _originalFeatureItems.Count);
+                : string.Format(SharedStrings.UserRolesRemotelyUnlockFeatureWarningTooltipPlural, warningCount);
             ShowWarningIcon = true;
         }
 
@@ -178,9 +178,12 @@ public partial class UserPermissionsViewModel : ListControlPageTabPageViewModelB
         {
             var warningCount = feature.Items.Count(item => item.IsWarningActive);
             feature.IsWarningActive = warningCount > 0;
-            feature.FeatureWarningTooltip = warningCount == 1
-                ? SharedStrings.UserRolesRemotelyUnlockFeatureWarningTooltip
-                : string.Format(SharedStrings.UserRolesRemotelyUnlockFeatureWarningTooltipPlural, _originalFeatureItems.Count);
+            if (warningCount > 0)
+            {
+                feature.FeatureWarningTooltip = warningCount == 1
+                    ? SharedStrings.UserRolesRemotelyUnlockFeatureWarningTooltip
+                    : string.Format(SharedStrings.UserRolesRemotelyUnlockFeatureWarningTooltipPlural, warningCount);
+            }
         }
     }
 
