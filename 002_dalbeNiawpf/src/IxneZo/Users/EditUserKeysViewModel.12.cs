@@ -140,7 +140,7 @@ public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
 
 		var roleEntities = await GetRoleEntityAsync();
 
-		var stackKeys = await _sender.Send(new QueryRoleKeys(roleIds));
+		var stackKeys = await _sender.Send(new QueryRoleKeys(updateIds));
 		var currentKeyIds = currentOpenedKeys.Select(x => x.PublicKey).ToHashSet();
 		// Current keys the roles no longer grant. For example, current {A,B,C} with roles granting
 		// {B,C,D} gives A.
@@ -233,7 +233,7 @@ public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
 
 
 		// Lock plans follow the same add, change-role and remove steps as keys.
-		var stackLockPlans = await _sender.Send(new Queryroles_LockPlans(roleIds));
+		var stackLockPlans = await _sender.Send(new Queryroles_LockPlans(updateIds));
 		var currentLockPlansIds = currentOpenedLockPlans.Select(x => x.PublicKey).ToHashSet();
 		var lockPlansToDelete = currentLockPlansIds.Except(stackLockPlans.Select(x => x.LockPlan!.PublicKey)).ToList();
 		foreach (var key in lockPlansToDelete)
