@@ -59,7 +59,7 @@ namespace dalbeNia.wpf.IxneZo.Users
                     foreach (KeyRole role in addedRoles ?? Array.Empty<KeyRole>())
                         keyFob.SelectedRoles.Add(role);
                     IEnumerable<KeySourceItem> keyFobItems = keySourceItems.Where(item => this.IsKeySourceItemOfKey(item, keyFob));
-                    keyFob?.KeySourceItemContainerViewModel?.PopulateSelectedKeySourceItems(keyFobItems);
+                    await (keyFob?.KeySourceItemContainerViewModel?.PopulateSelectedKeySourceItems(keyFobItems) ?? Task.CompletedTask);
                 }
 
                 this.K5KeyCount = this.K5KeyItemContainerViewModels.Count;
@@ -72,7 +72,7 @@ namespace dalbeNia.wpf.IxneZo.Users
                     foreach (KeyRole role in addedRoles ?? Array.Empty<KeyRole>())
                         k5Key.SelectedRoles.Add(role);
                     IEnumerable<KeySourceItem> k5KeyItems = keySourceItems.Where(item => this.IsKeySourceItemOfKey(item, k5Key));
-                    k5Key?.KeySourceItemContainerViewModel?.PopulateSelectedKeySourceItems(k5KeyItems);
+                    await (k5Key?.KeySourceItemContainerViewModel?.PopulateSelectedKeySourceItems(k5KeyItems) ?? Task.CompletedTask);
                 }
             }
             else
