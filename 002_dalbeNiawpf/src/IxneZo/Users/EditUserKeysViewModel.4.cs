@@ -146,17 +146,15 @@ namespace dalbeNia.wpf.IxneZo.Users
         }
 
         /// <summary>
-        /// SelectedPhoneKeyRoles is only touched when the phone container still holds an item for
-        /// the role.
+        /// Removes the role from SelectedPhoneKeyRoles, and its item from the phone container when
+        /// the container still holds one.
         /// </summary>
         private void RemovePhoneKeyRoles(Guid roleId)
         {
-            if(PhoneKeySourceItemContainerViewModel?.SelectedKeyItems.FirstOrDefault(x => x.RoleId == roleId) is not KeySourceItem keySourceItem)
+            if(PhoneKeySourceItemContainerViewModel?.SelectedKeyItems.FirstOrDefault(x => x.RoleId == roleId) is KeySourceItem keySourceItem)
             {
-                return;
+                PhoneKeySourceItemContainerViewModel?.SelectedKeyItems.Remove(keySourceItem);
             }
-
-            PhoneKeySourceItemContainerViewModel?.SelectedKeyItems.Remove(keySourceItem);
 
             var role = SelectedPhoneKeyRoles.FirstOrDefault(x => x.Id == roleId);
 
