@@ -47,7 +47,7 @@ namespace dalbeNia.wpf.IxneZo.Users
             };
 
             // Value on a failed FluentResults result throws. So a missing user or role, or an
-            // exception in any handler, skips the remaining steps and is discarded without notice.
+            // exception in any handler, skips the remaining steps and is reported as an error.
             try
             { 
                 //Save roles selection
@@ -82,8 +82,7 @@ namespace dalbeNia.wpf.IxneZo.Users
                         User = user
                     });
 
-                if (PhoneSeriesSelectItemRows.SelectMany(r => r.Items)
-                           .SelectMany(i => i.KeysMatch).Any(k => !k.IsNewKey))
+                if (PhoneSeriesSelectItemRows.Count > 0)
                 {
                     var phoneUser = Repositories.UserRepository
                        .Get(Guid.Empty, User.TenantId, User.UserId).Value;
@@ -116,8 +115,10 @@ namespace dalbeNia.wpf.IxneZo.Users
                     }
                 }
             }
-            catch (Exception)
-            {}
+            catch (Exception ex)
+            {
+                NotifyError(ex.Message);
+            }
         }
         
         #endregion
