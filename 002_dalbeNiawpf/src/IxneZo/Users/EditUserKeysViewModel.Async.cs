@@ -83,8 +83,8 @@ public partial class EditUserKeysViewModel : IxneZoWizardPageBase, IDisposable
             }
         }
 
-        // This counts every role passed in, including those left out of the text above.
-        AccessPointsCount = roles.Count;
+        // This counts the access points listed above, once under each role that lists them.
+        AccessPointsCount = roles.Sum(r => r.GetAccessPoints().Select(a => a.Id).Distinct().Count());
 
         return accessPoints.ToString();
     }
