@@ -424,7 +424,10 @@ public class AddPrivatePremiseUserRoute :
         // Wrap key information
         List<KeySourceItem> phoneKeySourceItems = !userKeys.IsPhoneKeySelected
             ? []
-            : userKeys.PhoneKeySourceItemContainerViewModel.SelectedKeyItems.ToList();
+            : userKeys.PhoneKeySourceItemContainerViewModel.SelectedKeyItems
+                .Where(x => x.Type != KeySourceItemType.Header
+                         && x.Type != KeySourceItemType.Separator)
+                .ToList();
 
         var userSummary = GetPage<UserSummaryPageViewModel>();
 
