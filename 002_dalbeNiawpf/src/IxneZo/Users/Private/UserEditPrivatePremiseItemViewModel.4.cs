@@ -85,12 +85,12 @@ public partial class UserEditPrivatePremiseItemViewModel :
                 // An empty end counts as open-ended (MaxValue), so a later end lengthens the
                 // period.
                 isLonger = (args.Value ?? DateTime.MaxValue) > (vp.ValidToDate ?? DateTime.MaxValue);
-                isShorter = (args.Value ?? DateTime.MinValue) < (vp.ValidToDate ?? DateTime.MaxValue);
+                isShorter = (args.Value ?? DateTime.MaxValue) < (vp.ValidToDate ?? DateTime.MaxValue);
                 break;
 
             case nameof(vp.ValidToTime):
                 isLonger = (args.Value ?? DateTime.MaxValue) > (vp.ValidToTime ?? DateTime.MaxValue);
-                isShorter = (args.Value ?? DateTime.MinValue) < (vp.ValidToTime ?? DateTime.MaxValue);
+                isShorter = (args.Value ?? DateTime.MaxValue) < (vp.ValidToTime ?? DateTime.MaxValue);
                 break;
 
             default:
