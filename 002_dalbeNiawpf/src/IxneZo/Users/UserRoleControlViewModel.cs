@@ -314,6 +314,7 @@ public partial class UserRoleControlViewModel : ObservableValidatorBase, IClonea
         var clone = (UserRoleControlViewModel)MemberwiseClone();
 
         clone.ValidityPeriods = new ObservableCollection<ValidityPeriodViewModel>();
+        clone.ValidityPeriodsCollectionView = CollectionViewSource.GetDefaultView(clone.ValidityPeriods);
         foreach (var period in ValidityPeriods)
         {
             // Copied periods are added directly rather than through AddValidityPeriodInternal, so
