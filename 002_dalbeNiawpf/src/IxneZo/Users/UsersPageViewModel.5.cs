@@ -36,7 +36,15 @@ public partial class UsersPageViewModel : PremisesFilterPage
             return;
         }
 
-        var menuItems = await PopulateSubItems(SelectedUserId);
+        List<MenuItem> menuItems;
+        try
+        {
+            menuItems = await PopulateSubItems(SelectedUserId);
+        }
+        catch (Exception)
+        {
+            return;
+        }
         // A disabled placeholder stops the submenu from opening empty when the user has no active
         // fob or K5 keys.
         if (menuItems.Count == 0)
