@@ -53,7 +53,7 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
             var userRolesItem = rolesItem.AddItem(SharedStrings.UserRoles, TaskType.Delete, null, null, true, false, true, false, false);
             // Records are grouped by team id and only the first of each group is kept. A team with
             // several records is listed once.
-            foreach (var group in roleBuckets.GetBackups().GroupBy(PredicateCache.Instance.GetTeamId).Select(PredicateCache.Instance.PickFirstRecord))
+            foreach (var group in roleBuckets.GetBackups().Where(PredicateCache.Instance.IsNotSecondaryRole).GroupBy(PredicateCache.Instance.GetTeamId).Select(PredicateCache.Instance.PickFirstRecord))
             {
                 userRolesItem.AddStrikethroughPair(string.Empty, group.Title);
             }
