@@ -23,7 +23,7 @@ public class ActionItemFactory : IActionItemFactory
 
     public ActionItem CreateErrorItem(string text, ActionItemIconType type)
     {
-        return new ActionItem { Text = text, Type = type };
+        return new ActionItem { Text = text, Type = type, IsError = true };
     }
 
     public ActionItem CreateHeaderItem(string text)
