@@ -58,7 +58,7 @@ public class AdminRoleRouteWorker : ScheduleMatcher<RouteParameters<AccessProfil
     {
         return newParameters.Parameters.Intersect(originalParameters.Parameters)
             .Select(newParameter => new Pair<AccessProfile>(newParameter, originalParameters.Parameters.First(originalParameter => originalParameter.Equals(newParameter))))
-            .Where(pair => AccessProfileComparison.AreEquivalent(pair.First, pair.Second))
+            .Where(pair => !AccessProfileComparison.AreEquivalent(pair.First, pair.Second))
             .ToList();
     }
 
@@ -182,7 +182,7 @@ public class AdminRoleRouteWorker : ScheduleMatcher<RouteParameters<AccessProfil
 
         foreach (var premiseId in removedPremiseIds)
         {
-            var premise = newParameter.GetDevices().First(device => device.Id == premiseId);
+            var premise = originalParameter.GetDevices().First(device => device.Id == premiseId);
             premisesItem.AddItem(string.Empty, TaskType.Delete, premise.Type.Icon, null, true, false, false, true, false)
                 .AddStyledRun(StyledTextFactory.CreateStrikethrough(premise.Name));
         }
@@ -384,7 +384,7 @@ public class AdminRoleRouteWorker : ScheduleMatcher<RouteParameters<AccessProfil
                 .AddLabeledText(newParameter.GetName(), originalParameter.GetName(), null);
         }
 
-        if ((!string.IsNullOrEmpty(newParameter.GetCode()) || !string.IsNullOrEmpty(originalParameter.GetCode())) && !newParameter.GetCode().Equals(originalParameter.GetCode()))
+        if ((!string.IsNullOrEmpty(newParameter.GetCode()) || !string.IsNullOrEmpty(originalParameter.GetCode())) && !string.Equals(newParameter.GetCode(), originalParameter.GetCode()))
         {
             roleItem.AddTextItem(SharedStrings.Description, null, null, true, false, false)
                 .AddLabeledText(newParameter.GetCode(), originalParameter.GetCode(), null);
