@@ -44,6 +44,11 @@ public static partial class RichTextParser
 
         foreach ((int index, int length, Func<StyledInlineItem> build) in matches)
         {
+            if (index < lastEnd)
+            {
+                continue;
+            }
+
             if (index > lastEnd)
             {
                 string plain = input[lastEnd..index];
