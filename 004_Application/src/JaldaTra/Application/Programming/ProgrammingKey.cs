@@ -164,8 +164,8 @@ public sealed class ProgrammingKey : IDataEntity, IEquatable<ProgrammingKey>
     public bool Equals(ProgrammingKey? other)
     {
         bool result;
-        // A null other gives false here, because no list equals null.
-        if (!this.UserIds.Equals(other?.UserIds))
+        // A null other gives false here.
+        if (other == null || this.UserIds.Count != other.UserIds.Count || this.UserIds.Any((Guid x) => !other.UserIds.Contains(x)))
         {
             result = false;
         }
