@@ -172,9 +172,8 @@ public static class LockMappingExtensions
 
     public static LockWithDetails MapLockWithDetails(this LockDto dto, bool hasCreateS50LockRequiredRoles, bool hasUpdateS50LockRequiredRoles)
     {
-        // A caller with the update role always gets LockType.S50 here, whatever type the record
-        // carries; only without that role is dto.Type kept.
-        var type = hasUpdateS50LockRequiredRoles ? LockType.S50 : dto.Type;
+        // The type the record carries is kept, whatever roles the caller holds.
+        var type = dto.Type;
         // A lock without a device gets a null status, because GetDisplayState reads dto.Device and
         // would throw on null.
         DisplayDeviceState? status = dto.Device == null ? null : dto.GetDisplayState();
