@@ -131,7 +131,7 @@ public class ManageBlocklistGroupsWorkflow : ScheduleMatcher<ManageBlocklistGrou
 
             if (addedDevices.Count == 0 && removedDevices.Count == 0)
             {
-                break;
+                continue;
             }
 
             TextBlock devicesItem = groupItem.AddTextItem(SharedStrings.Devices ?? "", null, null, true, false, false);
@@ -277,6 +277,11 @@ public class ManageBlocklistGroupsWorkflow : ScheduleMatcher<ManageBlocklistGrou
 
     private IEnumerable<Pair<LockGroup>> GetEditedPairs(ManageBlocklistGroupParameters current, ManageBlocklistGroupParameters previous)
     {
+        if (previous?.BlocklistGroups == null)
+        {
+            return Array.Empty<Pair<LockGroup>>();
+        }
+
         return current.BlocklistGroups
             .Intersect(previous.BlocklistGroups)
             .Select(group => new Pair<LockGroup>(group, previous.BlocklistGroups.First(other => other.Equals(group))))
