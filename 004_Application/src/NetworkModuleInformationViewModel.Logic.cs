@@ -80,7 +80,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
             $"({SharedStrings.OnlineModule}, {LatestInformation.OnlineModuleInformation.GetItems().Count} {RelayLockText})",
             null, null, null));
 
-        if (!LatestInformation.Name.Equals(PreviousInformation?.Name))
+        if (!string.Equals(LatestInformation.Name, PreviousInformation?.Name))
         {
             ModuleElement.AddTextItem(SharedStrings.Name, null, null, true, false, false)
                 .AddLabeledText(
@@ -140,9 +140,9 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
         for (int i = 0; i < LatestInformation.OnlineModuleInformation.GetItems().Count; i++)
         {
             DeviceRelayKey RelayInfo = LatestInformation.OnlineModuleInformation.GetItems()[i];
-            // Relays are paired by position, so the previous list must hold at least as many items
-            // as the latest one; a relay moved to another slot shows as changed in both slots.
-            DeviceRelayKey? PreviousRelayInfo = PreviousInformation?.OnlineModuleInformation?.GetItems()[i];
+            // Relays are paired by position; a relay with no previous counterpart compares against an
+            // empty value, and a relay moved to another slot shows as changed in both slots.
+            DeviceRelayKey? PreviousRelayInfo = PreviousInformation?.OnlineModuleInformation?.GetItems().ElementAtOrDefault(i);
 
             // An unchanged relay gets no heading at all, so the review lists only relays with at
             // least one differing field.
