@@ -60,6 +60,7 @@ public static class PremiseMapping
     {
         Id = weirdPremise.Id,
         IsPrivate = weirdPremise.IsPrivate,
+        Allowed = [.. weirdPremise.Allowed],
         Name = weirdPremise.Name,
         Tags = weirdPremise.Tags,
         TimeZoneId = weirdPremise.TimeZoneId,
