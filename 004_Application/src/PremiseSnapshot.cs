@@ -37,6 +37,7 @@ public sealed class PremiseSnapshot : ICloneable, IEquatable<PremiseSnapshot>
         dt.Links = Links.ToList();
         dt.Type = Type;
         dt.IsPrivate = IsPrivate;
+        dt.IsActive = IsActive;
         dt.TimeZoneId = TimeZoneId;
         return dt;
     }
