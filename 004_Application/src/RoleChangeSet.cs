@@ -396,7 +396,7 @@ public sealed class RoleChangeSet : ScheduleMatcher<UserRoleParametersList>
                 lockTask.AddLabeledText(user.Name, otherUser.Name, null);
             }
 
-            if (!user.Description.Equals(otherUser.Description))
+            if (!string.Equals(user.Description, otherUser.Description))
             {
                 lockTask.AddTextItem(SharedStrings.Description, null, null, true, false, false)
                     .AddLabeledText(user.Description, otherUser.Description, null);
