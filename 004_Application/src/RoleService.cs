@@ -107,7 +107,7 @@ public class RoleService(IRolesProvider rolesProvider, IPermissionChecker2 permi
         {
             AccessTimeType = accessTimeType,
             AccessTimes = MapAccessTimes(accessTimes),
-            Accesses = MapCreateAccesses(accessTimes, locks, lockGroups, true)
+            Accesses = MapCreateAccesses(accessTimes, locks, lockGroups, accessTimeType == AccessTimeType.Unique)
         };
 
         return rolesProvider.ReplaceRoleAccesses(roleId, request);
