@@ -16,6 +16,6 @@ public sealed class TagCollection : ICloneable
 
     public object Clone()
     {
-        return (TagCollection)MemberwiseClone();
+        return new TagCollection(scopeList, labelText);
     }
 }
