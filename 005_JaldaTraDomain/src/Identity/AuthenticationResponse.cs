@@ -73,8 +73,8 @@ public class AuthenticationResponse
     public bool IsSuccessful => AuthResult == AuthResult.Ok;
 
     /// <summary>
-    /// Every factory except Success with tokens stores an empty string here. That overload passes
-    /// its argument through unchanged.
+    /// Every factory except Success with tokens and MfaSetupRequired stores an empty string here.
+    /// Those pass their argument through, MfaSetupRequired turning null into an empty string.
     /// </summary>
     public string RefreshToken => _refreshToken;
 
@@ -115,7 +115,7 @@ public class AuthenticationResponse
         MfaChallenge? mfaChallenge) =>
         new(string.Empty, string.Empty, authResult, mfaChallenge);
     public static AuthenticationResponse MfaSetupRequired(string? authenticationResultAccessToken, string? authenticationResultRefreshToken, AuthResult authResult) =>
-        new(string.Empty, string.Empty, authResult);
+        new(authenticationResultAccessToken ?? string.Empty, authenticationResultRefreshToken ?? string.Empty, authResult);
 
 
     /// <summary>
