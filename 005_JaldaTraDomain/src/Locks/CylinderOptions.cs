@@ -23,8 +23,8 @@ public static class CylinderOptions
 
     public static OnlineDeviceProductCode CylinderToOnlineProductCode(string cylinder)
     {
-        // Throws if the uppercased text matches no enum member name.
-        return Enum.Parse<OnlineDeviceProductCode>(cylinder.ToUpperInvariant());
+        // Throws if the uppercased text matches no enum member name, ignoring case.
+        return Enum.Parse<OnlineDeviceProductCode>(cylinder.ToUpperInvariant(), true);
     }
 
     public static bool IsMaximusLock(List<string> options)
