@@ -261,7 +261,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 					}
 					if (oldFlag1 != newFlag1)
 					{
-						MessageReceived(entryId, newFlag1 ? 1 : 0);
+						MessageReceived(entryId, 1);
 					}
 				}
 
