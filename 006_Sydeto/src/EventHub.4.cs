@@ -164,6 +164,8 @@ public partial class EventHub : EventSourceBase, IDisposable {
 							}
 						}
 						deviceName = "";
+					} else {
+						command = "";
 					}
 				}
 			} catch (IOException ex) {
