@@ -384,9 +384,8 @@ public partial class EventHub : EventSourceBase, IDisposable
 
         }
 
-        // Resends the first 28 characters of the last line. This needs at least one line of 28 or
-        // more characters.
-        palautus = SendFrame(this, "13", rivit[loopCounter - 1].Substring(0, 28), 25);
+        // Resends the first 28 characters of the last line. A shorter last line is resent whole.
+        palautus = SendFrame(this, "13", rivit[loopCounter - 1].Substring(0, Math.Min(28, rivit[loopCounter - 1].Length)), 25);
 
         return palautus;
 
