@@ -227,6 +227,11 @@ public partial class FobController : EventSourceBase, IDisposable
             header += secondValue;
         }
 
+        if (result.HasError())
+        {
+            return result;
+        }
+
         result = ResolveFrame(header, ref frame, frameFlags);
         if (result.HasError())
         {
@@ -276,6 +281,11 @@ public partial class FobController : EventSourceBase, IDisposable
             header += valueLength.ToString("X04").Substring(0, 4);
             header += value;
             header += "00000000";
+        }
+
+        if (result.HasError())
+        {
+            return result;
         }
 
         result = ResolveFrame(header, ref frame, frameFlags);
