@@ -9,7 +9,7 @@ public partial class FobController : EventSourceBase, IDisposable
         new ValueErrorScope<string>();
         bool result = false;
 
-        if (A_0 == null || A_0.Length < 33)
+        if (A_0 == null || A_0.Length < 60)
         {
             return result;
         }
@@ -71,6 +71,10 @@ public partial class FobController : EventSourceBase, IDisposable
             || GetFobType() == eFobType.D5R || GetFobType() == eFobType.C5R)
         {
             WriteCount = 0;
+        }
+        else if (A_0.Length < 64)
+        {
+            return result;
         }
         else
         {
