@@ -243,6 +243,11 @@ public partial class FobController : EventSourceBase, IDisposable
                                     text = text.Substring(22);
                                     newCount++;
                                 }
+                                else
+                                {
+                                    result.Error.Report(413, ErrorMessages.GetErrorMessage(413));
+                                    return result;
+                                }
                                 break;
                             }
                         case 'e':
@@ -292,6 +297,11 @@ public partial class FobController : EventSourceBase, IDisposable
                             }
                             text = text.Substring(22);
                             newCount++;
+                        }
+                        else
+                        {
+                            result.Error.Report(416, ErrorMessages.GetErrorMessage(416));
+                            return result;
                         }
                     }
                     else if (c == 'c' || c == 'd')
