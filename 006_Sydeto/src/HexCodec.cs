@@ -413,7 +413,7 @@ public class HexCodec
         {
             return Convert.ToString(whole);
         }
-        double sign = (whole < 0L) ? -1.0 : 1.0;
+        double sign = (value < 0.0) ? -1.0 : 1.0;
         double scale = 1.0;
         for (int i = 0; i < decimals; i++)
         {
@@ -425,10 +425,10 @@ public class HexCodec
         // "100"). The whole part is bumped and every decimal is written as zero, giving "2.00".
         if (fractionLength > decimals)
         {
-            whole++;
+            whole += (long)sign;
             fractionLength = 0;
         }
-        string wholeText = Convert.ToString(whole);
+        string wholeText = (sign < 0.0 && whole == 0L) ? "-0" : Convert.ToString(whole);
         int wholeLength = wholeText.Length;
         char[] array = new char[wholeLength + 1 + decimals];
         HexConverter.CopyChars(wholeText, 0, wholeLength, array, 0);
@@ -470,7 +470,7 @@ public class HexCodec
         {
             return Convert.ToString(whole);
         }
-        float sign = (whole < 0L) ? -1f : 1f;
+        float sign = (value < 0f) ? -1f : 1f;
         float scale = 1f;
         for (int i = 0; i < decimals; i++)
         {
@@ -480,10 +480,10 @@ public class HexCodec
         int fractionLength = fraction.Length;
         if (fractionLength > decimals)
         {
-            whole++;
+            whole += (long)sign;
             fractionLength = 0;
         }
-        string wholeText = Convert.ToString(whole);
+        string wholeText = (sign < 0f && whole == 0L) ? "-0" : Convert.ToString(whole);
         int wholeLength = wholeText.Length;
         char[] array = new char[wholeLength + 1 + decimals];
         HexConverter.CopyChars(wholeText, 0, wholeLength, array, 0);
