@@ -208,7 +208,7 @@ public class PacketDecoder3 : TaskList
                     statement.Owner(versio);
                     statement.Schedule(decodedLockStatePack);
                     dp.Add(statement);
-                    lockStatePack.SetSegment(restOfPacket.Substring(30));
+                    lockStatePack.SetSegment(restOfPacket.Substring(0, 30));
                     // The lock-state body is 30 characters: 8 + 8 + 8 + 4 + 2.
                     var restPacketLockState = restOfPacket.Substring(30);
                     ParseRecursively(ref restPacketLockState);
