@@ -153,10 +153,13 @@ public class RecordCache : System.IDisposable, IRecordStore
         int num = 0;
         // A result of 0 means the label was not found among the entries, so the device index is
         // tried next.
-        num = labelEntries.GetIdByLabel(label);
-        if (num == 0)
+        lock (syncRoot)
         {
-            num = SecondaryIndex.FindIdByName(label);
+            num = labelEntries.GetIdByLabel(label);
+            if (num == 0)
+            {
+                num = SecondaryIndex.FindIdByName(label);
+            }
         }
 
         return num;
@@ -272,7 +275,7 @@ public class RecordCache : System.IDisposable, IRecordStore
         int count = Entries.Count;
         int id = System.Convert.ToInt32(data.Substring(0, 6), 16);
         System.DateTime now = System.DateTime.Now;
-        int flags = 0;
+        int flags = System.Convert.ToInt32(data.Substring(10, 2), 16);
         int kind = System.Convert.ToInt32(data.Substring(6, 2), 16);
         int group = System.Convert.ToInt32(data.Substring(8, 2), 16);
         int value = System.Convert.ToInt32(data.Substring(12, 6), 16);
