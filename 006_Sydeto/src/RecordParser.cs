@@ -188,6 +188,7 @@ public class RecordParser : IDisposable
                     data = data.Substring(112);
                     break;
                 case "0B":
+                case "17":
                     ProcessRecord(data.Substring(4, 2), data.Substring(0, 20));
                     data = data.Substring(20);
                     break;
@@ -243,8 +244,8 @@ public class RecordParser : IDisposable
                 break;
             case "05":
             case "0C":
-                ProcessRecord(data.Substring(4, 2), data.Substring(0, 102));
-                data = data.Substring(102);
+                ProcessRecord(data.Substring(4, 2), data.Substring(0, 118));
+                data = data.Substring(118);
                 break;
             case "DC":
                 ProcessRecord(data.Substring(4, 2), data.Substring(0, 22));
