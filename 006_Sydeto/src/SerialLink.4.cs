@@ -167,6 +167,8 @@ public partial class SerialLink : EventSourceBase, IDisposable
                         // Clear the reply so the next exchange does not read a stale one.
                         payload = "";
                     }
+
+                    frame = "";
                 }
 
                 return result;
