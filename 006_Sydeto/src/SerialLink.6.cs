@@ -49,11 +49,11 @@ public partial class SerialLink : EventSourceBase, IDisposable
 				}
 				num2++;
 			}
-			// This is reached only when every line was sent. The last line's first 26 characters
-			// are then sent as one closing packet.
+			// This is reached only when every line was sent. Up to the first 26 characters of the
+			// last line are then sent as one closing packet.
 			if (num2 == array.Length)
 			{
-				q6Var = SendPacket("13", array[num2 - 1].Substring(0, 26), 25);
+				q6Var = SendPacket("13", array[num2 - 1].Substring(0, Math.Min(26, array[num2 - 1].Length)), 25);
 			}
 		}
 		TimeSpan timeSpan = DateTime.Now - now;
