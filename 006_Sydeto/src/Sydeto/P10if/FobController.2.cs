@@ -92,7 +92,7 @@ using Sydeto.P10if;
 			// Offsets below count from the end of the 24-character header.
 			string data = result.Value.Substring(24);
 			bool extendedType = GetFobType() == eFobType.C5 || GetFobType() == eFobType.D5 || GetFobType() == eFobType.D5i || GetFobType() == eFobType.D5R || GetFobType() == eFobType.C5R;
-			if (extendedType && result.Value.Length > 96)
+			if (extendedType && data.Length >= 104)
 			{
 				Created = EventSourceBase.HexToDateTime(data.Substring(96, 8));
 				Owner = data.Substring(96, 8);
