@@ -2,7 +2,7 @@ namespace Sydeto.P10if.Properties;
 
 [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
 [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-internal class Resources
+internal partial class Resources
 {
 	private static global::System.Resources.ResourceManager resourceMan;
 
