@@ -99,7 +99,7 @@ public class LockRecord : KeyAckRecord
         stringBuilder.AppendLine($"Number of hard/soft access rights: {GetHardAccessRightCount()}/{GetSoftAccessRightCount()}");
         stringBuilder.AppendLine($"Number of blacklisted keys: {GetBlacklistedKeyCount()} / tokens {GetBlacklistedTokenCount()}");
         stringBuilder.AppendLine($"Setting: 0x{GetSetting():X04}");
-        if (GetDeviceType().StartsWith("0x26") || GetDeviceType().StartsWith("0x28") || GetDeviceType().StartsWith("0x2b"))
+        if (GetDeviceType().StartsWith("0x26") || GetDeviceType().StartsWith("0x28") || GetDeviceType().StartsWith("0x2B"))
         {
             stringBuilder.AppendLine($"MF detected {((GetSetting() & 0x10) == 16 ? "Yes" : "No")}");
         }
@@ -190,7 +190,7 @@ public class LockRecord : KeyAckRecord
                 stringBuilder.Append(TextFormatter.Center("Status |", 2));
                 stringBuilder.Append(TextFormatter.Center("KeyCounter |", 6));
                 stringBuilder.Append(TextFormatter.Center("LockTemperature |", 5));
-                if (GetDeviceType().StartsWith("0x26") || GetDeviceType().StartsWith("0x28") || GetDeviceType().StartsWith("0x2b"))
+                if (GetDeviceType().StartsWith("0x26") || GetDeviceType().StartsWith("0x28") || GetDeviceType().StartsWith("0x2B"))
                 {
                     stringBuilder.Append(TextFormatter.Center("Voltage1 |", 5));
                     stringBuilder.Append(TextFormatter.Center("Voltage2 |", 5));
@@ -207,7 +207,7 @@ public class LockRecord : KeyAckRecord
             stringBuilder.Append($"{entry.GetComment()} | ");
             stringBuilder.Append($"{TextFormatter.Center(entry.GetRetries().ToString(), 22)} | ");
             stringBuilder.Append($"{TextFormatter.Center(entry.GetKey(), 15)} ");
-            if (GetDeviceType().StartsWith("0x26") || GetDeviceType().StartsWith("0x28") || GetDeviceType().StartsWith("0x2b"))
+            if (GetDeviceType().StartsWith("0x26") || GetDeviceType().StartsWith("0x28") || GetDeviceType().StartsWith("0x2B"))
             {
                 stringBuilder.Append($"| {TextFormatter.Center(entry.GetRemark() ?? "", 15)} |");
                 stringBuilder.Append($"{TextFormatter.Center(entry.GetDetail() ?? "", 15)} |");
@@ -371,7 +371,7 @@ public class LockRecord : KeyAckRecord
         entry.SetKey((-45.0 + Convert.ToInt32(record.Substring(24, 2), 16) * 0.5).ToString());
         try
         {
-            if (GetDeviceType().StartsWith("0x26") || GetDeviceType().StartsWith("0x28") || GetDeviceType().StartsWith("0x2b"))
+            if (GetDeviceType().StartsWith("0x26") || GetDeviceType().StartsWith("0x28") || GetDeviceType().StartsWith("0x2B"))
             {
                 // Voltage is scaled from 0–255 to 0–7 and cut to three characters. For example,
                 // 0x80 gives 3.513… and is shown as "3.5". A raw 0 formats as "0", so Substring
