@@ -33,4 +33,9 @@ public sealed class AdminRight(string name) : IEquatable<AdminRight>, IComparabl
 
         return Name.Equals(other.Name);
     }
+
+    public override int GetHashCode()
+    {
+        return Name.GetHashCode();
+    }
 }
