@@ -83,6 +83,7 @@ public partial class NodeEditorViewModel : NodeViewerBaseViewModel
         }
 
         NodeRelations.Remove(relation);
+        source.Links.RemoveAll(x => x.TargetId == target.Id);
     }
 
     private bool CanDisconnectSelection()
@@ -160,6 +161,7 @@ public partial class NodeEditorViewModel : NodeViewerBaseViewModel
         foreach (NodeRelationViewModel nodeRelation in targetRelations)
         {
             _ = NodeRelations.Remove(nodeRelation);
+            nodeRelation.Source?.Links.RemoveAll(x => nodeRelation.Target != null && x.TargetId == nodeRelation.Target.Id);
         }
 
         foreach (NodeViewModel deletableNode in deletableNodes)
