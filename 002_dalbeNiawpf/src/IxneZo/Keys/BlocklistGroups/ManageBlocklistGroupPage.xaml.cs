@@ -9,7 +9,7 @@ namespace dalbeNia.wpf.IxneZo.Keys.BlocklistGroups;
 public partial class ManageBlocklistGroupPage
 {
     /// <summary>
-    /// Holds the payload of the drag now over this grid. DragEnter sets it and DragLeave clears it.
+    /// Holds the payload of the drag now over this grid. DragEnter sets or clears it, DragLeave and Drop clear it.
     /// DragOver and Drop read it instead of e.Data.
     /// </summary>
     private LockDragDropDataViewModel? _draggedUserRoleLocks;
@@ -66,11 +66,15 @@ public partial class ManageBlocklistGroupPage
             userRoleLocks.Locks.Add(userRoleLock);
             _draggedUserRoleLocks.Source.Locks.Remove(userRoleLock);
         }
+
+        _draggedUserRoleLocks = null;
     }
 
 
     private void DataGrid_OnDragEnter(object sender, DragEventArgs e)
     {
+        _draggedUserRoleLocks = null;
+
         if (e.Data is not DataObject dataObject)
         {
             return;
