@@ -212,12 +212,11 @@ public partial class FrontPageCustomerSystemSetupViewModel : LocalizableObservab
 
         // Same view-model type as PremisesCreate. Here it runs in Link mode.
         viewModel.OperationStatus = ManagePremisesOperationKind.Link;
-        _ = _customWindowsService.ShowDialog<FrontPagePrivatePremisesWindow, bool?>(viewModel, GetActiveWindow());
-
-        viewModel.PropertyChanged -= (_, _) =>
+        viewModel.PropertyChanged += (_, _) =>
         {
             _ = LoadRolesAndPremisesAsync(CancellationToken.None);
         };
+        _ = _customWindowsService.ShowDialog<FrontPagePrivatePremisesWindow, bool?>(viewModel, GetActiveWindow());
     }
 
     [RelayCommand]
