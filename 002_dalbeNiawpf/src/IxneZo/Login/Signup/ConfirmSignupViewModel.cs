@@ -118,6 +118,7 @@ namespace dalbeNia.wpf.IxneZo.Login.Signup
                     }
                     else
                     {
+                        InvokeCloseSnackbarMessageEvent();
                         MessageService.ShowError(ex.Message, string.Empty);
                     }
                 }
