@@ -335,6 +335,7 @@ public partial class ClearLocksDialogViewModel : ObservableValidatorBase, IDispo
         // dialog shows a failure.
         if (ConnectedLockData is null)
         {
+            State &= ~ConnectedLockClearingState.ClearSuccessful;
             State |= ConnectedLockClearingState.ClearFailed;
             return;
         }
