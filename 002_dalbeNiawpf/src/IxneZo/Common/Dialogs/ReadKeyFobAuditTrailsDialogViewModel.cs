@@ -40,7 +40,7 @@ public partial class ReadKeyFobAuditTrailsDialogViewModel : ObservableValidatorB
     /// <summary>
     /// Only TryAgain cancels this source.
     /// </summary>
-    private readonly CancellationTokenSource _timerCancellationSource = new();
+    private CancellationTokenSource _timerCancellationSource = new();
     private bool _startWhenProgrammingKeyConnected;
     private string _currentKeyFobSerialNumber;
     private string _auditTrailReadPacket;
@@ -209,6 +209,12 @@ public partial class ReadKeyFobAuditTrailsDialogViewModel : ObservableValidatorB
                 // Timer lowers this once per second, so 7 gives seven one-second waits before the
                 // retry.
                 SecondsUntilRetry = 7;
+                if (_timerCancellationSource.IsCancellationRequested)
+                {
+                    _timerCancellationSource.Dispose();
+                    _timerCancellationSource = new CancellationTokenSource();
+                }
+
                 await Timer(_timerCancellationSource.Token);
             }
         }
