@@ -246,6 +246,12 @@ public partial class ReadAuditTrailDialogViewModel : ObservableValidatorBase, ID
                             switch (_timerCancellationSource != null)
                             {
                                 case true:
+                                    if (_timerCancellationSource.IsCancellationRequested)
+                                    {
+                                        _timerCancellationSource.Dispose();
+                                        _timerCancellationSource = new CancellationTokenSource();
+                                    }
+
                                     Timer(_timerCancellationSource.Token);
                                     break;
                             }
