@@ -24,12 +24,12 @@ public static class AccessProfileComparison
 
     private static bool AreEqual(ICollection<AdminRight> o1, ICollection<AdminRight> o2)
     {
-        return EnumerableExtensions.SetEquivalent(o1, o2);
+        return !EnumerableExtensions.SetEquivalent(o1, o2);
     }
 
     private static bool AreEqual(ICollection<Guid> o1, ICollection<Guid> o2)
     {
-        return EnumerableExtensions.SetEquivalent(o1, o2);
+        return !EnumerableExtensions.SetEquivalent(o1, o2);
     }
 }
 
