@@ -1,5 +1,9 @@
 using System.Net;
 using JaldaTra.Domain.Roles.Get;
+using JaldaTra.Application.WizardRouteWorkers.Common;
+using JaldaTra.Domain.Common;
+using JaldaTra.Shared.Locks;
+using JaldaTra.Shared.Users;
 using JaldaTra.Shared.Roles;
 using Xunit;
 using Session = global::JaldaTra.Infrastructure.AWS.SessionState;
@@ -100,5 +104,39 @@ public class RoleJobTests
 			? [$"GET /V2/Roles/{Role}/Users?page=1&pageSize=100&order=asc&sort=&validity=Any", $"DELETE /V2/Roles/ValidityPeriod/{Period}", $"DELETE /V2/Roles/{Role}"]
 			: [$"DELETE /V2/Roles/{Role}"];
 		Assert.Equal(expected, server.Requests);
+	}
+
+	sealed class RoleWrites : IResourceStore
+	{
+		public readonly List<string> Updated = [];
+		public Task UpdateResourceDetails(Guid roleId, string roleName, string roleDescription, bool? mfaRequired, List<Guid> premises, List<string> userRights) { Updated.Add(roleName); return Task.CompletedTask; }
+		public Task ReplaceResourceAccess(Guid roleId, List<LockWithAccessTimes> locks, List<LockGroupWithAccessTimes> lockGroups, AccessTimeType accessTimeType) => throw new NotSupportedException();
+		public Task DeleteResource(Guid roleId) => throw new NotSupportedException();
+		public Task UpdateResourceAccess(Guid roleId, List<LockGroupWithAccessTimes> lockGroups, List<(Guid, List<AccessType>)> locks, AccessTimeType accessTimeType, List<AccessTime> accessTimes) => throw new NotSupportedException();
+		public Task<PersistedEntity> CreateResource(string roleName, string roleDescription, AccessTimeType accessTimeType, RoleType roleType, List<Guid> premises, List<string> userRights,
+			List<RolePermission> permissions, List<LockGroupWithAccessTimes> lockGroups, List<(Guid, List<AccessType>)> locks, List<AccessTime> accessTimes, List<Guid> linkedRoles, Guid? privatePremiseId, bool? mfaRequired) => throw new NotSupportedException();
+		public Task UpdateResourceWindow(Guid attachmentId, DateTime? start, DateTime? end, string notes) => throw new NotSupportedException();
+		public Task SetResourceItems(Guid roleId, IEnumerable<RolePermission> permissions) => throw new NotSupportedException();
+		public Task ReplaceResource(Guid roleId, string roleName, string roleDescription, IEnumerable<RolePermission> permissions, List<LockGroupWithAccessTimes> lockGroups, List<(Guid, List<AccessType>)> locks, AccessTimeType accessTimeType, List<AccessTime> accessTimes) => throw new NotSupportedException();
+	}
+
+	// Saving the administrator roles updates each edited role (renamed, or given other rights and
+	// premises) and leaves the unchanged ones alone.
+	[Fact]
+	public async Task SavingAdministratorRolesUpdatesEachEditedRoleAndNoUnchangedOne()
+	{
+		Guid a = Guid.NewGuid(), b = Guid.NewGuid(), c = Guid.NewGuid(), hall = Guid.NewGuid(), yard = Guid.NewGuid();
+		AccessProfile Profile(Guid id, string name, string right, Guid premise) => new(id, name, "", [new AdminRight(right)], [premise], []);
+		var writes = new RoleWrites();
+
+		var plan = new AdminRoleRouteWorker(writes, null!).Resolve(
+			new RouteParameters<AccessProfile>([Profile(a, "Guards", "ManageUsers", hall), Profile(b, "Keys", "ManageKeys", yard), Profile(c, "Locks", "ManageUsers", hall)]),
+			new RouteParameters<AccessProfile>([Profile(a, "Doormen", "ManageUsers", hall), Profile(b, "Keys", "ManageUsers", hall), Profile(c, "Locks", "ManageUsers", hall)]));
+		while (plan.IsLoaded)
+		{
+			await plan.ResolveItems(plan.GetItemCollection());
+		}
+
+		Assert.Equal(["Guards", "Keys"], writes.Updated);
 	}
 }
