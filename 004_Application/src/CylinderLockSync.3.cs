@@ -20,7 +20,7 @@ public partial class CylinderLockSync : ScheduleMatcher<ManageDevicesRouteParame
 
         // With no previous device, Equals(null) is false, so the field is listed with an empty old
         // value.
-        if (!current.Name.Equals(previous?.Name))
+        if (!string.Equals(current.Name, previous?.Name))
         {
             // AddLabeledText takes the new value first and the old value second.
             moduleItem.AddTextItem(SharedStrings.Name, null, null, true, false, false).AddLabeledText(current.Name, previous?.Name ?? string.Empty, null);
