@@ -159,8 +159,7 @@ public sealed class LockGroupSyncer(IPersistenceService PersistenceService, ICon
             }
 
             TextBlock groupItem;
-            // Name and description are compared with Equals on the edited values, so both must be
-            // non-null.
+            // The name is compared with Equals on the edited value, so it must be non-null.
             if (group.Name.Equals(match.Name))
             {
                 groupItem = Container.AddItem(group.Name, TaskType.Edit, null, null, true, false, true, false, false);
@@ -173,7 +172,7 @@ public sealed class LockGroupSyncer(IPersistenceService PersistenceService, ICon
                 groupItem.AddLabeledText(group.Name, match.Name, null);
             }
 
-            if (!group.GetDescription().Equals(match.GetDescription()))
+            if (!string.Equals(group.GetDescription(), match.GetDescription()))
             {
                 groupItem.AddTextItem(SharedStrings.Description, null, null, true, false, false).AddLabeledText(group.GetDescription(), match.GetDescription(), null);
             }
