@@ -239,6 +239,7 @@ public class RecordParser : IDisposable
                 data = data.Substring(112);
                 break;
             case "0B":
+            case "17":
                 ProcessRecord(data.Substring(4, 2), data.Substring(0, 20));
                 data = data.Substring(20);
                 break;
