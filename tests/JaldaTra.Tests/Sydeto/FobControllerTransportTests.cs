@@ -87,6 +87,22 @@ public class FobControllerTransportTests
 		Assert.Equal(4108, result.Error.Code);
 	}
 
+	// A C5 device answers the probe (command 10) with the same 96 characters after the header as
+	// other devices: version, fob type 0x1a, serial number, status 0x86, no level.
+	[Fact]
+	public void ProbeOfAC5DeviceReadsItsShortIdentity()
+	{
+		var session = new AnsweringSession();
+		string identity = "0001" + "1a" + "00" + "00a1b2c3" + new string('0', 18) + "86" + new string('0', 8) + "ffffff" + new string('0', 46);
+		session.Answer = counter => Frame(Message("10", counter, identity));
+		var controller = new FobController(false, null, session);
+
+		ValueErrorScope<string> result = controller.ProcessFobSession();
+
+		Assert.False(result.HasError());
+		Assert.Equal(global::Sydeto.P10if.eFobType.C5, controller.GetFobType());
+	}
+
 	[Fact]
 	public void KeyExitEventReachesTheController()
 	{
