@@ -99,13 +99,13 @@ public class ErrorInfo : IDisposable
 	{
 	}
 
-	public ErrorInfo(string A_0)
+	public ErrorInfo(string initialName)
 	{
 		// Starts empty rather than null, so Details returns the message until details are set.
 		details = "";
 		disposed = false;
 		code = 0;
-		name = A_0;
+		name = initialName;
 	}
 
 	public void Reset()
@@ -117,12 +117,12 @@ public class ErrorInfo : IDisposable
 		source = null;
 	}
 
-	public virtual void Update(int A_0, string A_1, string A_2, string A_3)
+	public virtual void Update(int newCode, string newMessage, string newSource, string newDetails)
 	{
-		code = A_0;
-		message = A_1;
-		source = A_2;
-		details = A_3;
+		code = newCode;
+		message = newMessage;
+		source = newSource;
+		details = newDetails;
 		Changed?.Invoke(this, new EventArgs());
 	}
 
@@ -130,39 +130,39 @@ public class ErrorInfo : IDisposable
 	/// Details keep their earlier value, so details from a previous Update still win in Details and
 	/// ToString.
 	/// </summary>
-	public virtual void UpdateWithoutDetails(int A_0, string A_1, string A_2)
+	public virtual void UpdateWithoutDetails(int newCode, string newMessage, string newSource)
 	{
-		code = A_0;
-		message = A_1;
-		source = A_2;
+		code = newCode;
+		message = newMessage;
+		source = newSource;
 		Changed?.Invoke(this, new EventArgs());
 	}
 
-	public void Report(int A_0, string A_1)
+	public void Report(int newCode, string newMessage)
 	{
-		UpdateWithoutDetails(A_0, A_1, "");
+		UpdateWithoutDetails(newCode, newMessage, "");
 	}
 
-	public void CopyFrom(ErrorInfo A_0)
+	public void CopyFrom(ErrorInfo other)
 	{
 		// Reads the raw details field, so empty details stay empty instead of taking the message.
-		Update(A_0.code, A_0.message, A_0.Source, A_0.details);
+		Update(other.code, other.message, other.Source, other.details);
 	}
 
-	public void ReportInvalidOperation(InvalidOperationException A_0)
+	public void ReportInvalidOperation(InvalidOperationException exception)
 	{
 		// Code is GeneralFailure; source holds the innermost exception's full text.
-		UpdateWithoutDetails(-999999, A_0.Message, A_0.GetBaseException().ToString());
+		UpdateWithoutDetails(-999999, exception.Message, exception.GetBaseException().ToString());
 	}
 
-	public void ReportIoError(IOException A_0)
+	public void ReportIoError(IOException exception)
 	{
-		UpdateWithoutDetails(-999999, A_0.Message, A_0.GetBaseException().ToString());
+		UpdateWithoutDetails(-999999, exception.Message, exception.GetBaseException().ToString());
 	}
 
-	public void ReportException(Exception A_0)
+	public void ReportException(Exception exception)
 	{
-		UpdateWithoutDetails(-999999, A_0.Message, A_0.GetBaseException().ToString());
+		UpdateWithoutDetails(-999999, exception.Message, exception.GetBaseException().ToString());
 	}
 
 	public override string ToString()
@@ -176,7 +176,7 @@ public class ErrorInfo : IDisposable
 		return Message + "\r\n" + Source + "(" + Code + ")";
 	}
 
-	protected virtual void Release(bool A_0)
+	protected virtual void Release(bool disposing)
 	{
 		disposed = true;
 	}
