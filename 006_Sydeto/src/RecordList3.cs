@@ -9,19 +9,19 @@ public class RecordList3 : ArrayList {
     [NonSerialized]
     internal string Label;
 
-    public Panel AddRecord(int A_0, int A_1, string A_2, int A_3, int A_4, int A_5, int A_6, string A_7) {
-        Panel rbVar = new Panel(A_0, A_1, A_2, A_3, A_4, A_5, A_6, A_7);
+    public Panel AddRecord(int width, int height, string title, int offset, int unusedValue, int limit, int capacity, string unusedText) {
+        Panel rbVar = new Panel(width, height, title, offset, unusedValue, limit, capacity, unusedText);
         base.Add(rbVar);
         rbVar.Reset();
         return rbVar;
     }
 
-    public int RefreshAndGetId(string A_0, int A_1) {
+    public int RefreshAndGetId(string name, int id) {
         int num = 0;
         // foreach casts each element to Panel, so any other object added through the base
         // ArrayList throws InvalidCastException.
         foreach (Panel item in this) {
-            if (item.Width2 == A_1) {
+            if (item.Width2 == id) {
                 item.Reset();
                 num = item.Width2;
             }
@@ -38,67 +38,67 @@ public class RecordList3 : ArrayList {
         return list;
     }
 
-    public RecordList3 FilterByName(string A_0) {
+    public RecordList3 FilterByName(string label) {
         RecordList3 list = new RecordList3();
         foreach (Panel item in this) {
             // The comparison is ordinal and case-sensitive, and a null name matches only null
             // labels.
-            if (item.Label == A_0) {
+            if (item.Label == label) {
                 list.Add(item);
             }
         }
         return list;
     }
 
-    public RecordList3 FilterById(int A_0) {
+    public RecordList3 FilterById(int id) {
         RecordList3 list = new RecordList3();
         foreach (Panel item in this) {
-            if (item.Width2 == A_0) {
+            if (item.Width2 == id) {
                 list.Add(item);
             }
         }
         return list;
     }
 
-    public RecordList3 NewEmptyList(string A_0) {
+    public RecordList3 NewEmptyList(string name) {
         return new RecordList3();
     }
 
-    public int ReturnZero(string A_0) {
+    public int ReturnZero(string name) {
         return 0;
     }
 
-    public int SetValueForId(int A_0, string A_1) {
+    public int SetValueForId(int id, string value) {
         int num = 0;
         foreach (Panel item in this) {
-            if (item.Width2 == A_0) {
+            if (item.Width2 == id) {
                 // Conversion runs once per matching record, and only if one matches. A non-numeric
                 // string throws FormatException, an out-of-range value OverflowException, and null
                 // gives 0.
-                item.Capacity = Convert.ToInt32(A_1);
-                num = A_0;
+                item.Capacity = Convert.ToInt32(value);
+                num = id;
             }
         }
         return num;
     }
 
-    public int ConfigureRecord(int A_0, int A_1, int A_2, bool A_3) {
+    public int ConfigureRecord(int id, int capacity, int limit, bool hidden) {
         int num = 0;
         foreach (Panel item in this) {
-            if (item.Width2 == A_0) {
-                item.Capacity = A_1;
-                item.Limit = A_2;
-                item.IsHidden = A_3;
-                num = A_0;
+            if (item.Width2 == id) {
+                item.Capacity = capacity;
+                item.Limit = limit;
+                item.IsHidden = hidden;
+                num = id;
             }
         }
         return num;
     }
 
-    public int FindIdByCode(int A_0) {
+    public int FindIdByCode(int code) {
         int num = 0;
         foreach (Panel item in this) {
-            if (item.Limit == A_0) {
+            if (item.Limit == code) {
                 num = item.Width2;
             }
         }
@@ -109,29 +109,29 @@ public class RecordList3 : ArrayList {
     /// Every lookup here scans the whole list, so when several records match, the last one wins.
     /// With no match it returns 0, which callers cannot tell apart from a stored 0.
     /// </summary>
-    public int GetFirstValue(int A_0) {
+    public int GetFirstValue(int id) {
         int num = 0;
         foreach (Panel item in this) {
-            if (item.Width2 == A_0) {
+            if (item.Width2 == id) {
                 num = item.Capacity;
             }
         }
         return num;
     }
 
-    public int GetIdByValue(int A_0) {
+    public int GetIdByValue(int value) {
         int num = 0;
         foreach (Panel item in this) {
-            if (item.Capacity == A_0) {
+            if (item.Capacity == value) {
                 num = item.Width2;
             }
         }
         return num;
     }
 
-    public int ApplyGroups(EntryList3 A_0) {
+    public int ApplyGroups(EntryList3 entries) {
         int num = 0;
-        foreach (SessionConfig item in A_0) {
+        foreach (SessionConfig item in entries) {
             // Entries valued 0 or less are skipped, so they never overwrite a record's secondary
             // value.
             if (item.Limit > 0) {
@@ -146,30 +146,30 @@ public class RecordList3 : ArrayList {
         return num;
     }
 
-    public int GetSecondaryValue(int A_0) {
+    public int GetSecondaryValue(int id) {
         int num = 0;
         foreach (Panel item in this) {
-            if (item.Width2 == A_0) {
+            if (item.Width2 == id) {
                 num = item.Position2;
             }
         }
         return num;
     }
 
-    public int FindIdBySecondary(int A_0) {
+    public int FindIdBySecondary(int value) {
         int result = 0;
         foreach (Panel item in this) {
-            if (item.Position2 == A_0) {
+            if (item.Position2 == value) {
                 result = item.Width2;
             }
         }
         return result;
     }
 
-    public bool ContainsId(int A_0) {
+    public bool ContainsId(int id) {
         bool result = false;
         foreach (Panel item in this) {
-            if (item.Width2 == A_0) {
+            if (item.Width2 == id) {
                 result = true;
             }
         }
