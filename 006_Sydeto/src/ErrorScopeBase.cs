@@ -16,21 +16,21 @@ public abstract class ErrorScopeBase : IDisposable
 		return Error.Code != 0;
 	}
 
-	public bool PropagateTo(ErrorInfo A_0)
+	public bool PropagateTo(ErrorInfo target)
 	{
 		bool flag = HasError();
 		if (flag)
 		{
-			A_0.CopyFrom(Error);
+			target.CopyFrom(Error);
 		}
 		return flag;
 	}
 
-	protected virtual void Release(bool A_0)
+	protected virtual void Release(bool disposing)
 	{
 		if (!disposed)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				if (Error != null)
 				{

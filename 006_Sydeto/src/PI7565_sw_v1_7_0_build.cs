@@ -209,9 +209,9 @@ public class PageEntryList : ArrayList
 	[NonSerialized]
 	internal string label;
 
-	public PageEntry CreateEntry(int A_0, int A_1, int A_2, int A_3, int A_4, string A_5)
+	public PageEntry CreateEntry(int id, int type, int group, int slot, int value, string name)
 	{
-		PageEntry entry = new PageEntry(A_0, A_1, A_2, A_3, A_4, A_5);
+		PageEntry entry = new PageEntry(id, type, group, slot, value, name);
 		Add(entry);
 		return entry;
 	}
@@ -231,12 +231,12 @@ public class PageEntryList : ArrayList
 	/// <summary>
 	/// Returns a new list, empty when nothing matches; this list is left unchanged.
 	/// </summary>
-	public PageEntryList FilterByName(string A_0)
+	public PageEntryList FilterByName(string name)
 	{
 		PageEntryList result = new PageEntryList();
 		foreach (PageEntry entry in this)
 		{
-			if (entry.b() == A_0)
+			if (entry.b() == name)
 			{
 				result.Add(entry);
 			}

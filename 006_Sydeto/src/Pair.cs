@@ -16,9 +16,9 @@ public class Pair<T0, T1> {
        /// Internal, so code outside this assembly creates pairs through PairFactory.Create; private
        /// setters keep both values fixed after construction.
        /// </summary>
-       internal Pair(T0 A_0, T1 A_1) {
-           this.First = A_0;
-           this.Second = A_1;
+       internal Pair(T0 first, T1 second) {
+           this.First = first;
+           this.Second = second;
        }
 	}
 	

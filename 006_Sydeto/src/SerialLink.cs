@@ -143,12 +143,12 @@ public partial class SerialLink : EventSourceBase, IDisposable
     }
 
     /// <summary>
-    /// A_0 is the baud rate. The parameterless constructor keeps the 115200 default.
+    /// initialBaudRate is the baud rate. The parameterless constructor keeps the 115200 default.
     /// </summary>
-    public SerialLink(int A_0) {
+    public SerialLink(int initialBaudRate) {
         acknowledger = new RecordCache();
         Notifier = new CacheStats();
-        baudRate = A_0;
+        baudRate = initialBaudRate;
 
         serialPort.DataReceived += new SerialDataReceivedEventHandler(this.OnDataReceived);
     }
@@ -162,12 +162,12 @@ public partial class SerialLink : EventSourceBase, IDisposable
     }
 
     /// <summary>
-    /// Does nothing when A_0 is false, so the port is released only through an explicit Dispose
+    /// Does nothing when disposing is false, so the port is released only through an explicit Dispose
     /// call and never from a finalizer path.
     /// </summary>
-    protected void DisposeCore(bool A_0)
+    protected void DisposeCore(bool disposing)
     {
-        if (!A_0) {
+        if (!disposing) {
             return;
         }
         disposeRequested = true;
@@ -190,9 +190,9 @@ public partial class SerialLink : EventSourceBase, IDisposable
         return "3.0.0.1";
     }
 
-    private void WaitMilliseconds(int A_0)
+    private void WaitMilliseconds(int milliseconds)
     {
-        Thread.Sleep(A_0);
+        Thread.Sleep(milliseconds);
     }
 
     /// <summary>

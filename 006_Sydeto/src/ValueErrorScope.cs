@@ -7,8 +7,8 @@ public class ValueErrorScope<T> : ValueScopeBase<T>
 	{
 	}
 
-	public ValueErrorScope(T A_0)
-		: base(A_0)
+	public ValueErrorScope(T value)
+		: base(value)
 	{
 	}
 }

@@ -6,14 +6,14 @@ public abstract class ValueScopeBase<T> : ErrorScopeBase
 	{
 	}
 
-	public ValueScopeBase(T A_0)
+	public ValueScopeBase(T value)
 	{
-		Value = A_0;
+		Value = value;
 	}
 
-	protected override void Release(bool A_0)
+	protected override void Release(bool disposing)
 	{
-		base.Release(A_0);
+		base.Release(disposing);
 		// Runs on every call, even after the base has already released.
 		Value = default(T);
 	}
