@@ -360,11 +360,11 @@ public partial class EventHub : EventSourceBase, IDisposable
 	{
 		Guid guid = new Guid();
 		ValueErrorScope<string> q = new ValueErrorScope<string>();
-		e(seed);
+		SetTicket(seed);
 		// As SerialLink.RegisterDevice: new Guid throws unless the seed is a GUID string.
-		guid = new Guid(d());
+		guid = new Guid(GetTicket());
 		// The "N" format gives 32 hex digits with no hyphens, uppercased here.
-		h(guid.ToString("N").ToUpper());
+		SetToken(guid.ToString("N").ToUpper());
 		return q;
 	}
 
@@ -372,9 +372,9 @@ public partial class EventHub : EventSourceBase, IDisposable
 	{
 		Guid guid = new Guid();
 		ValueErrorScope<string> q = new ValueErrorScope<string>();
-		e(seed.ToString());
-		guid = new Guid(d());
-		h(guid.ToString("N").ToUpper());
+		SetTicket(seed.ToString());
+		guid = new Guid(GetTicket());
+		SetToken(guid.ToString("N").ToUpper());
 		return q;
 	}
 

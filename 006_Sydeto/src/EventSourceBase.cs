@@ -118,15 +118,15 @@ public abstract class EventSourceBase
 	private string ticket;
 
 	/// <summary>
-	/// The ticket a link registers with (e sets it, d reads it back); a fob's child takes its
+	/// The ticket a link registers with (SetTicket sets it, GetTicket reads it back); a fob's child takes its
 	/// parent's.
 	/// </summary>
-	public string d()
+	public string GetTicket()
 	{
 		return ticket;
 	}
 
-	public void e(string value)
+	public void SetTicket(string value)
 	{
 		ticket = value;
 	}
@@ -134,15 +134,15 @@ public abstract class EventSourceBase
 	private string token;
 
 	/// <summary>
-	/// The token a link keeps once it is registered (h stores it, a reads it back), beside the
+	/// The token a link keeps once it is registered (SetToken stores it, GetToken reads it back), beside the
 	/// ticket it registered with.
 	/// </summary>
-	public string a()
+	public string GetToken()
 	{
 		return token;
 	}
 
-	public void h(string value)
+	public void SetToken(string value)
 	{
 		token = value;
 	}

@@ -155,7 +155,7 @@ using Sydeto.P10if;
                     Parent.DeviceId = null;
                     // An ExtTag child skips the session step, so its status worker starts with no
                     // payload.
-                    Parent.e(d());
+                    Parent.SetTicket(GetTicket());
                     Parent.StartWorker(Parent, ColumnKind.Column54, null);
                     return;
                 case "0a":
@@ -193,7 +193,7 @@ using Sydeto.P10if;
             Parent.Holder = ExportStatus.Status0;
             Parent.SetData("0000");
             Parent.DeviceId = null;
-            Parent.e(d());
+            Parent.SetTicket(GetTicket());
         }
 
         private void ContinueParentSession()

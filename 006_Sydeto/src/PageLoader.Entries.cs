@@ -200,7 +200,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
-		result = backend.Source.a(base.a(), value);
+		result = backend.Source.a(base.GetToken(), value);
 		return result;
 	}
 
@@ -212,7 +212,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
-		result = backend.Source.a(base.a(), value, suffix);
+		result = backend.Source.a(base.GetToken(), value, suffix);
 		return result;
 	}
 

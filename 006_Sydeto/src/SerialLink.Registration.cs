@@ -11,19 +11,19 @@ public partial class SerialLink : EventSourceBase, IDisposable
 
     public ValueErrorScope<string> RegisterDevice(string Ticket)
     {
-        base.e(Ticket);
-        // new Guid throws if d() does not return a GUID string, and this method does not catch it.
-        var val = new Guid(base.d());
-        base.h(val.ToString("N").ToUpper());
-        return Notifier.c(base.d().Substring(0, 16));
+        base.SetTicket(Ticket);
+        // new Guid throws if GetTicket() does not return a GUID string, and this method does not catch it.
+        var val = new Guid(base.GetTicket());
+        base.SetToken(val.ToString("N").ToUpper());
+        return Notifier.c(base.GetTicket().Substring(0, 16));
     }
 
     public ValueErrorScope<string> RegisterDeviceById(Guid PoptokenGuid)
     {
-        base.e(PoptokenGuid.ToString());
-        var value = new Guid(base.d());
-        base.h(value.ToString("N").ToUpper());
-        return Notifier.c(base.d().Substring(0, 16));
+        base.SetTicket(PoptokenGuid.ToString());
+        var value = new Guid(base.GetTicket());
+        base.SetToken(value.ToString("N").ToUpper());
+        return Notifier.c(base.GetTicket().Substring(0, 16));
     }
 
     public DefaultErrorScope BuildTimeZonePayload(ArrayList Timezones)
