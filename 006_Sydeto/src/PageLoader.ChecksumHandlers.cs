@@ -7,11 +7,11 @@ public partial class PageLoader : EventSourceBase, IDisposable
 	/// Each Add/Remove pair below follows one pattern. Delegates are immutable, so a new invocation
 	/// list is built and published with a compare-and-swap instead of a lock.
 	/// </summary>
-	public void RemoveAuHandler(EventSourceBase.ChecksumRequest handler)
+	public void RemoveValidatedHandler(EventSourceBase.ChecksumRequest handler)
 	{
 		// The field is read once, before the loop. Later passes use the value returned by the
 		// failed swap, so no further read is needed.
-		EventSourceBase.ChecksumRequest current = auHandlers;
+		EventSourceBase.ChecksumRequest current = validatedHandlers;
 		EventSourceBase.ChecksumRequest previous;
 		do
 		{
@@ -22,14 +22,14 @@ public partial class PageLoader : EventSourceBase, IDisposable
 			// The swap stores updated only if the field still holds previous. If another thread
 			// stored a new list in between, the loop redoes the removal on that list, so neither
 			// change is lost.
-			current = Interlocked.CompareExchange(ref auHandlers, updated, previous);
+			current = Interlocked.CompareExchange(ref validatedHandlers, updated, previous);
 		}
 		while (current != previous);
 	}
 
-	public void AddAvHandler(EventSourceBase.ChecksumReply handler)
+	public void AddValidatingHandler(EventSourceBase.ChecksumReply handler)
 	{
-		EventSourceBase.ChecksumReply current = avHandlers;
+		EventSourceBase.ChecksumReply current = validatingHandlers;
 		EventSourceBase.ChecksumReply previous;
 		do
 		{
@@ -39,27 +39,27 @@ public partial class PageLoader : EventSourceBase, IDisposable
 			EventSourceBase.ChecksumReply updated = (EventSourceBase.ChecksumReply)Delegate.Combine(previous, handler);
 			// A plain assignment here could drop a handler that another thread added at the same
 			// moment. The compare-and-swap retries instead.
-			current = Interlocked.CompareExchange(ref avHandlers, updated, previous);
+			current = Interlocked.CompareExchange(ref validatingHandlers, updated, previous);
 		}
 		while (current != previous);
 	}
 
-	public void RemoveAvHandler(EventSourceBase.ChecksumReply handler)
+	public void RemoveValidatingHandler(EventSourceBase.ChecksumReply handler)
 	{
-		EventSourceBase.ChecksumReply current = avHandlers;
+		EventSourceBase.ChecksumReply current = validatingHandlers;
 		EventSourceBase.ChecksumReply previous;
 		do
 		{
 			previous = current;
 			EventSourceBase.ChecksumReply updated = (EventSourceBase.ChecksumReply)Delegate.Remove(previous, handler);
-			current = Interlocked.CompareExchange(ref avHandlers, updated, previous);
+			current = Interlocked.CompareExchange(ref validatingHandlers, updated, previous);
 		}
 		while (current != previous);
 	}
 
-	public void AddAwHandler(EventSourceBase.FailedHandler handler)
+	public void AddStatusChangedHandler(EventSourceBase.FailedHandler handler)
 	{
-		EventSourceBase.FailedHandler current = awHandlers;
+		EventSourceBase.FailedHandler current = statusChangedHandlers;
 		EventSourceBase.FailedHandler previous;
 		do
 		{
@@ -67,124 +67,124 @@ public partial class PageLoader : EventSourceBase, IDisposable
 			// Adding the same handler twice subscribes it twice. Each Remove call then takes out
 			// one copy, so it stays invoked until removed as often as added.
 			EventSourceBase.FailedHandler updated = (EventSourceBase.FailedHandler)Delegate.Combine(previous, handler);
-			current = Interlocked.CompareExchange(ref awHandlers, updated, previous);
+			current = Interlocked.CompareExchange(ref statusChangedHandlers, updated, previous);
 		}
 		while (current != previous);
 	}
 
-	public void RemoveAwHandler(EventSourceBase.FailedHandler handler)
+	public void RemoveStatusChangedHandler(EventSourceBase.FailedHandler handler)
 	{
-		EventSourceBase.FailedHandler current = awHandlers;
+		EventSourceBase.FailedHandler current = statusChangedHandlers;
 		EventSourceBase.FailedHandler previous;
 		do
 		{
 			previous = current;
 			EventSourceBase.FailedHandler updated = (EventSourceBase.FailedHandler)Delegate.Remove(previous, handler);
-			current = Interlocked.CompareExchange(ref awHandlers, updated, previous);
+			current = Interlocked.CompareExchange(ref statusChangedHandlers, updated, previous);
 		}
 		while (current != previous);
 	}
 
-	public void AddAaHandler(EventSourceBase.ChangedHandler handler)
+	public void AddItemUpdatedHandler(EventSourceBase.ChangedHandler handler)
 	{
-		EventSourceBase.ChangedHandler current = aaHandlers;
+		EventSourceBase.ChangedHandler current = itemUpdatedHandlers;
 		EventSourceBase.ChangedHandler previous;
 		do
 		{
 			previous = current;
 			EventSourceBase.ChangedHandler updated = (EventSourceBase.ChangedHandler)Delegate.Combine(previous, handler);
-			current = Interlocked.CompareExchange(ref aaHandlers, updated, previous);
+			current = Interlocked.CompareExchange(ref itemUpdatedHandlers, updated, previous);
 		}
 		while (current != previous);
 	}
 
-	public void RemoveAaHandler(EventSourceBase.ChangedHandler handler)
+	public void RemoveItemUpdatedHandler(EventSourceBase.ChangedHandler handler)
 	{
-		EventSourceBase.ChangedHandler current = aaHandlers;
+		EventSourceBase.ChangedHandler current = itemUpdatedHandlers;
 		EventSourceBase.ChangedHandler previous;
 		do
 		{
 			previous = current;
 			EventSourceBase.ChangedHandler updated = (EventSourceBase.ChangedHandler)Delegate.Remove(previous, handler);
-			current = Interlocked.CompareExchange(ref aaHandlers, updated, previous);
+			current = Interlocked.CompareExchange(ref itemUpdatedHandlers, updated, previous);
 		}
 		while (current != previous);
 	}
 
-	public void AddAbHandler(EventSourceBase.CancelHandler handler)
+	public void AddTimedOutHandler(EventSourceBase.CancelHandler handler)
 	{
-		EventSourceBase.CancelHandler current = abHandlers;
+		EventSourceBase.CancelHandler current = timedOutHandlers;
 		EventSourceBase.CancelHandler previous;
 		do
 		{
 			previous = current;
 			EventSourceBase.CancelHandler updated = (EventSourceBase.CancelHandler)Delegate.Combine(previous, handler);
-			current = Interlocked.CompareExchange(ref abHandlers, updated, previous);
+			current = Interlocked.CompareExchange(ref timedOutHandlers, updated, previous);
 		}
 		while (current != previous);
 	}
 
-	public void RemoveAbHandler(EventSourceBase.CancelHandler handler)
+	public void RemoveTimedOutHandler(EventSourceBase.CancelHandler handler)
 	{
-		EventSourceBase.CancelHandler current = abHandlers;
+		EventSourceBase.CancelHandler current = timedOutHandlers;
 		EventSourceBase.CancelHandler previous;
 		do
 		{
 			previous = current;
 			EventSourceBase.CancelHandler updated = (EventSourceBase.CancelHandler)Delegate.Remove(previous, handler);
-			current = Interlocked.CompareExchange(ref abHandlers, updated, previous);
+			current = Interlocked.CompareExchange(ref timedOutHandlers, updated, previous);
 		}
 		while (current != previous);
 	}
 
-	public void AddAxHandler(EventSourceBase.ChangeHandler2 handler)
+	public void AddRaisedErrorHandler(EventSourceBase.ChangeHandler2 handler)
 	{
-		EventSourceBase.ChangeHandler2 current = axHandlers;
+		EventSourceBase.ChangeHandler2 current = raisedErrorHandlers;
 		EventSourceBase.ChangeHandler2 previous;
 		do
 		{
 			previous = current;
 			EventSourceBase.ChangeHandler2 updated = (EventSourceBase.ChangeHandler2)Delegate.Combine(previous, handler);
-			current = Interlocked.CompareExchange(ref axHandlers, updated, previous);
+			current = Interlocked.CompareExchange(ref raisedErrorHandlers, updated, previous);
 		}
 		while (current != previous);
 	}
 
-	public void RemoveAxHandler(EventSourceBase.ChangeHandler2 handler)
+	public void RemoveRaisedErrorHandler(EventSourceBase.ChangeHandler2 handler)
 	{
-		EventSourceBase.ChangeHandler2 current = axHandlers;
+		EventSourceBase.ChangeHandler2 current = raisedErrorHandlers;
 		EventSourceBase.ChangeHandler2 previous;
 		do
 		{
 			previous = current;
 			EventSourceBase.ChangeHandler2 updated = (EventSourceBase.ChangeHandler2)Delegate.Remove(previous, handler);
-			current = Interlocked.CompareExchange(ref axHandlers, updated, previous);
+			current = Interlocked.CompareExchange(ref raisedErrorHandlers, updated, previous);
 		}
 		while (current != previous);
 	}
 
-	public void AddAyHandler(EventSourceBase.ChangedHandler4 handler)
+	public void AddProgressUpdatedHandler(EventSourceBase.ChangedHandler4 handler)
 	{
-		EventSourceBase.ChangedHandler4 current = ayHandlers;
+		EventSourceBase.ChangedHandler4 current = progressUpdatedHandlers;
 		EventSourceBase.ChangedHandler4 previous;
 		do
 		{
 			previous = current;
 			EventSourceBase.ChangedHandler4 updated = (EventSourceBase.ChangedHandler4)Delegate.Combine(previous, handler);
-			current = Interlocked.CompareExchange(ref ayHandlers, updated, previous);
+			current = Interlocked.CompareExchange(ref progressUpdatedHandlers, updated, previous);
 		}
 		while (current != previous);
 	}
 
-	public void RemoveAyHandler(EventSourceBase.ChangedHandler4 handler)
+	public void RemoveProgressUpdatedHandler(EventSourceBase.ChangedHandler4 handler)
 	{
-		EventSourceBase.ChangedHandler4 current = ayHandlers;
+		EventSourceBase.ChangedHandler4 current = progressUpdatedHandlers;
 		EventSourceBase.ChangedHandler4 previous;
 		do
 		{
 			previous = current;
 			EventSourceBase.ChangedHandler4 updated = (EventSourceBase.ChangedHandler4)Delegate.Remove(previous, handler);
-			current = Interlocked.CompareExchange(ref ayHandlers, updated, previous);
+			current = Interlocked.CompareExchange(ref progressUpdatedHandlers, updated, previous);
 		}
 		while (current != previous);
 	}
@@ -193,7 +193,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 	/// This pair works on the field named callback rather than on a field ending in Handlers, but
 	/// with the same compare-and-swap pattern.
 	/// </summary>
-	public void AddOHandler(EventSourceBase.Callback handler)
+	public void AddCallbackHandler(EventSourceBase.Callback handler)
 	{
 		EventSourceBase.Callback current = callback;
 		EventSourceBase.Callback previous;
@@ -206,7 +206,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		while (current != previous);
 	}
 
-	public void RemoveOHandler(EventSourceBase.Callback handler)
+	public void RemoveCallbackHandler(EventSourceBase.Callback handler)
 	{
 		EventSourceBase.Callback current = callback;
 		EventSourceBase.Callback previous;
@@ -219,41 +219,41 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		while (current != previous);
 	}
 
-	public void AddAzHandler(EventSourceBase.HandlerAz handler)
+	public void AddRecordReceivedHandler(EventSourceBase.HandlerAz handler)
 	{
-		EventSourceBase.HandlerAz current = azHandlers;
+		EventSourceBase.HandlerAz current = recordReceivedHandlers;
 		EventSourceBase.HandlerAz previous;
 		do
 		{
 			previous = current;
 			EventSourceBase.HandlerAz updated = (EventSourceBase.HandlerAz)Delegate.Combine(previous, handler);
-			current = Interlocked.CompareExchange(ref azHandlers, updated, previous);
+			current = Interlocked.CompareExchange(ref recordReceivedHandlers, updated, previous);
 		}
 		while (current != previous);
 	}
 
-	public void RemoveAzHandler(EventSourceBase.HandlerAz handler)
+	public void RemoveRecordReceivedHandler(EventSourceBase.HandlerAz handler)
 	{
-		EventSourceBase.HandlerAz current = azHandlers;
+		EventSourceBase.HandlerAz current = recordReceivedHandlers;
 		EventSourceBase.HandlerAz previous;
 		do
 		{
 			previous = current;
 			EventSourceBase.HandlerAz updated = (EventSourceBase.HandlerAz)Delegate.Remove(previous, handler);
-			current = Interlocked.CompareExchange(ref azHandlers, updated, previous);
+			current = Interlocked.CompareExchange(ref recordReceivedHandlers, updated, previous);
 		}
 		while (current != previous);
 	}
 
-	public void AddA0Handler(EventSourceBase.ClosingHandler handler)
+	public void AddClosingHandler(EventSourceBase.ClosingHandler handler)
 	{
-		EventSourceBase.ClosingHandler current = a0Handlers;
+		EventSourceBase.ClosingHandler current = closingHandlers;
 		EventSourceBase.ClosingHandler previous;
 		do
 		{
 			previous = current;
 			EventSourceBase.ClosingHandler updated = (EventSourceBase.ClosingHandler)Delegate.Combine(previous, handler);
-			current = Interlocked.CompareExchange(ref a0Handlers, updated, previous);
+			current = Interlocked.CompareExchange(ref closingHandlers, updated, previous);
 		}
 		while (current != previous);
 	}

@@ -281,9 +281,9 @@ public partial class PageLoader : EventSourceBase, IDisposable
 	}
 	internal void RaiseValidating(LookupMode sender, string e, ref bool accessAllowedByLL, string actionTypeSelected, ChangeDetails llMonitoringLevel)
 	{
-		if (avHandlers != null)
+		if (validatingHandlers != null)
 		{
-			avHandlers(sender, e, ref accessAllowedByLL, actionTypeSelected, llMonitoringLevel);
+			validatingHandlers(sender, e, ref accessAllowedByLL, actionTypeSelected, llMonitoringLevel);
 		}
 		// The flag starts from the caller's value and handlers may change it. A false result marks
 		// the backend busy.
@@ -293,14 +293,14 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		}
 	}
 	/// <summary>
-	/// A timed-out notice goes to the Ab handlers, the only ones taking its six values; enabled is
+	/// A timed-out notice goes to the TimedOut handlers, the only ones taking its six values; enabled is
 	/// passed as the count (1 or 0).
 	/// </summary>
 	internal void WriteRecord(string name, string value, string text, bool flag, string extra, bool enabled)
 	{
-		if (abHandlers != null)
+		if (timedOutHandlers != null)
 		{
-			abHandlers(name, value, text, flag, extra, enabled ? 1 : 0);
+			timedOutHandlers(name, value, text, flag, extra, enabled ? 1 : 0);
 		}
 	}
 	internal void RaiseClosed()
@@ -338,26 +338,26 @@ public partial class PageLoader : EventSourceBase, IDisposable
 	}
 
 	/// <summary>
-	/// An updated item goes to the Aa handlers, whose type the device API names Updated
+	/// An updated item goes to the ItemUpdated handlers, whose type the device API names Updated
 	/// (IDocumentSession.AddUpdated).
 	/// </summary>
 	internal void RaiseItemUpdated(string name)
 	{
-		if (aaHandlers != null)
+		if (itemUpdatedHandlers != null)
 		{
-			aaHandlers(name);
+			itemUpdatedHandlers(name);
 		}
 	}
 
 	/// <summary>
-	/// A raised error goes to the Ax handlers, whose type the device API names ErrorRaised
+	/// A raised error goes to the RaisedError handlers, whose type the device API names ErrorRaised
 	/// (IDocumentSession.AddErrorRaised).
 	/// </summary>
 	internal void OnErrorRaised(string name)
 	{
-		if (axHandlers != null)
+		if (raisedErrorHandlers != null)
 		{
-			axHandlers(name);
+			raisedErrorHandlers(name);
 		}
 	}
 

@@ -8,23 +8,23 @@ using System.Threading;
 /// </summary>
 public partial class PageLoader : EventSourceBase, IDisposable
 {
-    private EventSourceBase.ClosingHandler a0Handlers;
+    private EventSourceBase.ClosingHandler closingHandlers;
 
-    private EventSourceBase.ChangedHandler aaHandlers;
+    private EventSourceBase.ChangedHandler itemUpdatedHandlers;
 
-    private EventSourceBase.CancelHandler abHandlers;
+    private EventSourceBase.CancelHandler timedOutHandlers;
 
-    private EventSourceBase.ChecksumRequest auHandlers;
+    private EventSourceBase.ChecksumRequest validatedHandlers;
 
-    private EventSourceBase.ChecksumReply avHandlers;
+    private EventSourceBase.ChecksumReply validatingHandlers;
 
-    private EventSourceBase.FailedHandler awHandlers;
+    private EventSourceBase.FailedHandler statusChangedHandlers;
 
-    private EventSourceBase.ChangeHandler2 axHandlers;
+    private EventSourceBase.ChangeHandler2 raisedErrorHandlers;
 
-    private EventSourceBase.ChangedHandler4 ayHandlers;
+    private EventSourceBase.ChangedHandler4 progressUpdatedHandlers;
 
-    private EventSourceBase.HandlerAz azHandlers;
+    private EventSourceBase.HandlerAz recordReceivedHandlers;
 
     private DeviceFrameArgs backend;
 

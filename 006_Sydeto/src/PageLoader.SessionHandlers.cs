@@ -9,7 +9,7 @@ public partial class PageLoader : EventSourceBase, IDisposable {
   public void RemoveClosingHandler(EventSourceBase.ClosingHandler value) {
     // The field is read only once here. Later rounds use the newer value that CompareExchange
     // returns instead of reading the field again.
-    EventSourceBase.ClosingHandler current = a0Handlers;
+    EventSourceBase.ClosingHandler current = closingHandlers;
     EventSourceBase.ClosingHandler previous;
     // The loop test compares references, as CompareExchange does. Delegate == compares invocation
     // lists, so a different instance with the same handlers would end the loop before this change
@@ -24,7 +24,7 @@ public partial class PageLoader : EventSourceBase, IDisposable {
       // The store happens only if the field still holds previous. If another thread changed it
       // first, the returned value is that newer list and the loop rebuilds from it, so neither
       // change is lost.
-      current = Interlocked.CompareExchange(ref a0Handlers, updated, previous);
+      current = Interlocked.CompareExchange(ref closingHandlers, updated, previous);
     } while (!ReferenceEquals(current, previous));
   }
 
