@@ -5,14 +5,14 @@
 /// </summary>
 public class CacheStats
 {
-    public ValueErrorScope<string> c(string ticketKey)
+    public ValueErrorScope<string> RegisterTicket(string ticketKey)
     {
         ValueErrorScope<string> result = new ValueErrorScope<string>();
         result.Error.Report(-1, "Not supported");
         return result;
     }
 
-    public ValueErrorScope<string> b(string authority)
+    public ValueErrorScope<string> RegisterAuthority(string authority)
     {
         ValueErrorScope<string> result = new ValueErrorScope<string>();
         result.Error.Report(-1, "Not supported");

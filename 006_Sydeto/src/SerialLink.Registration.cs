@@ -15,7 +15,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
         // new Guid throws if GetTicket() does not return a GUID string, and this method does not catch it.
         var val = new Guid(base.GetTicket());
         base.SetToken(val.ToString("N").ToUpper());
-        return Notifier.c(base.GetTicket().Substring(0, 16));
+        return Notifier.RegisterTicket(base.GetTicket().Substring(0, 16));
     }
 
     public ValueErrorScope<string> RegisterDeviceById(Guid PoptokenGuid)
@@ -23,7 +23,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
         base.SetTicket(PoptokenGuid.ToString());
         var value = new Guid(base.GetTicket());
         base.SetToken(value.ToString("N").ToUpper());
-        return Notifier.c(base.GetTicket().Substring(0, 16));
+        return Notifier.RegisterTicket(base.GetTicket().Substring(0, 16));
     }
 
     public DefaultErrorScope BuildTimeZonePayload(ArrayList Timezones)
@@ -233,7 +233,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 
     public ValueErrorScope<string> ResolveId(string XAuthority)
     {
-        return Notifier.b(XAuthority);
+        return Notifier.RegisterAuthority(XAuthority);
     }
 
     /// <summary>
