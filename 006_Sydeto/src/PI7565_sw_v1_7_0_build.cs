@@ -236,7 +236,7 @@ public class PageEntryList : ArrayList
 		PageEntryList result = new PageEntryList();
 		foreach (PageEntry entry in this)
 		{
-			if (entry.b() == name)
+			if (entry.GetName() == name)
 			{
 				result.Add(entry);
 			}

@@ -1,6 +1,6 @@
 /// <summary>
 /// An entry of PageEntryList (RecordCache's slot records): five numbers read from the record and
-/// the record text itself, which FilterByName matches through b(), as the other lists of
+/// the record text itself, which FilterByName matches through GetName(), as the other lists of
 /// RecordCache match their last text field.
 /// </summary>
 public class PageEntry
@@ -22,7 +22,7 @@ public class PageEntry
 		this.name = name;
 	}
 
-	public string b()
+	public string GetName()
 	{
 		return name;
 	}
