@@ -200,7 +200,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
-		result = backend.Source.a(base.GetToken(), value);
+		result = backend.Source.SendKeyedCommand(base.GetToken(), value);
 		return result;
 	}
 
@@ -212,7 +212,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 			return result;
 		}
-		result = backend.Source.a(base.GetToken(), value, suffix);
+		result = backend.Source.SendLockCommand(base.GetToken(), value, suffix);
 		return result;
 	}
 

@@ -50,12 +50,12 @@ public class TagTokenState
     /// <summary>
     /// The keyed frames of the link, keyed with the ticket the caller passes.
     /// </summary>
-    public ValueErrorScope<string> a(string ticket, string value)
+    public ValueErrorScope<string> SendKeyedCommand(string ticket, string value)
     {
         return Link.SendKeyedCommand(ticket, value);
     }
 
-    public ValueErrorScope<string> a(string ticket, string value, string suffix)
+    public ValueErrorScope<string> SendLockCommand(string ticket, string value, string suffix)
     {
         return Link.SendLockCommand(ticket, value + suffix);
     }
