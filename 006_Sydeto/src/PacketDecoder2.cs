@@ -122,8 +122,7 @@ public class PacketDecoder2 : TaskList
                     accessRightPack_.SequenceNumber = Convert.ToInt32(read_, 16);
                     accessRightPack_.PacketType = 1;
 
-                    var l1 = Items;
-                    l1.Add(new TaskItem() { Title = $"{read_} AccessRightPack. SerNo:'{accessRightPack_.SerialNumber}' TaskId{accessRightPack_.TaskId} ZoneId: '0x{accessRightPack_.ZoneId}' DataVerHard:{accessRightPack_.DataVersionHard} DataVerSoft:{accessRightPack_.DataVersionSoft}", Owner = read_, Schedule = accessRightPack_ });
+                    Items.Add(new TaskItem() { Title = $"{read_} AccessRightPack. SerNo:'{accessRightPack_.SerialNumber}' TaskId{accessRightPack_.TaskId} ZoneId: '0x{accessRightPack_.ZoneId}' DataVerHard:{accessRightPack_.DataVersionHard} DataVerSoft:{accessRightPack_.DataVersionSoft}", Owner = read_, Schedule = accessRightPack_ });
 
                     // Payload keeps exactly the body read for this type, without the sequence and
                     // type bytes. Body sizes in characters are: 01 takes 28, 02 takes 20, 03 takes
@@ -146,8 +145,7 @@ public class PacketDecoder2 : TaskList
                     BlPack_.SequenceNumber = Convert.ToInt32(read_, 16);
                     BlPack_.PacketType = 2;
 
-                    var l4 = Items;
-                    l4.Add(new TaskItem() { Title = $"{read_} BlPack. ZoneId: '0x{BlPack_.Title}' BlVer:'{BlPack_.Rank}' BlInc:{BlPack_.Count} IncBlVer {BlPack_.Weight}, IncBlIncrement {BlPack_.Priority}", Owner = read_, Schedule = BlPack_ });
+                    Items.Add(new TaskItem() { Title = $"{read_} BlPack. ZoneId: '0x{BlPack_.Title}' BlVer:'{BlPack_.Rank}' BlInc:{BlPack_.Count} IncBlVer {BlPack_.Weight}, IncBlIncrement {BlPack_.Priority}", Owner = read_, Schedule = BlPack_ });
 
                     BlPack_.RawData = payload_.Substring(0, 20); //setting value for fakeack
                     rest_ = payload_.Substring(20);
@@ -165,8 +163,7 @@ public class PacketDecoder2 : TaskList
                     firmwarePack_.Age = Convert.ToInt32(read_, 16);
                     firmwarePack_.PacketType = 3;
 
-                    var l5 = Items;
-                    l5.Add(new TaskItem() { Title = $"{read_} FwPack: FwType: '{firmwarePack_.FirstName}' FwSwVer:'{firmwarePack_.LastName}' FwCrc:{firmwarePack_.Email}", Owner = read_, Schedule = firmwarePack_ });
+                    Items.Add(new TaskItem() { Title = $"{read_} FwPack: FwType: '{firmwarePack_.FirstName}' FwSwVer:'{firmwarePack_.LastName}' FwCrc:{firmwarePack_.Email}", Owner = read_, Schedule = firmwarePack_ });
 
                     firmwarePack_.RawData = payload_.Substring(0, 14); //setting value for fakeack
                     rest_ = payload_.Substring(14);
@@ -181,8 +178,7 @@ public class PacketDecoder2 : TaskList
                     dstPack_.Maximum = Convert.ToInt32(read_, 16);
                     dstPack_.PacketType = 4;
 
-                    var l13 = Items;
-                    l13.Add(new TaskItem() { Title = $"{read_} DSTPack dstVer: {dstPack_.Minimum}", Owner = read_, Schedule = dstPack_ });
+                    Items.Add(new TaskItem() { Title = $"{read_} DSTPack dstVer: {dstPack_.Minimum}", Owner = read_, Schedule = dstPack_ });
 
                     dstPack_.RawData = payload_.Substring(0, 4); //setting value for fakeack
                     rest_ = payload_.Substring(4);
@@ -200,8 +196,7 @@ public class PacketDecoder2 : TaskList
                     keyProgPack_.Category = payload_.Substring(10, 4);
                     keyProgPack_.Description = payload_.Substring(14, 4);
 
-                    var l10 = Items;
-                    l10.Add(new TaskItem() { Title = $"{read_} KeyProgPack. ZoneId: '0x{keyProgPack_.Id}' KeyId: '{keyProgPack_.Name}' DataVerHard: '{keyProgPack_.Category}' DataVerSoft: '{keyProgPack_.Description}'", Owner = read_, Schedule = keyProgPack_ });
+                    Items.Add(new TaskItem() { Title = $"{read_} KeyProgPack. ZoneId: '0x{keyProgPack_.Id}' KeyId: '{keyProgPack_.Name}' DataVerHard: '{keyProgPack_.Category}' DataVerSoft: '{keyProgPack_.Description}'", Owner = read_, Schedule = keyProgPack_ });
 
                     keyProgPack_.RawData = payload_.Substring(0, 18); //setting value for fakeack
                     rest_ = payload_.Substring(18);
@@ -217,8 +212,7 @@ public class PacketDecoder2 : TaskList
                     auditTrailPack_.SequenceNumber = Convert.ToInt32(read_, 16);
                     auditTrailPack_.PacketType = 6;
 
-                    var l11 = Items;
-                    l11.Add(new TaskItem() { Title = $"{read_} AuditTrailPack: SerNo: '{auditTrailPack_.Position}' ZoneID '0x{auditTrailPack_.Summary}'", Owner = read_, Schedule = auditTrailPack_ });
+                    Items.Add(new TaskItem() { Title = $"{read_} AuditTrailPack: SerNo: '{auditTrailPack_.Position}' ZoneID '0x{auditTrailPack_.Summary}'", Owner = read_, Schedule = auditTrailPack_ });
 
                     auditTrailPack_.RawData = payload_.Substring(0, 20); //setting value for fakeack
                     rest_ = payload_.Substring(20);
@@ -235,8 +229,7 @@ public class PacketDecoder2 : TaskList
                     // Type text "10" is hex, so PacketType is stored as 16.
                     lockAck_.PacketType = 16;
 
-                    var l7 = Items;
-                    l7.Add(new TaskItem() { Title = $"{read_} Lock ack packet: Time: {lockAck_.Reason} Serial: '{lockAck_.Priority}' TaskId: {lockAck_.Detail} ZoneId: '0x{lockAck_.Status}'", Owner = read_, Schedule = lockAck_ });
+                    Items.Add(new TaskItem() { Title = $"{read_} Lock ack packet: Time: {lockAck_.Reason} Serial: '{lockAck_.Priority}' TaskId: {lockAck_.Detail} ZoneId: '0x{lockAck_.Status}'", Owner = read_, Schedule = lockAck_ });
 
                     lockAck_.RawData = payload_.Substring(0, 28); //setting value for fakeack
                     rest_ = payload_.Substring(28);
@@ -253,8 +246,7 @@ public class PacketDecoder2 : TaskList
                     // Type text "11" is hex, so PacketType is stored as 17.
                     keyAck_.PacketType = 17;
 
-                    var l8 = Items;
-                    l8.Add(new TaskItem() { Title = $"{read_} Key ack packet; KeyID: '{keyAck_.Label}'", Schedule = keyAck_ });
+                    Items.Add(new TaskItem() { Title = $"{read_} Key ack packet; KeyID: '{keyAck_.Label}'", Schedule = keyAck_ });
 
                     keyAck_.RawData = payload_.Substring(0, 22); //setting value for fakeack
                     rest_ = payload_.Substring(22);
@@ -282,54 +274,42 @@ public class PacketDecoder2 : TaskList
         read_ = answer.Substring(24);
 
         // Segmentt
-        var l1 = Items;
         // Each counter is one byte, so it ranges from 0 to 255. For example, "02" gives 2.
-        l1.Add(new TaskItem() { Title = $"Seg yhteensä: {Convert.ToInt32(read_.Substring(0, 2), 16)}" });
+        Items.Add(new TaskItem() { Title = $"Seg yhteensä: {Convert.ToInt32(read_.Substring(0, 2), 16)}" });
 
         // vapaa seg
-        var l2 = Items;
-        l2.Add(new TaskItem() {
+        Items.Add(new TaskItem() {
                             Title = $"Seg vapaana: {Convert.ToInt32(read_.Substring(2, 2), 16)}"
                         }
         );
 
         // # Firmiksiä
-        var l3 = Items;
-        l3.Add(new TaskItem() { Title = $"Num Firmiksiä: {Convert.ToInt32(read_.Substring(4, 2), 16)}" });
+        Items.Add(new TaskItem() { Title = $"Num Firmiksiä: {Convert.ToInt32(read_.Substring(4, 2), 16)}" });
 
         // # FirmisSeg
-        var l4 = Items;
-        l4.Add(new TaskItem() { Title = $"Num FirmisSeg: {Convert.ToInt32(read_.Substring(6, 2), 16)}" });
+        Items.Add(new TaskItem() { Title = $"Num FirmisSeg: {Convert.ToInt32(read_.Substring(6, 2), 16)}" });
 
         // # LockMLpak
-        var l5 = Items;
-        l5.Add(new TaskItem() { Title = $"Num LockMLpak: {Convert.ToInt32(read_.Substring(8, 2), 16)}" });
+        Items.Add(new TaskItem() { Title = $"Num LockMLpak: {Convert.ToInt32(read_.Substring(8, 2), 16)}" });
 
         // # LockOhjPak
-        var l6 = Items;
-        l6.Add(new TaskItem() { Title = $"Num LockOhjPak: {Convert.ToInt32(read_.Substring(10, 2), 16)}" });
+        Items.Add(new TaskItem() { Title = $"Num LockOhjPak: {Convert.ToInt32(read_.Substring(10, 2), 16)}" });
 
         // # LockKuit
-        var l7 = Items;
-        l7.Add(new TaskItem() { Title = $"Num LockKuit: {Convert.ToInt32(read_.Substring(12, 2), 16)}" });
+        Items.Add(new TaskItem() { Title = $"Num LockKuit: {Convert.ToInt32(read_.Substring(12, 2), 16)}" });
 
         // # KeyOhjPak
-        var l8 = Items;
-        l8.Add(new TaskItem() { Title = $"Num KeyOhjPak: {Convert.ToInt32(read_.Substring(14, 2), 16)}" });
+        Items.Add(new TaskItem() { Title = $"Num KeyOhjPak: {Convert.ToInt32(read_.Substring(14, 2), 16)}" });
 
         // # KeyKuit
-        var l9 = Items;
-        l9.Add(new TaskItem() { Title = $"Num KeyKuit: {Convert.ToInt32(read_.Substring(16, 2), 16)}" });
+        Items.Add(new TaskItem() { Title = $"Num KeyKuit: {Convert.ToInt32(read_.Substring(16, 2), 16)}" });
 
         // # LogPak
-        var l10 = Items;
-        l10.Add(new TaskItem() { Title = $"Num LogPak: {Convert.ToInt32(read_.Substring(18, 2), 16)}" });
+        Items.Add(new TaskItem() { Title = $"Num LogPak: {Convert.ToInt32(read_.Substring(18, 2), 16)}" });
 
         // # LogSeg
-        var l11 = Items;
-        l11.Add(new TaskItem() { Title = $"Num LogSeg: {Convert.ToInt32(read_.Substring(20, 2), 16)}" });
+        Items.Add(new TaskItem() { Title = $"Num LogSeg: {Convert.ToInt32(read_.Substring(20, 2), 16)}" });
 
-        var l12 = Items;
-        l12.Add(new TaskItem() { Title = $"Num DSTpak: {Convert.ToInt32(read_.Substring(22, 2), 16)}" });
+        Items.Add(new TaskItem() { Title = $"Num DSTpak: {Convert.ToInt32(read_.Substring(22, 2), 16)}" });
     }
 }
