@@ -118,36 +118,36 @@ public class HexConverter
 
     public static sbyte[] ToSByteArray(byte[] bytes)
     {
-        sbyte[] stabilon = null;
+        sbyte[] result = null;
         if (bytes == null)
         {
-            return stabilon;
+            return result;
         }
 
-        stabilon = new sbyte[bytes.Length];
+        result = new sbyte[bytes.Length];
         for (int x = 0; x < bytes.Length; x++)
         {
-            stabilon[x] = (sbyte)bytes[x];
+            result[x] = (sbyte)bytes[x];
         }
 
-        return stabilon;
+        return result;
     }
 
     public static byte[] ToByteArray(sbyte[] bytes)
     {
-        byte[] stabilon = null;
+        byte[] result = null;
         if (bytes == null)
         {
-            return stabilon;
+            return result;
         }
 
-        stabilon = new byte[bytes.Length];
+        result = new byte[bytes.Length];
         for (int x = 0; x < bytes.Length; x++)
         {
-            stabilon[x] = (byte)bytes[x];
+            result[x] = (byte)bytes[x];
         }
 
-        return stabilon;
+        return result;
     }
 
     public static byte[] GetUtf8Bytes(string text)
@@ -157,20 +157,20 @@ public class HexConverter
 
     public static byte[] ObjectsToBytes(object[] objects)
     {
-        byte[] stabilon = null;
+        byte[] result = null;
         if (objects == null)
         {
-            return stabilon;
+            return result;
         }
 
-        stabilon = new byte[objects.Length];
+        result = new byte[objects.Length];
         for (int x = 0; x < objects.Length; x++)
         {
             // Unboxing needs each element to be a boxed byte, or the cast throws.
-            stabilon[x] = (byte)objects[x];
+            result[x] = (byte)objects[x];
         }
 
-        return stabilon;
+        return result;
     }
 
     public static char[] SBytesToChars(sbyte[] bytes)
@@ -205,12 +205,12 @@ public class HexConverter
  char[] destination, int destinationIndex)
     {
         int x = start;
-        int dsfv = destinationIndex;
+        int j = destinationIndex;
         while (x < end)
         {
-            destination[dsfv] = source[x];
+            destination[j] = source[x];
             x++;
-            dsfv++;
+            j++;
         }
     }
 

@@ -10,10 +10,10 @@ public class RecordList3 : ArrayList {
     internal string Label;
 
     public Panel AddRecord(int width, int height, string title, int offset, int unusedValue, int limit, int capacity, string unusedText) {
-        Panel rbVar = new Panel(width, height, title, offset, unusedValue, limit, capacity, unusedText);
-        base.Add(rbVar);
-        rbVar.Reset();
-        return rbVar;
+        Panel panel = new Panel(width, height, title, offset, unusedValue, limit, capacity, unusedText);
+        base.Add(panel);
+        panel.Reset();
+        return panel;
     }
 
     public int RefreshAndGetId(string name, int id) {
