@@ -8,50 +8,50 @@ public partial class EventHub:EventSourceBase,IDisposable
  /// Unsupported operations return error -1 with no value.
  /// </summary>
  public ValueErrorScope<string> SendCommand(string command,string arg1,string arg2,string arg3)
- {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.Report(-1,"Not supported");
-  return z;
+ {ValueErrorScope<string> result=new ValueErrorScope<string>();
+  result.Error.Report(-1,"Not supported");
+  return result;
  }
 
 
  public ValueErrorScope<string> ReadFrame(int index,System.Guid id,System.Guid id2,string data)
- {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.Report(-1,"Not supported");
-  return z;
+ {ValueErrorScope<string> result=new ValueErrorScope<string>();
+  result.Error.Report(-1,"Not supported");
+  return result;
  }
 
 
  public ValueErrorScope<string> WriteFrame(int index,string arg1,string arg2,string arg3)
- {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.Report(-1,"Not supported");
-  return z;
+ {ValueErrorScope<string> result=new ValueErrorScope<string>();
+  result.Error.Report(-1,"Not supported");
+  return result;
  }
 
  public ValueErrorScope<string> QueryStatus(string name,System.Guid id,System.Guid id2,string data)
- {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.Report(-1,"Not supported");
-  return z;
+ {ValueErrorScope<string> result=new ValueErrorScope<string>();
+  result.Error.Report(-1,"Not supported");
+  return result;
  }
 
 
  public ValueErrorScope<string> ExecuteScript(string s,string s2,string s3,string s4)
- {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.Report(-1,"Not supported");
-  return z;
+ {ValueErrorScope<string> result=new ValueErrorScope<string>();
+  result.Error.Report(-1,"Not supported");
+  return result;
  }
 
 
  public ValueErrorScope<bool> IsAvailable()
- {ValueErrorScope<bool> z=new ValueErrorScope<bool>();
-  z.Error.Report(-1,"Not supported");
-  return z;
+ {ValueErrorScope<bool> result=new ValueErrorScope<bool>();
+  result.Error.Report(-1,"Not supported");
+  return result;
  }
 
 
  public ValueErrorScope<RecordParser> GetPortInfo(string name)
- {ValueErrorScope<RecordParser> z=new ValueErrorScope<RecordParser>();
-  z.Error.Report(-1,"Not supported");
-  return z;
+ {ValueErrorScope<RecordParser> result=new ValueErrorScope<RecordParser>();
+  result.Error.Report(-1,"Not supported");
+  return result;
  }
 
 
@@ -63,84 +63,84 @@ public partial class EventHub:EventSourceBase,IDisposable
  }
 
  public ValueErrorScope<string> ReadAll(string s)
- {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.Report(-1,"Not supported");
-  return z;
+ {ValueErrorScope<string> result=new ValueErrorScope<string>();
+  result.Error.Report(-1,"Not supported");
+  return result;
  }
 
 
  public ValueErrorScope<string[]> ListPorts(string s)
- {ValueErrorScope<string[]> z=new ValueErrorScope<string[]>();
-  z.Error.Report(-1,"Not supported");
-  return z;
+ {ValueErrorScope<string[]> result=new ValueErrorScope<string[]>();
+  result.Error.Report(-1,"Not supported");
+  return result;
  }
 
  public ValueErrorScope<string> GetPortName(string s)
- {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.Report(-1,"Not supported");
-  return z;
+ {ValueErrorScope<string> result=new ValueErrorScope<string>();
+  result.Error.Report(-1,"Not supported");
+  return result;
  }
 
  public ValueErrorScope<string> GetVersion2()
- {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.Report(-1,"Not supported");
-  return z;
+ {ValueErrorScope<string> result=new ValueErrorScope<string>();
+  result.Error.Report(-1,"Not supported");
+  return result;
  }
 
 
  public ValueErrorScope<string> GetSerialNumber()
- {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.Report(-1,"Not supported");
-  return z;
+ {ValueErrorScope<string> result=new ValueErrorScope<string>();
+  result.Error.Report(-1,"Not supported");
+  return result;
  }
 
  public ValueErrorScope<string> ResolvePort(string s)
- {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.Report(-1,"Not supported");
-  return z;
+ {ValueErrorScope<string> result=new ValueErrorScope<string>();
+  result.Error.Report(-1,"Not supported");
+  return result;
  }
 
  public ValueErrorScope<string> ReadBytes(int count,bool wait)
- {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.Report(-1,"Not supported");
-  return z;
+ {ValueErrorScope<string> result=new ValueErrorScope<string>();
+  result.Error.Report(-1,"Not supported");
+  return result;
  }
 
  public ValueErrorScope<string> SetPort(string s)
- {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.Report(-1,"Not supported");
-  return z;
+ {ValueErrorScope<string> result=new ValueErrorScope<string>();
+  result.Error.Report(-1,"Not supported");
+  return result;
  }
 
  public ValueErrorScope<bool> IsOpenState()
- {ValueErrorScope<bool> z=new ValueErrorScope<bool>();
-  z.Error.Report(-1,"Not supported");
-  return z;
+ {ValueErrorScope<bool> result=new ValueErrorScope<bool>();
+  result.Error.Report(-1,"Not supported");
+  return result;
  }
 
  public ValueErrorScope<string> GetPortStatus()
- {ValueErrorScope<string> z=new ValueErrorScope<string>();
-  z.Error.Report(-1,"Not supported");
-  return z;
+ {ValueErrorScope<string> result=new ValueErrorScope<string>();
+  result.Error.Report(-1,"Not supported");
+  return result;
  }
 
  public ValueErrorScope<string> ReadDeviceId()
- {ValueErrorScope<string> a=new ValueErrorScope<string>();
+ {ValueErrorScope<string> result=new ValueErrorScope<string>();
   // Error 307 is returned and no frame is sent while the port is closed.
   if(!IsPortOpen())
-  {a.Error.Report(307,DeviceFrameArgs.GetErrorMessage(307));
-   return a;
+  {result.Error.Report(307,DeviceFrameArgs.GetErrorMessage(307));
+   return result;
   }
-  a=(this.SendFrame((object)this,"02","00",1));
-  return a;
+  result=(this.SendFrame((object)this,"02","00",1));
+  return result;
  }
 
  public ValueErrorScope<string> OpenPort(string portName,string settings)
- {ValueErrorScope<string> z=new ValueErrorScope<string>();
+ {ValueErrorScope<string> result=new ValueErrorScope<string>();
   deviceId=portName;
   // A second call made while one is running returns at once with no error.
   if(isBusy3)
-   return z;
+   return result;
   isBusy3=true;
   try
   {
@@ -195,29 +195,29 @@ public partial class EventHub:EventSourceBase,IDisposable
    isBusy3=false;
   }
   // Carries no error even if the port stayed closed. Callers must check IsPortOpen.
-  return z;
+  return result;
  }
 
 
  public ValueErrorScope<string> Disconnect()
- {ValueErrorScope<bool> a=new ValueErrorScope<bool>();
-  ValueErrorScope<string> a1=new ValueErrorScope<string>();
-  a=CloseConnection();
-  if(a.HasError())
-   a1.Error.CopyFrom(a.Error);
-  return a1;
+ {ValueErrorScope<bool> closed=new ValueErrorScope<bool>();
+  ValueErrorScope<string> result=new ValueErrorScope<string>();
+  closed=CloseConnection();
+  if(closed.HasError())
+   result.Error.CopyFrom(closed.Error);
+  return result;
  }
 
  public ValueErrorScope<bool> CloseConnection()
- {ValueErrorScope<bool> H=new ValueErrorScope<bool>();
-  H.Value=true;
+ {ValueErrorScope<bool> result=new ValueErrorScope<bool>();
+  result.Value=true;
   // Always reports success. Polling and the stopping flag are reset even when the port was already
   // closed.
   if(IsPortOpen() && (object)port != null)
    port.Close();
   this.SetPolling(false);
   isStopping=false;
-  return H;
+  return result;
  }
 
  /// <summary>
@@ -226,10 +226,10 @@ public partial class EventHub:EventSourceBase,IDisposable
  /// that are not valid hex throw FormatException.
  /// </summary>
  public string FormatTimestamp(string s, long t, int r)
- {DateTime Q;
+ {DateTime time;
   StringBuilder sb = new StringBuilder();
-  Q=EventSourceBase.HexToDateTime(s.Substring(2, 8));
-  sb.Append(TextFormatter.Center(Q.ToString(), 10));
+  time=EventSourceBase.HexToDateTime(s.Substring(2, 8));
+  sb.Append(TextFormatter.Center(time.ToString(), 10));
   sb.Append(TextFormatter.Center(s.Substring(10, 6), 10));
   sb.Append(TextFormatter.Center(s.Substring(16, 2), 10));
   // Six hex digits always fit in an int, e.g. "00000A" gives 10.
@@ -249,24 +249,24 @@ public partial class EventHub:EventSourceBase,IDisposable
 
 
  private ValueErrorScope<bool> CheckReady()
- {ValueErrorScope<bool> z=new ValueErrorScope<bool>();
+ {ValueErrorScope<bool> result=new ValueErrorScope<bool>();
   // If polling is already active, this succeeds without reopening.
   if(IsPolling())
-   return z;
+   return result;
   if(IsBusy)
-  {z.Error.Report(9999,"");
-   return z;
+  {result.Error.Report(9999,"");
+   return result;
   }
-  z=this.OpenPort();
-  if(z.HasError())
+  result=this.OpenPort();
+  if(result.HasError())
   {this.SetPolling(false);
-   return z;
+   return result;
   }
   if(IsPolling())
-   return z;
+   return result;
   // Polling follows the value that OpenPort returned.
-  this.SetPolling(z.Value);
-  return z;
+  this.SetPolling(result.Value);
+  return result;
  }
 
 }
