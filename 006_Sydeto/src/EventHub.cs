@@ -359,30 +359,30 @@ public partial class EventHub : EventSourceBase, IDisposable
 	public ValueErrorScope<string> CreateToken(string seed)
 	{
 		Guid guid = new Guid();
-		ValueErrorScope<string> q = new ValueErrorScope<string>();
+		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		SetTicket(seed);
 		// As SerialLink.RegisterDevice: new Guid throws unless the seed is a GUID string.
 		guid = new Guid(GetTicket());
 		// The "N" format gives 32 hex digits with no hyphens, uppercased here.
 		SetToken(guid.ToString("N").ToUpper());
-		return q;
+		return result;
 	}
 
 	public ValueErrorScope<string> CreateTokenFromGuid(Guid seed)
 	{
 		Guid guid = new Guid();
-		ValueErrorScope<string> q = new ValueErrorScope<string>();
+		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		SetTicket(seed.ToString());
 		guid = new Guid(GetTicket());
 		SetToken(guid.ToString("N").ToUpper());
-		return q;
+		return result;
 	}
 
 	public DefaultErrorScope BuildTimeZoneData(ArrayList changes)
 	{
 		string text = null;
-		ValueErrorScope<string> q = new ValueErrorScope<string>();
-		DefaultErrorScope q2 = new DefaultErrorScope();
+		ValueErrorScope<string> reply = new ValueErrorScope<string>();
+		DefaultErrorScope result = new DefaultErrorScope();
 		DateTime dateTime = new DateTime(2007, 1, 1);
 
 		int index = 0;
@@ -425,8 +425,8 @@ public partial class EventHub : EventSourceBase, IDisposable
 		// A closed port returns error 307.
 		if (!IsPortOpen())
 		{
-			q2.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
-			return q2;
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
+			return result;
 		}
 
 		// Current UTC time as whole seconds since 2007-01-01, in 8 lowercase hex digits. The
@@ -434,8 +434,8 @@ public partial class EventHub : EventSourceBase, IDisposable
 		string arg = ((long)(DateTime.UtcNow - new DateTime(2007, 1, 1, 0, 0, 0)).TotalSeconds).ToString("X8").ToLower();
 		// The 32-bit time is sent byte-reversed, least significant byte first: "0a1b2c3d" goes out
 		// as "3d2c1b0a", followed by the change periods.
-		q = this.SendFrame(this, "03", "0c" + arg.Substring(6, 2) + arg.Substring(4, 2) + arg.Substring(2, 2) + arg.Substring(0, 2) + text, 25);
-		q2.Error = q.Error;
-		return q2;
+		reply = this.SendFrame(this, "03", "0c" + arg.Substring(6, 2) + arg.Substring(4, 2) + arg.Substring(2, 2) + arg.Substring(0, 2) + text, 25);
+		result.Error = reply.Error;
+		return result;
 	}
 }
