@@ -13,23 +13,23 @@ public partial class EventHub : EventSourceBase, IDisposable
   {
     // This first read needs no lock. A stale value only costs one more pass, because the exchange
     // below then fails and hands back the current list.
-    EventSourceBase.BaudRequest p1 = onFileName;
-    EventSourceBase.BaudRequest p2;
+    EventSourceBase.BaudRequest current = onFileName;
+    EventSourceBase.BaudRequest updated;
     for (;;)
     {
-      // p3 pins the snapshot that the new list is built from. It must stay the comparand:
+      // previous pins the snapshot that the new list is built from. It must stay the comparand:
       // comparing against a fresh read of the field would let another thread's change be
       // overwritten.
-      EventSourceBase.BaudRequest p3 = p1;
+      EventSourceBase.BaudRequest previous = current;
       // Delegate.Remove drops only the last matching occurrence, so a handler added twice needs
       // two removals. Removing a handler that is not in the list returns the list unchanged, and
       // removing the only handler yields null.
-      p2 = (EventSourceBase.BaudRequest) Delegate.Remove(p3, handler);
-      p1 = Interlocked.CompareExchange<EventSourceBase.BaudRequest>(ref onFileName, p2, p3);
-      // CompareExchange returns what the field held just before the attempt. If that equals p3, no
-      // other thread changed the list since the read and p2 is now stored. Otherwise p1 holds the
+      updated = (EventSourceBase.BaudRequest) Delegate.Remove(previous, handler);
+      current = Interlocked.CompareExchange<EventSourceBase.BaudRequest>(ref onFileName, updated, previous);
+      // CompareExchange returns what the field held just before the attempt. If that equals previous, no
+      // other thread changed the list since the read and updated is now stored. Otherwise current holds the
       // newer list and the loop retries with it, so a concurrent add or remove is never lost.
-      if (p1 == p3)
+      if (current == previous)
         break;
     }
   }
@@ -40,16 +40,16 @@ public partial class EventHub : EventSourceBase, IDisposable
   [SpecialName]
   public void AddClosed(EventSourceBase.BaudReply handler)
   {
-    EventSourceBase.BaudReply p1 = closed2;
-    EventSourceBase.BaudReply p2;
+    EventSourceBase.BaudReply current = closed2;
+    EventSourceBase.BaudReply updated;
     for (;;)
     {
-      EventSourceBase.BaudReply p3 = p1;
-      // Delegate.Combine builds a new list and never alters p3. A null handler returns p3 as it
+      EventSourceBase.BaudReply previous = current;
+      // Delegate.Combine builds a new list and never alters previous. A null handler returns previous as it
       // is, and adding the same handler twice makes it run twice per raise.
-      p2 = (EventSourceBase.BaudReply) Delegate.Combine(p3, handler);
-      p1 = Interlocked.CompareExchange<EventSourceBase.BaudReply>(ref closed2, p2, p3);
-      if (p1 == p3)
+      updated = (EventSourceBase.BaudReply) Delegate.Combine(previous, handler);
+      current = Interlocked.CompareExchange<EventSourceBase.BaudReply>(ref closed2, updated, previous);
+      if (current == previous)
         break;
     }
   }
@@ -57,14 +57,14 @@ public partial class EventHub : EventSourceBase, IDisposable
   [SpecialName]
   public void RemoveClosed(EventSourceBase.BaudReply handler)
   {
-    EventSourceBase.BaudReply p1 = closed2;
-    EventSourceBase.BaudReply p2;
+    EventSourceBase.BaudReply current = closed2;
+    EventSourceBase.BaudReply updated;
     for (;;)
     {
-      EventSourceBase.BaudReply p3 = p1;
-      p2 = (EventSourceBase.BaudReply) Delegate.Remove(p3, handler);
-      p1 = Interlocked.CompareExchange<EventSourceBase.BaudReply>(ref closed2, p2, p3);
-      if (p1 == p3)
+      EventSourceBase.BaudReply previous = current;
+      updated = (EventSourceBase.BaudReply) Delegate.Remove(previous, handler);
+      current = Interlocked.CompareExchange<EventSourceBase.BaudReply>(ref closed2, updated, previous);
+      if (current == previous)
         break;
     }
   }
@@ -72,14 +72,14 @@ public partial class EventHub : EventSourceBase, IDisposable
   [SpecialName]
   public void AddLoading(EventSourceBase.LoadingHandler handler)
   {
-    EventSourceBase.LoadingHandler p1 = loading;
-    EventSourceBase.LoadingHandler p2;
+    EventSourceBase.LoadingHandler current = loading;
+    EventSourceBase.LoadingHandler updated;
     for (;;)
     {
-      EventSourceBase.LoadingHandler p3 = p1;
-      p2 = (EventSourceBase.LoadingHandler) Delegate.Combine(p3, handler);
-      p1 = Interlocked.CompareExchange<EventSourceBase.LoadingHandler>(ref loading, p2, p3);
-      if (p1 == p3)
+      EventSourceBase.LoadingHandler previous = current;
+      updated = (EventSourceBase.LoadingHandler) Delegate.Combine(previous, handler);
+      current = Interlocked.CompareExchange<EventSourceBase.LoadingHandler>(ref loading, updated, previous);
+      if (current == previous)
         break;
     }
   }
@@ -87,14 +87,14 @@ public partial class EventHub : EventSourceBase, IDisposable
   [SpecialName]
   public void RemoveLoading(EventSourceBase.LoadingHandler handler)
   {
-    EventSourceBase.LoadingHandler p1 = loading;
-    EventSourceBase.LoadingHandler p2;
+    EventSourceBase.LoadingHandler current = loading;
+    EventSourceBase.LoadingHandler updated;
     for (;;)
     {
-      EventSourceBase.LoadingHandler p3 = p1;
-      p2 = (EventSourceBase.LoadingHandler) Delegate.Remove(p3, handler);
-      p1 = Interlocked.CompareExchange<EventSourceBase.LoadingHandler>(ref loading, p2, p3);
-      if (p1 == p3)
+      EventSourceBase.LoadingHandler previous = current;
+      updated = (EventSourceBase.LoadingHandler) Delegate.Remove(previous, handler);
+      current = Interlocked.CompareExchange<EventSourceBase.LoadingHandler>(ref loading, updated, previous);
+      if (current == previous)
         break;
     }
   }
@@ -102,14 +102,14 @@ public partial class EventHub : EventSourceBase, IDisposable
   [SpecialName]
   public void AddSaved(EventSourceBase.SavedHandler handler)
   {
-    EventSourceBase.SavedHandler p1 = saved;
-    EventSourceBase.SavedHandler p2;
+    EventSourceBase.SavedHandler current = saved;
+    EventSourceBase.SavedHandler updated;
     for (;;)
     {
-      EventSourceBase.SavedHandler p3 = p1;
-      p2 = (EventSourceBase.SavedHandler) Delegate.Combine(p3, handler);
-      p1 = Interlocked.CompareExchange<EventSourceBase.SavedHandler>(ref saved, p2, p3);
-      if (p1 == p3)
+      EventSourceBase.SavedHandler previous = current;
+      updated = (EventSourceBase.SavedHandler) Delegate.Combine(previous, handler);
+      current = Interlocked.CompareExchange<EventSourceBase.SavedHandler>(ref saved, updated, previous);
+      if (current == previous)
         break;
     }
   }
@@ -117,14 +117,14 @@ public partial class EventHub : EventSourceBase, IDisposable
   [SpecialName]
   public void RemoveSaved(EventSourceBase.SavedHandler handler)
   {
-    EventSourceBase.SavedHandler p1 = saved;
-    EventSourceBase.SavedHandler p2;
+    EventSourceBase.SavedHandler current = saved;
+    EventSourceBase.SavedHandler updated;
     for (;;)
     {
-      EventSourceBase.SavedHandler p3 = p1;
-      p2 = (EventSourceBase.SavedHandler) Delegate.Remove(p3, handler);
-      p1 = Interlocked.CompareExchange<EventSourceBase.SavedHandler>(ref saved, p2, p3);
-      if (p1 == p3)
+      EventSourceBase.SavedHandler previous = current;
+      updated = (EventSourceBase.SavedHandler) Delegate.Remove(previous, handler);
+      current = Interlocked.CompareExchange<EventSourceBase.SavedHandler>(ref saved, updated, previous);
+      if (current == previous)
         break;
     }
   }
@@ -132,14 +132,14 @@ public partial class EventHub : EventSourceBase, IDisposable
   [SpecialName]
   public void AddUpdated(EventSourceBase.ClosedHandler3 handler)
   {
-    EventSourceBase.ClosedHandler3 p1 = onNumber;
-    EventSourceBase.ClosedHandler3 p2;
+    EventSourceBase.ClosedHandler3 current = onNumber;
+    EventSourceBase.ClosedHandler3 updated;
     for (;;)
     {
-      EventSourceBase.ClosedHandler3 p3 = p1;
-      p2 = (EventSourceBase.ClosedHandler3) Delegate.Combine(p3, handler);
-      p1 = Interlocked.CompareExchange<EventSourceBase.ClosedHandler3>(ref onNumber, p2, p3);
-      if (p1 == p3)
+      EventSourceBase.ClosedHandler3 previous = current;
+      updated = (EventSourceBase.ClosedHandler3) Delegate.Combine(previous, handler);
+      current = Interlocked.CompareExchange<EventSourceBase.ClosedHandler3>(ref onNumber, updated, previous);
+      if (current == previous)
         break;
     }
   }
@@ -147,14 +147,14 @@ public partial class EventHub : EventSourceBase, IDisposable
   [SpecialName]
   public void RemoveUpdated(EventSourceBase.ClosedHandler3 handler)
   {
-    EventSourceBase.ClosedHandler3 p1 = onNumber;
-    EventSourceBase.ClosedHandler3 p2;
+    EventSourceBase.ClosedHandler3 current = onNumber;
+    EventSourceBase.ClosedHandler3 updated;
     for (;;)
     {
-      EventSourceBase.ClosedHandler3 p3 = p1;
-      p2 = (EventSourceBase.ClosedHandler3) Delegate.Remove(p3, handler);
-      p1 = Interlocked.CompareExchange<EventSourceBase.ClosedHandler3>(ref onNumber, p2, p3);
-      if (p1 == p3)
+      EventSourceBase.ClosedHandler3 previous = current;
+      updated = (EventSourceBase.ClosedHandler3) Delegate.Remove(previous, handler);
+      current = Interlocked.CompareExchange<EventSourceBase.ClosedHandler3>(ref onNumber, updated, previous);
+      if (current == previous)
         break;
     }
   }
@@ -162,14 +162,14 @@ public partial class EventHub : EventSourceBase, IDisposable
   [SpecialName]
   public void AddDeleted(EventSourceBase.BytesHandler handler)
   {
-    EventSourceBase.BytesHandler p1 = deleted;
-    EventSourceBase.BytesHandler p2;
+    EventSourceBase.BytesHandler current = deleted;
+    EventSourceBase.BytesHandler updated;
     for (;;)
     {
-      EventSourceBase.BytesHandler p3 = p1;
-      p2 = (EventSourceBase.BytesHandler) Delegate.Combine(p3, handler);
-      p1 = Interlocked.CompareExchange<EventSourceBase.BytesHandler>(ref deleted, p2, p3);
-      if (p1 == p3)
+      EventSourceBase.BytesHandler previous = current;
+      updated = (EventSourceBase.BytesHandler) Delegate.Combine(previous, handler);
+      current = Interlocked.CompareExchange<EventSourceBase.BytesHandler>(ref deleted, updated, previous);
+      if (current == previous)
         break;
     }
   }
@@ -177,14 +177,14 @@ public partial class EventHub : EventSourceBase, IDisposable
   [SpecialName]
   public void RemoveDeleted(EventSourceBase.BytesHandler handler)
   {
-    EventSourceBase.BytesHandler p1 = deleted;
-    EventSourceBase.BytesHandler p2;
+    EventSourceBase.BytesHandler current = deleted;
+    EventSourceBase.BytesHandler updated;
     for (;;)
     {
-      EventSourceBase.BytesHandler p3 = p1;
-      p2 = (EventSourceBase.BytesHandler) Delegate.Remove(p3, handler);
-      p1 = Interlocked.CompareExchange<EventSourceBase.BytesHandler>(ref deleted, p2, p3);
-      if (p1 == p3)
+      EventSourceBase.BytesHandler previous = current;
+      updated = (EventSourceBase.BytesHandler) Delegate.Remove(previous, handler);
+      current = Interlocked.CompareExchange<EventSourceBase.BytesHandler>(ref deleted, updated, previous);
+      if (current == previous)
         break;
     }
   }
@@ -192,14 +192,14 @@ public partial class EventHub : EventSourceBase, IDisposable
   [SpecialName]
   public void AddRefreshed(EventSourceBase.ErrorRaisedHandler handler)
   {
-    EventSourceBase.ErrorRaisedHandler p1 = onSimple;
-    EventSourceBase.ErrorRaisedHandler p2;
+    EventSourceBase.ErrorRaisedHandler current = onSimple;
+    EventSourceBase.ErrorRaisedHandler updated;
     for (;;)
     {
-      EventSourceBase.ErrorRaisedHandler p3 = p1;
-      p2 = (EventSourceBase.ErrorRaisedHandler) Delegate.Combine(p3, handler);
-      p1 = Interlocked.CompareExchange<EventSourceBase.ErrorRaisedHandler>(ref onSimple, p2, p3);
-      if (p1 == p3)
+      EventSourceBase.ErrorRaisedHandler previous = current;
+      updated = (EventSourceBase.ErrorRaisedHandler) Delegate.Combine(previous, handler);
+      current = Interlocked.CompareExchange<EventSourceBase.ErrorRaisedHandler>(ref onSimple, updated, previous);
+      if (current == previous)
         break;
     }
   }
@@ -207,14 +207,14 @@ public partial class EventHub : EventSourceBase, IDisposable
   [SpecialName]
   public void RemoveRefreshed(EventSourceBase.ErrorRaisedHandler handler)
   {
-    EventSourceBase.ErrorRaisedHandler p1 = onSimple;
-    EventSourceBase.ErrorRaisedHandler p2;
+    EventSourceBase.ErrorRaisedHandler current = onSimple;
+    EventSourceBase.ErrorRaisedHandler updated;
     for (;;)
     {
-      EventSourceBase.ErrorRaisedHandler p3 = p1;
-      p2 = (EventSourceBase.ErrorRaisedHandler) Delegate.Remove(p3, handler);
-      p1 = Interlocked.CompareExchange<EventSourceBase.ErrorRaisedHandler>(ref onSimple, p2, p3);
-      if (p1 == p3)
+      EventSourceBase.ErrorRaisedHandler previous = current;
+      updated = (EventSourceBase.ErrorRaisedHandler) Delegate.Remove(previous, handler);
+      current = Interlocked.CompareExchange<EventSourceBase.ErrorRaisedHandler>(ref onSimple, updated, previous);
+      if (current == previous)
         break;
     }
   }
@@ -222,14 +222,14 @@ public partial class EventHub : EventSourceBase, IDisposable
   [SpecialName]
   public void AddFailed(EventSourceBase.Callback handler)
   {
-    EventSourceBase.Callback p1 = failed;
-    EventSourceBase.Callback p2;
+    EventSourceBase.Callback current = failed;
+    EventSourceBase.Callback updated;
     for (;;)
     {
-      EventSourceBase.Callback p3 = p1;
-      p2 = (EventSourceBase.Callback) Delegate.Combine(p3, handler);
-      p1 = Interlocked.CompareExchange<EventSourceBase.Callback>(ref failed, p2, p3);
-      if (p1 == p3)
+      EventSourceBase.Callback previous = current;
+      updated = (EventSourceBase.Callback) Delegate.Combine(previous, handler);
+      current = Interlocked.CompareExchange<EventSourceBase.Callback>(ref failed, updated, previous);
+      if (current == previous)
         break;
     }
   }
@@ -237,14 +237,14 @@ public partial class EventHub : EventSourceBase, IDisposable
   [SpecialName]
   public void RemoveFailed(EventSourceBase.Callback handler)
   {
-    EventSourceBase.Callback p1 = failed;
-    EventSourceBase.Callback p2;
+    EventSourceBase.Callback current = failed;
+    EventSourceBase.Callback updated;
     for (;;)
     {
-      EventSourceBase.Callback p3 = p1;
-      p2 = (EventSourceBase.Callback) Delegate.Remove(p3, handler);
-      p1 = Interlocked.CompareExchange<EventSourceBase.Callback>(ref failed, p2, p3);
-      if (p1 == p3)
+      EventSourceBase.Callback previous = current;
+      updated = (EventSourceBase.Callback) Delegate.Remove(previous, handler);
+      current = Interlocked.CompareExchange<EventSourceBase.Callback>(ref failed, updated, previous);
+      if (current == previous)
         break;
     }
   }
@@ -252,14 +252,14 @@ public partial class EventHub : EventSourceBase, IDisposable
   [SpecialName]
   public void AddCompleted(EventSourceBase.BufferRequest handler)
   {
-    EventSourceBase.BufferRequest p1 = completed;
-    EventSourceBase.BufferRequest p2;
+    EventSourceBase.BufferRequest current = completed;
+    EventSourceBase.BufferRequest updated;
     for (;;)
     {
-      EventSourceBase.BufferRequest p3 = p1;
-      p2 = (EventSourceBase.BufferRequest) Delegate.Combine(p3, handler);
-      p1 = Interlocked.CompareExchange<EventSourceBase.BufferRequest>(ref completed, p2, p3);
-      if (p1 == p3)
+      EventSourceBase.BufferRequest previous = current;
+      updated = (EventSourceBase.BufferRequest) Delegate.Combine(previous, handler);
+      current = Interlocked.CompareExchange<EventSourceBase.BufferRequest>(ref completed, updated, previous);
+      if (current == previous)
         break;
     }
   }
@@ -267,14 +267,14 @@ public partial class EventHub : EventSourceBase, IDisposable
   [SpecialName]
   public void RemoveCompleted(EventSourceBase.BufferRequest handler)
   {
-    EventSourceBase.BufferRequest p1 = completed;
-    EventSourceBase.BufferRequest p2;
+    EventSourceBase.BufferRequest current = completed;
+    EventSourceBase.BufferRequest updated;
     for (;;)
     {
-      EventSourceBase.BufferRequest p3 = p1;
-      p2 = (EventSourceBase.BufferRequest) Delegate.Remove(p3, handler);
-      p1 = Interlocked.CompareExchange<EventSourceBase.BufferRequest>(ref completed, p2, p3);
-      if (p1 == p3)
+      EventSourceBase.BufferRequest previous = current;
+      updated = (EventSourceBase.BufferRequest) Delegate.Remove(previous, handler);
+      current = Interlocked.CompareExchange<EventSourceBase.BufferRequest>(ref completed, updated, previous);
+      if (current == previous)
         break;
     }
   }
@@ -285,14 +285,14 @@ public partial class EventHub : EventSourceBase, IDisposable
   [SpecialName]
   public void AddValidated(EventSourceBase.BufferReply handler)
   {
-    EventSourceBase.BufferReply p1 = loadingHandlers;
-    EventSourceBase.BufferReply p2;
+    EventSourceBase.BufferReply current = loadingHandlers;
+    EventSourceBase.BufferReply updated;
     for (;;)
     {
-      EventSourceBase.BufferReply p3 = p1;
-      p2 = (EventSourceBase.BufferReply) Delegate.Combine(p3, handler);
-      p1 = Interlocked.CompareExchange<EventSourceBase.BufferReply>(ref loadingHandlers, p2, p3);
-      if (p1 == p3)
+      EventSourceBase.BufferReply previous = current;
+      updated = (EventSourceBase.BufferReply) Delegate.Combine(previous, handler);
+      current = Interlocked.CompareExchange<EventSourceBase.BufferReply>(ref loadingHandlers, updated, previous);
+      if (current == previous)
         break;
     }
   }
