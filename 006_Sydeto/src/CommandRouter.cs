@@ -92,7 +92,7 @@ internal class CommandRouter
 			this.Owner.RaiseOpened();
 			return;
 		case StatusCode.Sent:
-			this.Owner.Dispatch((object)this.Name);
+			this.Owner.Dispatch(this.Name);
 			return;
 		case StatusCode.Received:
 			// Only the constructor taking ref flag sets Change, so elsewhere this passes null.

@@ -131,7 +131,7 @@ public partial class EventHub:EventSourceBase,IDisposable
   {result.Error.Report(307,DeviceFrameArgs.GetErrorMessage(307));
    return result;
   }
-  result=(this.SendFrame((object)this,"02","00",1));
+  result=(this.SendFrame(this,"02","00",1));
   return result;
  }
 
@@ -213,7 +213,7 @@ public partial class EventHub:EventSourceBase,IDisposable
   result.Value=true;
   // Always reports success. Polling and the stopping flag are reset even when the port was already
   // closed.
-  if(IsPortOpen() && (object)port != null)
+  if(IsPortOpen() && port != null)
    port.Close();
   this.SetPolling(false);
   isStopping=false;

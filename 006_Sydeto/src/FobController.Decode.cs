@@ -155,7 +155,7 @@ public partial class FobController : EventSourceBase, IDisposable
         }
         if (context2 != null)
         {
-            StartWorker(this, ColumnKind.Column0, string.Format("Salatun osan CRC Fail,oli {0} pitäisi olla {1}.", (object)result.Value.Substring(4 + dataLength, 8), (object)crc.ToString("X8")));
+            StartWorker(this, ColumnKind.Column0, string.Format("Salatun osan CRC Fail,oli {0} pitäisi olla {1}.", result.Value.Substring(4 + dataLength, 8), crc.ToString("X8")));
         }
         result.Error.Report(405, ErrorMessages.GetErrorMessage(405));
         return result;
