@@ -152,17 +152,17 @@ public class ErrorInfo : IDisposable
 	public void ReportInvalidOperation(InvalidOperationException exception)
 	{
 		// Code is GeneralFailure; source holds the innermost exception's full text.
-		UpdateWithoutDetails(-999999, exception.Message, exception.GetBaseException().ToString());
+		UpdateWithoutDetails((int)ErrorCode.GeneralFailure, exception.Message, exception.GetBaseException().ToString());
 	}
 
 	public void ReportIoError(IOException exception)
 	{
-		UpdateWithoutDetails(-999999, exception.Message, exception.GetBaseException().ToString());
+		UpdateWithoutDetails((int)ErrorCode.GeneralFailure, exception.Message, exception.GetBaseException().ToString());
 	}
 
 	public void ReportException(Exception exception)
 	{
-		UpdateWithoutDetails(-999999, exception.Message, exception.GetBaseException().ToString());
+		UpdateWithoutDetails((int)ErrorCode.GeneralFailure, exception.Message, exception.GetBaseException().ToString());
 	}
 
 	public override string ToString()
