@@ -174,7 +174,7 @@ public partial class EventHub : EventSourceBase, IDisposable
 
 	private EventSourceBase.CompletedHandler2 Resized;
 
-	private EventSourceBase.HandlerAz Refreshed;
+	private EventSourceBase.RecordReceivedHandler Refreshed;
 
 	private EventSourceBase.ClosingHandler Closing;
 

@@ -97,7 +97,7 @@ public abstract class EventSourceBase
 
 	public delegate void CompletedHandler2(string data);
 
-	public delegate void HandlerAz(string data);
+	public delegate void RecordReceivedHandler(string data);
 
 	public delegate void ClosingHandler(string data);
 

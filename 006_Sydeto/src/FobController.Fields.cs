@@ -250,7 +250,7 @@ public partial class FobController : EventSourceBase, IDisposable
 
     private EventSourceBase.CompletedHandler2 completed2;
 
-    private EventSourceBase.HandlerAz recordReceived;
+    private EventSourceBase.RecordReceivedHandler recordReceived;
 
     private EventSourceBase.ClosingHandler closed2;
 

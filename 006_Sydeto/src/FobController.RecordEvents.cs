@@ -170,13 +170,13 @@ public partial class FobController : EventSourceBase, IDisposable {
     /// <summary>
     /// Adds a handler for record received.
     /// </summary>
-    public void AddRecordReceived(EventSourceBase.HandlerAz value) {
+    public void AddRecordReceived(EventSourceBase.RecordReceivedHandler value) {
         // Same compare-and-swap loop, applied to recordReceived.
-        EventSourceBase.HandlerAz current = this.recordReceived;
-        EventSourceBase.HandlerAz previous;
+        EventSourceBase.RecordReceivedHandler current = this.recordReceived;
+        EventSourceBase.RecordReceivedHandler previous;
         do {
             previous = current;
-            var combined = (EventSourceBase.HandlerAz)Delegate.Combine(previous, value);
+            var combined = (EventSourceBase.RecordReceivedHandler)Delegate.Combine(previous, value);
             current = Interlocked.CompareExchange(ref this.recordReceived, combined, previous);
         } while (!ReferenceEquals(current, previous));
     }
@@ -184,12 +184,12 @@ public partial class FobController : EventSourceBase, IDisposable {
     /// <summary>
     /// Removes a handler for record received.
     /// </summary>
-    public void RemoveRecordReceived(EventSourceBase.HandlerAz value) {
-        EventSourceBase.HandlerAz current = this.recordReceived;
-        EventSourceBase.HandlerAz previous;
+    public void RemoveRecordReceived(EventSourceBase.RecordReceivedHandler value) {
+        EventSourceBase.RecordReceivedHandler current = this.recordReceived;
+        EventSourceBase.RecordReceivedHandler previous;
         do {
             previous = current;
-            var remaining = (EventSourceBase.HandlerAz)Delegate.Remove(previous, value);
+            var remaining = (EventSourceBase.RecordReceivedHandler)Delegate.Remove(previous, value);
             current = Interlocked.CompareExchange(ref this.recordReceived, remaining, previous);
         } while (!ReferenceEquals(current, previous));
     }

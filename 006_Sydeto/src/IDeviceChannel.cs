@@ -137,10 +137,10 @@ public interface IDeviceChannel
 	ValueErrorScope<bool> CheckLevel(LookupMode mode);
 
 	[System.Runtime.CompilerServices.SpecialName]
-	void AddHandler(EventSourceBase.HandlerAz handler);
+	void AddHandler(EventSourceBase.RecordReceivedHandler handler);
 
 	[System.Runtime.CompilerServices.SpecialName]
-	void RemoveHandler(EventSourceBase.HandlerAz handler);
+	void RemoveHandler(EventSourceBase.RecordReceivedHandler handler);
 
 	[System.Runtime.CompilerServices.SpecialName]
 	void AddHandler(EventSourceBase.ClosingHandler handler);

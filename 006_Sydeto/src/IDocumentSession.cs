@@ -105,9 +105,9 @@ public interface IDocumentSession
 
     ValueErrorScope<bool> TryRemoveEntry(LookupMode mode);
 
-    void AddRecordReceived(EventSourceBase.HandlerAz handler);
+    void AddRecordReceived(EventSourceBase.RecordReceivedHandler handler);
 
-    void RemoveRecordReceived(EventSourceBase.HandlerAz handler);
+    void RemoveRecordReceived(EventSourceBase.RecordReceivedHandler handler);
 
     void AddClosed(EventSourceBase.ClosingHandler handler);
 

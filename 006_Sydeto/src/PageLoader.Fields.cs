@@ -24,7 +24,7 @@ public partial class PageLoader : EventSourceBase, IDisposable
 
     private EventSourceBase.ChangedHandler4 progressUpdatedHandlers;
 
-    private EventSourceBase.HandlerAz recordReceivedHandlers;
+    private EventSourceBase.RecordReceivedHandler recordReceivedHandlers;
 
     private DeviceFrameArgs backend;
 

@@ -219,27 +219,27 @@ public partial class PageLoader : EventSourceBase, IDisposable
 		while (current != previous);
 	}
 
-	public void AddRecordReceivedHandler(EventSourceBase.HandlerAz handler)
+	public void AddRecordReceivedHandler(EventSourceBase.RecordReceivedHandler handler)
 	{
-		EventSourceBase.HandlerAz current = recordReceivedHandlers;
-		EventSourceBase.HandlerAz previous;
+		EventSourceBase.RecordReceivedHandler current = recordReceivedHandlers;
+		EventSourceBase.RecordReceivedHandler previous;
 		do
 		{
 			previous = current;
-			EventSourceBase.HandlerAz updated = (EventSourceBase.HandlerAz)Delegate.Combine(previous, handler);
+			EventSourceBase.RecordReceivedHandler updated = (EventSourceBase.RecordReceivedHandler)Delegate.Combine(previous, handler);
 			current = Interlocked.CompareExchange(ref recordReceivedHandlers, updated, previous);
 		}
 		while (current != previous);
 	}
 
-	public void RemoveRecordReceivedHandler(EventSourceBase.HandlerAz handler)
+	public void RemoveRecordReceivedHandler(EventSourceBase.RecordReceivedHandler handler)
 	{
-		EventSourceBase.HandlerAz current = recordReceivedHandlers;
-		EventSourceBase.HandlerAz previous;
+		EventSourceBase.RecordReceivedHandler current = recordReceivedHandlers;
+		EventSourceBase.RecordReceivedHandler previous;
 		do
 		{
 			previous = current;
-			EventSourceBase.HandlerAz updated = (EventSourceBase.HandlerAz)Delegate.Remove(previous, handler);
+			EventSourceBase.RecordReceivedHandler updated = (EventSourceBase.RecordReceivedHandler)Delegate.Remove(previous, handler);
 			current = Interlocked.CompareExchange(ref recordReceivedHandlers, updated, previous);
 		}
 		while (current != previous);

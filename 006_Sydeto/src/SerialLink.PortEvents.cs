@@ -110,16 +110,16 @@ public partial class SerialLink : EventSourceBase, IDisposable
             while (!object.ReferenceEquals(current, previous));
         }
     }
-    public event EventSourceBase.HandlerAz SignalChanged
+    public event EventSourceBase.RecordReceivedHandler SignalChanged
     {
         add
         {
             var current = signalChanged;
-            EventSourceBase.HandlerAz previous;
+            EventSourceBase.RecordReceivedHandler previous;
             do
             {
                 previous = current;
-                var combined = (EventSourceBase.HandlerAz)Delegate.Combine(previous, value);
+                var combined = (EventSourceBase.RecordReceivedHandler)Delegate.Combine(previous, value);
                 current = Interlocked.CompareExchange(ref signalChanged, combined, previous);
             }
             while (!object.ReferenceEquals(current, previous));
@@ -127,11 +127,11 @@ public partial class SerialLink : EventSourceBase, IDisposable
         remove
         {
             var current = signalChanged;
-            EventSourceBase.HandlerAz previous;
+            EventSourceBase.RecordReceivedHandler previous;
             do
             {
                 previous = current;
-                var combined = (EventSourceBase.HandlerAz)Delegate.Remove(previous, value);
+                var combined = (EventSourceBase.RecordReceivedHandler)Delegate.Remove(previous, value);
                 current = Interlocked.CompareExchange(ref signalChanged, combined, previous);
             }
             while (!object.ReferenceEquals(current, previous));

@@ -103,7 +103,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
     private EventSourceBase.ChangeHandler2 dataReceived;
     private EventSourceBase.ChangedHandler4 errorReceived;
     private EventSourceBase.CompletedHandler2 pinChanged;
-    private EventSourceBase.HandlerAz signalChanged;
+    private EventSourceBase.RecordReceivedHandler signalChanged;
     private EventSourceBase.ClosingHandler breakChanged;
     private EventSourceBase.CacheConfig messageReceived;
     private EventSourceBase.DisposedHandler disposed2;
