@@ -1,8 +1,8 @@
 using System;
 
 /// <summary>
-/// The poller whose worker thread PageLoader stops and joins (PageLoader.6), with the members
-/// PageLoader calls. Nothing in the first commit creates one or starts its thread, so nothing
+/// The poller whose worker thread PageLoader stops and joins (PageLoader.Close), with the members
+/// PageLoader calls. Nothing creates one or starts its thread, so nothing
 /// raises its state-changed handlers (PageLoader.Dispatch).
 /// </summary>
 public class ConnectionManager

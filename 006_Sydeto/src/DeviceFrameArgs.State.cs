@@ -247,7 +247,7 @@ public partial class DeviceFrameArgs : System.EventArgs
 		replyBuffer = frame;
 	}
 
-	// PageLoader's reads below have no frame in the first commit; they answer as EventHub's reads of
+	// PageLoader's reads below have no frame in the code; they answer as EventHub's reads of
 	// the same interface do.
 	public ValueErrorScope<string> SendRaw(string text)
 	{
