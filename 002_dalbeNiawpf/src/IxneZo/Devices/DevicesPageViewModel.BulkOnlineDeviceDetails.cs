@@ -18,8 +18,8 @@ using System.Net.Http;
 using System.Windows;
 using System.Windows.Controls;
 
-// Moved out of DevicesPageViewModel.4.cs: the bulk twin of GetOnlineDeviceDetails(OnlineDevice) in
-// DevicesPageViewModel.11.cs (same name and role, the online devices' details keyed by id). This one
+// Moved out of DevicesPageViewModel.PagingAndContextMenu.cs: the bulk twin of GetOnlineDeviceDetails(OnlineDevice) in
+// DevicesPageViewModel.OnlineDeviceDetails.cs (same name and role, the online devices' details keyed by id). This one
 // posts to a REST route through HTTP helpers and DTOs that nothing in the project declares.
 namespace dalbeNia.wpf.IxneZo.Devices;
 

@@ -18,12 +18,13 @@ using System.Net.Http;
 using System.Windows;
 using System.Windows.Controls;
 
-// Moved out of DevicesPageViewModel.4.cs: the REST form of the online-devices context menu. The
+// Moved out of DevicesPageViewModel.PagingAndContextMenu.cs: the REST form of the online-devices context menu. The
 // menu's commands read OnlineDeviceDetailsDto rows of an OnlineDevicesGrid and post through HTTP
 // helpers (HttpClient, LambdaHttpApiRequest, DeviceDatabaseUpdateHandler, SendRequestAuditTrailsWindow,
 // MarkOnlineDeviceForClearingDto, ...) that nothing in the project declares. The built form
-// (DevicesPageViewModel.4.cs) sends the same requests through the GenericDialogHandler pieces
-// (.18-.21) for SelectedOnlineDeviceIds, and opens the menu through OpenOnlineDevicesContextMenu.
+// (DevicesPageViewModel.PagingAndContextMenu.cs) sends the same requests through the GenericDialogHandler pieces
+// (.NetworkModuleRequests, .SetupRefreshAndDiagnostics, .RebootAndSoftwareUpdate,
+// .OnlineDevicesContextMenu) for SelectedOnlineDeviceIds, and opens the menu through OpenOnlineDevicesContextMenu.
 namespace dalbeNia.wpf.IxneZo.Devices;
 
 public partial class DevicesPageViewModel : PremisesFilterPage
@@ -262,7 +263,7 @@ public partial class DevicesPageViewModel : PremisesFilterPage
 		select x.OnlineDeviceDetails?.Id ?? Guid.Empty).FirstOrDefault());
 	}
 
-    // From DevicesPageViewModel.11.cs: reads through the REST ReadAuditTrails.
+    // From DevicesPageViewModel.OnlineDeviceDetails.cs: reads through the REST ReadAuditTrails.
     private async Task ReadAuditTrailsAsync()
     {
         await ReadAuditTrails();

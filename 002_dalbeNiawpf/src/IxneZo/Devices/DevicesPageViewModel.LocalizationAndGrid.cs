@@ -167,7 +167,7 @@ namespace dalbeNia.wpf.IxneZo.Devices
         }
 
         /// <summary>
-        /// The page's loader is LoadGridData (DevicesPageViewModel.16.cs): it reads the current page of
+        /// The page's loader is LoadGridData (DevicesPageViewModel.GridDataAndModuleTasks.cs): it reads the current page of
         /// locks and online devices for the premises filter and search text and fills both grids.
         /// </summary>
         public override Task Refresh() => LoadGridData();

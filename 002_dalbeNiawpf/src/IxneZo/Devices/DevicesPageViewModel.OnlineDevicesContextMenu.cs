@@ -97,7 +97,7 @@ public partial class DevicesPageViewModel : PremisesFilterPage
         OverflowButtonBarIsEnabled = premisesCount != 0;
     }
 
-    // From DevicesPageViewModel.13.cs: the mark-for-clearing request of the online-devices menu.
+    // From DevicesPageViewModel.SignallingAndFirmware.cs: the mark-for-clearing request of the online-devices menu.
     public async Task MarkDeviceForClearing(List<Guid> onlineDeviceIds)
     {
         // Only a single selection is acted on; an empty list or several ids do nothing.

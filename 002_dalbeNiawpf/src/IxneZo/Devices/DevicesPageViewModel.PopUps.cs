@@ -16,15 +16,16 @@ using dalbeNia.wpf.IxneZo.Devices.Diagnostics;
 using dalbeNia.wpf.IxneZo.Devices.Mappers;
 using JaldaTra.Shared.NetworkModules;
 
-// Moved out of DevicesPageViewModel.5.cs: the pop-up form of the page's requests. These members show
+// Moved out of DevicesPageViewModel.DiagnosticsAndProperties.cs: the pop-up form of the page's requests. These members show
 // their questions through a pop-up layer (CommonPopUpHelper, PopUpYesNoContent, PopUpCountContent,
 // PopUpImageContent, StandardDialogResult) and texts (OnlineDeviceStrings, LockStrings) that nothing in
 // the project declares, over services nothing declares (_onlineDeviceService, _networkModuleService,
 // _networkModuleTaskRequestsService, _auditTrailService, _processPendingActionService, _quickActions).
 // Each has a twin in the built form, which asks through GenericDialogHandler and DevicesStrings:
 // ResolveNetworkModuleId / SendNetworkModuleTaskRequest -> FetchNetworkModuleId / EnqueueNetworkModuleTask
-// (.16); the ShowSend*Popup requests -> .18-.20; ShowClearLocksDialog -> ClearLocks (.17);
-// UpdateOverflowButtonBarIsEnabled -> RefreshOverflowButtonBarIsEnabled (.21).
+// (.GridDataAndModuleTasks); the ShowSend*Popup requests -> .NetworkModuleRequests, .SetupRefreshAndDiagnostics,
+// .RebootAndSoftwareUpdate; ShowClearLocksDialog -> ClearLocks (.LockRequests);
+// UpdateOverflowButtonBarIsEnabled -> RefreshOverflowButtonBarIsEnabled (.OnlineDevicesContextMenu).
 namespace dalbeNia.wpf.IxneZo.Devices;
 
 public partial class DevicesPageViewModel : PremisesFilterPage
@@ -309,7 +310,7 @@ public partial class DevicesPageViewModel : PremisesFilterPage
         }
     }
 
-    // From DevicesPageViewModel.11.cs: menu handlers over the pop-up requests.
+    // From DevicesPageViewModel.OnlineDeviceDetails.cs: menu handlers over the pop-up requests.
     private async Task ShowClearLocksDialog()
     {
         // Passes the lock selection as it stands when the dialog is opened.

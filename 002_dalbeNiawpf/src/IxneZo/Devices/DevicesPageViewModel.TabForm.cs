@@ -19,14 +19,14 @@ using System.Windows;
 using dalbeNia.wpf.IxneZo.Common.Dialogs;
 using NodaTime;
 
-// Moved out of DevicesPageViewModel.3.cs: the members as a tab form of the page had them. They read a
+// Moved out of DevicesPageViewModel.LocalizationAndGrid.cs: the members as a tab form of the page had them. They read a
 // CurrentViewTab (Data, RefreshDataFunc, ToggleViewTab, ActiveDeviceTab, GridLocks, GridOnlineDevices),
 // premises-filter lists (BlockListFilters, LocksBySelectedPremisesFilter, OnlineDevicesBySelectedPremisesFilter,
 // LoadPremises), BusyIndicator, PrimaryKeyManager, SydetoUsers and services (_lockService,
 // _onlineDeviceService, _currentPageSelectedPremisesIds) that nothing in the project declares. The
-// built DevicesPageViewModel.3.cs keeps UpdateLocalization, ClearGridData and UpdateGridItems, less
-// their lines on those members, and its Refresh runs LoadGridData (.16); the grid search here has its
-// twin in FeedFlyoutDataGridText (.14) over NetworkGridSearchText.
+// built DevicesPageViewModel.LocalizationAndGrid.cs keeps UpdateLocalization, ClearGridData and UpdateGridItems, less
+// their lines on those members, and its Refresh runs LoadGridData (.GridDataAndModuleTasks); the grid search here has its
+// twin in FeedFlyoutDataGridText (.SearchAndRequestMenu) over NetworkGridSearchText.
 namespace dalbeNia.wpf.IxneZo.Devices
 {
     public partial class DevicesPageViewModel : PremisesFilterPage

@@ -20,7 +20,7 @@ namespace dalbeNia.wpf.IxneZo.Devices;
 // the twins of fields in .cs and .5; left out of the build (see the csproj).
 public partial class ManageDevicesPageViewModel
 {
-    // ---- from ManageDevicesPageViewModel.2.cs
+    // ---- from ManageDevicesPageViewModel.PageMapping.cs
     /// <inheritdoc />
     protected override async Task<IList<ListWizardInformation>> InitializeListWizard()
     {
@@ -133,7 +133,7 @@ public partial class ManageDevicesPageViewModel
         return info;
     }
 
-    // ---- from ManageDevicesPageViewModel.3.cs
+    // ---- from ManageDevicesPageViewModel.NetworkModuleMessages.cs
     private async Task FetchFullDetails(Guid deviceHeaderId)
     {
         var fullDetailsResults = await lockManager.V2().GetFullDetails(deviceHeaderId); // Full Header Details
@@ -233,7 +233,7 @@ public partial class ManageDevicesPageViewModel
         await this.ArrangeDeviceHeaders().ConfigureAwait(false);
     }
 
-    // ---- from ManageDevicesPageViewModel.5.cs: a header filter over OnlineDevice (DeviceId, OnlineDeviceType, Gateway) that nothing calls
+    // ---- from ManageDevicesPageViewModel.ChangeHandlers.cs: a header filter over OnlineDevice (DeviceId, OnlineDeviceType, Gateway) that nothing calls
     private bool ShowableDeviceHeader(OnlineDevice x)
     {
         // Devices whose id is in _fullyLoadedDevices are never shown; with that collection empty,
@@ -251,7 +251,7 @@ public partial class ManageDevicesPageViewModel
         return filteredUserRoles;
     }
     
-    // ---- twins from ManageDevicesPageViewModel.5.cs
+    // ---- twins from ManageDevicesPageViewModel.ChangeHandlers.cs
     [ObservableProperty] private PremiseSelectionViewModel _currentPremise = null!;
 
     public static Guid SelectAllId => Guid.Empty;

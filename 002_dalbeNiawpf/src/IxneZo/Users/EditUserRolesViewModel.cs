@@ -141,7 +141,7 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
     }
 
     /// <summary>
-    /// The page's load is LoadUserRolesAsync (EditUserRolesViewModel.7), which also restores the
+    /// The page's load is LoadUserRolesAsync (EditUserRolesViewModel.Load), which also restores the
     /// user's assigned roles and shares in edit mode.
     /// </summary>
     public override async Task Initialize()

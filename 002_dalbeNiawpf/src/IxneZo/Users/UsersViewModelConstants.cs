@@ -1,7 +1,7 @@
 namespace dalbeNia.wpf.IxneZo.Users;
 
 /// <summary>
-/// Patterns of the users page's generated regexes (UsersPageViewModel.5). Nothing in the first
+/// Patterns of the users page's generated regexes (UsersPageViewModel.BlockKeyMenu). Nothing in the first
 /// commit gives them or calls the regexes; each matches the notice its name tells of.
 /// </summary>
 internal static class UsersViewModelConstants
