@@ -16,8 +16,8 @@ using TimeZoneModel = JaldaTra.Presentation.TimeZoneModel;
 namespace dalbeNia.wpf.IxneZo.Devices;
 
 // Members of ManageDevicesPageViewModel from the other form of the page (ListWizardInformation
-// headers, lockManager.V2(), PremiseHeaders, a fluent ContextMenu), moved here from .2, .3, and
-// the twins of fields in .cs and .5; left out of the build (see the csproj).
+// headers, lockManager.V2(), PremiseHeaders, a fluent ContextMenu), moved here from .PageMapping, .NetworkModuleMessages, and
+// the twins of fields in .cs and .ChangeHandlers; left out of the build (see the csproj).
 public partial class ManageDevicesPageViewModel
 {
     // ---- from ManageDevicesPageViewModel.PageMapping.cs
