@@ -21,7 +21,7 @@ namespace dalbeNia.wpf.IxneZo.Devices
 
         [ObservableProperty] List<LockingDeviceSelectionViewModel> _lockingDeviceViews;
         [ObservableProperty] ObservableCollection<LockGridItem> _locks;
-        [ObservableProperty] ObservableCollection<i5> _onlineDevices;
+        [ObservableProperty] ObservableCollection<OnlineDevice> _onlineDevices;
         
         [ObservableProperty] int _onlineDevicesGridPage;
         [ObservableProperty] int _onlineDevicesGridPageSize;
