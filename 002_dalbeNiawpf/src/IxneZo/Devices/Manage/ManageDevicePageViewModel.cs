@@ -47,7 +47,7 @@ public partial class ManageDevicePageViewModel : ListControlPageViewModelBase, I
         {
             Type = DeviceType.S50
         };
-        var c50Page = new S50PageViewModel(debouncerFactory)
+        var hybridPage = new S50PageViewModel(debouncerFactory)
         {
             Type = DeviceType.Hybrid
         };
@@ -60,7 +60,7 @@ public partial class ManageDevicePageViewModel : ListControlPageViewModelBase, I
         AvailableDevicePages = new List<DevicePageViewModel>
         {
             s50Page,
-            c50Page,
+            hybridPage,
             onlineModulePage,
             networkModulePage
         };
@@ -94,9 +94,9 @@ public partial class ManageDevicePageViewModel : ListControlPageViewModelBase, I
         s50Page.PremiseChanged += OnPremiseChanged;
         s50Page.UpdatePageDescriptionRequested += OnUpdatePageDescriptionRequested;
 
-        c50Page.PageStateUpdated += OnPageStateUpdated;
-        c50Page.PremiseChanged += OnPremiseChanged;
-        c50Page.UpdatePageDescriptionRequested += OnUpdatePageDescriptionRequested;
+        hybridPage.PageStateUpdated += OnPageStateUpdated;
+        hybridPage.PremiseChanged += OnPremiseChanged;
+        hybridPage.UpdatePageDescriptionRequested += OnUpdatePageDescriptionRequested;
 
         onlineModulePage.PageStateUpdated += OnPageStateUpdated;
         onlineModulePage.PremiseChanged += OnPremiseChanged;
