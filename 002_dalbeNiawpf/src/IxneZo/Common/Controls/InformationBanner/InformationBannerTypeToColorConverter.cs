@@ -17,12 +17,12 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.InformationBanner
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             object resourceDictonary;
-            InformationBannerType type1;
+            InformationBannerType bannerType;
             if (value is InformationBannerType)
             {
-                type1 = (InformationBannerType)value;
+                bannerType = (InformationBannerType)value;
 
-                switch (type1)
+                switch (bannerType)
                 {
                     // Help and Information share SurfaceContainerBrush, so only their icons tell
                     // them apart.
