@@ -16,7 +16,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.InformationBanner
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            object resourceDictonary;
+            object background;
             InformationBannerType bannerType;
             if (value is InformationBannerType)
             {
@@ -27,35 +27,35 @@ namespace dalbeNia.wpf.IxneZo.Common.Controls.InformationBanner
                     // Help and Information share SurfaceContainerBrush, so only their icons tell
                     // them apart.
                     case InformationBannerType.Help:
-                        resourceDictonary = Application.Current.Resources["SurfaceContainerBrush"];
+                        background = Application.Current.Resources["SurfaceContainerBrush"];
                         break;
 
                     case InformationBannerType.Information:
-                        resourceDictonary = Application.Current.Resources["SurfaceContainerBrush"];
+                        background = Application.Current.Resources["SurfaceContainerBrush"];
                         break;
 
                     case InformationBannerType.Warning:
-                        resourceDictonary = Application.Current.Resources["ExtendedOrangeContainerBrush"];
+                        background = Application.Current.Resources["ExtendedOrangeContainerBrush"];
                         break;
 
                     case InformationBannerType.Tip:
-                        resourceDictonary = Application.Current.Resources["TertiaryContainerBrush"];
+                        background = Application.Current.Resources["TertiaryContainerBrush"];
                         break;
 
                     case InformationBannerType.Error:
-                        resourceDictonary = Application.Current.Resources["ErrorContainerBrush"];
+                        background = Application.Current.Resources["ErrorContainerBrush"];
                         break;
 
                     default:
-                        resourceDictonary = Binding.DoNothing;
+                        background = Binding.DoNothing;
                         break;
                 }
             }
             else
             {
-                resourceDictonary = Binding.DoNothing;
+                background = Binding.DoNothing;
             }
-            return resourceDictonary;
+            return background;
         }
 
         /// <summary>
