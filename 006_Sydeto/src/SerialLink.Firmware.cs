@@ -6,43 +6,43 @@ using Sydeto.P10if.Properties;
 public partial class SerialLink : EventSourceBase, IDisposable
 {
 	/// <summary>
-	/// Sends each line of A_0 as one command-13 packet and retries a failed line once. A second
-	/// failure stops the upload, and the returned result is that failed send. A_1 is decremented
+	/// Sends each line of firmware as one command-13 packet and retries a failed line once. A second
+	/// failure stops the upload, and the returned result is that failed send. remainingBlocks is decremented
 	/// once per line, not per attempt.
 	/// </summary>
-	public ValueErrorScope<string> UploadFirmware(string A_0, ref int A_1)
+	public ValueErrorScope<string> UploadFirmware(string firmware, ref int remainingBlocks)
 	{
 		string[] array = null;
-		ValueErrorScope<string> q6Var = new ValueErrorScope<string>();
+		ValueErrorScope<string> result = new ValueErrorScope<string>();
 		DateTime now = DateTime.Now;
 		int num = 0;
 		int num2 = 0;
 		if (!IsPortOpen())
 		{
-			q6Var.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
+			result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
 		}
 		else
 		{
-			// Dropping CR lets CRLF and LF input split into the same lines. An empty A_0 still
+			// Dropping CR lets CRLF and LF input split into the same lines. An empty firmware still
 			// yields one empty line, which is sent.
-			array = A_0.Replace("\r", "").Split('\n');
+			array = firmware.Replace("\r", "").Split('\n');
 			num = 0;
-			this.LogAsync(this, ReportField.Field0, string.Format("Lähetän koodin: {0} lohkoa", A_0.Length));
-			Console.WriteLine(string.Format("Sending client FW: {0} blocks", A_0.Length));
+			this.LogAsync(this, ReportField.Field0, string.Format("Lähetän koodin: {0} lohkoa", firmware.Length));
+			Console.WriteLine(string.Format("Sending client FW: {0} blocks", firmware.Length));
 			while (num2 < array.Length)
 			{
-				A_1--;
+				remainingBlocks--;
 				num++;
 				if (deleted != null)
 				{
 					// The listener receives the 1-based number of the line about to be sent.
 					deleted(num.ToString());
 				}
-				q6Var = SendPacket("13", array[num2], 25, false);
-				if (q6Var.HasError())
+				result = SendPacket("13", array[num2], 25, false);
+				if (result.HasError())
 				{
-					q6Var = SendPacket("13", array[num2], 25, false);
-					if (q6Var.HasError())
+					result = SendPacket("13", array[num2], 25, false);
+					if (result.HasError())
 					{
 						break;
 					}
@@ -53,25 +53,25 @@ public partial class SerialLink : EventSourceBase, IDisposable
 			// last line are then sent as one closing packet.
 			if (num2 == array.Length)
 			{
-				q6Var = SendPacket("13", array[num2 - 1].Substring(0, Math.Min(26, array[num2 - 1].Length)), 25);
+				result = SendPacket("13", array[num2 - 1].Substring(0, Math.Min(26, array[num2 - 1].Length)), 25);
 			}
 		}
 		TimeSpan timeSpan = DateTime.Now - now;
-		this.LogAsync(this, ReportField.Field0, string.Format("Jäi lähettämättä {0} lohkoa Aikaa kului: {1}", A_0.Length - num2, timeSpan));
-		this.LogAsync(this, ReportField.Field0, string.Format("{0} blocks failed. Time used for download: {1}", A_0.Length - num2, timeSpan));
-		if (!q6Var.HasError())
+		this.LogAsync(this, ReportField.Field0, string.Format("Jäi lähettämättä {0} lohkoa Aikaa kului: {1}", firmware.Length - num2, timeSpan));
+		this.LogAsync(this, ReportField.Field0, string.Format("{0} blocks failed. Time used for download: {1}", firmware.Length - num2, timeSpan));
+		if (!result.HasError())
 		{
 			this.LogAsync(this, ReportField.Field0, "Firmwaren lataus onnistui");
 			Console.WriteLine("Firmware download succeed");
 		}
 		else
 		{
-			this.LogAsync(this, ReportField.Field0, string.Format("Firmwaren lataus epäonnistui,virhekoodi 0x{0}:{1}", Convert.ToString(q6Var.Error.Code, 16), q6Var.Error.Message));
-			Console.WriteLine(string.Format("Firmware download failed,error code 0x{0}:{1}", Convert.ToString(q6Var.Error.Code, 16), q6Var.Error.Message));
+			this.LogAsync(this, ReportField.Field0, string.Format("Firmwaren lataus epäonnistui,virhekoodi 0x{0}:{1}", Convert.ToString(result.Error.Code, 16), result.Error.Message));
+			Console.WriteLine(string.Format("Firmware download failed,error code 0x{0}:{1}", Convert.ToString(result.Error.Code, 16), result.Error.Message));
 		}
-		return q6Var;
+		return result;
 	}
-	public ValueErrorScope<string> SendPacket(string A_0, string A_1, int A_2, bool A_3 = false)
+	public ValueErrorScope<string> SendPacket(string command, string payloadHex, int timeout, bool noReply = false)
 	{
 		string text = "";
 		string text2 = "00";
@@ -91,12 +91,12 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		dataBits = num;
 		text5 = num.ToString("X8").Trim();
 		string text7 = null;
-		A_0 = A_0.ToLower();
-		A_1 = A_1.ToLower();
+		command = command.ToLower();
+		payloadHex = payloadHex.ToLower();
 		byte[] array = new byte[3];
-		// The length field counts bytes. Each byte is two hex characters, so A_1 must have even
+		// The length field counts bytes. Each byte is two hex characters, so payloadHex must have even
 		// length. For example, a 40-character payload gives 15 + 20 = 35, written as "0023".
-		double num2 = 15.0 + A_1.Length / 2.0;
+		double num2 = 15.0 + payloadHex.Length / 2.0;
 		text7 = num2.ToString();
 		uint num3 = Convert.ToUInt32(text7);
 		text7 = num3.ToString("X4").Trim();
@@ -104,7 +104,7 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		// Field order is length, command, "00", label, timestamp, sequence, payload. The CRC is
 		// computed over this exact lowercased text, so any change to the order or case alters the
 		// checksum.
-		text = text7 + A_0 + text2 + text3 + text4 + text5 + A_1;
+		text = text7 + command + text2 + text3 + text4 + text5 + payloadHex;
 		text = text.ToLower();
 		HexCodec.WriteInt64((long)Crc16.ComputeCrc16(HexCodec.GetUtf8Bytes(text)), array, 0, 2);
 		// array[1] is appended before array[0], as two lowercase hex digits each.
@@ -115,18 +115,18 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		text = "\u0002" + text;
 		// Firmware blocks (command "13") go through ExchangeFrame; all other commands go through
 		// Envelope.
-		if (A_0 == "13")
+		if (command == "13")
 		{
-			return ExchangeFrame(text, dataBits, 2400, A_3);
+			return ExchangeFrame(text, dataBits, 2400, noReply);
 		}
-		return Envelope(text, dataBits, A_3);
+		return Envelope(text, dataBits, noReply);
 	}
 	/// <summary>
 	/// Returns null for an unknown code or for any lookup failure, and never throws.
 	/// </summary>
-	public static string GetErrorMessage(int A_0)
+	public static string GetErrorMessage(int code)
 	{
-		string name = "virhe" + A_0;
+		string name = "virhe" + code;
 		try
 		{
 			return Resources.ResourceManager.GetString(name);
@@ -145,23 +145,23 @@ public partial class SerialLink : EventSourceBase, IDisposable
 	/// <summary>
 	/// Value is never null; it is empty when no text exists for the code.
 	/// </summary>
-	public static ValueErrorScope<string> BuildResult(int A_0)
+	public static ValueErrorScope<string> BuildResult(int code)
 	{
-		ValueErrorScope<string> q6Var = new ValueErrorScope<string>();
-		string text = DeviceFrameArgs.GetErrorMessage(A_0);
+		ValueErrorScope<string> result = new ValueErrorScope<string>();
+		string text = DeviceFrameArgs.GetErrorMessage(code);
 		if (text == null)
 		{
-			text = DeviceFrameArgs.GetErrorMessage(A_0);
+			text = DeviceFrameArgs.GetErrorMessage(code);
 		}
 		if (text != null)
 		{
-			q6Var.Value = text;
+			result.Value = text;
 		}
 		else
 		{
-			q6Var.Value = "";
+			result.Value = "";
 		}
-		return q6Var;
+		return result;
 	}
 	/// <summary>
 	/// As EventHub.DispatchCommand for the fields this link raises: the default field's text goes to
@@ -175,10 +175,10 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		}
 	}
 
-	public void LogAsync(object A_0, ReportField A_1, string A_2)
+	public void LogAsync(object sender, ReportField field, string message)
 	{
 		// Each message runs on its own thread, so listeners may receive messages out of order.
-		new Thread(new PageLoadRequest(this, A_1, A_2).Load).Start();
+		new Thread(new PageLoadRequest(this, field, message).Load).Start();
 	}
 
 	public event EventSourceBase.ChangeHandler3 StatusChanged2
@@ -187,27 +187,27 @@ public partial class SerialLink : EventSourceBase, IDisposable
 		// swap, the loop retries. The same pattern is used for every event below.
 		add
 		{
-			EventSourceBase.ChangeHandler3 x;
-			EventSourceBase.ChangeHandler3 x2 = changeInfo;
+			EventSourceBase.ChangeHandler3 previous;
+			EventSourceBase.ChangeHandler3 current = changeInfo;
 			do
 			{
-				x = x2;
-				EventSourceBase.ChangeHandler3 value2 = (EventSourceBase.ChangeHandler3)Delegate.Combine(x, value);
-				x2 = Interlocked.CompareExchange(ref changeInfo, value2, x);
+				previous = current;
+				EventSourceBase.ChangeHandler3 updated = (EventSourceBase.ChangeHandler3)Delegate.Combine(previous, value);
+				current = Interlocked.CompareExchange(ref changeInfo, updated, previous);
 			}
-			while (x2 != x);
+			while (current != previous);
 		}
 		remove
 		{
-			EventSourceBase.ChangeHandler3 x;
-			EventSourceBase.ChangeHandler3 x2 = changeInfo;
+			EventSourceBase.ChangeHandler3 previous;
+			EventSourceBase.ChangeHandler3 current = changeInfo;
 			do
 			{
-				x = x2;
-				EventSourceBase.ChangeHandler3 value2 = (EventSourceBase.ChangeHandler3)Delegate.Remove(x, value);
-				x2 = Interlocked.CompareExchange(ref changeInfo, value2, x);
+				previous = current;
+				EventSourceBase.ChangeHandler3 updated = (EventSourceBase.ChangeHandler3)Delegate.Remove(previous, value);
+				current = Interlocked.CompareExchange(ref changeInfo, updated, previous);
 			}
-			while (x2 != x);
+			while (current != previous);
 		}
 	}
 
@@ -215,27 +215,27 @@ public partial class SerialLink : EventSourceBase, IDisposable
 	{
 		add
 		{
-			EventSourceBase.ChangeArgs y;
-			EventSourceBase.ChangeArgs y2 = changeArgs;
+			EventSourceBase.ChangeArgs previous;
+			EventSourceBase.ChangeArgs current = changeArgs;
 			do
 			{
-				y = y2;
-				EventSourceBase.ChangeArgs value2 = (EventSourceBase.ChangeArgs)Delegate.Combine(y, value);
-				y2 = Interlocked.CompareExchange(ref changeArgs, value2, y);
+				previous = current;
+				EventSourceBase.ChangeArgs updated = (EventSourceBase.ChangeArgs)Delegate.Combine(previous, value);
+				current = Interlocked.CompareExchange(ref changeArgs, updated, previous);
 			}
-			while (y2 != y);
+			while (current != previous);
 		}
 		remove
 		{
-			EventSourceBase.ChangeArgs y;
-			EventSourceBase.ChangeArgs y2 = changeArgs;
+			EventSourceBase.ChangeArgs previous;
+			EventSourceBase.ChangeArgs current = changeArgs;
 			do
 			{
-				y = y2;
-				EventSourceBase.ChangeArgs value2 = (EventSourceBase.ChangeArgs)Delegate.Remove(y, value);
-				y2 = Interlocked.CompareExchange(ref changeArgs, value2, y);
+				previous = current;
+				EventSourceBase.ChangeArgs updated = (EventSourceBase.ChangeArgs)Delegate.Remove(previous, value);
+				current = Interlocked.CompareExchange(ref changeArgs, updated, previous);
 			}
-			while (y2 != y);
+			while (current != previous);
 		}
 	}
 
@@ -243,27 +243,27 @@ public partial class SerialLink : EventSourceBase, IDisposable
 	{
 		add
 		{
-			EventSourceBase.CancelHandler ab;
-			EventSourceBase.CancelHandler ab2 = errorRaised;
+			EventSourceBase.CancelHandler previous;
+			EventSourceBase.CancelHandler current = errorRaised;
 			do
 			{
-				ab = ab2;
-				EventSourceBase.CancelHandler value2 = (EventSourceBase.CancelHandler)Delegate.Combine(ab, value);
-				ab2 = Interlocked.CompareExchange(ref errorRaised, value2, ab);
+				previous = current;
+				EventSourceBase.CancelHandler updated = (EventSourceBase.CancelHandler)Delegate.Combine(previous, value);
+				current = Interlocked.CompareExchange(ref errorRaised, updated, previous);
 			}
-			while (ab2 != ab);
+			while (current != previous);
 		}
 		remove
 		{
-			EventSourceBase.CancelHandler ab;
-			EventSourceBase.CancelHandler ab2 = errorRaised;
+			EventSourceBase.CancelHandler previous;
+			EventSourceBase.CancelHandler current = errorRaised;
 			do
 			{
-				ab = ab2;
-				EventSourceBase.CancelHandler value2 = (EventSourceBase.CancelHandler)Delegate.Remove(ab, value);
-				ab2 = Interlocked.CompareExchange(ref errorRaised, value2, ab);
+				previous = current;
+				EventSourceBase.CancelHandler updated = (EventSourceBase.CancelHandler)Delegate.Remove(previous, value);
+				current = Interlocked.CompareExchange(ref errorRaised, updated, previous);
 			}
-			while (ab2 != ab);
+			while (current != previous);
 		}
 	}
 
@@ -271,27 +271,27 @@ public partial class SerialLink : EventSourceBase, IDisposable
 	{
 		add
 		{
-			EventSourceBase.MessageHandler ah;
-			EventSourceBase.MessageHandler ah2 = logSink;
+			EventSourceBase.MessageHandler previous;
+			EventSourceBase.MessageHandler current = logSink;
 			do
 			{
-				ah = ah2;
-				EventSourceBase.MessageHandler value2 = (EventSourceBase.MessageHandler)Delegate.Combine(ah, value);
-				ah2 = Interlocked.CompareExchange(ref logSink, value2, ah);
+				previous = current;
+				EventSourceBase.MessageHandler updated = (EventSourceBase.MessageHandler)Delegate.Combine(previous, value);
+				current = Interlocked.CompareExchange(ref logSink, updated, previous);
 			}
-			while (ah2 != ah);
+			while (current != previous);
 		}
 		remove
 		{
-			EventSourceBase.MessageHandler ah;
-			EventSourceBase.MessageHandler ah2 = logSink;
+			EventSourceBase.MessageHandler previous;
+			EventSourceBase.MessageHandler current = logSink;
 			do
 			{
-				ah = ah2;
-				EventSourceBase.MessageHandler value2 = (EventSourceBase.MessageHandler)Delegate.Remove(ah, value);
-				ah2 = Interlocked.CompareExchange(ref logSink, value2, ah);
+				previous = current;
+				EventSourceBase.MessageHandler updated = (EventSourceBase.MessageHandler)Delegate.Remove(previous, value);
+				current = Interlocked.CompareExchange(ref logSink, updated, previous);
 			}
-			while (ah2 != ah);
+			while (current != previous);
 		}
 	}
 
@@ -299,27 +299,27 @@ public partial class SerialLink : EventSourceBase, IDisposable
 	{
 		add
 		{
-			EventSourceBase.CompletedHandler ado;
-			EventSourceBase.CompletedHandler ado2 = completed;
+			EventSourceBase.CompletedHandler previous;
+			EventSourceBase.CompletedHandler current = completed;
 			do
 			{
-				ado = ado2;
-				EventSourceBase.CompletedHandler value2 = (EventSourceBase.CompletedHandler)Delegate.Combine(ado, value);
-				ado2 = Interlocked.CompareExchange(ref completed, value2, ado);
+				previous = current;
+				EventSourceBase.CompletedHandler updated = (EventSourceBase.CompletedHandler)Delegate.Combine(previous, value);
+				current = Interlocked.CompareExchange(ref completed, updated, previous);
 			}
-			while (ado2 != ado);
+			while (current != previous);
 		}
 		remove
 		{
-			EventSourceBase.CompletedHandler ado;
-			EventSourceBase.CompletedHandler ado2 = completed;
+			EventSourceBase.CompletedHandler previous;
+			EventSourceBase.CompletedHandler current = completed;
 			do
 			{
-				ado = ado2;
-				EventSourceBase.CompletedHandler value2 = (EventSourceBase.CompletedHandler)Delegate.Remove(ado, value);
-				ado2 = Interlocked.CompareExchange(ref completed, value2, ado);
+				previous = current;
+				EventSourceBase.CompletedHandler updated = (EventSourceBase.CompletedHandler)Delegate.Remove(previous, value);
+				current = Interlocked.CompareExchange(ref completed, updated, previous);
 			}
-			while (ado2 != ado);
+			while (current != previous);
 		}
 	}
 }
