@@ -3,28 +3,28 @@ using Sydeto.P10if;
 
 public partial class FobController : EventSourceBase, IDisposable
 {
-    public bool ParseFrame(string A_0)
+    public bool ParseFrame(string frame)
     {
         eFobType linkedType = default(eFobType);
         new ValueErrorScope<string>();
         bool result = false;
 
-        if (A_0 == null || A_0.Length < 60)
+        if (frame == null || frame.Length < 60)
         {
             return result;
         }
 
-        SetVersion(Convert.ToInt32(A_0.Substring(0, 4), 16));
-        retryCount = Convert.ToInt32(A_0.Substring(24, 4), 16);
-        Port = Convert.ToInt32(A_0.Substring(50, 2), 16);
-        SetFlags(Convert.ToInt32(A_0.Substring(54, 2), 16));
-        SubStatusCode = Convert.ToInt32(A_0.Substring(16, 8), 16);
-        Kind = (eFobType)Convert.ToInt32(A_0.Substring(4, 2), 16);
-        SetSerial(A_0.Substring(6, 2));
+        SetVersion(Convert.ToInt32(frame.Substring(0, 4), 16));
+        retryCount = Convert.ToInt32(frame.Substring(24, 4), 16);
+        Port = Convert.ToInt32(frame.Substring(50, 2), 16);
+        SetFlags(Convert.ToInt32(frame.Substring(54, 2), 16));
+        SubStatusCode = Convert.ToInt32(frame.Substring(16, 8), 16);
+        Kind = (eFobType)Convert.ToInt32(frame.Substring(4, 2), 16);
+        SetSerial(frame.Substring(6, 2));
 
-        if (A_0.Length > 49)
+        if (frame.Length > 49)
         {
-            Level = Convert.ToInt32(A_0.Substring(44, 6), 16);
+            Level = Convert.ToInt32(frame.Substring(44, 6), 16);
         }
         else
         {
@@ -37,34 +37,34 @@ public partial class FobController : EventSourceBase, IDisposable
             Level = -1;
         }
 
-        if (A_0.Length > 33)
+        if (frame.Length > 33)
         {
-            SetTag(A_0.Substring(32, 2));
+            SetTag(frame.Substring(32, 2));
         }
         else
         {
             SetTag("00");
         }
 
-        if (A_0.Length > 35)
+        if (frame.Length > 35)
         {
-            Holder = (ExportStatus)Convert.ToInt32(A_0.Substring(34, 2), 16);
+            Holder = (ExportStatus)Convert.ToInt32(frame.Substring(34, 2), 16);
         }
         else
         {
             Holder = ExportStatus.Status0;
         }
-        Total = Convert.ToInt32(A_0.Substring(36, 4), 16);
+        Total = Convert.ToInt32(frame.Substring(36, 4), 16);
 
-        if (A_0.Length > 43)
+        if (frame.Length > 43)
         {
-            SetData(A_0.Substring(40, 4));
+            SetData(frame.Substring(40, 4));
         }
         else
         {
             SetData("0000");
         }
-        TimeoutMs = Convert.ToInt32(A_0.Substring(56, 4), 16);
+        TimeoutMs = Convert.ToInt32(frame.Substring(56, 4), 16);
 
         // These five key types always get a write count of 0, whatever the frame holds at 60-63.
         if (GetFobType() == eFobType.C5 || GetFobType() == eFobType.D5 || GetFobType() == eFobType.D5i
@@ -72,20 +72,20 @@ public partial class FobController : EventSourceBase, IDisposable
         {
             WriteCount = 0;
         }
-        else if (A_0.Length < 64)
+        else if (frame.Length < 64)
         {
             return result;
         }
         else
         {
-            WriteCount = Convert.ToInt32(A_0.Substring(60, 4), 16);
+            WriteCount = Convert.ToInt32(frame.Substring(60, 4), 16);
         }
 
-        PortState = Convert.ToInt32(A_0.Substring(8, 8), 16);
+        PortState = Convert.ToInt32(frame.Substring(8, 8), 16);
         // The title joins serial, tag and data, for example "01" + "00" + "0000" gives "01000000".
         Title = GetSerial() + GetTag() + GetData();
 
-        if (A_0.Length < 72)
+        if (frame.Length < 72)
         {
             Width = 0;
             Height = 0;
@@ -93,22 +93,22 @@ public partial class FobController : EventSourceBase, IDisposable
         }
         else
         {
-            Width = Convert.ToInt32(A_0.Substring(64, 2), 16);
+            Width = Convert.ToInt32(frame.Substring(64, 2), 16);
             // The frame carries height in tens, so hex "0012" (18) is stored as 180.
-            Height = Convert.ToInt32(A_0.Substring(66, 4), 16) * 10;
-            Depth = Convert.ToInt32(A_0.Substring(70, 2), 16);
+            Height = Convert.ToInt32(frame.Substring(66, 4), 16) * 10;
+            Depth = Convert.ToInt32(frame.Substring(70, 2), 16);
         }
 
         // The linked type is decoded only when no parent session is set; otherwise it is None and
         // Parent is cleared.
-        if (A_0.Length < 74 || ParentSession != null)
+        if (frame.Length < 74 || ParentSession != null)
         {
             FobType = eFobType.None;
             Parent = null;
         }
         else
         {
-            linkedType = (eFobType)Convert.ToInt32(A_0.Substring(72, 2), 16);
+            linkedType = (eFobType)Convert.ToInt32(frame.Substring(72, 2), 16);
             if (linkedType == 0)
             {
                 FobType = linkedType;
@@ -143,14 +143,14 @@ public partial class FobController : EventSourceBase, IDisposable
             }
         }
 
-        if (A_0.Length >= 84)
+        if (frame.Length >= 84)
         {
-            Description = DecodeHex(A_0.Substring(74, 10));
+            Description = DecodeHex(frame.Substring(74, 10));
         }
 
         // Frames of 84 to 95 characters succeed here, so model, timestamp and the counters below
         // keep their earlier values.
-        if (A_0.Length < 96)
+        if (frame.Length < 96)
         {
             result = true;
             return result;
@@ -161,7 +161,7 @@ public partial class FobController : EventSourceBase, IDisposable
         if ((GetFobType() == eFobType.C5R && GetVersion2() >= 313)
             || (GetFobType() == eFobType.D5R && GetVersion2() >= 315))
         {
-            Model = A_0.Substring(44, 6);
+            Model = frame.Substring(44, 6);
         }
         else
         {
@@ -171,25 +171,25 @@ public partial class FobController : EventSourceBase, IDisposable
         if (GetFobType() == eFobType.D5 || GetFobType() == eFobType.D5i || GetFobType() == eFobType.C5
             || GetFobType() == eFobType.C5R || GetFobType() == eFobType.D5R)
         {
-            if (A_0.Length >= 104)
+            if (frame.Length >= 104)
             {
-                SetTimestamp(EventSourceBase.HexToDateTime(A_0.Substring(96, 8)));
+                SetTimestamp(EventSourceBase.HexToDateTime(frame.Substring(96, 8)));
             }
         }
 
-        ErrorCount = Convert.ToInt32(A_0.Substring(92, 4), 16);
+        ErrorCount = Convert.ToInt32(frame.Substring(92, 4), 16);
         ReadCount = 0;
 
         // For these types, characters 92-95 are also split into two-digit firmware and serial
         // strings, and ReadCount stays 0.
         if (GetFobType() == eFobType.Core || GetFobType() == eFobType.C50R || GetFobType() == eFobType.L55S)
         {
-            FirmwareVersion = A_0.Substring(92, 2);
-            SerialNumber = A_0.Substring(94, 2);
+            FirmwareVersion = frame.Substring(92, 2);
+            SerialNumber = frame.Substring(94, 2);
         }
         else
         {
-            ReadCount = Convert.ToInt32(A_0.Substring(88, 4), 16);
+            ReadCount = Convert.ToInt32(frame.Substring(88, 4), 16);
         }
 
         result = true;
@@ -201,9 +201,9 @@ public partial class FobController : EventSourceBase, IDisposable
         return lastActivity;
     }
 
-    public void SetTimestamp(DateTime A_0)
+    public void SetTimestamp(DateTime value)
     {
-        lastActivity = A_0;
+        lastActivity = value;
     }
 
     public int GetVersion2()
@@ -211,9 +211,9 @@ public partial class FobController : EventSourceBase, IDisposable
         return pendingCount;
     }
 
-    public void SetVersion(int A_0)
+    public void SetVersion(int value)
     {
-        pendingCount = A_0;
+        pendingCount = value;
     }
 
     public string GetLabel()
@@ -221,9 +221,9 @@ public partial class FobController : EventSourceBase, IDisposable
         return label2;
     }
 
-    public void SetLabel(string A_0)
+    public void SetLabel(string value)
     {
-        label2 = A_0;
+        label2 = value;
     }
 
     public string GetSerial()
@@ -231,9 +231,9 @@ public partial class FobController : EventSourceBase, IDisposable
         return label3;
     }
 
-    public void SetSerial(string A_0)
+    public void SetSerial(string value)
     {
-        label3 = A_0;
+        label3 = value;
     }
 
     public int GetFlags()
@@ -241,9 +241,9 @@ public partial class FobController : EventSourceBase, IDisposable
         return flags;
     }
 
-    public void SetFlags(int A_0)
+    public void SetFlags(int value)
     {
-        flags = A_0;
+        flags = value;
     }
 
     public string GetData()
@@ -251,9 +251,9 @@ public partial class FobController : EventSourceBase, IDisposable
         return data;
     }
 
-    public void SetData(string A_0)
+    public void SetData(string value)
     {
-        data = A_0;
+        data = value;
     }
 
     public string GetTag()
@@ -261,9 +261,9 @@ public partial class FobController : EventSourceBase, IDisposable
         return feedName;
     }
 
-    public void SetTag(string A_0)
+    public void SetTag(string value)
     {
-        feedName = A_0;
+        feedName = value;
     }
 
     public eFobType GetFobType()
