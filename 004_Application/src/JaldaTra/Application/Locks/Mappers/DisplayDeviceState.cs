@@ -1,28 +1,20 @@
-namespace JaldaTra.Application.Locks.Mappers
+namespace JaldaTra.Application.Locks.Mappers;
+
+public enum DisplayDeviceState
 {
     /// <summary>
-    /// <paramref name="DisplayDeviceState"/> enum class.
+    /// Draft is 0, the default for an unset state.
     /// </summary>
-    public enum DisplayDeviceState : uint
-    {
-        /// <summary>
-        /// DeviceInformation::None.
-        /// </summary>
-        None,
-
-        /// <summary>
-        /// DeviceInformation::InUser.
-        /// </summary>
-        InUser,
-
-        /// <summary>
-        /// DeviceInformation::InNuOtherMobile.
-        /// </summary>
-        InNuOtherMobile,
-
-        /// <summary>
-        /// DeviceInformation::InUseOtherPremise.
-        /// </summary>
-        InUseOtherPremise,
-    }
+    Draft,
+    ChangesPlanned,
+    ProgrammingPrepared,
+    Programmed,
+    ClearingPlanned,
+    ClearingPending,
+    ClearingPrepared,
+    ProgrammingPending,
+    ClearingIncomplete,
+    ProgrammingIncomplete,
+    NotConnected, // an online device's link state, shown by the devices page (002 LockMappers, DevicesPageViewModel.11)
+    Connected,    // an online device's link state, shown by the devices page (002 DevicesPageViewModel.11)
 }
