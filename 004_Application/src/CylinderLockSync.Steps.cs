@@ -2,9 +2,9 @@ using JaldaTra.Domain.Common;
 using JaldaTra.Domain.Locks.Create;
 
 /// <summary>
-/// The steps CylinderLockSync's update, removal and addition plans queue (CylinderLockSync.6.cs),
-/// each running the request object that CylinderLockSync.8-.10 declare for it. The first commit
-/// called these steps without declaring them.
+/// The steps CylinderLockSync's update, removal and addition plans queue
+/// (CylinderLockSync.DeviceUpdates.cs), each running the request object that
+/// CylinderLockSync.Closures.cs, .StepClosures.cs and .RefreshCylinder.cs declare for it.
 /// </summary>
 public partial class CylinderLockSync
 {

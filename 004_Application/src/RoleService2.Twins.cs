@@ -4,8 +4,8 @@ using JaldaTra.Shared;
 using JaldaTra.Shared.Roles;
 using System.Linq;
 
-// Moved out of RoleService2.4.cs: twins of LoadRoles() in RoleService2.Linq.cs and of
-// LoadSummary() in RoleService2.5.cs (same names and parameters, other results).
+// Moved out of RoleService2.UserRoles.cs: twins of LoadRoles() in RoleService2.Linq.cs and of
+// LoadSummary() in RoleService2.Paging.cs (same names and parameters, other results).
 public partial class RoleService2 : IRoleRepository
 {
     public async Task<IEnumerable<DataRecord>> LoadRoles()
