@@ -4,7 +4,7 @@ namespace JaldaTra.Application.Programming;
 
 /// <summary>
 /// A lock the programming cannot handle: its firmware is older than the minimum it suggests, or its
-/// type is not supported at all. Raised by the device layer (issue #8) through
+/// type is not supported at all. Raised by the device layer through
 /// IHardwareProgrammingEventNotifier.UnsupportedLockConnected.
 /// </summary>
 public class UnsupportedLockConnectedEventArgs(
