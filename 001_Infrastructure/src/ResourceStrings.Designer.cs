@@ -33,8 +33,6 @@ internal partial class ResourceStrings {
     
     internal static global::System.Resources.ResourceManager GetResourceManager() => ResourceManager;
     
-    internal static global::System.Resources.ResourceManager wg() => ResourceManager;
-    
     /// <summary>
     ///   Overrides the current thread's CurrentUICulture property for all
     ///   resource lookups using this strongly typed resource class.

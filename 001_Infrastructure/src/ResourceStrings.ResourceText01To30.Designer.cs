@@ -10,122 +10,122 @@
 internal partial class ResourceStrings {
 
     internal static string ResourceText01() {
-        return wg().GetString(EnabledGate.DecodeString("", 6, "0WNZT368CEQ0553VTNN9V5RNQVHP5RNIAIQLTWJWNUAGZNSCWQC77KG"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 6, "0WNZT368CEQ0553VTNN9V5RNQVHP5RNIAIQLTWJWNUAGZNSCWQC77KG"), resourceCulture);
     }
 
     internal static string ResourceText02() {
-        return wg().GetString(EnabledGate.DecodeString("", 17, "H1OEXRL02TBUVKZRBNRVUFIZMQFX3RGVCY2KGC4HWLSRYMIY"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 17, "H1OEXRL02TBUVKZRBNRVUFIZMQFX3RGVCY2KGC4HWLSRYMIY"), resourceCulture);
     }
 
     internal static string ResourceText03() {
-        return wg().GetString(EnabledGate.DecodeString("", 8, "FNW2S01B2N7652BJ29OOU469B2SOVHMD1YXUHS4TK63KQ6Y8SLZ1"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 8, "FNW2S01B2N7652BJ29OOU469B2SOVHMD1YXUHS4TK63KQ6Y8SLZ1"), resourceCulture);
     }
 
     internal static string ResourceText04() {
-        return wg().GetString(EnabledGate.DecodeString("", 1, "QJVRMDD4535JO2RFGW3YLZZKXLMA5JNOUAPJNLX8U25H21D0MW552ZAXP"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 1, "QJVRMDD4535JO2RFGW3YLZZKXLMA5JNOUAPJNLX8U25H21D0MW552ZAXP"), resourceCulture);
     }
 
     internal static string ResourceText05() {
-        return wg().GetString(EnabledGate.DecodeString("", 3, "K10WIYEU3AE95LNMSI75BNUFPAWT1I9WKJ2OH35KR4X8TZ7NDMG"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 3, "K10WIYEU3AE95LNMSI75BNUFPAWT1I9WKJ2OH35KR4X8TZ7NDMG"), resourceCulture);
     }
 
     internal static string ResourceText06() {
-        return wg().GetString(EnabledGate.DecodeString("", 10, "ZUDV4SEDAQWWY2J9QFMHHQVELH9YOU2URG59F5Y697U487RHMQNKO"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 10, "ZUDV4SEDAQWWY2J9QFMHHQVELH9YOU2URG59F5Y697U487RHMQNKO"), resourceCulture);
     }
 
     internal static string ResourceText07() {
-        return wg().GetString(EnabledGate.DecodeString("", 19, "8L6P715RRGMMHK2VQ5ZZ8IGHMNKQHSJHNF4SLVVLXDLGLDP1N0RLVXH8B5W27"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 19, "8L6P715RRGMMHK2VQ5ZZ8IGHMNKQHSJHNF4SLVVLXDLGLDP1N0RLVXH8B5W27"), resourceCulture);
     }
 
     internal static string ResourceText08() {
-        return wg().GetString(EnabledGate.DecodeString("", 8, "NHD5DPJSQUV041PYC3WJDCCU3TM2GPKQAJXPPRCWLXCCJUKQ7775P"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 8, "NHD5DPJSQUV041PYC3WJDCCU3TM2GPKQAJXPPRCWLXCCJUKQ7775P"), resourceCulture);
     }
 
     internal static string ResourceText09() {
-        return wg().GetString(EnabledGate.DecodeString("", 5, "D50I7LS3F5EW0DJUT3VGGFNHC9OKKTTB1CV08Y62DOT2S17RVMDDW53B7RIG"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 5, "D50I7LS3F5EW0DJUT3VGGFNHC9OKKTTB1CV08Y62DOT2S17RVMDDW53B7RIG"), resourceCulture);
     }
 
     internal static string ResourceText10() {
-        return wg().GetString(EnabledGate.DecodeString("", 15, "ZFQG0QS1AXMICVRX3UNI6Q3QKFZXSZCOTHWGE9SGKIFR5KUJY"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 15, "ZFQG0QS1AXMICVRX3UNI6Q3QKFZXSZCOTHWGE9SGKIFR5KUJY"), resourceCulture);
     }
 
     internal static string ResourceText11() {
-        return wg().GetString(EnabledGate.DecodeString("", 15, "8I20LV5JBZ4T6O81K94Q4OPJGJPPQRB6HPOM15EV271IS4NQYMNL5DR"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 15, "8I20LV5JBZ4T6O81K94Q4OPJGJPPQRB6HPOM15EV271IS4NQYMNL5DR"), resourceCulture);
     }
 
     internal static string ResourceText12() {
-        return wg().GetString(EnabledGate.DecodeString("", 15, "RNBCVENEZ1RSUTHRQ789MBWBMW0AL9DL36K08QH3RHRHALT421IK"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 15, "RNBCVENEZ1RSUTHRQ789MBWBMW0AL9DL36K08QH3RHRHALT421IK"), resourceCulture);
     }
 
     internal static string ResourceText13() {
-        return wg().GetString(EnabledGate.DecodeString("", 17, "N4J2V1HUZN515JJU0HVB2FOJQMGL30H2D0O7VPS6CUBF1BOZ1OKP09INU"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 17, "N4J2V1HUZN515JJU0HVB2FOJQMGL30H2D0O7VPS6CUBF1BOZ1OKP09INU"), resourceCulture);
     }
 
     internal static string ResourceText14() {
-        return wg().GetString(EnabledGate.DecodeString("", 6, "ZKG8ZOHYMH930OQZ5JVH3Y9U9ZRAYYCZLKI38D0M02SVVRZ62HYMJ7YV4"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 6, "ZKG8ZOHYMH930OQZ5JVH3Y9U9ZRAYYCZLKI38D0M02SVVRZ62HYMJ7YV4"), resourceCulture);
     }
 
     internal static string ResourceText15() {
-        return wg().GetString(EnabledGate.DecodeString("", 18, "3K822L5GWJM2KF3XJBXPGMYYMOOR5SDCPL2E3FJA7RLJE1YPM1IERTXHOAY4PG"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 18, "3K822L5GWJM2KF3XJBXPGMYYMOOR5SDCPL2E3FJA7RLJE1YPM1IERTXHOAY4PG"), resourceCulture);
     }
 
     internal static string ResourceText16() {
-        return wg().GetString(EnabledGate.DecodeString("", 12, "EMFAQ1RVH6N37MH7Y1FKVGZO1NR4H71750NKV8L3XCMOH99P9RDSDWO62OBUZE"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 12, "EMFAQ1RVH6N37MH7Y1FKVGZO1NR4H71750NKV8L3XCMOH99P9RDSDWO62OBUZE"), resourceCulture);
     }
 
     internal static string ResourceText17() {
-        return wg().GetString(EnabledGate.DecodeString("", 18, "5NS9KQ156XTKKHZDCM44ECIK36OQ5NXR13TD46BN54WEF26I"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 18, "5NS9KQ156XTKKHZDCM44ECIK36OQ5NXR13TD46BN54WEF26I"), resourceCulture);
     }
 
     internal static string ResourceText18() {
-        return wg().GetString(EnabledGate.DecodeString("", 18, "D8ZSFTMA2IZBG6FPFYOVI22K360C1RFG46UJ8PX9IZKCOP71J4Z1BU"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 18, "D8ZSFTMA2IZBG6FPFYOVI22K360C1RFG46UJ8PX9IZKCOP71J4Z1BU"), resourceCulture);
     }
 
     internal static string ResourceText19() {
-        return wg().GetString(EnabledGate.DecodeString("", 10, "U4F4IV2DQT9ZSD5QWNLQAP71WPK9AJWTE8O2ZBDIP4PQJ78HZ3Y2NDES7T4E"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 10, "U4F4IV2DQT9ZSD5QWNLQAP71WPK9AJWTE8O2ZBDIP4PQJ78HZ3Y2NDES7T4E"), resourceCulture);
     }
 
     internal static string ResourceText20() {
-        return wg().GetString(EnabledGate.DecodeString("", 13, "LZUJ637DETWGNDNSX8E3W9V8YCLBXRT4S69IKIGVZSUDWTP49SUR9ZWRZ0"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 13, "LZUJ637DETWGNDNSX8E3W9V8YCLBXRT4S69IKIGVZSUDWTP49SUR9ZWRZ0"), resourceCulture);
     }
 
     internal static string ResourceText21() {
-        return wg().GetString(EnabledGate.DecodeString("", 2, "76MP2BQ29VHCMAIV8HLVT4F34TXJHOU0UTGEZFNXOWJYITRM7892M8XMBG5SB02"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 2, "76MP2BQ29VHCMAIV8HLVT4F34TXJHOU0UTGEZFNXOWJYITRM7892M8XMBG5SB02"), resourceCulture);
     }
 
     internal static string ResourceText22() {
-        return wg().GetString(EnabledGate.DecodeString("", 12, "TK8OTNXXK880XHR0Y8ZOKWCRMYRYSUAJX7OLH6QQP8T384XP02XZJQ8VQYRB"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 12, "TK8OTNXXK880XHR0Y8ZOKWCRMYRYSUAJX7OLH6QQP8T384XP02XZJQ8VQYRB"), resourceCulture);
     }
 
     internal static string ResourceText23() {
-        return wg().GetString(EnabledGate.DecodeString("", 14, "3MA6NW0E6G7IK5R7XOKT8B7BI226N5C0GYND57WVCB61HTQCVCF5H"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 14, "3MA6NW0E6G7IK5R7XOKT8B7BI226N5C0GYND57WVCB61HTQCVCF5H"), resourceCulture);
     }
 
     internal static string ResourceText24() {
-        return wg().GetString(EnabledGate.DecodeString("", 18, "OF14RM7TMHCZRXI37XHFJWCL5IL8PH57IRAU20M1PUGZEFD96P81R1P"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 18, "OF14RM7TMHCZRXI37XHFJWCL5IL8PH57IRAU20M1PUGZEFD96P81R1P"), resourceCulture);
     }
 
     internal static string ResourceText25() {
-        return wg().GetString(EnabledGate.DecodeString("", 8, "7SBN2C26F1L21NKBA2Y7NXCPKM8ZHA19ZC5K6HE9RX5V77A6O7MTU3CGVTK3QG"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 8, "7SBN2C26F1L21NKBA2Y7NXCPKM8ZHA19ZC5K6HE9RX5V77A6O7MTU3CGVTK3QG"), resourceCulture);
     }
 
     internal static string ResourceText26() {
-        return wg().GetString(EnabledGate.DecodeString("", 8, "72UKRZGLVHWYHYYDY2O788AW88Y9XLTPJI6F16HC3C40IN6VZB7QCK"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 8, "72UKRZGLVHWYHYYDY2O788AW88Y9XLTPJI6F16HC3C40IN6VZB7QCK"), resourceCulture);
     }
 
     internal static string ResourceText27() {
-        return wg().GetString(EnabledGate.DecodeString("", 15, "QMML1HO9KEGHYW3LPY9471SN5XYH0WN9KLXBGO1E2697DZFC8WEELUF"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 15, "QMML1HO9KEGHYW3LPY9471SN5XYH0WN9KLXBGO1E2697DZFC8WEELUF"), resourceCulture);
     }
 
     internal static string ResourceText28() {
-        return wg().GetString(EnabledGate.DecodeString("", 9, "AL4PA09GX3SBHZ7WI9K84NY1YBHW7BRSATR2OYUEI2NBBO61"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 9, "AL4PA09GX3SBHZ7WI9K84NY1YBHW7BRSATR2OYUEI2NBBO61"), resourceCulture);
     }
 
     internal static string ResourceText29() {
-        return wg().GetString(EnabledGate.DecodeString("", 13, "GLW1LS9DNKZP015ETORQLGWY5RLJIM4ZKZNM1JHSOF06CCAZ175M45LJ"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 13, "GLW1LS9DNKZP015ETORQLGWY5RLJIM4ZKZNM1JHSOF06CCAZ175M45LJ"), resourceCulture);
     }
 
     internal static string ResourceText30() {
-        return wg().GetString(EnabledGate.DecodeString("", 9, "UYA41K41AZT647Y2HWH98EVJ37BFOA12RXD89MA2WIMQ00Z7MH5I"), resourceCulture);
+        return GetResourceManager().GetString(EnabledGate.DecodeString("", 9, "UYA41K41AZT647Y2HWH98EVJ37BFOA12RXD89MA2WIMQ00Z7MH5I"), resourceCulture);
     }
 }
