@@ -82,7 +82,7 @@ internal class ScheduledPipeline : QueueProcessor<LockRequest>
             new FinishStep(appContext, Context(), false),
             new TimeOfDayExpiry(scheduledTime),
             new TimeZoneBlocklistSyncOperation(input, ops, lockCatalog, timeZonesProvider, blocklistsProvider),
-            new b4(input, ops, Context(), appContext, pageIndex),
+            new PacketTransferStep(input, ops, Context(), appContext, pageIndex),
             new FinishSetupStep(input, cacheOptions, appContext, Context())
         ];
     }

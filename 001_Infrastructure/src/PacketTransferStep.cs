@@ -12,7 +12,7 @@ using JaldaTra.Shared.Locks;
 /// <param name="events">Event source of the run.</param>
 /// <param name="appContext">Session of the programming key.</param>
 /// <param name="registration">Backend record of the lock versions.</param>
-internal sealed class b4(
+internal sealed class PacketTransferStep(
     LockRequest config,
     PageSource pageSource,
     IClientEvents events,
