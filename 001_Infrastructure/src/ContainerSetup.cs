@@ -89,7 +89,7 @@ public static partial class ContainerSetup
         builder.RegisterType<NetworkSource>().As<INetworkStatus>();
         builder.RegisterType<UriSchemeRegistrar>().As<SchemeRegistrarBase>().SingleInstance();
         builder.RegisterType<PipeNotifier>().As<CallbackListener>().SingleInstance();
-        builder.RegisterType<FeatureSettings2>().As<IFlagProvider>();
+        builder.RegisterType<ProductionBuildFlag>().As<IFlagProvider>();
         builder.RegisterType<LanguageCatalog>().As<ILanguageCatalog>();
         RegisterUndeclared(builder);
     }

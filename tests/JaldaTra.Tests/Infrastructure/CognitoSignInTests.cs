@@ -31,7 +31,7 @@ public class CognitoSignInTests : IDisposable
 		var helper = new SecureStringHelper();
 		ICognitoAuthService service = new CognitoAuthService(new ClientSession(session, new CacheRefresher(session)), session, helper,
 			new AmazonCognitoIdentityProviderClient(new AnonymousAWSCredentials(), RegionEndpoint.EUCentral1), new WeakReferenceMessenger(),
-			new ReachabilityChecker(new NetworkSource()), new FeatureSettings2(new ConfigurationBuilder().Build()), new SrpAuthenticator());
+			new ReachabilityChecker(new NetworkSource()), new ProductionBuildFlag(new ConfigurationBuilder().Build()), new SrpAuthenticator());
 		service.SetEnvironment(CognitoEnvironment.Frankfurt);
 
 		var signup = await service.SignUp(CognitoEnvironment.Frankfurt, "anna", "anna@example.org", "Secret-123");

@@ -3,9 +3,9 @@ using Microsoft.Extensions.Configuration;
 /// <summary>
 /// A type for providing a switch read from the configuration
 /// </summary>
-internal class FeatureSettings2 : IFlagProvider {
+internal class ProductionBuildFlag : IFlagProvider {
     private readonly IConfiguration _configuration;
-    public FeatureSettings2(IConfiguration configuration) {
+    public ProductionBuildFlag(IConfiguration configuration) {
         _configuration = configuration;
     }
 
