@@ -4,9 +4,9 @@ using JaldaTra.Domain.Roles.Get;
 using JaldaTra.Shared.Roles;
 
 /// <summary>
-/// The role reads of RoleService2 (lists, pages, roles of a user or premise), under which
+/// The role reads of RoleRepository (lists, pages, roles of a user or premise), under which
 /// ServiceRegistry registers it and BlocklistCatalog and PremiseShareService take it. Written
-/// from RoleService2's public members, which the first commit declared without the interface.
+/// from RoleRepository's public members, which the first commit declared without the interface.
 /// </summary>
 public interface IRoleRepository
 {

@@ -20,7 +20,7 @@ public static class ServiceRegistry
         // interface and not the class. With no lifetime call, Autofac builds a new instance on
         // every resolve.
         builder.RegisterType<PremiseService>().As<IDeviceRepository>();
-        builder.RegisterType<RoleService2>().As<IRoleRepository>();
+        builder.RegisterType<RoleRepository>().As<IRoleRepository>();
         builder.RegisterType<RoleService>().As<IResourceStore>();
         builder.RegisterType<PremiseQueries>().As<IPremiseQueries>();
         builder.RegisterType<PremiseUpdater>().As<IKeyUpdater>();

@@ -37,10 +37,10 @@ public class RoleJobTests
 	// The role services as the container builds them, over 001's RolesClient (and PremisesService).
 	static RoleService Roles(Server server, params string[] rights) => new(new RolesClient(Backend(server)), new Rights(rights));
 
-	static RoleService2 RoleQueries(Server server)
+	static RoleRepository RoleQueries(Server server)
 	{
 		var backend = Backend(server);
-		return new RoleService2(new RolesClient(backend), new PremisesService(backend));
+		return new RoleRepository(new RolesClient(backend), new PremisesService(backend));
 	}
 
 	static string RolePage(string name, string? next) =>

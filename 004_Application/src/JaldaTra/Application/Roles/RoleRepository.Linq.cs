@@ -1,6 +1,6 @@
 using JaldaTra.Application.Roles;
 
-public partial class RoleService2 : IRoleRepository
+public partial class RoleRepository : IRoleRepository
 {
     public async Task<IEnumerable<RoleWithDetails>> LoadRoles()
     {

@@ -3,7 +3,7 @@ using JaldaTra.Domain.Roles;
 using JaldaTra.Domain.Roles.Get;
 using System.Collections.Concurrent;
 
-public partial class RoleService2(IRolesProvider rolesProvider, IPremisesProvider premisesProvider) : IRoleRepository
+public partial class RoleRepository(IRolesProvider rolesProvider, IPremisesProvider premisesProvider) : IRoleRepository
 {
     private readonly ConcurrentDictionary<Guid, IList<RoleSummary>> premisesByRole = new();
     private readonly IRolesProvider roleProvider = rolesProvider;

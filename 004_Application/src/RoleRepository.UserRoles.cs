@@ -4,7 +4,7 @@ using JaldaTra.Shared;
 using JaldaTra.Shared.Roles;
 using System.Linq;
 
-public partial class RoleService2 : IRoleRepository
+public partial class RoleRepository : IRoleRepository
 {
     public async Task<IEnumerable<RoleWithValidityPeriod>> SearchUserRoles(Guid userId, RoleType? roleType)
     {

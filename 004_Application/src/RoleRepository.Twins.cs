@@ -4,9 +4,9 @@ using JaldaTra.Shared;
 using JaldaTra.Shared.Roles;
 using System.Linq;
 
-// Moved out of RoleService2.UserRoles.cs: twins of LoadRoles() in RoleService2.Linq.cs and of
-// LoadSummary() in RoleService2.Paging.cs (same names and parameters, other results).
-public partial class RoleService2 : IRoleRepository
+// Moved out of RoleRepository.UserRoles.cs: twins of LoadRoles() in RoleRepository.Linq.cs and of
+// LoadSummary() in RoleRepository.Paging.cs (same names and parameters, other results).
+public partial class RoleRepository : IRoleRepository
 {
     public async Task<IEnumerable<DataRecord>> LoadRoles()
     {

@@ -8,7 +8,7 @@ using JaldaTra.Domain.Roles.Get;
 using JaldaTra.Shared.Roles;
 using JaldaTra.Application.Common;
 
-public partial class RoleService2 : IRoleRepository
+public partial class RoleRepository : IRoleRepository
 {
     public async Task<RoleWithDetails> GetRoleWithDetails(Guid roleId)
     {

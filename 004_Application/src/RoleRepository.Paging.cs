@@ -5,7 +5,7 @@ using JaldaTra.Domain.Roles.Update;
 using JaldaTra.Domain.Roles.Get;
 using JaldaTra.Application.Roles;
 
-public partial class RoleService2 : IRoleRepository
+public partial class RoleRepository : IRoleRepository
 {
     public async Task<IEnumerable<RoleWithDetails>> GetRolesList()
     {

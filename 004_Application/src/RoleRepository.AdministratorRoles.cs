@@ -6,7 +6,7 @@ using JaldaTra.Shared.Roles;
 /// user rights and user count (RoleMappings.ToRole). Written for the wizard, which reads them but
 /// did not declare them.
 /// </summary>
-public partial class RoleService2 : IRoleRepository
+public partial class RoleRepository : IRoleRepository
 {
     public async Task<IEnumerable<DataRecord>> GetAdministratorRolesAsync()
     {

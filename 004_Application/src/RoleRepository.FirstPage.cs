@@ -2,7 +2,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using JaldaTra.Domain.Roles.Get;
 
-public partial class RoleService2 : IRoleRepository
+public partial class RoleRepository : IRoleRepository
 {
     public async Task<RoleListResult> GetRoles(int pageSize)
     {

@@ -4,7 +4,7 @@ using JaldaTra.Shared;
 using JaldaTra.Shared.Roles;
 using JaldaTra.Application.Common;
 
-public partial class RoleService2 : IRoleRepository
+public partial class RoleRepository : IRoleRepository
 {
     public async Task<List<RoleWithDetails>> GetAllNonUserRights(RoleQueryParameters parameters)
     {

@@ -1,7 +1,7 @@
 using JaldaTra.Application.Roles;
 using JaldaTra.Domain.Roles.Get;
 
-public partial class RoleService2 : IRoleRepository
+public partial class RoleRepository : IRoleRepository
 {
     public async Task<IEnumerable<RoleWithDetails>> GetRoles(
         RoleQueryParameters parameters)
