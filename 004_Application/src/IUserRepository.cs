@@ -1,8 +1,8 @@
 using JaldaTra.Application.Users;
 
 /// <summary>
-/// The user reads of UserService2, under which ServiceRegistry registers it and KeyQueryService and
-/// PremiseShareService take it. Written from UserService2's public members, which the first commit
+/// The user reads of UserRepository, under which ServiceRegistry registers it and KeyQueryService and
+/// PremiseShareService take it. Written from UserRepository's public members, which the first commit
 /// declared without the interface.
 /// </summary>
 public interface IUserRepository

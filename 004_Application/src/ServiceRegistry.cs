@@ -32,7 +32,7 @@ public static class ServiceRegistry
         builder.RegisterType<LockHardwareService>().As<IDeviceRegistrationService>();
         builder.RegisterType<DeviceGateway>().As<ILockQueryService>();
         builder.RegisterType<OnlineModuleService>().As<ILockDisplayService>();
-        builder.RegisterType<UserService2>().As<IUserRepository>();
+        builder.RegisterType<UserRepository>().As<IUserRepository>();
         builder.RegisterType<LockGroupsService>().As<ILockGroupService>();
         builder.RegisterType<LockGroupService>().As<IPersistenceService>();
         builder.RegisterType<LockService>().As<ILockCommandService>();

@@ -12,7 +12,7 @@ public class KeyJobTests
 	private static readonly Guid RoleId = Guid.Parse("44444444-0000-0000-0000-000000000000");
 
 	private static KeyQueryService Service(FakeBackend backend) =>
-		new(new KeysApiClient(backend), new UserService2(new UsersProvider(backend, new()), new AllRoles()));
+		new(new KeysApiClient(backend), new UserRepository(new UsersProvider(backend, new()), new AllRoles()));
 
 	/// <summary>A user's keys of the asked type come back with the roles the backend holds for each.</summary>
 	[Fact]

@@ -10,7 +10,7 @@ using JaldaTra.Domain.Users.Get;
 /// </summary>
 /// <param name="usersProvider"><see cref="IUsersProvider"/></param>
 /// <param name="permissionChecker"><see cref="IPermissionChecker2"/></param>
-public class UserService2(IUsersProvider usersProvider, IPermissionChecker2 permissionChecker) : IUserRepository
+public class UserRepository(IUsersProvider usersProvider, IPermissionChecker2 permissionChecker) : IUserRepository
 {
     /// <summary>
     /// Get users who may manage programming keys
