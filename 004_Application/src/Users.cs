@@ -48,8 +48,8 @@ internal static class UserMapper
 		return new User(dto.Id, dto.Email, dto.FirstName, dto.LastName, string.Empty, string.Empty, string.Empty, string.Empty, dto.Language, string.Empty, dto.PhoneNumber, dto.Roles.Any(r => r.Type == RoleType.Admin), [], dto.State, [], []);
 	}
 
-	public static UserRole2 ToRoleAssignment(this UserRoleDto dto)
+	public static UserRole ToRoleAssignment(this UserRoleDto dto)
 	{
-		return new UserRole2(dto.Id, dto.Name, dto.Type, dto.LockGroups, dto.Locks, dto.LinkedRoles, dto.Permissions, ToPrivatePremise(dto.PrivatePremise), ToSharedPremise(dto.SharedPremise), dto.UserRights, dto.ValidityPeriod);
+		return new UserRole(dto.Id, dto.Name, dto.Type, dto.LockGroups, dto.Locks, dto.LinkedRoles, dto.Permissions, ToPrivatePremise(dto.PrivatePremise), ToSharedPremise(dto.SharedPremise), dto.UserRights, dto.ValidityPeriod);
 	}
 }

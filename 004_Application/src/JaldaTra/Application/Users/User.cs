@@ -21,7 +21,7 @@ public record User(
     List<string>? UserRights,
     UserState State,
     List<Guid>? RoleIds,
-    List<UserRole2>? Roles)
+    List<UserRole>? Roles)
 {
     /// <summary>
     /// Empty names still leave the ", " separator.

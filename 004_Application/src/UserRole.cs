@@ -5,7 +5,7 @@ using JaldaTra.Shared.Roles;
 /// <summary>
 /// A user role with its locks, lock groups, linked roles, permissions, premises and user rights.
 /// </summary>
-public record UserRole2(
+public record UserRole(
     Guid RoleId,
     string RoleName,
     RoleType RoleKind,
