@@ -40,7 +40,7 @@ public class PremiseQueries : IPremiseQueries
         return PremiseMapping.ToPremises(premisesResponse);
     }
 
-    public async Task<Pair2<List<PremiseSnapshot>>> GetPremisesPageWithTotalAsync(PaginationQueryParameters paginationQueryParameters)
+    public async Task<PageWithTotal<List<PremiseSnapshot>>> GetPremisesPageWithTotalAsync(PaginationQueryParameters paginationQueryParameters)
     {
         var premisesPaginatedResponse = await this.PremisesProvider.GetPremises(paginationQueryParameters);
 
@@ -51,7 +51,7 @@ public class PremiseQueries : IPremiseQueries
         // The second value is the total count minus the private sites kept from this page, so it
         // also counts every site on other pages. For example, a total of 40 with 3 private sites
         // on this page yields those 3 and 37.
-        return new Pair2<List<PremiseSnapshot>>(privatePremises, totalCount - privatePremises.Count);
+        return new PageWithTotal<List<PremiseSnapshot>>(privatePremises, totalCount - privatePremises.Count);
     }
 
     public async Task<List<PremiseType>> GetPremiseTypesAsync()

@@ -10,7 +10,7 @@ public interface IPremiseQueries
     /// Page and total come back together here; separate GetPremisesPageAsync and CountPremisesAsync
     /// calls are two independent reads.
     /// </summary>
-    Task<Pair2<List<PremiseSnapshot>>> GetPremisesPageWithTotalAsync(Domain.Common.PaginationQueryParameters paginationParams);
+    Task<PageWithTotal<List<PremiseSnapshot>>> GetPremisesPageWithTotalAsync(Domain.Common.PaginationQueryParameters paginationParams);
     Task<List<PremiseType>> GetPremiseTypesAsync();
     Task<int> CountPremiseTypesAsync();
     Task<List<TimeZoneMapping>> GetPremiseTimeZonesAsync();
