@@ -26,7 +26,7 @@ internal static class DtoMappers
     /// <summary>
     /// Keeps only the time the status changed and the active duration, counted in minutes.
     /// </summary>
-    public static DiagnosticsRequest2? ToDiagnosticsRequest(this DiagnosticsRequestDto dto)
+    public static DiagnosticsRequest? ToDiagnosticsRequest(this DiagnosticsRequestDto dto)
         => new(
             dto.StatusChangedAt,
             dto.ActiveDurationMinutes

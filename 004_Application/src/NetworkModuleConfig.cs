@@ -24,7 +24,7 @@ public class NetworkModuleConfig(
 	NetworkModuleType moduleType,
 	int channel,
 	List<OnlineDeviceInfo> entries,
-	DiagnosticsRequest2 sink,
+	DiagnosticsRequest sink,
 	DiagnosticsState diagnostics)
 {
 	public AuditTrailCollectionIntervalType AuditTrailInterval { get; set; } = auditTrailInterval;
@@ -57,6 +57,6 @@ public class NetworkModuleConfig(
 	/// Keeps the caller's list instance, so changes made through either reference show up in both.
 	/// </summary>
 	public List<OnlineDeviceInfo> Entries { get; set; } = entries;
-	public DiagnosticsRequest2 Sink { get; } = sink;
+	public DiagnosticsRequest Sink { get; } = sink;
 	public DiagnosticsState Diagnostics { get; } = diagnostics;
 }

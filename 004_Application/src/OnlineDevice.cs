@@ -21,7 +21,7 @@ public class OnlineDevice
         OnlineDeviceProductCode productCode,
         OnlineDeviceStatus status,
         DateTime? lastSeen,
-        DiagnosticsRequest2 link,
+        DiagnosticsRequest link,
         DiagnosticsState diagnostics)
     {
         Id = id;
@@ -59,7 +59,7 @@ public class OnlineDevice
     /// Link and Diagnostics are the only settable members. Every other value is fixed at
     /// construction, so a changed status or address needs a new instance.
     /// </summary>
-    public DiagnosticsRequest2 Link { get; set; }
+    public DiagnosticsRequest Link { get; set; }
 
     public DiagnosticsState Diagnostics { get; set; }
 }

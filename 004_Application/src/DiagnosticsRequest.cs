@@ -2,7 +2,7 @@ using System;
 
 #nullable enable
 
-public class DiagnosticsRequest2 : IEquatable<DiagnosticsRequest2>
+public class DiagnosticsRequest : IEquatable<DiagnosticsRequest>
 {
     private readonly DateTime mStatusChangedAt;
     private readonly int mActiveDurationMinutes;
@@ -11,9 +11,9 @@ public class DiagnosticsRequest2 : IEquatable<DiagnosticsRequest2>
     /// Equals demands the same RuntimeType on both sides. A derived type that does not override
     /// this compares equal to a base instance with the same field values.
     /// </summary>
-    protected virtual Type RuntimeType => typeof(DiagnosticsRequest2);
+    protected virtual Type RuntimeType => typeof(DiagnosticsRequest);
 
-    public DiagnosticsRequest2(DateTime statusChangedAt, int activeDurationMinutes)
+    public DiagnosticsRequest(DateTime statusChangedAt, int activeDurationMinutes)
     {
         mStatusChangedAt = statusChangedAt;
         mActiveDurationMinutes = activeDurationMinutes;
@@ -59,12 +59,12 @@ public class DiagnosticsRequest2 : IEquatable<DiagnosticsRequest2>
         return true;
     }
 
-    public static bool operator != (DiagnosticsRequest2? left, DiagnosticsRequest2? right)
+    public static bool operator != (DiagnosticsRequest? left, DiagnosticsRequest? right)
     {
         return !(left == right);
     }
 
-    public static bool operator ==(DiagnosticsRequest2? left, DiagnosticsRequest2? right)
+    public static bool operator ==(DiagnosticsRequest? left, DiagnosticsRequest? right)
     {
         // Also covers both being null. After this, a null left with a non-null right is unequal.
         if ((object?)left == right) return true;
@@ -80,9 +80,9 @@ public class DiagnosticsRequest2 : IEquatable<DiagnosticsRequest2>
             System.Collections.Generic.EqualityComparer<int>.Default.GetHashCode(mActiveDurationMinutes);
     }
 
-    public override bool Equals(object? obj) => Equals(obj as DiagnosticsRequest2);
+    public override bool Equals(object? obj) => Equals(obj as DiagnosticsRequest);
 
-    public virtual bool Equals(DiagnosticsRequest2? other)
+    public virtual bool Equals(DiagnosticsRequest? other)
     {
         if((object)this == other) return true;
         if (other is null) return false;
@@ -93,16 +93,16 @@ public class DiagnosticsRequest2 : IEquatable<DiagnosticsRequest2>
         return System.Collections.Generic.EqualityComparer<int>.Default.Equals(mActiveDurationMinutes, other.mActiveDurationMinutes);
     }
 
-    public virtual DiagnosticsRequest2 Clone()
+    public virtual DiagnosticsRequest Clone()
     {
-        return new DiagnosticsRequest2(this);
+        return new DiagnosticsRequest(this);
     }
 
     /// <summary>
     /// Clone relies on this copy constructor. Both fields are value types, so the copy shares no
     /// state with the original.
     /// </summary>
-    protected DiagnosticsRequest2(DiagnosticsRequest2 original)
+    protected DiagnosticsRequest(DiagnosticsRequest original)
     {
         mStatusChangedAt = original.mStatusChangedAt;
         mActiveDurationMinutes = original.mActiveDurationMinutes;
