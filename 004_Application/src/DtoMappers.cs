@@ -111,7 +111,7 @@ internal static class DtoMappers
     /// <summary>
     /// Both overloads are private and only reached through ToNetworkModule.
     /// </summary>
-    private static SessionState2 ToResponse(this NetworkSettingsDto settings)
+    private static NetworkSettings ToResponse(this NetworkSettingsDto settings)
         => new()
         {
             Code = settings.DefaultGateway,

@@ -16,7 +16,7 @@ public class NetworkModuleConfig(
 	DateTime updatedAt,
 	Guid ownerId,
 	string? label,
-	SessionState2? location,
+	NetworkSettings? location,
 	Guid groupId,
 	int? retryCount,
 	ModuleIdentity? firmware,
@@ -46,7 +46,7 @@ public class NetworkModuleConfig(
 	public DateTime UpdatedAt { get; set; } = updatedAt;
 	public Guid OwnerId { get; set; } = ownerId;
 	public string? Label { get; set; } = label;
-	public SessionState2? Location { get; set; } = location;
+	public NetworkSettings? Location { get; set; } = location;
 	public Guid GroupId { get; set; } = groupId;
 	public int? RetryCount { get; set; } = retryCount;
 	public ModuleIdentity? Firmware { get; set; } = firmware;

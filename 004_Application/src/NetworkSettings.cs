@@ -1,4 +1,4 @@
-public class SessionState2
+public class NetworkSettings
 {
     /// <summary>
     /// Strings start empty rather than null; both flags start false.
