@@ -26,7 +26,7 @@ public static partial class ContainerSetup
         builder.RegisterType<KeyInternalService>().As<IKeyTypeResolver>();
         builder.RegisterType<ConnectionSession>().As<IAuthSession>().SingleInstance();
         builder.RegisterType<ProgrammingKeyViewModel>().As<IDeviceSession>().As<IProgrammingKeyProgrammingManager>().SingleInstance();
-        builder.RegisterType<LockBridge>().As<IDeviceSession2>().As<ILockProgrammingManager>().SingleInstance();
+        builder.RegisterType<LockBridge>().As<ILockDeviceSession>().As<ILockProgrammingManager>().SingleInstance();
         builder.RegisterType<KeyDeviceSession>().As<IHardPacketService>().As<IKeyProgrammingManager>().SingleInstance();
         builder.RegisterType<RequestPacketProcessor>().As<IPageService>().SingleInstance();
         builder.RegisterType<BlocklistSyncer>().As<IRefreshService>().SingleInstance();

@@ -12,7 +12,7 @@ internal sealed class DeviceOnConnectedUpdate : IDeviceOnConnectedUpdate
 {
     private readonly ILockProgrammingManager lockManager;
     private readonly IKeyProgrammingManager keyManager;
-    private readonly IDeviceSession2 lockSession;
+    private readonly ILockDeviceSession lockSession;
     private readonly IHardPacketService keyStore;
     private readonly IPageService requestUpdate;
     private readonly IRefreshService blocklistUpdate;
@@ -21,7 +21,7 @@ internal sealed class DeviceOnConnectedUpdate : IDeviceOnConnectedUpdate
     private CancellationTokenSource? keyUpdate;
 
     public DeviceOnConnectedUpdate(ILockProgrammingManager lockManager, IKeyProgrammingManager keyManager,
-        IDeviceSession2 lockSession, IHardPacketService keyStore, IPageService requestUpdate,
+        ILockDeviceSession lockSession, IHardPacketService keyStore, IPageService requestUpdate,
         IRefreshService blocklistUpdate, IClientEvents clientEvents)
     {
         this.lockManager = lockManager;

@@ -6,7 +6,7 @@
 /// <param name="events">Event source notified of the outcome.</param>
 internal sealed class DeviceStateOperation(
     LockRequest config,
-    IDeviceSession2 cacheOptions,
+    ILockDeviceSession cacheOptions,
     IClientEvents events)
     : IConnectionChecker
 {

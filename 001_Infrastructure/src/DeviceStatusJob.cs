@@ -10,9 +10,9 @@ internal sealed class DeviceStatusJob : OperationFactoryBase
     private PageSource _pageSource;
     private ILocksProvider _locksProvider;
     private readonly LockRequest _deviceConfig;
-    private readonly IDeviceSession2 _cacheOptions;
+    private readonly ILockDeviceSession _cacheOptions;
 
-    public DeviceStatusJob(LockRequest deviceConfig, PageSource pageSource, IDeviceSession2 cacheOptions, IDeviceSession appContext, ILocksProvider locksProvider, IClientEvents eventSource) : base(deviceConfig, cacheOptions, appContext, eventSource)
+    public DeviceStatusJob(LockRequest deviceConfig, PageSource pageSource, ILockDeviceSession cacheOptions, IDeviceSession appContext, ILocksProvider locksProvider, IClientEvents eventSource) : base(deviceConfig, cacheOptions, appContext, eventSource)
     {
         _pageSource = pageSource;
         _locksProvider = locksProvider;

@@ -3,10 +3,10 @@ using System.Threading.Tasks;
 
 internal sealed class FinishSetupStep : OperationFactoryBase
 {
-    private readonly IDeviceSession2 _cacheOptions;
+    private readonly ILockDeviceSession _cacheOptions;
     private readonly IClientEvents _eventSource;
 
-    public FinishSetupStep(LockRequest deviceConfig, IDeviceSession2 cacheOptions, IDeviceSession appContext, IClientEvents eventSource)
+    public FinishSetupStep(LockRequest deviceConfig, ILockDeviceSession cacheOptions, IDeviceSession appContext, IClientEvents eventSource)
         : base(deviceConfig, cacheOptions, appContext, eventSource)
     {
         _cacheOptions = cacheOptions;

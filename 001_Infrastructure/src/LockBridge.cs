@@ -11,7 +11,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 
-internal class LockBridge : IDeviceSession2, IDisposable, ILockProgrammingManager
+internal class LockBridge : ILockDeviceSession, IDisposable, ILockProgrammingManager
 {
     private const byte CommandVersion = 1;
 
@@ -596,66 +596,66 @@ internal class LockBridge : IDeviceSession2, IDisposable, ILockProgrammingManage
             string.Empty, connectedLock?.Model ?? string.Empty, connectedLock?.GetTimestamp(), false);
     }
 
-    // IDeviceSession2, as the programming steps name these members: the session events are the
+    // ILockDeviceSession, as the programming steps name these members: the session events are the
     // handlers above, the counters the pending page's fields (in declaration order), the serial
     // number the session id.
-    event EventHandler<DeviceLockEventArgs> IDeviceSession2.DeviceEvent
+    event EventHandler<DeviceLockEventArgs> ILockDeviceSession.DeviceEvent
     {
         add => AddLockRequested(value);
         remove => RemoveLockRequested(value);
     }
 
-    event EventHandler IDeviceSession2.SessionStarted
+    event EventHandler ILockDeviceSession.SessionStarted
     {
         add => AddReady(value);
         remove => RemoveReady(value);
     }
 
-    event EventHandler<string> IDeviceSession2.SessionMessage
+    event EventHandler<string> ILockDeviceSession.SessionMessage
     {
         add => AddStatusChanged(value);
         remove => RemoveStatusChanged(value);
     }
 
-    event EventHandler IDeviceSession2.SessionClosed
+    event EventHandler ILockDeviceSession.SessionClosed
     {
         add => AddConnected(value);
         remove => RemoveConnected(value);
     }
 
-    event EventHandler<ConnectedDeviceType> IDeviceSession2.ConnectedDeviceChanged
+    event EventHandler<ConnectedDeviceType> ILockDeviceSession.ConnectedDeviceChanged
     {
         add => AddDeviceConnected(value);
         remove => RemoveDeviceConnected(value);
     }
 
-    int IDeviceSession2.AttemptCount => GetDeviceCode();
+    int ILockDeviceSession.AttemptCount => GetDeviceCode();
 
-    int IDeviceSession2.ErrorCount => GetDeviceVersion();
+    int ILockDeviceSession.ErrorCount => GetDeviceVersion();
 
-    int IDeviceSession2.TimeoutSeconds => GetDeviceStatus();
+    int ILockDeviceSession.TimeoutSeconds => GetDeviceStatus();
 
-    bool IDeviceSession2.IsAuthenticated => IsOpen();
+    bool ILockDeviceSession.IsAuthenticated => IsOpen();
 
-    string IDeviceSession2.BuildDeviceKey(LockPlacement2 placement, DeviceType deviceType) => SendCommand(placement, deviceType);
+    string ILockDeviceSession.BuildDeviceKey(LockPlacement2 placement, DeviceType deviceType) => SendCommand(placement, deviceType);
 
-    string IDeviceSession2.GetSessionId() => GetSerialText();
+    string ILockDeviceSession.GetSessionId() => GetSerialText();
 
-    bool IDeviceSession2.TryOpenSession(bool retry) => Reconnect(retry);
+    bool ILockDeviceSession.TryOpenSession(bool retry) => Reconnect(retry);
 
-    bool IDeviceSession2.IsDeviceTypeSupported(DeviceType deviceType) => IsDeviceSupported(deviceType);
+    bool ILockDeviceSession.IsDeviceTypeSupported(DeviceType deviceType) => IsDeviceSupported(deviceType);
 
-    bool IDeviceSession2.CanConnectDevice(DeviceType deviceType) => IsLockSupportedOn(deviceType);
+    bool ILockDeviceSession.CanConnectDevice(DeviceType deviceType) => IsLockSupportedOn(deviceType);
 
-    bool IDeviceSession2.IsBusy() => IsReady();
+    bool ILockDeviceSession.IsBusy() => IsReady();
 
-    bool IDeviceSession2.TryGetAuthResult(out ConnectionState state) => TryGetConnectionState(out state!);
+    bool ILockDeviceSession.TryGetAuthResult(out ConnectionState state) => TryGetConnectionState(out state!);
 
-    async Task<string> IDeviceSession2.SendCommand(string command) => await SendRequestAsync(command) ?? string.Empty;
+    async Task<string> ILockDeviceSession.SendCommand(string command) => await SendRequestAsync(command) ?? string.Empty;
 
-    void IDeviceSession2.Connect() => OnStatusUpdated();
+    void ILockDeviceSession.Connect() => OnStatusUpdated();
 
-    void IDeviceSession2.Close() => ResetSession();
+    void ILockDeviceSession.Close() => ResetSession();
 
-    async Task<string> IDeviceSession2.ReadResponse() => await FetchCodeAsync() ?? string.Empty;
+    async Task<string> ILockDeviceSession.ReadResponse() => await FetchCodeAsync() ?? string.Empty;
 }

@@ -8,7 +8,7 @@ using JaldaTra.Shared.Locks;
 internal sealed class LockSession : IConnectionChecker
 {
     private LockRequest _lock;
-    private IDeviceSession2 _deviceManager;
+    private ILockDeviceSession _deviceManager;
     private IDeviceSession _context;
     private IClientEvents _notifier;
     private bool requireNfcInit;
@@ -17,7 +17,7 @@ internal sealed class LockSession : IConnectionChecker
 
     public LockSession(
         LockRequest lockConfig,
-        IDeviceSession2 deviceManager,
+        ILockDeviceSession deviceManager,
         IDeviceSession context,
         IClientEvents notifier,
         bool requireNfcInit = false)

@@ -4,13 +4,13 @@
 public abstract class OperationFactoryBase : AsyncServiceBase
 {
     private readonly LockRequest config;
-    private readonly IDeviceSession2 cacheOptions;
+    private readonly ILockDeviceSession cacheOptions;
     private readonly IDeviceSession appContext;
     private readonly IClientEvents events;
 
     protected OperationFactoryBase(
         LockRequest config,
-        IDeviceSession2 cacheOptions,
+        ILockDeviceSession cacheOptions,
         IDeviceSession appContext,
         IClientEvents events)
         : base(null)

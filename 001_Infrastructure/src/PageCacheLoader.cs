@@ -1,7 +1,7 @@
 using JaldaTra.Domain.Locks;
 
 internal class PageCacheLoader(
-    IDeviceSession2 logger,
+    ILockDeviceSession logger,
     ILockQueryService p10ManagerProvider,
     ILocksProvider locksProvider,
     IDeviceSession idCardSoundService,

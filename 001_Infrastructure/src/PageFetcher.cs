@@ -6,10 +6,10 @@ using JaldaTra.Domain.Common.Exceptions;
 internal sealed class PageFetcher : IConnectionChecker
 {
     private readonly PageSource _pageSource;
-    private readonly IDeviceSession2 _cacheOptions;
+    private readonly ILockDeviceSession _cacheOptions;
     private readonly IProgrammingErrorClassifier _packetFactory;
 
-    public PageFetcher(PageSource pageSource, IDeviceSession2 cacheOptions, IProgrammingErrorClassifier packetFactory)
+    public PageFetcher(PageSource pageSource, ILockDeviceSession cacheOptions, IProgrammingErrorClassifier packetFactory)
     {
         _pageSource = pageSource;
         _cacheOptions = cacheOptions;

@@ -6,10 +6,10 @@ using JaldaTra.Domain.Common.Exceptions;
 internal sealed class PageKeyFetcher : IConnectionChecker
 {
     private readonly PageSource _pageSource;
-    private readonly IDeviceSession2 _cacheOptions;
+    private readonly ILockDeviceSession _cacheOptions;
     private readonly IProgrammingErrorClassifier _packetFactory;
 
-    public PageKeyFetcher(PageSource pageSource, IDeviceSession2 cacheOptions, IProgrammingErrorClassifier packetFactory)
+    public PageKeyFetcher(PageSource pageSource, ILockDeviceSession cacheOptions, IProgrammingErrorClassifier packetFactory)
     {
         _pageSource = pageSource;
         _cacheOptions = cacheOptions;

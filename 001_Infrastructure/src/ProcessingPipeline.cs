@@ -5,14 +5,14 @@ using JaldaTra.Domain.TimeZones;
 
 internal class ProcessingPipeline : QueueProcessor<LockRequest>
 {
-    private readonly IDeviceSession2               cacheOptions;
+    private readonly ILockDeviceSession            cacheOptions;
     private readonly IDeviceSession                appContext;
     private readonly ILockQueryService          lockCatalog;
     private readonly ILocksProvider             locksProvider;
     private readonly ITimeZonesProvider         timeZonesProvider;
     private readonly IBlocklistsProvider        blocklistsProvider;
 
-    public ProcessingPipeline(IDeviceSession2 cacheOptions, IDeviceSession appContext, ILockQueryService lockCatalog,
+    public ProcessingPipeline(ILockDeviceSession cacheOptions, IDeviceSession appContext, ILockQueryService lockCatalog,
               ILocksProvider locksProvider, ITimeZonesProvider timeZonesProvider,
               IBlocklistsProvider blocklistsProvider, IClientEvents eventSource)
         : base(eventSource)

@@ -9,7 +9,7 @@
 internal sealed class ProfileFetchOperation(
     LockRequest config,
     FeatureSettings settings,
-    IDeviceSession2 cacheOptions,
+    ILockDeviceSession cacheOptions,
     IDeviceRegistrationService pageIndex,
     IClientEvents events)
     : IConnectionChecker

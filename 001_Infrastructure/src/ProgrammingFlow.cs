@@ -10,14 +10,14 @@ internal sealed class ProgrammingFlow : IConnectionChecker
 {
     private readonly LockRequest m_deviceConfig;
     private readonly PageSource m_pageSource;
-    private readonly IDeviceSession2 m_cacheOptions;
+    private readonly ILockDeviceSession m_cacheOptions;
     private readonly ILocksProvider m_locksProvider;
     private readonly IClientEvents m_eventSource;
 
     public ProgrammingFlow(
         LockRequest rdm_deviceConfig,
         PageSource rdm_pageSource,
-        IDeviceSession2 rdm_cacheOptions,
+        ILockDeviceSession rdm_cacheOptions,
         ILocksProvider rdm_locksProvider,
         IClientEvents rdm_eventSource)
     {

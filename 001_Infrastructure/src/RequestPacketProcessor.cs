@@ -19,7 +19,7 @@ public sealed class RequestPacketProcessor : IPageService
   private readonly ILocksProvider locksProvider;
   private readonly ILockRepository profileStore;
   private readonly IProgrammingErrorClassifier packetFactory;
-  private readonly IDeviceSession2 cacheOptions;
+  private readonly ILockDeviceSession cacheOptions;
   private readonly Formatter formatter;
   private readonly IClientEvents eventSource;
 
@@ -30,7 +30,7 @@ public sealed class RequestPacketProcessor : IPageService
     ILocksProvider locksProvider,
     ILockRepository profileStore,
     IProgrammingErrorClassifier packetFactory,
-    IDeviceSession2 cacheOptions,
+    ILockDeviceSession cacheOptions,
     Formatter formatter,
     IClientEvents eventSource)
   {
@@ -62,7 +62,7 @@ public sealed class RequestPacketProcessor : IPageService
     }
   }
 
-  private async Task<PageSource> BuildPageSourceAsync(string key, IDeviceSession2 context)
+  private async Task<PageSource> BuildPageSourceAsync(string key, ILockDeviceSession context)
   {
     Task<GetTimeZoneDstPacketResponseDto> timeZonePacketTask = this.timeZonesProvider.GetTimeZoneDstPacket(key);
     Task<BlocklistPacketDto> blocklistPacketTask = this.blocklistsProvider.GetBlocklistPacket(context.AttemptCount);
@@ -80,7 +80,7 @@ public sealed class RequestPacketProcessor : IPageService
     return pageSource;
   }
 
-  private async Task<bool> CheckQuotaAsync(IDeviceSession2 context, PageSource quota, CancellationToken cancellationToken)
+  private async Task<bool> CheckQuotaAsync(ILockDeviceSession context, PageSource quota, CancellationToken cancellationToken)
   {
     // Returns false without reporting when ErrorCount is at or above d(), so a skipped step never sets
     // the change flag.
@@ -107,7 +107,7 @@ public sealed class RequestPacketProcessor : IPageService
     return true;
   }
 
-  private async Task<bool> ValidateQuotaAsync(IDeviceSession2 context, PageSource quota, CancellationToken cancellationToken)
+  private async Task<bool> ValidateQuotaAsync(ILockDeviceSession context, PageSource quota, CancellationToken cancellationToken)
   {
     if (context.TimeoutSeconds >= quota.k())
       return false;
@@ -128,7 +128,7 @@ public sealed class RequestPacketProcessor : IPageService
     return true;
   }
 
-  private async Task NotifyOwnerAsync(IDeviceSession2 context, PageSource packet)
+  private async Task NotifyOwnerAsync(ILockDeviceSession context, PageSource packet)
   {
     if (packet.i() != null)
     {
@@ -147,7 +147,7 @@ public sealed class RequestPacketProcessor : IPageService
       this.eventSource.OnTimePacketNotReceived(TimePacketFailureCode.ServerError);
   }
 
-  public async Task ProcessRequestAsync(string key, IDeviceSession2 context, CancellationToken cancellationToken)
+  public async Task ProcessRequestAsync(string key, ILockDeviceSession context, CancellationToken cancellationToken)
   {
     if (this.formatter.h())
       return;

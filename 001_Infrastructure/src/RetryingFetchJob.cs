@@ -4,9 +4,9 @@ using System.Threading.Tasks;
 internal sealed class RetryingFetchJob : OperationFactoryBase
 {
     private PageSource _pageSource;
-    private readonly IDeviceSession2 _cacheOptions;
+    private readonly ILockDeviceSession _cacheOptions;
 
-    public RetryingFetchJob(LockRequest deviceConfig, PageSource pageSource, IDeviceSession2 cacheOptions, IDeviceSession appContext, IClientEvents eventSource) : base(deviceConfig, cacheOptions, appContext, eventSource)
+    public RetryingFetchJob(LockRequest deviceConfig, PageSource pageSource, ILockDeviceSession cacheOptions, IDeviceSession appContext, IClientEvents eventSource) : base(deviceConfig, cacheOptions, appContext, eventSource)
     {
         _pageSource = pageSource;
         _cacheOptions = cacheOptions;

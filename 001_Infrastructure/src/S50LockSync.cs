@@ -4,12 +4,12 @@ using JaldaTra.Shared.Locks;
 internal sealed class S50LockSync : IConnectionChecker
 {
     private readonly LockRequest _deviceConfig;
-    private readonly IDeviceSession2 _cacheOptions;
+    private readonly ILockDeviceSession _cacheOptions;
     private readonly ILocksProvider _locksProvider;
 
     public S50LockSync(
         LockRequest deviceConfig,
-        IDeviceSession2 cacheOptions,
+        ILockDeviceSession cacheOptions,
         ILocksProvider locksProvider)
     {
         _deviceConfig = deviceConfig;

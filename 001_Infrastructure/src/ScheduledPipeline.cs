@@ -4,7 +4,7 @@ using JaldaTra.Domain.TimeZones;
 
 internal class ScheduledPipeline : QueueProcessor<LockRequest>
 {
-    private readonly IDeviceSession2        cacheOptions;
+    private readonly ILockDeviceSession     cacheOptions;
     private readonly ILockQueryService   lockCatalog;
     private readonly IDeviceSession         appContext;
     private readonly ITimeZonesProvider  timeZonesProvider;
@@ -12,7 +12,7 @@ internal class ScheduledPipeline : QueueProcessor<LockRequest>
     private readonly IDeviceRegistrationService pageIndex;
     private          TimeSpan?           scheduledTime;
 
-    public ScheduledPipeline(IDeviceSession2 cacheOptions, IDeviceSession appContext, ILockQueryService lockCatalog,
+    public ScheduledPipeline(ILockDeviceSession cacheOptions, IDeviceSession appContext, ILockQueryService lockCatalog,
               IDeviceRegistrationService pageIndex, ITimeZonesProvider timeZonesProvider, IBlocklistsProvider blocklistsProvider,
               IClientEvents eventSource)
         : base(eventSource)

@@ -5,9 +5,9 @@ using JaldaTra.Domain.Locks;
 internal sealed class SendProgrammingResultStep : OperationFactoryBase
 {
     private readonly ILocksProvider _locksProvider;
-    private readonly IDeviceSession2 _cacheOptions;
+    private readonly ILockDeviceSession _cacheOptions;
 
-    public SendProgrammingResultStep(LockRequest deviceConfig, IDeviceSession2 cacheOptions, IDeviceSession appContext, IClientEvents eventSource, ILocksProvider locksProvider)
+    public SendProgrammingResultStep(LockRequest deviceConfig, ILockDeviceSession cacheOptions, IDeviceSession appContext, IClientEvents eventSource, ILocksProvider locksProvider)
         : base(deviceConfig, cacheOptions, appContext, eventSource)
     {
         _locksProvider = locksProvider;

@@ -4,8 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-internal class SyncPipeline(IDeviceSession2 cacheOptions, IDeviceSession appContext, ILockQueryService lockCatalog, IDeviceRegistrationService pageIndex, IClientEvents eventSource) : QueueProcessor<LockRequest>(eventSource) {
-    private readonly IDeviceSession2 cacheOptions = cacheOptions;
+internal class SyncPipeline(ILockDeviceSession cacheOptions, IDeviceSession appContext, ILockQueryService lockCatalog, IDeviceRegistrationService pageIndex, IClientEvents eventSource) : QueueProcessor<LockRequest>(eventSource) {
+    private readonly ILockDeviceSession cacheOptions = cacheOptions;
     private readonly IDeviceSession appContext = appContext;
     private readonly ILockQueryService lockCatalog = lockCatalog;
     private readonly IDeviceRegistrationService pageIndex = pageIndex;

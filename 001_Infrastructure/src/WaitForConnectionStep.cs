@@ -6,10 +6,10 @@ internal sealed class WaitForConnectionStep : OperationFactoryBase
 {
     private readonly TaskCompletionSource<bool> _connectionSource;
     private readonly IClientEvents _eventSource;
-    private readonly IDeviceSession2 _cacheOptions;
+    private readonly ILockDeviceSession _cacheOptions;
     private readonly LockRequest _deviceConfig;
 
-    public WaitForConnectionStep(LockRequest deviceConfig, IDeviceSession2 cacheOptions, IDeviceSession appContext, IClientEvents eventSource)
+    public WaitForConnectionStep(LockRequest deviceConfig, ILockDeviceSession cacheOptions, IDeviceSession appContext, IClientEvents eventSource)
         : base(deviceConfig, cacheOptions, appContext, eventSource)
     {
         // One completion source per instance: once set, a later run returns immediately.

@@ -1,7 +1,7 @@
 /// <summary>
 /// Why a connected device can't be used as it is: its type is not supported, or its firmware is
 /// older than the version it needs. Null where the device is fine. Used by IClientEvents,
-/// IDeviceSession2 and DeviceLockEventArgs; the device session (001's LockBridge) fills it in.
+/// ILockDeviceSession and DeviceLockEventArgs; the device session (001's LockBridge) fills it in.
 /// </summary>
 public sealed class ConnectionState
 {

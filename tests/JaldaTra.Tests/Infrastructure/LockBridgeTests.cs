@@ -23,7 +23,7 @@ public class LockBridgeTests
 		DeviceLockEventArgs? reported = null;
 		string? programmedSerial = null;
 		((ILockProgrammingManager)bridge).LockConnected += (_, e) => reported = e;
-		((IDeviceSession2)bridge).SessionMessage += (_, serial) => programmedSerial = serial;
+		((ILockDeviceSession)bridge).SessionMessage += (_, serial) => programmedSerial = serial;
 
 		((FakeSession)session).RaiseErrorOccurred(kind, firmware, status, pinned);
 
@@ -43,7 +43,7 @@ public class LockBridgeTests
 	public void OnlyAConnectedOrAuthenticatedLockCanBeProgrammed(eFobType kind, ExportStatus status, bool supported)
 	{
 		var connectedLock = new FobController(true) { Kind = kind, Holder = status };
-		IDeviceSession2 bridge = new LockBridge(FakeSession.Create(connectedLock), null!, null!, null!, null!);
+		ILockDeviceSession bridge = new LockBridge(FakeSession.Create(connectedLock), null!, null!, null!, null!);
 
 		Assert.Equal(supported, bridge.IsDeviceTypeSupported(bridge.GetDeviceType()));
 	}

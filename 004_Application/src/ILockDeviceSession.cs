@@ -4,7 +4,7 @@ using JaldaTra.Shared.Locks;
 /// <summary>
 /// The session is disposable, so whoever creates it must dispose it, in addition to calling Close.
 /// </summary>
-public interface IDeviceSession2 : IDisposable
+public interface ILockDeviceSession : IDisposable
 {
     event EventHandler<DeviceLockEventArgs> DeviceEvent;
     event EventHandler SessionStarted;
