@@ -2,11 +2,11 @@
 /// Validates the device against the cached settings and reports the outcome.
 /// </summary>
 /// <param name="config">Device configuration to validate.</param>
-/// <param name="cacheOptions">Cached settings used for validation.</param>
+/// <param name="lockSession">Session of the connected lock, whose type and serial are checked.</param>
 /// <param name="events">Event source notified of the outcome.</param>
 internal sealed class DeviceStateOperation(
     LockRequest config,
-    ILockDeviceSession cacheOptions,
+    ILockDeviceSession lockSession,
     IClientEvents events)
     : IConnectionChecker
 {
@@ -19,7 +19,7 @@ internal sealed class DeviceStateOperation(
     {
         var deviceType = config.Kind;
         // A failed connected-type check rejects the device before the serial-number or device-type checks run.
-        if (!cacheOptions.CanConnectDevice(cacheOptions.GetDeviceType()))
+        if (!lockSession.CanConnectDevice(lockSession.GetDeviceType()))
         {
             events.NotifyDisconnected();
             return false;
@@ -29,7 +29,7 @@ internal sealed class DeviceStateOperation(
         // matches, the device-type check is skipped.
         if (!string.IsNullOrEmpty(config.Reference))
         {
-            if (config.Reference != cacheOptions.GetSessionId())
+            if (config.Reference != lockSession.GetSessionId())
             {
                 events.NotifyDisconnected();
                 return false;
@@ -41,7 +41,7 @@ internal sealed class DeviceStateOperation(
 
         // Reached only when the serial number is null or empty; a rejection here raises
         // OnNetworkModuleTasksCompleted rather than NotifyDisconnected.
-        if (!cacheOptions.IsDeviceTypeSupported(deviceType))
+        if (!lockSession.IsDeviceTypeSupported(deviceType))
         {
             events.OnNetworkModuleTasksCompleted();
             return false;

@@ -10,14 +10,14 @@ internal sealed class DeviceStatusJob : OperationFactoryBase
     private PageSource _pageSource;
     private ILocksProvider _locksProvider;
     private readonly LockRequest _deviceConfig;
-    private readonly ILockDeviceSession _cacheOptions;
+    private readonly ILockDeviceSession _lockSession;
 
-    public DeviceStatusJob(LockRequest deviceConfig, PageSource pageSource, ILockDeviceSession cacheOptions, IDeviceSession appContext, ILocksProvider locksProvider, IClientEvents eventSource) : base(deviceConfig, cacheOptions, appContext, eventSource)
+    public DeviceStatusJob(LockRequest deviceConfig, PageSource pageSource, ILockDeviceSession lockSession, IDeviceSession appContext, ILocksProvider locksProvider, IClientEvents eventSource) : base(deviceConfig, lockSession, appContext, eventSource)
     {
         _pageSource = pageSource;
         _locksProvider = locksProvider;
         _deviceConfig = deviceConfig;
-        _cacheOptions = cacheOptions;
+        _lockSession = lockSession;
     }
 
     protected override Task BeginAsync(CancellationToken cancellationToken)
@@ -32,7 +32,7 @@ internal sealed class DeviceStatusJob : OperationFactoryBase
 
     protected override async Task RunCoreAsync(CancellationToken cancellationToken)
     {
-        var appVersion = _cacheOptions.GetSessionId();
+        var appVersion = _lockSession.GetSessionId();
         if (appVersion == "UNDEFINED_VERSION")
         {
             throw new ProgrammingException(ProgrammingExceptionType.LockNotConnected);
@@ -43,6 +43,6 @@ internal sealed class DeviceStatusJob : OperationFactoryBase
         _deviceConfig.Reference = appVersion;
         cancellationToken.ThrowIfCancellationRequested();
 
-        await _cacheOptions.SendCommand(_pageSource.GetProductDownloadLocationForDevice());
+        await _lockSession.SendCommand(_pageSource.GetProductDownloadLocationForDevice());
     }
 }

@@ -4,20 +4,20 @@ using System.Threading.Tasks;
 internal sealed class FetchJob : OperationFactoryBase
 {
     private PageSource _pageSource;
-    private readonly ILockDeviceSession _cacheOptions;
+    private readonly ILockDeviceSession _lockSession;
 
-    public FetchJob(LockRequest deviceConfig, PageSource pageSource, ILockDeviceSession cacheOptions, IDeviceSession appContext, IClientEvents eventSource) : base(deviceConfig, cacheOptions, appContext, eventSource)
+    public FetchJob(LockRequest deviceConfig, PageSource pageSource, ILockDeviceSession lockSession, IDeviceSession appContext, IClientEvents eventSource) : base(deviceConfig, lockSession, appContext, eventSource)
     {
         _pageSource = pageSource;
-        _cacheOptions = cacheOptions;
+        _lockSession = lockSession;
     }
 
     protected override async Task RunCoreAsync(CancellationToken cancellationToken)
     {
-        if (_cacheOptions.ErrorCount < _pageSource.GetConnectVersion())
+        if (_lockSession.ErrorCount < _pageSource.GetConnectVersion())
         {
             cancellationToken.ThrowIfCancellationRequested();
-            await _cacheOptions.SendCommand(_pageSource.GetConnectDownloadLocation() ?? string.Empty);
+            await _lockSession.SendCommand(_pageSource.GetConnectDownloadLocation() ?? string.Empty);
         }
     }
 }

@@ -3,21 +3,21 @@ using System.Threading.Tasks;
 
 internal sealed class FinishSetupStep : OperationFactoryBase
 {
-    private readonly ILockDeviceSession _cacheOptions;
+    private readonly ILockDeviceSession _lockSession;
     private readonly IClientEvents _eventSource;
 
-    public FinishSetupStep(LockRequest deviceConfig, ILockDeviceSession cacheOptions, IDeviceSession appContext, IClientEvents eventSource)
-        : base(deviceConfig, cacheOptions, appContext, eventSource)
+    public FinishSetupStep(LockRequest deviceConfig, ILockDeviceSession lockSession, IDeviceSession appContext, IClientEvents eventSource)
+        : base(deviceConfig, lockSession, appContext, eventSource)
     {
-        _cacheOptions = cacheOptions;
+        _lockSession = lockSession;
         _eventSource = eventSource;
     }
 
     protected override Task RunCoreAsync(CancellationToken cancellationToken)
     {
         // Mark setup complete before saving, so the saved options include completion.
-        _cacheOptions.Connect();
-        _cacheOptions.Close();
+        _lockSession.Connect();
+        _lockSession.Close();
         // Raised only after Save returns.
         _eventSource.OnNetworkModuleTasksCompleted();
         return Task.CompletedTask;

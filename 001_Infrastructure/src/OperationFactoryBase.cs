@@ -4,19 +4,19 @@
 public abstract class OperationFactoryBase : AsyncServiceBase
 {
     private readonly LockRequest config;
-    private readonly ILockDeviceSession cacheOptions;
+    private readonly ILockDeviceSession lockSession;
     private readonly IDeviceSession appContext;
     private readonly IClientEvents events;
 
     protected OperationFactoryBase(
         LockRequest config,
-        ILockDeviceSession cacheOptions,
+        ILockDeviceSession lockSession,
         IDeviceSession appContext,
         IClientEvents events)
         : base(null)
     {
         this.config = config;
-        this.cacheOptions = cacheOptions;
+        this.lockSession = lockSession;
         this.appContext = appContext;
         this.events = events;
     }
@@ -33,9 +33,9 @@ public abstract class OperationFactoryBase : AsyncServiceBase
 
         // Reset runs before the LockSession is built, so the session starts after the reset
         // whenever the device session is not authenticated.
-        if (!cacheOptions.IsBusy())
+        if (!lockSession.IsBusy())
             Reset();
 
-        return new LockSession(config, cacheOptions, appContext, events, true);
+        return new LockSession(config, lockSession, appContext, events, true);
     }
 }

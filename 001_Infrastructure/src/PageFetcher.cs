@@ -6,13 +6,13 @@ using JaldaTra.Domain.Common.Exceptions;
 internal sealed class PageFetcher : IConnectionChecker
 {
     private readonly PageSource _pageSource;
-    private readonly ILockDeviceSession _cacheOptions;
+    private readonly ILockDeviceSession _lockSession;
     private readonly IProgrammingErrorClassifier _packetFactory;
 
-    public PageFetcher(PageSource pageSource, ILockDeviceSession cacheOptions, IProgrammingErrorClassifier packetFactory)
+    public PageFetcher(PageSource pageSource, ILockDeviceSession lockSession, IProgrammingErrorClassifier packetFactory)
     {
         _pageSource = pageSource;
-        _cacheOptions = cacheOptions;
+        _lockSession = lockSession;
         _packetFactory = packetFactory;
     }
 
@@ -23,7 +23,7 @@ internal sealed class PageFetcher : IConnectionChecker
     {
         // Reload only when the stored value is below the source's value. Equal or higher counts as
         // current, so true is returned without any call.
-        if (_cacheOptions.ErrorCount < _pageSource.d())
+        if (_lockSession.ErrorCount < _pageSource.d())
         {
             int attempt = 0;
             while (attempt < 2)
@@ -31,11 +31,11 @@ internal sealed class PageFetcher : IConnectionChecker
                 try
                 {
                     cancellationToken.ThrowIfCancellationRequested();
-                    await _cacheOptions.SendCommand(_pageSource.b() ?? string.Empty);
+                    await _lockSession.SendCommand(_pageSource.b() ?? string.Empty);
                     cancellationToken.ThrowIfCancellationRequested();
 
                     cancellationToken.ThrowIfCancellationRequested();
-                    await _cacheOptions.SendCommand(_pageSource.a() ?? string.Empty);
+                    await _lockSession.SendCommand(_pageSource.a() ?? string.Empty);
 
                     return true;
                 }

@@ -6,13 +6,13 @@ using JaldaTra.Domain.Common.Exceptions;
 internal sealed class PageKeyFetcher : IConnectionChecker
 {
     private readonly PageSource _pageSource;
-    private readonly ILockDeviceSession _cacheOptions;
+    private readonly ILockDeviceSession _lockSession;
     private readonly IProgrammingErrorClassifier _packetFactory;
 
-    public PageKeyFetcher(PageSource pageSource, ILockDeviceSession cacheOptions, IProgrammingErrorClassifier packetFactory)
+    public PageKeyFetcher(PageSource pageSource, ILockDeviceSession lockSession, IProgrammingErrorClassifier packetFactory)
     {
         _pageSource = pageSource;
-        _cacheOptions = cacheOptions;
+        _lockSession = lockSession;
         _packetFactory = packetFactory;
     }
 
@@ -23,7 +23,7 @@ internal sealed class PageKeyFetcher : IConnectionChecker
     {
         // Reload only when the stored value is below the source's value. Otherwise the data counts
         // as current and true is returned.
-        if (_cacheOptions.TimeoutSeconds < _pageSource.k())
+        if (_lockSession.TimeoutSeconds < _pageSource.k())
         {
             // The key is read once, so a retry reloads the same value.
             string key = _pageSource.l();
@@ -33,7 +33,7 @@ internal sealed class PageKeyFetcher : IConnectionChecker
                 try
                 {
                     cancellationToken.ThrowIfCancellationRequested();
-                    await _cacheOptions.SendCommand(key ?? string.Empty);
+                    await _lockSession.SendCommand(key ?? string.Empty);
                     cancellationToken.ThrowIfCancellationRequested();
 
                     return true;

@@ -5,19 +5,19 @@ using JaldaTra.Domain.TimeZones;
 
 internal class ProcessingPipeline : QueueProcessor<LockRequest>
 {
-    private readonly ILockDeviceSession            cacheOptions;
+    private readonly ILockDeviceSession            lockSession;
     private readonly IDeviceSession                appContext;
     private readonly ILockQueryService          lockCatalog;
     private readonly ILocksProvider             locksProvider;
     private readonly ITimeZonesProvider         timeZonesProvider;
     private readonly IBlocklistsProvider        blocklistsProvider;
 
-    public ProcessingPipeline(ILockDeviceSession cacheOptions, IDeviceSession appContext, ILockQueryService lockCatalog,
+    public ProcessingPipeline(ILockDeviceSession lockSession, IDeviceSession appContext, ILockQueryService lockCatalog,
               ILocksProvider locksProvider, ITimeZonesProvider timeZonesProvider,
               IBlocklistsProvider blocklistsProvider, IClientEvents eventSource)
         : base(eventSource)
     {
-        this.cacheOptions       = cacheOptions;
+        this.lockSession        = lockSession;
         this.appContext         = appContext;
         this.lockCatalog        = lockCatalog;
         this.locksProvider      = locksProvider;
@@ -31,7 +31,7 @@ internal class ProcessingPipeline : QueueProcessor<LockRequest>
     /// </summary>
     protected override Task HandleFailureAsync(LockRequest item, Exception exception)
     {
-        cacheOptions.Connect();
+        lockSession.Connect();
         results.Add(ErrorReport.CreateFromException(
                         item.Reference,
                         item.OwnerId,
@@ -49,14 +49,14 @@ internal class ProcessingPipeline : QueueProcessor<LockRequest>
         return
         [
             new FinishStep(appContext, Context(), false),
-            new LockSession(input, cacheOptions, appContext, Context(), false),
+            new LockSession(input, lockSession, appContext, Context(), false),
             new TimeZoneBlocklistSyncOperation(input, ops, lockCatalog, timeZonesProvider, blocklistsProvider),
-            new DeviceStatusJob(input, ops, cacheOptions, appContext, locksProvider, Context()),
-            new FetchJob(input, ops, cacheOptions, appContext, Context()),
-            new RetryingFetchJob(input, ops, cacheOptions, appContext, Context()),
-            new SendProgrammingResultStep(input, cacheOptions, appContext, Context(), locksProvider),
-            new FinishSetupStep(input, cacheOptions, appContext, Context()),
-            new WaitForConnectionStep(input, cacheOptions, appContext, Context())
+            new DeviceStatusJob(input, ops, lockSession, appContext, locksProvider, Context()),
+            new FetchJob(input, ops, lockSession, appContext, Context()),
+            new RetryingFetchJob(input, ops, lockSession, appContext, Context()),
+            new SendProgrammingResultStep(input, lockSession, appContext, Context(), locksProvider),
+            new FinishSetupStep(input, lockSession, appContext, Context()),
+            new WaitForConnectionStep(input, lockSession, appContext, Context())
         ];
     }
 

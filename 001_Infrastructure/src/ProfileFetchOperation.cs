@@ -3,13 +3,13 @@
 /// </summary>
 /// <param name="config">Device configuration that identifies the lock.</param>
 /// <param name="settings">Feature settings that hold the configuration.</param>
-/// <param name="cacheOptions">Cached settings used to resolve the key.</param>
+/// <param name="lockSession">Session of the connected lock, which builds the key.</param>
 /// <param name="pageIndex">Index that loads the data.</param>
 /// <param name="events">Event source notified when fetching starts.</param>
 internal sealed class ProfileFetchOperation(
     LockRequest config,
     FeatureSettings settings,
-    ILockDeviceSession cacheOptions,
+    ILockDeviceSession lockSession,
     IDeviceRegistrationService pageIndex,
     IClientEvents events)
     : IConnectionChecker
@@ -29,7 +29,7 @@ internal sealed class ProfileFetchOperation(
         // The key stays empty unless the configuration is enabled, and it is registered either way.
         var key = string.Empty;
         if (settings.Configuration.IsEnabled)
-            key = cacheOptions.BuildDeviceKey(settings.Configuration, config.Kind);
+            key = lockSession.BuildDeviceKey(settings.Configuration, config.Kind);
 
         // Cancellation is checked only here, after the start has already been reported and the key
         // resolved.

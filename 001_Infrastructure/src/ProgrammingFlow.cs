@@ -10,20 +10,20 @@ internal sealed class ProgrammingFlow : IConnectionChecker
 {
     private readonly LockRequest m_deviceConfig;
     private readonly PageSource m_pageSource;
-    private readonly ILockDeviceSession m_cacheOptions;
+    private readonly ILockDeviceSession m_lockSession;
     private readonly ILocksProvider m_locksProvider;
     private readonly IClientEvents m_eventSource;
 
     public ProgrammingFlow(
         LockRequest rdm_deviceConfig,
         PageSource rdm_pageSource,
-        ILockDeviceSession rdm_cacheOptions,
+        ILockDeviceSession lockSession,
         ILocksProvider rdm_locksProvider,
         IClientEvents rdm_eventSource)
     {
         m_deviceConfig = rdm_deviceConfig;
         m_pageSource = rdm_pageSource;
-        m_cacheOptions = rdm_cacheOptions;
+        m_lockSession = lockSession;
         m_locksProvider = rdm_locksProvider;
         m_eventSource = rdm_eventSource;
     }
@@ -35,18 +35,18 @@ internal sealed class ProgrammingFlow : IConnectionChecker
         {
             var savedText = m_pageSource.f();
 
-            if (m_cacheOptions.GetSessionId() == EnabledGate.DecodeString("", 8, "9JEBZACX731J1WK9LAA3UU27I7TN74G4B7KAF6T4E7HL45HGW93MYWLVY"))
+            if (m_lockSession.GetSessionId() == EnabledGate.DecodeString("", 8, "9JEBZACX731J1WK9LAA3UU27I7TN74G4B7KAF6T4E7HL45HGW93MYWLVY"))
             {
                 m_eventSource.NotifyConnected();
                 return false;
             }
 
             //Sees if is updated
-            if (m_cacheOptions.IsDeviceTypeSupported(m_cacheOptions.GetDeviceType()) && m_cacheOptions.GetSessionId() == m_deviceConfig.Reference)
+            if (m_lockSession.IsDeviceTypeSupported(m_lockSession.GetDeviceType()) && m_lockSession.GetSessionId() == m_deviceConfig.Reference)
             {
                 ct.ThrowIfCancellationRequested();
                 await m_locksProvider.SetS50VersionState(m_deviceConfig.OwnerId, m_deviceConfig.SessionId,
-                    m_cacheOptions.GetSessionId(), DeviceStatus.Programmed);
+                    m_lockSession.GetSessionId(), DeviceStatus.Programmed);
 
                 ct.ThrowIfCancellationRequested();
                 await Cleanup();
@@ -56,12 +56,12 @@ internal sealed class ProgrammingFlow : IConnectionChecker
             //Generic update
             ct.ThrowIfCancellationRequested();
             await m_locksProvider.SetS50VersionState(m_deviceConfig.OwnerId, m_deviceConfig.SessionId,
-                m_cacheOptions.GetSessionId(), DeviceStatus.ProgrammingStarted);
+                m_lockSession.GetSessionId(), DeviceStatus.ProgrammingStarted);
 
             ct.ThrowIfCancellationRequested();
-            var programmingResult = await m_cacheOptions.SendCommand(savedText);
+            var programmingResult = await m_lockSession.SendCommand(savedText);
 
-            if (!m_cacheOptions.IsDeviceTypeSupported(m_cacheOptions.GetDeviceType()) && m_cacheOptions.GetSessionId() == m_deviceConfig.Reference)
+            if (!m_lockSession.IsDeviceTypeSupported(m_lockSession.GetDeviceType()) && m_lockSession.GetSessionId() == m_deviceConfig.Reference)
                 throw new ProgrammingException(LocalizedStrings.ResourceTextFifth());
 
             //send all the available data to backend
@@ -77,7 +77,7 @@ internal sealed class ProgrammingFlow : IConnectionChecker
         //Scannign or programming exception
         catch (ProgrammingException pe)
         {
-            m_cacheOptions.Connect();
+            m_lockSession.Connect();
             m_eventSource.OnProgrammingFailed(pe);
             return false;
         }

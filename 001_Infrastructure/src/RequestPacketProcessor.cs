@@ -19,7 +19,7 @@ public sealed class RequestPacketProcessor : IPageService
   private readonly ILocksProvider locksProvider;
   private readonly ILockRepository profileStore;
   private readonly IProgrammingErrorClassifier packetFactory;
-  private readonly ILockDeviceSession cacheOptions;
+  private readonly ILockDeviceSession lockSession;
   private readonly Formatter formatter;
   private readonly IClientEvents eventSource;
 
@@ -30,7 +30,7 @@ public sealed class RequestPacketProcessor : IPageService
     ILocksProvider locksProvider,
     ILockRepository profileStore,
     IProgrammingErrorClassifier packetFactory,
-    ILockDeviceSession cacheOptions,
+    ILockDeviceSession lockSession,
     Formatter formatter,
     IClientEvents eventSource)
   {
@@ -40,7 +40,7 @@ public sealed class RequestPacketProcessor : IPageService
     this.locksProvider = locksProvider;
     this.profileStore = profileStore;
     this.packetFactory = packetFactory;
-    this.cacheOptions = cacheOptions;
+    this.lockSession = lockSession;
     this.formatter = formatter;
     this.eventSource = eventSource;
   }
@@ -51,7 +51,7 @@ public sealed class RequestPacketProcessor : IPageService
     {
       // Only cancellation and ProgrammingException are swallowed, so either one still lets the
       // caller reach Connect().
-      string password = await this.cacheOptions.ReadResponse();
+      string password = await this.lockSession.ReadResponse();
       await this.locksProvider.SendProgrammingResult(password);
     }
     catch (OperationCanceledException ex)

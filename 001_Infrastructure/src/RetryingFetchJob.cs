@@ -4,22 +4,22 @@ using System.Threading.Tasks;
 internal sealed class RetryingFetchJob : OperationFactoryBase
 {
     private PageSource _pageSource;
-    private readonly ILockDeviceSession _cacheOptions;
+    private readonly ILockDeviceSession _lockSession;
 
-    public RetryingFetchJob(LockRequest deviceConfig, PageSource pageSource, ILockDeviceSession cacheOptions, IDeviceSession appContext, IClientEvents eventSource) : base(deviceConfig, cacheOptions, appContext, eventSource)
+    public RetryingFetchJob(LockRequest deviceConfig, PageSource pageSource, ILockDeviceSession lockSession, IDeviceSession appContext, IClientEvents eventSource) : base(deviceConfig, lockSession, appContext, eventSource)
     {
         _pageSource = pageSource;
-        _cacheOptions = cacheOptions;
+        _lockSession = lockSession;
     }
 
     protected override async Task RunCoreAsync(CancellationToken cancellationToken)
     {
-        if (_cacheOptions.ErrorCount < _pageSource.GetGatewayVersion())
+        if (_lockSession.ErrorCount < _pageSource.GetGatewayVersion())
         {
             cancellationToken.ThrowIfCancellationRequested();
-            await _cacheOptions.SendCommand(_pageSource.GetGatewayFirmwareLocation() ?? string.Empty);
+            await _lockSession.SendCommand(_pageSource.GetGatewayFirmwareLocation() ?? string.Empty);
             cancellationToken.ThrowIfCancellationRequested();
-            await _cacheOptions.SendCommand(_pageSource.GetKeypadFirmwareLocation() ?? string.Empty);
+            await _lockSession.SendCommand(_pageSource.GetKeypadFirmwareLocation() ?? string.Empty);
         }
     }
 }

@@ -4,16 +4,16 @@ using JaldaTra.Shared.Locks;
 internal sealed class S50LockSync : IConnectionChecker
 {
     private readonly LockRequest _deviceConfig;
-    private readonly ILockDeviceSession _cacheOptions;
+    private readonly ILockDeviceSession _lockSession;
     private readonly ILocksProvider _locksProvider;
 
     public S50LockSync(
         LockRequest deviceConfig,
-        ILockDeviceSession cacheOptions,
+        ILockDeviceSession lockSession,
         ILocksProvider locksProvider)
     {
         _deviceConfig = deviceConfig;
-        _cacheOptions = cacheOptions;
+        _lockSession = lockSession;
         _locksProvider = locksProvider;
     }
 
@@ -55,7 +55,7 @@ internal sealed class S50LockSync : IConnectionChecker
                 _locksProvider
                     .GetS50ProgrammingPacketData(_deviceConfig.OwnerId, _deviceConfig.SessionId);
 
-            var encodedPacket = _cacheOptions.BuildDeviceKey(packetData.MapPacketData(), DeviceType.S50);
+            var encodedPacket = _lockSession.BuildDeviceKey(packetData.MapPacketData(), DeviceType.S50);
 
             cancellationToken.ThrowIfCancellationRequested();
             // Stores the packet with the timestamp of the data it was encoded from.

@@ -4,7 +4,7 @@ using JaldaTra.Domain.TimeZones;
 
 internal class ScheduledPipeline : QueueProcessor<LockRequest>
 {
-    private readonly ILockDeviceSession     cacheOptions;
+    private readonly ILockDeviceSession     lockSession;
     private readonly ILockQueryService   lockCatalog;
     private readonly IDeviceSession         appContext;
     private readonly ITimeZonesProvider  timeZonesProvider;
@@ -12,13 +12,13 @@ internal class ScheduledPipeline : QueueProcessor<LockRequest>
     private readonly IDeviceRegistrationService pageIndex;
     private          TimeSpan?           scheduledTime;
 
-    public ScheduledPipeline(ILockDeviceSession cacheOptions, IDeviceSession appContext, ILockQueryService lockCatalog,
+    public ScheduledPipeline(ILockDeviceSession lockSession, IDeviceSession appContext, ILockQueryService lockCatalog,
               IDeviceRegistrationService pageIndex, ITimeZonesProvider timeZonesProvider, IBlocklistsProvider blocklistsProvider,
               IClientEvents eventSource)
         : base(eventSource)
     {
         this.lockCatalog        = lockCatalog;
-        this.cacheOptions       = cacheOptions;
+        this.lockSession        = lockSession;
         this.appContext         = appContext;
         this.timeZonesProvider  = timeZonesProvider;
         this.blocklistsProvider = blocklistsProvider;
@@ -83,7 +83,7 @@ internal class ScheduledPipeline : QueueProcessor<LockRequest>
             new TimeOfDayExpiry(scheduledTime),
             new TimeZoneBlocklistSyncOperation(input, ops, lockCatalog, timeZonesProvider, blocklistsProvider),
             new PacketTransferStep(input, ops, Context(), appContext, pageIndex),
-            new FinishSetupStep(input, cacheOptions, appContext, Context())
+            new FinishSetupStep(input, lockSession, appContext, Context())
         ];
     }
 }

@@ -5,13 +5,13 @@ using JaldaTra.Domain.Locks;
 internal sealed class SendProgrammingResultStep : OperationFactoryBase
 {
     private readonly ILocksProvider _locksProvider;
-    private readonly ILockDeviceSession _cacheOptions;
+    private readonly ILockDeviceSession _lockSession;
 
-    public SendProgrammingResultStep(LockRequest deviceConfig, ILockDeviceSession cacheOptions, IDeviceSession appContext, IClientEvents eventSource, ILocksProvider locksProvider)
-        : base(deviceConfig, cacheOptions, appContext, eventSource)
+    public SendProgrammingResultStep(LockRequest deviceConfig, ILockDeviceSession lockSession, IDeviceSession appContext, IClientEvents eventSource, ILocksProvider locksProvider)
+        : base(deviceConfig, lockSession, appContext, eventSource)
     {
         _locksProvider = locksProvider;
-        _cacheOptions = cacheOptions;
+        _lockSession = lockSession;
     }
 
     protected override async Task RunCoreAsync(CancellationToken cancellationToken)
@@ -20,7 +20,7 @@ internal sealed class SendProgrammingResultStep : OperationFactoryBase
         // cancelled.
         cancellationToken.ThrowIfCancellationRequested();
         var locksProvider = _locksProvider;
-        string programmingResult = await _cacheOptions.ReadResponse();
+        string programmingResult = await _lockSession.ReadResponse();
         // A failing send propagates its exception.
         await locksProvider.SendProgrammingResult(programmingResult);
     }

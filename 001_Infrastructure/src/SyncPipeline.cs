@@ -4,8 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-internal class SyncPipeline(ILockDeviceSession cacheOptions, IDeviceSession appContext, ILockQueryService lockCatalog, IDeviceRegistrationService pageIndex, IClientEvents eventSource) : QueueProcessor<LockRequest>(eventSource) {
-    private readonly ILockDeviceSession cacheOptions = cacheOptions;
+internal class SyncPipeline(ILockDeviceSession lockSession, IDeviceSession appContext, ILockQueryService lockCatalog, IDeviceRegistrationService pageIndex, IClientEvents eventSource) : QueueProcessor<LockRequest>(eventSource) {
+    private readonly ILockDeviceSession lockSession = lockSession;
     private readonly IDeviceSession appContext = appContext;
     private readonly ILockQueryService lockCatalog = lockCatalog;
     private readonly IDeviceRegistrationService pageIndex = pageIndex;
@@ -34,6 +34,6 @@ internal class SyncPipeline(ILockDeviceSession cacheOptions, IDeviceSession appC
         FeatureSettings settings = new FeatureSettings();
         // One settings object per device is shared by its three steps, so values an earlier step
         // sets are visible to later ones.
-        return new List<IConnectionChecker> { new LockStatusSync(config, settings, this.lockCatalog), new WriteStep(settings, this.appContext, this.Context()), new ProfileFetchOperation(config, settings, this.cacheOptions, this.pageIndex, this.Context()) };
+        return new List<IConnectionChecker> { new LockStatusSync(config, settings, this.lockCatalog), new WriteStep(settings, this.appContext, this.Context()), new ProfileFetchOperation(config, settings, this.lockSession, this.pageIndex, this.Context()) };
     }
 }

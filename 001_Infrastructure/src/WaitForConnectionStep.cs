@@ -6,29 +6,29 @@ internal sealed class WaitForConnectionStep : OperationFactoryBase
 {
     private readonly TaskCompletionSource<bool> _connectionSource;
     private readonly IClientEvents _eventSource;
-    private readonly ILockDeviceSession _cacheOptions;
+    private readonly ILockDeviceSession _lockSession;
     private readonly LockRequest _deviceConfig;
 
-    public WaitForConnectionStep(LockRequest deviceConfig, ILockDeviceSession cacheOptions, IDeviceSession appContext, IClientEvents eventSource)
-        : base(deviceConfig, cacheOptions, appContext, eventSource)
+    public WaitForConnectionStep(LockRequest deviceConfig, ILockDeviceSession lockSession, IDeviceSession appContext, IClientEvents eventSource)
+        : base(deviceConfig, lockSession, appContext, eventSource)
     {
         // One completion source per instance: once set, a later run returns immediately.
         _connectionSource = new TaskCompletionSource<bool>();
         _eventSource = eventSource;
-        _cacheOptions = cacheOptions;
+        _lockSession = lockSession;
         _deviceConfig = deviceConfig;
     }
 
     protected override async Task RunCoreAsync(CancellationToken cancellationToken)
     {
         // Nothing to wait for unless a connection is awaited.
-        if (_cacheOptions.IsAuthenticated)
+        if (_lockSession.IsAuthenticated)
         {
             return;
         }
 
         // Subscribe before requesting, so a connection raised during the request is not missed.
-        _cacheOptions.SessionStarted += OnDeviceConnected;
+        _lockSession.SessionStarted += OnDeviceConnected;
         try
         {
             _eventSource.OnOnlineDeviceDetected(_deviceConfig);
@@ -37,7 +37,7 @@ internal sealed class WaitForConnectionStep : OperationFactoryBase
         }
         finally
         {
-            _cacheOptions.SessionStarted -= OnDeviceConnected;
+            _lockSession.SessionStarted -= OnDeviceConnected;
         }
     }
 
