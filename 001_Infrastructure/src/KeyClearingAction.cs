@@ -47,7 +47,7 @@ internal sealed class KeyClearingAction : IConnectionChecker
                 }
         }
         // Passed on even when null, so other key types reach the page source with no data.
-        _pageSource.d(keyData);
+        _pageSource.SetKeyData(keyData);
         return true;
     }
 }

@@ -23,7 +23,7 @@ internal sealed class PageFetcher : IConnectionChecker
     {
         // Reload only when the stored value is below the source's value. Equal or higher counts as
         // current, so true is returned without any call.
-        if (_lockSession.ErrorCount < _pageSource.d())
+        if (_lockSession.ErrorCount < _pageSource.BlocklistVersionOrZero())
         {
             int attempt = 0;
             while (attempt < 2)
@@ -31,11 +31,11 @@ internal sealed class PageFetcher : IConnectionChecker
                 try
                 {
                     cancellationToken.ThrowIfCancellationRequested();
-                    await _lockSession.SendCommand(_pageSource.b() ?? string.Empty);
+                    await _lockSession.SendCommand(_pageSource.GetBlocklistFullPacket() ?? string.Empty);
                     cancellationToken.ThrowIfCancellationRequested();
 
                     cancellationToken.ThrowIfCancellationRequested();
-                    await _lockSession.SendCommand(_pageSource.a() ?? string.Empty);
+                    await _lockSession.SendCommand(_pageSource.GetBlocklistIncrementPacket() ?? string.Empty);
 
                     return true;
                 }

@@ -23,10 +23,10 @@ internal sealed class PageKeyFetcher : IConnectionChecker
     {
         // Reload only when the stored value is below the source's value. Otherwise the data counts
         // as current and true is returned.
-        if (_lockSession.TimeoutSeconds < _pageSource.k())
+        if (_lockSession.TimeoutSeconds < _pageSource.GetTimeZoneVersion())
         {
             // The key is read once, so a retry reloads the same value.
-            string key = _pageSource.l();
+            string key = _pageSource.GetTimeZonePacket();
             int attempt = 0;
             while (attempt < 2)
             {

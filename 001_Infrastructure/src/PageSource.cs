@@ -47,39 +47,39 @@ public sealed class PageSource
     // Blocklist version and packets.
     public int? BlocklistVersion() => _blocklistVersion;
     public void SetBlocklistVersion(int? version) => _blocklistVersion = version;
-    public void a(int version) => _blocklistVersion = version;
-    public void d(int version) => _blocklistVersion = version;
-    public int d() => _blocklistVersion ?? 0;
+    public void SetFetchedBlocklistVersion(int version) => _blocklistVersion = version;
+    public void SetEntryBlocklistVersion(int version) => _blocklistVersion = version;
+    public int BlocklistVersionOrZero() => _blocklistVersion ?? 0;
     public void SetIncrementPacket(string? packet) => _blocklistIncrementPacket = packet;
-    public void a(string? incrementPacket) => _blocklistIncrementPacket = incrementPacket;
-    public string? a() => _blocklistIncrementPacket;
-    public void b(string? fullPacket) => _blocklistFullPacket = fullPacket;
-    public string? b() => _blocklistFullPacket;
+    public void SetBlocklistIncrementPacket(string? incrementPacket) => _blocklistIncrementPacket = incrementPacket;
+    public string? GetBlocklistIncrementPacket() => _blocklistIncrementPacket;
+    public void SetBlocklistFullPacket(string? fullPacket) => _blocklistFullPacket = fullPacket;
+    public string? GetBlocklistFullPacket() => _blocklistFullPacket;
 
     // Time-zone version and packet.
-    public void b(int version) => _timeZoneVersion = version;
-    public int k() => _timeZoneVersion;
-    public void h(string? packet) => _timeZonePacket = packet;
-    public string? l() => _timeZonePacket;
+    public void SetTimeZoneVersion(int version) => _timeZoneVersion = version;
+    public int GetTimeZoneVersion() => _timeZoneVersion;
+    public void SetTimeZonePacket(string? packet) => _timeZonePacket = packet;
+    public string? GetTimeZonePacket() => _timeZonePacket;
 
     // The lock entry's version for work other than programming.
-    public void e(int version) => _entryVersion = version;
+    public void SetEntryVersion(int version) => _entryVersion = version;
 
     // Text kept for a later step: the password, or the key data KeyClearingAction leaves for ResetAction.
-    public void f(string? text) => _text = text;
-    public void d(string? keyData) => _text = keyData;
-    public string? f() => _text;
+    public void SetPassword(string? text) => _text = text;
+    public void SetKeyData(string? keyData) => _text = keyData;
+    public string? GetSavedText() => _text;
 
     // Key packets, written to the key in order.
     public void SetKeyPackets(List<string> packets) => _keyPackets = packets;
-    public List<string> h() => _keyPackets;
+    public List<string> GetKeyPackets() => _keyPackets;
 
     // Payloads written to the key.
     public void WriteInitialDataPayload(string? payload) => _initialDataPayload = payload;
-    public string? j() => _initialDataPayload;
+    public string? GetInitialDataPayload() => _initialDataPayload;
     public void WriteApplicationDataPayload(string? payload) => _applicationDataPayload = payload;
-    public void c(string? payload) => _applicationDataPayload = payload;
-    public string? i() => _applicationDataPayload;
+    public void SetApplicationDataPayload(string? payload) => _applicationDataPayload = payload;
+    public string? GetApplicationDataPayload() => _applicationDataPayload;
     public void WriteApplicationHeaderPayload(int blocklistNumber) => _applicationHeaderPayload = blocklistNumber;
 
     // Paging through the key store.

@@ -33,7 +33,7 @@ internal sealed class ProgrammingFlow : IConnectionChecker
     {
         try
         {
-            var savedText = m_pageSource.f();
+            var savedText = m_pageSource.GetSavedText();
 
             if (m_lockSession.GetSessionId() == EnabledGate.DecodeString("", 8, "9JEBZACX731J1WK9LAA3UU27I7TN74G4B7KAF6T4E7HL45HGW93MYWLVY"))
             {

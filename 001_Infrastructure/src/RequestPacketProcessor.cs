@@ -71,12 +71,12 @@ public sealed class RequestPacketProcessor : IPageService
     // throws and the whole request ends here.
     await Task.WhenAll(new List<Task>() { timeZonePacketTask, blocklistPacketTask, passwordTask });
     PageSource pageSource = new PageSource();
-    pageSource.h((await timeZonePacketTask).Packet);
-    pageSource.b((await timeZonePacketTask).Version);
-    pageSource.b((await blocklistPacketTask).FullPacket);
-    pageSource.a((await blocklistPacketTask).Version);
-    pageSource.a((await blocklistPacketTask).IncrementPacket);
-    pageSource.f(await passwordTask);
+    pageSource.SetTimeZonePacket((await timeZonePacketTask).Packet);
+    pageSource.SetTimeZoneVersion((await timeZonePacketTask).Version);
+    pageSource.SetBlocklistFullPacket((await blocklistPacketTask).FullPacket);
+    pageSource.SetFetchedBlocklistVersion((await blocklistPacketTask).Version);
+    pageSource.SetBlocklistIncrementPacket((await blocklistPacketTask).IncrementPacket);
+    pageSource.SetPassword(await passwordTask);
     return pageSource;
   }
 
@@ -84,7 +84,7 @@ public sealed class RequestPacketProcessor : IPageService
   {
     // Returns false without reporting when ErrorCount is at or above d(), so a skipped step never sets
     // the change flag.
-    if (context.ErrorCount >= quota.d())
+    if (context.ErrorCount >= quota.BlocklistVersionOrZero())
       return false;
     try
     {
@@ -109,7 +109,7 @@ public sealed class RequestPacketProcessor : IPageService
 
   private async Task<bool> ValidateQuotaAsync(ILockDeviceSession context, PageSource quota, CancellationToken cancellationToken)
   {
-    if (context.TimeoutSeconds >= quota.k())
+    if (context.TimeoutSeconds >= quota.GetTimeZoneVersion())
       return false;
     try
     {
@@ -130,11 +130,11 @@ public sealed class RequestPacketProcessor : IPageService
 
   private async Task NotifyOwnerAsync(ILockDeviceSession context, PageSource packet)
   {
-    if (packet.i() != null)
+    if (packet.GetApplicationDataPayload() != null)
     {
       try
       {
-        await context.SendCommand(packet.i());
+        await context.SendCommand(packet.GetApplicationDataPayload());
       }
       catch (Exception ex)
       {

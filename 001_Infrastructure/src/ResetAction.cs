@@ -28,7 +28,7 @@ internal sealed class ResetAction : IConnectionChecker
         cancellationToken.ThrowIfCancellationRequested();
         await _keysProvider.UpdateKeyClearingState(_keyContext.Id, KeyClearingState.ClearingSuccessful);
         cancellationToken.ThrowIfCancellationRequested();
-        await _keyStore.WritePacket(_pageSource.f());
+        await _keyStore.WritePacket(_pageSource.GetSavedText());
         cancellationToken.ThrowIfCancellationRequested();
         await _keysProvider.UpdateKeyClearingState(_keyContext.Id, KeyClearingState.ClearingStarted);
         // Always true when reached; failures surface as exceptions.

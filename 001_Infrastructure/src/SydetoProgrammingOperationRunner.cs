@@ -28,7 +28,7 @@ internal sealed class CompositeKeyFetcher : ProgrammingStep
             return;
         }
 
-        if (string.IsNullOrEmpty(this.pageSource.j()))
+        if (string.IsNullOrEmpty(this.pageSource.GetInitialDataPayload()))
         {
             return;
         }
@@ -36,7 +36,7 @@ internal sealed class CompositeKeyFetcher : ProgrammingStep
         try
         {
             cancellationToken.ThrowIfCancellationRequested();
-            await this.keyStore.ReadPacket(this.pageSource.j() + this.pageSource.i());
+            await this.keyStore.ReadPacket(this.pageSource.GetInitialDataPayload() + this.pageSource.GetApplicationDataPayload());
         }
         catch (ProgrammingException)
         {
@@ -119,7 +119,7 @@ public class KeyProgrammingResolver : ProgrammingStep
         }
 
         cancellationToken.ThrowIfCancellationRequested();
-        this.pageSource.c(await this.keyStore.ReadPacket(this.pageSource.h().First()));
+        this.pageSource.SetApplicationDataPayload(await this.keyStore.ReadPacket(this.pageSource.GetKeyPackets().First()));
     }
 }
 
@@ -157,7 +157,7 @@ internal sealed class KeyListFetcher : ProgrammingStep
         try
         {
             cancellationToken.ThrowIfCancellationRequested();
-            await this.keyStore.SerializePackets(this.pageSource.h());
+            await this.keyStore.SerializePackets(this.pageSource.GetKeyPackets());
         }
         catch (ProgrammingException)
         {

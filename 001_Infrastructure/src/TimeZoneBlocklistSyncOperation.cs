@@ -28,12 +28,12 @@ internal sealed class TimeZoneBlocklistSyncOperation(
         cancellationToken.ThrowIfCancellationRequested();
         // The entry is loaded first because the blocklist fetch below is keyed by its blocklist value.
         var entry = await catalog.GetLockDevice(config.OwnerId, config.SessionId, config.Kind);
-        // Programming work stores the entry's version through d; every other work type stores it
-        // through e.
+        // Programming work stores the entry's version through SetEntryBlocklistVersion; every other
+        // work type stores it through SetEntryVersion.
         if (config.Operation != WorkType.Program)
-            pageSource.e(entry.Slot);
+            pageSource.SetEntryVersion(entry.Slot);
         else
-            pageSource.d(entry.Slot);
+            pageSource.SetEntryBlocklistVersion(entry.Slot);
 
         // Each provider may be null; a missing one skips its packets and the step still returns
         // true.
@@ -42,17 +42,17 @@ internal sealed class TimeZoneBlocklistSyncOperation(
             // Checked before each fetch, so cancellation stops the run between fetches.
             cancellationToken.ThrowIfCancellationRequested();
             var timeZones = await timeZonesProvider.GetTimeZoneDstPacket(config.Notes);
-            pageSource.h(timeZones.Packet);
-            pageSource.b(timeZones.Version);
+            pageSource.SetTimeZonePacket(timeZones.Packet);
+            pageSource.SetTimeZoneVersion(timeZones.Version);
         }
 
         if (blocklistsProvider is not null)
         {
             cancellationToken.ThrowIfCancellationRequested();
             var blocklist = await blocklistsProvider.GetBlocklistPacket(entry.Level);
-            pageSource.b(blocklist.FullPacket);
-            pageSource.a(blocklist.Version);
-            pageSource.a(blocklist.IncrementPacket);
+            pageSource.SetBlocklistFullPacket(blocklist.FullPacket);
+            pageSource.SetFetchedBlocklistVersion(blocklist.Version);
+            pageSource.SetBlocklistIncrementPacket(blocklist.IncrementPacket);
         }
 
         return true;
