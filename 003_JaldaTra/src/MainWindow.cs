@@ -31,44 +31,44 @@ namespace JaldaTra
    /// </summary>
    public partial class MainWindow : Window
    {
-      private readonly IAppTerminator at;
-      private readonly IUpdateProvider aum;
-      private readonly IVelopackOperationRetriever vor;
-      private readonly IAppNetworkStatusManager ansm;
-      private readonly IUpdateCheckSettings ucs;
-      private readonly ILocalizationService lts;
-      private readonly IPageableGridSettingsManager pgsm;
+      private readonly IAppTerminator appTerminator;
+      private readonly IUpdateProvider updateProvider;
+      private readonly IVelopackOperationRetriever operationRetriever;
+      private readonly IAppNetworkStatusManager networkStatusManager;
+      private readonly IUpdateCheckSettings updateCheckSettings;
+      private readonly ILocalizationService localizationService;
+      private readonly IPageableGridSettingsManager gridSettingsManager;
       private readonly ILanguageCatalog culture;
-      private IxneZoLoginWindow? miw;
-      private JaldaTraView miv;
-      private ILifetimeScope? ils;
-      private ILifetimeScope? ils2;
+      private IxneZoLoginWindow? loginWindow;
+      private JaldaTraView mainView;
+      private ILifetimeScope? viewScope;
+      private ILifetimeScope? loginScope;
 
-      public MainWindow(IDispatcherHelper idh, ILocalizationService lts, IAppTerminator at, IUpdateProvider aum,
-         IVelopackOperationRetriever vor, IAppNetworkStatusManager ansm, IUpdateCheckSettings ucs,
-         IPageableGridSettingsManager pgsm, ILanguageCatalog culture,
-         IMessenger messenger, ISessionExpiredState ses, App app)
+      public MainWindow(IDispatcherHelper dispatcherHelper, ILocalizationService localizationService, IAppTerminator appTerminator, IUpdateProvider updateProvider,
+         IVelopackOperationRetriever operationRetriever, IAppNetworkStatusManager networkStatusManager, IUpdateCheckSettings updateCheckSettings,
+         IPageableGridSettingsManager gridSettingsManager, ILanguageCatalog culture,
+         IMessenger messenger, ISessionExpiredState sessionExpiredState, App app)
       {
-         this.lts = lts;
-         this.at = at;
-         this.aum = aum;
-         this.vor = vor;
-         this.ansm = ansm;
-         this.ucs = ucs;
-         this.pgsm = pgsm;
+         this.localizationService = localizationService;
+         this.appTerminator = appTerminator;
+         this.updateProvider = updateProvider;
+         this.operationRetriever = operationRetriever;
+         this.networkStatusManager = networkStatusManager;
+         this.updateCheckSettings = updateCheckSettings;
+         this.gridSettingsManager = gridSettingsManager;
          this.culture = culture;
 
          InitializeComponent();
          app.HttpRequestFailed += (_, _) => messenger.Send(new NetworkErrorMessage());
          // Only a lost connection sends a message; reconnecting sends nothing.
-         ansm.NetworkStatusChanged += (_, args) =>
+         networkStatusManager.NetworkStatusChanged += (_, args) =>
          {
             if (!args.IsConnected)
                messenger.Send(new NetworkErrorMessage());
          };
 
          messenger.Register<MainWindow, SessionReLoginRequest>(this, (recipient, message) =>
-            idh.InvokeIfRequired(System.Windows.Application.Current.Dispatcher, () => message.Reply(recipient.ShowSessionExpiredDialog())));
+            dispatcherHelper.InvokeIfRequired(System.Windows.Application.Current.Dispatcher, () => message.Reply(recipient.ShowSessionExpiredDialog())));
 
          // In non-production builds, Ctrl+Alt+L replaces an existing session token and opens the
          // session-expired dialog.
@@ -78,10 +78,10 @@ namespace JaldaTra
                if (keyEvent.Key == Key.L
                   && (Keyboard.Modifiers & ModifierKeys.Control) > 0
                   && (Keyboard.Modifiers & ModifierKeys.Alt) > 0
-                  && !string.IsNullOrEmpty(ses.Token))
+                  && !string.IsNullOrEmpty(sessionExpiredState.Token))
                {
-                  ses.Token = "asd";
-                  ses.OpenDialog(DateTime.UtcNow);
+                  sessionExpiredState.Token = "asd";
+                  sessionExpiredState.OpenDialog(DateTime.UtcNow);
                }
             }));
       }
@@ -143,7 +143,7 @@ namespace JaldaTra
                if (!isAvailableUpdate)
                   GenericDialogHandler.ShowErrorDialog(DialogStrings.UnableToCheckForUpdates, timeoutException.ToString());
 
-               vor.Retrieve();
+               operationRetriever.Retrieve();
             }
             catch (UnsucessfulOperationException ex)
             {
@@ -165,21 +165,21 @@ namespace JaldaTra
 
       private void CultureChanged()
       {
-         string systemLanguageCode = lts.GetCurrentSystemLanguageCode();
-         var settings = pgsm.GetSettings();
+         string systemLanguageCode = localizationService.GetCurrentSystemLanguageCode();
+         var settings = gridSettingsManager.GetSettings();
          // The language saved in the grid settings wins. Otherwise the closest match to the system
          // language is used, and that choice is written back.
          Language? language = culture.GetLanguages().FirstOrDefault(i => i.LanguageCode.Equals(settings.LanguageCultureCode))
             ?? culture.GetLanguageByCode(systemLanguageCode);
 
-         pgsm.SetLanguage(language.LanguageCode);
-         this.lts.SetLanguage(language);
+         gridSettingsManager.SetLanguage(language.LanguageCode);
+         this.localizationService.SetLanguage(language);
       }
 
       private async Task<(bool isAvailableUpdate, TimeoutException? timeoutException)> CheckAvailableUpdate()
       {
          // A disabled check is reported as a success, so no error dialog is shown.
-         if (ucs.IsUpdateCheckDisabled)
+         if (updateCheckSettings.IsUpdateCheckDisabled)
             return (true, null);
 
          int attempt = 0;
@@ -195,7 +195,7 @@ namespace JaldaTra
                // WaitAsync stops waiting after 3 seconds but does not cancel the check itself.
                // Only a timeout is caught here, so any other exception from the check leaves this
                // method.
-               await aum.CheckForUpdateAsync().WaitAsync(TimeSpan.FromSeconds(3));
+               await updateProvider.CheckForUpdateAsync().WaitAsync(TimeSpan.FromSeconds(3));
                // Set only when the check call finishes within the timeout. Nothing here depends on
                // whether an update was found.
                isAvailableUpdate = true;
@@ -206,7 +206,7 @@ namespace JaldaTra
                timeoutException = ex;
                // A known loss of connection ends the retries early. Otherwise three timed-out
                // attempts with delays of 1, 2 and 3 seconds take at most 3+1+3+2+3+3 = 15 seconds.
-               if (ansm?.IsNetworkConnected == false)
+               if (networkStatusManager?.IsNetworkConnected == false)
                   break;
                await Task.Delay(TimeSpan.FromSeconds(attempt));
             }
@@ -217,7 +217,7 @@ namespace JaldaTra
       private void ApplicationExitRequested(object? sender, EventArgs e)
       {
          System.Windows.Application.Current.Shutdown();
-         ils?.Dispose();
+         viewScope?.Dispose();
       }
 
       private void OnLoginWindowLoaded(object? sender, RoutedEventArgs e)
@@ -227,19 +227,19 @@ namespace JaldaTra
 
       private void LoginSuccessfullyFinished(object? sender, EventArgs e)
       {
-         if (ils2 != null)
-            ils2.Dispose();
-         if (miw != null)
+         if (loginScope != null)
+            loginScope.Dispose();
+         if (loginWindow != null)
          {
             // Handlers are detached before Close so the closing login window cannot raise them
             // again.
-            miw.Loaded -= OnLoginWindowLoaded;
-            miw.ApplicationExitRequested -= ApplicationExitRequested;
-            miw.Close();
-            miw = null;
+            loginWindow.Loaded -= OnLoginWindowLoaded;
+            loginWindow.ApplicationExitRequested -= ApplicationExitRequested;
+            loginWindow.Close();
+            loginWindow = null;
          }
 
-         at.Reset();
+         appTerminator.Reset();
          Show();
       }
 
@@ -266,15 +266,15 @@ namespace JaldaTra
       {
          Rect rect;
 #pragma warning disable S1121 // Assignments should not be made from within sub-expressions
-         if (miv != null)
+         if (mainView != null)
          {
             // When the view is maximized or minimized, RestoreBounds holds its normal-size
             // rectangle. Storing that together with the state lets the next view reopen in the
             // same state and later restore to the same size.
-            rect = miv.WindowState != WindowState.Normal ? miv.RestoreBounds :
-            new Rect(miv.Left, miv.Top, miv.Width, miv.Height);
+            rect = mainView.WindowState != WindowState.Normal ? mainView.RestoreBounds :
+            new Rect(mainView.Left, mainView.Top, mainView.Width, mainView.Height);
 
-            return (miv.WindowState, rect);
+            return (mainView.WindowState, rect);
          }
 #pragma warning restore S1121 // Assignments should not be made from within sub-expressions
          return null;
@@ -282,46 +282,46 @@ namespace JaldaTra
 
       private void CloseInstance()
       {
-         if (miv != null)
+         if (mainView != null)
          {
-            miv.Dispose();
+            mainView.Dispose();
 
-            foreach (Window window in miv.OwnedWindows.Cast<Window>())
+            foreach (Window window in mainView.OwnedWindows.Cast<Window>())
                window.Close();
          }
 
-         ils?.Dispose();
+         viewScope?.Dispose();
 
          // Handlers are detached before Close, so events the closing view raises no longer reach
          // this window.
-         if (miv != null)
+         if (mainView != null)
          {
-            miv.ApplicationExitRequested -= ApplicationExitRequested;
-            miv.LogOutRequested -= LogOutRequested;
-            miv.LogOutWhenSydetoIdDeletedRequested -= LogOutWhenSydetoIdDeletedRequested;
-            miv.CustomerSystemChangeRequested -= CustomerSystemChangeRequested;
-            miv.Close();
+            mainView.ApplicationExitRequested -= ApplicationExitRequested;
+            mainView.LogOutRequested -= LogOutRequested;
+            mainView.LogOutWhenSydetoIdDeletedRequested -= LogOutWhenSydetoIdDeletedRequested;
+            mainView.CustomerSystemChangeRequested -= CustomerSystemChangeRequested;
+            mainView.Close();
          }
-         miv = null;
+         mainView = null;
       }
 
       /// <summary>
-      /// Opens the login window in a lifetime scope of its own (ils2), which LoginSuccessfullyFinished
+      /// Opens the login window in a lifetime scope of its own (loginScope), which LoginSuccessfullyFinished
       /// disposes before the main view opens. After the sydeTo ID was deleted, the remembered sign-in
       /// is cleared first.
       /// </summary>
       private void Show(bool clearRememberMe)
       {
-         ils2 = IoCConfig.Container.BeginLifetimeScope();
-         miw = ils2.Resolve<IxneZoLoginWindow>();
-         if (clearRememberMe && miw.DataContext is IxneZoLoginViewModel loginViewModel)
+         loginScope = IoCConfig.Container.BeginLifetimeScope();
+         loginWindow = loginScope.Resolve<IxneZoLoginWindow>();
+         if (clearRememberMe && loginWindow.DataContext is IxneZoLoginViewModel loginViewModel)
             loginViewModel.ClearRememberMeData();
 
-         miw.Loaded += OnLoginWindowLoaded;
-         miw.LoginSuccessfullyFinished += LoginSuccessfullyFinished;
-         miw.ApplicationExitRequested += ApplicationExitRequested;
-         System.Windows.Application.Current.MainWindow = miw;
-         miw.Show();
+         loginWindow.Loaded += OnLoginWindowLoaded;
+         loginWindow.LoginSuccessfullyFinished += LoginSuccessfullyFinished;
+         loginWindow.ApplicationExitRequested += ApplicationExitRequested;
+         System.Windows.Application.Current.MainWindow = loginWindow;
+         loginWindow.Show();
       }
 
       /// <summary>
@@ -332,7 +332,7 @@ namespace JaldaTra
       {
          string dialogIdentifier = GetMessengerRegistrationString(
             System.Windows.Application.Current.Windows.OfType<Window>().FirstOrDefault(window => window.IsActive));
-         ILifetimeScope scope = ils ?? ils2 ?? IoCConfig.Container;
+         ILifetimeScope scope = viewScope ?? loginScope ?? IoCConfig.Container;
          using var viewModel = scope.Resolve<IViewModelLocator>().Resolve<SessionExpiredDialogViewModel>(dialogIdentifier);
          viewModel.Initialize();
 
@@ -344,25 +344,25 @@ namespace JaldaTra
       {
          // Each session gets its own lifetime scope, and so a fresh view and view model.
          // CloseInstance disposes that scope.
-         ils = IoCConfig.Container.BeginLifetimeScope();
+         viewScope = IoCConfig.Container.BeginLifetimeScope();
 
-         miv = ils.Resolve<JaldaTraView>();
+         mainView = viewScope.Resolve<JaldaTraView>();
 
-         JaldaTraViewModel viewModel = ils.Resolve<JaldaTraViewModel>();
+         JaldaTraViewModel viewModel = viewScope.Resolve<JaldaTraViewModel>();
          // The view model is initialized on the thread pool without being awaited, so the view
          // shows right away.
          _ = Task.Run(async () => await viewModel.Initialize());
 
-         miv.DataContext = viewModel;
-         miv.LogOutRequested += LogOutRequested;
-         miv.LogOutWhenSydetoIdDeletedRequested += LogOutWhenSydetoIdDeletedRequested;
-         miv.CustomerSystemChangeRequested += CustomerSystemChangeRequested;
-         miv.ApplicationExitRequested += ApplicationExitRequested;
-         SetWindowBounds(miv, bounds);
+         mainView.DataContext = viewModel;
+         mainView.LogOutRequested += LogOutRequested;
+         mainView.LogOutWhenSydetoIdDeletedRequested += LogOutWhenSydetoIdDeletedRequested;
+         mainView.CustomerSystemChangeRequested += CustomerSystemChangeRequested;
+         mainView.ApplicationExitRequested += ApplicationExitRequested;
+         SetWindowBounds(mainView, bounds);
 
-         System.Windows.Application.Current.MainWindow = miv;
+         System.Windows.Application.Current.MainWindow = mainView;
 
-         miv.Show();
+         mainView.Show();
       }
    }
 }
