@@ -17,8 +17,6 @@ namespace JaldaTra.Shared {
         
         private static global::System.Globalization.CultureInfo resourceCulture;
         
-        private static global::System.Globalization.CultureInfo b => resourceCulture;
-        
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
         internal SharedStrings() {
         }

@@ -12,253 +12,253 @@ namespace JaldaTra.Shared {
         
         public static string KeyBlockingGroups {
             get {
-                return ResourceManager.GetString("KeyBlockingGroups", b);
+                return ResourceManager.GetString("KeyBlockingGroups", resourceCulture);
             }
         }
         
         public static string KeyFob {
             get {
-                return ResourceManager.GetString("KeyFob", b);
+                return ResourceManager.GetString("KeyFob", resourceCulture);
             }
         }
         
         public static string KeyFobNotFound {
             get {
-                return ResourceManager.GetString("KeyFobNotFound", b);
+                return ResourceManager.GetString("KeyFobNotFound", resourceCulture);
             }
         }
         
         public static string KeyFobs {
             get {
-                return ResourceManager.GetString("KeyFobs", b);
+                return ResourceManager.GetString("KeyFobs", resourceCulture);
             }
         }
         
         public static string KeyHasAccessTo {
             get {
-                return ResourceManager.GetString("KeyHasAccessTo", b);
+                return ResourceManager.GetString("KeyHasAccessTo", resourceCulture);
             }
         }
         
         public static string KeypadColon {
             get {
-                return ResourceManager.GetString("KeypadColon", b);
+                return ResourceManager.GetString("KeypadColon", resourceCulture);
             }
         }
         
         public static string Keys {
             get {
-                return ResourceManager.GetString("Keys", b);
+                return ResourceManager.GetString("Keys", resourceCulture);
             }
         }
         
         public static string Label {
             get {
-                return ResourceManager.GetString("Label", b);
+                return ResourceManager.GetString("Label", resourceCulture);
             }
         }
         
         public static string Language {
             get {
-                return ResourceManager.GetString("Language", b);
+                return ResourceManager.GetString("Language", resourceCulture);
             }
         }
         
         public static string LastName {
             get {
-                return ResourceManager.GetString("LastName", b);
+                return ResourceManager.GetString("LastName", resourceCulture);
             }
         }
         
         public static string LinkedNetworkModule {
             get {
-                return ResourceManager.GetString("LinkedNetworkModule", b);
+                return ResourceManager.GetString("LinkedNetworkModule", resourceCulture);
             }
         }
         
         public static string LinkedOnlineModule {
             get {
-                return ResourceManager.GetString("LinkedOnlineModule", b);
+                return ResourceManager.GetString("LinkedOnlineModule", resourceCulture);
             }
         }
         
         public static string LinkedOnlineModuleHeader {
             get {
-                return ResourceManager.GetString("LinkedOnlineModuleHeader", b);
+                return ResourceManager.GetString("LinkedOnlineModuleHeader", resourceCulture);
             }
         }
         
         public static string LinkedOnlineModules {
             get {
-                return ResourceManager.GetString("LinkedOnlineModules", b);
+                return ResourceManager.GetString("LinkedOnlineModules", resourceCulture);
             }
         }
         
         public static string LinkedUserRole {
             get {
-                return ResourceManager.GetString("LinkedUserRole", b);
+                return ResourceManager.GetString("LinkedUserRole", resourceCulture);
             }
         }
         
         public static string LinkedUserRoles {
             get {
-                return ResourceManager.GetString("LinkedUserRoles", b);
+                return ResourceManager.GetString("LinkedUserRoles", resourceCulture);
             }
         }
         
         public static string Loading {
             get {
-                return ResourceManager.GetString("Loading", b);
+                return ResourceManager.GetString("Loading", resourceCulture);
             }
         }
         
         public static string Lock {
             get {
-                return ResourceManager.GetString("Lock", b);
+                return ResourceManager.GetString("Lock", resourceCulture);
             }
         }
         
         public static string LockAlreadyProgrammed {
             get {
-                return ResourceManager.GetString("LockAlreadyProgrammed", b);
+                return ResourceManager.GetString("LockAlreadyProgrammed", resourceCulture);
             }
         }
         
         public static string LockGroup {
             get {
-                return ResourceManager.GetString("LockGroup", b);
+                return ResourceManager.GetString("LockGroup", resourceCulture);
             }
         }
         
         public static string LockGroups {
             get {
-                return ResourceManager.GetString("LockGroups", b);
+                return ResourceManager.GetString("LockGroups", resourceCulture);
             }
         }
         
         public static string LockInIncorrectState {
             get {
-                return ResourceManager.GetString("LockInIncorrectState", b);
+                return ResourceManager.GetString("LockInIncorrectState", resourceCulture);
             }
         }
         
         public static string Locks {
             get {
-                return ResourceManager.GetString("Locks", b);
+                return ResourceManager.GetString("Locks", resourceCulture);
             }
         }
         
         public static string LocksWithCount {
             get {
-                return ResourceManager.GetString("LocksWithCount", b);
+                return ResourceManager.GetString("LocksWithCount", resourceCulture);
             }
         }
         
         public static string LogOut {
             get {
-                return ResourceManager.GetString("LogOut", b);
+                return ResourceManager.GetString("LogOut", resourceCulture);
             }
         }
         
         public static string LogOutFailed {
             get {
-                return ResourceManager.GetString("LogOutFailed", b);
+                return ResourceManager.GetString("LogOutFailed", resourceCulture);
             }
         }
         
         public static string LogOutFailedWithNetworkError {
             get {
-                return ResourceManager.GetString("LogOutFailedWithNetworkError", b);
+                return ResourceManager.GetString("LogOutFailedWithNetworkError", resourceCulture);
             }
         }
         
         public static string Midnight {
             get {
-                return ResourceManager.GetString("Midnight", b);
+                return ResourceManager.GetString("Midnight", resourceCulture);
             }
         }
         
         public static string Mon {
             get {
-                return ResourceManager.GetString("Mon", b);
+                return ResourceManager.GetString("Mon", resourceCulture);
             }
         }
         
         public static string Name {
             get {
-                return ResourceManager.GetString("Name", b);
+                return ResourceManager.GetString("Name", resourceCulture);
             }
         }
         
         public static string NetworkError {
             get {
-                return ResourceManager.GetString("NetworkError", b);
+                return ResourceManager.GetString("NetworkError", resourceCulture);
             }
         }
         
         public static string NetworkMask {
             get {
-                return ResourceManager.GetString("NetworkMask", b);
+                return ResourceManager.GetString("NetworkMask", resourceCulture);
             }
         }
         
         public static string NetworkModule {
             get {
-                return ResourceManager.GetString("NetworkModule", b);
+                return ResourceManager.GetString("NetworkModule", resourceCulture);
             }
         }
         
         public static string NetworkSettings {
             get {
-                return ResourceManager.GetString("NetworkSettings", b);
+                return ResourceManager.GetString("NetworkSettings", resourceCulture);
             }
         }
         
         public static string New {
             get {
-                return ResourceManager.GetString("New", b);
+                return ResourceManager.GetString("New", resourceCulture);
             }
         }
         
         public static string No {
             get {
-                return ResourceManager.GetString("No", b);
+                return ResourceManager.GetString("No", resourceCulture);
             }
         }
         
         public static string NoAdministratorRolesGridDataText {
             get {
-                return ResourceManager.GetString("NoAdministratorRolesGridDataText", b);
+                return ResourceManager.GetString("NoAdministratorRolesGridDataText", resourceCulture);
             }
         }
         
         public static string NoBlockedKeysGridDataText {
             get {
-                return ResourceManager.GetString("NoBlockedKeysGridDataText", b);
+                return ResourceManager.GetString("NoBlockedKeysGridDataText", resourceCulture);
             }
         }
         
         public static string NoDevicesGridDataText {
             get {
-                return ResourceManager.GetString("NoDevicesGridDataText", b);
+                return ResourceManager.GetString("NoDevicesGridDataText", resourceCulture);
             }
         }
         
         public static string NoDevicesMatchingSearchCriteria {
             get {
-                return ResourceManager.GetString("NoDevicesMatchingSearchCriteria", b);
+                return ResourceManager.GetString("NoDevicesMatchingSearchCriteria", resourceCulture);
             }
         }
         
         public static string NoKeys {
             get {
-                return ResourceManager.GetString("NoKeys", b);
+                return ResourceManager.GetString("NoKeys", resourceCulture);
             }
         }
         
         public static string NoLockGroupsGridDataText {
             get {
-                return ResourceManager.GetString("NoLockGroupsGridDataText", b);
+                return ResourceManager.GetString("NoLockGroupsGridDataText", resourceCulture);
             }
         }
     }

@@ -7,7 +7,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string ShowDetails {
             get {
-                return ResourceManager.GetString("ShowDetails", b);
+                return ResourceManager.GetString("ShowDetails", resourceCulture);
             }
         }
         
@@ -16,7 +16,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string ShowInstructions {
             get {
-                return ResourceManager.GetString("ShowInstructions", b);
+                return ResourceManager.GetString("ShowInstructions", resourceCulture);
             }
         }
         
@@ -25,7 +25,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string Skip {
             get {
-                return ResourceManager.GetString("Skip", b);
+                return ResourceManager.GetString("Skip", resourceCulture);
             }
         }
         
@@ -34,7 +34,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string Skipped {
             get {
-                return ResourceManager.GetString("Skipped", b);
+                return ResourceManager.GetString("Skipped", resourceCulture);
             }
         }
         
@@ -43,7 +43,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string SoftwareUpdateTime {
             get {
-                return ResourceManager.GetString("SoftwareUpdateTime", b);
+                return ResourceManager.GetString("SoftwareUpdateTime", resourceCulture);
             }
         }
         
@@ -52,7 +52,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string SoftwareVersion {
             get {
-                return ResourceManager.GetString("SoftwareVersion", b);
+                return ResourceManager.GetString("SoftwareVersion", resourceCulture);
             }
         }
         
@@ -61,7 +61,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string SoftwareVersionColon {
             get {
-                return ResourceManager.GetString("SoftwareVersionColon", b);
+                return ResourceManager.GetString("SoftwareVersionColon", resourceCulture);
             }
         }
         
@@ -70,7 +70,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string Source {
             get {
-                return ResourceManager.GetString("Source", b);
+                return ResourceManager.GetString("Source", resourceCulture);
             }
         }
         
@@ -79,7 +79,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string Sources {
             get {
-                return ResourceManager.GetString("Sources", b);
+                return ResourceManager.GetString("Sources", resourceCulture);
             }
         }
         
@@ -88,7 +88,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string SourcesOnKey {
             get {
-                return ResourceManager.GetString("SourcesOnKey", b);
+                return ResourceManager.GetString("SourcesOnKey", resourceCulture);
             }
         }
         
@@ -97,13 +97,13 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string SSOAuthenticationFailed {
             get {
-                return ResourceManager.GetString("SSOAuthenticationFailed", b);
+                return ResourceManager.GetString("SSOAuthenticationFailed", resourceCulture);
             }
         }
         
         public static string SSO_Unexpected_Response_Format {
             get {
-                return ResourceManager.GetString("SSO_Unexpected_Response_Format", b);
+                return ResourceManager.GetString("SSO_Unexpected_Response_Format", resourceCulture);
             }
         }
         
@@ -112,7 +112,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string StaticIpAddress {
             get {
-                return ResourceManager.GetString("StaticIpAddress", b);
+                return ResourceManager.GetString("StaticIpAddress", resourceCulture);
             }
         }
         
@@ -121,7 +121,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string Status {
             get {
-                return ResourceManager.GetString("Status", b);
+                return ResourceManager.GetString("Status", resourceCulture);
             }
         }
         
@@ -130,7 +130,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string StatusColon {
             get {
-                return ResourceManager.GetString("StatusColon", b);
+                return ResourceManager.GetString("StatusColon", resourceCulture);
             }
         }
         
@@ -139,7 +139,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string Sun {
             get {
-                return ResourceManager.GetString("Sun", b);
+                return ResourceManager.GetString("Sun", resourceCulture);
             }
         }
         
@@ -148,7 +148,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string Tags {
             get {
-                return ResourceManager.GetString("Tags", b);
+                return ResourceManager.GetString("Tags", resourceCulture);
             }
         }
         
@@ -157,7 +157,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string TaskFailedAtText {
             get {
-                return ResourceManager.GetString("TaskFailedAtText", b);
+                return ResourceManager.GetString("TaskFailedAtText", resourceCulture);
             }
         }
         
@@ -166,7 +166,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string Thu {
             get {
-                return ResourceManager.GetString("Thu", b);
+                return ResourceManager.GetString("Thu", resourceCulture);
             }
         }
         
@@ -175,7 +175,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string TimeZone {
             get {
-                return ResourceManager.GetString("TimeZone", b);
+                return ResourceManager.GetString("TimeZone", resourceCulture);
             }
         }
         
@@ -184,7 +184,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string TimeZoneColon {
             get {
-                return ResourceManager.GetString("TimeZoneColon", b);
+                return ResourceManager.GetString("TimeZoneColon", resourceCulture);
             }
         }
         
@@ -193,7 +193,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string Title {
             get {
-                return ResourceManager.GetString("Title", b);
+                return ResourceManager.GetString("Title", resourceCulture);
             }
         }
         
@@ -202,7 +202,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string TooManyItemsSelectedForQueryParameters {
             get {
-                return ResourceManager.GetString("TooManyItemsSelectedForQueryParameters", b);
+                return ResourceManager.GetString("TooManyItemsSelectedForQueryParameters", resourceCulture);
             }
         }
         
@@ -211,7 +211,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string TransferringToProgrammingKey {
             get {
-                return ResourceManager.GetString("TransferringToProgrammingKey", b);
+                return ResourceManager.GetString("TransferringToProgrammingKey", resourceCulture);
             }
         }
         
@@ -220,7 +220,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string TransferToProgrammingKeyAction {
             get {
-                return ResourceManager.GetString("TransferToProgrammingKeyAction", b);
+                return ResourceManager.GetString("TransferToProgrammingKeyAction", resourceCulture);
             }
         }
         
@@ -229,7 +229,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string Tue {
             get {
-                return ResourceManager.GetString("Tue", b);
+                return ResourceManager.GetString("Tue", resourceCulture);
             }
         }
         
@@ -238,7 +238,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string Type {
             get {
-                return ResourceManager.GetString("Type", b);
+                return ResourceManager.GetString("Type", resourceCulture);
             }
         }
         
@@ -247,7 +247,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string TypeColon {
             get {
-                return ResourceManager.GetString("TypeColon", b);
+                return ResourceManager.GetString("TypeColon", resourceCulture);
             }
         }
         
@@ -256,7 +256,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string Types {
             get {
-                return ResourceManager.GetString("Types", b);
+                return ResourceManager.GetString("Types", resourceCulture);
             }
         }
         
@@ -265,7 +265,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string Unblock {
             get {
-                return ResourceManager.GetString("Unblock", b);
+                return ResourceManager.GetString("Unblock", resourceCulture);
             }
         }
         
@@ -274,7 +274,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string UnblockingKeyFob {
             get {
-                return ResourceManager.GetString("UnblockingKeyFob", b);
+                return ResourceManager.GetString("UnblockingKeyFob", resourceCulture);
             }
         }
         
@@ -283,7 +283,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string UnblockK5Key {
             get {
-                return ResourceManager.GetString("UnblockK5Key", b);
+                return ResourceManager.GetString("UnblockK5Key", resourceCulture);
             }
         }
         
@@ -292,7 +292,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string UnblockK5Keys {
             get {
-                return ResourceManager.GetString("UnblockK5Keys", b);
+                return ResourceManager.GetString("UnblockK5Keys", resourceCulture);
             }
         }
         
@@ -301,7 +301,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string UnblockKeyFob {
             get {
-                return ResourceManager.GetString("UnblockKeyFob", b);
+                return ResourceManager.GetString("UnblockKeyFob", resourceCulture);
             }
         }
         
@@ -310,7 +310,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string UnblockKeyFobs {
             get {
-                return ResourceManager.GetString("UnblockKeyFobs", b);
+                return ResourceManager.GetString("UnblockKeyFobs", resourceCulture);
             }
         }
         
@@ -319,7 +319,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string Undo {
             get {
-                return ResourceManager.GetString("Undo", b);
+                return ResourceManager.GetString("Undo", resourceCulture);
             }
         }
         
@@ -328,7 +328,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string Unknown {
             get {
-                return ResourceManager.GetString("Unknown", b);
+                return ResourceManager.GetString("Unknown", resourceCulture);
             }
         }
         
@@ -337,7 +337,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string UnlockDuration {
             get {
-                return ResourceManager.GetString("UnlockDuration", b);
+                return ResourceManager.GetString("UnlockDuration", resourceCulture);
             }
         }
         
@@ -346,7 +346,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string UnlockRemotelyFeatureTitle {
             get {
-                return ResourceManager.GetString("UnlockRemotelyFeatureTitle", b);
+                return ResourceManager.GetString("UnlockRemotelyFeatureTitle", resourceCulture);
             }
         }
         
@@ -355,7 +355,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string UpdateBlocklistGroups {
             get {
-                return ResourceManager.GetString("UpdateBlocklistGroups", b);
+                return ResourceManager.GetString("UpdateBlocklistGroups", resourceCulture);
             }
         }
         
@@ -364,7 +364,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string UpdatePremises {
             get {
-                return ResourceManager.GetString("UpdatePremises", b);
+                return ResourceManager.GetString("UpdatePremises", resourceCulture);
             }
         }
         
@@ -373,7 +373,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string UpdatePrivatePremises {
             get {
-                return ResourceManager.GetString("UpdatePrivatePremises", b);
+                return ResourceManager.GetString("UpdatePrivatePremises", resourceCulture);
             }
         }
         
@@ -382,7 +382,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string UpdatingDevices {
             get {
-                return ResourceManager.GetString("UpdatingDevices", b);
+                return ResourceManager.GetString("UpdatingDevices", resourceCulture);
             }
         }
         
@@ -391,7 +391,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string UpdatingKeyBlockingGroupDevices {
             get {
-                return ResourceManager.GetString("UpdatingKeyBlockingGroupDevices", b);
+                return ResourceManager.GetString("UpdatingKeyBlockingGroupDevices", resourceCulture);
             }
         }
     }

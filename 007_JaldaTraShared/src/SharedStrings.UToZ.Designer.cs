@@ -6,187 +6,187 @@ namespace JaldaTra.Shared {
         
         public static string UpdatingLockGroup {
             get {
-                return ResourceManager.GetString("UpdatingLockGroup", b);
+                return ResourceManager.GetString("UpdatingLockGroup", resourceCulture);
             }
         }
         
         public static string UpdatingLockGroups {
             get {
-                return ResourceManager.GetString("UpdatingLockGroups", b);
+                return ResourceManager.GetString("UpdatingLockGroups", resourceCulture);
             }
         }
         
         public static string UpdatingUserRole {
             get {
-                return ResourceManager.GetString("UpdatingUserRole", b);
+                return ResourceManager.GetString("UpdatingUserRole", resourceCulture);
             }
         }
         
         public static string UpdatingUserRoles {
             get {
-                return ResourceManager.GetString("UpdatingUserRoles", b);
+                return ResourceManager.GetString("UpdatingUserRoles", resourceCulture);
             }
         }
         
         public static string User {
             get {
-                return ResourceManager.GetString("User", b);
+                return ResourceManager.GetString("User", resourceCulture);
             }
         }
         
         public static string UserGuide {
             get {
-                return ResourceManager.GetString("UserGuide", b);
+                return ResourceManager.GetString("UserGuide", resourceCulture);
             }
         }
         
         public static string UserRight_ManagePremises {
             get {
-                return ResourceManager.GetString("UserRight_ManagePremises", b);
+                return ResourceManager.GetString("UserRight_ManagePremises", resourceCulture);
             }
         }
         
         public static string UserRight_ManageProgrammingKeys {
             get {
-                return ResourceManager.GetString("UserRight_ManageProgrammingKeys", b);
+                return ResourceManager.GetString("UserRight_ManageProgrammingKeys", resourceCulture);
             }
         }
         
         public static string UserRight_ManageRoles {
             get {
-                return ResourceManager.GetString("UserRight_ManageRoles", b);
+                return ResourceManager.GetString("UserRight_ManageRoles", resourceCulture);
             }
         }
         
         public static string UserRight_ManageUsers {
             get {
-                return ResourceManager.GetString("UserRight_ManageUsers", b);
+                return ResourceManager.GetString("UserRight_ManageUsers", resourceCulture);
             }
         }
         
         public static string UserRight_ViewAllAuditTrails {
             get {
-                return ResourceManager.GetString("UserRight_ViewAllAuditTrails", b);
+                return ResourceManager.GetString("UserRight_ViewAllAuditTrails", resourceCulture);
             }
         }
         
         public static string UserRight_ViewAllLogs {
             get {
-                return ResourceManager.GetString("UserRight_ViewAllLogs", b);
+                return ResourceManager.GetString("UserRight_ViewAllLogs", resourceCulture);
             }
         }
         
         public static string UserRight_ViewAuditTrail {
             get {
-                return ResourceManager.GetString("UserRight_ViewAuditTrail", b);
+                return ResourceManager.GetString("UserRight_ViewAuditTrail", resourceCulture);
             }
         }
         
         public static string UserRight_ViewLog {
             get {
-                return ResourceManager.GetString("UserRight_ViewLog", b);
+                return ResourceManager.GetString("UserRight_ViewLog", resourceCulture);
             }
         }
         
         public static string UserRights {
             get {
-                return ResourceManager.GetString("UserRights", b);
+                return ResourceManager.GetString("UserRights", resourceCulture);
             }
         }
         
         public static string UserRightsWithCount {
             get {
-                return ResourceManager.GetString("UserRightsWithCount", b);
+                return ResourceManager.GetString("UserRightsWithCount", resourceCulture);
             }
         }
         
         public static string UserRole {
             get {
-                return ResourceManager.GetString("UserRole", b);
+                return ResourceManager.GetString("UserRole", resourceCulture);
             }
         }
         
         public static string UserRolePermissionProgramLocksForTheRole {
             get {
-                return ResourceManager.GetString("UserRolePermissionProgramLocksForTheRole", b);
+                return ResourceManager.GetString("UserRolePermissionProgramLocksForTheRole", resourceCulture);
             }
         }
         
         public static string UserRolePermissionReadAuditTrailsForTheRole {
             get {
-                return ResourceManager.GetString("UserRolePermissionReadAuditTrailsForTheRole", b);
+                return ResourceManager.GetString("UserRolePermissionReadAuditTrailsForTheRole", resourceCulture);
             }
         }
         
         public static string UserRoles {
             get {
-                return ResourceManager.GetString("UserRoles", b);
+                return ResourceManager.GetString("UserRoles", resourceCulture);
             }
         }
         
         public static string UserRolesPermissionInfoHeader {
             get {
-                return ResourceManager.GetString("UserRolesPermissionInfoHeader", b);
+                return ResourceManager.GetString("UserRolesPermissionInfoHeader", resourceCulture);
             }
         }
         
         public static string UserRolesRemotelyUnlockFeatureWarningTooltip {
             get {
-                return ResourceManager.GetString("UserRolesRemotelyUnlockFeatureWarningTooltip", b);
+                return ResourceManager.GetString("UserRolesRemotelyUnlockFeatureWarningTooltip", resourceCulture);
             }
         }
         
         public static string UserRolesRemotelyUnlockFeatureWarningTooltipPlural {
             get {
-                return ResourceManager.GetString("UserRolesRemotelyUnlockFeatureWarningTooltipPlural", b);
+                return ResourceManager.GetString("UserRolesRemotelyUnlockFeatureWarningTooltipPlural", resourceCulture);
             }
         }
         
         public static string UserRolesRemotelyUnlockSingleFeatureWarningTooltip {
             get {
-                return ResourceManager.GetString("UserRolesRemotelyUnlockSingleFeatureWarningTooltip", b);
+                return ResourceManager.GetString("UserRolesRemotelyUnlockSingleFeatureWarningTooltip", resourceCulture);
             }
         }
         
         public static string Users {
             get {
-                return ResourceManager.GetString("Users", b);
+                return ResourceManager.GetString("Users", resourceCulture);
             }
         }
         
         public static string ValidityPeriod {
             get {
-                return ResourceManager.GetString("ValidityPeriod", b);
+                return ResourceManager.GetString("ValidityPeriod", resourceCulture);
             }
         }
         
         public static string Version {
             get {
-                return ResourceManager.GetString("Version", b);
+                return ResourceManager.GetString("Version", resourceCulture);
             }
         }
         
         public static string Wed {
             get {
-                return ResourceManager.GetString("Wed", b);
+                return ResourceManager.GetString("Wed", resourceCulture);
             }
         }
         
         public static string Yes {
             get {
-                return ResourceManager.GetString("Yes", b);
+                return ResourceManager.GetString("Yes", resourceCulture);
             }
         }
         
         public static string Connected {
             get {
-                return ResourceManager.GetString("Connected", b);
+                return ResourceManager.GetString("Connected", resourceCulture);
             }
         }
         
         public static string NotConnected {
             get {
-                return ResourceManager.GetString("NotConnected", b);
+                return ResourceManager.GetString("NotConnected", resourceCulture);
             }
         }
     }

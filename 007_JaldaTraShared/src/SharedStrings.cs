@@ -9,7 +9,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string AuditTrails {
             get {
-                return ResourceManager.GetString("AuditTrails", b);
+                return ResourceManager.GetString("AuditTrails", resourceCulture);
             }
         }
         
@@ -19,7 +19,7 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string AuditTrailsUppercase {
             get {
-                return ResourceManager.GetString("AuditTrailsUppercase", b);
+                return ResourceManager.GetString("AuditTrailsUppercase", resourceCulture);
             }
         }
         
@@ -28,103 +28,103 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string AwsError_NullRefreshToken {
             get {
-                return ResourceManager.GetString("AwsError_NullRefreshToken", b);
+                return ResourceManager.GetString("AwsError_NullRefreshToken", resourceCulture);
             }
         }
         
         public static string AwsError_TokenRefreshFailed {
             get {
-                return ResourceManager.GetString("AwsError_TokenRefreshFailed", b);
+                return ResourceManager.GetString("AwsError_TokenRefreshFailed", resourceCulture);
             }
         }
         
         public static string BasicInformation {
             get {
-                return ResourceManager.GetString("BasicInformation", b);
+                return ResourceManager.GetString("BasicInformation", resourceCulture);
             }
         }
         
         public static string Block {
             get {
-                return ResourceManager.GetString("Block", b);
+                return ResourceManager.GetString("Block", resourceCulture);
             }
         }
         
         public static string BlocklistNotSet {
             get {
-                return ResourceManager.GetString("BlocklistNotSet", b);
+                return ResourceManager.GetString("BlocklistNotSet", resourceCulture);
             }
         }
         
         public static string Change {
             get {
-                return ResourceManager.GetString("Change", b);
+                return ResourceManager.GetString("Change", resourceCulture);
             }
         }
         
         public static string ChangesPlanned {
             get {
-                return ResourceManager.GetString("ChangesPlanned", b);
+                return ResourceManager.GetString("ChangesPlanned", resourceCulture);
             }
         }
         
         public static string Clear {
             get {
-                return ResourceManager.GetString("Clear", b);
+                return ResourceManager.GetString("Clear", resourceCulture);
             }
         }
         
         public static string ClearingFailed {
             get {
-                return ResourceManager.GetString("ClearingFailed", b);
+                return ResourceManager.GetString("ClearingFailed", resourceCulture);
             }
         }
         
         public static string ClearingIncomplete {
             get {
-                return ResourceManager.GetString("ClearingIncomplete", b);
+                return ResourceManager.GetString("ClearingIncomplete", resourceCulture);
             }
         }
         
         public static string ClearingPending {
             get {
-                return ResourceManager.GetString("ClearingPending", b);
+                return ResourceManager.GetString("ClearingPending", resourceCulture);
             }
         }
         
         public static string ClearingPlanned {
             get {
-                return ResourceManager.GetString("ClearingPlanned", b);
+                return ResourceManager.GetString("ClearingPlanned", resourceCulture);
             }
         }
         
         public static string ClearingPrepared {
             get {
-                return ResourceManager.GetString("ClearingPrepared", b);
+                return ResourceManager.GetString("ClearingPrepared", resourceCulture);
             }
         }
         
         public static string ClearingProgrammingKey {
             get {
-                return ResourceManager.GetString("ClearingProgrammingKey", b);
+                return ResourceManager.GetString("ClearingProgrammingKey", resourceCulture);
             }
         }
         
         public static string ClearingProgrammingKeys {
             get {
-                return ResourceManager.GetString("ClearingProgrammingKeys", b);
+                return ResourceManager.GetString("ClearingProgrammingKeys", resourceCulture);
             }
         }
         
         public static string CollectAuditTrails {
             get {
-                return ResourceManager.GetString("CollectAuditTrails", b);
+                return ResourceManager.GetString("CollectAuditTrails", resourceCulture);
             }
         }
         
         public static string Company {
             get {
-                return ResourceManager.GetString("Company", b);
+                return ResourceManager.GetString("Company", resourceCulture);
             }
         }
         
@@ -134,121 +134,121 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string CreateKey {
             get {
-                return ResourceManager.GetString("CreateKey", b);
+                return ResourceManager.GetString("CreateKey", resourceCulture);
             }
         }
         
         public static string CreateKeys {
             get {
-                return ResourceManager.GetString("CreateKeys", b);
+                return ResourceManager.GetString("CreateKeys", resourceCulture);
             }
         }
         
         public static string CreatePrivatePremises {
             get {
-                return ResourceManager.GetString("CreatePrivatePremises", b);
+                return ResourceManager.GetString("CreatePrivatePremises", resourceCulture);
             }
         }
         
         public static string CylinderExtension {
             get {
-                return ResourceManager.GetString("CylinderExtension", b);
+                return ResourceManager.GetString("CylinderExtension", resourceCulture);
             }
         }
         
         public static string DateAndTime {
             get {
-                return ResourceManager.GetString("DateAndTime", b);
+                return ResourceManager.GetString("DateAndTime", resourceCulture);
             }
         }
         
         public static string DefaultGateway {
             get {
-                return ResourceManager.GetString("DefaultGateway", b);
+                return ResourceManager.GetString("DefaultGateway", resourceCulture);
             }
         }
         
         public static string DeleteContextMenu {
             get {
-                return ResourceManager.GetString("DeleteContextMenu", b);
+                return ResourceManager.GetString("DeleteContextMenu", resourceCulture);
             }
         }
         
         public static string DeletePremiseLinks {
             get {
-                return ResourceManager.GetString("DeletePremiseLinks", b);
+                return ResourceManager.GetString("DeletePremiseLinks", resourceCulture);
             }
         }
         
         public static string DeletePremises {
             get {
-                return ResourceManager.GetString("DeletePremises", b);
+                return ResourceManager.GetString("DeletePremises", resourceCulture);
             }
         }
         
         public static string DeletePrivatePremises {
             get {
-                return ResourceManager.GetString("DeletePrivatePremises", b);
+                return ResourceManager.GetString("DeletePrivatePremises", resourceCulture);
             }
         }
         
         public static string DeleteRelationsContextMenu {
             get {
-                return ResourceManager.GetString("DeleteRelationsContextMenu", b);
+                return ResourceManager.GetString("DeleteRelationsContextMenu", resourceCulture);
             }
         }
         
         public static string DeletingKeyBlockingGroups {
             get {
-                return ResourceManager.GetString("DeletingKeyBlockingGroups", b);
+                return ResourceManager.GetString("DeletingKeyBlockingGroups", resourceCulture);
             }
         }
         
         public static string DeletingLockGroup {
             get {
-                return ResourceManager.GetString("DeletingLockGroup", b);
+                return ResourceManager.GetString("DeletingLockGroup", resourceCulture);
             }
         }
         
         public static string DeletingLockGroups {
             get {
-                return ResourceManager.GetString("DeletingLockGroups", b);
+                return ResourceManager.GetString("DeletingLockGroups", resourceCulture);
             }
         }
         
         public static string DeletingUserRole {
             get {
-                return ResourceManager.GetString("DeletingUserRole", b);
+                return ResourceManager.GetString("DeletingUserRole", resourceCulture);
             }
         }
         
         public static string DeletingUserRoles {
             get {
-                return ResourceManager.GetString("DeletingUserRoles", b);
+                return ResourceManager.GetString("DeletingUserRoles", resourceCulture);
             }
         }
         
         public static string Description {
             get {
-                return ResourceManager.GetString("Description", b);
+                return ResourceManager.GetString("Description", resourceCulture);
             }
         }
         
         public static string Device {
             get {
-                return ResourceManager.GetString("Device", b);
+                return ResourceManager.GetString("Device", resourceCulture);
             }
         }
         
         public static string DeviceProgrammed {
             get {
-                return ResourceManager.GetString("DeviceProgrammed", b);
+                return ResourceManager.GetString("DeviceProgrammed", resourceCulture);
             }
         }
         
         public static string Devices {
             get {
-                return ResourceManager.GetString("Devices", b);
+                return ResourceManager.GetString("Devices", resourceCulture);
             }
         }
         
@@ -258,25 +258,25 @@ namespace JaldaTra.Shared {
         /// </summary>
         public static string DevicesWithCount {
             get {
-                return ResourceManager.GetString("DevicesWithCount", b);
+                return ResourceManager.GetString("DevicesWithCount", resourceCulture);
             }
         }
         
         public static string DeviceWithCount {
             get {
-                return ResourceManager.GetString("DeviceWithCount", b);
+                return ResourceManager.GetString("DeviceWithCount", resourceCulture);
             }
         }
         
         public static string DiagnosticLogs {
             get {
-                return ResourceManager.GetString("DiagnosticLogs", b);
+                return ResourceManager.GetString("DiagnosticLogs", resourceCulture);
             }
         }
         
         public static string Dismiss {
             get {
-                return ResourceManager.GetString("Dismiss", b);
+                return ResourceManager.GetString("Dismiss", resourceCulture);
             }
         }
     }
