@@ -73,15 +73,15 @@ internal partial class CacheEvents
     event EventHandler? IClientEvents.NetworkModuleProgrammingFinished { add => AddStartedHandler(value); remove => RemoveStartedHandler(value); }
     event EventHandler<LockRequest>? IClientEvents.NetworkModuleConnected { add => AddProgressedHandler(value); remove => RemoveProgressedHandler(value); }
     event EventHandler<LockRequest>? IClientEvents.NetworkModuleReplaced { add => AddCompletedHandler(value); remove => RemoveCompletedHandler(value); }
-    event EventHandler? IClientEvents.NetworkModuleTasksCompleted { add => AddStoppedHandler(value); remove => RemoveHandler(ref Stopped, value); }
-    event EventHandler<string>? IClientEvents.NetworkModuleInformationFailed { add => AddHandler(ref messageReceived, value); remove => RemoveHandler(ref messageReceived, value); }
-    event EventHandler<LockRequest>? IClientEvents.NetworkModuleDisconnected { add => AddHandler(ref faulted, value); remove => RemoveHandler(ref faulted, value); }
-    event EventHandler? IClientEvents.OnlineDeviceProgrammingFinished { add => AddHandler(ref closed, value); remove => RemoveHandler(ref closed, value); }
-    event EventHandler<ConnectionState>? IClientEvents.ConnectionStateChanged { add => AddHandler(ref dataLoaded, value); remove => RemoveHandler(ref dataLoaded, value); }
-    event EventHandler<DeviceExpectation>? IClientEvents.UnexpectedDeviceConnected { add => AddHandler(ref errorRaised, value); remove => RemoveHandler(ref errorRaised, value); }
-    event EventHandler<LockRequest>? IClientEvents.LockRequested { add => AddHandler(ref failed, value); remove => RemoveHandler(ref failed, value); }
-    event EventHandler<LockRequest>? IClientEvents.NetworkModuleChanged { add => AddHandler(ref itemRemoved, value); remove => RemoveHandler(ref itemRemoved, value); }
-    event EventHandler? IClientEvents.OnlineDeviceProgrammingStarted { add => AddHandler(ref idle, value); remove => RemoveHandler(ref idle, value); }
+    event EventHandler? IClientEvents.NetworkModuleTasksCompleted { add => AddStoppedHandler(value); remove => RemoveHandler(ref networkModuleTasksCompleted, value); }
+    event EventHandler<string>? IClientEvents.NetworkModuleInformationFailed { add => AddHandler(ref networkModuleInformationFailed, value); remove => RemoveHandler(ref networkModuleInformationFailed, value); }
+    event EventHandler<LockRequest>? IClientEvents.NetworkModuleDisconnected { add => AddHandler(ref networkModuleDisconnected, value); remove => RemoveHandler(ref networkModuleDisconnected, value); }
+    event EventHandler? IClientEvents.OnlineDeviceProgrammingFinished { add => AddHandler(ref onlineDeviceProgrammingFinished, value); remove => RemoveHandler(ref onlineDeviceProgrammingFinished, value); }
+    event EventHandler<ConnectionState>? IClientEvents.ConnectionStateChanged { add => AddHandler(ref connectionStateChanged, value); remove => RemoveHandler(ref connectionStateChanged, value); }
+    event EventHandler<DeviceExpectation>? IClientEvents.UnexpectedDeviceConnected { add => AddHandler(ref unexpectedDeviceConnected, value); remove => RemoveHandler(ref unexpectedDeviceConnected, value); }
+    event EventHandler<LockRequest>? IClientEvents.LockRequested { add => AddHandler(ref lockRequested, value); remove => RemoveHandler(ref lockRequested, value); }
+    event EventHandler<LockRequest>? IClientEvents.NetworkModuleChanged { add => AddHandler(ref networkModuleChanged, value); remove => RemoveHandler(ref networkModuleChanged, value); }
+    event EventHandler? IClientEvents.OnlineDeviceProgrammingStarted { add => AddHandler(ref onlineDeviceProgrammingStarted, value); remove => RemoveHandler(ref onlineDeviceProgrammingStarted, value); }
     event EventHandler? IClientEvents.OnlineDeviceCompleted { add => AddRefreshed(value!); remove => RemoveRefreshed(value!); }
     event EventHandler<LogLevel>? IClientEvents.NetworkModuleProgressReported { add => AddKeyChanged(value!); remove => RemoveKeyChanged(value!); }
 
@@ -109,11 +109,11 @@ internal partial class CacheEvents
     event EventHandler<(string serialNumber, KeyType keyType)>? IClientEvents.KeyConnectionLost { add => KeyLocked += value; remove => KeyLocked -= value; }
     event EventHandler<(string serialNumber, KeyType keyType)>? IClientEvents.KeyReplaced { add => KeyReleased += value; remove => KeyReleased -= value; }
     event EventHandler<(int current, int total)>? IClientEvents.KeyPackageTransferred { add => ProgressChanged += value; remove => ProgressChanged -= value; }
-    event EventHandler<(int current, int total, int step)>? IClientEvents.KeyBatchProgress { add => AddHandler(ref RangeChanged, value); remove => RemoveHandler(ref RangeChanged, value); }
-    event EventHandler<KeyRecord>? IClientEvents.KeyWritten { add => AddHandler(ref StateChanged, value); remove => RemoveHandler(ref StateChanged, value); }
-    event EventHandler<ProgrammingException>? IClientEvents.KeyProgrammingFailed { add => AddHandler(ref Failed, value); remove => RemoveHandler(ref Failed, value); }
+    event EventHandler<(int current, int total, int step)>? IClientEvents.KeyBatchProgress { add => AddHandler(ref keyBatchProgress, value); remove => RemoveHandler(ref keyBatchProgress, value); }
+    event EventHandler<KeyRecord>? IClientEvents.KeyWritten { add => AddHandler(ref keyWritten, value); remove => RemoveHandler(ref keyWritten, value); }
+    event EventHandler<ProgrammingException>? IClientEvents.KeyProgrammingFailed { add => AddHandler(ref keyProgrammingFailed, value); remove => RemoveHandler(ref keyProgrammingFailed, value); }
     event EventHandler<DeviceExpectation>? IClientEvents.UnexpectedKeyConnected { add => Notified += value; remove => Notified -= value; }
-    event EventHandler? IClientEvents.KeyReportingFinished { add => AddHandler(ref Completed, value); remove => RemoveHandler(ref Completed, value); }
+    event EventHandler? IClientEvents.KeyReportingFinished { add => AddHandler(ref keyReportingFinished, value); remove => RemoveHandler(ref keyReportingFinished, value); }
 
     void IClientEvents.ReportKeyType(KeyType keyType) => OnKeyPressed(keyType);
     void IClientEvents.OnKeyStateReported(bool success, KeyRecord key, bool replaced) => NotifyKeyRetry(success, key, replaced);

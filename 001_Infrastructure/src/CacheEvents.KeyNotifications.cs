@@ -49,12 +49,12 @@ internal partial class CacheEvents : IClientEvents
 
     public void OnRangeChanged(int index, int remaining, int processed)
     {
-        RangeChanged?.Invoke(this, (index, remaining, processed));
+        keyBatchProgress?.Invoke(this, (index, remaining, processed));
     }
 
     public void OnStateChanged(KeyRecord syncId)
     {
-        StateChanged?.Invoke(this, syncId);
+        keyWritten?.Invoke(this, syncId);
     }
 
     /// <summary>
@@ -65,7 +65,7 @@ internal partial class CacheEvents : IClientEvents
     {
         var ex = new ProgrammingException(exception.Message, syncId.Id);
 
-        ErrorRaised?.Invoke(this, ex);
+        programmingFailed?.Invoke(this, ex);
     }
 
     /// <summary>
@@ -76,11 +76,11 @@ internal partial class CacheEvents : IClientEvents
     {
         var ex = new ProgrammingException(exception.Message, syncId.Id, exception.ExceptionType);
 
-        Failed?.Invoke(this, ex);
+        keyProgrammingFailed?.Invoke(this, ex);
     }
 
     public void OnCompleted()
     {
-        Completed?.Invoke(this, EventArgs.Empty);
+        keyReportingFinished?.Invoke(this, EventArgs.Empty);
     }
 }

@@ -6,7 +6,7 @@ internal partial class CacheEvents : IClientEvents
 {
     /// <summary>
     /// Lock-free subscribe. Delegates are immutable, so each attempt builds a new combined list.
-    /// That list is stored only if Progressed2 still holds the list it was built from. If another
+    /// That list is stored only if keyProgrammed still holds the list it was built from. If another
     /// thread adds or removes a handler at the same moment, the exchange fails and the loop retries
     /// with the current value, so no subscription is lost.
     /// </summary>
@@ -14,7 +14,7 @@ internal partial class CacheEvents : IClientEvents
     {
         // The field is read only once here. Later attempts reuse the value CompareExchange
         // returned instead of reading the field again.
-        EventHandler<KeyRecord> current = Progressed2;
+        EventHandler<KeyRecord> current = keyProgrammed;
         EventHandler<KeyRecord> original;
         do
         {
@@ -25,7 +25,7 @@ internal partial class CacheEvents : IClientEvents
             // CompareExchange returns what the field held before the call. That result is compared
             // with original by reference, and a match means the new list was published. Any other
             // result means another thread changed the field first, so the loop tries again.
-            current = Interlocked.CompareExchange(ref Progressed2, updated, original);
+            current = Interlocked.CompareExchange(ref keyProgrammed, updated, original);
         }
         while (current != original);
     }
@@ -35,7 +35,7 @@ internal partial class CacheEvents : IClientEvents
     /// </summary>
     public void RemoveStatusChanged(EventHandler<KeyRecord> handler)
     {
-        EventHandler<KeyRecord> current = Progressed2;
+        EventHandler<KeyRecord> current = keyProgrammed;
         EventHandler<KeyRecord> original;
         do
         {
@@ -43,9 +43,9 @@ internal partial class CacheEvents : IClientEvents
             // Only the last matching occurrence is removed, so a handler added twice must be
             // removed twice. If the handler is not subscribed, updated is the same as original and
             // the exchange still succeeds without changing anything. Removing the only handler
-            // leaves Progressed2 null.
+            // leaves keyProgrammed null.
             var updated = (EventHandler<KeyRecord>)Delegate.Remove(original, handler);
-            current = Interlocked.CompareExchange(ref Progressed2, updated, original);
+            current = Interlocked.CompareExchange(ref keyProgrammed, updated, original);
         }
         while (current != original);
     }
@@ -56,7 +56,7 @@ internal partial class CacheEvents : IClientEvents
     /// </summary>
     public void AddConnected(EventHandler handler)
     {
-        EventHandler current = Stopped2;
+        EventHandler current = keyProgrammingStarted;
         EventHandler original;
         do
         {
@@ -64,189 +64,189 @@ internal partial class CacheEvents : IClientEvents
             // Combining the same handler again subscribes it a second time, so each notification
             // calls it twice.
             var updated = (EventHandler)Delegate.Combine(original, handler);
-            current = Interlocked.CompareExchange(ref Stopped2, updated, original);
+            current = Interlocked.CompareExchange(ref keyProgrammingStarted, updated, original);
         }
         while (current != original);
     }
 
     public void RemoveConnected(EventHandler handler)
     {
-        EventHandler current = Stopped2;
+        EventHandler current = keyProgrammingStarted;
         EventHandler original;
         do
         {
             original = current;
             var updated = (EventHandler)Delegate.Remove(original, handler);
-            current = Interlocked.CompareExchange(ref Stopped2, updated, original);
+            current = Interlocked.CompareExchange(ref keyProgrammingStarted, updated, original);
         }
         while (current != original);
     }
 
     public void AddDisconnected(EventHandler handler)
     {
-        EventHandler current = Paused;
+        EventHandler current = keyProgrammingFinished;
         EventHandler original;
         do
         {
             original = current;
             var updated = (EventHandler)Delegate.Combine(original, handler);
-            current = Interlocked.CompareExchange(ref Paused, updated, original);
+            current = Interlocked.CompareExchange(ref keyProgrammingFinished, updated, original);
         }
         while (current != original);
     }
 
     public void RemoveDisconnected(EventHandler handler)
     {
-        EventHandler current = Paused;
+        EventHandler current = keyProgrammingFinished;
         EventHandler original;
         do
         {
             original = current;
             var updated = (EventHandler)Delegate.Remove(original, handler);
-            current = Interlocked.CompareExchange(ref Paused, updated, original);
+            current = Interlocked.CompareExchange(ref keyProgrammingFinished, updated, original);
         }
         while (current != original);
     }
 
     public void AddOpened(EventHandler handler)
     {
-        EventHandler current = Resumed;
+        EventHandler current = programmingCancelled;
         EventHandler original;
         do
         {
             original = current;
             var updated = (EventHandler)Delegate.Combine(original, handler);
-            current = Interlocked.CompareExchange(ref Resumed, updated, original);
+            current = Interlocked.CompareExchange(ref programmingCancelled, updated, original);
         }
         while (current != original);
     }
 
     public void RemoveOpened(EventHandler handler)
     {
-        EventHandler current = Resumed;
+        EventHandler current = programmingCancelled;
         EventHandler original;
         do
         {
             original = current;
             var updated = (EventHandler)Delegate.Remove(original, handler);
-            current = Interlocked.CompareExchange(ref Resumed, updated, original);
+            current = Interlocked.CompareExchange(ref programmingCancelled, updated, original);
         }
         while (current != original);
     }
 
     public void AddProgrammingError(EventHandler<ProgrammingException> handler)
     {
-        EventHandler<ProgrammingException> current = ErrorRaised;
+        EventHandler<ProgrammingException> current = programmingFailed;
         EventHandler<ProgrammingException> original;
         do
         {
             original = current;
             var updated = (EventHandler<ProgrammingException>)Delegate.Combine(original, handler);
-            current = Interlocked.CompareExchange(ref ErrorRaised, updated, original);
+            current = Interlocked.CompareExchange(ref programmingFailed, updated, original);
         }
         while (current != original);
     }
 
     public void RemoveProgrammingError(EventHandler<ProgrammingException> handler)
     {
-        EventHandler<ProgrammingException> current = ErrorRaised;
+        EventHandler<ProgrammingException> current = programmingFailed;
         EventHandler<ProgrammingException> original;
         do
         {
             original = current;
             var updated = (EventHandler<ProgrammingException>)Delegate.Remove(original, handler);
-            current = Interlocked.CompareExchange(ref ErrorRaised, updated, original);
+            current = Interlocked.CompareExchange(ref programmingFailed, updated, original);
         }
         while (current != original);
     }
 
     public void AddDataUpdated(EventHandler<LogLevel> handler)
     {
-        EventHandler<LogLevel> current = Notified2;
+        EventHandler<LogLevel> current = progressReported;
         EventHandler<LogLevel> original;
         do
         {
             original = current;
             var updated = (EventHandler<LogLevel>)Delegate.Combine(original, handler);
-            current = Interlocked.CompareExchange(ref Notified2, updated, original);
+            current = Interlocked.CompareExchange(ref progressReported, updated, original);
         }
         while (current != original);
     }
 
     public void RemoveDataUpdated(EventHandler<LogLevel> handler)
     {
-        EventHandler<LogLevel> current = Notified2;
+        EventHandler<LogLevel> current = progressReported;
         EventHandler<LogLevel> original;
         do
         {
             original = current;
             var updated = (EventHandler<LogLevel>)Delegate.Remove(original, handler);
-            current = Interlocked.CompareExchange(ref Notified2, updated, original);
+            current = Interlocked.CompareExchange(ref progressReported, updated, original);
         }
         while (current != original);
     }
 
     public void AddMessageReceived(EventHandler<DeviceConnectionInfo> handler)
     {
-        EventHandler<DeviceConnectionInfo> current = Updated2;
+        EventHandler<DeviceConnectionInfo> current = deviceInfoReceived;
         EventHandler<DeviceConnectionInfo> original;
         do
         {
             original = current;
             var updated = (EventHandler<DeviceConnectionInfo>)Delegate.Combine(original, handler);
-            current = Interlocked.CompareExchange(ref Updated2, updated, original);
+            current = Interlocked.CompareExchange(ref deviceInfoReceived, updated, original);
         }
         while (current != original);
     }
 
     public void RemoveMessageReceived(EventHandler<DeviceConnectionInfo> handler)
     {
-        EventHandler<DeviceConnectionInfo> current = Updated2;
+        EventHandler<DeviceConnectionInfo> current = deviceInfoReceived;
         EventHandler<DeviceConnectionInfo> original;
         do
         {
             original = current;
             var updated = (EventHandler<DeviceConnectionInfo>)Delegate.Remove(original, handler);
-            current = Interlocked.CompareExchange(ref Updated2, updated, original);
+            current = Interlocked.CompareExchange(ref deviceInfoReceived, updated, original);
         }
         while (current != original);
     }
 
     public void AddSendFailed(EventHandler<SendCommandException> handler)
     {
-        EventHandler<SendCommandException> current = sendFailed;
+        EventHandler<SendCommandException> current = sendCommandFailed;
         EventHandler<SendCommandException> original;
         do
         {
             original = current;
             var updated = (EventHandler<SendCommandException>)Delegate.Combine(original, handler);
-            current = Interlocked.CompareExchange(ref sendFailed, updated, original);
+            current = Interlocked.CompareExchange(ref sendCommandFailed, updated, original);
         }
         while (current != original);
     }
 
     public void RemoveSendFailed(EventHandler<SendCommandException> handler)
     {
-        EventHandler<SendCommandException> current = sendFailed;
+        EventHandler<SendCommandException> current = sendCommandFailed;
         EventHandler<SendCommandException> original;
         do
         {
             original = current;
             var updated = (EventHandler<SendCommandException>)Delegate.Remove(original, handler);
-            current = Interlocked.CompareExchange(ref sendFailed, updated, original);
+            current = Interlocked.CompareExchange(ref sendCommandFailed, updated, original);
         }
         while (current != original);
     }
 
     public void AddStateChanged(EventHandler<DeviceStatusCode> handler)
     {
-        EventHandler<DeviceStatusCode> current = MessageReceived2;
+        EventHandler<DeviceStatusCode> current = deviceStatusReceived;
         EventHandler<DeviceStatusCode> original;
         do
         {
             original = current;
             var updated = (EventHandler<DeviceStatusCode>)Delegate.Combine(original, handler);
-            current = Interlocked.CompareExchange(ref MessageReceived2, updated, original);
+            current = Interlocked.CompareExchange(ref deviceStatusReceived, updated, original);
         }
         while (current != original);
     }

@@ -5,56 +5,56 @@ internal partial class CacheEvents : IClientEvents
 {
     public event EventHandler<Exception> LockProgrammingError
     {
-        add => SubscribeHandler(ref ExceptionRaised, value);
-        remove => UnsubscribeHandler(ref ExceptionRaised, value);
+        add => SubscribeHandler(ref lockProgrammingError, value);
+        remove => UnsubscribeHandler(ref lockProgrammingError, value);
     }
 
     public event EventHandler<ProgrammingRequest> LockConnected
     {
-        add => SubscribeHandler(ref Refreshed2, value);
-        remove => UnsubscribeHandler(ref Refreshed2, value);
+        add => SubscribeHandler(ref lockConnected, value);
+        remove => UnsubscribeHandler(ref lockConnected, value);
     }
 
     public event EventHandler<ProgrammingRetryLoopEventArgs> RetryLoopDetected
     {
-        add => SubscribeHandler(ref Notified3, value);
-        remove => UnsubscribeHandler(ref Notified3, value);
+        add => SubscribeHandler(ref retryLoopDetected, value);
+        remove => UnsubscribeHandler(ref retryLoopDetected, value);
     }
 
     public event EventHandler<(int, int)> LockPackageTransferred
     {
-        add => SubscribeHandler(ref PositionChanged, value);
-        remove => UnsubscribeHandler(ref PositionChanged, value);
+        add => SubscribeHandler(ref lockPackageTransferred, value);
+        remove => UnsubscribeHandler(ref lockPackageTransferred, value);
     }
 
     public event EventHandler LockProgrammingFinished
     {
-        add => SubscribeHandler(ref Cleared, value);
-        remove => UnsubscribeHandler(ref Cleared, value);
+        add => SubscribeHandler(ref lockProgrammingFinished, value);
+        remove => UnsubscribeHandler(ref lockProgrammingFinished, value);
     }
 
     public event EventHandler<ProgrammingRequest> LockReplaced
     {
-        add => SubscribeHandler(ref Selected, value);
-        remove => UnsubscribeHandler(ref Selected, value);
+        add => SubscribeHandler(ref lockReplaced, value);
+        remove => UnsubscribeHandler(ref lockReplaced, value);
     }
 
     public event EventHandler<ProgrammingRequest> LockStateChanged
     {
-        add => SubscribeHandler(ref Loaded, value);
-        remove => UnsubscribeHandler(ref Loaded, value);
+        add => SubscribeHandler(ref lockStateChanged, value);
+        remove => UnsubscribeHandler(ref lockStateChanged, value);
     }
 
     public event EventHandler<string> LockInformationFailed
     {
-        add => SubscribeHandler(ref MessageReceived, value);
-        remove => UnsubscribeHandler(ref MessageReceived, value);
+        add => SubscribeHandler(ref lockInformationFailed, value);
+        remove => UnsubscribeHandler(ref lockInformationFailed, value);
     }
 
     public event EventHandler<(int, int)> FirmwarePackageTransferred
     {
-        add => SubscribeHandler(ref SizeChanged, value);
-        remove => UnsubscribeHandler(ref SizeChanged, value);
+        add => SubscribeHandler(ref firmwarePackageTransferred, value);
+        remove => UnsubscribeHandler(ref firmwarePackageTransferred, value);
     }
 
     /// <summary>

@@ -4,59 +4,59 @@ using System.Threading;
 
 internal partial class CacheEvents : IClientEvents
 {
-    public void RemoveSizeChangedHandler(EventHandler<(int, int)>? handler) => RemoveHandler(ref SizeChanged, handler);
+    public void RemoveSizeChangedHandler(EventHandler<(int, int)>? handler) => RemoveHandler(ref firmwarePackageTransferred, handler);
 
-    public void AddSavedHandler(EventHandler<ProgrammingRequest>? handler) => AddHandler(ref Saved, handler);
+    public void AddSavedHandler(EventHandler<ProgrammingRequest>? handler) => AddHandler(ref lockDisconnected, handler);
 
-    public void RemoveSavedHandler(EventHandler<ProgrammingRequest>? handler) => RemoveHandler(ref Saved, handler);
+    public void RemoveSavedHandler(EventHandler<ProgrammingRequest>? handler) => RemoveHandler(ref lockDisconnected, handler);
 
-    public void RaiseClosed() => Closed2?.Invoke(this, EventArgs.Empty);
+    public void RaiseClosed() => lockProgrammingStarted?.Invoke(this, EventArgs.Empty);
 
-    public void RaiseRestFailed(IxneZoRestException ex) => RestFailed2?.Invoke(this, ex);
+    public void RaiseRestFailed(IxneZoRestException ex) => lockRestFailed?.Invoke(this, ex);
 
-    public void RaiseExceptionRaised(Exception ex) => ExceptionRaised?.Invoke(this, ex);
+    public void RaiseExceptionRaised(Exception ex) => lockProgrammingError?.Invoke(this, ex);
 
     /// <summary>
     /// The null-conditional call reads the field once, so an unsubscribe racing with the raise
     /// still invokes the old list.
     /// </summary>
-    public void RaiseUpdated(ProgrammingRequest entry) => Updated?.Invoke(this, entry);
+    public void RaiseUpdated(ProgrammingRequest entry) => requestReceived?.Invoke(this, entry);
 
-    public void RaisePositionChanged(int x, int y) => PositionChanged?.Invoke(this, (x, y));
+    public void RaisePositionChanged(int x, int y) => lockPackageTransferred?.Invoke(this, (x, y));
 
-    public void RaiseCleared() => Cleared?.Invoke(this, EventArgs.Empty);
+    public void RaiseCleared() => lockProgrammingFinished?.Invoke(this, EventArgs.Empty);
 
-    public void RaiseSelected(ProgrammingRequest entry) => Selected?.Invoke(this, entry);
+    public void RaiseSelected(ProgrammingRequest entry) => lockReplaced?.Invoke(this, entry);
 
-    public void RaiseLoaded(ProgrammingRequest entry) => Loaded?.Invoke(this, entry);
+    public void RaiseLoaded(ProgrammingRequest entry) => lockStateChanged?.Invoke(this, entry);
 
-    public void RaiseMessageReceived(string message) => MessageReceived?.Invoke(this, message);
+    public void RaiseMessageReceived(string message) => lockInformationFailed?.Invoke(this, message);
 
-    public void RaiseSizeChanged(int width, int height) => SizeChanged?.Invoke(this, (width, height));
+    public void RaiseSizeChanged(int width, int height) => firmwarePackageTransferred?.Invoke(this, (width, height));
 
-    public void RaiseSaved(ProgrammingRequest entry) => Saved?.Invoke(this, entry);
+    public void RaiseSaved(ProgrammingRequest entry) => lockDisconnected?.Invoke(this, entry);
 
-    public void RaiseRefreshed(ProgrammingRequest entry) => Refreshed2?.Invoke(this, entry);
+    public void RaiseRefreshed(ProgrammingRequest entry) => lockConnected?.Invoke(this, entry);
 
-    public void RaiseNotified(ProgrammingRetryLoopEventArgs request) => Notified3?.Invoke(this, request);
+    public void RaiseNotified(ProgrammingRetryLoopEventArgs request) => retryLoopDetected?.Invoke(this, request);
 
-    public void AddOpenedHandler(EventHandler? handler) => AddHandler(ref Opened, handler);
+    public void AddOpenedHandler(EventHandler? handler) => AddHandler(ref networkModuleProgrammingStarted, handler);
 
-    public void RemoveOpenedHandler(EventHandler? handler) => RemoveHandler(ref Opened, handler);
+    public void RemoveOpenedHandler(EventHandler? handler) => RemoveHandler(ref networkModuleProgrammingStarted, handler);
 
-    public void AddStartedHandler(EventHandler? handler) => AddHandler(ref Started, handler);
+    public void AddStartedHandler(EventHandler? handler) => AddHandler(ref networkModuleProgrammingFinished, handler);
 
-    public void RemoveStartedHandler(EventHandler? handler) => RemoveHandler(ref Started, handler);
+    public void RemoveStartedHandler(EventHandler? handler) => RemoveHandler(ref networkModuleProgrammingFinished, handler);
 
-    public void AddProgressedHandler(EventHandler<LockRequest>? handler) => AddHandler(ref Progressed, handler);
+    public void AddProgressedHandler(EventHandler<LockRequest>? handler) => AddHandler(ref networkModuleConnected, handler);
 
-    public void RemoveProgressedHandler(EventHandler<LockRequest>? handler) => RemoveHandler(ref Progressed, handler);
+    public void RemoveProgressedHandler(EventHandler<LockRequest>? handler) => RemoveHandler(ref networkModuleConnected, handler);
 
-    public void AddCompletedHandler(EventHandler<LockRequest>? handler) => AddHandler(ref Completed2, handler);
+    public void AddCompletedHandler(EventHandler<LockRequest>? handler) => AddHandler(ref networkModuleReplaced, handler);
 
-    public void RemoveCompletedHandler(EventHandler<LockRequest>? handler) => RemoveHandler(ref Completed2, handler);
+    public void RemoveCompletedHandler(EventHandler<LockRequest>? handler) => RemoveHandler(ref networkModuleReplaced, handler);
 
-    public void AddStoppedHandler(EventHandler? handler) => AddHandler(ref Stopped, handler);
+    public void AddStoppedHandler(EventHandler? handler) => AddHandler(ref networkModuleTasksCompleted, handler);
 
     /// <summary>
     /// Lock-free subscribe. A null handler leaves the list unchanged, and adding the same handler

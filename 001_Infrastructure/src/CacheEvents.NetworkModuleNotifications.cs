@@ -7,52 +7,52 @@ internal partial class CacheEvents : IClientEvents
 {
     public void AddRefreshed(EventHandler value)
     {
-        EventHandler eventHandler = this.refreshed;
+        EventHandler eventHandler = this.onlineDeviceCompleted;
         EventHandler eventHandler2;
         do
         {
             eventHandler2 = eventHandler;
             EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler2, value);
-            eventHandler = System.Threading.Interlocked.CompareExchange(ref this.refreshed, value2, eventHandler2);
+            eventHandler = System.Threading.Interlocked.CompareExchange(ref this.onlineDeviceCompleted, value2, eventHandler2);
         }
         while ((object)eventHandler != eventHandler2);
     }
 
     public void RemoveRefreshed(EventHandler value)
     {
-        EventHandler eventHandler = this.refreshed;
+        EventHandler eventHandler = this.onlineDeviceCompleted;
         EventHandler eventHandler2;
         do
         {
             eventHandler2 = eventHandler;
             EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler2, value);
-            eventHandler = System.Threading.Interlocked.CompareExchange(ref this.refreshed, value2, eventHandler2);
+            eventHandler = System.Threading.Interlocked.CompareExchange(ref this.onlineDeviceCompleted, value2, eventHandler2);
         }
         while ((object)eventHandler != eventHandler2);
     }
 
     public void AddKeyChanged(EventHandler<LogLevel> value)
     {
-        EventHandler<LogLevel> eventHandler = this.itemUpdated;
+        EventHandler<LogLevel> eventHandler = this.networkModuleProgressReported;
         EventHandler<LogLevel> eventHandler2;
         do
         {
             eventHandler2 = eventHandler;
             EventHandler<LogLevel> value2 = (EventHandler<LogLevel>)Delegate.Combine(eventHandler2, value);
-            eventHandler = System.Threading.Interlocked.CompareExchange(ref this.itemUpdated, value2, eventHandler2);
+            eventHandler = System.Threading.Interlocked.CompareExchange(ref this.networkModuleProgressReported, value2, eventHandler2);
         }
         while ((object)eventHandler != eventHandler2);
     }
 
     public void RemoveKeyChanged(EventHandler<LogLevel> value)
     {
-        EventHandler<LogLevel> eventHandler = this.itemUpdated;
+        EventHandler<LogLevel> eventHandler = this.networkModuleProgressReported;
         EventHandler<LogLevel> eventHandler2;
         do
         {
             eventHandler2 = eventHandler;
             EventHandler<LogLevel> value2 = (EventHandler<LogLevel>)Delegate.Remove(eventHandler2, value);
-            eventHandler = System.Threading.Interlocked.CompareExchange(ref this.itemUpdated, value2, eventHandler2);
+            eventHandler = System.Threading.Interlocked.CompareExchange(ref this.networkModuleProgressReported, value2, eventHandler2);
         }
         while ((object)eventHandler != eventHandler2);
     }
@@ -72,12 +72,12 @@ internal partial class CacheEvents : IClientEvents
 
     public void RaiseStarted()
     {
-        this.Opened?.Invoke(this, EventArgs.Empty);
+        this.networkModuleProgrammingStarted?.Invoke(this, EventArgs.Empty);
     }
 
     public void RaiseStopped()
     {
-        this.Started?.Invoke(this, EventArgs.Empty);
+        this.networkModuleProgrammingFinished?.Invoke(this, EventArgs.Empty);
     }
 
     public void NotifyProgrammingRetry(bool isRetry, LockRequest status)
@@ -135,66 +135,66 @@ internal partial class CacheEvents : IClientEvents
 
     public void RaiseStateChanged(LockRequest status)
     {
-        this.Progressed?.Invoke(this, status);
+        this.networkModuleConnected?.Invoke(this, status);
     }
 
     public void RaiseProgressChanged(LockRequest status)
     {
-        this.Completed2?.Invoke(this, status);
+        this.networkModuleReplaced?.Invoke(this, status);
     }
 
     public void RaiseCompleted()
     {
-        this.Stopped?.Invoke(this, EventArgs.Empty);
+        this.networkModuleTasksCompleted?.Invoke(this, EventArgs.Empty);
     }
 
     public void RaiseMessageReceived2(string message)
     {
-        this.messageReceived?.Invoke(this, message);
+        this.networkModuleInformationFailed?.Invoke(this, message);
     }
 
     public void RaiseFaulted(LockRequest status)
     {
-        this.faulted?.Invoke(this, status);
+        this.networkModuleDisconnected?.Invoke(this, status);
     }
 
     public void RaiseFailed(LockRequest status)
     {
-        this.failed?.Invoke(this, status);
+        this.lockRequested?.Invoke(this, status);
     }
 
     public void RaiseReset()
     {
-        this.closed?.Invoke(this, EventArgs.Empty);
+        this.onlineDeviceProgrammingFinished?.Invoke(this, EventArgs.Empty);
     }
 
     public void RaiseItemLocked(ConnectionState status)
     {
-        this.dataLoaded?.Invoke(this, status);
+        this.connectionStateChanged?.Invoke(this, status);
     }
 
     public void RaiseItemUnlocked(DeviceExpectation status)
     {
-        this.errorRaised?.Invoke(this, status);
+        this.unexpectedDeviceConnected?.Invoke(this, status);
     }
 
     public void RaiseRetrying(LockRequest status)
     {
-        this.itemRemoved?.Invoke(this, status);
+        this.networkModuleChanged?.Invoke(this, status);
     }
 
     public void RaiseIdle()
     {
-        this.idle?.Invoke(this, EventArgs.Empty);
+        this.onlineDeviceProgrammingStarted?.Invoke(this, EventArgs.Empty);
     }
 
     public void RaiseRefreshed()
     {
-        this.refreshed?.Invoke(this, EventArgs.Empty);
+        this.onlineDeviceCompleted?.Invoke(this, EventArgs.Empty);
     }
 
     public void RaiseKeyChanged(object sender, LogLevel e)
     {
-        this.itemUpdated?.Invoke(sender, e);
+        this.networkModuleProgressReported?.Invoke(sender, e);
     }
 }

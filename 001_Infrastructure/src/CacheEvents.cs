@@ -9,55 +9,55 @@ internal partial class CacheEvents : IClientEvents
     /// Null means no subscribers. These lists are only ever replaced whole, never changed in place,
     /// and the exchange loops below rely on that.
     /// </summary>
-    private EventHandler? Refreshed;
-    private EventHandler? Opened2;
-    private EventHandler<ProgrammingRequest>? Updated;
-    private EventHandler? Closed;
-    private EventHandler? Saved2;
-    private EventHandler? Loaded2;
-    private EventHandler? Started2;
-    private EventHandler<KeyRecord>? Progressed2;
-    private EventHandler? Stopped2;
-    private EventHandler? Paused;
-    private EventHandler? Resumed;
-    private EventHandler<ProgrammingException>? ErrorRaised;
-    private EventHandler<LogLevel>? Notified2;
-    private EventHandler<DeviceConnectionInfo>? Updated2;
-    private EventHandler<SendCommandException>? sendFailed;
-    private EventHandler<DeviceStatusCode>? MessageReceived2;
-    private EventHandler<IxneZoRestException>? RestFailed;
-    private EventHandler<Exception>? ErrorOccurred;
-    private EventHandler? Closed2;
-    private EventHandler<IxneZoRestException>? RestFailed2;
-    private EventHandler<Exception>? ExceptionRaised;
-    private EventHandler<ProgrammingRequest>? Refreshed2;
-    private EventHandler<ProgrammingRetryLoopEventArgs>? Notified3;
-    private EventHandler<(int, int)>? PositionChanged;
-    private EventHandler? Cleared;
-    private EventHandler<ProgrammingRequest>? Selected;
-    private EventHandler<ProgrammingRequest>? Loaded;
-    private EventHandler<string>? MessageReceived;
-    private EventHandler<(int, int)>? SizeChanged;
-    private EventHandler<ProgrammingRequest>? Saved;
-    private EventHandler? Opened;
-    private EventHandler? Started;
-    private EventHandler<LockRequest>? Progressed;
-    private EventHandler<LockRequest>? Completed2;
-    private EventHandler? Stopped;
-    private EventHandler<string>? messageReceived;
-    private EventHandler<LockRequest>? faulted;
-    private EventHandler? closed;
-    private EventHandler<ConnectionState>? dataLoaded;
-    private EventHandler<DeviceExpectation>? errorRaised;
-    private EventHandler<LockRequest>? itemRemoved;
-    private EventHandler<LockRequest>? failed;
-    private EventHandler? idle;
-    private EventHandler? refreshed;
-    private EventHandler<LogLevel>? itemUpdated;
-    private EventHandler<(int, int, int)>? RangeChanged;
-    private EventHandler<KeyRecord>? StateChanged;
-    private EventHandler<ProgrammingException>? Failed;
-    private EventHandler? Completed;
+    private EventHandler? programmingConnected;
+    private EventHandler? programmingDisconnected;
+    private EventHandler<ProgrammingRequest>? requestReceived;
+    private EventHandler? programmerReady;
+    private EventHandler? programmingPrepared;
+    private EventHandler? programmingStarted;
+    private EventHandler? programmingFinished;
+    private EventHandler<KeyRecord>? keyProgrammed;
+    private EventHandler? keyProgrammingStarted;
+    private EventHandler? keyProgrammingFinished;
+    private EventHandler? programmingCancelled;
+    private EventHandler<ProgrammingException>? programmingFailed;
+    private EventHandler<LogLevel>? progressReported;
+    private EventHandler<DeviceConnectionInfo>? deviceInfoReceived;
+    private EventHandler<SendCommandException>? sendCommandFailed;
+    private EventHandler<DeviceStatusCode>? deviceStatusReceived;
+    private EventHandler<IxneZoRestException>? restFailed;
+    private EventHandler<Exception>? unexpectedError;
+    private EventHandler? lockProgrammingStarted;
+    private EventHandler<IxneZoRestException>? lockRestFailed;
+    private EventHandler<Exception>? lockProgrammingError;
+    private EventHandler<ProgrammingRequest>? lockConnected;
+    private EventHandler<ProgrammingRetryLoopEventArgs>? retryLoopDetected;
+    private EventHandler<(int, int)>? lockPackageTransferred;
+    private EventHandler? lockProgrammingFinished;
+    private EventHandler<ProgrammingRequest>? lockReplaced;
+    private EventHandler<ProgrammingRequest>? lockStateChanged;
+    private EventHandler<string>? lockInformationFailed;
+    private EventHandler<(int, int)>? firmwarePackageTransferred;
+    private EventHandler<ProgrammingRequest>? lockDisconnected;
+    private EventHandler? networkModuleProgrammingStarted;
+    private EventHandler? networkModuleProgrammingFinished;
+    private EventHandler<LockRequest>? networkModuleConnected;
+    private EventHandler<LockRequest>? networkModuleReplaced;
+    private EventHandler? networkModuleTasksCompleted;
+    private EventHandler<string>? networkModuleInformationFailed;
+    private EventHandler<LockRequest>? networkModuleDisconnected;
+    private EventHandler? onlineDeviceProgrammingFinished;
+    private EventHandler<ConnectionState>? connectionStateChanged;
+    private EventHandler<DeviceExpectation>? unexpectedDeviceConnected;
+    private EventHandler<LockRequest>? networkModuleChanged;
+    private EventHandler<LockRequest>? lockRequested;
+    private EventHandler? onlineDeviceProgrammingStarted;
+    private EventHandler? onlineDeviceCompleted;
+    private EventHandler<LogLevel>? networkModuleProgressReported;
+    private EventHandler<(int, int, int)>? keyBatchProgress;
+    private EventHandler<KeyRecord>? keyWritten;
+    private EventHandler<ProgrammingException>? keyProgrammingFailed;
+    private EventHandler? keyReportingFinished;
 
     /// <summary>
     /// Left out of the serialized form by serializers that honor this attribute.
@@ -66,14 +66,14 @@ internal partial class CacheEvents : IClientEvents
     private string? sessionToken;
 
     /// <summary>
-    /// Adds handler to the Refreshed list without a lock. A plain += reads and writes in separate
+    /// Adds handler to the programmingConnected list without a lock. A plain += reads and writes in separate
     /// steps and could drop a handler that another thread adds in between.
     /// </summary>
     public void SubscribeStarted(EventHandler handler)
     {
         // A plain read is enough here: a stale snapshot only makes the first exchange fail and
         // retry.
-        var current = Refreshed;
+        var current = programmingConnected;
         EventHandler? previous;
 
         do
@@ -87,17 +87,17 @@ internal partial class CacheEvents : IClientEvents
             // previous, and it returns what it found there. If another thread changed the list in
             // between, that value differs, and the loop retries from it, so no concurrent add or
             // remove is lost.
-            current = Interlocked.CompareExchange(ref Refreshed, combined, previous);
+            current = Interlocked.CompareExchange(ref programmingConnected, combined, previous);
         }
         while (!ReferenceEquals(current, previous));
     }
 
     /// <summary>
-    /// Removes handler from the Refreshed list, using the same retry scheme as the add.
+    /// Removes handler from the programmingConnected list, using the same retry scheme as the add.
     /// </summary>
     public void UnsubscribeStarted(EventHandler handler)
     {
-        var current = Refreshed;
+        var current = programmingConnected;
         EventHandler? previous;
 
         do
@@ -107,211 +107,211 @@ internal partial class CacheEvents : IClientEvents
             // twice stays subscribed once. Removing the only handler leaves null. Removing one
             // never added returns the same list, so the exchange succeeds with no change.
             var remaining = (EventHandler?)Delegate.Remove(previous, handler);
-            current = Interlocked.CompareExchange(ref Refreshed, remaining, previous);
+            current = Interlocked.CompareExchange(ref programmingConnected, remaining, previous);
         }
         while (!ReferenceEquals(current, previous));
     }
 
     /// <summary>
-    /// Same lock-free add, on Opened2.
+    /// Same lock-free add, on programmingDisconnected.
     /// </summary>
     public void SubscribeStopped(EventHandler handler)
     {
-        var current = Opened2;
+        var current = programmingDisconnected;
         EventHandler? previous;
 
         do
         {
             previous = current;
             var combined = (EventHandler?)Delegate.Combine(previous, handler);
-            current = Interlocked.CompareExchange(ref Opened2, combined, previous);
+            current = Interlocked.CompareExchange(ref programmingDisconnected, combined, previous);
         }
         while (!ReferenceEquals(current, previous));
     }
 
     /// <summary>
-    /// Same lock-free remove, on Opened2.
+    /// Same lock-free remove, on programmingDisconnected.
     /// </summary>
     public void UnsubscribeStopped(EventHandler handler)
     {
-        var current = Opened2;
+        var current = programmingDisconnected;
         EventHandler? previous;
 
         do
         {
             previous = current;
             var remaining = (EventHandler?)Delegate.Remove(previous, handler);
-            current = Interlocked.CompareExchange(ref Opened2, remaining, previous);
+            current = Interlocked.CompareExchange(ref programmingDisconnected, remaining, previous);
         }
         while (!ReferenceEquals(current, previous));
     }
 
     /// <summary>
-    /// Same lock-free add, on Updated.
+    /// Same lock-free add, on requestReceived.
     /// </summary>
     public void SubscribeDataReceived(EventHandler<ProgrammingRequest> handler)
     {
-        var current = Updated;
+        var current = requestReceived;
         EventHandler<ProgrammingRequest>? previous;
 
         do
         {
             previous = current;
             var combined = (EventHandler<ProgrammingRequest>?)Delegate.Combine(previous, handler);
-            current = Interlocked.CompareExchange(ref Updated, combined, previous);
+            current = Interlocked.CompareExchange(ref requestReceived, combined, previous);
         }
         while (!ReferenceEquals(current, previous));
     }
 
     /// <summary>
-    /// Same lock-free remove, on Updated.
+    /// Same lock-free remove, on requestReceived.
     /// </summary>
     public void UnsubscribeDataReceived(EventHandler<ProgrammingRequest> handler)
     {
-        var current = Updated;
+        var current = requestReceived;
         EventHandler<ProgrammingRequest>? previous;
 
         do
         {
             previous = current;
             var remaining = (EventHandler<ProgrammingRequest>?)Delegate.Remove(previous, handler);
-            current = Interlocked.CompareExchange(ref Updated, remaining, previous);
+            current = Interlocked.CompareExchange(ref requestReceived, remaining, previous);
         }
         while (!ReferenceEquals(current, previous));
     }
 
     /// <summary>
-    /// Same lock-free add, on Closed.
+    /// Same lock-free add, on programmerReady.
     /// </summary>
     public void SubscribeConnected(EventHandler handler)
     {
-        var current = Closed;
+        var current = programmerReady;
         EventHandler? previous;
 
         do
         {
             previous = current;
             var combined = (EventHandler?)Delegate.Combine(previous, handler);
-            current = Interlocked.CompareExchange(ref Closed, combined, previous);
+            current = Interlocked.CompareExchange(ref programmerReady, combined, previous);
         }
         while (!ReferenceEquals(current, previous));
     }
 
     /// <summary>
-    /// Same lock-free remove, on Closed.
+    /// Same lock-free remove, on programmerReady.
     /// </summary>
     public void UnsubscribeConnected(EventHandler handler)
     {
-        var current = Closed;
+        var current = programmerReady;
         EventHandler? previous;
 
         do
         {
             previous = current;
             var remaining = (EventHandler?)Delegate.Remove(previous, handler);
-            current = Interlocked.CompareExchange(ref Closed, remaining, previous);
+            current = Interlocked.CompareExchange(ref programmerReady, remaining, previous);
         }
         while (!ReferenceEquals(current, previous));
     }
 
     /// <summary>
-    /// Same lock-free add, on Saved2.
+    /// Same lock-free add, on programmingPrepared.
     /// </summary>
     public void SubscribeDisconnected(EventHandler handler)
     {
-        var current = Saved2;
+        var current = programmingPrepared;
         EventHandler? previous;
 
         do
         {
             previous = current;
             var combined = (EventHandler?)Delegate.Combine(previous, handler);
-            current = Interlocked.CompareExchange(ref Saved2, combined, previous);
+            current = Interlocked.CompareExchange(ref programmingPrepared, combined, previous);
         }
         while (!ReferenceEquals(current, previous));
     }
 
     /// <summary>
-    /// Same lock-free remove, on Saved2.
+    /// Same lock-free remove, on programmingPrepared.
     /// </summary>
     public void UnsubscribeDisconnected(EventHandler handler)
     {
-        var current = Saved2;
+        var current = programmingPrepared;
         EventHandler? previous;
 
         do
         {
             previous = current;
             var remaining = (EventHandler?)Delegate.Remove(previous, handler);
-            current = Interlocked.CompareExchange(ref Saved2, remaining, previous);
+            current = Interlocked.CompareExchange(ref programmingPrepared, remaining, previous);
         }
         while (!ReferenceEquals(current, previous));
     }
 
     /// <summary>
-    /// Same lock-free add, on Loaded2.
+    /// Same lock-free add, on programmingStarted.
     /// </summary>
     public void SubscribeReconnecting(EventHandler handler)
     {
-        var current = Loaded2;
+        var current = programmingStarted;
         EventHandler? previous;
 
         do
         {
             previous = current;
             var combined = (EventHandler?)Delegate.Combine(previous, handler);
-            current = Interlocked.CompareExchange(ref Loaded2, combined, previous);
+            current = Interlocked.CompareExchange(ref programmingStarted, combined, previous);
         }
         while (!ReferenceEquals(current, previous));
     }
 
     /// <summary>
-    /// Same lock-free remove, on Loaded2.
+    /// Same lock-free remove, on programmingStarted.
     /// </summary>
     public void UnsubscribeReconnecting(EventHandler handler)
     {
-        var current = Loaded2;
+        var current = programmingStarted;
         EventHandler? previous;
 
         do
         {
             previous = current;
             var remaining = (EventHandler?)Delegate.Remove(previous, handler);
-            current = Interlocked.CompareExchange(ref Loaded2, remaining, previous);
+            current = Interlocked.CompareExchange(ref programmingStarted, remaining, previous);
         }
         while (!ReferenceEquals(current, previous));
     }
 
     /// <summary>
-    /// Same lock-free add, on Started2.
+    /// Same lock-free add, on programmingFinished.
     /// </summary>
     public void SubscribeReconnected(EventHandler handler)
     {
-        var current = Started2;
+        var current = programmingFinished;
         EventHandler? previous;
 
         do
         {
             previous = current;
             var combined = (EventHandler?)Delegate.Combine(previous, handler);
-            current = Interlocked.CompareExchange(ref Started2, combined, previous);
+            current = Interlocked.CompareExchange(ref programmingFinished, combined, previous);
         }
         while (!ReferenceEquals(current, previous));
     }
 
     /// <summary>
-    /// Same lock-free remove, on Started2.
+    /// Same lock-free remove, on programmingFinished.
     /// </summary>
     public void UnsubscribeReconnected(EventHandler handler)
     {
-        var current = Started2;
+        var current = programmingFinished;
         EventHandler? previous;
 
         do
         {
             previous = current;
             var remaining = (EventHandler?)Delegate.Remove(previous, handler);
-            current = Interlocked.CompareExchange(ref Started2, remaining, previous);
+            current = Interlocked.CompareExchange(ref programmingFinished, remaining, previous);
         }
         while (!ReferenceEquals(current, previous));
     }
