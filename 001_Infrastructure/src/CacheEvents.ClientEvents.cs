@@ -9,71 +9,71 @@ using JaldaTra.Shared.Keys;
 /// </summary>
 internal partial class CacheEvents
 {
-    event EventHandler? IClientEvents.ProgrammingConnected { add => SubscribeStarted(value!); remove => UnsubscribeStarted(value!); }
-    event EventHandler? IClientEvents.ProgrammingDisconnected { add => SubscribeStopped(value!); remove => UnsubscribeStopped(value!); }
-    event EventHandler<ProgrammingRequest>? IClientEvents.RequestReceived { add => SubscribeDataReceived(value!); remove => UnsubscribeDataReceived(value!); }
-    event EventHandler? IClientEvents.ProgrammerReady { add => SubscribeConnected(value!); remove => UnsubscribeConnected(value!); }
-    event EventHandler? IClientEvents.ProgrammingPrepared { add => SubscribeDisconnected(value!); remove => UnsubscribeDisconnected(value!); }
-    event EventHandler? IClientEvents.ProgrammingStarted { add => SubscribeReconnecting(value!); remove => UnsubscribeReconnecting(value!); }
-    event EventHandler? IClientEvents.ProgrammingFinished { add => SubscribeReconnected(value!); remove => UnsubscribeReconnected(value!); }
-    event EventHandler<KeyRecord>? IClientEvents.KeyProgrammed { add => AddStatusChanged(value!); remove => RemoveStatusChanged(value!); }
-    event EventHandler? IClientEvents.KeyProgrammingStarted { add => AddConnected(value!); remove => RemoveConnected(value!); }
-    event EventHandler? IClientEvents.KeyProgrammingFinished { add => AddDisconnected(value!); remove => RemoveDisconnected(value!); }
-    event EventHandler? IClientEvents.ProgrammingCancelled { add => AddOpened(value!); remove => RemoveOpened(value!); }
-    event EventHandler<ProgrammingException>? IClientEvents.ProgrammingFailed { add => AddProgrammingError(value!); remove => RemoveProgrammingError(value!); }
-    event EventHandler<LogLevel>? IClientEvents.ProgressReported { add => AddDataUpdated(value!); remove => RemoveDataUpdated(value!); }
-    event EventHandler<DeviceConnectionInfo>? IClientEvents.DeviceInfoReceived { add => AddMessageReceived(value!); remove => RemoveMessageReceived(value!); }
-    event EventHandler<SendCommandException>? IClientEvents.SendCommandFailed { add => AddSendFailed(value!); remove => RemoveSendFailed(value!); }
+    event EventHandler? IClientEvents.ProgrammingConnected { add => AddProgrammingConnected(value!); remove => RemoveProgrammingConnected(value!); }
+    event EventHandler? IClientEvents.ProgrammingDisconnected { add => AddProgrammingDisconnected(value!); remove => RemoveProgrammingDisconnected(value!); }
+    event EventHandler<ProgrammingRequest>? IClientEvents.RequestReceived { add => AddRequestReceived(value!); remove => RemoveRequestReceived(value!); }
+    event EventHandler? IClientEvents.ProgrammerReady { add => AddProgrammerReady(value!); remove => RemoveProgrammerReady(value!); }
+    event EventHandler? IClientEvents.ProgrammingPrepared { add => AddProgrammingPrepared(value!); remove => RemoveProgrammingPrepared(value!); }
+    event EventHandler? IClientEvents.ProgrammingStarted { add => AddProgrammingStarted(value!); remove => RemoveProgrammingStarted(value!); }
+    event EventHandler? IClientEvents.ProgrammingFinished { add => AddProgrammingFinished(value!); remove => RemoveProgrammingFinished(value!); }
+    event EventHandler<KeyRecord>? IClientEvents.KeyProgrammed { add => AddKeyProgrammed(value!); remove => RemoveKeyProgrammed(value!); }
+    event EventHandler? IClientEvents.KeyProgrammingStarted { add => AddKeyProgrammingStarted(value!); remove => RemoveKeyProgrammingStarted(value!); }
+    event EventHandler? IClientEvents.KeyProgrammingFinished { add => AddKeyProgrammingFinished(value!); remove => RemoveKeyProgrammingFinished(value!); }
+    event EventHandler? IClientEvents.ProgrammingCancelled { add => AddProgrammingCancelled(value!); remove => RemoveProgrammingCancelled(value!); }
+    event EventHandler<ProgrammingException>? IClientEvents.ProgrammingFailed { add => AddProgrammingFailed(value!); remove => RemoveProgrammingFailed(value!); }
+    event EventHandler<LogLevel>? IClientEvents.ProgressReported { add => AddProgressReported(value!); remove => RemoveProgressReported(value!); }
+    event EventHandler<DeviceConnectionInfo>? IClientEvents.DeviceInfoReceived { add => AddDeviceInfoReceived(value!); remove => RemoveDeviceInfoReceived(value!); }
+    event EventHandler<SendCommandException>? IClientEvents.SendCommandFailed { add => AddSendCommandFailed(value!); remove => RemoveSendCommandFailed(value!); }
     event EventHandler<IxneZoRestException>? IClientEvents.RestFailed { add => AddRestFailed(value!); remove => RemoveRestFailed(value!); }
-    event EventHandler<Exception>? IClientEvents.UnexpectedError { add => AddErrorOccurred(value!); remove => RemoveErrorOccurred(value!); }
-    event EventHandler? IClientEvents.LockProgrammingStarted { add => AddCompleted(value!); remove => RemoveCompleted(value!); }
-    event EventHandler<IxneZoRestException>? IClientEvents.LockRestFailed { add => AddTimedOut(value!); remove => RemoveTimedOut(value!); }
-    event EventHandler<ProgrammingRequest>? IClientEvents.LockDisconnected { add => AddSavedHandler(value); remove => RemoveSavedHandler(value); }
+    event EventHandler<Exception>? IClientEvents.UnexpectedError { add => AddUnexpectedError(value!); remove => RemoveUnexpectedError(value!); }
+    event EventHandler? IClientEvents.LockProgrammingStarted { add => AddLockProgrammingStarted(value!); remove => RemoveLockProgrammingStarted(value!); }
+    event EventHandler<IxneZoRestException>? IClientEvents.LockRestFailed { add => AddLockRestFailed(value!); remove => RemoveLockRestFailed(value!); }
+    event EventHandler<ProgrammingRequest>? IClientEvents.LockDisconnected { add => AddLockDisconnected(value); remove => RemoveLockDisconnected(value); }
 
-    void IClientEvents.NotifyConnected() => OnRefreshed();
-    void IClientEvents.NotifyDisconnected() => OnOpened();
-    void IClientEvents.NotifyReady() => OnClosed();
-    void IClientEvents.PrepareProgramming() => OnSaved();
-    void IClientEvents.StartProgramming() => OnLoaded();
-    void IClientEvents.StopProgramming() => OnStarted();
-    void IClientEvents.OnKeyProgrammed(KeyRecord key) => OnProgressed(key);
-    void IClientEvents.OnKeyProgrammingStarted() => OnStopped();
-    void IClientEvents.OnKeyProgrammingFinished() => OnPaused();
-    void IClientEvents.OnProgrammingCancelled() => OnResumed();
+    void IClientEvents.NotifyConnected() => RaiseProgrammingConnected();
+    void IClientEvents.NotifyDisconnected() => RaiseProgrammingDisconnected();
+    void IClientEvents.NotifyReady() => RaiseProgrammerReady();
+    void IClientEvents.PrepareProgramming() => RaiseProgrammingPrepared();
+    void IClientEvents.StartProgramming() => RaiseProgrammingStarted();
+    void IClientEvents.StopProgramming() => RaiseProgrammingFinished();
+    void IClientEvents.OnKeyProgrammed(KeyRecord key) => RaiseKeyProgrammed(key);
+    void IClientEvents.OnKeyProgrammingStarted() => RaiseKeyProgrammingStarted();
+    void IClientEvents.OnKeyProgrammingFinished() => RaiseKeyProgrammingFinished();
+    void IClientEvents.OnProgrammingCancelled() => RaiseProgrammingCancelled();
     void IClientEvents.OnProgrammingProgress(object sender, LogLevel level) => OnNotified(sender, level);
-    void IClientEvents.OnDeviceInfoReceived(object sender, DeviceConnectionInfo info) => OnUpdated(sender, info);
-    void IClientEvents.OnSendCommandFailed(SendCommandException exception) => OnSendFailed(exception);
-    void IClientEvents.OnUnexpectedError(Exception exception) => OnErrorOccurred(exception);
+    void IClientEvents.OnDeviceInfoReceived(object sender, DeviceConnectionInfo info) => RaiseDeviceInfoReceived(sender, info);
+    void IClientEvents.OnSendCommandFailed(SendCommandException exception) => RaiseSendCommandFailed(exception);
+    void IClientEvents.OnUnexpectedError(Exception exception) => RaiseUnexpectedError(exception);
 
-    void IClientEvents.OnLockProgrammingStarted() => RaiseClosed();
-    void IClientEvents.OnLockRestFailed(IxneZoRestException exception) => RaiseRestFailed(exception);
-    void IClientEvents.OnLockProgrammingError(Exception exception) => RaiseExceptionRaised(exception);
+    void IClientEvents.OnLockProgrammingStarted() => RaiseLockProgrammingStarted();
+    void IClientEvents.OnLockRestFailed(IxneZoRestException exception) => RaiseLockRestFailed(exception);
+    void IClientEvents.OnLockProgrammingError(Exception exception) => RaiseLockProgrammingError(exception);
     void IClientEvents.OnLockConnected(ProgrammingRequest request) => RaiseRefreshed(request);
-    void IClientEvents.OnLockUpdated(ProgrammingRequest request) => RaiseUpdated(request);
-    void IClientEvents.OnLockPackageTransferred(int current, int total) => RaisePositionChanged(current, total);
-    void IClientEvents.OnLockProgrammingFinished() => RaiseCleared();
-    void IClientEvents.OnLockReplaced(ProgrammingRequest request) => RaiseSelected(request);
-    void IClientEvents.OnLockStateChanged(ProgrammingRequest request) => RaiseLoaded(request);
-    void IClientEvents.OnLockInformationFailed(string serialNumber) => RaiseMessageReceived(serialNumber);
-    void IClientEvents.OnFirmwarePackageTransferred(int current, int total) => RaiseSizeChanged(current, total);
-    void IClientEvents.OnLockDisconnected(ProgrammingRequest request) => RaiseSaved(request);
-    void IClientEvents.OnRetryLoopDetected(ProgrammingRetryLoopEventArgs args) => RaiseNotified(args);
+    void IClientEvents.OnLockUpdated(ProgrammingRequest request) => RaiseRequestReceived(request);
+    void IClientEvents.OnLockPackageTransferred(int current, int total) => RaiseLockPackageTransferred(current, total);
+    void IClientEvents.OnLockProgrammingFinished() => RaiseLockProgrammingFinished();
+    void IClientEvents.OnLockReplaced(ProgrammingRequest request) => RaiseLockReplaced(request);
+    void IClientEvents.OnLockStateChanged(ProgrammingRequest request) => RaiseLockStateChanged(request);
+    void IClientEvents.OnLockInformationFailed(string serialNumber) => RaiseLockInformationFailed(serialNumber);
+    void IClientEvents.OnFirmwarePackageTransferred(int current, int total) => RaiseFirmwarePackageTransferred(current, total);
+    void IClientEvents.OnLockDisconnected(ProgrammingRequest request) => RaiseLockDisconnected(request);
+    void IClientEvents.OnRetryLoopDetected(ProgrammingRetryLoopEventArgs args) => RaiseRetryLoopDetected(args);
 
-    // No piece holds a store for the stage, so it has its own; Reset raises the store RaiseReset
-    // raises (the name is the only evidence).
+    // No piece holds a store for the stage, so it has its own; Reset raises the same store as
+    // OnOnlineDeviceProgrammingFinished (RaiseOnlineDeviceProgrammingFinished).
     private EventHandler<ProgrammingStage>? stageChanged;
 
     event EventHandler<ProgrammingStage>? IClientEvents.StageChanged { add => AddHandler(ref stageChanged, value); remove => RemoveHandler(ref stageChanged, value); }
 
     void IClientEvents.OnProgrammingStageChanged(ProgrammingStage stage) => stageChanged?.Invoke(this, stage);
 
-    void IClientEvents.Reset() => RaiseReset();
+    void IClientEvents.Reset() => RaiseOnlineDeviceProgrammingFinished();
 
-    event EventHandler? IClientEvents.NetworkModuleProgrammingStarted { add => AddOpenedHandler(value); remove => RemoveOpenedHandler(value); }
-    event EventHandler? IClientEvents.NetworkModuleProgrammingFinished { add => AddStartedHandler(value); remove => RemoveStartedHandler(value); }
-    event EventHandler<LockRequest>? IClientEvents.NetworkModuleConnected { add => AddProgressedHandler(value); remove => RemoveProgressedHandler(value); }
-    event EventHandler<LockRequest>? IClientEvents.NetworkModuleReplaced { add => AddCompletedHandler(value); remove => RemoveCompletedHandler(value); }
-    event EventHandler? IClientEvents.NetworkModuleTasksCompleted { add => AddStoppedHandler(value); remove => RemoveHandler(ref networkModuleTasksCompleted, value); }
+    event EventHandler? IClientEvents.NetworkModuleProgrammingStarted { add => AddNetworkModuleProgrammingStarted(value); remove => RemoveNetworkModuleProgrammingStarted(value); }
+    event EventHandler? IClientEvents.NetworkModuleProgrammingFinished { add => AddNetworkModuleProgrammingFinished(value); remove => RemoveNetworkModuleProgrammingFinished(value); }
+    event EventHandler<LockRequest>? IClientEvents.NetworkModuleConnected { add => AddNetworkModuleConnected(value); remove => RemoveNetworkModuleConnected(value); }
+    event EventHandler<LockRequest>? IClientEvents.NetworkModuleReplaced { add => AddNetworkModuleReplaced(value); remove => RemoveNetworkModuleReplaced(value); }
+    event EventHandler? IClientEvents.NetworkModuleTasksCompleted { add => AddNetworkModuleTasksCompleted(value); remove => RemoveHandler(ref networkModuleTasksCompleted, value); }
     event EventHandler<string>? IClientEvents.NetworkModuleInformationFailed { add => AddHandler(ref networkModuleInformationFailed, value); remove => RemoveHandler(ref networkModuleInformationFailed, value); }
     event EventHandler<LockRequest>? IClientEvents.NetworkModuleDisconnected { add => AddHandler(ref networkModuleDisconnected, value); remove => RemoveHandler(ref networkModuleDisconnected, value); }
     event EventHandler? IClientEvents.OnlineDeviceProgrammingFinished { add => AddHandler(ref onlineDeviceProgrammingFinished, value); remove => RemoveHandler(ref onlineDeviceProgrammingFinished, value); }
@@ -82,25 +82,25 @@ internal partial class CacheEvents
     event EventHandler<LockRequest>? IClientEvents.LockRequested { add => AddHandler(ref lockRequested, value); remove => RemoveHandler(ref lockRequested, value); }
     event EventHandler<LockRequest>? IClientEvents.NetworkModuleChanged { add => AddHandler(ref networkModuleChanged, value); remove => RemoveHandler(ref networkModuleChanged, value); }
     event EventHandler? IClientEvents.OnlineDeviceProgrammingStarted { add => AddHandler(ref onlineDeviceProgrammingStarted, value); remove => RemoveHandler(ref onlineDeviceProgrammingStarted, value); }
-    event EventHandler? IClientEvents.OnlineDeviceCompleted { add => AddRefreshed(value!); remove => RemoveRefreshed(value!); }
-    event EventHandler<LogLevel>? IClientEvents.NetworkModuleProgressReported { add => AddKeyChanged(value!); remove => RemoveKeyChanged(value!); }
+    event EventHandler? IClientEvents.OnlineDeviceCompleted { add => AddOnlineDeviceCompleted(value!); remove => RemoveOnlineDeviceCompleted(value!); }
+    event EventHandler<LogLevel>? IClientEvents.NetworkModuleProgressReported { add => AddNetworkModuleProgressReported(value!); remove => RemoveNetworkModuleProgressReported(value!); }
 
-    void IClientEvents.OnNetworkModuleProgrammingStarted() => RaiseStarted();
-    void IClientEvents.OnNetworkModuleProgrammingFinished() => RaiseStopped();
+    void IClientEvents.OnNetworkModuleProgrammingStarted() => RaiseNetworkModuleProgrammingStarted();
+    void IClientEvents.OnNetworkModuleProgrammingFinished() => RaiseNetworkModuleProgrammingFinished();
     void IClientEvents.OnNetworkModuleConnected(bool replaced, LockRequest request) => NotifyProgrammingRetry(replaced, request);
-    void IClientEvents.OnNetworkModuleReplaced(LockRequest request) => RaiseProgressChanged(request);
-    void IClientEvents.OnNetworkModuleDisconnected(LockRequest request) => RaiseFaulted(request);
-    void IClientEvents.OnNetworkModuleTasksCompleted() => RaiseCompleted();
-    void IClientEvents.OnNetworkModuleInformationFailed(string serialNumber) => RaiseMessageReceived2(serialNumber);
-    void IClientEvents.OnNetworkModuleChanged(LockRequest request) => RaiseStateChanged(request);
-    void IClientEvents.OnOnlineDeviceDetected(LockRequest request) => RaiseFailed(request);
-    void IClientEvents.OnOnlineDeviceConnected(LockRequest request) => RaiseRetrying(request);
-    void IClientEvents.OnOnlineDeviceProgrammingFinished() => RaiseReset();
-    void IClientEvents.OnConnectionStateChanged(ConnectionState state) => RaiseItemLocked(state);
-    void IClientEvents.OnUnexpectedDevice(DeviceExpectation expectation) => RaiseItemUnlocked(expectation);
-    void IClientEvents.OnOnlineDeviceProgrammingStarted() => RaiseIdle();
+    void IClientEvents.OnNetworkModuleReplaced(LockRequest request) => RaiseNetworkModuleReplaced(request);
+    void IClientEvents.OnNetworkModuleDisconnected(LockRequest request) => RaiseNetworkModuleDisconnected(request);
+    void IClientEvents.OnNetworkModuleTasksCompleted() => RaiseNetworkModuleTasksCompleted();
+    void IClientEvents.OnNetworkModuleInformationFailed(string serialNumber) => RaiseNetworkModuleInformationFailed(serialNumber);
+    void IClientEvents.OnNetworkModuleChanged(LockRequest request) => RaiseNetworkModuleConnected(request);
+    void IClientEvents.OnOnlineDeviceDetected(LockRequest request) => RaiseLockRequested(request);
+    void IClientEvents.OnOnlineDeviceConnected(LockRequest request) => RaiseNetworkModuleChanged(request);
+    void IClientEvents.OnOnlineDeviceProgrammingFinished() => RaiseOnlineDeviceProgrammingFinished();
+    void IClientEvents.OnConnectionStateChanged(ConnectionState state) => RaiseConnectionStateChanged(state);
+    void IClientEvents.OnUnexpectedDevice(DeviceExpectation expectation) => RaiseUnexpectedDeviceConnected(expectation);
+    void IClientEvents.OnOnlineDeviceProgrammingStarted() => RaiseOnlineDeviceProgrammingStarted();
     void IClientEvents.OnOnlineDeviceCompleted() => RaiseRefreshed();
-    void IClientEvents.OnNetworkModuleProgress(object sender, LogLevel level) => RaiseKeyChanged(sender, level);
+    void IClientEvents.OnNetworkModuleProgress(object sender, LogLevel level) => RaiseNetworkModuleProgressReported(sender, level);
 
     event EventHandler<KeyType>? IClientEvents.KeyConnectionStateChanged { add => keyTypeChanged += value; remove => keyTypeChanged -= value; }
     event EventHandler<(string serialNumber, KeyType keyType)>? IClientEvents.KeyDetected { add => KeyAdded += value; remove => KeyAdded -= value; }
@@ -124,11 +124,11 @@ internal partial class CacheEvents
     void IClientEvents.OnKeyReplaced(string serialNumber, KeyType keyType) => OnKeyReleased(serialNumber, keyType);
     void IClientEvents.ReportKeyResult(DeviceExpectation expectation) => OnNotified(expectation);
     void IClientEvents.OnKeyPackageTransferred(int current, int total) => OnProgressChanged(current, total);
-    void IClientEvents.OnKeyBatchProgress(int current, int total, int step) => OnRangeChanged(current, total, step);
-    void IClientEvents.OnKeyWritten(KeyRecord key) => OnStateChanged(key);
-    void IClientEvents.OnKeyProgrammingFailed(ProgrammingException exception, KeyRecord key) => OnFailed(exception, key);
+    void IClientEvents.OnKeyBatchProgress(int current, int total, int step) => RaiseKeyBatchProgress(current, total, step);
+    void IClientEvents.OnKeyWritten(KeyRecord key) => RaiseKeyWritten(key);
+    void IClientEvents.OnKeyProgrammingFailed(ProgrammingException exception, KeyRecord key) => RaiseKeyProgrammingFailed(exception, key);
     void IClientEvents.OnKeyProgrammingRetry(ProgrammingException exception, KeyRecord key) => OnErrorRaised(exception, key);
-    void IClientEvents.FinishReporting() => OnCompleted();
+    void IClientEvents.FinishReporting() => RaiseKeyReportingFinished();
 
     // The notices the main view (JaldaTraView) shows.
     public event EventHandler<TimePacketFailureCode>? TimePacketNotReceived;

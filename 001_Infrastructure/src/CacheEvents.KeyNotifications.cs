@@ -40,19 +40,19 @@ internal partial class CacheEvents : IClientEvents
 
     /// <summary>
     /// The payload order is (remaining, index), the reverse of the first two fields of
-    /// OnRangeChanged, so subscribers must read each tuple by its own order.
+    /// RaiseKeyBatchProgress, so subscribers must read each tuple by its own order.
     /// </summary>
     public void OnProgressChanged(int remaining, int index)
     {
         ProgressChanged?.Invoke(this, (remaining, index));
     }
 
-    public void OnRangeChanged(int index, int remaining, int processed)
+    public void RaiseKeyBatchProgress(int index, int remaining, int processed)
     {
         keyBatchProgress?.Invoke(this, (index, remaining, processed));
     }
 
-    public void OnStateChanged(KeyRecord syncId)
+    public void RaiseKeyWritten(KeyRecord syncId)
     {
         keyWritten?.Invoke(this, syncId);
     }
@@ -72,14 +72,14 @@ internal partial class CacheEvents : IClientEvents
     /// Unlike OnErrorRaised, this keeps the original ExceptionType alongside the message and
     /// syncId.Id.
     /// </summary>
-    public void OnFailed(ProgrammingException exception, KeyRecord syncId)
+    public void RaiseKeyProgrammingFailed(ProgrammingException exception, KeyRecord syncId)
     {
         var ex = new ProgrammingException(exception.Message, syncId.Id, exception.ExceptionType);
 
         keyProgrammingFailed?.Invoke(this, ex);
     }
 
-    public void OnCompleted()
+    public void RaiseKeyReportingFinished()
     {
         keyReportingFinished?.Invoke(this, EventArgs.Empty);
     }

@@ -10,7 +10,7 @@ internal partial class CacheEvents : IClientEvents
     /// thread adds or removes a handler at the same moment, the exchange fails and the loop retries
     /// with the current value, so no subscription is lost.
     /// </summary>
-    public void AddStatusChanged(EventHandler<KeyRecord> handler)
+    public void AddKeyProgrammed(EventHandler<KeyRecord> handler)
     {
         // The field is read only once here. Later attempts reuse the value CompareExchange
         // returned instead of reading the field again.
@@ -31,9 +31,9 @@ internal partial class CacheEvents : IClientEvents
     }
 
     /// <summary>
-    /// Unsubscribing uses the same retry loop as AddStatusChanged.
+    /// Unsubscribing uses the same retry loop as AddKeyProgrammed.
     /// </summary>
-    public void RemoveStatusChanged(EventHandler<KeyRecord> handler)
+    public void RemoveKeyProgrammed(EventHandler<KeyRecord> handler)
     {
         EventHandler<KeyRecord> current = keyProgrammed;
         EventHandler<KeyRecord> original;
@@ -54,7 +54,7 @@ internal partial class CacheEvents : IClientEvents
     /// The remaining Add and Remove methods repeat this loop, each on its own field. A change to
     /// one loop should be copied to the others.
     /// </summary>
-    public void AddConnected(EventHandler handler)
+    public void AddKeyProgrammingStarted(EventHandler handler)
     {
         EventHandler current = keyProgrammingStarted;
         EventHandler original;
@@ -69,7 +69,7 @@ internal partial class CacheEvents : IClientEvents
         while (current != original);
     }
 
-    public void RemoveConnected(EventHandler handler)
+    public void RemoveKeyProgrammingStarted(EventHandler handler)
     {
         EventHandler current = keyProgrammingStarted;
         EventHandler original;
@@ -82,7 +82,7 @@ internal partial class CacheEvents : IClientEvents
         while (current != original);
     }
 
-    public void AddDisconnected(EventHandler handler)
+    public void AddKeyProgrammingFinished(EventHandler handler)
     {
         EventHandler current = keyProgrammingFinished;
         EventHandler original;
@@ -95,7 +95,7 @@ internal partial class CacheEvents : IClientEvents
         while (current != original);
     }
 
-    public void RemoveDisconnected(EventHandler handler)
+    public void RemoveKeyProgrammingFinished(EventHandler handler)
     {
         EventHandler current = keyProgrammingFinished;
         EventHandler original;
@@ -108,7 +108,7 @@ internal partial class CacheEvents : IClientEvents
         while (current != original);
     }
 
-    public void AddOpened(EventHandler handler)
+    public void AddProgrammingCancelled(EventHandler handler)
     {
         EventHandler current = programmingCancelled;
         EventHandler original;
@@ -121,7 +121,7 @@ internal partial class CacheEvents : IClientEvents
         while (current != original);
     }
 
-    public void RemoveOpened(EventHandler handler)
+    public void RemoveProgrammingCancelled(EventHandler handler)
     {
         EventHandler current = programmingCancelled;
         EventHandler original;
@@ -134,7 +134,7 @@ internal partial class CacheEvents : IClientEvents
         while (current != original);
     }
 
-    public void AddProgrammingError(EventHandler<ProgrammingException> handler)
+    public void AddProgrammingFailed(EventHandler<ProgrammingException> handler)
     {
         EventHandler<ProgrammingException> current = programmingFailed;
         EventHandler<ProgrammingException> original;
@@ -147,7 +147,7 @@ internal partial class CacheEvents : IClientEvents
         while (current != original);
     }
 
-    public void RemoveProgrammingError(EventHandler<ProgrammingException> handler)
+    public void RemoveProgrammingFailed(EventHandler<ProgrammingException> handler)
     {
         EventHandler<ProgrammingException> current = programmingFailed;
         EventHandler<ProgrammingException> original;
@@ -160,7 +160,7 @@ internal partial class CacheEvents : IClientEvents
         while (current != original);
     }
 
-    public void AddDataUpdated(EventHandler<LogLevel> handler)
+    public void AddProgressReported(EventHandler<LogLevel> handler)
     {
         EventHandler<LogLevel> current = progressReported;
         EventHandler<LogLevel> original;
@@ -173,7 +173,7 @@ internal partial class CacheEvents : IClientEvents
         while (current != original);
     }
 
-    public void RemoveDataUpdated(EventHandler<LogLevel> handler)
+    public void RemoveProgressReported(EventHandler<LogLevel> handler)
     {
         EventHandler<LogLevel> current = progressReported;
         EventHandler<LogLevel> original;
@@ -186,7 +186,7 @@ internal partial class CacheEvents : IClientEvents
         while (current != original);
     }
 
-    public void AddMessageReceived(EventHandler<DeviceConnectionInfo> handler)
+    public void AddDeviceInfoReceived(EventHandler<DeviceConnectionInfo> handler)
     {
         EventHandler<DeviceConnectionInfo> current = deviceInfoReceived;
         EventHandler<DeviceConnectionInfo> original;
@@ -199,7 +199,7 @@ internal partial class CacheEvents : IClientEvents
         while (current != original);
     }
 
-    public void RemoveMessageReceived(EventHandler<DeviceConnectionInfo> handler)
+    public void RemoveDeviceInfoReceived(EventHandler<DeviceConnectionInfo> handler)
     {
         EventHandler<DeviceConnectionInfo> current = deviceInfoReceived;
         EventHandler<DeviceConnectionInfo> original;
@@ -212,7 +212,7 @@ internal partial class CacheEvents : IClientEvents
         while (current != original);
     }
 
-    public void AddSendFailed(EventHandler<SendCommandException> handler)
+    public void AddSendCommandFailed(EventHandler<SendCommandException> handler)
     {
         EventHandler<SendCommandException> current = sendCommandFailed;
         EventHandler<SendCommandException> original;
@@ -225,7 +225,7 @@ internal partial class CacheEvents : IClientEvents
         while (current != original);
     }
 
-    public void RemoveSendFailed(EventHandler<SendCommandException> handler)
+    public void RemoveSendCommandFailed(EventHandler<SendCommandException> handler)
     {
         EventHandler<SendCommandException> current = sendCommandFailed;
         EventHandler<SendCommandException> original;
@@ -238,7 +238,7 @@ internal partial class CacheEvents : IClientEvents
         while (current != original);
     }
 
-    public void AddStateChanged(EventHandler<DeviceStatusCode> handler)
+    public void AddDeviceStatusReceived(EventHandler<DeviceStatusCode> handler)
     {
         EventHandler<DeviceStatusCode> current = deviceStatusReceived;
         EventHandler<DeviceStatusCode> original;

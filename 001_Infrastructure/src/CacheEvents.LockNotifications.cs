@@ -6,57 +6,57 @@ internal partial class CacheEvents : IClientEvents
 {
     public void RemoveSizeChangedHandler(EventHandler<(int, int)>? handler) => RemoveHandler(ref firmwarePackageTransferred, handler);
 
-    public void AddSavedHandler(EventHandler<ProgrammingRequest>? handler) => AddHandler(ref lockDisconnected, handler);
+    public void AddLockDisconnected(EventHandler<ProgrammingRequest>? handler) => AddHandler(ref lockDisconnected, handler);
 
-    public void RemoveSavedHandler(EventHandler<ProgrammingRequest>? handler) => RemoveHandler(ref lockDisconnected, handler);
+    public void RemoveLockDisconnected(EventHandler<ProgrammingRequest>? handler) => RemoveHandler(ref lockDisconnected, handler);
 
-    public void RaiseClosed() => lockProgrammingStarted?.Invoke(this, EventArgs.Empty);
+    public void RaiseLockProgrammingStarted() => lockProgrammingStarted?.Invoke(this, EventArgs.Empty);
 
-    public void RaiseRestFailed(IxneZoRestException ex) => lockRestFailed?.Invoke(this, ex);
+    public void RaiseLockRestFailed(IxneZoRestException ex) => lockRestFailed?.Invoke(this, ex);
 
-    public void RaiseExceptionRaised(Exception ex) => lockProgrammingError?.Invoke(this, ex);
+    public void RaiseLockProgrammingError(Exception ex) => lockProgrammingError?.Invoke(this, ex);
 
     /// <summary>
     /// The null-conditional call reads the field once, so an unsubscribe racing with the raise
     /// still invokes the old list.
     /// </summary>
-    public void RaiseUpdated(ProgrammingRequest entry) => requestReceived?.Invoke(this, entry);
+    public void RaiseRequestReceived(ProgrammingRequest entry) => requestReceived?.Invoke(this, entry);
 
-    public void RaisePositionChanged(int x, int y) => lockPackageTransferred?.Invoke(this, (x, y));
+    public void RaiseLockPackageTransferred(int x, int y) => lockPackageTransferred?.Invoke(this, (x, y));
 
-    public void RaiseCleared() => lockProgrammingFinished?.Invoke(this, EventArgs.Empty);
+    public void RaiseLockProgrammingFinished() => lockProgrammingFinished?.Invoke(this, EventArgs.Empty);
 
-    public void RaiseSelected(ProgrammingRequest entry) => lockReplaced?.Invoke(this, entry);
+    public void RaiseLockReplaced(ProgrammingRequest entry) => lockReplaced?.Invoke(this, entry);
 
-    public void RaiseLoaded(ProgrammingRequest entry) => lockStateChanged?.Invoke(this, entry);
+    public void RaiseLockStateChanged(ProgrammingRequest entry) => lockStateChanged?.Invoke(this, entry);
 
-    public void RaiseMessageReceived(string message) => lockInformationFailed?.Invoke(this, message);
+    public void RaiseLockInformationFailed(string message) => lockInformationFailed?.Invoke(this, message);
 
-    public void RaiseSizeChanged(int width, int height) => firmwarePackageTransferred?.Invoke(this, (width, height));
+    public void RaiseFirmwarePackageTransferred(int width, int height) => firmwarePackageTransferred?.Invoke(this, (width, height));
 
-    public void RaiseSaved(ProgrammingRequest entry) => lockDisconnected?.Invoke(this, entry);
+    public void RaiseLockDisconnected(ProgrammingRequest entry) => lockDisconnected?.Invoke(this, entry);
 
     public void RaiseRefreshed(ProgrammingRequest entry) => lockConnected?.Invoke(this, entry);
 
-    public void RaiseNotified(ProgrammingRetryLoopEventArgs request) => retryLoopDetected?.Invoke(this, request);
+    public void RaiseRetryLoopDetected(ProgrammingRetryLoopEventArgs request) => retryLoopDetected?.Invoke(this, request);
 
-    public void AddOpenedHandler(EventHandler? handler) => AddHandler(ref networkModuleProgrammingStarted, handler);
+    public void AddNetworkModuleProgrammingStarted(EventHandler? handler) => AddHandler(ref networkModuleProgrammingStarted, handler);
 
-    public void RemoveOpenedHandler(EventHandler? handler) => RemoveHandler(ref networkModuleProgrammingStarted, handler);
+    public void RemoveNetworkModuleProgrammingStarted(EventHandler? handler) => RemoveHandler(ref networkModuleProgrammingStarted, handler);
 
-    public void AddStartedHandler(EventHandler? handler) => AddHandler(ref networkModuleProgrammingFinished, handler);
+    public void AddNetworkModuleProgrammingFinished(EventHandler? handler) => AddHandler(ref networkModuleProgrammingFinished, handler);
 
-    public void RemoveStartedHandler(EventHandler? handler) => RemoveHandler(ref networkModuleProgrammingFinished, handler);
+    public void RemoveNetworkModuleProgrammingFinished(EventHandler? handler) => RemoveHandler(ref networkModuleProgrammingFinished, handler);
 
-    public void AddProgressedHandler(EventHandler<LockRequest>? handler) => AddHandler(ref networkModuleConnected, handler);
+    public void AddNetworkModuleConnected(EventHandler<LockRequest>? handler) => AddHandler(ref networkModuleConnected, handler);
 
-    public void RemoveProgressedHandler(EventHandler<LockRequest>? handler) => RemoveHandler(ref networkModuleConnected, handler);
+    public void RemoveNetworkModuleConnected(EventHandler<LockRequest>? handler) => RemoveHandler(ref networkModuleConnected, handler);
 
-    public void AddCompletedHandler(EventHandler<LockRequest>? handler) => AddHandler(ref networkModuleReplaced, handler);
+    public void AddNetworkModuleReplaced(EventHandler<LockRequest>? handler) => AddHandler(ref networkModuleReplaced, handler);
 
-    public void RemoveCompletedHandler(EventHandler<LockRequest>? handler) => RemoveHandler(ref networkModuleReplaced, handler);
+    public void RemoveNetworkModuleReplaced(EventHandler<LockRequest>? handler) => RemoveHandler(ref networkModuleReplaced, handler);
 
-    public void AddStoppedHandler(EventHandler? handler) => AddHandler(ref networkModuleTasksCompleted, handler);
+    public void AddNetworkModuleTasksCompleted(EventHandler? handler) => AddHandler(ref networkModuleTasksCompleted, handler);
 
     /// <summary>
     /// Lock-free subscribe. A null handler leaves the list unchanged, and adding the same handler

@@ -5,7 +5,7 @@ using JaldaTra.Shared.Locks;
 
 internal partial class CacheEvents : IClientEvents
 {
-    public void AddRefreshed(EventHandler value)
+    public void AddOnlineDeviceCompleted(EventHandler value)
     {
         EventHandler eventHandler = this.onlineDeviceCompleted;
         EventHandler eventHandler2;
@@ -18,7 +18,7 @@ internal partial class CacheEvents : IClientEvents
         while ((object)eventHandler != eventHandler2);
     }
 
-    public void RemoveRefreshed(EventHandler value)
+    public void RemoveOnlineDeviceCompleted(EventHandler value)
     {
         EventHandler eventHandler = this.onlineDeviceCompleted;
         EventHandler eventHandler2;
@@ -31,7 +31,7 @@ internal partial class CacheEvents : IClientEvents
         while ((object)eventHandler != eventHandler2);
     }
 
-    public void AddKeyChanged(EventHandler<LogLevel> value)
+    public void AddNetworkModuleProgressReported(EventHandler<LogLevel> value)
     {
         EventHandler<LogLevel> eventHandler = this.networkModuleProgressReported;
         EventHandler<LogLevel> eventHandler2;
@@ -44,7 +44,7 @@ internal partial class CacheEvents : IClientEvents
         while ((object)eventHandler != eventHandler2);
     }
 
-    public void RemoveKeyChanged(EventHandler<LogLevel> value)
+    public void RemoveNetworkModuleProgressReported(EventHandler<LogLevel> value)
     {
         EventHandler<LogLevel> eventHandler = this.networkModuleProgressReported;
         EventHandler<LogLevel> eventHandler2;
@@ -70,12 +70,12 @@ internal partial class CacheEvents : IClientEvents
         while ((object)eventHandler != eventHandler2);
     }
 
-    public void RaiseStarted()
+    public void RaiseNetworkModuleProgrammingStarted()
     {
         this.networkModuleProgrammingStarted?.Invoke(this, EventArgs.Empty);
     }
 
-    public void RaiseStopped()
+    public void RaiseNetworkModuleProgrammingFinished()
     {
         this.networkModuleProgrammingFinished?.Invoke(this, EventArgs.Empty);
     }
@@ -84,7 +84,7 @@ internal partial class CacheEvents : IClientEvents
     {
         if (!isRetry)
         {
-            RaiseStateChanged(status);
+            RaiseNetworkModuleConnected(status);
             return;
         }
         string name = LockNameMapper.MapPlacementCodeAndNameToString(status.Label, status.LockName);
@@ -100,7 +100,7 @@ internal partial class CacheEvents : IClientEvents
             programmingRetryReason = ProgrammingRetryReason.LockDisconnected;
             details = $"{name}YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV{status.Status}YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV{status.Reference}YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV";
         }
-        RaiseNotified(new ProgrammingRetryLoopEventArgs(programmingRetryReason, details));
+        RaiseRetryLoopDetected(new ProgrammingRetryLoopEventArgs(programmingRetryReason, details));
     }
 
     public void NotifyKeyRetry(bool isRetry, KeyRecord context, bool withoutLocks)
@@ -122,7 +122,7 @@ internal partial class CacheEvents : IClientEvents
                 throw new ArgumentOutOfRangeException("YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV", $"YBQ4DBV8WTSART9J042HPLJ20KYVEKA3JWOACIVAO914G73PTRJ2X9H2S4M8HV{context.Kind}");
             }
             string details = withoutLocks ? null : context.Title;
-            RaiseNotified(new ProgrammingRetryLoopEventArgs(programmingRetryReason, details));
+            RaiseRetryLoopDetected(new ProgrammingRetryLoopEventArgs(programmingRetryReason, details));
             return;
         }
         if (withoutLocks)
@@ -133,57 +133,57 @@ internal partial class CacheEvents : IClientEvents
         OnKeyAdded(context.Title ?? string.Empty, context.Kind);
     }
 
-    public void RaiseStateChanged(LockRequest status)
+    public void RaiseNetworkModuleConnected(LockRequest status)
     {
         this.networkModuleConnected?.Invoke(this, status);
     }
 
-    public void RaiseProgressChanged(LockRequest status)
+    public void RaiseNetworkModuleReplaced(LockRequest status)
     {
         this.networkModuleReplaced?.Invoke(this, status);
     }
 
-    public void RaiseCompleted()
+    public void RaiseNetworkModuleTasksCompleted()
     {
         this.networkModuleTasksCompleted?.Invoke(this, EventArgs.Empty);
     }
 
-    public void RaiseMessageReceived2(string message)
+    public void RaiseNetworkModuleInformationFailed(string message)
     {
         this.networkModuleInformationFailed?.Invoke(this, message);
     }
 
-    public void RaiseFaulted(LockRequest status)
+    public void RaiseNetworkModuleDisconnected(LockRequest status)
     {
         this.networkModuleDisconnected?.Invoke(this, status);
     }
 
-    public void RaiseFailed(LockRequest status)
+    public void RaiseLockRequested(LockRequest status)
     {
         this.lockRequested?.Invoke(this, status);
     }
 
-    public void RaiseReset()
+    public void RaiseOnlineDeviceProgrammingFinished()
     {
         this.onlineDeviceProgrammingFinished?.Invoke(this, EventArgs.Empty);
     }
 
-    public void RaiseItemLocked(ConnectionState status)
+    public void RaiseConnectionStateChanged(ConnectionState status)
     {
         this.connectionStateChanged?.Invoke(this, status);
     }
 
-    public void RaiseItemUnlocked(DeviceExpectation status)
+    public void RaiseUnexpectedDeviceConnected(DeviceExpectation status)
     {
         this.unexpectedDeviceConnected?.Invoke(this, status);
     }
 
-    public void RaiseRetrying(LockRequest status)
+    public void RaiseNetworkModuleChanged(LockRequest status)
     {
         this.networkModuleChanged?.Invoke(this, status);
     }
 
-    public void RaiseIdle()
+    public void RaiseOnlineDeviceProgrammingStarted()
     {
         this.onlineDeviceProgrammingStarted?.Invoke(this, EventArgs.Empty);
     }
@@ -193,7 +193,7 @@ internal partial class CacheEvents : IClientEvents
         this.onlineDeviceCompleted?.Invoke(this, EventArgs.Empty);
     }
 
-    public void RaiseKeyChanged(object sender, LogLevel e)
+    public void RaiseNetworkModuleProgressReported(object sender, LogLevel e)
     {
         this.networkModuleProgressReported?.Invoke(sender, e);
     }

@@ -8,7 +8,7 @@ internal partial class CacheEvents : IClientEvents
     /// Raises each notification to its handlers; the Add and Remove methods change the handler
     /// lists without locking.
     /// </summary>
-    public void RemoveMessageReceived2(EventHandler<DeviceStatusCode> handler)
+    public void RemoveDeviceStatusReceived(EventHandler<DeviceStatusCode> handler)
     {
         EventHandler<DeviceStatusCode> current = deviceStatusReceived;
         EventHandler<DeviceStatusCode> previous;
@@ -57,7 +57,7 @@ internal partial class CacheEvents : IClientEvents
         while (current != previous);
     }
 
-    public void AddErrorOccurred(EventHandler<Exception> handler)
+    public void AddUnexpectedError(EventHandler<Exception> handler)
     {
         EventHandler<Exception> current = unexpectedError;
         EventHandler<Exception> previous;
@@ -71,7 +71,7 @@ internal partial class CacheEvents : IClientEvents
         while (current != previous);
     }
 
-    public void RemoveErrorOccurred(EventHandler<Exception> handler)
+    public void RemoveUnexpectedError(EventHandler<Exception> handler)
     {
         EventHandler<Exception> current = unexpectedError;
         EventHandler<Exception> previous;
@@ -85,7 +85,7 @@ internal partial class CacheEvents : IClientEvents
         while (current != previous);
     }
 
-    public void OnRefreshed()
+    public void RaiseProgrammingConnected()
     {
         // The null-conditional call reads the field once, so a concurrent unsubscribe cannot cause
         // a null dereference. A handler removed just after that read may still run once. If a
@@ -93,52 +93,52 @@ internal partial class CacheEvents : IClientEvents
         programmingConnected?.Invoke(this, EventArgs.Empty);
     }
 
-    public void OnOpened()
+    public void RaiseProgrammingDisconnected()
     {
         programmingDisconnected?.Invoke(this, EventArgs.Empty);
     }
 
     void IClientEvents.NotifyKeysChanged()
     {
-        RaiseUpdated(null);
+        RaiseRequestReceived(null);
     }
 
-    public void OnClosed()
+    public void RaiseProgrammerReady()
     {
         programmerReady?.Invoke(this, EventArgs.Empty);
     }
 
-    public void OnSaved()
+    public void RaiseProgrammingPrepared()
     {
         programmingPrepared?.Invoke(this, EventArgs.Empty);
     }
 
-    public void OnLoaded()
+    public void RaiseProgrammingStarted()
     {
         programmingStarted?.Invoke(this, EventArgs.Empty);
     }
 
-    public void OnStarted()
+    public void RaiseProgrammingFinished()
     {
         programmingFinished?.Invoke(this, EventArgs.Empty);
     }
 
-    public void OnProgressed(KeyRecord context)
+    public void RaiseKeyProgrammed(KeyRecord context)
     {
         keyProgrammed?.Invoke(this, context);
     }
 
-    public void OnStopped()
+    public void RaiseKeyProgrammingStarted()
     {
         keyProgrammingStarted?.Invoke(this, EventArgs.Empty);
     }
 
-    public void OnPaused()
+    public void RaiseKeyProgrammingFinished()
     {
         keyProgrammingFinished?.Invoke(this, EventArgs.Empty);
     }
 
-    public void OnResumed()
+    public void RaiseProgrammingCancelled()
     {
         programmingCancelled?.Invoke(this, EventArgs.Empty);
     }
@@ -154,18 +154,18 @@ internal partial class CacheEvents : IClientEvents
         progressReported?.Invoke(sender, args);
     }
 
-    public void OnUpdated(object sender, DeviceConnectionInfo message)
+    public void RaiseDeviceInfoReceived(object sender, DeviceConnectionInfo message)
     {
         // Also forwards the caller's sender rather than this instance.
         deviceInfoReceived?.Invoke(sender, message);
     }
 
-    public void OnSendFailed(SendCommandException exception)
+    public void RaiseSendCommandFailed(SendCommandException exception)
     {
         sendCommandFailed?.Invoke(this, exception);
     }
 
-    public void OnMessageReceived(DeviceStatusCode code)
+    public void RaiseDeviceStatusReceived(DeviceStatusCode code)
     {
         deviceStatusReceived?.Invoke(this, code);
     }
@@ -175,12 +175,12 @@ internal partial class CacheEvents : IClientEvents
         restFailed?.Invoke(this, exception);
     }
 
-    public void OnErrorOccurred(Exception exception)
+    public void RaiseUnexpectedError(Exception exception)
     {
         unexpectedError?.Invoke(this, exception);
     }
 
-    public void AddCompleted(EventHandler handler)
+    public void AddLockProgrammingStarted(EventHandler handler)
     {
         EventHandler current = lockProgrammingStarted;
         EventHandler previous;
@@ -194,7 +194,7 @@ internal partial class CacheEvents : IClientEvents
         while (current != previous);
     }
 
-    public void RemoveCompleted(EventHandler handler)
+    public void RemoveLockProgrammingStarted(EventHandler handler)
     {
         EventHandler current = lockProgrammingStarted;
         EventHandler previous;
@@ -208,7 +208,7 @@ internal partial class CacheEvents : IClientEvents
         while (current != previous);
     }
 
-    public void AddTimedOut(EventHandler<IxneZoRestException> handler)
+    public void AddLockRestFailed(EventHandler<IxneZoRestException> handler)
     {
         EventHandler<IxneZoRestException> current = lockRestFailed;
         EventHandler<IxneZoRestException> previous;
@@ -222,7 +222,7 @@ internal partial class CacheEvents : IClientEvents
         while (current != previous);
     }
 
-    public void RemoveTimedOut(EventHandler<IxneZoRestException> handler)
+    public void RemoveLockRestFailed(EventHandler<IxneZoRestException> handler)
     {
         EventHandler<IxneZoRestException> current = lockRestFailed;
         EventHandler<IxneZoRestException> previous;

@@ -69,7 +69,7 @@ internal partial class CacheEvents : IClientEvents
     /// Adds handler to the programmingConnected list without a lock. A plain += reads and writes in separate
     /// steps and could drop a handler that another thread adds in between.
     /// </summary>
-    public void SubscribeStarted(EventHandler handler)
+    public void AddProgrammingConnected(EventHandler handler)
     {
         // A plain read is enough here: a stale snapshot only makes the first exchange fail and
         // retry.
@@ -95,7 +95,7 @@ internal partial class CacheEvents : IClientEvents
     /// <summary>
     /// Removes handler from the programmingConnected list, using the same retry scheme as the add.
     /// </summary>
-    public void UnsubscribeStarted(EventHandler handler)
+    public void RemoveProgrammingConnected(EventHandler handler)
     {
         var current = programmingConnected;
         EventHandler? previous;
@@ -115,7 +115,7 @@ internal partial class CacheEvents : IClientEvents
     /// <summary>
     /// Same lock-free add, on programmingDisconnected.
     /// </summary>
-    public void SubscribeStopped(EventHandler handler)
+    public void AddProgrammingDisconnected(EventHandler handler)
     {
         var current = programmingDisconnected;
         EventHandler? previous;
@@ -132,7 +132,7 @@ internal partial class CacheEvents : IClientEvents
     /// <summary>
     /// Same lock-free remove, on programmingDisconnected.
     /// </summary>
-    public void UnsubscribeStopped(EventHandler handler)
+    public void RemoveProgrammingDisconnected(EventHandler handler)
     {
         var current = programmingDisconnected;
         EventHandler? previous;
@@ -149,7 +149,7 @@ internal partial class CacheEvents : IClientEvents
     /// <summary>
     /// Same lock-free add, on requestReceived.
     /// </summary>
-    public void SubscribeDataReceived(EventHandler<ProgrammingRequest> handler)
+    public void AddRequestReceived(EventHandler<ProgrammingRequest> handler)
     {
         var current = requestReceived;
         EventHandler<ProgrammingRequest>? previous;
@@ -166,7 +166,7 @@ internal partial class CacheEvents : IClientEvents
     /// <summary>
     /// Same lock-free remove, on requestReceived.
     /// </summary>
-    public void UnsubscribeDataReceived(EventHandler<ProgrammingRequest> handler)
+    public void RemoveRequestReceived(EventHandler<ProgrammingRequest> handler)
     {
         var current = requestReceived;
         EventHandler<ProgrammingRequest>? previous;
@@ -183,7 +183,7 @@ internal partial class CacheEvents : IClientEvents
     /// <summary>
     /// Same lock-free add, on programmerReady.
     /// </summary>
-    public void SubscribeConnected(EventHandler handler)
+    public void AddProgrammerReady(EventHandler handler)
     {
         var current = programmerReady;
         EventHandler? previous;
@@ -200,7 +200,7 @@ internal partial class CacheEvents : IClientEvents
     /// <summary>
     /// Same lock-free remove, on programmerReady.
     /// </summary>
-    public void UnsubscribeConnected(EventHandler handler)
+    public void RemoveProgrammerReady(EventHandler handler)
     {
         var current = programmerReady;
         EventHandler? previous;
@@ -217,7 +217,7 @@ internal partial class CacheEvents : IClientEvents
     /// <summary>
     /// Same lock-free add, on programmingPrepared.
     /// </summary>
-    public void SubscribeDisconnected(EventHandler handler)
+    public void AddProgrammingPrepared(EventHandler handler)
     {
         var current = programmingPrepared;
         EventHandler? previous;
@@ -234,7 +234,7 @@ internal partial class CacheEvents : IClientEvents
     /// <summary>
     /// Same lock-free remove, on programmingPrepared.
     /// </summary>
-    public void UnsubscribeDisconnected(EventHandler handler)
+    public void RemoveProgrammingPrepared(EventHandler handler)
     {
         var current = programmingPrepared;
         EventHandler? previous;
@@ -251,7 +251,7 @@ internal partial class CacheEvents : IClientEvents
     /// <summary>
     /// Same lock-free add, on programmingStarted.
     /// </summary>
-    public void SubscribeReconnecting(EventHandler handler)
+    public void AddProgrammingStarted(EventHandler handler)
     {
         var current = programmingStarted;
         EventHandler? previous;
@@ -268,7 +268,7 @@ internal partial class CacheEvents : IClientEvents
     /// <summary>
     /// Same lock-free remove, on programmingStarted.
     /// </summary>
-    public void UnsubscribeReconnecting(EventHandler handler)
+    public void RemoveProgrammingStarted(EventHandler handler)
     {
         var current = programmingStarted;
         EventHandler? previous;
@@ -285,7 +285,7 @@ internal partial class CacheEvents : IClientEvents
     /// <summary>
     /// Same lock-free add, on programmingFinished.
     /// </summary>
-    public void SubscribeReconnected(EventHandler handler)
+    public void AddProgrammingFinished(EventHandler handler)
     {
         var current = programmingFinished;
         EventHandler? previous;
@@ -302,7 +302,7 @@ internal partial class CacheEvents : IClientEvents
     /// <summary>
     /// Same lock-free remove, on programmingFinished.
     /// </summary>
-    public void UnsubscribeReconnected(EventHandler handler)
+    public void RemoveProgrammingFinished(EventHandler handler)
     {
         var current = programmingFinished;
         EventHandler? previous;
