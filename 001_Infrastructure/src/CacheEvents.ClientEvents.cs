@@ -40,7 +40,7 @@ internal partial class CacheEvents
     void IClientEvents.OnKeyProgrammingStarted() => RaiseKeyProgrammingStarted();
     void IClientEvents.OnKeyProgrammingFinished() => RaiseKeyProgrammingFinished();
     void IClientEvents.OnProgrammingCancelled() => RaiseProgrammingCancelled();
-    void IClientEvents.OnProgrammingProgress(object sender, LogLevel level) => OnNotified(sender, level);
+    void IClientEvents.OnProgrammingProgress(object sender, LogLevel level) => RaiseProgressReported(sender, level);
     void IClientEvents.OnDeviceInfoReceived(object sender, DeviceConnectionInfo info) => RaiseDeviceInfoReceived(sender, info);
     void IClientEvents.OnSendCommandFailed(SendCommandException exception) => RaiseSendCommandFailed(exception);
     void IClientEvents.OnUnexpectedError(Exception exception) => RaiseUnexpectedError(exception);
@@ -48,7 +48,7 @@ internal partial class CacheEvents
     void IClientEvents.OnLockProgrammingStarted() => RaiseLockProgrammingStarted();
     void IClientEvents.OnLockRestFailed(IxneZoRestException exception) => RaiseLockRestFailed(exception);
     void IClientEvents.OnLockProgrammingError(Exception exception) => RaiseLockProgrammingError(exception);
-    void IClientEvents.OnLockConnected(ProgrammingRequest request) => RaiseRefreshed(request);
+    void IClientEvents.OnLockConnected(ProgrammingRequest request) => RaiseLockConnected(request);
     void IClientEvents.OnLockUpdated(ProgrammingRequest request) => RaiseRequestReceived(request);
     void IClientEvents.OnLockPackageTransferred(int current, int total) => RaiseLockPackageTransferred(current, total);
     void IClientEvents.OnLockProgrammingFinished() => RaiseLockProgrammingFinished();
@@ -99,35 +99,35 @@ internal partial class CacheEvents
     void IClientEvents.OnConnectionStateChanged(ConnectionState state) => RaiseConnectionStateChanged(state);
     void IClientEvents.OnUnexpectedDevice(DeviceExpectation expectation) => RaiseUnexpectedDeviceConnected(expectation);
     void IClientEvents.OnOnlineDeviceProgrammingStarted() => RaiseOnlineDeviceProgrammingStarted();
-    void IClientEvents.OnOnlineDeviceCompleted() => RaiseRefreshed();
+    void IClientEvents.OnOnlineDeviceCompleted() => RaiseOnlineDeviceCompleted();
     void IClientEvents.OnNetworkModuleProgress(object sender, LogLevel level) => RaiseNetworkModuleProgressReported(sender, level);
 
-    event EventHandler<KeyType>? IClientEvents.KeyConnectionStateChanged { add => keyTypeChanged += value; remove => keyTypeChanged -= value; }
-    event EventHandler<(string serialNumber, KeyType keyType)>? IClientEvents.KeyDetected { add => KeyAdded += value; remove => KeyAdded -= value; }
-    event EventHandler<(string serialNumber, KeyType keyType)>? IClientEvents.KeyConnected { add => KeyUpdated += value; remove => KeyUpdated -= value; }
-    event EventHandler<(string serialNumber, KeyType keyType)>? IClientEvents.KeyDetectionLost { add => KeyRemoved += value; remove => KeyRemoved -= value; }
-    event EventHandler<(string serialNumber, KeyType keyType)>? IClientEvents.KeyConnectionLost { add => KeyLocked += value; remove => KeyLocked -= value; }
-    event EventHandler<(string serialNumber, KeyType keyType)>? IClientEvents.KeyReplaced { add => KeyReleased += value; remove => KeyReleased -= value; }
-    event EventHandler<(int current, int total)>? IClientEvents.KeyPackageTransferred { add => ProgressChanged += value; remove => ProgressChanged -= value; }
+    event EventHandler<KeyType>? IClientEvents.KeyConnectionStateChanged { add => KeyConnectionStateChanged += value; remove => KeyConnectionStateChanged -= value; }
+    event EventHandler<(string serialNumber, KeyType keyType)>? IClientEvents.KeyDetected { add => KeyDetected += value; remove => KeyDetected -= value; }
+    event EventHandler<(string serialNumber, KeyType keyType)>? IClientEvents.KeyConnected { add => KeyConnected += value; remove => KeyConnected -= value; }
+    event EventHandler<(string serialNumber, KeyType keyType)>? IClientEvents.KeyDetectionLost { add => KeyDetectionLost += value; remove => KeyDetectionLost -= value; }
+    event EventHandler<(string serialNumber, KeyType keyType)>? IClientEvents.KeyConnectionLost { add => KeyConnectionLost += value; remove => KeyConnectionLost -= value; }
+    event EventHandler<(string serialNumber, KeyType keyType)>? IClientEvents.KeyReplaced { add => KeyReplaced += value; remove => KeyReplaced -= value; }
+    event EventHandler<(int current, int total)>? IClientEvents.KeyPackageTransferred { add => KeyPackageTransferred += value; remove => KeyPackageTransferred -= value; }
     event EventHandler<(int current, int total, int step)>? IClientEvents.KeyBatchProgress { add => AddHandler(ref keyBatchProgress, value); remove => RemoveHandler(ref keyBatchProgress, value); }
     event EventHandler<KeyRecord>? IClientEvents.KeyWritten { add => AddHandler(ref keyWritten, value); remove => RemoveHandler(ref keyWritten, value); }
     event EventHandler<ProgrammingException>? IClientEvents.KeyProgrammingFailed { add => AddHandler(ref keyProgrammingFailed, value); remove => RemoveHandler(ref keyProgrammingFailed, value); }
-    event EventHandler<DeviceExpectation>? IClientEvents.UnexpectedKeyConnected { add => Notified += value; remove => Notified -= value; }
+    event EventHandler<DeviceExpectation>? IClientEvents.UnexpectedKeyConnected { add => UnexpectedKeyConnected += value; remove => UnexpectedKeyConnected -= value; }
     event EventHandler? IClientEvents.KeyReportingFinished { add => AddHandler(ref keyReportingFinished, value); remove => RemoveHandler(ref keyReportingFinished, value); }
 
-    void IClientEvents.ReportKeyType(KeyType keyType) => OnKeyPressed(keyType);
+    void IClientEvents.ReportKeyType(KeyType keyType) => RaiseKeyConnectionStateChanged(keyType);
     void IClientEvents.OnKeyStateReported(bool success, KeyRecord key, bool replaced) => NotifyKeyRetry(success, key, replaced);
-    void IClientEvents.OnKeyDetected(string serialNumber, KeyType keyType) => OnKeyAdded(serialNumber, keyType);
-    void IClientEvents.OnKeyConnected(string serialNumber, KeyType keyType) => OnKeyUpdated(serialNumber, keyType);
-    void IClientEvents.OnKeyDetectionLost(string serialNumber, KeyType keyType) => OnKeyRemoved(serialNumber, keyType);
-    void IClientEvents.OnKeyConnectionLost(string serialNumber, KeyType keyType) => OnKeyLocked(serialNumber, keyType);
-    void IClientEvents.OnKeyReplaced(string serialNumber, KeyType keyType) => OnKeyReleased(serialNumber, keyType);
-    void IClientEvents.ReportKeyResult(DeviceExpectation expectation) => OnNotified(expectation);
-    void IClientEvents.OnKeyPackageTransferred(int current, int total) => OnProgressChanged(current, total);
+    void IClientEvents.OnKeyDetected(string serialNumber, KeyType keyType) => RaiseKeyDetected(serialNumber, keyType);
+    void IClientEvents.OnKeyConnected(string serialNumber, KeyType keyType) => RaiseKeyConnected(serialNumber, keyType);
+    void IClientEvents.OnKeyDetectionLost(string serialNumber, KeyType keyType) => RaiseKeyDetectionLost(serialNumber, keyType);
+    void IClientEvents.OnKeyConnectionLost(string serialNumber, KeyType keyType) => RaiseKeyConnectionLost(serialNumber, keyType);
+    void IClientEvents.OnKeyReplaced(string serialNumber, KeyType keyType) => RaiseKeyReplaced(serialNumber, keyType);
+    void IClientEvents.ReportKeyResult(DeviceExpectation expectation) => RaiseUnexpectedKeyConnected(expectation);
+    void IClientEvents.OnKeyPackageTransferred(int current, int total) => RaiseKeyPackageTransferred(current, total);
     void IClientEvents.OnKeyBatchProgress(int current, int total, int step) => RaiseKeyBatchProgress(current, total, step);
     void IClientEvents.OnKeyWritten(KeyRecord key) => RaiseKeyWritten(key);
     void IClientEvents.OnKeyProgrammingFailed(ProgrammingException exception, KeyRecord key) => RaiseKeyProgrammingFailed(exception, key);
-    void IClientEvents.OnKeyProgrammingRetry(ProgrammingException exception, KeyRecord key) => OnErrorRaised(exception, key);
+    void IClientEvents.OnKeyProgrammingRetry(ProgrammingException exception, KeyRecord key) => RaiseKeyProgrammingRetry(exception, key);
     void IClientEvents.FinishReporting() => RaiseKeyReportingFinished();
 
     // The notices the main view (JaldaTraView) shows.

@@ -9,40 +9,40 @@ internal partial class CacheEvents : IClientEvents
     /// <summary>
     /// Raised when the key type changes.
     /// </summary>
-    public event EventHandler<KeyType>? keyTypeChanged;
+    public event EventHandler<KeyType>? KeyConnectionStateChanged;
 
     /// <summary>
     /// Raised when a key is added.
     /// </summary>
-    public event EventHandler<(string, KeyType)>? KeyAdded;
+    public event EventHandler<(string, KeyType)>? KeyDetected;
 
     /// <summary>
     /// Raised when a key is updated.
     /// </summary>
-    public event EventHandler<(string, KeyType)>? KeyUpdated;
+    public event EventHandler<(string, KeyType)>? KeyConnected;
 
     /// <summary>
     /// Raised when a key is removed.
     /// </summary>
-    public event EventHandler<(string, KeyType)>? KeyRemoved;
+    public event EventHandler<(string, KeyType)>? KeyDetectionLost;
 
     /// <summary>
     /// Raised when a key is locked.
     /// </summary>
-    public event EventHandler<(string, KeyType)>? KeyLocked;
+    public event EventHandler<(string, KeyType)>? KeyConnectionLost;
 
     /// <summary>
     /// Raised when a key is released.
     /// </summary>
-    public event EventHandler<(string, KeyType)>? KeyReleased;
+    public event EventHandler<(string, KeyType)>? KeyReplaced;
 
     /// <summary>
     /// Raised when a key status report is available.
     /// </summary>
-    public event EventHandler<DeviceExpectation>? Notified;
+    public event EventHandler<DeviceExpectation>? UnexpectedKeyConnected;
 
     /// <summary>
     /// Raised when progress changes, given as a pair of counts.
     /// </summary>
-    public event EventHandler<(int, int)>? ProgressChanged;
+    public event EventHandler<(int, int)>? KeyPackageTransferred;
 }

@@ -3,48 +3,48 @@ using JaldaTra.Shared.Keys;
 
 internal partial class CacheEvents : IClientEvents
 {
-    public void OnKeyPressed(KeyType result)
+    public void RaiseKeyConnectionStateChanged(KeyType result)
     {
-        keyTypeChanged?.Invoke(this, result);
+        KeyConnectionStateChanged?.Invoke(this, result);
     }
 
-    public void OnKeyAdded(string externalId, KeyType result)
+    public void RaiseKeyDetected(string externalId, KeyType result)
     {
-        KeyAdded?.Invoke(this, (externalId, result));
+        KeyDetected?.Invoke(this, (externalId, result));
     }
 
-    public void OnKeyUpdated(string externalId, KeyType result)
+    public void RaiseKeyConnected(string externalId, KeyType result)
     {
-        KeyUpdated?.Invoke(this, (externalId, result));
+        KeyConnected?.Invoke(this, (externalId, result));
     }
 
-    public void OnKeyRemoved(string externalId, KeyType result)
+    public void RaiseKeyDetectionLost(string externalId, KeyType result)
     {
-        KeyRemoved?.Invoke(this, (externalId, result));
+        KeyDetectionLost?.Invoke(this, (externalId, result));
     }
 
-    public void OnKeyLocked(string externalId, KeyType result)
+    public void RaiseKeyConnectionLost(string externalId, KeyType result)
     {
-        KeyLocked?.Invoke(this, (externalId, result));
+        KeyConnectionLost?.Invoke(this, (externalId, result));
     }
 
-    public void OnKeyReleased(string externalId, KeyType result)
+    public void RaiseKeyReplaced(string externalId, KeyType result)
     {
-        KeyReleased?.Invoke(this, (externalId, result));
+        KeyReplaced?.Invoke(this, (externalId, result));
     }
 
-    public void OnNotified(DeviceExpectation report)
+    public void RaiseUnexpectedKeyConnected(DeviceExpectation report)
     {
-        Notified?.Invoke(this, report);
+        UnexpectedKeyConnected?.Invoke(this, report);
     }
 
     /// <summary>
     /// The payload order is (remaining, index), the reverse of the first two fields of
     /// RaiseKeyBatchProgress, so subscribers must read each tuple by its own order.
     /// </summary>
-    public void OnProgressChanged(int remaining, int index)
+    public void RaiseKeyPackageTransferred(int remaining, int index)
     {
-        ProgressChanged?.Invoke(this, (remaining, index));
+        KeyPackageTransferred?.Invoke(this, (remaining, index));
     }
 
     public void RaiseKeyBatchProgress(int index, int remaining, int processed)
@@ -61,7 +61,7 @@ internal partial class CacheEvents : IClientEvents
     /// Subscribers get a new exception tied to syncId.Id; only the message is copied, and the
     /// original ExceptionType is not passed on.
     /// </summary>
-    public void OnErrorRaised(ProgrammingException exception, KeyRecord syncId)
+    public void RaiseKeyProgrammingRetry(ProgrammingException exception, KeyRecord syncId)
     {
         var ex = new ProgrammingException(exception.Message, syncId.Id);
 
@@ -69,7 +69,7 @@ internal partial class CacheEvents : IClientEvents
     }
 
     /// <summary>
-    /// Unlike OnErrorRaised, this keeps the original ExceptionType alongside the message and
+    /// Unlike RaiseKeyProgrammingRetry, this keeps the original ExceptionType alongside the message and
     /// syncId.Id.
     /// </summary>
     public void RaiseKeyProgrammingFailed(ProgrammingException exception, KeyRecord syncId)

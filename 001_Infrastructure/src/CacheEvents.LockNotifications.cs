@@ -36,7 +36,7 @@ internal partial class CacheEvents : IClientEvents
 
     public void RaiseLockDisconnected(ProgrammingRequest entry) => lockDisconnected?.Invoke(this, entry);
 
-    public void RaiseRefreshed(ProgrammingRequest entry) => lockConnected?.Invoke(this, entry);
+    public void RaiseLockConnected(ProgrammingRequest entry) => lockConnected?.Invoke(this, entry);
 
     public void RaiseRetryLoopDetected(ProgrammingRetryLoopEventArgs request) => retryLoopDetected?.Invoke(this, request);
 

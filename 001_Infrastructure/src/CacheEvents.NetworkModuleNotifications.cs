@@ -59,13 +59,13 @@ internal partial class CacheEvents : IClientEvents
 
     public void AddKeyTypeChanged(EventHandler<KeyType> value)
     {
-        EventHandler<KeyType> eventHandler = this.keyTypeChanged;
+        EventHandler<KeyType> eventHandler = this.KeyConnectionStateChanged;
         EventHandler<KeyType> eventHandler2;
         do
         {
             eventHandler2 = eventHandler;
             EventHandler<KeyType> value2 = (EventHandler<KeyType>)Delegate.Combine(eventHandler2, value);
-            eventHandler = System.Threading.Interlocked.CompareExchange(ref this.keyTypeChanged, value2, eventHandler2);
+            eventHandler = System.Threading.Interlocked.CompareExchange(ref this.KeyConnectionStateChanged, value2, eventHandler2);
         }
         while ((object)eventHandler != eventHandler2);
     }
@@ -127,10 +127,10 @@ internal partial class CacheEvents : IClientEvents
         }
         if (withoutLocks)
         {
-            OnKeyPressed(context.Kind);
+            RaiseKeyConnectionStateChanged(context.Kind);
             return;
         }
-        OnKeyAdded(context.Title ?? string.Empty, context.Kind);
+        RaiseKeyDetected(context.Title ?? string.Empty, context.Kind);
     }
 
     public void RaiseNetworkModuleConnected(LockRequest status)
@@ -188,7 +188,7 @@ internal partial class CacheEvents : IClientEvents
         this.onlineDeviceProgrammingStarted?.Invoke(this, EventArgs.Empty);
     }
 
-    public void RaiseRefreshed()
+    public void RaiseOnlineDeviceCompleted()
     {
         this.onlineDeviceCompleted?.Invoke(this, EventArgs.Empty);
     }

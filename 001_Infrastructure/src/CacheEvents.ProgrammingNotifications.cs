@@ -148,7 +148,7 @@ internal partial class CacheEvents : IClientEvents
         programmingFailed?.Invoke(this, exception);
     }
 
-    public void OnNotified(object sender, LogLevel args)
+    public void RaiseProgressReported(object sender, LogLevel args)
     {
         // Passes the caller's sender through instead of this, so handlers see the original source.
         progressReported?.Invoke(sender, args);
