@@ -6,5 +6,5 @@ public enum LockQueryViewFilter
     Roles = 1,
 
     Unknown = 2,
-    Devices = 3 // the devices page's lock grid (002 DevicesPageViewModel.16 LoadGridData)
+    Devices = 3 // the devices page's lock grid (002 DevicesPageViewModel.GridDataAndModuleTasks LoadGridData)
 }

@@ -30,6 +30,6 @@ public enum OnlineDeviceProductCode
     UFC22_G11 = 20,
     UFC22_G35 = 21,
     Other = 22,
-    AH30 = 23, // shown by the devices page's mark-for-clearing dialog (002 DevicesPageViewModel.21: AH30 devices get an extra note)
+    AH30 = 23, // shown by the devices page's mark-for-clearing dialog (002 DevicesPageViewModel.OnlineDevicesContextMenu: AH30 devices get an extra note)
     UNKNOWN = Unknown
 }

@@ -15,6 +15,6 @@ public enum DisplayDeviceState
     ProgrammingPending,
     ClearingIncomplete,
     ProgrammingIncomplete,
-    NotConnected, // an online device's link state, shown by the devices page (002 LockMappers, DevicesPageViewModel.11)
-    Connected,    // an online device's link state, shown by the devices page (002 DevicesPageViewModel.11)
+    NotConnected, // an online device's link state, shown by the devices page (002 LockMappers, DevicesPageViewModel.OnlineDeviceDetails)
+    Connected,    // an online device's link state, shown by the devices page (002 DevicesPageViewModel.OnlineDeviceDetails)
 }
