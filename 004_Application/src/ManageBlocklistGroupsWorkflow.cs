@@ -120,7 +120,7 @@ public class ManageBlocklistGroupsWorkflow : ScheduleMatcher<ManageBlocklistGrou
                     .AddLabeledText(group.Name, previousGroup.Name, null);
             }
 
-            if (!LockGroupComparer.SameIds(group.Members, previousGroup.Members))
+            if (!LockGroupComparer.HasDifferentIds(group.Members, previousGroup.Members))
             {
                 continue;
             }
@@ -271,7 +271,7 @@ public class ManageBlocklistGroupsWorkflow : ScheduleMatcher<ManageBlocklistGrou
         return current.BlocklistGroups
             .Intersect(previous.BlocklistGroups)
             .Select(group => new Pair<LockGroup>(group, previous.BlocklistGroups.First(other => other.Equals(group))))
-            .Where(pair => LockGroupComparer.SameIds(pair.First.Members, pair.Second.Members))
+            .Where(pair => LockGroupComparer.HasDifferentIds(pair.First.Members, pair.Second.Members))
             .ToList();
     }
 
@@ -285,7 +285,7 @@ public class ManageBlocklistGroupsWorkflow : ScheduleMatcher<ManageBlocklistGrou
         return current.BlocklistGroups
             .Intersect(previous.BlocklistGroups)
             .Select(group => new Pair<LockGroup>(group, previous.BlocklistGroups.First(other => other.Equals(group))))
-            .Where(pair => LockGroupComparer.GroupsEqual(pair.First, pair.Second))
+            .Where(pair => LockGroupComparer.HasChanged(pair.First, pair.Second))
             .ToList();
     }
 

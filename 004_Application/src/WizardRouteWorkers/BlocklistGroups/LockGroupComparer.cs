@@ -10,7 +10,7 @@ namespace JaldaTra.Application.WizardRouteWorkers.BlocklistGroups
         /// True when the two member lists do not hold the same device Ids (order ignored); the
         /// workflow calls it to pick the groups whose devices must be reprogrammed.
         /// </summary>
-        public static bool SameIds(ICollection<DeviceLock> members, ICollection<DeviceLock> previousMembers) =>
+        public static bool HasDifferentIds(ICollection<DeviceLock> members, ICollection<DeviceLock> previousMembers) =>
             !members.Select(device => device.Id).ToHashSet().SetEquals(previousMembers.Select(device => device.Id));
 
         public static bool HasDifferentName(LockGroup group, LockGroup previousGroup) => group.Name != previousGroup.Name;
@@ -18,7 +18,7 @@ namespace JaldaTra.Application.WizardRouteWorkers.BlocklistGroups
         /// <summary>
         /// True when the name or the devices changed; such groups are listed as edited.
         /// </summary>
-        public static bool GroupsEqual(LockGroup group, LockGroup previousGroup) =>
-            HasDifferentName(group, previousGroup) || SameIds(group.Members, previousGroup.Members);
+        public static bool HasChanged(LockGroup group, LockGroup previousGroup) =>
+            HasDifferentName(group, previousGroup) || HasDifferentIds(group.Members, previousGroup.Members);
     }
 }
