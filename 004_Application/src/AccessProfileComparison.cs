@@ -14,7 +14,7 @@ public static class AccessProfileComparison
     public static bool AreEquivalent(AccessProfile o1, AccessProfile o2)
     {
         // Name and code match ignoring case, using ordinal rules. Rights and group ids are
-        // compared as sets by SetEquivalent. ToList enumerates each sequence once before that
+        // compared as sets by SetsDiffer. ToList enumerates each sequence once before that
         // comparison.
         return string.Equals(o1.GetName(), o2.GetName(), StringComparison.OrdinalIgnoreCase)
             && string.Equals(o1.GetCode(), o2.GetCode(), StringComparison.OrdinalIgnoreCase)
@@ -24,12 +24,12 @@ public static class AccessProfileComparison
 
     private static bool AreEqual(ICollection<AdminRight> o1, ICollection<AdminRight> o2)
     {
-        return !EnumerableExtensions.SetEquivalent(o1, o2);
+        return !EnumerableExtensions.SetsDiffer(o1, o2);
     }
 
     private static bool AreEqual(ICollection<Guid> o1, ICollection<Guid> o2)
     {
-        return !EnumerableExtensions.SetEquivalent(o1, o2);
+        return !EnumerableExtensions.SetsDiffer(o1, o2);
     }
 }
 

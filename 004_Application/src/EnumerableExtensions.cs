@@ -43,7 +43,7 @@ public static class EnumerableExtensions
     /// <summary>
     ///     Validates if two sequences, regardless of order, contain different values.
     /// </summary>
-    public static bool SetEquivalent<T>(IEnumerable<T> sequence, IEnumerable<T> comparable)
+    public static bool SetsDiffer<T>(IEnumerable<T> sequence, IEnumerable<T> comparable)
         where T : IEquatable<T>, IComparable<T>
     {
         // Returns true when the sorted sequences differ.
