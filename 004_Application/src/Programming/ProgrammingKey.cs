@@ -135,7 +135,7 @@ public sealed class ProgrammingKey : IDataEntity, IEquatable<ProgrammingKey>
     /// Returns true only when both keys share an Id but differ in user set, name or serial number.
     /// Keys with different Ids give false. The other key must not be null.
     /// </summary>
-    public bool IsEquivalentTo(ProgrammingKey other)
+    public bool DiffersFrom(ProgrammingKey other)
     {
         bool result;
         if (this.Id != other.Id)

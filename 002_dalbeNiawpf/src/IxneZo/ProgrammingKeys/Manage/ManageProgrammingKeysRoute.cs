@@ -64,7 +64,7 @@ namespace dalbeNia.wpf.IxneZo.ProgrammingKeys.Manage
                         }
 
                         return x.State != ProgrammingKeyState.Programmed ||
-                               x.IsEquivalentTo(y);
+                               x.DiffersFrom(y);
                     }
                     return false;
                 }
@@ -155,7 +155,7 @@ namespace dalbeNia.wpf.IxneZo.ProgrammingKeys.Manage
             // a revision action goes to toBeProgrammed and to toBeProgrammedToDummy.
             var toBeProgrammedToDummy = updatedFailing.Where(
                     x => initialEntities.SingleOrDefault(y => y.Id == x.Id) is { } y &&
-                         x.IsEquivalentTo(y)
+                         x.DiffersFrom(y)
                 ).ToList();
             var toBeProgrammed = updatedFailing.Where(
                     x => x.State != ProgrammingKeyState.Programmed
