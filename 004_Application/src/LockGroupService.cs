@@ -11,9 +11,9 @@ public class LockGroupService : IPersistenceService
         _locksProvider = locksProvider;
     }
 
-    public async Task LinkEntities(Guid lockGroupId, Guid lockId)
+    public async Task LinkEntities(Guid lockId, Guid lockGroupId)
     {
-        await _locksProvider.AddLockToLockGroup(lockGroupId, lockId);
+        await _locksProvider.AddLockToLockGroup(lockId, lockGroupId);
     }
 
     /// <summary>
@@ -48,8 +48,8 @@ public class LockGroupService : IPersistenceService
         await _locksProvider.UpdateLockGroup(lockGroupId, updateLockGroupParameters);
     }
 
-    public async Task UnlinkEntities(Guid lockGroupId, Guid lockId)
+    public async Task UnlinkEntities(Guid lockId, Guid lockGroupId)
     {
-        await _locksProvider.RemoveLockFromLockGroup(lockGroupId, lockId);
+        await _locksProvider.RemoveLockFromLockGroup(lockId, lockGroupId);
     }
 }
