@@ -3,7 +3,7 @@ using JaldaTra.Shared.Locks;
 
 public interface ILockCommandService
 {
-    Task DeleteLocks(List<Guid> lockIds);
+    Task AddInUseLocksToPremiseRoles(List<Guid> lockIds);
 
     Task CreateS50Lock(S50LockDto dto, Guid lockId);
 

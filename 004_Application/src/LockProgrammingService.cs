@@ -454,7 +454,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
         {
             // This receives the ids of every device passed in, including those skipped or failed
             // above. It runs only for Program, after ExecuteAsync, and never for a transfer.
-            lockCommandService.DeleteLocks(devices.Select(device => device.Id).ToList());
+            lockCommandService.AddInUseLocksToPremiseRoles(devices.Select(device => device.Id).ToList());
         }
 
         var operationResults = operation.GetOperationLocks;

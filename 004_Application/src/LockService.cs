@@ -116,7 +116,7 @@ internal class LockService : ILockCommandService
         }
     }
 
-    public async Task DeleteLocks(List<Guid> lockIds)
+    public async Task AddInUseLocksToPremiseRoles(List<Guid> lockIds)
     {
         if (!_permissionChecker.HasRole("ManageRoles"))
         {
