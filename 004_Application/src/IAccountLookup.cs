@@ -6,7 +6,7 @@ public interface IAccountLookup
 {
     Task ResetUserMfaAsync(Guid userId);
 
-    Task<AccountKind> GetAccountKind(Guid userId);
+    Task<AccountKind> ResetUserMfaAndGetAccountKind(Guid userId);
 
     Task<AccountState> GetAccountStatus(Guid userId);
 

@@ -14,7 +14,7 @@ public class UserService(IUsersProvider usersProvider) : IAccountLookup
         }
     }
 
-    public async Task<AccountKind> GetAccountKind(Guid userId)
+    public async Task<AccountKind> ResetUserMfaAndGetAccountKind(Guid userId)
     {
         try
         {

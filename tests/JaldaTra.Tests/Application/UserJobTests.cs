@@ -65,7 +65,7 @@ public class UserJobTests
 	{
 		var backend = new FakeBackend().Answer($"GET /GetUser/{UserId}", FakeBackend.User(UserId, "Jane", "Doe", "ManageUsers"));
 
-		var result = await new UserService(new UsersProvider(backend, new())).GetAccountKind(UserId);
+		var result = await new UserService(new UsersProvider(backend, new())).ResetUserMfaAndGetAccountKind(UserId);
 
 		Assert.Equal(AccountKind.Standard, result);
 		Assert.Equal([$"GET /GetUser/{UserId}", $"DELETE /AdminResetUserMfa/{UserId}/"], backend.Requests);

@@ -98,7 +98,7 @@ public partial class ResetUserMfaDialogViewModel : ObservableValidatorBase
    {
       // Shows the spinner and hides the reset button while the reset call is awaited.
       ResetUserMfaStatus = ResetUserMfaStatus.ResetInProgress;
-      var resetResult = await _userHelper.GetAccountKind(UserId);
+      var resetResult = await _userHelper.ResetUserMfaAndGetAccountKind(UserId);
       // Any result other than Success or NotAdmin counts as ResetFailed.
       var resetUserMfaStatus = resetResult switch
       {
