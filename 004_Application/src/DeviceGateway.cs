@@ -56,10 +56,10 @@ public class DeviceGateway(
                 // Both checks are keyed by the cylinder from the provider's record, not by
                 // deviceId, so the provider call must finish first. The two checks run one after
                 // the other.
-                var isLockNameTaken = await lockRepository.IsLockNameTaken(lockDto.Device.Cylinder);
-                var isLockInUse =
-                    await lockRepository.IsLockInUse(lockDto.Device.Cylinder);
-                return lockDto.MapS50Lock(isLockNameTaken, isLockInUse);
+                var isHighSecurity = await lockRepository.IsHighSecurityCylinder(lockDto.Device.Cylinder);
+                var isHybrid =
+                    await lockRepository.IsHybridCylinder(lockDto.Device.Cylinder);
+                return lockDto.MapS50Lock(isHighSecurity, isHybrid);
             case DeviceType.OnlineModule:
                 return await lockDisplayService.GetDeviceDisplayInfo(deviceId);
             case DeviceType.Hybrid:

@@ -18,9 +18,9 @@ public interface ILockRepository
     Task<List<IIdentifiedItem>> GetAllLockIdentifiers();
     Task<List<IIdentifiedItem>> GetLockIdentifiers(Guid id);
     Task<int> GetLockCount();
-    Task<bool> IsLockNameTaken(string name);
+    Task<bool> IsHighSecurityCylinder(string name);
     Task<bool> IsLockCodeValid(string name);
-    Task<bool> IsLockInUse(string name);
+    Task<bool> IsHybridCylinder(string name);
     /// <summary>
     /// This is the only synchronous check here; the other name checks return Task&lt;bool&gt; and
     /// must be awaited.

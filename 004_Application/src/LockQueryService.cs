@@ -69,9 +69,9 @@ public sealed class LockQueryService : ILockRepository
     public async Task<LockedDevice> GetLockById(Guid lockId)
     {
         var lockDto = await _locksProvider.GetS50Lock(lockId);
-        var isHighSecurity = await IsLockNameTaken(lockDto.Device.Cylinder);
-        var inUse = await IsLockInUse(lockDto.Device.Cylinder);
-        return LockMappingExtensions.MapS50Lock(lockDto, isHighSecurity, inUse);
+        var isHighSecurity = await IsHighSecurityCylinder(lockDto.Device.Cylinder);
+        var isHybrid = await IsHybridCylinder(lockDto.Device.Cylinder);
+        return LockMappingExtensions.MapS50Lock(lockDto, isHighSecurity, isHybrid);
     }
 
     public async Task<LockedDevice?> GetLockByName(string serialNumber)
@@ -81,9 +81,9 @@ public sealed class LockQueryService : ILockRepository
         try
         {
             var lockDto = await _locksProvider.GetS50LockBySerialNumber(serialNumber);
-            var isHighSecurity = await IsLockNameTaken(lockDto.Device.Cylinder);
-            var inUse = await IsLockInUse(lockDto.Device.Cylinder);
-            return LockMappingExtensions.MapS50Lock(lockDto, isHighSecurity, inUse);
+            var isHighSecurity = await IsHighSecurityCylinder(lockDto.Device.Cylinder);
+            var isHybrid = await IsHybridCylinder(lockDto.Device.Cylinder);
+            return LockMappingExtensions.MapS50Lock(lockDto, isHighSecurity, isHybrid);
         }
         catch (IxneZoNotFoundException)
         {
@@ -111,7 +111,7 @@ public sealed class LockQueryService : ILockRepository
     public async Task<int> GetLockCount()
         => (await _locksProvider.GetLocks(new LockQueryParameters(LockQueryViewFilter.Edit) { Page = 1, PageSize = 1 })).TotalCount;
 
-    public async Task<bool> IsLockNameTaken(string type)
+    public async Task<bool> IsHighSecurityCylinder(string type)
     {
         var options = await GetCylinderOptionsAsync(type);
         return CylinderOptions.IsHighSecurityLock(options);
@@ -123,7 +123,7 @@ public sealed class LockQueryService : ILockRepository
         return CylinderOptions.IsMaximusLock(options);
     }
 
-    public async Task<bool> IsLockInUse(string type)
+    public async Task<bool> IsHybridCylinder(string type)
     {
         var options = await GetCylinderOptionsAsync(type);
         return CylinderOptions.IsHybridLock(options);
@@ -201,17 +201,17 @@ public sealed class LockQueryService : ILockRepository
     private async Task<LockWithDetails> GetLockDetailsAsync(LockDto lockDto)
     {
         // && skips the cylinder lookup when Device is null, leaving both flags false.
-        var isHighSecurity = lockDto.Device != null && await IsLockNameTaken(lockDto.Device.Cylinder);
-        var inUse = lockDto.Device != null && await IsLockInUse(lockDto.Device.Cylinder);
+        var isHighSecurity = lockDto.Device != null && await IsHighSecurityCylinder(lockDto.Device.Cylinder);
+        var isHybrid = lockDto.Device != null && await IsHybridCylinder(lockDto.Device.Cylinder);
 
-        return LockMappingExtensions.MapLockWithDetails(lockDto, isHighSecurity, inUse);
+        return LockMappingExtensions.MapLockWithDetails(lockDto, isHighSecurity, isHybrid);
     }
 
     private async Task<LockWithDetails> GetLockWithDetailsAsync(LockDto lockDto)
     {
-        var isHighSecurity = lockDto.Device != null && await IsLockNameTaken(lockDto.Device.Cylinder);
-        var inUse = lockDto.Device != null && await IsLockInUse(lockDto.Device.Cylinder);
+        var isHighSecurity = lockDto.Device != null && await IsHighSecurityCylinder(lockDto.Device.Cylinder);
+        var isHybrid = lockDto.Device != null && await IsHybridCylinder(lockDto.Device.Cylinder);
 
-        return LockMappingExtensions.MapLockWithDetails(lockDto, isHighSecurity, inUse);
+        return LockMappingExtensions.MapLockWithDetails(lockDto, isHighSecurity, isHybrid);
     }
 }
