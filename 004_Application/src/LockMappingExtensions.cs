@@ -41,7 +41,7 @@ public static class LockMappingExtensions
             domainDto.PacketContent.LocalTimeOffset);
     }
 
-    public static LockedDevice MapS50Lock(this S50LockDto dto, bool hasCreateS50LockRequiredRoles, bool hasUpdateS50LockRequiredRoles)
+    public static LockedDevice MapS50Lock(this S50LockDto dto, bool isHighSecurity, bool isHybrid)
     {
         // Exactly one version must be flagged newest. Single throws when there is none or more
         // than one, so the whole mapping fails on such data.
@@ -61,7 +61,7 @@ public static class LockMappingExtensions
             new LockDevice(dto.Device.Id, dto.Device.Cylinder, dto.Device.CylinderExtension, dto.Device.BlocklistId,
                 dto.Device.ProgrammedBlocklistVersion, dto.Device.SerialNumber, dto.Device.SoftwareVersion, version.State,
                 dto.Device.TimeZoneId, LockDeviceType.S50, version.WorkType, premise,
-                hasCreateS50LockRequiredRoles, hasUpdateS50LockRequiredRoles),
+                isHighSecurity, isHybrid),
             dto.InUse,
             premise,
             version.IsAuditTrailCollected,
@@ -70,7 +70,7 @@ public static class LockMappingExtensions
             version.IsOnlineOpeningRequired,
             isReadyForProgramming,
             version.IsProgrammed,
-            hasUpdateS50LockRequiredRoles);
+            isHybrid);
     }
 
     /// <summary>
@@ -87,14 +87,13 @@ public static class LockMappingExtensions
     }
 
     /// <summary>
-    /// The two role flags are passed through unchanged so the device carries the caller's create
-    /// and update rights.
+    /// The high-security and hybrid cylinder flags are passed through unchanged to the device.
     /// </summary>
-    public static LockDevice MapLockDevice(this DeviceDto dto, bool hasCreateS50LockRequiredRoles, bool hasUpdateS50LockRequiredRoles)
+    public static LockDevice MapLockDevice(this DeviceDto dto, bool isHighSecurity, bool isHybrid)
     {
         return new LockDevice(dto.Id, dto.Cylinder, dto.CylinderExtension, dto.BlocklistId, dto.ProgrammedBlocklistVersion,
             dto.SerialNumber, dto.SoftwareVersion, dto.Status, dto.TimeZoneId, dto.Type, dto.WorkType, dto.ToPremise(),
-            hasCreateS50LockRequiredRoles, hasUpdateS50LockRequiredRoles);
+            isHighSecurity, isHybrid);
     }
 
     /// <summary>
@@ -170,9 +169,9 @@ public static class LockMappingExtensions
         return DeviceMappers.ToDisplayState(version.State, version.WorkType);
     }
 
-    public static LockWithDetails MapLockWithDetails(this LockDto dto, bool hasCreateS50LockRequiredRoles, bool hasUpdateS50LockRequiredRoles)
+    public static LockWithDetails MapLockWithDetails(this LockDto dto, bool isHighSecurity, bool isHybrid)
     {
-        // The type the record carries is kept, whatever roles the caller holds.
+        // The type the record carries is kept, whatever the cylinder flags say.
         var type = dto.Type;
         // A lock without a device gets a null status, because GetDisplayState reads dto.Device and
         // would throw on null.
@@ -189,7 +188,7 @@ public static class LockMappingExtensions
             dto.ModifiedBy,
             new LockPremise(dto.Premise.Id, dto.Premise.Name),
             dto.AccessTypes,
-            dto.Device?.MapLockDevice(hasCreateS50LockRequiredRoles, hasUpdateS50LockRequiredRoles),
+            dto.Device?.MapLockDevice(isHighSecurity, isHybrid),
             status,
             HasFullAccess(dto));
     }
