@@ -42,7 +42,7 @@ public static partial class ContainerSetup
         builder.RegisterType<SrpAuthenticator>().As<ICognitoAuthenticator>().SingleInstance();
         builder.RegisterType<CustomerSystemIdProvider>().As<GuidFactory>().SingleInstance();
         builder.RegisterType<AuditLogsProvider>().As<IAuditLogsProvider>().SingleInstance();
-        builder.RegisterType<CurrentUserContext>().As<SessionBase>().As<IPermissionChecker2>().SingleInstance();
+        builder.RegisterType<CurrentUserContext>().As<SessionBase>().As<IPermissionChecker>().SingleInstance();
         builder.RegisterType<CustomerLicenseProvider>().As<ILicensesProvider>().SingleInstance();
         builder.RegisterType<BuildInfoProvider>().As<IBuildInfoProvider>().SingleInstance();
         builder.RegisterType<VersionInfoClient>().As<IVersionInfoProvider>().SingleInstance();

@@ -4,7 +4,7 @@ using JaldaTra.Shared.Users;
 using System.Text.Json;
 using Microsoft.IdentityModel.JsonWebTokens;
 
-public class CurrentUserContext : SessionBase, IPermissionChecker2
+public class CurrentUserContext : SessionBase, IPermissionChecker
 {
     private const string UserDataClaim = "UserData";
     private readonly JaldaTra.Infrastructure.AWS.SessionState session;
@@ -74,14 +74,14 @@ public class CurrentUserContext : SessionBase, IPermissionChecker2
         return authorization.UserRights.Intersect(rights).Any();
     }
 
-    // IPermissionChecker2's names for the members above.
-    bool IPermissionChecker2.HasAnyRight() => this.GetToken().UserRights.Any();
+    // IPermissionChecker's names for the members above.
+    bool IPermissionChecker.HasAnyRight() => this.GetToken().UserRights.Any();
 
-    bool IPermissionChecker2.HasRole(string role) => this.HasRight(role);
+    bool IPermissionChecker.HasRole(string role) => this.HasRight(role);
 
-    bool IPermissionChecker2.HasAnyRole(string[] roles) => this.HasAnyRight(roles);
+    bool IPermissionChecker.HasAnyRole(string[] roles) => this.HasAnyRight(roles);
 
-    string IPermissionChecker2.GetUserName() => this.GetEmail();
+    string IPermissionChecker.GetUserName() => this.GetEmail();
 
     private SydetoAuthorizationToken GetToken()
     {

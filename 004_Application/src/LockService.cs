@@ -16,13 +16,13 @@ internal class LockService : ILockCommandService
     private readonly IKeyUpdater _keyUpdater;
     private readonly IResourceStore _resourceStore;
     private readonly IDeviceRepository _deviceRepository;
-    private readonly IPermissionChecker2 _permissionChecker;
+    private readonly IPermissionChecker _permissionChecker;
     public LockService(
         ILocksProvider locksProvider,
         IKeyUpdater keyUpdater,
         IResourceStore resourceStore,
         IDeviceRepository deviceRepository,
-        IPermissionChecker2 permissionChecker)
+        IPermissionChecker permissionChecker)
     {
         _locksProvider = locksProvider;
         _keyUpdater = keyUpdater;

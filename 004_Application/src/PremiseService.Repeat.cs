@@ -10,7 +10,7 @@ using JaldaTra.Shared.Roles;
 /// Pairs private premises with their private role, linked roles and current users.
 /// </summary>
 public class PremiseService(
-    IPermissionChecker2 permissionChecker,
+    IPermissionChecker permissionChecker,
     IRolesProvider rolesProvider,
     IPremiseQueries premiseQueries) : IDeviceRepository
 {

@@ -15,7 +15,7 @@ using JaldaTra.Application.Premises;
 /// roles and current users.
 /// </summary>
 public class PremiseService(
-    IPermissionChecker2 permissionChecker,
+    IPermissionChecker permissionChecker,
     IRolesProvider rolesProvider,
     IPremiseQueries premiseQueries): IDeviceRepository
 {

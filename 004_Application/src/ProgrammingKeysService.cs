@@ -7,10 +7,10 @@ using JaldaTra.Domain.Users.Get;
 
 public class ProgrammingKeysService : IProgrammingKeyQuery
 {
-    private readonly IPermissionChecker2 permissionChecker;
+    private readonly IPermissionChecker permissionChecker;
     private readonly IUsersProvider usersProvider;
     
-    public ProgrammingKeysService(IPermissionChecker2 context, IUsersProvider userProvider)
+    public ProgrammingKeysService(IPermissionChecker context, IUsersProvider userProvider)
     {
         permissionChecker = context;
         usersProvider = userProvider;

@@ -3,7 +3,7 @@ using JaldaTra.Domain.Roles.Get;
 using JaldaTra.Shared.Roles;
 using JaldaTra.Application.Common;
 
-public class RoleQueryService(IPermissionChecker2 permissionChecker, IRolesProvider rolesProvider) : IKeyListProvider
+public class RoleQueryService(IPermissionChecker permissionChecker, IRolesProvider rolesProvider) : IKeyListProvider
 {
     public async Task<List<IDataEntity>> GetKeyList()
     {

@@ -6,7 +6,7 @@ using JaldaTra.Domain.Roles.Update;
 using JaldaTra.Shared.Locks;
 using JaldaTra.Shared.Roles;
 
-public class RoleService(IRolesProvider rolesProvider, IPermissionChecker2 permissionChecker) : IResourceStore
+public class RoleService(IRolesProvider rolesProvider, IPermissionChecker permissionChecker) : IResourceStore
 {
     private static List<AccessTimeDto> MapAccessTimes(List<AccessTime> accessTimes)
     {

@@ -11,9 +11,9 @@ using System.Threading.Tasks;
 public class TimeZoneService : ITimeZoneProvider
 {
     private readonly ITimeZonesProvider _timeZonesProvider;
-    private readonly IPermissionChecker2 _permissionChecker;
+    private readonly IPermissionChecker _permissionChecker;
 
-    public TimeZoneService(ITimeZonesProvider timeZonesProvider, IPermissionChecker2 permissionChecker)
+    public TimeZoneService(ITimeZonesProvider timeZonesProvider, IPermissionChecker permissionChecker)
     {
         _timeZonesProvider = timeZonesProvider;
         _permissionChecker = permissionChecker;

@@ -2,7 +2,7 @@ using JaldaTra.Domain.Users;
 using JaldaTra.Domain.Users.Get;
 using JaldaTra.Shared;
 
-public class UserDirectory(IUsersProvider usersProvider, IPermissionChecker2 permissionAppService)
+public class UserDirectory(IUsersProvider usersProvider, IPermissionChecker permissionAppService)
     : IItemFetcher
 {
     public async Task<IEnumerable<ShareGrant>> FetchItemsByIds(List<Guid> memberRoleIds)

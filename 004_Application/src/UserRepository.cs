@@ -9,8 +9,8 @@ using JaldaTra.Domain.Users.Get;
 /// User's manager
 /// </summary>
 /// <param name="usersProvider"><see cref="IUsersProvider"/></param>
-/// <param name="permissionChecker"><see cref="IPermissionChecker2"/></param>
-public class UserRepository(IUsersProvider usersProvider, IPermissionChecker2 permissionChecker) : IUserRepository
+/// <param name="permissionChecker"><see cref="IPermissionChecker"/></param>
+public class UserRepository(IUsersProvider usersProvider, IPermissionChecker permissionChecker) : IUserRepository
 {
     /// <summary>
     /// Get users who may manage programming keys

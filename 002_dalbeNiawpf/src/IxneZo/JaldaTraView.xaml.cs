@@ -50,7 +50,7 @@ public partial class JaldaTraView : Window, IDisposable
 {
     private readonly ICognitoAuthService _authenticationProvider;
     private readonly IClientEvents _eventNotifier;
-    private readonly IPermissionChecker2 _authorizationProvider;
+    private readonly IPermissionChecker _authorizationProvider;
     private readonly IMessenger _messenger;
     private readonly ILocalizationService _localizationService;
     private readonly ISelectionState _customerSystemCache;
@@ -80,7 +80,7 @@ public partial class JaldaTraView : Window, IDisposable
         ICognitoAuthService authenticationProvider,
         ISnackbarMessageQueue snackbarMessageQueue,
         IClientEvents eventNotifier,
-        IPermissionChecker2 authorizationProvider,
+        IPermissionChecker authorizationProvider,
         IMessenger messenger,
         ILocalizationService localizationService,
         ISelectionState customerSystemCache,

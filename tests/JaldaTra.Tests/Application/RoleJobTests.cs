@@ -15,7 +15,7 @@ namespace JaldaTra.Tests.Application;
 
 public class RoleJobTests
 {
-	sealed class Rights(params string[] roles) : IPermissionChecker2
+	sealed class Rights(params string[] roles) : IPermissionChecker
 	{
 		public bool HasRole(string role) => roles.Contains(role);
 		public bool HasAnyRight() => false;

@@ -44,7 +44,7 @@ sealed class FakeBackend : HttpClientHandler, IEndpointClientProvider
 }
 
 /// <summary>The signed-in user's rights: holds every role asked about.</summary>
-sealed class AllRoles : IPermissionChecker2
+sealed class AllRoles : IPermissionChecker
 {
 	public bool HasAnyRight() => true;
 	public bool HasRight(string right) => true;

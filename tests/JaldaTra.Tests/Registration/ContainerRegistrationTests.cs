@@ -38,7 +38,7 @@ public class ContainerRegistrationTests
 	[InlineData(typeof(ICognitoAuthService))]
 	[InlineData(typeof(IRememberMeStore))]
 	[InlineData(typeof(IUserCredentialManager))]
-	[InlineData(typeof(IPermissionChecker2))]
+	[InlineData(typeof(IPermissionChecker))]
 	[InlineData(typeof(IItemListProvider))]
 	[InlineData(typeof(ISelectionState))]
 	[InlineData(typeof(IAuthenticationService))]

@@ -162,7 +162,7 @@ public partial class DevicesPageViewModel : PremisesFilterPage
         ILockRepository lockQueries,
         IBlocklistsProvider blocklistsProvider, INetworkModuleClient onlineDeviceCommands, INetworkModuleService onlineDeviceQueries, IMessenger messenger,
         IViewModelLocator viewModelLocator, dalbeNia.wpf.Common.IWindowLocator windowLocator, ILockDisplayService onlineModuleQueries, IMessageService messageService,
-        IPermissionChecker2 authorizationProvider, ILocalizationService localizationService,
+        IPermissionChecker authorizationProvider, ILocalizationService localizationService,
         dalbeNia.wpf.Common.IDispatcherHelper dispatcherHelper, IOnlineDeviceProvisioner networkModuleIdResolver)
         : base(messenger, localizationService, LockingDevicesTabId)
     {

@@ -13,7 +13,7 @@ namespace dalbeNia.wpf.IxneZo.FrontPage
 {
     public partial class FrontPageCustomerSystemSetupViewModel : LocalizableObservableValidator
     {
-        private readonly IPermissionChecker2 _authorizationProvider;
+        private readonly IPermissionChecker _authorizationProvider;
         private readonly IBlocklistService2 _blocklistQueries;
         private readonly ILockGroupService _lockGroupQueries;
         private readonly ILockRepository _lockQueries;
@@ -104,7 +104,7 @@ namespace dalbeNia.wpf.IxneZo.FrontPage
             INetworkModuleService onlineDeviceQueries,
             IProgrammingKeyQuery programmingKeyQueries,
             ILockQueryService deviceQueries,
-            IPermissionChecker2 authorizationProvider,
+            IPermissionChecker authorizationProvider,
             IBlocklistService2 blocklistQueries,
             IMessenger messenger,
             ILocalizationService localizationService)

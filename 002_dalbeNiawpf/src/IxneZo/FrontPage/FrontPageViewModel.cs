@@ -97,7 +97,7 @@ public partial class FrontPageViewModel : ManagerViewPageViewModelBase
         ILockGroupService lockGroupQueries,
         INetworkModuleService onlineDeviceQueries,
         ILockQueryService deviceQueries,
-        IPermissionChecker2 authorizationProvider,
+        IPermissionChecker authorizationProvider,
         ITimeZoneProvider timeZonesHelper,
         IBlocklistService2 blocklistsQueries,
         IProgrammingKeyQuery programmingKeyQueries,

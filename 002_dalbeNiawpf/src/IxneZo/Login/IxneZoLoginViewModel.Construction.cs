@@ -36,7 +36,7 @@ public partial class IxneZoLoginViewModel : LoginObservableValidatorBase
     private readonly IItemListProvider _customerSystemQueries;
     private readonly ISelectionState _customerSystemCache;
     private readonly IUserCredentialManager _credentialManager;
-    private readonly IPermissionChecker2 _authorizationProvider;
+    private readonly IPermissionChecker _authorizationProvider;
     private readonly IRememberMeStore _rememberMeService;
     private readonly IViewModelLocator _viewModelLocator;
     private readonly ObservableCollection<CustomerSystemItem> _customerSystems = [];
@@ -151,7 +151,7 @@ public partial class IxneZoLoginViewModel : LoginObservableValidatorBase
         IViewModelLocator viewModelLocator,
         ISnackbarMessageQueue snackbarMessageQueue,
         IUserCredentialManager userCredentialManager,
-        IPermissionChecker2 authorizationProvider,
+        IPermissionChecker authorizationProvider,
         IItemListProvider customerSystemQueries,
         ISelectionState customerSystemCache,
         IAuthenticationService loginHelper,

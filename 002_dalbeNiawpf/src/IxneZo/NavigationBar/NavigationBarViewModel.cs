@@ -71,7 +71,7 @@ public partial class NavigationBarViewModel : LocalizableObservableValidator
 	/// Rights are queried once, here; nothing in this class queries them again, so a change to the
 	/// user's rights after construction does not show or hide sections.
 	/// </summary>
-	public NavigationBarViewModel(IPermissionChecker2 authorizationProvider, IMessenger messenger, ILocalizationService localizationService) : base(messenger, localizationService)
+	public NavigationBarViewModel(IPermissionChecker authorizationProvider, IMessenger messenger, ILocalizationService localizationService) : base(messenger, localizationService)
 	{
 		// Commands
 		_navigationButtonCommand = new RelayCommand<Guid>(NavigationButton_Click);

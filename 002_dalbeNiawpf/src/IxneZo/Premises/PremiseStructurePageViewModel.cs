@@ -27,7 +27,7 @@ public partial class PremiseStructurePageViewModel : IxneZoWizardPageBase, IDisp
 {
     private readonly IPremiseQueries _premiseQueries;
     private readonly ITimeZonesProvider _timeZonesProvider;
-    private readonly IPermissionChecker2 _authorizationProvider;
+    private readonly IPermissionChecker _authorizationProvider;
     private readonly IKeyListProvider _premiseRolesHelper;
     public readonly string DialogHostIdentifier = UserInterfaceConstants.WizardDialog;
 
@@ -46,7 +46,7 @@ public partial class PremiseStructurePageViewModel : IxneZoWizardPageBase, IDisp
         IPremiseQueries premiseQueries,
         IKeyListProvider premiseRolesHelper,
         ITimeZonesProvider timeZonesProvider,
-        IPermissionChecker2 authorizationProvider)
+        IPermissionChecker authorizationProvider)
     {
         _premiseQueries = premiseQueries;
         _premiseRolesHelper = premiseRolesHelper;

@@ -21,7 +21,7 @@ namespace dalbeNia.wpf.IxneZo.Premises;
 public partial class PremisesPageViewModel : ManagerViewPageViewModelBase
 {
     private readonly IPremiseQueries _premiseQueries;
-    private readonly IPermissionChecker2 _authorizationProvider;
+    private readonly IPermissionChecker _authorizationProvider;
     private readonly IViewModelLocator _viewModelLocator;
     private readonly IWindowLocator _windowLocator;
     
@@ -47,7 +47,7 @@ public partial class PremisesPageViewModel : ManagerViewPageViewModelBase
         => IsPremisesCreated && CurrentUserHaveAccessRightsToPrivatePremises;
 
 
-    public PremisesPageViewModel(IPremiseQueries premiseQueries, IMessenger messenger, IPermissionChecker2 authorizationProvider, 
+    public PremisesPageViewModel(IPremiseQueries premiseQueries, IMessenger messenger, IPermissionChecker authorizationProvider, 
         IViewModelLocator viewModelLocator, IWindowLocator windowLocator, ILocalizationService localizationService) 
         : base(messenger, localizationService, Constants.PremisesTabId)
     {

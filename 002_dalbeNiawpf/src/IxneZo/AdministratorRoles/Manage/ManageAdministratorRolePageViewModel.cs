@@ -35,7 +35,7 @@ public partial class ManageAdministratorRolePageViewModel : ListControlPageViewM
     }
 
     public ManageAdministratorRolePageViewModel(
-        IPermissionChecker2 authorizationProvider,
+        IPermissionChecker authorizationProvider,
         IDebouncerFactory debouncerFactory,
         IUserRightStringsHelper userRightStringsHelper)
     {

@@ -29,7 +29,7 @@ public partial class ManageAdministratorRolesPageViewModel : WizardListPageBase<
     private readonly IRoleRepository
         _roleQueries;
 
-    private readonly IPermissionChecker2 _authorizationProvider;
+    private readonly IPermissionChecker _authorizationProvider;
     private readonly IDebouncerFactory _debouncerFactory;
     private List<Guid> _currentUserRoleIds = [];
     private readonly IUserRepository _userQueries;
@@ -57,7 +57,7 @@ public partial class ManageAdministratorRolesPageViewModel : WizardListPageBase<
     [ObservableProperty]
     private NodeViewerViewModel _nodeViewerViewModel;
 
-    public ManageAdministratorRolesPageViewModel(IPremiseQueries premiseQueries, IRoleRepository roleQueries, IUserRepository userQueries, IPermissionChecker2 authorizationProvider, IDebouncerFactory debouncerFactory, IUserRightStringsHelper userRightStringsHelper) : base(SharedStrings.AdministratorRole, true)
+    public ManageAdministratorRolesPageViewModel(IPremiseQueries premiseQueries, IRoleRepository roleQueries, IUserRepository userQueries, IPermissionChecker authorizationProvider, IDebouncerFactory debouncerFactory, IUserRightStringsHelper userRightStringsHelper) : base(SharedStrings.AdministratorRole, true)
     {
         _userQueries = userQueries;
         _premiseQueries = premiseQueries;

@@ -19,7 +19,7 @@ namespace dalbeNia.wpf.IxneZo.Login.CustomerSystemSelection;
 
 public partial class CustomerSystemSelectionViewModel : LoginObservableValidatorBase
 {
-    private readonly IPermissionChecker2 _authorizationProvider;
+    private readonly IPermissionChecker _authorizationProvider;
     private readonly IViewModelLocator _viewModelLocator;
     private readonly IMessenger _messenger;
     private readonly IRememberMeStore _rememberMeService;
@@ -27,7 +27,7 @@ public partial class CustomerSystemSelectionViewModel : LoginObservableValidator
 
     public CustomerSystemSelectionViewModel(ICognitoAuthService authenticationProvider,
                                             IMessageService messageService,
-                                            IPermissionChecker2 authorizationProvider,
+                                            IPermissionChecker authorizationProvider,
                                             IViewModelLocator viewModelLocator,
                                             ISharedLoginDataService sharedLoginDataService,
                                             IMessenger messenger,

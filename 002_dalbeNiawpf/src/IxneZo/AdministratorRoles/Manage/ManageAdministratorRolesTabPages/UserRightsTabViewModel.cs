@@ -18,7 +18,7 @@ namespace dalbeNia.wpf.IxneZo.AdministratorRoles.Manage.ManageAdministratorRoles
     /// </summary>
     public partial class UserRightsTabViewModel : ListControlPageTabPageViewModelBase
     {
-        private readonly IPermissionChecker2 _authorizationProvider;
+        private readonly IPermissionChecker _authorizationProvider;
         private readonly IUserRightStringsHelper _userRightStringsHelper;
 
         [ObservableProperty]
@@ -35,7 +35,7 @@ namespace dalbeNia.wpf.IxneZo.AdministratorRoles.Manage.ManageAdministratorRoles
         /// <summary>
         /// Initializes a new instance of the <see cref="UserRightsTabViewModel"/> class.
         /// </summary>
-        public UserRightsTabViewModel(IPermissionChecker2 authorizationProvider, IUserRightStringsHelper userRightStringsHelper)
+        public UserRightsTabViewModel(IPermissionChecker authorizationProvider, IUserRightStringsHelper userRightStringsHelper)
         {
             _authorizationProvider = authorizationProvider;
             _userRightStringsHelper = userRightStringsHelper;

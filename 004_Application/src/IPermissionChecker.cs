@@ -1,4 +1,4 @@
-public interface IPermissionChecker2
+public interface IPermissionChecker
 {
     bool HasAnyRight();
     bool HasRight(string right);
