@@ -12,7 +12,7 @@ public class BlocklistCatalog(
     IBlocklistsProvider _blocklistsProvider,
     ILocksProvider _locksProvider,
     IRoleRepository _roleRepository
-    ) : IBlocklistService2
+    ) : IBlocklistQueries
 {
     private readonly ConcurrentDictionary<Guid, List<KeyedRecord>> _cachedLocksByBlocklistId = new();
 

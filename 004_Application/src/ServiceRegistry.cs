@@ -44,7 +44,7 @@ public static class ServiceRegistry
         builder.RegisterType<TimeZoneService>().As<ITimeZoneProvider>();
         builder.RegisterType<ProgrammingKeysService>().As<IProgrammingKeyQuery>();
         builder.RegisterType<ProgrammingKeyUserService>().As<IProgrammingKeyService>();
-        builder.RegisterType<BlocklistCatalog>().As<IBlocklistService2>();
+        builder.RegisterType<BlocklistCatalog>().As<IBlocklistQueries>();
         builder.RegisterType<NetworkModuleService>().As<INetworkModuleService>();
         builder.RegisterType<LockProvisioningService>().As<INetworkModuleClient>();
         builder.RegisterType<UserDirectory>().As<IItemFetcher>();

@@ -30,7 +30,7 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
     /// </summary>
     private static readonly Guid SelectAllId = Guid.NewGuid();
     private readonly IPremiseQueries _premiseQueries;
-    private readonly IBlocklistService2 _blocklistQueries;
+    private readonly IBlocklistQueries _blocklistQueries;
     private readonly ILicenseService _licenseService;
     private readonly IDebouncerFactory _debouncerFactory;
     private readonly ILockRepository _lockQueries;
@@ -91,7 +91,7 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
 
     public ManageDevicesPageViewModel(
         IPremiseQueries premiseQueries,
-        IBlocklistService2 blocklistQueries,
+        IBlocklistQueries blocklistQueries,
         ILockRepository lockQueries,
         ILockQueryService deviceQueries,
         INetworkModuleService onlineDeviceQueries,

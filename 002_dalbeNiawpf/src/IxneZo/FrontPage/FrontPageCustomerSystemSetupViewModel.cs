@@ -14,7 +14,7 @@ namespace dalbeNia.wpf.IxneZo.FrontPage
     public partial class FrontPageCustomerSystemSetupViewModel : LocalizableObservableValidator
     {
         private readonly IPermissionChecker _authorizationProvider;
-        private readonly IBlocklistService2 _blocklistQueries;
+        private readonly IBlocklistQueries _blocklistQueries;
         private readonly ILockGroupService _lockGroupQueries;
         private readonly ILockRepository _lockQueries;
         private readonly INetworkModuleService _onlineDeviceQueries;
@@ -105,7 +105,7 @@ namespace dalbeNia.wpf.IxneZo.FrontPage
             IProgrammingKeyQuery programmingKeyQueries,
             ILockQueryService deviceQueries,
             IPermissionChecker authorizationProvider,
-            IBlocklistService2 blocklistQueries,
+            IBlocklistQueries blocklistQueries,
             IMessenger messenger,
             ILocalizationService localizationService)
             : base(messenger, localizationService)

@@ -99,7 +99,7 @@ public partial class FrontPageViewModel : ManagerViewPageViewModelBase
         ILockQueryService deviceQueries,
         IPermissionChecker authorizationProvider,
         ITimeZoneProvider timeZonesHelper,
-        IBlocklistService2 blocklistsQueries,
+        IBlocklistQueries blocklistsQueries,
         IProgrammingKeyQuery programmingKeyQueries,
         IHistoryService licenseQueries,
         IUserRepository userQueries,

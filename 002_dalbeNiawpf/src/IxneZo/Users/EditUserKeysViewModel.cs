@@ -21,7 +21,7 @@ namespace dalbeNia.wpf.IxneZo.Users
         private readonly IDeviceRepository _privatePremiseQueries;
         private readonly IPremiseQueries _premisesQueries;
         private readonly IRoleRepository _roleQueries;
-        private readonly IBlocklistService2 _blocklistsQueries;
+        private readonly IBlocklistQueries _blocklistsQueries;
         private readonly IMessenger _messenger;
         private readonly IRoleTagLoader _sharedRolesQueries;
         private readonly IKeySourceItemHelper _keySourceItemHelper;
@@ -126,7 +126,7 @@ namespace dalbeNia.wpf.IxneZo.Users
             IPremiseQueries premiseQueries,
             IKeyQueryService keyQueries,
             IViewModelLocator viewModelLocator,
-            IBlocklistService2 blocklistsQueries,
+            IBlocklistQueries blocklistsQueries,
             IRoleTagLoader sharedRolesQueries,
             IUserRepository userQueries,
             IMessenger messenger,

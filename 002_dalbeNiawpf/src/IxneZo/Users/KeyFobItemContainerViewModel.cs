@@ -25,7 +25,7 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
     /// <summary>
     ///     Gets or sets the keyfob add user blocklists queries.
     /// </summary>
-    private readonly IBlocklistService2 _blocklistsQueries;
+    private readonly IBlocklistQueries _blocklistsQueries;
 
     /// <summary>
     ///     The messenger used to communicate with other view models.
@@ -260,7 +260,7 @@ public partial class KeyFobItemContainerViewModel : ObservableValidatorBase, IDi
     public KeyFobItemContainerViewModel(
         Key keyFob,
         IRoleRepository roleQueries,
-        IBlocklistService2 blocklistsQueries,
+        IBlocklistQueries blocklistsQueries,
         BlocklistGroup blocklistGroup,
         IMessenger messenger,
         KeyType keyType = KeyType.Unknown

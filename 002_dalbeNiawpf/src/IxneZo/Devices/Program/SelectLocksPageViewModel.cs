@@ -24,7 +24,7 @@ public partial class SelectLocksPageViewModel : IxneZoWizardPageBase
     private readonly ILockQueryService _deviceQueries;
     private readonly ILockRepository _lockQueries;
     private readonly ILockDisplayService _onlineModuleQueries;
-    private readonly IBlocklistService2 _blocklistsQueries;
+    private readonly IBlocklistQueries _blocklistsQueries;
     private readonly IDispatcherHelper _dispatcherHelper;
 
     [ObservableProperty] private string? _automationId;
@@ -47,7 +47,7 @@ public partial class SelectLocksPageViewModel : IxneZoWizardPageBase
         ILockQueryService deviceQueries,
         ILockRepository lockQueries,
         ILockDisplayService onlineModuleQueries,
-        IBlocklistService2 blocklistsQueries,
+        IBlocklistQueries blocklistsQueries,
         IDispatcherHelper dispatcherHelper)
     {
         _deviceQueries = deviceQueries;

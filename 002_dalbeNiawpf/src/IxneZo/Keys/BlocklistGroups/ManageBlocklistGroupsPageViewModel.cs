@@ -33,7 +33,7 @@ public partial class ManageBlocklistGroupsPageViewModel
 	: WizardListPageBase<BlocklistGroupListControlPageBase, BlocklistGroup>
 {
 	readonly ILockQueryService _deviceQueries;
-	readonly IBlocklistService2 _blocklistsQueries;
+	readonly IBlocklistQueries _blocklistsQueries;
 	readonly IPremiseQueries _premiseQueries;
 	readonly IViewModelLocator _viewModelLocator;
 	readonly IMessenger _messenger;
@@ -53,7 +53,7 @@ public partial class ManageBlocklistGroupsPageViewModel
 		IPremiseQueries premiseQueries,
 		IViewModelLocator viewModelLocator,
 		ILockQueryService deviceQueries,
-		IBlocklistService2 blocklistsQueries,
+		IBlocklistQueries blocklistsQueries,
 		IMessenger messenger)
 		: base(SharedStrings.KeyBlockingGroups,true)
 	{

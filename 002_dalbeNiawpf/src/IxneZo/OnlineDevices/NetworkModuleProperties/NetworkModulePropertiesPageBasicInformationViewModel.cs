@@ -15,7 +15,7 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties
     public partial class NetworkModulePropertiesPageBasicInformationViewModel : PropertiesPageBaseViewModel
     {
         private readonly INetworkModuleService _onlineDeviceQueries;
-        private readonly IBlocklistService2 _blocklistsQueries;
+        private readonly IBlocklistQueries _blocklistsQueries;
         private NetworkModuleType _networkModuleType;
 
         [ObservableProperty]
@@ -107,7 +107,7 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties
 
         public NetworkModulePropertiesPageBasicInformationViewModel(
             INetworkModuleService onlineDeviceQueries,
-            IBlocklistService2 blocklistsQueries,
+            IBlocklistQueries blocklistsQueries,
             OnlineDevice onlineDevice)
             : base(onlineDevice)
         {

@@ -30,7 +30,7 @@ public partial class NetworkModulePropertiesViewModel : PropertiesBaseViewModel
        INetworkModuleService onlineDeviceQueries,
        ILockDisplayService onlineModuleQueries,
        IPremiseQueries premiseQueries,
-       IBlocklistService2 blocklistsQueries,
+       IBlocklistQueries blocklistsQueries,
        OnlineDevice onlineDevice)
     : base(onlineModuleQueries,
             premiseQueries,

@@ -15,7 +15,7 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.OnlineModuleProperties;
 public partial class OnlineModulePropertiesPageBasicInformationViewModel : PropertiesPageBaseViewModel
 {
     private readonly INetworkModuleService _onlineDeviceQueries;
-    private readonly IBlocklistService2 _blocklistsQueries;
+    private readonly IBlocklistQueries _blocklistsQueries;
 
     [ObservableProperty] private string _name;
     [ObservableProperty] private string _type;
@@ -40,7 +40,7 @@ public partial class OnlineModulePropertiesPageBasicInformationViewModel : Prope
 
     public OnlineModulePropertiesPageBasicInformationViewModel(
         INetworkModuleService onlineDeviceQueries,
-        IBlocklistService2 blocklistsQueries,
+        IBlocklistQueries blocklistsQueries,
         OnlineDevice onlineDevice) :
         base(onlineDevice)
     {

@@ -23,7 +23,7 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.OnlineModuleProperties
 		private readonly DeviceSetupViewModel deviceSetupViewModel;
 
 		public OnlineModulePropertiesViewModel(INetworkModuleService onlineDeviceQueries, ILockDisplayService onlineModuleQueries, IPremiseQueries premiseQueries, OnlineDevice onlineDevice,
-			IBlocklistService2 blocklistsQueries)
+			IBlocklistQueries blocklistsQueries)
 			: base(onlineModuleQueries, premiseQueries, onlineDevice)
 		{
 			_onlineDeviceQueries = onlineDeviceQueries;

@@ -31,7 +31,7 @@ internal partial class KeyFobItemContainer : UserControl
                 Guid.Empty, Guid.Empty, false, BlockingState.Unblocked, DeviceType.Unknown, string.Empty, Guid.Empty, null,
                 false),
             ServiceLocator.GetService<IRoleRepository>(),
-            ServiceLocator.GetService<IBlocklistService2>(),
+            ServiceLocator.GetService<IBlocklistQueries>(),
             null!,
             ServiceLocator.GetService<IMessenger>(),
             keyType);

@@ -1,7 +1,7 @@
 using JaldaTra.Application.Blocklists;
 using JaldaTra.Domain.Common;
 
-public interface IBlocklistService2
+public interface IBlocklistQueries
 {
     Task<BlocklistGroup> GetBlocklistGroup(Guid id);
     Task<IList<KeyedRecord>> GetBlocklistEntries(Guid id);
