@@ -193,9 +193,9 @@ public static class LockMappingExtensions
             HasFullAccess(dto));
     }
 
-    public static Lock2 MapLockSummary(this LockDto dto)
+    public static LockSummary MapLockSummary(this LockDto dto)
     {
         // A lock without a device maps to a null serial number instead of failing.
-        return new Lock2(dto.Id, dto.Name, dto.PlacementCode, dto.Premise.Id, dto.Device?.SerialNumber);
+        return new LockSummary(dto.Id, dto.Name, dto.PlacementCode, dto.Premise.Id, dto.Device?.SerialNumber);
     }
 }

@@ -194,9 +194,9 @@ internal static class RoleMappings
             time.Sun);
     }
 
-    private static Lock2 ToRoleLockGroupLockAccess(this RoleLockGroupLockDto @lock)
+    private static LockSummary ToRoleLockGroupLockAccess(this RoleLockGroupLockDto @lock)
     {
-        return new Lock2(
+        return new LockSummary(
             @lock.LockId,
             @lock.Name,
             @lock.PlacementCode,

@@ -52,7 +52,7 @@ public static class PremiseMappers
                 premise.Type,
                 role.LinkedRoles.Select(x => x.GetUserId()).ToList(),
                 role.Locks
-                    .Select(x => new Lock2(x.Id, x.Name, x.PlacementCode, x.PremiseId, x.SerialNumber))
+                    .Select(x => new LockSummary(x.Id, x.Name, x.PlacementCode, x.PremiseId, x.SerialNumber))
                     .ToList()
             ));
         }

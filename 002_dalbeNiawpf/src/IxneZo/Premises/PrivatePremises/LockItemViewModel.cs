@@ -16,7 +16,7 @@ public class LockItemViewModel : ObservableValidatorBase, IDataEntity
     /// <summary>
     /// Copies every value once, so later changes to the lock are not shown.
     /// </summary>
-    public LockItemViewModel(Lock2 @lock)
+    public LockItemViewModel(LockSummary @lock)
     {
         _premiseDisplayName = @lock.GetDisplayName();
         _premiseId = @lock.GetPremiseId();

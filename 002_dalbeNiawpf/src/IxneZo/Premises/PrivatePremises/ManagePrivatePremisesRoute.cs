@@ -18,7 +18,7 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
         /// Compares lock ids regardless of order, so {B, A} against {A, B} counts as unchanged.
         /// Duplicates still matter: {A, A} against {A} counts as updated.
         /// </summary>
-        private static bool AreLocksUpdated(List<Lock2> existingLinkedLocks, List<Lock2> currentLinkedLocks) =>
+        private static bool AreLocksUpdated(List<LockSummary> existingLinkedLocks, List<LockSummary> currentLinkedLocks) =>
             !currentLinkedLocks.Select(x => x.Id).OrderBy(x => x).SequenceEqual(existingLinkedLocks.Select(x => x.Id).OrderBy(x => x));
 
         /// <summary>

@@ -51,13 +51,13 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
         /// The linked locks of the premise.
         /// </summary>
         [ObservableProperty]
-        private List<Lock2> _linkedLocks = new List<Lock2>();
+        private List<LockSummary> _linkedLocks = new List<LockSummary>();
 
         /// <summary>
         /// List of existing locks.
         /// </summary>
         [ObservableProperty]
-        private List<Lock2> _existingLocks = new List<Lock2>();
+        private List<LockSummary> _existingLocks = new List<LockSummary>();
 
         #endregion
 
@@ -72,7 +72,7 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
         /// <param name="premiseType">The type of the premise.</param>
         /// <param name="linkedRoleIds">The list of role ids that are linked to the premise.</param>
         /// <param name="linkedLocks">The list of locks that are linked to the premise.</param>
-        public PrivatePremiseViewModel(Guid id, string name, RoleWithDetails privateRole, PremiseType premiseType, List<Guid> linkedRoleIds, List<Lock2> linkedLocks)
+        public PrivatePremiseViewModel(Guid id, string name, RoleWithDetails privateRole, PremiseType premiseType, List<Guid> linkedRoleIds, List<LockSummary> linkedLocks)
         {
             // The lists are stored as given, not copied; a null linkedLocks replaces the empty
             // default and makes the lock queries below throw.
@@ -92,7 +92,7 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
         /// Gets all locks that are linked to the premise, and the existing locks.
         /// </summary>
         /// <returns>The list of locks that are linked to this premise.</returns>
-        public List<Lock2> GetAllLocks()
+        public List<LockSummary> GetAllLocks()
         {
             // Linked locks come first, then existing ones; a lock in both lists appears twice,
             // since Concat does not remove duplicates.
@@ -102,8 +102,8 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
         /// <summary>
         /// Gets the list of locks in the premises that belong to this premises and not to any other premise.
         /// </summary>
-        /// <returns>List of <see cref="Lock2"/> that has been added to a premise and doesn't belong to any other premise.</returns>
-        public List<Lock2> GetBelonginglocks()
+        /// <returns>List of <see cref="LockSummary"/> that has been added to a premise and doesn't belong to any other premise.</returns>
+        public List<LockSummary> GetBelonginglocks()
         {
             // Together with GetExternalLocks this splits LinkedLocks in two: each linked lock
             // lands in exactly one of the results.
@@ -113,8 +113,8 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
         /// <summary>
         /// Gets the list of locks that doesn't belong to this premise.
         /// </summary>
-        /// <returns>List of <see cref="Lock2"/> that belongs to other premise.</returns>
-        public List<Lock2> GetExternalLocks()
+        /// <returns>List of <see cref="LockSummary"/> that belongs to other premise.</returns>
+        public List<LockSummary> GetExternalLocks()
         {
             return LinkedLocks.Where(x => x.GetPremiseId() != Id).ToList();
         }

@@ -126,7 +126,7 @@ public partial class PrivatePremisesEditorViewModel : ObservableValidatorBase
         }
     }
 
-    private static List<Lock2> FilterLocksToPersistedPrivatePremises(PrivatePremiseViewModel privatePremise, List<Lock2> locksByPremises)
+    private static List<LockSummary> FilterLocksToPersistedPrivatePremises(PrivatePremiseViewModel privatePremise, List<LockSummary> locksByPremises)
     {
         // A premise with no PrivateRole is treated as changed, so its belonging locks are used
         // instead of the locks fetched from the query.
@@ -136,7 +136,7 @@ public partial class PrivatePremisesEditorViewModel : ObservableValidatorBase
             : locksByPremises;
     }
 
-    private static string GetFormattedLockName(Lock2 @lock) => string.IsNullOrEmpty(@lock.GetPlacementCode())
+    private static string GetFormattedLockName(LockSummary @lock) => string.IsNullOrEmpty(@lock.GetPlacementCode())
       ? @lock.Name
       : @lock.GetPlacementCode() + ", " + @lock.Name;
 
@@ -152,7 +152,7 @@ public partial class PrivatePremisesEditorViewModel : ObservableValidatorBase
         // Lookups for all premises run concurrently, and each one stores its own ExistingLocks.
         var locksRaw = await Task.WhenAll(privatePremises.Select(async (premise) =>
         {
-            premise.ExistingLocks = (await _lockQueries.GetLockIdentifiers(premise.Id)).Cast<Lock2>().ToList();
+            premise.ExistingLocks = (await _lockQueries.GetLockIdentifiers(premise.Id)).Cast<LockSummary>().ToList();
             var locksfiltered = FilterLocksToPersistedPrivatePremises(premise, premise.ExistingLocks);
             return premise.GetExternalLocks()
                 .Concat(locksfiltered)
@@ -181,13 +181,13 @@ public partial class PrivatePremisesEditorViewModel : ObservableValidatorBase
         PageState = IxneZoControlPageState.Existing;
     }
 
-    public async Task InitializeSingleEdit(PrivatePremiseViewModel privatePremise, List<UserRoleItemViewModel> allAvailableUserRoles, List<Lock2> locks)
+    public async Task InitializeSingleEdit(PrivatePremiseViewModel privatePremise, List<UserRoleItemViewModel> allAvailableUserRoles, List<LockSummary> locks)
     {
         IsInitializing = true;
         PrivatePremises = new List<PrivatePremiseViewModel>() { privatePremise }.ToObservableCollection();
         ShowPossibleLockProgrammingWarning(PrivatePremises, true);
 
-        privatePremise.ExistingLocks = (await _lockQueries.GetLockIdentifiers(privatePremise.Id)).Cast<Lock2>().ToList();
+        privatePremise.ExistingLocks = (await _lockQueries.GetLockIdentifiers(privatePremise.Id)).Cast<LockSummary>().ToList();
         LockNames = FilterLocksToPersistedPrivatePremises(privatePremise, privatePremise.ExistingLocks)
             .Select(GetFormattedLockName)
             .ToObservableCollection();

@@ -21,7 +21,7 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
 
         public PrivatePremisesLockSelectorViewModel(
             PrivatePremiseViewModel privatePremise,
-            List<Lock2> locks)
+            List<LockSummary> locks)
         {
             _locks = locks.Select(x => new LockItemViewModel(x)).ToList();
             _privatePremise = privatePremise;
@@ -100,7 +100,7 @@ namespace dalbeNia.wpf.IxneZo.Premises.PrivatePremises
                 _privatePremise.LinkedLocks.Remove(previousLock);
             }
 
-            _privatePremise.LinkedLocks.Add(new Lock2(
+            _privatePremise.LinkedLocks.Add(new LockSummary(
                 e.SelectedLock.Id,
                 e.SelectedLock.Name,
                 e.SelectedLock.PlacementCode,

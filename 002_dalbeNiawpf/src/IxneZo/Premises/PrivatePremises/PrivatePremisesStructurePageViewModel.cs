@@ -22,7 +22,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     private readonly ILockRepository _lockQueries;
     private readonly IRoleRepository _roleQueries;
 
-    private List<Lock2> _locksCache = new();
+    private List<LockSummary> _locksCache = new();
 
     #endregion
 
@@ -255,7 +255,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
                     null,
                     premise.Type,
                     new List<Guid>(),
-                    new List<Lock2>()));
+                    new List<LockSummary>()));
             }
 
             // Re-tagging a premise that was private at load restores a clone of its loaded links.
@@ -345,7 +345,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
 
     public override async Task Initialize()
     {
-        var locks = (await _lockQueries.GetAllLockIdentifiers()).Cast<Lock2>().ToList();
+        var locks = (await _lockQueries.GetAllLockIdentifiers()).Cast<LockSummary>().ToList();
         // The locks are cached for single edit, which needs the full lock list; multi edit does
         // not get it.
         _locksCache = locks;
@@ -410,7 +410,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     /// <summary>
     /// Gets the removed linked locks.
     /// </summary>
-    public IEnumerable<Lock2> GetRemovedLinkedLocks(Guid privatePremiseId)
+    public IEnumerable<LockSummary> GetRemovedLinkedLocks(Guid privatePremiseId)
     {
         var currentlyLinkedLocksIds = ExistingPrivatePremises.Single(x => x.Id == privatePremiseId).LinkedLocks
             .Select(x => x.Id);
@@ -460,7 +460,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     /// <summary>
     /// Gets the existing locks.
     /// </summary>
-    public IEnumerable<Lock2> GetExistingLocks(Guid privatePremiseId)
+    public IEnumerable<LockSummary> GetExistingLocks(Guid privatePremiseId)
     {
         return PrivatePremises.Single(x => x.Id == privatePremiseId).ExistingLocks;
     }
@@ -468,7 +468,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     /// <summary>
     /// Gets the newly added linked locks.
     /// </summary>
-    public IEnumerable<Lock2> GetAddedLinkedLocks(Guid privatePremiseId, bool isEditing = true)
+    public IEnumerable<LockSummary> GetAddedLinkedLocks(Guid privatePremiseId, bool isEditing = true)
     {
         var currentlyLinkedLocks = PrivatePremises.Single(x => x.Id == privatePremiseId).LinkedLocks;
         // A premise with no baseline entry has all its links treated as added. This branch also
@@ -520,7 +520,7 @@ public partial class PrivatePremisesStructurePageViewModel : IxneZoWizardPageBas
     /// <summary>
     /// Gets the existing linked locks.
     /// </summary>
-    public IEnumerable<Lock2> GetExistingLinkedLocks(Guid privatePremisesId)
+    public IEnumerable<LockSummary> GetExistingLinkedLocks(Guid privatePremisesId)
     {
         return ExistingPrivatePremises.Single(x => x.Id == privatePremisesId).LinkedLocks;
     }

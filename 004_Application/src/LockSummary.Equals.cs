@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 /// <summary>
 /// Represents a Lock.
 /// </summary>
-public partial class Lock2 : IEquatable<Lock2>
+public partial class LockSummary : IEquatable<LockSummary>
 {
     /// <summary>
     /// Gets the type used to decide whether two Locks can be equal.
@@ -14,7 +14,7 @@ public partial class Lock2 : IEquatable<Lock2>
     {
         // A derived type can override this to return its own type. The result also feeds
         // GetHashCode.
-        return typeof(Lock2);
+        return typeof(LockSummary);
     }
 
     /// <summary>
@@ -23,7 +23,7 @@ public partial class Lock2 : IEquatable<Lock2>
     /// <param name="left">The first Lock to compare.</param>
     /// <param name="right">The second Lock to compare.</param>
     /// <returns><c>true</c> if the Locks are not equal; otherwise, <c>false</c>.</returns>
-    public static bool operator !=(Lock2? left, Lock2? right)
+    public static bool operator !=(LockSummary? left, LockSummary? right)
     {
         return !(left == right);
     }
@@ -34,7 +34,7 @@ public partial class Lock2 : IEquatable<Lock2>
     /// <param name="left">The first Lock to compare.</param>
     /// <param name="right">The second Lock to compare.</param>
     /// <returns><c>true</c> if the Locks are equal; otherwise, <c>false</c>.</returns>
-    public static bool operator ==(Lock2? left, Lock2? right)
+    public static bool operator ==(LockSummary? left, LockSummary? right)
     {
         // Treats two nulls as equal before left is dereferenced.
         if (ReferenceEquals(left, right))
@@ -67,11 +67,11 @@ public partial class Lock2 : IEquatable<Lock2>
     /// <inheritdoc/>
     public override bool Equals(object? obj)
     {
-        return Equals(obj as Lock2);
+        return Equals(obj as LockSummary);
     }
 
     /// <inheritdoc/>
-    public virtual bool Equals(Lock2? other)
+    public virtual bool Equals(LockSummary? other)
     {
         if (ReferenceEquals(this, other))
         {
@@ -83,7 +83,7 @@ public partial class Lock2 : IEquatable<Lock2>
             return false;
         }
 
-        // The type is checked on both sides so that a Lock2 and an instance reporting another type
+        // The type is checked on both sides so that a LockSummary and an instance reporting another type
         // never compare equal, which keeps equality symmetric.
         if (GetLockType() != other.GetLockType())
         {

@@ -6,7 +6,7 @@ using System.Text;
 /// <summary>
 /// Represents a Lock in the system.
 /// </summary>
-public partial class Lock2 : IIdentifiedItem
+public partial class LockSummary : IIdentifiedItem
 {
     private Guid id;
     private string name;
@@ -18,9 +18,9 @@ public partial class Lock2 : IIdentifiedItem
     internal string? cachedDisplayName;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="Lock2"/> class with the specified properties.
+    /// Initializes a new instance of the <see cref="LockSummary"/> class with the specified properties.
     /// </summary>
-    public Lock2(Guid id, string name, string placementCode, Guid premiseId, string? serialNumber)
+    public LockSummary(Guid id, string name, string placementCode, Guid premiseId, string? serialNumber)
     {
         this.id = id;
         this.name = name;

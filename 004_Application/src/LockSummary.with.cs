@@ -4,23 +4,23 @@ using JaldaTra.Shared.Locks;
 /// <summary>
 /// Represents a Lock in the system.
 /// </summary>
-public partial class Lock2
+public partial class LockSummary
 {
     /// <summary>
-    /// Creates a copy of the current instance of the <see cref="Lock2"/> class.
+    /// Creates a copy of the current instance of the <see cref="LockSummary"/> class.
     /// </summary>
-    /// <returns>A new instance of the <see cref="Lock2"/> class that is a copy of the current instance.</returns>
-    public virtual Lock2 Clone()
+    /// <returns>A new instance of the <see cref="LockSummary"/> class that is a copy of the current instance.</returns>
+    public virtual LockSummary Clone()
     {
-        // Without an override in a derived type, the copy is a plain Lock2 rather than the derived
+        // Without an override in a derived type, the copy is a plain LockSummary rather than the derived
         // type.
-        return new Lock2(this);
+        return new LockSummary(this);
     }
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="Lock2"/> class with the properties of another instance.
+    /// Initializes a new instance of the <see cref="LockSummary"/> class with the properties of another instance.
     /// </summary>
-    protected Lock2(Lock2 original)
+    protected LockSummary(LockSummary original)
     {
         // Copies references, so the strings are shared. cachedDisplayName is not copied and stays
         // null on the copy.
