@@ -231,7 +231,7 @@ public sealed record DeviceInformation(
     /// <returns>DeviceInformation.</returns>
     public static DeviceInformation CreateFromModuleSource(
         DeviceInformation deviceInformation,
-        LockDevice2 module,
+        OnlineModuleSnapshot module,
         List<PremiseSnapshot> premises,
         BlocklistGroup? blocklistGroup)
     {

@@ -12,11 +12,11 @@ public class DeviceRouteLoader : ILockReader
     /// <summary>
     /// A module with no entries yields an empty list.
     /// </summary>
-    public async Task<IEnumerable<LockDevice2>> ReadLockKeys(Guid networkModuleId)
+    public async Task<IEnumerable<OnlineModuleSnapshot>> ReadLockKeys(Guid networkModuleId)
     {
         var moduleDetails = await networkModuleService.GetNetworkModuleDetails(networkModuleId);
         var entries = moduleDetails.Entries;
-        var devices = new List<LockDevice2>();
+        var devices = new List<OnlineModuleSnapshot>();
 
         // Each lookup is awaited before the next starts, so calls run one at a time and results
         // keep the module's entry order.

@@ -2,7 +2,7 @@ using JaldaTra.Application.Locks.Mappers;
 
 public interface ILockDisplayService
 {
-    Task<LockDevice2> GetDeviceDisplayInfo(Guid deviceId);
+    Task<OnlineModuleSnapshot> GetDeviceDisplayInfo(Guid deviceId);
     Task<List<RelayLockDescriptor>> GetDisplayDeviceRows(Guid deviceId);
     Task<List<RelayTransition>> GetLockDisplayItems(Guid deviceId);
     /// <summary>

@@ -4,5 +4,5 @@
 /// </summary>
 public interface ILockReader
 {
-    Task<IEnumerable<LockDevice2>> ReadLockKeys(Guid networkModuleId);
+    Task<IEnumerable<OnlineModuleSnapshot>> ReadLockKeys(Guid networkModuleId);
 }

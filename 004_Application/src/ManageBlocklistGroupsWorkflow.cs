@@ -389,7 +389,7 @@ public class ManageBlocklistGroupsWorkflow : ScheduleMatcher<ManageBlocklistGrou
     /// </summary>
     private async Task UpdateNetworkModuleBlocklistAsync(Guid deviceId, Guid? groupId)
     {
-        LockDevice2 device = await lockDisplayService.GetDeviceDisplayInfo(deviceId);
+        OnlineModuleSnapshot device = await lockDisplayService.GetDeviceDisplayInfo(deviceId);
         await networkModuleClient.UpdateOnlineModuleAsync(
             device.Identifier,
             device.Schedule.Id,

@@ -27,7 +27,7 @@ public sealed partial class OnlineModuleService : ILockDisplayService
     /// The module, its network module and its relay locks, read in that order and mapped into one
     /// snapshot. ILockDisplayService declares it; the first commit left it out of this class.
     /// </summary>
-    public async Task<LockDevice2> GetDeviceDisplayInfo(Guid moduleId)
+    public async Task<OnlineModuleSnapshot> GetDeviceDisplayInfo(Guid moduleId)
     {
         var module = await _locksProvider.GetOnlineModule(moduleId);
         var networkModule = await _networkModulesProvider.GetNetworkModule(module.NetworkModuleId);

@@ -73,7 +73,7 @@ public partial class DeviceSetupViewModel : PropertiesPageBaseViewModel
                 Relays.Count);
     }
 
-    public async Task Initialize(NetworkModuleConfig networkModuleDto, OnlineDevice onlineDevice, LockDevice2? onlineModule)
+    public async Task Initialize(NetworkModuleConfig networkModuleDto, OnlineDevice onlineDevice, OnlineModuleSnapshot? onlineModule)
     {
         Name = networkModuleDto.Label;
         ProductCode = networkModuleDto.ModuleType.ToString();

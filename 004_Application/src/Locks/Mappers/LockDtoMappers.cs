@@ -7,7 +7,7 @@ public static class LockDtoMappers
     /// Module-level fields come from the module, while state, programming flags and relay durations
     /// come from that version.
     /// </summary>
-    internal static LockDevice2 ToOnlineModuleSnapshot(this JaldaTra.Domain.Locks.Get.OnlineModuleDto module, JaldaTra.Domain.NetworkModules.Get.NetworkModuleDto networkModule, System.Collections.Generic.List<RelayLockDescriptor> relayLocks)
+    internal static OnlineModuleSnapshot ToOnlineModuleSnapshot(this JaldaTra.Domain.Locks.Get.OnlineModuleDto module, JaldaTra.Domain.NetworkModules.Get.NetworkModuleDto networkModule, System.Collections.Generic.List<RelayLockDescriptor> relayLocks)
     {
         JaldaTra.Domain.Locks.Get.OnlineModuleVersionDto version;
         bool isReadyForProgramming;
@@ -16,7 +16,7 @@ public static class LockDtoMappers
         version = System.Linq.Enumerable.Single<JaldaTra.Domain.Locks.Get.OnlineModuleVersionDto>(module.Versions, v => v.IsNewest);
         isReadyForProgramming = JaldaTra.Domain.Locks.ProgrammingValidations.IsReadyForProgramming(version.State);
         // K1 and K2 durations become null when the version has no RelayBasicControl.
-        return new LockDevice2(module.Id, version.Id, new JaldaTra.Application.Locks.LockPremise(module.Premise.Id, module.Premise.Name), ToDisplayDeviceState(module, version), module.Name, module.Cylinder, module.CylinderExtension, module.HardwareVersion, module.InUse, module.BlocklistId, new LinkedNetworkModule(networkModule.Id, networkModule.Name), module.ProgrammedBlocklistVersion, module.ProgrammedDstVersion, module.SerialNumber, module.SoftwareVersion, module.TimeZoneId, relayLocks, version.State, version.IsAuditTrailCollected, networkModule.UpdateSettings.UpdateTimeFromMidnightInSeconds, version.WorkType, isReadyForProgramming, version.IsProgrammed, version.IsFlipFlopped, version.IsNetworkModuleAuditTrailSaved, version.IsOnlineOpeningRequired, version.RelayBasicControl?.K1RelayControlDurationSeconds, version.RelayBasicControl?.K2RelayControlDurationSeconds);
+        return new OnlineModuleSnapshot(module.Id, version.Id, new JaldaTra.Application.Locks.LockPremise(module.Premise.Id, module.Premise.Name), ToDisplayDeviceState(module, version), module.Name, module.Cylinder, module.CylinderExtension, module.HardwareVersion, module.InUse, module.BlocklistId, new LinkedNetworkModule(networkModule.Id, networkModule.Name), module.ProgrammedBlocklistVersion, module.ProgrammedDstVersion, module.SerialNumber, module.SoftwareVersion, module.TimeZoneId, relayLocks, version.State, version.IsAuditTrailCollected, networkModule.UpdateSettings.UpdateTimeFromMidnightInSeconds, version.WorkType, isReadyForProgramming, version.IsProgrammed, version.IsFlipFlopped, version.IsNetworkModuleAuditTrailSaved, version.IsOnlineOpeningRequired, version.RelayBasicControl?.K1RelayControlDurationSeconds, version.RelayBasicControl?.K2RelayControlDurationSeconds);
     }
 
     internal static RelayLockDescriptor ToRelayLock(this JaldaTra.Domain.Locks.Get.RelayLockDto relayLock)

@@ -121,7 +121,7 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties
             PropertiesDocument = new FlowDocument();
         }
 
-        public async Task Initialize(NetworkModuleConfig networkModule, OnlineDevice onlineDevice, LockDevice2? onlineModule)
+        public async Task Initialize(NetworkModuleConfig networkModule, OnlineDevice onlineDevice, OnlineModuleSnapshot? onlineModule)
         {
             // Set first because every property setter below rebuilds the document, and each
             // rebuild reads this plain field to decide whether the network settings section is

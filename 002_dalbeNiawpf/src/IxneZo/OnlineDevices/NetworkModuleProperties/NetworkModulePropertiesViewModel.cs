@@ -12,7 +12,7 @@ public partial class NetworkModulePropertiesViewModel : PropertiesBaseViewModel
     private readonly ILockDisplayService _onlineModuleQueries;
     private readonly OnlineDevice _onlineDevice;
     private Guid _networkModuleId;
-    private LockDevice2? _onlineModule;
+    private OnlineModuleSnapshot? _onlineModule;
     private NetworkModuleConfig? _networkModule;
 
     [ObservableProperty]

@@ -58,7 +58,7 @@ public partial class OnlineModulePropertiesPageBasicInformationViewModel : Prope
         PropertiesDocument = new FlowDocument();
     }
 
-    public async Task Initialize(LockDevice2? onlineModule, OnlineDevice onlineDevice, NetworkModuleConfig? networkModule)
+    public async Task Initialize(OnlineModuleSnapshot? onlineModule, OnlineDevice onlineDevice, NetworkModuleConfig? networkModule)
     {
         // With no device name the subtitle falls back to the type text. Name stays null, so the
         // Name row is left out of the document.

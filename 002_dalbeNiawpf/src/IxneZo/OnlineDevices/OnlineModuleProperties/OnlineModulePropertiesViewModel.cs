@@ -13,7 +13,7 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.OnlineModuleProperties
 		private readonly INetworkModuleService _onlineDeviceQueries;
 		private readonly ILockDisplayService _onlineModuleQueries;
 		private readonly OnlineDevice _onlineDevice;
-		private LockDevice2? _onlineModule;
+		private OnlineModuleSnapshot? _onlineModule;
 		private NetworkModuleConfig? _networkModule;
 		[ObservableProperty]
 		private bool _showOnlyBasicInformation;

@@ -8,7 +8,7 @@ using JaldaTra.Shared.Locks;
 /// the constructor, and each property returns its field unchanged, except Kind and Notes, which are
 /// fixed.
 /// </summary>
-public class LockDevice2 : IDevice
+public class OnlineModuleSnapshot : IDevice
 {
     #region [ Fields & Properties ]
 
@@ -55,7 +55,7 @@ public class LockDevice2 : IDevice
     /// description and deviceName. Swapping two positional arguments still compiles, so named
     /// arguments keep them apart.
     /// </summary>
-    public LockDevice2(
+    public OnlineModuleSnapshot(
         Guid identifier,
         Guid referenceId,
         LockPremise? lockBasis,
