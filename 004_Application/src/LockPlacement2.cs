@@ -7,7 +7,7 @@ using JaldaTra.Shared.Locks;
 public class LockPlacement2
 {
 	/// <summary>
-	/// Code precedes name here, unlike LockDevice3; both are strings, so swapped arguments still
+	/// Code precedes name here, unlike ProgramLocksDevice; both are strings, so swapped arguments still
 	/// compile.
 	/// </summary>
 	public LockPlacement2(

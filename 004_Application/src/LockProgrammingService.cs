@@ -84,7 +84,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
             null, null, true);
     }
 
-    private static string GetTypeText(LockDevice3 device)
+    private static string GetTypeText(ProgramLocksDevice device)
     {
         // Locked devices show the hybrid lock label in place of their model.
         if (!device.IsLocked)
@@ -129,7 +129,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
         return Tasks;
     }
 
-    private void AddDevicesSection(IReadOnlyList<LockDevice3> devices, ProgrammingAction action)
+    private void AddDevicesSection(IReadOnlyList<ProgramLocksDevice> devices, ProgrammingAction action)
     {
         var section = Primary.AddBlock(SharedStrings.Devices);
 
@@ -265,7 +265,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
         Primary.AddBlock(SharedStrings.Action).AddTextItem(string.Empty, actionText, null, true, false, false);
     }
 
-    private void AddResetLocksTask(IReadOnlyList<LockDevice3> devices, IReadOnlyList<LockDevice3>? previousDevices)
+    private void AddResetLocksTask(IReadOnlyList<ProgramLocksDevice> devices, IReadOnlyList<ProgramLocksDevice>? previousDevices)
     {
         if (previousDevices == null)
         {
@@ -289,7 +289,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
         }
     }
 
-    private async Task<List<ErrorReport>> ResetLocksAsync(List<LockDevice3> devices)
+    private async Task<List<ErrorReport>> ResetLocksAsync(List<ProgramLocksDevice> devices)
     {
         var results = new List<ErrorReport>();
 
@@ -303,28 +303,28 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
         return results;
     }
 
-    private void AddPrepareTask(IReadOnlyList<LockDevice3> devices)
+    private void AddPrepareTask(IReadOnlyList<ProgramLocksDevice> devices)
     {
         var task = Tasks.AddPage(SharedStrings.PrepairingProgramming, false);
         task.AddLoader(() => PrepareDevicesAsync(devices.ToList()));
         task.Limit = devices.Count;
     }
 
-    private void AddProgramTask(IReadOnlyList<LockDevice3> devices)
+    private void AddProgramTask(IReadOnlyList<ProgramLocksDevice> devices)
     {
         var task = Tasks.AddPage(SharedStrings.ProgrammingLocks, false);
         task.AddLoader(() => ProgramDevicesAsync(devices.ToList(), ProgrammingAction.Program));
         task.Limit = devices.Count;
     }
 
-    private void AddTransferTask(IReadOnlyList<LockDevice3> devices)
+    private void AddTransferTask(IReadOnlyList<ProgramLocksDevice> devices)
     {
         var task = Tasks.AddPage(SharedStrings.TransferringToProgrammingKey, false);
         task.AddLoader(() => ProgramDevicesAsync(devices.ToList(), ProgrammingAction.Transfer));
         task.Limit = devices.Count;
     }
 
-    private async Task<List<ErrorReport>> PrepareDevicesAsync(List<LockDevice3> devices)
+    private async Task<List<ErrorReport>> PrepareDevicesAsync(List<ProgramLocksDevice> devices)
     {
         var operation = lockManager.GetLockState(ProgrammingAction.Prepare);
         var results = new List<ErrorReport>();
@@ -378,7 +378,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
         return results;
     }
 
-    private async Task<List<ErrorReport>> ProgramDevicesAsync(List<LockDevice3> devices, ProgrammingAction action)
+    private async Task<List<ErrorReport>> ProgramDevicesAsync(List<ProgramLocksDevice> devices, ProgrammingAction action)
     {
         var operation = lockManager.GetLockState(action);
         var isTransfer = action == ProgrammingAction.Transfer;

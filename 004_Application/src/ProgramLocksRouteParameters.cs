@@ -7,17 +7,17 @@ using JaldaTra.Shared.Locks;
 /// </summary>
 public record ProgramLocksRouteParameters
 {
-    private readonly IReadOnlyList<LockDevice3> selectedDevices;
+    private readonly IReadOnlyList<ProgramLocksDevice> selectedDevices;
     private readonly ProgrammingAction selectedAction;
 
-    public ProgramLocksRouteParameters(IReadOnlyList<LockDevice3> selectedDevices, ProgrammingAction selectedAction)
+    public ProgramLocksRouteParameters(IReadOnlyList<ProgramLocksDevice> selectedDevices, ProgrammingAction selectedAction)
     {
         this.selectedDevices = selectedDevices;
         this.selectedAction = selectedAction;
     }
 
     
-    public IReadOnlyList<LockDevice3> SelectedDevices
+    public IReadOnlyList<ProgramLocksDevice> SelectedDevices
     {
         get { return selectedDevices; }
         // Init lets a with-expression replace the list; otherwise copies share the same list
@@ -31,7 +31,7 @@ public record ProgramLocksRouteParameters
         init { selectedAction = value; }
     }
 
-    public void Deconstruct(out IReadOnlyList<LockDevice3> selectedDevices, out ProgrammingAction selectedAction)
+    public void Deconstruct(out IReadOnlyList<ProgramLocksDevice> selectedDevices, out ProgrammingAction selectedAction)
     {
         selectedDevices = SelectedDevices;
         selectedAction = SelectedAction;

@@ -58,11 +58,11 @@ namespace dalbeNia.wpf.IxneZo.Devices.Mappers
             );
         }
 
-        public static LockDevice3 ToProgramLocksDevice(this LockViewModel vm)
+        public static ProgramLocksDevice ToProgramLocksDevice(this LockViewModel vm)
         {
             // Null features become an empty array, so the saved device never holds a null feature
             // list.
-            return new LockDevice3(
+            return new ProgramLocksDevice(
                 vm.Id,
                 vm.Name,
                 vm.Placement,

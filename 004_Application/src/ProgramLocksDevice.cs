@@ -1,12 +1,12 @@
 using JaldaTra.Shared.Locks;
 
-public class LockDevice3
+public class ProgramLocksDevice
 {
 	/// <summary>
 	/// Name precedes code here, the reverse of LockPlacement2; both are strings, so swapped
 	/// arguments compile silently.
 	/// </summary>
-	public LockDevice3(
+	public ProgramLocksDevice(
 		Guid id,
 		string placementName,
 		string placementCode,
