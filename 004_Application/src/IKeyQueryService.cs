@@ -9,7 +9,7 @@ public interface IKeyQueryService
     /// </summary>
     Task<Key?> GetKeyById(Guid id);
     Task<Key?> GetKeyByName(string systemDeviceId);
-    Task<List<KeyRecord2>> GetKeysPage(PaginationQueryParameters paginationParams);
+    Task<List<BlockedKey>> GetKeysPage(PaginationQueryParameters paginationParams);
     Task<IEnumerable<Key>> GetKeysByType(Guid id, params KeyType[] keyTypes);
     Task<Guid> GetKeyId(Guid id);
 }

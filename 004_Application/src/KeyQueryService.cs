@@ -51,9 +51,9 @@ public class KeyQueryService : IKeyQueryService
         return keys;
     }
 
-    public async Task<List<KeyRecord2>> GetKeysPage(PaginationQueryParameters query)
+    public async Task<List<BlockedKey>> GetKeysPage(PaginationQueryParameters query)
     {
-        var blockedKeys = new List<KeyRecord2>();
+        var blockedKeys = new List<BlockedKey>();
         var blockedKeysResponse = await this.keysProvider.GetBlockedKeys(query);
 
         foreach (var blockedKey in blockedKeysResponse.Data)
@@ -64,7 +64,7 @@ public class KeyQueryService : IKeyQueryService
                 ? await this.userRepository.GetUserById(blockedKey.UserId)
                 : null;
 
-            blockedKeys.Add(new KeyRecord2(
+            blockedKeys.Add(new BlockedKey(
                 blockedKey.KeyId,
                 blockedKey.KeyType,
                 blockedKey.Label,

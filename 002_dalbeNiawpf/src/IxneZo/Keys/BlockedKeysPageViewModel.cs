@@ -32,7 +32,7 @@ public partial class BlockedKeysPageViewModel : ManagerViewPageViewModelBase
     private readonly IDispatcherHelper _dispatcherHelper;
     private readonly IMessenger _messenger;
 
-    private List<KeyRecord2>? _blockedKeys;
+    private List<BlockedKey>? _blockedKeys;
 
     [ObservableProperty]
     private ObservableCollection<BlockedKeysGridItem> _blockedKeysGridItems = new();

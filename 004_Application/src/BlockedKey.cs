@@ -1,7 +1,7 @@
 using JaldaTra.Shared;
 using JaldaTra.Shared.Keys;
 
-public class KeyRecord2
+public class BlockedKey
 {
     private readonly Guid id;
     private readonly string name;
@@ -10,7 +10,7 @@ public class KeyRecord2
     private readonly string address;
     private readonly DateTime? timestamp;
 
-    public KeyRecord2(Guid id, KeyType type, string name, string building, string address,
+    public BlockedKey(Guid id, KeyType type, string name, string building, string address,
         DateTime? timestamp) 
     {
         this.id = id;
