@@ -10,7 +10,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
-public sealed class AuditTrailsReader : IAuditTrailService, IPageReader<List<LockDescriptor2>>
+public sealed class AuditTrailsReader : IAuditTrailService, IPageReader<List<EligibleDevice>>
 {
 
     private IAuditLogsProvider _auditLogsProvider;
@@ -84,13 +84,13 @@ public sealed class AuditTrailsReader : IAuditTrailService, IPageReader<List<Loc
         return false;
     }
 
-    public async Task<List<LockDescriptor2>> ReadPageFiltered(string searchStr, int limit, Nullable<bool> option = default, string[] fields = null)
+    public async Task<List<EligibleDevice>> ReadPageFiltered(string searchStr, int limit, Nullable<bool> option = default, string[] fields = null)
     {
         var result = await _locksProvider.GetAuditTrailCapableDeviceHeaders(new EligibleDevicesQueryParameters() { Search = searchStr });
         return result.Data.Select(o => DeviceMappers.ToEligibleDevice(o)).ToList();
 
     }
-    public Task<List<LockDescriptor2>> ReadPage()
+    public Task<List<EligibleDevice>> ReadPage()
     {
         // An empty search string lists every audit-trail capable device.
         return ReadPageFiltered(string.Empty, QueryConstants.MaximumQueryPageSize, null, null);

@@ -28,9 +28,9 @@ public static class DeviceMappers
     /// <summary>
     /// Same mapping as ToDeviceHeader, with the audit trail id added as the first argument.
     /// </summary>
-    public static LockDescriptor2 ToEligibleDevice(this EligibleDeviceDto dto)
+    public static EligibleDevice ToEligibleDevice(this EligibleDeviceDto dto)
     {
-        return new LockDescriptor2(
+        return new EligibleDevice(
             dto.AuditTrailId,
             dto.Id,
             dto.Name,

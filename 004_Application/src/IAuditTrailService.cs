@@ -1,9 +1,9 @@
 using JaldaTra.Domain.AuditLogs.Get;
 
 /// <summary>
-/// Also a page reader, whose pages are lists of LockDescriptor2 rather than audit entries.
+/// Also a page reader, whose pages are lists of EligibleDevice rather than audit entries.
 /// </summary>
-public interface IAuditTrailService : IPageReader<List<LockDescriptor2>>
+public interface IAuditTrailService : IPageReader<List<EligibleDevice>>
 {
     Task<IList<AuditTrailLogEntry>> GetAuditTrails(AuditTrailsQueryParameters queryParams);
     Task<IList<AuditTrailLogEntry>> GetAllAuditTrails();

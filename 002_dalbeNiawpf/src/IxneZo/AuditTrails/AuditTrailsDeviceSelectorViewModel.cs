@@ -6,9 +6,9 @@ using JaldaTra.Domain.Common.Validation;
 
 namespace dalbeNia.wpf.IxneZo.AuditTrails;
 
-public class AuditTrailsDeviceSelectorViewModel : EditableMultiItemSelectorViewModelBase<AuditTrailDeviceItemViewModel, LockDescriptor2>
+public class AuditTrailsDeviceSelectorViewModel : EditableMultiItemSelectorViewModelBase<AuditTrailDeviceItemViewModel, EligibleDevice>
 {
-    public AuditTrailsDeviceSelectorViewModel(IPageReader<List<LockDescriptor2>> searchProvider, int maxSearchResults)
+    public AuditTrailsDeviceSelectorViewModel(IPageReader<List<EligibleDevice>> searchProvider, int maxSearchResults)
         : base(searchProvider, maxSearchResults)
     {
     }
@@ -47,7 +47,7 @@ public class AuditTrailsDeviceSelectorViewModel : EditableMultiItemSelectorViewM
 
         if (SearchProvider != null)
         {
-            List<LockDescriptor2> items = await SearchProvider.ReadPageFiltered(
+            List<EligibleDevice> items = await SearchProvider.ReadPageFiltered(
                 searchText,
                 MaxSearchResults,
                 true,

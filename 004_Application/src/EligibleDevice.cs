@@ -3,14 +3,14 @@ using JaldaTra.Shared.Locks;
 /// <summary>
 /// All properties are get-only, so the inputs to DisplayName never change after construction.
 /// </summary>
-public class LockDescriptor2
+public class EligibleDevice
 {
     /// <summary>
     /// The string parameters share one type, so swapped placementName, placementCode, address,
     /// description or label arguments compile silently; call sites must follow this exact parameter
     /// order.
     /// </summary>
-    public LockDescriptor2(Guid lockId, Guid deviceId, string placementName, string placementCode, string address, Guid siteId, string description
+    public EligibleDevice(Guid lockId, Guid deviceId, string placementName, string placementCode, string address, Guid siteId, string description
                     , DeviceType deviceType, string label, bool isActive)
     {
         LockId = lockId;
