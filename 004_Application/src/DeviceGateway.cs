@@ -18,19 +18,19 @@ public class DeviceGateway(
     ILocksProvider locksProvider,
     ILockRepository lockRepository,
     ILockDisplayService lockDisplayService) : ILockQueryService {
-    public async Task<List<LockRequest2>> GetDevicesWithBlocklist(
+    public async Task<List<DeviceWithNewestVersion>> GetDevicesWithBlocklist(
         DevicesWithBlocklistQueryParameters queryParams) {
         var response = await locksProvider.GetAllDevicesInBlocklist(queryParams);
         return response.Data.Select(device => device.MapDeviceWithNewestVersion()).ToList();
     }
 
-    public async Task<List<LockRequest2>> GetAvailableDevices(
+    public async Task<List<DeviceWithNewestVersion>> GetAvailableDevices(
         PaginationQueryParameters queryParams) {
         var response = await locksProvider.GetAllDevicesWithoutBlocklist(queryParams);
         return response.Data.Select(device => device.MapDeviceWithNewestVersion()).ToList();
     }
 
-    public async Task<List<LockRequest2>> GetDevicesPage(
+    public async Task<List<DeviceWithNewestVersion>> GetDevicesPage(
         PaginationQueryParameters queryParams) {
         var response = await locksProvider.GetAllDevicesWhichCanBeProgrammed(queryParams);
         return response.Data.Select(device => device.MapDeviceWithNewestVersion()).ToList();

@@ -5,9 +5,9 @@ using JaldaTra.Shared.Locks;
 
 public interface ILockQueryService
 {
-    Task<List<LockRequest2>> GetDevicesPage(PaginationQueryParameters paginationParams);
-    Task<List<LockRequest2>> GetAvailableDevices(PaginationQueryParameters paginationParams);
-    Task<List<LockRequest2>> GetDevicesWithBlocklist(DevicesWithBlocklistQueryParameters queryParams);
+    Task<List<DeviceWithNewestVersion>> GetDevicesPage(PaginationQueryParameters paginationParams);
+    Task<List<DeviceWithNewestVersion>> GetAvailableDevices(PaginationQueryParameters paginationParams);
+    Task<List<DeviceWithNewestVersion>> GetDevicesWithBlocklist(DevicesWithBlocklistQueryParameters queryParams);
     Task<int> GetDeviceCount();
     /// <summary>
     /// Single-device lookups need both the id and its DeviceType; the placement and assignment

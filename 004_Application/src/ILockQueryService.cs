@@ -10,13 +10,13 @@ using JaldaTra.Shared.Locks;
 /// Query side of the device layer: device lists, a programmable-device count, and per-type loads.
 /// </summary>
 public interface ILockQueryService {
-    Task<List<LockRequest2>> GetDevicesWithBlocklist(
+    Task<List<DeviceWithNewestVersion>> GetDevicesWithBlocklist(
         DevicesWithBlocklistQueryParameters queryParams);
 
-    Task<List<LockRequest2>> GetAvailableDevices(
+    Task<List<DeviceWithNewestVersion>> GetAvailableDevices(
         PaginationQueryParameters queryParams);
 
-    Task<List<LockRequest2>> GetDevicesPage(
+    Task<List<DeviceWithNewestVersion>> GetDevicesPage(
         PaginationQueryParameters queryParams);
 
     Task<int> GetDeviceCount();

@@ -120,9 +120,9 @@ public static class LockMappingExtensions
         };
     }
 
-    public static LockRequest2 MapDeviceWithNewestVersion(this DeviceWithNewestVersionDto dto)
+    public static DeviceWithNewestVersion MapDeviceWithNewestVersion(this DeviceWithNewestVersionDto dto)
     {
-        return new LockRequest2(
+        return new DeviceWithNewestVersion(
             dto.BlocklistId,
             dto.Cylinder,
             dto.Id,

@@ -43,7 +43,7 @@ public partial class ManageBlocklistGroupsPageViewModel
 	[ObservableProperty]
 	List<PremiseSnapshot> _premises;
 	[ObservableProperty]
-	List<LockRequest2> _devices = [];
+	List<DeviceWithNewestVersion> _devices = [];
 	[ObservableProperty]
 	[NotNull]
 	ObservableCollection<LockWithDetails> _locks = [
@@ -70,9 +70,9 @@ public partial class ManageBlocklistGroupsPageViewModel
 
 	public LockListSelectorControlViewModel? UnassignedLocksSelectorViewModel => ManageLocksWithoutBlocklistGroupPageViewModel?.DeviceSelectorViewModel;
 	readonly ObservableCollection<BlocklistGroupSelectionViewModel> _selectableBlocklists = [];
-	List<LockRequest2> _devicesWithoutBlocklist = [];
+	List<DeviceWithNewestVersion> _devicesWithoutBlocklist = [];
 	ObservableCollection<BlocklistGroupSelectionViewModel> SelectableBlocklists => _selectableBlocklists;
-	List<LockRequest2> DevicesWithoutBlocklist {
+	List<DeviceWithNewestVersion> DevicesWithoutBlocklist {
 		get => _devicesWithoutBlocklist;
 		set => _devicesWithoutBlocklist = value;
 	}
@@ -102,7 +102,7 @@ public partial class ManageBlocklistGroupsPageViewModel
 			_ => LockDeviceType.S50
 		};
 	}
-	static LockWithDetails ToLockWithDetails(LockRequest2 device)
+	static LockWithDetails ToLockWithDetails(DeviceWithNewestVersion device)
 	{
 		return new LockWithDetails(device.GetOwnerId(), device.GetOwnerName(), device.GetNote(), ToLockType(device.GetDeviceKind()), true,
 			DateTime.Now, Guid.Empty, DateTime.Now, Guid.Empty, new LockPremise(device.GetPremise().Id, device.GetPremise().Name), [AccessType.Unknown], new LockDevice(device.GetOwnerId(), device.GetLockName(), string.Empty, device.GetLockId(), 0, device.GetRemarks() ?? string.Empty, 0, device.GetDeviceStatus(), string.Empty, ToDeviceType(device.GetDeviceKind()), WorkType.Utilize, new LockPremise(device.GetPremise().Id, device.GetPremise().Name), false, false), device.GetDisplayState(), false);
@@ -268,7 +268,7 @@ public partial class ManageBlocklistGroupsPageViewModel
 		if (!parameters.BlocklistGroupId.HasValue && UnassignedLocksSelectorViewModel != null)
 		{
 			UnassignedLocksSelectorViewModel.AvailableLockListViewModel.AddLocks(devices);
-			// DevicesWithoutBlocklist holds LockRequest2 records, so these are looked up by id in
+			// DevicesWithoutBlocklist holds DeviceWithNewestVersion records, so these are looked up by id in
 			// Devices rather than built from the LockWithDetails items.
 			DevicesWithoutBlocklist.AddRange(Devices.Where(x => selectedDeviceIds.Contains(x.GetOwnerId())));
 		}

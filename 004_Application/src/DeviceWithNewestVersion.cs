@@ -3,7 +3,7 @@ using JaldaTra.Application.Locks;
 using JaldaTra.Application.Locks.Mappers;
 using JaldaTra.Shared.Locks;
 
-public class LockRequest2(
+public class DeviceWithNewestVersion(
     Guid? lockManufacturer,
     string lockSerialNumber,
     Guid lockModel,
