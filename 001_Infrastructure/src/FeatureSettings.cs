@@ -5,5 +5,5 @@ public class FeatureSettings
     /// <summary>
     /// Configuration has no default and stays null until it is assigned.
     /// </summary>
-    public LockPlacement2 Configuration { get; set; }
+    public PacketData Configuration { get; set; }
 }

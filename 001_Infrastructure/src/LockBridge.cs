@@ -291,7 +291,7 @@ internal class LockBridge : ILockDeviceSession, IDisposable, ILockProgrammingMan
         return await this.session.ReadValueAsync(result.Value, (int)this.session.DeviceType);
     }
 
-    public string SendCommand(LockPlacement2 request, DeviceType deviceType)
+    public string SendCommand(PacketData request, DeviceType deviceType)
     {
         string lockNumber = request.PlacementName;
         int? slot = request.Limit;
@@ -637,7 +637,7 @@ internal class LockBridge : ILockDeviceSession, IDisposable, ILockProgrammingMan
 
     bool ILockDeviceSession.IsAuthenticated => IsOpen();
 
-    string ILockDeviceSession.BuildDeviceKey(LockPlacement2 placement, DeviceType deviceType) => SendCommand(placement, deviceType);
+    string ILockDeviceSession.BuildDeviceKey(PacketData placement, DeviceType deviceType) => SendCommand(placement, deviceType);
 
     string ILockDeviceSession.GetSessionId() => GetSerialText();
 

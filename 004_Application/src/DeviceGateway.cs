@@ -80,7 +80,7 @@ public class DeviceGateway(
         return response.Data.Select(device => device.ToDeviceHeader()).ToList();
     }
 
-    public async Task<LockPlacement2> GetLockDevice(Guid deviceId, Guid licenseId,
+    public async Task<PacketData> GetLockDevice(Guid deviceId, Guid licenseId,
         DeviceType deviceDeviceType) {
         switch (deviceDeviceType) {
             case DeviceType.S50:

@@ -16,7 +16,7 @@ public interface ILockDeviceSession : IDisposable
     int TimeoutSeconds { get; }
     bool IsAuthenticated { get; }
     DeviceType GetDeviceType();
-    string BuildDeviceKey(LockPlacement2 placement, DeviceType deviceType);
+    string BuildDeviceKey(PacketData placement, DeviceType deviceType);
     string GetSessionId();
     /// <summary>
     /// retry defaults to true, and the bool result reports whether the session opened.

@@ -15,6 +15,6 @@ public interface ILockQueryService
     /// </summary>
     Task<IDevice> GetDeviceInstance(Guid deviceId, DeviceType deviceType);
     Task<List<LockDescriptor>> GetLockList();
-    Task<LockPlacement2> GetLockDevice(Guid deviceId, Guid premiseId, DeviceType deviceType);
+    Task<PacketData> GetLockDevice(Guid deviceId, Guid premiseId, DeviceType deviceType);
     Task<WorkRecord> GetDeviceAssignment(Guid deviceId, Guid premiseId, DeviceType deviceType);
 }

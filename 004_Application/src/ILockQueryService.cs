@@ -27,7 +27,7 @@ public interface ILockQueryService {
     /// deviceDeviceType selects which programming packet is read. In DeviceGateway only S50 and
     /// SubDevice are accepted; other types throw ArgumentOutOfRangeException.
     /// </summary>
-    Task<LockPlacement2> GetLockDevice(
+    Task<PacketData> GetLockDevice(
         Guid deviceId,
         Guid licenseId,
         DeviceType deviceDeviceType);

@@ -21,9 +21,9 @@ public static class LockMappingExtensions
             domainDto.BlockListValue);
     }
 
-    public static LockPlacement2 MapPacketData(this PacketDataDto domainDto)
+    public static PacketData MapPacketData(this PacketDataDto domainDto)
     {
-        return new LockPlacement2(domainDto.VersionId,
+        return new PacketData(domainDto.VersionId,
             domainDto.SerialNumber,
             domainDto.Version,
             domainDto.IsHardPacketRequired,

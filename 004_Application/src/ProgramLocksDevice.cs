@@ -3,7 +3,7 @@ using JaldaTra.Shared.Locks;
 public class ProgramLocksDevice
 {
 	/// <summary>
-	/// Name precedes code here, the reverse of LockPlacement2; both are strings, so swapped
+	/// Name precedes code here, the reverse of PacketData; both are strings, so swapped
 	/// arguments compile silently.
 	/// </summary>
 	public ProgramLocksDevice(

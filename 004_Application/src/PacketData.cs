@@ -4,13 +4,13 @@ using JaldaTra.Shared.Locks;
 /// Properties are set only here, so an instance never changes; no argument is checked, so nulls and
 /// any numbers are kept as given.
 /// </summary>
-public class LockPlacement2
+public class PacketData
 {
 	/// <summary>
 	/// Code precedes name here, unlike ProgramLocksDevice; both are strings, so swapped arguments still
 	/// compile.
 	/// </summary>
-	public LockPlacement2(
+	public PacketData(
 		string placementCode,
 		string placementName,
 		int slot,
