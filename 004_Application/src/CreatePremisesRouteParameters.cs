@@ -5,4 +5,4 @@ using JaldaTra.Application.Common;
 /// <summary>
 /// Equality and with-copies share list references; list contents are never compared.
 /// </summary>
-public record CreatePremisesRouteParameters(List<PremiseType> PremiseTypes, List<PremiseSnapshot> Premises, List<PremiseLink2> PremiseLinks, List<IDataEntity> ManagePremisesRoles);
+public record CreatePremisesRouteParameters(List<PremiseType> PremiseTypes, List<PremiseSnapshot> Premises, List<PremiseSnapshotLink> PremiseLinks, List<IDataEntity> ManagePremisesRoles);

@@ -6,4 +6,4 @@ namespace JaldaTra.Application;
 /// <summary>
 /// Equality and with-copies use the list references, not their contents.
 /// </summary>
-public record ManagePremisesRouteParameters(List<PremiseSnapshot> AddedPremises, List<PremiseLink2> AddedPremiseLinks, List<PremiseSnapshot> DeletedPremises, List<PremiseLink2> DeletedLinks, List<PremiseSnapshot> UpdatedPremises, List<IDataEntity> ManagePremisesRoles);
+public record ManagePremisesRouteParameters(List<PremiseSnapshot> AddedPremises, List<PremiseSnapshotLink> AddedPremiseLinks, List<PremiseSnapshot> DeletedPremises, List<PremiseSnapshotLink> DeletedLinks, List<PremiseSnapshot> UpdatedPremises, List<IDataEntity> ManagePremisesRoles);

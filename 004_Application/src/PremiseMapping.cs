@@ -19,9 +19,9 @@ public static class PremiseMapping
             IsActive = weirdPremise.IsPrivate
         };
 
-    public static List<PremiseLink2> ToPremiseGroups(this IEnumerable<PremiseSnapshot> premises)
+    public static List<PremiseSnapshotLink> ToPremiseGroups(this IEnumerable<PremiseSnapshot> premises)
     {
-        List<PremiseLink2> detailGridModeles = [];
+        List<PremiseSnapshotLink> detailGridModeles = [];
         foreach (var premiseLink in premises.SelectMany(p => p.Links))
         {
             // A link Identifier can show up under several premises, and only the first occurrence
@@ -45,7 +45,7 @@ public static class PremiseMapping
                 continue;
             }
 
-            detailGridModeles.Add(new PremiseLink2
+            detailGridModeles.Add(new PremiseSnapshotLink
             {
                 Id = premiseLink.Identifier,
                 SourcePremise = slavePremise,

@@ -35,7 +35,7 @@ public partial class PremiseStructurePageViewModel : IxneZoWizardPageBase, IDisp
     /// Used for new premises until initialization resolves the default time zone.
     /// </summary>
     private string _timeZoneId = "UTC";
-    private List<PremiseLink2> _existingPremiseLinks = new();
+    private List<PremiseSnapshotLink> _existingPremiseLinks = new();
     private List<PremiseSnapshot> _existingPremises = new();
     private NodeEditorViewModel _premiseNodeEditorViewModel = new();
     private List<PremiseSnapshot> _premises = new();
@@ -62,7 +62,7 @@ public partial class PremiseStructurePageViewModel : IxneZoWizardPageBase, IDisp
         UserGuide = UserInterfaceConstants.PremisesWizardUserGuide;
     }
 
-    public List<PremiseLink2> ExistingPremiseLinks
+    public List<PremiseSnapshotLink> ExistingPremiseLinks
     {
         get => _existingPremiseLinks;
         set
@@ -163,9 +163,9 @@ public partial class PremiseStructurePageViewModel : IxneZoWizardPageBase, IDisp
         _timeZoneId = await GetDefaultTimeZone();
     }
 
-    public List<PremiseLink2> GetAddedPremiseLinks()
+    public List<PremiseSnapshotLink> GetAddedPremiseLinks()
     {
-        var premiseLinks = new List<PremiseLink2>();
+        var premiseLinks = new List<PremiseSnapshotLink>();
         foreach (var nodeRelation in PremiseNodeEditorViewModel.NodeRelations)
         {
             if (nodeRelation == null) continue;
@@ -177,7 +177,7 @@ public partial class PremiseStructurePageViewModel : IxneZoWizardPageBase, IDisp
             // endpoint.
             var source = Premises.Find(x => x.Id == nodeRelation.Source?.Id);
             var target = Premises.Find(x => x.Id == nodeRelation.Target?.Id);
-            premiseLinks.Add(new PremiseLink2
+            premiseLinks.Add(new PremiseSnapshotLink
             {
                 SourcePremise = source,
                 TargetPremise = target
@@ -223,18 +223,18 @@ public partial class PremiseStructurePageViewModel : IxneZoWizardPageBase, IDisp
         return _timeZoneId;
     }
 
-    public List<PremiseLink2> GetPremiseLinks()
+    public List<PremiseSnapshotLink> GetPremiseLinks()
     {
         // GetPremises runs again for each endpoint of each relation. A relation end with no
         // matching node yields a null premise.
-        return PremiseNodeEditorViewModel.NodeRelations.Select(x => new PremiseLink2
+        return PremiseNodeEditorViewModel.NodeRelations.Select(x => new PremiseSnapshotLink
         {
             SourcePremise = GetPremises().Find(y => y.Id == x.Source?.Id),
             TargetPremise = GetPremises().Find(y => y.Id == x.Target?.Id)
         }).ToList();
     }
 
-    public List<PremiseLink2> GetRemovedPremiseLinks()
+    public List<PremiseSnapshotLink> GetRemovedPremiseLinks()
     {
         // An existing link counts as removed when no relation with both ends set matches it in the
         // same direction.

@@ -3,7 +3,7 @@
 /// the target premise. Written for the first commit's callers (PremiseMapping, PremisesSyncer,
 /// PremiseSyncBuilder), which use it but did not declare it.
 /// </summary>
-public class PremiseLink2
+public class PremiseSnapshotLink
 {
     public Guid Id { get; set; }
 
