@@ -114,11 +114,11 @@ internal static class DtoMappers
     private static NetworkSettings ToResponse(this NetworkSettingsDto settings)
         => new()
         {
-            Code = settings.DefaultGateway,
-            Key = settings.NetworkMask,
-            Path = settings.StaticIpAddress,
-            IsLocked = settings.UseDhcp,
-            IsReady = settings.UseWirelessNetwork
+            DefaultGateway = settings.DefaultGateway,
+            NetworkMask = settings.NetworkMask,
+            StaticIpAddress = settings.StaticIpAddress,
+            UseDhcp = settings.UseDhcp,
+            UseWirelessNetwork = settings.UseWirelessNetwork
         };
 
     private static ModuleIdentity ToResponse(this ServerPinningSettingsDto settings)

@@ -52,7 +52,7 @@ public class NetworkModuleServiceTests
 		var update = await service.GetNetworkModuleStatus(id);
 
 		Assert.Equal((id, "Hall", "Europe/Oslo", 1234, 9000), (module.SessionId, module.Label, module.Description, module.RetryCount, module.Channel));
-		Assert.Equal(("10.0.0.1", "255.255.255.0", "10.0.0.9", false), (module.Location!.Code, module.Location.Key, module.Location.Path, module.Location.IsLocked));
+		Assert.Equal(("10.0.0.1", "255.255.255.0", "10.0.0.9", false), (module.Location!.DefaultGateway, module.Location.NetworkMask, module.Location.StaticIpAddress, module.Location.UseDhcp));
 		Assert.Equal(("dns1", NetworkModulePinningMode.DomainCheck), (module.Schedule.Label, module.Firmware!.PinningMode));
 		Assert.Equal(moduleId, Assert.Single(module.Entries).OwnerId);
 		Assert.Equal((7, true, 8), (update.UpdateTimeFromMidnightInSeconds, update.IsEnabled, update.RetryLimit));

@@ -242,10 +242,10 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties
                 IsOnlineStatusVisible = networkModule.IsLocked;
             }
 
-            IsDhcpUsed = networkModule.Location.IsLocked;
-            DefaultGateway = networkModule.Location.Code;
-            NetworkMask = networkModule.Location.Key;
-            StaticIpAddress = networkModule.Location.Path;
+            IsDhcpUsed = networkModule.Location.UseDhcp;
+            DefaultGateway = networkModule.Location.DefaultGateway;
+            NetworkMask = networkModule.Location.NetworkMask;
+            StaticIpAddress = networkModule.Location.StaticIpAddress;
             // DNS counts as automatic only when both server entries are null or empty. Either
             // one of them being set shows No.
             ObtainDnsServerAutomatically = string.IsNullOrEmpty(networkModule.Schedule.Label) &&
