@@ -6,9 +6,9 @@ public interface IPersistenceService
     Task<PersistedEntity> FindEntity(string name, string value);
     Task DeleteEntity(Guid id);
     /// <summary>
-    /// Link and Unlink take the parent first and the child second; swapping them reverses the
-    /// relation.
+    /// Link and Unlink take the lock first and the lock group second, the order ILocksProvider
+    /// takes them in; swapping them passes the group as the lock.
     /// </summary>
-    Task LinkEntities(Guid parentId, Guid childId);
-    Task UnlinkEntities(Guid parentId, Guid childId);
+    Task LinkEntities(Guid lockId, Guid lockGroupId);
+    Task UnlinkEntities(Guid lockId, Guid lockGroupId);
 }

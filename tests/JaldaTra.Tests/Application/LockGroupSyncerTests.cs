@@ -13,8 +13,8 @@ public class LockGroupSyncerTests
 		public Task UpdateEntity(Guid id, string name, string value) { Calls.Add($"update {name}"); return Task.CompletedTask; }
 		public Task<PersistedEntity> FindEntity(string name, string value) { Calls.Add($"create {name}"); return Task.FromResult(new PersistedEntity { Id = Guid.NewGuid() }); }
 		public Task DeleteEntity(Guid id) { Calls.Add("delete"); return Task.CompletedTask; }
-		public Task LinkEntities(Guid parentId, Guid childId) { Calls.Add($"link {parentId.ToString()[..1]}"); return Task.CompletedTask; }
-		public Task UnlinkEntities(Guid parentId, Guid childId) { Calls.Add($"unlink {parentId.ToString()[..1]}"); return Task.CompletedTask; }
+		public Task LinkEntities(Guid lockId, Guid lockGroupId) { Calls.Add($"link {lockId.ToString()[..1]}"); return Task.CompletedTask; }
+		public Task UnlinkEntities(Guid lockId, Guid lockGroupId) { Calls.Add($"unlink {lockId.ToString()[..1]}"); return Task.CompletedTask; }
 	}
 
 	private sealed class NoConflicts : IConflictResolver
