@@ -5,7 +5,7 @@ public interface ILockCommandService
 {
     Task AddInUseLocksToPremiseRoles(List<Guid> lockIds);
 
-    Task CreateS50Lock(S50LockDto dto, Guid lockId);
+    Task AddLockToPremiseRole(S50LockDto lockDto, Guid premiseId);
 
     Task StartLockTask(Guid lockId, LockTaskType lockTaskType);
     Task RenameLock(Guid lockId, string commId);

@@ -74,7 +74,7 @@ internal class LockService : ILockCommandService
         if (placeId != existingLock.Premise.Id && lockToUpdate.InUse)
         {
             await RemoveLockFromPremise(existingLock.Id, existingLock.Premise.Id);
-            await CreateS50Lock(existingLock, placeId);
+            await AddLockToPremiseRole(existingLock, placeId);
         }
     }
 
@@ -91,7 +91,7 @@ internal class LockService : ILockCommandService
         await _locksProvider.DeleteLock(id);
     }
 
-    public async Task CreateS50Lock(S50LockDto lockDto, Guid placeId)
+    public async Task AddLockToPremiseRole(S50LockDto lockDto, Guid placeId)
     {
         // Without the ManageRoles role this returns silently. The lock itself may already be saved
         // while role access stays unchanged.
@@ -129,7 +129,7 @@ internal class LockService : ILockCommandService
             var lockDto = await _locksProvider.GetS50Lock(lockId);
             if (lockDto.InUse)
             {
-                await CreateS50Lock(lockDto, lockDto.Premise.Id);
+                await AddLockToPremiseRole(lockDto, lockDto.Premise.Id);
             }
         }
     }
