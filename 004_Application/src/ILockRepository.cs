@@ -19,7 +19,7 @@ public interface ILockRepository
     Task<List<IIdentifiedItem>> GetLockIdentifiers(Guid id);
     Task<int> GetLockCount();
     Task<bool> IsHighSecurityCylinder(string name);
-    Task<bool> IsLockCodeValid(string name);
+    Task<bool> IsMaximusCylinder(string name);
     Task<bool> IsHybridCylinder(string name);
     /// <summary>
     /// This is the only synchronous check here; the other name checks return Task&lt;bool&gt; and

@@ -400,7 +400,7 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
 
                 // This check runs for every fetched device, before the programmed and ready
                 // checks. Its result is used only when building a Program request.
-                var isLockCodeValid = await lockRepository.IsLockCodeValid(lockDevice.Cylinder);
+                var isMaximus = await lockRepository.IsMaximusCylinder(lockDevice.Cylinder);
 
                 if (lockDevice.IsProgrammed)
                 {
@@ -430,11 +430,11 @@ public class LockProgrammingService(ILockQueryService lockQueryService, ILockCom
                 else
                 {
                     // For Program, the name, placement, address, status and version come from the
-                    // selected device rather than the fetched instance. The type becomes Cylinder
-                    // whenever the lock code checks as valid.
+                    // selected device rather than the fetched instance. The type becomes S50
+                    // whenever the lock's cylinder is a Maximus one.
                     request = new LockRequest(lockDevice.Id, lockDevice.VersionId, device.PlacementName,
                         device.PlacementCode, device.Address, device.Status,
-                        isLockCodeValid ? DeviceType.S50 : lockDevice.Type, device.Version,
+                        isMaximus ? DeviceType.S50 : lockDevice.Type, device.Version,
                         lockDevice.TimeZoneId, lockDevice.WorkType);
                 }
 

@@ -117,7 +117,7 @@ public sealed class LockQueryService : ILockRepository
         return CylinderOptions.IsHighSecurityLock(options);
     }
 
-    public async Task<bool> IsLockCodeValid(string type)
+    public async Task<bool> IsMaximusCylinder(string type)
     {
         var options = await GetCylinderOptionsAsync(type);
         return CylinderOptions.IsMaximusLock(options);
