@@ -22,8 +22,8 @@ public interface ILockRepository
     Task<bool> IsMaximusCylinder(string name);
     Task<bool> IsHybridCylinder(string name);
     /// <summary>
-    /// This is the only synchronous check here; the other name checks return Task&lt;bool&gt; and
+    /// This is the only synchronous check here; the other cylinder checks return Task&lt;bool&gt; and
     /// must be awaited.
     /// </summary>
-    bool IsLockNameAvailable(string name);
+    bool IsHybridCylinderFromCache(string name);
 }

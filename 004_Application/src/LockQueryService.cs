@@ -129,7 +129,7 @@ public sealed class LockQueryService : ILockRepository
         return CylinderOptions.IsHybridLock(options);
     }
 
-    public bool IsLockNameAvailable(string type)
+    public bool IsHybridCylinderFromCache(string type)
     {
         // Never fetches by itself. It throws until some async lookup has filled the cache at least
         // once.
