@@ -151,7 +151,7 @@ public sealed class RequestPacketProcessor : IPageService
   {
     if (this.formatter.h())
       return;
-    LockedDevice programmingDto = await this.profileStore.GetLockByName(key);
+    LockedDevice programmingDto = await this.profileStore.GetLockBySerialNumber(key);
     // A missing programming record or a false IsBusy() ends the request before anything is fetched or
     // sent.
     if (programmingDto == null || !context.IsBusy())

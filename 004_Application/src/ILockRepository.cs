@@ -13,7 +13,7 @@ public interface ILockRepository
     Task<List<LockTaskHolder>> GetLockGroups(Guid parentId, LockGroupsQueryParameters queryParams);
     Task<List<LockTaskHolder>> GetLockGroupsPage(Guid deviceId, LockGroupsQueryParameters queryParams);
     Task<LockedDevice> GetLockById(Guid id);
-    Task<LockedDevice> GetLockByName(string name);
+    Task<LockedDevice> GetLockBySerialNumber(string serialNumber);
     Task<ICollection<TagCollection>> GetLockSummaries();
     Task<List<IIdentifiedItem>> GetAllLockIdentifiers();
     Task<List<IIdentifiedItem>> GetLockIdentifiers(Guid id);

@@ -74,7 +74,7 @@ public sealed class LockQueryService : ILockRepository
         return LockMappingExtensions.MapS50Lock(lockDto, isHighSecurity, isHybrid);
     }
 
-    public async Task<LockedDevice?> GetLockByName(string serialNumber)
+    public async Task<LockedDevice?> GetLockBySerialNumber(string serialNumber)
     {
         // Only not-found maps to null. Any other failure, including one from the cylinder lookups,
         // propagates.

@@ -77,7 +77,7 @@ public class LockJobTests
 	public async Task LockBySerialNumberIsNullOnlyWhenNotFound(HttpStatusCode status, bool throws)
 	{
 		var backend = new JsonBackend().Answer("/api/v1/locks/s50s/serial-number/S50-9", "{}", status);
-		var lookup = new LockQueryService(new LocksProvider(backend)).GetLockByName("S50-9");
+		var lookup = new LockQueryService(new LocksProvider(backend)).GetLockBySerialNumber("S50-9");
 
 		if (throws)
 			await Assert.ThrowsAsync<JaldaTra.Domain.Common.Exceptions.IxneZoForbiddenException>(() => lookup);
