@@ -10,8 +10,8 @@ public interface ILockRepository
     /// page's item count.
     /// </summary>
     Task<(int totalCount, List<LockWithDetails> Locks)> GetLocksPage(LockQueryParameters queryParams);
-    Task<List<LockTaskHolder>> GetLockGroups(Guid parentId, LockGroupsQueryParameters queryParams);
-    Task<List<LockTaskHolder>> GetLockGroupsPage(Guid deviceId, LockGroupsQueryParameters queryParams);
+    Task<List<LockTaskHolder>> GetS50LockTasks(Guid lockId, LockGroupsQueryParameters queryParams);
+    Task<List<LockTaskHolder>> GetOnlineModuleTasks(Guid onlineModuleId, LockGroupsQueryParameters queryParams);
     Task<LockedDevice> GetLockById(Guid id);
     Task<LockedDevice> GetLockBySerialNumber(string serialNumber);
     Task<ICollection<TagCollection>> GetLockSummaries();

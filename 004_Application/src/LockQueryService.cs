@@ -53,13 +53,13 @@ public sealed class LockQueryService : ILockRepository
     public Task<List<LockWithDetails>> GetAllLocks()
         => GetAllLocks(new LockQueryParameters(LockQueryViewFilter.Edit));
 
-    public async Task<List<LockTaskHolder>> GetLockGroups(Guid lockId, LockGroupsQueryParameters queries)
+    public async Task<List<LockTaskHolder>> GetS50LockTasks(Guid lockId, LockGroupsQueryParameters queries)
         => (await _locksProvider.GetS50LockTasks(lockId, queries)).Data
         .Select(x => LockMappingExtensions.MapLockTask(x))
         .ToList();
 
-    public async Task<List<LockTaskHolder>> GetLockGroupsPage(Guid lockId, LockGroupsQueryParameters queries)
-        => (await _locksProvider.GetOnlineModuleTasks(lockId, queries)).Data
+    public async Task<List<LockTaskHolder>> GetOnlineModuleTasks(Guid onlineModuleId, LockGroupsQueryParameters queries)
+        => (await _locksProvider.GetOnlineModuleTasks(onlineModuleId, queries)).Data
         .Select(x => LockMappingExtensions.MapLockTask(x))
         .ToList();
 

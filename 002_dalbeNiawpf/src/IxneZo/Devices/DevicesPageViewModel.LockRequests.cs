@@ -78,14 +78,14 @@ namespace dalbeNia.wpf.IxneZo.Devices
                     {
                         case LockType.S50:
                         case LockType.Hybrid:
-                            lockTask.LockTaskCollection = await _lockQueries.GetLockGroups(lockId, new LockGroupsQueryParameters(LockQueryViewFilter.Edit));
+                            lockTask.LockTaskCollection = await _lockQueries.GetS50LockTasks(lockId, new LockGroupsQueryParameters(LockQueryViewFilter.Edit));
                             break;
                         case LockType.C50:
                         case LockType.Relay:
                             // These types are not queried and keep their current task list.
                             break;
                         case LockType.Online:
-                            lockTask.LockTaskCollection = await _lockQueries.GetLockGroupsPage(lockGridItem.DeviceId, new LockGroupsQueryParameters(LockQueryViewFilter.Edit));
+                            lockTask.LockTaskCollection = await _lockQueries.GetOnlineModuleTasks(lockGridItem.DeviceId, new LockGroupsQueryParameters(LockQueryViewFilter.Edit));
                             break;
                     }
                 }
