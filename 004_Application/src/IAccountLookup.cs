@@ -8,7 +8,7 @@ public interface IAccountLookup
 
     Task<AccountKind> ResetUserMfaAndGetAccountKind(Guid userId);
 
-    Task<AccountState> GetAccountStatus(Guid userId);
+    Task<AccountState> DeleteUserAndGetAccountState(Guid userId);
 
     string BuildDisplayName(string first, string second);
 }

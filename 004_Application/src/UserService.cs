@@ -33,7 +33,7 @@ public class UserService(IUsersProvider usersProvider) : IAccountLookup
         }
     }
 
-    public async Task<AccountState> GetAccountStatus(Guid userId)
+    public async Task<AccountState> DeleteUserAndGetAccountState(Guid userId)
     {
         try
         {

@@ -83,7 +83,7 @@ public class UserJobTests
 	{
 		var backend = new FakeBackend().Answer($"DELETE /users/{UserId}", $"{{\"errorCode\":\"{errorCode}\"}}", status);
 
-		var result = await new UserService(new UsersProvider(backend, new())).GetAccountStatus(UserId);
+		var result = await new UserService(new UsersProvider(backend, new())).DeleteUserAndGetAccountState(UserId);
 
 		Assert.Equal(expected, result);
 		Assert.Equal([$"DELETE /users/{UserId}"], backend.Requests);

@@ -51,7 +51,7 @@ namespace dalbeNia.wpf.IxneZo.Common.Dialogs.RemoveUserDialog
 
             // The result is stored before the status changes. The failure branch of the status
             // handler reads RemoveUserResult to pick the detail text.
-            RemoveUserResult = await _userHelper.GetAccountStatus(
+            RemoveUserResult = await _userHelper.DeleteUserAndGetAccountState(
                 UserId
             );
 
