@@ -74,9 +74,10 @@ public static class LockMappingExtensions
     }
 
     /// <summary>
-    /// Full access means the access types include UserDefinedOpening; no other access type counts.
+    /// True when the access types include AccessType.Calendar; no other access type counts.
+    /// MapLockWithDetails passes the result on as the lock's hasRemoteOpen flag.
     /// </summary>
-    public static bool HasFullAccess(LockDto dto)
+    public static bool HasCalendarAccess(LockDto dto)
     {
         return dto.AccessTypes.Contains(AccessType.Calendar);
     }
@@ -190,7 +191,7 @@ public static class LockMappingExtensions
             dto.AccessTypes,
             dto.Device?.MapLockDevice(isHighSecurity, isHybrid),
             status,
-            HasFullAccess(dto));
+            HasCalendarAccess(dto));
     }
 
     public static LockSummary MapLockSummary(this LockDto dto)
