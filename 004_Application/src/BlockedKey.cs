@@ -6,18 +6,18 @@ public class BlockedKey
     private readonly Guid id;
     private readonly string name;
     private readonly KeyType type;
-    private readonly string building;
-    private readonly string address;
+    private readonly string holderFirstName;
+    private readonly string holderLastName;
     private readonly DateTime? timestamp;
 
-    public BlockedKey(Guid id, KeyType type, string name, string building, string address,
+    public BlockedKey(Guid id, KeyType type, string name, string holderFirstName, string holderLastName,
         DateTime? timestamp) 
     {
         this.id = id;
         this.name = name;
         this.type = type;
-        this.building = building;
-        this.address = address;
+        this.holderFirstName = holderFirstName;
+        this.holderLastName = holderLastName;
             
         // Stored already converted to local time. A value of Unspecified kind is treated as UTC by
         // ToLocalTime.
@@ -30,9 +30,9 @@ public class BlockedKey
 
     public KeyType Type => type;
 
-    public string Building => building;
+    public string HolderFirstName => holderFirstName;
 
-    public string Address => address;
+    public string HolderLastName => holderLastName;
 
     public DateTime? Timestamp => timestamp;
 
@@ -44,11 +44,11 @@ public class BlockedKey
         }
     }
 
-    public string FullAddress
+    public string HolderName
     {
         get
         {
-            return BuildFullAddress();
+            return BuildHolderName();
         }
     }
         
@@ -71,22 +71,22 @@ public class BlockedKey
 
     /// <summary>
     /// Blank or whitespace-only parts are dropped, and the comma appears only when both parts are
-    /// present. For example, "Main St 1" and "B" give "Main St 1, B", and a lone "B" gives "B".
+    /// present. For example, "Doe" and "Jane" give "Doe, Jane", and a lone "Jane" gives "Jane".
     /// </summary>
-    private string BuildFullAddress()
+    private string BuildHolderName()
     {
         var values = string.Empty; 
-        if (!string.IsNullOrWhiteSpace(Address))
+        if (!string.IsNullOrWhiteSpace(HolderLastName))
         {
-            values += Address;
-            if (!string.IsNullOrWhiteSpace(Building))
+            values += HolderLastName;
+            if (!string.IsNullOrWhiteSpace(HolderFirstName))
             {
                 values += ", ";
             }
         }
-        if (!string.IsNullOrWhiteSpace(Building))
+        if (!string.IsNullOrWhiteSpace(HolderFirstName))
         {
-            values += Building;
+            values += HolderFirstName;
         }
                 
         return values;

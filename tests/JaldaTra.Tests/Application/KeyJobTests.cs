@@ -39,7 +39,7 @@ public class KeyJobTests
 
 		var keys = await Service(backend).GetKeysPage(new PaginationQueryParameters { PageSize = 50 });
 
-		Assert.Equal([(FobId, "A", "Jane", "Doe"), (PhoneId, "B", "", "")], keys.Select(k => (k.Id, k.Name, k.Building, k.Address)));
+		Assert.Equal([(FobId, "A", "Jane", "Doe"), (PhoneId, "B", "", "")], keys.Select(k => (k.Id, k.Name, k.HolderFirstName, k.HolderLastName)));
 		Assert.Equal(["GET /block-list", $"GET /GetUser/{UserId}"], backend.Requests);
 	}
 }

@@ -164,7 +164,7 @@ public partial class BlockedKeysPageViewModel : ManagerViewPageViewModelBase
                                                // property change, so the bound grid rebinds to the
                                                // new rows.
                                                BlockedKeysGridItems = _blockedKeys.Select(x => new BlockedKeysGridItem(x.Id,
-                                                                                                  x.FullAddress,
+                                                                                                  x.HolderName,
                                                                                                   x.FormattedTimestamp,
                                                                                                   x.Name,
                                                                                                   x.Type)).ToObservableCollection();
