@@ -138,34 +138,34 @@ public sealed record DeviceInformation(
         NetworkModuleConfig networkModule,
         List<ModuleSegment> segments)
     {
-        // A null RetryCount becomes an empty string, so the descriptor never receives null for it.
-        // A count of 3 becomes "3".
-        var retryCount = networkModule.RetryCount?.ToString() ?? string.Empty;
+        // A null SerialNumber becomes an empty string, so the descriptor never receives null for it.
+        // A serial number of 3 becomes "3".
+        var serialNumber = networkModule.SerialNumber?.ToString() ?? string.Empty;
 
         // Only the network module descriptor is filled. The S50 and online module parts, placement
         // code, blocklist group and premise icon are null. Audit trails and remote open are always
-        // false. PremiseId comes from the module's GroupId and TimeZone from its Description.
+        // false. PremiseId comes from the module's PremiseId and TimeZone from its TimeZoneId.
         // StatusText is derived from the same DisplayState stored in the record, so the two always
         // agree.
         return new DeviceInformation(
             deviceInformation.Id,
             null,
             new NetworkModuleDescriptor(
-                retryCount,
-                networkModule.Location.UseDhcp,
-                networkModule.Location.StaticIpAddress,
-                networkModule.Location.NetworkMask,
-                networkModule.Location.DefaultGateway,
-                networkModule.Schedule.IsActive,
-                networkModule.Schedule.Label,
-                networkModule.Schedule.Value,
-                networkModule.Firmware.Identifier,
-                networkModule.Firmware.PinningMode,
+                serialNumber,
+                networkModule.NetworkSettings.UseDhcp,
+                networkModule.NetworkSettings.StaticIpAddress,
+                networkModule.NetworkSettings.NetworkMask,
+                networkModule.NetworkSettings.DefaultGateway,
+                networkModule.DnsSettings.IsActive,
+                networkModule.DnsSettings.Label,
+                networkModule.DnsSettings.Value,
+                networkModule.ServerPinningSettings.Identifier,
+                networkModule.ServerPinningSettings.PinningMode,
                 networkModule.ModuleType,
-                networkModule.Channel,
+                networkModule.UpdateTimeFromMidnightInSeconds,
                 segments),
             null,
-            networkModule.IsLocked,
+            networkModule.IsInUse,
             networkModule.DisplayState,
             deviceInformation.ProductCode,
             null,
@@ -174,11 +174,11 @@ public sealed record DeviceInformation(
             null,
             null,
             deviceInformation.PremiseName,
-            networkModule.GroupId,
+            networkModule.PremiseId,
             null,
             false,
             false,
-            networkModule.Description,
+            networkModule.TimeZoneId,
             LockMappingExtensions.GetStateText(networkModule.DisplayState));
     }
 

@@ -15,7 +15,7 @@ public class DeviceRouteLoader : ILockReader
     public async Task<IEnumerable<OnlineModuleSnapshot>> ReadLockKeys(Guid networkModuleId)
     {
         var moduleDetails = await networkModuleService.GetNetworkModuleDetails(networkModuleId);
-        var entries = moduleDetails.Entries;
+        var entries = moduleDetails.AttachedDevices;
         var devices = new List<OnlineModuleSnapshot>();
 
         // Each lookup is awaited before the next starts, so calls run one at a time and results

@@ -3,60 +3,61 @@ using JaldaTra.Shared.NetworkModules;
 
 /// <summary>
 /// Holds one network module's settings. Most properties can be reassigned after construction, but
-/// Channel, Sink, Diagnostics and DisplayState are fixed at creation.
+/// UpdateTimeFromMidnightInSeconds, DiagnosticsRequest, Diagnostics and DisplayState are fixed at
+/// creation.
 /// </summary>
 public class NetworkModuleConfig(
 	AuditTrailCollectionIntervalType auditTrailInterval,
-	DateTime lastAuditTime,
-	Guid moduleId,
-	ConfigEntry schedule,
-	Guid sessionId,
+	DateTime createdAt,
+	Guid createdBy,
+	ConfigEntry dnsSettings,
+	Guid id,
 	bool isActive,
-	bool isLocked,
+	bool isInUse,
 	DateTime updatedAt,
-	Guid ownerId,
+	Guid modifiedBy,
 	string? label,
-	NetworkSettings? location,
-	Guid groupId,
-	int? retryCount,
-	ModuleIdentity? firmware,
-	string? description,
+	NetworkSettings? networkSettings,
+	Guid premiseId,
+	int? serialNumber,
+	ModuleIdentity? serverPinningSettings,
+	string? timeZoneId,
 	NetworkModuleType moduleType,
-	int channel,
-	List<OnlineDeviceInfo> entries,
-	DiagnosticsRequest sink,
+	int updateTimeFromMidnightInSeconds,
+	List<OnlineDeviceInfo> attachedDevices,
+	DiagnosticsRequest diagnosticsRequest,
 	DiagnosticsState diagnostics)
 {
 	public AuditTrailCollectionIntervalType AuditTrailInterval { get; set; } = auditTrailInterval;
-	public DateTime LastAuditTime { get; set; } = lastAuditTime;
-	public Guid ModuleId { get; set; } = moduleId;
-	public ConfigEntry Schedule { get; set; } = schedule;
-	public Guid SessionId { get; set; } = sessionId;
+	public DateTime CreatedAt { get; set; } = createdAt;
+	public Guid CreatedBy { get; set; } = createdBy;
+	public ConfigEntry DnsSettings { get; set; } = dnsSettings;
+	public Guid Id { get; set; } = id;
 	public bool IsActive { get; set; } = isActive;
-	public bool IsLocked { get; set; } = isLocked;
+	public bool IsInUse { get; set; } = isInUse;
 
 	/// <summary>
-	/// Computed once from the constructor's isLocked, so later changes to IsLocked do not update
+	/// Computed once from the constructor's isInUse, so later changes to IsInUse do not update
 	/// it; rebuild the object to refresh the display state.
 	/// </summary>
-	public DisplayDeviceState DisplayState { get; } = isLocked
+	public DisplayDeviceState DisplayState { get; } = isInUse
 		                                                  ? DisplayDeviceState.Programmed
 		                                                  : DisplayDeviceState.Draft;
 
 	public DateTime UpdatedAt { get; set; } = updatedAt;
-	public Guid OwnerId { get; set; } = ownerId;
+	public Guid ModifiedBy { get; set; } = modifiedBy;
 	public string? Label { get; set; } = label;
-	public NetworkSettings? Location { get; set; } = location;
-	public Guid GroupId { get; set; } = groupId;
-	public int? RetryCount { get; set; } = retryCount;
-	public ModuleIdentity? Firmware { get; set; } = firmware;
-	public string? Description { get; set; } = description;
+	public NetworkSettings? NetworkSettings { get; set; } = networkSettings;
+	public Guid PremiseId { get; set; } = premiseId;
+	public int? SerialNumber { get; set; } = serialNumber;
+	public ModuleIdentity? ServerPinningSettings { get; set; } = serverPinningSettings;
+	public string? TimeZoneId { get; set; } = timeZoneId;
 	public NetworkModuleType ModuleType { get; set; } = moduleType;
-	public int Channel { get; } = channel;
+	public int UpdateTimeFromMidnightInSeconds { get; } = updateTimeFromMidnightInSeconds;
 	/// <summary>
 	/// Keeps the caller's list instance, so changes made through either reference show up in both.
 	/// </summary>
-	public List<OnlineDeviceInfo> Entries { get; set; } = entries;
-	public DiagnosticsRequest Sink { get; } = sink;
+	public List<OnlineDeviceInfo> AttachedDevices { get; set; } = attachedDevices;
+	public DiagnosticsRequest DiagnosticsRequest { get; } = diagnosticsRequest;
 	public DiagnosticsState Diagnostics { get; } = diagnostics;
 }

@@ -24,10 +24,10 @@ public class NetworkModuleServiceTests
 		public Task DeactivateDiagnostics(Guid id) => throw new NotSupportedException();
 	}
 
-	// The network-module properties page reads these NetworkModuleConfig members: SessionId is the
-	// module id, Label its name, Description its time zone, RetryCount its serial number, Location
-	// the IP settings, Schedule the DNS servers; attached devices without an online module are left
-	// out. The software-update status carries the current version, availability and next version.
+	// The network-module properties page reads these NetworkModuleConfig members: Id is the
+	// module id, Label its name, TimeZoneId its time zone, SerialNumber its serial number,
+	// NetworkSettings the IP settings, DnsSettings the DNS servers; attached devices without an
+	// online module are left out. The software-update status carries the current version, availability and next version.
 	[Fact]
 	public async Task PropertiesPageDataComesFromTheModuleAndItsSoftwareUpdate()
 	{
@@ -51,10 +51,10 @@ public class NetworkModuleServiceTests
 		var module = await service.GetNetworkModuleDetails(id);
 		var update = await service.GetNetworkModuleStatus(id);
 
-		Assert.Equal((id, "Hall", "Europe/Oslo", 1234, 9000), (module.SessionId, module.Label, module.Description, module.RetryCount, module.Channel));
-		Assert.Equal(("10.0.0.1", "255.255.255.0", "10.0.0.9", false), (module.Location!.DefaultGateway, module.Location.NetworkMask, module.Location.StaticIpAddress, module.Location.UseDhcp));
-		Assert.Equal(("dns1", NetworkModulePinningMode.DomainCheck), (module.Schedule.Label, module.Firmware!.PinningMode));
-		Assert.Equal(moduleId, Assert.Single(module.Entries).OwnerId);
+		Assert.Equal((id, "Hall", "Europe/Oslo", 1234, 9000), (module.Id, module.Label, module.TimeZoneId, module.SerialNumber, module.UpdateTimeFromMidnightInSeconds));
+		Assert.Equal(("10.0.0.1", "255.255.255.0", "10.0.0.9", false), (module.NetworkSettings!.DefaultGateway, module.NetworkSettings.NetworkMask, module.NetworkSettings.StaticIpAddress, module.NetworkSettings.UseDhcp));
+		Assert.Equal(("dns1", NetworkModulePinningMode.DomainCheck), (module.DnsSettings.Label, module.ServerPinningSettings!.PinningMode));
+		Assert.Equal(moduleId, Assert.Single(module.AttachedDevices).OwnerId);
 		Assert.Equal((7, true, 8), (update.UpdateTimeFromMidnightInSeconds, update.IsEnabled, update.RetryLimit));
 	}
 }

@@ -77,7 +77,7 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
 
                 var onlineDeviceResponse = await _onlineDeviceQueries.GetNetworkModuleDetails(partialDeviceInformation.Id);
 
-                var networkModule = onlineDeviceResponse.Entries.Where(x=>x.DeviceType != OnlineDeviceType.NetworkModule);
+                var networkModule = onlineDeviceResponse.AttachedDevices.Where(x=>x.DeviceType != OnlineDeviceType.NetworkModule);
 
                 List<Guid> locksToHandle = new List<Guid>();
 

@@ -78,7 +78,7 @@ public partial class DeviceSetupViewModel : PropertiesPageBaseViewModel
         Name = networkModuleDto.Label;
         ProductCode = networkModuleDto.ModuleType.ToString();
         Type = _onlineDeviceTypes.ContainsKey(onlineDevice.DeviceType) ? _onlineDeviceTypes[onlineDevice.DeviceType] : SharedStrings.NetworkModule;
-        SerialNumber = OnlineModulesStrings.OnlineModuleProperties_SerialNumber + " " + networkModuleDto.RetryCount;
+        SerialNumber = OnlineModulesStrings.OnlineModuleProperties_SerialNumber + " " + networkModuleDto.SerialNumber;
         OnlineDevices = [];
 
         // A device whose Id equals its online module's id (OwnerId) is top-level. Any other device
@@ -87,10 +87,10 @@ public partial class DeviceSetupViewModel : PropertiesPageBaseViewModel
         {
             // Top-level devices must be added before the next loop, which looks up parents among
             // them.
-            foreach(var attachedDevice in networkModuleDto.Entries.Where(x => x.Id == x.OwnerId))
+            foreach(var attachedDevice in networkModuleDto.AttachedDevices.Where(x => x.Id == x.OwnerId))
                 OnlineDevices.Add(await InitializeAttachedOnlineDevice(attachedDevice));
 
-            foreach(var attachedDevice in networkModuleDto.Entries.Where(x => x.Id != x.OwnerId))
+            foreach(var attachedDevice in networkModuleDto.AttachedDevices.Where(x => x.Id != x.OwnerId))
             {
                 var onlineDeviceRetVal = InitializeOtherDevicesAttachedToOnlineDevice(attachedDevice);
 
@@ -103,18 +103,18 @@ public partial class DeviceSetupViewModel : PropertiesPageBaseViewModel
             }
 
             // The +1 counts the device itself. For example, 3 attached devices show as 4.
-            var appendedDevices = networkModuleDto.Entries.Count + 1;
+            var appendedDevices = networkModuleDto.AttachedDevices.Count + 1;
             Subtitle = string.Format(SharedStrings.DevicesWithCount, appendedDevices);
         }
         else
         {
-            foreach(var otherDevice in networkModuleDto.Entries.Where(x => x.Id != x.OwnerId))
+            foreach(var otherDevice in networkModuleDto.AttachedDevices.Where(x => x.Id != x.OwnerId))
             {
                 OtherDevices.Add(InitializeOtherDevicesAttachedToOnlineDevice(otherDevice));
             }
 
             // Leaves out the device being shown, so it is not listed as its own attached device.
-            foreach(var attachedDevice in networkModuleDto.Entries.Where(x => x.Id == x.OwnerId && x.Id != onlineDevice.Id))
+            foreach(var attachedDevice in networkModuleDto.AttachedDevices.Where(x => x.Id == x.OwnerId && x.Id != onlineDevice.Id))
                 OnlineDevices.Add(await InitializeAttachedOnlineDevice(attachedDevice));
 
             // Queried only when the caller did not pass the module in.
@@ -123,7 +123,7 @@ public partial class DeviceSetupViewModel : PropertiesPageBaseViewModel
 
             ProgrammingStatus = onlineModule.DisplayState.GetStateText();
 
-            var deviceCount = networkModuleDto.Entries.Count;
+            var deviceCount = networkModuleDto.AttachedDevices.Count;
             Subtitle = string.Format(SharedStrings.DevicesWithCount, deviceCount);
 
             // Only this branch sets the button text. In the other branch it stays null until

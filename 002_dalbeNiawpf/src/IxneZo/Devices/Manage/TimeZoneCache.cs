@@ -26,12 +26,12 @@ public class TimeZoneCache(INetworkModuleService onlineDeviceQueries, List<Manag
         if (managePage.PageState is IxneZoControlPageState.Edit or IxneZoControlPageState.New)
             return managePage.SelectedDevicePageViewModel.SelectedTimeZoneComboBoxItem?.TimeZoneId;
 
-        // The network module's details carry its time zone id (NetworkModuleConfig.Description,
+        // The network module's details carry its time zone id (NetworkModuleConfig.TimeZoneId,
         // mapped from NetworkModuleDto.TimeZoneId).
         var timeZone = await _onlineDeviceQueries.GetNetworkModuleDetails(networkModuleId);
         managePage.SelectedDevicePageViewModel.SelectedTimeZoneComboBoxItem =
-            new TimeZoneComboBoxItemViewModel(timeZone.Description, false);
+            new TimeZoneComboBoxItemViewModel(timeZone.TimeZoneId, false);
 
-        return timeZone.Description;
+        return timeZone.TimeZoneId;
     }
 }

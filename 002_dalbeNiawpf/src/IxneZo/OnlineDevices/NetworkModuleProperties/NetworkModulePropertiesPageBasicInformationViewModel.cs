@@ -133,8 +133,8 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties
             Type = EnumToStringConverter.Convert(onlineDevice.DeviceType);
             ProductCode = networkModule.ModuleType.ToString();
             Premises = onlineDevice.Address;
-            Timezone = networkModule.Description;
-            SerialNumber = networkModule.RetryCount;
+            Timezone = networkModule.TimeZoneId;
+            SerialNumber = networkModule.SerialNumber;
 
             if (onlineModule is not null)
             {
@@ -188,9 +188,9 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties
             // The seconds are formatted as a time span and then parsed back as a time of day. For
             // example, 9000 seconds gives "2:30:00", which is shown as the current culture's short
             // time for 02:30.
-            SoftwareUpdateTime = DateTime.Parse(TimeSpan.FromSeconds(networkModule.Channel).ToString("g")).ToShortTimeString();
+            SoftwareUpdateTime = DateTime.Parse(TimeSpan.FromSeconds(networkModule.UpdateTimeFromMidnightInSeconds).ToString("g")).ToShortTimeString();
             IsOnline = onlineDevice.Status == OnlineDeviceStatus.Online;
-            Created = string.Format(CommonStrings.DateAndTime, networkModule.LastAuditTime.ToLocalTime().ToShortDateString(), networkModule.LastAuditTime.ToLocalTime().ToLongTimeString());
+            Created = string.Format(CommonStrings.DateAndTime, networkModule.CreatedAt.ToLocalTime().ToShortDateString(), networkModule.CreatedAt.ToLocalTime().ToLongTimeString());
 
             // LastActive stays null for a device never seen, and its row is then omitted.
             if (onlineDevice.LastSeen.HasValue)
@@ -214,7 +214,7 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties
                 }
             }
 
-            var softwareVersionResult = await _onlineDeviceQueries.GetNetworkModuleStatus(networkModule.SessionId);
+            var softwareVersionResult = await _onlineDeviceQueries.GetNetworkModuleStatus(networkModule.Id);
 
             // A zero leaves SoftwareVersion null, and the software version row is then omitted.
             if (softwareVersionResult.UpdateTimeFromMidnightInSeconds != 0)
@@ -238,22 +238,22 @@ namespace dalbeNia.wpf.IxneZo.OnlineDevices.NetworkModuleProperties
             {
                 // Without an online module, the status comes only from the programmed flag.
                 // Unprogrammed modules show as draft without an indicator.
-                ProgrammingStatus = networkModule.IsLocked ? SharedStrings.Programmed : SharedStrings.Draft;
-                IsOnlineStatusVisible = networkModule.IsLocked;
+                ProgrammingStatus = networkModule.IsInUse ? SharedStrings.Programmed : SharedStrings.Draft;
+                IsOnlineStatusVisible = networkModule.IsInUse;
             }
 
-            IsDhcpUsed = networkModule.Location.UseDhcp;
-            DefaultGateway = networkModule.Location.DefaultGateway;
-            NetworkMask = networkModule.Location.NetworkMask;
-            StaticIpAddress = networkModule.Location.StaticIpAddress;
+            IsDhcpUsed = networkModule.NetworkSettings.UseDhcp;
+            DefaultGateway = networkModule.NetworkSettings.DefaultGateway;
+            NetworkMask = networkModule.NetworkSettings.NetworkMask;
+            StaticIpAddress = networkModule.NetworkSettings.StaticIpAddress;
             // DNS counts as automatic only when both server entries are null or empty. Either
             // one of them being set shows No.
-            ObtainDnsServerAutomatically = string.IsNullOrEmpty(networkModule.Schedule.Label) &&
-                                           string.IsNullOrEmpty(networkModule.Schedule.Value);
+            ObtainDnsServerAutomatically = string.IsNullOrEmpty(networkModule.DnsSettings.Label) &&
+                                           string.IsNullOrEmpty(networkModule.DnsSettings.Value);
 
             // Any pinning mode not listed here, including values added later, is shown as the none
             // setting.
-            var serverCertificateSettingString = networkModule.Firmware.PinningMode switch
+            var serverCertificateSettingString = networkModule.ServerPinningSettings.PinningMode switch
             {
                 NetworkModulePinningMode.PublicKeyAndDomainCheck => SharedStrings.PublicKeyAndDomainCheck,
                 NetworkModulePinningMode.DomainCheck => SharedStrings.DomainCheck,

@@ -100,7 +100,7 @@ public partial class OnlineModulePropertiesPageBasicInformationViewModel : Prope
             }
         }
 
-        this.Timezone = networkModule?.Description;
+        this.Timezone = networkModule?.TimeZoneId;
         this.SerialNumber = onlineDevice.Location;
 
         if (onlineModule?.IsActive == true)
