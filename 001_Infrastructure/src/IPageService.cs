@@ -4,5 +4,5 @@
 /// </summary>
 public interface IPageService
 {
-    Task ProcessRequestAsync(string key, ILockDeviceSession context, CancellationToken cancellationToken);
+    Task ProcessRequestAsync(string serialNumber, ILockDeviceSession context, CancellationToken cancellationToken);
 }

@@ -147,11 +147,11 @@ public sealed class RequestPacketProcessor : IPageService
       this.eventSource.OnTimePacketNotReceived(TimePacketFailureCode.ServerError);
   }
 
-  public async Task ProcessRequestAsync(string key, ILockDeviceSession context, CancellationToken cancellationToken)
+  public async Task ProcessRequestAsync(string serialNumber, ILockDeviceSession context, CancellationToken cancellationToken)
   {
     if (this.formatter.h())
       return;
-    LockedDevice programmingDto = await this.profileStore.GetLockBySerialNumber(key);
+    LockedDevice programmingDto = await this.profileStore.GetLockBySerialNumber(serialNumber);
     // A missing programming record or a false IsBusy() ends the request before anything is fetched or
     // sent.
     if (programmingDto == null || !context.IsBusy())
