@@ -35,7 +35,7 @@ internal class KeysApiClient : PageQueryClient, IKeysProvider
     
     public Task<K5KeyPacketQueryResponseDto> GetK5KeyPacketData(Guid keyId)
     {
-        return GetGateway().GetAsync<K5KeyPacketQueryResponseDto>($"keys/fobs/{keyId}/generate-hard-packet-data");
+        return GetGateway().PostNoBodyAsync<K5KeyPacketQueryResponseDto>($"keys/fobs/{keyId}/generate-hard-packet-data");
     }
 
     public Task SoftDeleteKey(Guid keyId)

@@ -42,4 +42,20 @@ public class KeyJobTests
 		Assert.Equal([(FobId, "A", "Jane", "Doe"), (PhoneId, "B", "", "")], keys.Select(k => (k.Id, k.Name, k.HolderFirstName, k.HolderLastName)));
 		Assert.Equal(["GET /block-list", $"GET /GetUser/{UserId}"], backend.Requests);
 	}
+
+	/// <summary>Programming a K5 key generates its packet with the POST that a fob's packet takes at the same path.</summary>
+	[Fact]
+	public async Task AK5KeysPacketIsGeneratedByPost()
+	{
+		var logical = Guid.NewGuid();
+		var backend = new FakeBackend().Answer($"POST /keys/fobs/{FobId}/generate-hard-packet-data", $"{{\"logicalKeyId\":\"{logical}\",\"keyPacket\":\"AB\"}}");
+		var key = new KeyRecord(FobId, "K5", "", Guid.Empty, KeyType.K5Key, KeyProgrammingState.Draft, true);
+		var pages = new PageSource();
+
+		Assert.True(await new KeyPacketSyncStep(key, pages, new KeysApiClient(backend)).CheckAsync(default));
+
+		Assert.Equal(logical, key.LinkedId);
+		Assert.Equal(["AB"], pages.GetKeyPackets());
+		Assert.Equal([$"POST /keys/fobs/{FobId}/generate-hard-packet-data"], backend.Requests);
+	}
 }
