@@ -101,7 +101,7 @@ internal class NetworkModuleClient : PageQueryClient, INetworkModulesProvider
 
     public Task DeactivateDiagnostics(Guid networkModuleId)
     {
-        return GetGateway().PostNoBodyAsync(
+        return GetGateway().DeleteAsync(
             $"/ixnezo-client/network-modules/{networkModuleId}/active-diagnostics"
         );
     }

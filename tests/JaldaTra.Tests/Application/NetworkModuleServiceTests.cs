@@ -1,3 +1,5 @@
+using Autofac;
+using JaldaTra.Application.OnlineDevices.Diagnostics;
 using JaldaTra.Domain.NetworkModules;
 using JaldaTra.Domain.NetworkModules.Create;
 using JaldaTra.Domain.NetworkModules.Get;
@@ -56,5 +58,24 @@ public class NetworkModuleServiceTests
 		Assert.Equal(("dns1", NetworkModulePinningMode.DomainCheck), (module.DnsSettings.Label, module.ServerPinningSettings!.PinningMode));
 		Assert.Equal(moduleId, Assert.Single(module.AttachedDevices).OwnerId);
 		Assert.Equal((7, true, 8), (update.UpdateTimeFromMidnightInSeconds, update.IsEnabled, update.RetryLimit));
+	}
+
+	// Toggling diagnostics on an online device: an inactive one is activated with a POST to the
+	// module's active-diagnostics, an active one deactivated with a DELETE there.
+	[Theory]
+	[InlineData(DiagnosticsState.Inactive, DiagnosticsAction.Activate, "POST")]
+	[InlineData(DiagnosticsState.Active, DiagnosticsAction.Deactivate, "DELETE")]
+	public async Task DiagnosticsAreSwitchedOnByPostAndOffByDelete(DiagnosticsState state, DiagnosticsAction action, string method)
+	{
+		var id = Guid.NewGuid();
+		var backend = new FakeBackend();
+		var device = new OnlineDevice(id, "Door", "", Guid.Empty, "", OnlineDeviceType.OnlineModule, default, default, null, null!, state);
+
+		using var container = JaldaTra.Tests.Registration.ContainerRegistrationTests.BuildContainer(b => b.RegisterInstance(backend).As<IEndpointClientProvider>());
+
+		var result = await container.Resolve<INetworkModuleClient>().GetNetworkModule(id, device);
+
+		Assert.Equal((false, action), (result.IsError, result.Action));
+		Assert.Equal([$"{method} /ixnezo-client/network-modules/{id}/active-diagnostics"], backend.Requests);
 	}
 }
