@@ -113,7 +113,7 @@ internal class PremisesService : PageQueryClient, IPremisesProvider
         {
             return combinedResult;
         }
-        int ceiling = (int)Math.Ceiling((decimal)totalCount / (decimal)QueryConstants.MaximumQueryPageSize);
+        int ceiling = (int)Math.Ceiling((decimal)totalCount / (decimal)queryParameters.PageSize);
         int page = 0;
         int num = ceiling - 1;
         for (; page < num; page++)

@@ -74,4 +74,15 @@ public class PremiseJobTests
 		Assert.Equal([Hall, Annex], premises.Select(p => p.Id));
 		Assert.All(premises, p => Assert.Equal(Office, p.Type.Id));
 	}
+
+	[Fact]
+	public async Task APageSizeBelowTheMaximumFetchesEveryPageOfTheTotal()
+	{
+		var server = new Server(path => Page(int.Parse(HttpUtility.ParseQueryString(path.Split('?')[1])["page"]!), 120, $"{{\"id\":\"{Guid.NewGuid()}\",\"name\":\"P\",\"typeId\":\"{Office}\"}}"));
+
+		var premises = await Queries(server).GetPremisesPageAsync(new PaginationQueryParameters { PageSize = 50 });
+
+		Assert.Equal(3, premises.Count);
+		Assert.Equal(3, server.Requests.Count);
+	}
 }
