@@ -61,7 +61,7 @@ internal class NetworkModuleClient : PageQueryClient, INetworkModulesProvider
     )
     {
         return await GetGateway().GetAsync<PaginatedResponse<List<OnlineDeviceDto>>>(
-            $"/ixnezo-client/network-modules?queryParameters={queryParameters}"
+            $"/ixnezo-client/network-modules{queryParameters}"
         );
     }
 

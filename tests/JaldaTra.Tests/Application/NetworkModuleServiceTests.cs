@@ -78,4 +78,17 @@ public class NetworkModuleServiceTests
 		Assert.Equal((false, action), (result.IsError, result.Action));
 		Assert.Equal([$"{method} /ixnezo-client/network-modules/{id}/active-diagnostics"], backend.Requests);
 	}
+
+	// The devices page's online-device grid asks for the page it shows; the query's page, size
+	// and search reach the backend as they are.
+	[Fact]
+	public async Task TheOnlineDeviceGridAsksForItsPage()
+	{
+		var parameters = new NetworkModuleQueryParameters { Page = 2, PageSize = 20, Search = "Hall" };
+		var backend = new FakeBackend().Answer($"GET /ixnezo-client/network-modules?page=2&pageSize=20&order=asc&sort=&search=Hall", "{\"data\":[],\"page\":2,\"pageSize\":20,\"totalCount\":30}");
+
+		var (total, devices) = await new NetworkModuleService(new NetworkModuleClient(backend)).GetNetworkModulesWithCount(parameters);
+
+		Assert.Equal((30, 0), (total, devices.Count));
+	}
 }
