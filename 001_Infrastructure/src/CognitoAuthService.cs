@@ -168,6 +168,11 @@ internal partial class CognitoAuthService : ICognitoAuthService
 
     public bool IsLoggedIn()
     {
+        if (string.IsNullOrEmpty(sessionStore.Title))
+        {
+            return false;
+        }
+
         var jwt = new JsonWebToken(sessionStore.Title);
         jwt.TryGetPayloadValue("client_authenticated", out bool result);
         return result;

@@ -49,6 +49,17 @@ public class CognitoSignInTests : IDisposable
 		Assert.False(wrong.IsSuccessful);
 	}
 
+	[Fact]
+	public void NoOneIsLoggedInWhileNoTokenIsHeld()
+	{
+		var session = new Session();
+		var service = new CognitoAuthService(new ClientSession(session, new CacheRefresher(session)), session, new SecureStringHelper(),
+			new AmazonCognitoIdentityProviderClient(new AnonymousAWSCredentials(), RegionEndpoint.EUCentral1), new WeakReferenceMessenger(),
+			new ReachabilityChecker(new NetworkSource()), new ProductionBuildFlag(new ConfigurationBuilder().Build()), new SrpAuthenticator());
+
+		Assert.False(service.IsLoggedIn());
+	}
+
 	[Theory]
 	[InlineData(CognitoEnvironment.Australia, "ap-southeast-2")]
 	[InlineData(CognitoEnvironment.Usa, "us-east-1")]
