@@ -105,7 +105,7 @@ public class UriSchemeRegistrar : SchemeRegistrarBase
         {
             try
             {
-                using var key = Registry.CurrentUser.OpenSubKey(uriScheme + @"\shell\open\command");
+                using var key = Registry.CurrentUser.OpenSubKey(@"Software\Classes\" + uriScheme + @"\shell\open\command");
                 if (key is not null)
                 {
                     var value = key.GetValue("") as string;
