@@ -1,3 +1,3 @@
 using JaldaTra.Application.CustomerSystem;
 
-public record CognitoEnvironmentState(bool IsEnabled, CognitoEnvironment Environment);
+public record CognitoEnvironmentState(bool IsEnabled, CognitoEnvironment Environment, string CodeVerifier = null);

@@ -12,7 +12,7 @@ public class SsoAuthenticationService : ISsoProvider, IDisposable
     private const string CODE_RESPONSE_TYPE = "code";
     private const string PREVIEW_SCOPES = "email+openid+profile";  // URL-encoded with plus
     private const string PRODUCTION_CLIENT_ID = "YOUR_CLIENT_ID";
-    private static readonly ConcurrentDictionary<string, (DateTime expiresAt, CognitoEnvironment environment)> _pendingAuthRequests;
+    private static readonly ConcurrentDictionary<string, (DateTime expiresAt, CognitoEnvironment environment, string codeVerifier)> _pendingAuthRequests;
     private static readonly TimeSpan _authRequestExpiry;
     private readonly TokenValidator _tokenValidator;
     private readonly IMessenger _messenger;
@@ -24,7 +24,7 @@ public class SsoAuthenticationService : ISsoProvider, IDisposable
 
     static SsoAuthenticationService()
     {
-        _pendingAuthRequests = new ConcurrentDictionary<string, (DateTime, CognitoEnvironment)>();
+        _pendingAuthRequests = new ConcurrentDictionary<string, (DateTime, CognitoEnvironment, string)>();
         _authRequestExpiry = TimeSpan.FromMinutes(10);
     }
 
@@ -139,7 +139,7 @@ public class SsoAuthenticationService : ISsoProvider, IDisposable
         if (DateTime.UtcNow > pendingRequest.expiresAt)
             return new CognitoEnvironmentState(false, default);
 
-        return new CognitoEnvironmentState(true, pendingRequest.environment);
+        return new CognitoEnvironmentState(true, pendingRequest.environment, pendingRequest.codeVerifier);
     }
 
     private static string ExtractDomainFromUserId(string email)
@@ -189,8 +189,10 @@ public class SsoAuthenticationService : ISsoProvider, IDisposable
     {
         var environment = _sessionState.Environment;
         var state = GenerateCodeVerifier();
+        var codeVerifier = GenerateCodeVerifier();
+        var codeChallenge = System.Buffers.Text.Base64Url.EncodeToString(System.Security.Cryptography.SHA256.HashData(System.Text.Encoding.ASCII.GetBytes(codeVerifier)));
 
-        _pendingAuthRequests[state] = (DateTime.UtcNow.Add(_authRequestExpiry), environment);
+        _pendingAuthRequests[state] = (DateTime.UtcNow.Add(_authRequestExpiry), environment, codeVerifier);
         CleanupExpiredAuthRequests();
 
         var idpDomain = ExtractDomainFromUserId(email);
@@ -198,7 +200,7 @@ public class SsoAuthenticationService : ISsoProvider, IDisposable
         var clientId = CognitoSettings.GetClientId(environment, true);
         var redirectUri = CognitoSettings.GetRedirectUri(environment);
 
-        return $"{authorizeEndpoint}?client_id={clientId}&response_type={CODE_RESPONSE_TYPE}&scope={PREVIEW_SCOPES}&redirect_uri={redirectUri}&idp_identifier={idpDomain}&state={state}&login_hint={Uri.EscapeDataString(email ?? string.Empty)}";
+        return $"{authorizeEndpoint}?client_id={clientId}&response_type={CODE_RESPONSE_TYPE}&scope={PREVIEW_SCOPES}&redirect_uri={redirectUri}&idp_identifier={idpDomain}&state={state}&login_hint={Uri.EscapeDataString(email ?? string.Empty)}&code_challenge={codeChallenge}&code_challenge_method=S256";
     }
 
     public void ProcessCallback(string callbackUrl)
@@ -206,12 +208,12 @@ public class SsoAuthenticationService : ISsoProvider, IDisposable
         OnCallbackReceived(null, callbackUrl);
     }
 
-    private async Task<AuthenticationResponse> LoginWithSSOAsync(string authorizationCode, CognitoEnvironment environment)
+    private async Task<AuthenticationResponse> LoginWithSSOAsync(string authorizationCode, CognitoEnvironment environment, string codeVerifier)
     {
         try
         {
             _authorizationCode = authorizationCode;
-            await ExchangeAuthorizationCodeAsync(environment);
+            await ExchangeAuthorizationCodeAsync(environment, codeVerifier);
 
             var ssoDto = GetAuthenticationResult();
             if (_tokenValidator.ValidateSsoToken(ssoDto) == false)
@@ -232,7 +234,7 @@ public class SsoAuthenticationService : ISsoProvider, IDisposable
         return _ssoAuthenticationResultsDto;
     }
 
-    private async Task ExchangeAuthorizationCodeAsync(CognitoEnvironment environment)
+    private async Task ExchangeAuthorizationCodeAsync(CognitoEnvironment environment, string codeVerifier)
     {
         if (_authorizationCode == null)
         {
@@ -250,7 +252,8 @@ public class SsoAuthenticationService : ISsoProvider, IDisposable
             ["code"] = _authorizationCode,
             ["client_id"] = clientId,
             ["redirect_uri"] = redirectUri,
-            ["scope"] = PREVIEW_SCOPES
+            ["scope"] = PREVIEW_SCOPES,
+            ["code_verifier"] = codeVerifier
         };
 
         using var content = new FormUrlEncodedContent(formData);
@@ -291,7 +294,7 @@ public class SsoAuthenticationService : ISsoProvider, IDisposable
                     return;
                 }
 
-                var response = await LoginWithSSOAsync(code, pendingRequest.Environment);
+                var response = await LoginWithSSOAsync(code, pendingRequest.Environment, pendingRequest.CodeVerifier);
                 _messenger.Send(new SsoAuthenticationCompletedMessage(response));
             }
             catch (Exception ex)
