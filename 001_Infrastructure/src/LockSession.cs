@@ -162,15 +162,15 @@ internal sealed class LockSession : IConnectionChecker
 
     private void OnConnected(LockConnectionParameters parameters)
     {
-        if (!_deviceManager.TryOpenSession())
-        {
-            _notifier.OnOnlineDeviceDetected(_lock);
-            return;
-        }
-
         if (_lock.Reference != string.Empty && _lock.Reference != parameters.SerialNumber)
         {
             _notifier.OnOnlineDeviceConnected(_lock);
+            return;
+        }
+
+        if (!_deviceManager.TryOpenSession())
+        {
+            _notifier.OnOnlineDeviceDetected(_lock);
             return;
         }
 
