@@ -216,22 +216,25 @@ public sealed class LockProgrammingEventHandler : ILockProgrammingEventHandler, 
     {
         var activeProgrammingPackagesItem = _actionItemFactory.CreateInfoItem(ProgramLocksStrings.PreparingProgrammingPackages, ActionItemIconType.LoadingAnimation);
 
-        ObservableCollection<ActionItem>? progressItems = _donePage?.FeedbackContent?.ProgressItems;
-        if (progressItems is null)
+        _dispatcherHelper.InvokeIfRequired(System.Windows.Application.Current.Dispatcher, () =>
         {
-            // With no progress list yet, the preparing item is shown on its own.
-            UpdateProgressAndActionItems([activeProgrammingPackagesItem]);
-            return;
-        }
-        // A repeated PrepareStarted matches the existing item by text and icon, so the preparing
-        // item is not listed twice.
-        if (!progressItems.Any(x => x.Text == activeProgrammingPackagesItem.Text && x.Type == activeProgrammingPackagesItem.Type))
-        {
-            progressItems.Add(activeProgrammingPackagesItem);
-            // The displayed list is replaced with a copy rather than left as the collection that
-            // was just changed.
-            UpdateProgressAndActionItems([.. progressItems]);
-        }
+            ObservableCollection<ActionItem>? progressItems = _donePage?.FeedbackContent?.ProgressItems;
+            if (progressItems is null)
+            {
+                // With no progress list yet, the preparing item is shown on its own.
+                UpdateProgressAndActionItems([activeProgrammingPackagesItem]);
+                return;
+            }
+            // A repeated PrepareStarted matches the existing item by text and icon, so the preparing
+            // item is not listed twice.
+            if (!progressItems.Any(x => x.Text == activeProgrammingPackagesItem.Text && x.Type == activeProgrammingPackagesItem.Type))
+            {
+                progressItems.Add(activeProgrammingPackagesItem);
+                // The displayed list is replaced with a copy rather than left as the collection that
+                // was just changed.
+                UpdateProgressAndActionItems([.. progressItems]);
+            }
+        });
     }
 
     private void OnPrepareCompleted(object? sender, System.EventArgs e)
