@@ -29,6 +29,7 @@ public partial class SelectStatePageViewModel : IxneZoWizardPageBase
     ShowProgramError = false;
     ShowTransferError = false;
     ShowN501ClearingError = false;
+    ShowOtaError = false;
     ShowOnlyOneCanBeTransferredError = false;
     ShowS50LockList = false;
     ShowOnlineLockList = false;
