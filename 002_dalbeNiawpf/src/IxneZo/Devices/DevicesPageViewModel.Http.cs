@@ -81,7 +81,7 @@ public partial class DevicesPageViewModel : PremisesFilterPage
 				{
 					foreach (OnlineDeviceDetailsDto onlineDeviceDetailsDto in list)
 					{
-						await DeviceConnectionTestResultsConverter.SendConnectionTestForOnlineDevice(base.HttpClient, _windowLocator, base.ExpressErrorLogger, list);
+						await DeviceConnectionTestResultsConverter.SendConnectionTestForOnlineDevice(base.HttpClient, _windowLocator, base.ExpressErrorLogger, new List<OnlineDeviceDetailsDto> { onlineDeviceDetailsDto });
 					}
 				}
 			})
