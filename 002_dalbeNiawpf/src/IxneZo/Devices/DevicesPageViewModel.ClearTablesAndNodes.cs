@@ -51,8 +51,8 @@ public partial class DevicesPageViewModel : PremisesFilterPage
 
     /// <summary>
     /// Returns the device id paired with its grid node, state, queue count, maintenance flag and
-    /// neighbouring nodes. If no grid node matches the serial number, only the device id, the
-    /// maintenance flag and the neighbour list can be filled.
+    /// neighbouring nodes. If no grid node matches the serial number, only the device id and the
+    /// maintenance flag can be filled, and the neighbour list stays empty.
     /// </summary>
     private async Task<(Guid Id, (Guid? NetworkGridNodeId, DisplayDeviceState? State, int? CommandsInQueue, bool IsInMaintenance, List<OnlineDeviceNode> Nodes))> GetData(OnlineDevice onlineDevice)
     {
@@ -116,7 +116,7 @@ public partial class DevicesPageViewModel : PremisesFilterPage
                 new List<OnlineDeviceOrderValue> { new OnlineDeviceOrderValue(OnlineDeviceOrderType.IsMaintenance, null) }, 1, 100));
 
             // A null device list throws here, rather than being treated as no neighbours.
-            var nodes = onlineDevices.OnlineDevices?.Select(o => o.Node)?.ToList() ?? throw new ArgumentNullException($"{nameof(onlineDevices.OnlineDevices)} returned null");
+            var nodes = onlineDevices.OnlineDevices?.Select(o => o.Node)?.Where(n => n.Id == networkGridNodeId)?.ToList() ?? throw new ArgumentNullException($"{nameof(onlineDevices.OnlineDevices)} returned null");
 
             foreach (var n in nodes)
             {
