@@ -16,9 +16,11 @@ namespace dalbeNia.wpf.IxneZo.Users
         private readonly List<Guid> unexpiredUserRoleIds = new List<Guid>();
         private bool disposedValue;
 
-        public EditUserRolesViewModel(EditUserModel userModel, ValidityPeriodValidator validityPeriodValidator, RoleViewMode viewMode)
+        public EditUserRolesViewModel(EditUserModel userModel, ValidityPeriodValidator validityPeriodValidator, RoleViewMode viewMode, ITimeZoneHelper timeZoneHelper, ILocalizationService localizationService)
         {
             _validityPeriodValidator = validityPeriodValidator;
+            _timeZoneHelper = timeZoneHelper;
+            _localizationService = localizationService;
 
             var defaultTimeZone = string.Empty;
 
