@@ -160,8 +160,8 @@ public partial class UserRolesPageViewModel : ManagerViewPageViewModelBase
         _dispatcherHelper.InvokeIfRequired(Application.Current.Dispatcher,
             () => _userRoles.Clear());
 
-        var roles = await _roleQueries.LoadNextRoles();
-        await PopulateUserRoles(roles);
+        _roles = await _roleQueries.LoadNextRoles();
+        await PopulateUserRoles(_roles);
     }
     
     public override async Task GoToPreviousPage()
@@ -169,8 +169,8 @@ public partial class UserRolesPageViewModel : ManagerViewPageViewModelBase
         _dispatcherHelper.InvokeIfRequired(Application.Current.Dispatcher,
             () =>_userRoles.Clear());
 
-        var users = await _roleQueries.LoadPreviousRoles();
-        await PopulateUserRoles(users);
+        _roles = await _roleQueries.LoadPreviousRoles();
+        await PopulateUserRoles(_roles);
     }
 
     public override async Task Refresh()
