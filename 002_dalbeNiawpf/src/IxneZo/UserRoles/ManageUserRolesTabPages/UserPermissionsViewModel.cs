@@ -84,7 +84,7 @@ public partial class UserPermissionsViewModel : ListControlPageTabPageViewModelB
 
                 foreach (var item in items)
                 {
-                    viewModel.Items.Remove(item);
+                    viewModel.RemoveFeatureItem(item);
                 }
 
                 // An empty feature group is unsubscribed and dropped.
