@@ -24,16 +24,16 @@ public sealed partial class AccessFilteredProvider : UserKeyOrchestrator<Invitat
 
         await UsersProvider.UpdateUser(
             source.GetRepository().GetIdentifier(),
-            source.GetRepository().GetName(),
             source.GetRepository().GetReference(),
-            source.GetRepository().GetEmail(),
-            source.GetRepository().GetPhone(),
-            source.GetRepository().GetPreferredLanguage().LanguageCode,
             source.GetRepository().GetCity(),
-            source.GetRepository().GetTitle(),
-            source.GetRepository().GetExpiresAt(),
             source.GetRepository().GetDescription(),
-            source.GetRepository().GetStreet());
+            source.GetRepository().GetStreet(),
+            source.GetRepository().GetPreferredLanguage().LanguageCode,
+            source.GetRepository().GetTitle(),
+            source.GetRepository().GetName(),
+            source.GetRepository().GetExpiresAt(),
+            source.GetRepository().GetEmail(),
+            source.GetRepository().GetPhone());
 
         // The one-second pause runs only after the update call completes.
         await Task.Delay(TimeSpan.FromSeconds(1L));

@@ -144,14 +144,14 @@ public class PageCache(IBlocklistService keyQueryService)
     {
         var profile = context.GetRepository();
         var basic = primary.AddBlock(SharedStrings.BasicInformation);
-        _keyQueryService.IsDuplicate(basic, profile.GetName() ?? string.Empty, string.Empty, SharedStrings.FirstName);
-        _keyQueryService.IsDuplicate(basic, profile.GetReference() ?? string.Empty, string.Empty, SharedStrings.LastName);
-        _keyQueryService.IsDuplicate(basic, profile.GetEmail() ?? string.Empty, string.Empty, SharedStrings.Email);
-        _keyQueryService.IsDuplicate(basic, profile.GetPhone() ?? string.Empty, string.Empty, SharedStrings.PhoneNumber);
-        _keyQueryService.IsDuplicate(basic, profile.GetCity() ?? string.Empty, string.Empty, SharedStrings.Company);
-        _keyQueryService.IsDuplicate(basic, profile.GetTitle() ?? string.Empty, string.Empty, SharedStrings.Title);
-        _keyQueryService.IsDuplicate(basic, profile.GetDescription() ?? string.Empty, string.Empty, SharedStrings.Info1);
-        _keyQueryService.IsDuplicate(basic, profile.GetStreet() ?? string.Empty, string.Empty, SharedStrings.Info2);
+        _keyQueryService.IsDuplicate(basic, profile.GetReference() ?? string.Empty, string.Empty, SharedStrings.FirstName);
+        _keyQueryService.IsDuplicate(basic, profile.GetCity() ?? string.Empty, string.Empty, SharedStrings.LastName);
+        _keyQueryService.IsDuplicate(basic, profile.GetDescription() ?? string.Empty, string.Empty, SharedStrings.Email);
+        _keyQueryService.IsDuplicate(basic, profile.GetStreet() ?? string.Empty, string.Empty, SharedStrings.PhoneNumber);
+        _keyQueryService.IsDuplicate(basic, profile.GetTitle() ?? string.Empty, string.Empty, SharedStrings.Company);
+        _keyQueryService.IsDuplicate(basic, profile.GetName() ?? string.Empty, string.Empty, SharedStrings.Title);
+        _keyQueryService.IsDuplicate(basic, profile.GetEmail() ?? string.Empty, string.Empty, SharedStrings.Info1);
+        _keyQueryService.IsDuplicate(basic, profile.GetPhone() ?? string.Empty, string.Empty, SharedStrings.Info2);
         _keyQueryService.IsDuplicate(basic, profile.GetPreferredLanguage()?.DisplayName ?? string.Empty, string.Empty, SharedStrings.Language);
         _keyQueryService.IsWithinPeriod(basic, profile.GetExpiresAt(), null, SharedStrings.EndDateOfEmployment);
 

@@ -1,5 +1,6 @@
 using System.Reflection;
 using JaldaTra.Application.Blocklists;
+using JaldaTra.Application.Common;
 using JaldaTra.Domain.Keys;
 using JaldaTra.Domain.Roles;
 using JaldaTra.Domain.Users;
@@ -64,5 +65,28 @@ public class UserEditKeyRolesTests
 		await provider.SaveKeyChangesAsync(State("ab", editedUserRoles), State("bc", "abc"));
 
 		Assert.Equal(expected, ((Recorder)(object)keys).Calls);
+	}
+	/// <summary>
+	/// An edited user's basic information goes to the backend with each field in its own place,
+	/// from the profile as the user pages build it (title, first name, last name, email, info 1,
+	/// info 2, language, phone, company).
+	/// </summary>
+	[Fact]
+	public async Task EditedBasicInformationIsSavedFieldByField()
+	{
+		InvitationContext Edit(string firstName) => new(new UserProfile(Id('e'), "Dr", firstName, "Lee", "ann@x.dk", "i1", "i2", new Language("da", "Dansk"), "+4512", "Acme", null),
+			new RecordBuckets(), null!, [], [], RegistrationInvitationMethod.DoNotSend);
+		var users = DispatchProxy.Create<IUsersProvider, Recorder>();
+		var provider = new AccessFilteredProvider(users, DispatchProxy.Create<IRolesProvider, Recorder>(), DispatchProxy.Create<IKeysProvider, Recorder>(),
+			new FobChangeCalculator(), DispatchProxy.Create<ILockManager, Recorder>(), DispatchProxy.Create<IResourceStore, Recorder>());
+
+		provider.FindMatches(Edit("Ann"), Edit("Anne"));
+		var plan = provider.Resolve(Edit("Ann"), Edit("Anne"));
+		while (plan.IsLoaded)
+		{
+			await plan.ResolveItems(plan.GetItemCollection());
+		}
+
+		Assert.Equal(["UpdateUser e Ann Lee ann@x.dk +4512 da Acme Dr  i1 i2"], ((Recorder)(object)users).Calls);
 	}
 }
