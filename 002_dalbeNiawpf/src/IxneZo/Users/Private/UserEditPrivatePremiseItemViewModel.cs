@@ -259,6 +259,21 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
       // This instance is the recipient, so banner visibility messages reach this item.
       _messenger.Register<PrivatePremisesBannerVisibilityMessage>(this, OnBannerVisibilityChanged);
 
+      // Use the timezones sent to this class, or the defaultTimezone passed to this class.
+      TimeZones = timeZones.ToObservableCollection();
+
+      // With several zones, defaultTimeZone is picked only if its Id is among them; otherwise
+      // the current selection stays. With exactly one zone, its Id is picked. With none, the
+      // selection stays unchanged.
+      if (timeZones.Count > 1)
+      {
+        SelectedTimeZone = timeZones.Select(o => o.Iana).Contains(defaultTimeZone) ? defaultTimeZone : SelectedTimeZone;
+      }
+      else
+      {
+        SelectedTimeZone = timeZones.Count == 1 ? timeZones.First().Iana : SelectedTimeZone;
+      }
+
       // Subscribe to events
       foreach (var validityPeriod in ValidityPeriods)
       {
@@ -266,21 +281,6 @@ namespace dalbeNia.wpf.IxneZo.Users.Private
         {
           CheckValidityPeriodConflicts(sender as ValidityPeriodViewModel, propertyName);
         };
-
-        // Use the timezones sent to this class, or the defaultTimezone passed to this class.
-        TimeZones = timeZones.ToObservableCollection();
-
-        // With several zones, defaultTimeZone is picked only if its Id is among them; otherwise
-        // the current selection stays. With exactly one zone, its Id is picked. With none, the
-        // selection stays unchanged.
-        if (timeZones.Count > 1)
-        {
-          SelectedTimeZone = timeZones.Select(o => o.Iana).Contains(defaultTimeZone) ? defaultTimeZone : SelectedTimeZone;
-        }
-        else
-        {
-          SelectedTimeZone = timeZones.Count == 1 ? timeZones.First().Iana : SelectedTimeZone;
-        }
 
         validityPeriod.ValidityChanging += OnValidityPeriodChanged;
       }
