@@ -226,6 +226,13 @@ public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
         foreach (UserRoleControlViewModel linkedRole in AllRoles.Where(
             r => parameters.LinkedUserRoles.Contains(r.Id)))
         {
+            // A role that another selected private premises still links stays selected.
+            if (!parameters.IsSelected && _privatePremiseLinkedRoles.Values.Any(
+                linkedRoles => linkedRoles.Contains(linkedRole.Id)))
+            {
+                continue;
+            }
+
             linkedRole.IsSelected = parameters.IsSelected;
         }
     }
