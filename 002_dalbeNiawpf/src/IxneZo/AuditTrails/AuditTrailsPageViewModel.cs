@@ -293,11 +293,14 @@ public partial class AuditTrailsPageViewModel : ManagerViewPageViewModelBase
 
     /// <summary>
     /// Appends to AuditTrailLogItems without clearing it. Callers that need a fresh list clear it
-    /// first, as Search does.
+    /// first, as Search does. Null logs, as before any search has run, add no rows.
     /// </summary>
     private void ConvertLogEntriesToAuditTrailLogItems(IList<AuditTrailLogEntry?>? logs)
     {
-        PopulateAuditTrailLogItems(logs);
+        if (logs is not null)
+        {
+            PopulateAuditTrailLogItems(logs);
+        }
 
         AreThereModeResults = _auditLogQueries.HasAuditTrails();
     }
