@@ -38,12 +38,12 @@ public partial class ManageDevicesPageViewModel : WizardListPageBase<ManageDevic
         try
         {
             await FillDeviceHeader(page.PageId);
-            page.SelectedDevicePageViewModel.IsBusy = false;
         }
         catch (HttpRequestException)
         {
             _snackbarController.ShowSnackbar(CommonStrings.NetworkError);
         }
+        page.SelectedDevicePageViewModel.IsBusy = false;
     }
 
     private async Task FetchTimeZoneComboSelectableItems()
