@@ -85,7 +85,7 @@ public partial class SelectStatePageViewModel : IxneZoWizardPageBase
 
     // Any shown error or device still missing info blocks the next page. Devices are validated
     // only when something is actually missing, so they get marked for the user.
-    return !(ShowProgramError || ShowTransferError || ShowOnlyOneCanBeTransferredError || ShowOtaError || anyDevicesWithMissingInfo);
+    return !(ShowProgramError || ShowTransferError || ShowOnlyOneCanBeTransferredError || ShowOtaError || ShowN501ClearingError || anyDevicesWithMissingInfo);
   }
 
   private void ValidateProgramAction()
