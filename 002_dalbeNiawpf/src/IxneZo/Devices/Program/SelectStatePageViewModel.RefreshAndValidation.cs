@@ -275,6 +275,6 @@ public partial class SelectStatePageViewModel : IxneZoWizardPageBase
     }
 
     ShowN501ClearingDevicesRemoved = false;
-    ShowN501ClearingLockList = LinkToHideOrShowDraftLocks == ProgramLocksStrings.ProgramDevicesOTAErrorHideDevices;
+    ShowN501ClearingLockList = LinkToHideOrShowMarkedForClearingN501Devices == ProgramLocksStrings.ProgramDevicesOTAErrorHideDevices;
   }
 }
