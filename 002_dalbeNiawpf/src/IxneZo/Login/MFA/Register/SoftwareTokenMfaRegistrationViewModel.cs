@@ -98,10 +98,10 @@ public partial class SoftwareTokenMfaRegistrationViewModel : LoginObservableVali
         string text =
             $"otpauth://totp/sydeTo:{CurrentUsername}?secret={secretCode}&issuer=sydeTo&algorithm=SHA1&digits=6&period=30";
 
-        using MemoryStream img = new MemoryStream(_qrCodeService.GenerateQrCode(text));
+        MemoryStream img = new MemoryStream(_qrCodeService.GenerateQrCode(text));
 
-        // The MemoryStream is disposed when this method returns, so the Bitmap is built from bytes
-        // already fully read.
+        // GDI+ reads the Bitmap's stream for the Bitmap's whole lifetime, so the MemoryStream is
+        // not disposed here; it holds only managed memory and goes with the Bitmap.
         QrCodeByteArray = new Bitmap(img);
 
     }
