@@ -232,11 +232,10 @@ public partial class FobController : EventSourceBase, IDisposable
 					else if (nextStart == -1 || nextStart >= end)
 					{
 						string message = pendingBuffer.Substring(start + 1, end - start - 1);
-						ParseMessage(message);
-						// The buffer advances only after ParseMessage returns. If it throws, the
-						// catch below swallows it and the same message is parsed again on the next
-						// call.
+						// The buffer advances before ParseMessage, so a message that makes it throw
+						// is dropped and not parsed again on the next call.
 						pendingBuffer = pendingBuffer.Substring(end + 1);
+						ParseMessage(message);
 					}
 					else
 					{

@@ -115,4 +115,18 @@ public class FobControllerTransportTests
 
 		Assert.True(closed.Wait(TimeSpan.FromSeconds(5)));
 	}
+
+	// A garbled message (its length field is not hex) is dropped, and the next one is still read.
+	[Fact]
+	public void MessageThatFailsToParseDoesNotHoldUpTheNext()
+	{
+		var controller = new FobController(false, null, new AnsweringSession());
+		var closed = new ManualResetEventSlim();
+		controller.AddResized(sender => closed.Set());
+
+		controller.ProcessBuffer("\u0002zzzzzzzz\u0003");
+		controller.ProcessBuffer(Frame(Message("1a", 0x06, "")));
+
+		Assert.True(closed.Wait(TimeSpan.FromSeconds(5)));
+	}
 }
