@@ -28,7 +28,7 @@ public static class EcdhHelper
 
     public static string EncodePublicKey(string privateKeyHex, bool compressed)
     {
-        BigInteger bigInteger = new BigInteger(HexCodec.HexToBytes(privateKeyHex));
+        BigInteger bigInteger = new BigInteger(1, HexCodec.HexToBytes(privateKeyHex));
         ECPoint eCPoint = domainParameters.G.Multiply(bigInteger);
         return HexCodec.ToHexString(new ECPublicKeyParameters("ECDH", eCPoint, domainParameters).Q.GetEncoded(compressed));
     }

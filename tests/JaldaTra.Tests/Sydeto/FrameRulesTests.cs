@@ -62,6 +62,14 @@ public class FrameRulesTests
 		Assert.Equal(plain, back);
 	}
 
+	[Fact]
+	public void EcdhPublicKeysGiveBothSidesTheSameSecret()
+	{
+		// Private keys are unsigned, also when the top bit of the first byte is set.
+		string a = "81" + new string('1', 62), b = "F0" + new string('2', 62);
+		Assert.Equal(EcdhHelper.ComputeSharedSecret(a, EcdhHelper.EncodePublicKey(b, true)), EcdhHelper.ComputeSharedSecret(b, EcdhHelper.EncodePublicKey(a, false)));
+	}
+
 	[Theory]
 	[InlineData("00000000", "2007-01-01T00:00:00")]
 	[InlineData("00000E10", "2007-01-01T01:00:00")]
