@@ -22,7 +22,7 @@ public static class EcdhHelper
 
     public static byte[] DerivePublicKey(byte[] privateKey)
     {
-        BigInteger bigInteger = new BigInteger(privateKey);
+        BigInteger bigInteger = new BigInteger(1, privateKey);
         return new ECPublicKeyParameters(domainParameters.G.Multiply(bigInteger), domainParameters).Q.GetEncoded();
     }
 

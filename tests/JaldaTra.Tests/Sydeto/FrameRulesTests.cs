@@ -68,6 +68,7 @@ public class FrameRulesTests
 		// Private keys are unsigned, also when the top bit of the first byte is set.
 		string a = "81" + new string('1', 62), b = "F0" + new string('2', 62);
 		Assert.Equal(EcdhHelper.ComputeSharedSecret(a, EcdhHelper.EncodePublicKey(b, true)), EcdhHelper.ComputeSharedSecret(b, EcdhHelper.EncodePublicKey(a, false)));
+		Assert.Equal(EcdhHelper.EncodePublicKey(a, false), HexCodec.ToHexString(EcdhHelper.DerivePublicKey(HexCodec.HexToBytes(a))));
 	}
 
 	[Theory]
