@@ -231,7 +231,7 @@ public class LongRecord : RecordBase
                 SetErrorCount(System.Convert.ToInt32(aInMessage.Substring(210 + GetPairCount() * 10, 4), 16));
                 if (aInMessage.Length < 222 + GetPairCount() * 10 + GetErrorCount() * 32)
                 {
-                    SetAuditTrailCount(0);
+                    SetErrorCount(0);
                     SetLength(218 + GetPairCount() * 10 + GetErrorCount() * 32);
                 }
                 else

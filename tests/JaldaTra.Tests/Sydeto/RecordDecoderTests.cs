@@ -65,6 +65,8 @@ public class RecordDecoderTests
 		Assert.Equal((298, 15), (slot.FirstValue(), slot.SecondValue()));
 		Entry read = Assert.IsType<Entry>(Assert.Single(longRecord.Records));
 		Assert.Equal((true, 5, 20), (read.IsEnabled, read.EndOffset, read.Level));
+		// Task 0x93 whose named items are cut off reads none.
+		Assert.Empty(new LongRecord(Line(218, (80, "93"), (210, "0002"))).Extras);
 
 		// HexRecord from version 711 reads its pair count at 208; a serial of FFFFFFFF stops it.
 		var hex = new HexRecord(Line(210, (106, "02C7"), (136, "00000001"), (208, "01")) + pair + "00000000");
