@@ -264,7 +264,7 @@ public class DeviceRecord : KeyAckRecord
         // Flags 0x18 give 3 and count as expired, while 0x08 alone gives 1 and does not.
         entry.SetExpired(expiryBits == 2 || expiryBits == 3);
 
-        if ((DeviceTypeText != "0x11" && GetSoftwareVersion() >= 119) || (DeviceTypeText == "0x11" && GetSoftwareVersion() >= 2024))
+        if ((!DeviceTypeText.StartsWith("0x11") && GetSoftwareVersion() >= 119) || (DeviceTypeText.StartsWith("0x11") && GetSoftwareVersion() >= 2024))
         {
             entry.SetVerified((flags & 0x20) == 0x20);
         }

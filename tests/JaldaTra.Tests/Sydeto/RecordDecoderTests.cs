@@ -84,13 +84,14 @@ public class RecordDecoderTests
 		string plain = Line(76, (0, "01"), (4, "8F"));
 		string crypt = Line(80, (0, "01"), (4, "8F"), (46, "00000032"), (54, "0078"), (64, "11"));
 		string first = Line(40, (2, "0000003C"), (10, "82"), (12, "05"), (26, "0000002A"), (34, "000007"));
-		string second = Line(40, (0, "58"), (2, "0000003C"));
+		string second = Line(40, (0, "78"), (2, "0000003C"));
 		var key = new DeviceRecord(plain + crypt + "0002" + first + second + "0000");
 
 		Assert.Equal(2, key.Entries.Count);
 		var (a, b) = (key.Entries[0].Second, key.Entries[1].Second);
 		Assert.Equal((50, 42, 7, "0x1105", false), (a.GetRetries(), a.GetSlot(), a.GetPriority(), a.GetComment(), a.GetExpired()));
-		Assert.Equal((49, true, true), (b.GetRetries(), b.GetAcknowledged(), b.GetExpired()));
+		// Type 0x11 reads the verified flag (0x20) only from version 2024.
+		Assert.Equal((49, true, true, false), (b.GetRetries(), b.GetAcknowledged(), b.GetExpired(), b.GetVerified()));
 		Assert.Equal(244, key.GetLength());
 		string report = key.GetIdentifier();
 		Assert.Contains("K55 Key", report);
