@@ -5,7 +5,7 @@ using JaldaTra.Domain.Common.Exceptions;
 
 /// <summary>
 /// Abstract base for connection checks. Runs the core step with retries on programming errors,
-/// then delegates to the parent (or fallback) checker and completes.
+/// then delegates to the parent (or fallback) checker and completes unless that checker fails.
 /// </summary>
 public abstract class AsyncServiceBase : IConnectionChecker
 {
@@ -48,7 +48,8 @@ public abstract class AsyncServiceBase : IConnectionChecker
         }
 
         var checker = _parent ?? GetFallback();
-        await checker.CheckAsync(cancellationToken);
+        if (!await checker.CheckAsync(cancellationToken))
+            return false;
 
         cancellationToken.ThrowIfCancellationRequested();
         await CompleteAsync(cancellationToken);
