@@ -415,6 +415,8 @@ internal class LockBridge : ILockDeviceSession, IDisposable, ILockProgrammingMan
                     return false;
                 }
                 return this.session.ActiveSettings.GetFobType() == eFobType.C5;
+            case DeviceType.Unknown:
+                return false;
             default:
                 throw new NotImplementedException($"Unknown device type {deviceType}");
         }

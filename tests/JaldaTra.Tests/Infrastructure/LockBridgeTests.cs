@@ -48,6 +48,14 @@ public class LockBridgeTests
 		Assert.Equal(supported, bridge.IsDeviceTypeSupported(bridge.GetDeviceType()));
 	}
 
+	[Fact]
+	public void NoLockHeldCannotBeConnected()
+	{
+		ILockDeviceSession bridge = new LockBridge(FakeSession.Create(null), null!, null!, null!, null!);
+
+		Assert.False(bridge.CanConnectDevice(bridge.GetDeviceType()));
+	}
+
 	/// <summary>
 	/// The session LockBridge reads: the lock on the key is a FobController, as 006 makes it. 001's
 	/// PageCache and MessageEventArgs share their names with types of 004 and 006, so they are
