@@ -253,6 +253,12 @@ internal class LockBridge : ILockDeviceSession, IDisposable, ILockProgrammingMan
     {
         this.session.ErrorOccurred -= OnMessage;
         this.session.Initialized -= OnSessionEvent;
+        this.session.ProgressChanged -= OnDeviceMessage;
+        this.session.Completed -= OnSessionEvent;
+        this.session.Updated -= OnDeviceMessage;
+        this.session.Reset -= OnSessionEvent;
+        this.session.DataReceived -= OnDeviceMessage;
+        this.session.Disconnected -= OnSessionEvent;
     }
 
     public DeviceType GetDeviceType()

@@ -56,6 +56,20 @@ public class LockBridgeTests
 		Assert.False(bridge.CanConnectDevice(bridge.GetDeviceType()));
 	}
 
+	[Fact]
+	public void ADisposedBridgeNoLongerHearsTheSession()
+	{
+		var session = FakeSession.Create(null);
+		var bridge = new LockBridge(session, null!, null!, null!, null!);
+		var disconnects = 0;
+		((ILockProgrammingManager)bridge).LockDisconnected += (_, _) => disconnects++;
+
+		bridge.Dispose();
+		((FakeSession)session).RaiseDisconnected();
+
+		Assert.Equal(0, disconnects);
+	}
+
 	/// <summary>
 	/// The session LockBridge reads: the lock on the key is a FobController, as 006 makes it. 001's
 	/// PageCache and MessageEventArgs share their names with types of 004 and 006, so they are
@@ -66,7 +80,7 @@ public class LockBridgeTests
 		private static readonly Assembly Infrastructure = typeof(LockBridge).Assembly;
 		private FobController? connectedLock;
 		private object? page;
-		private Delegate? errorOccurred;
+		private readonly Dictionary<string, Delegate?> handlers = [];
 
 		public static IAuthSession Create(FobController? connectedLock)
 		{
@@ -81,16 +95,23 @@ public class LockBridgeTests
 			page = Activator.CreateInstance(pageType);
 			foreach (var (name, value) in new (string, object)[] { ("Kind", kind), ("Generation", firmware), ("Page", status), ("IsPinned", pinned), ("Age", 1234), ("Limit", 7), ("Offset", 9) })
 				pageType.GetProperty(name)!.SetValue(page, value);
-			errorOccurred!.DynamicInvoke(this, Activator.CreateInstance(Infrastructure.GetType("MessageEventArgs")!, page));
+			handlers["ErrorOccurred"]!.DynamicInvoke(this, Activator.CreateInstance(Infrastructure.GetType("MessageEventArgs")!, page));
 		}
+
+		public void RaiseDisconnected() => handlers.GetValueOrDefault("Disconnected")?.DynamicInvoke(this, EventArgs.Empty);
 
 		protected override object? Invoke(MethodInfo? targetMethod, object?[]? args)
 		{
-			switch (targetMethod!.Name)
+			string name = targetMethod!.Name;
+			if (name.StartsWith("add_") || name.StartsWith("remove_"))
 			{
-				case "add_ErrorOccurred":
-					errorOccurred = Delegate.Combine(errorOccurred, (Delegate)args![0]!);
-					return null;
+				string key = name[(name.IndexOf('_') + 1)..];
+				handlers[key] = name.StartsWith("add_") ? Delegate.Combine(handlers.GetValueOrDefault(key), (Delegate)args![0]!)
+					: Delegate.Remove(handlers.GetValueOrDefault(key), (Delegate)args![0]!);
+				return null;
+			}
+			switch (name)
+			{
 				case "get_ActiveSettings":
 					return connectedLock;
 				case "get_PendingMode":
