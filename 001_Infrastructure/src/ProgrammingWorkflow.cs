@@ -7,7 +7,7 @@ using JaldaTra.Shared.Keys;
 
 internal sealed class ProgrammingWorkflow : IConnectionChecker
 {
-    private const string KeyNumberFormat = "KEY_NUMBER_FORMAT";
+    private const string KeyNumberFormat = "D";
 
     private readonly KeyRecord connectedDevice;
     private readonly IHardPacketService programmableKey;

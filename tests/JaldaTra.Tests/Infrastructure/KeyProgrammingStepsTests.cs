@@ -22,6 +22,21 @@ public class KeyProgrammingStepsTests
 		Assert.Equal(["NotifyDisconnected"], ((Answers)(object)events).Calls);
 	}
 
+	[Fact]
+	public async Task AWrongK5KeyHeldForABlankOneIsReportedByItsNumber()
+	{
+		var events = Answers.Create<IClientEvents>();
+		var key = new KeyRecord(Guid.NewGuid(), "K5", "", Guid.Empty, KeyType.K5Key, KeyProgrammingState.Draft, false);
+		var held = Answers.Create<IHardPacketService>(("IsPacketValid", true), ("IsPacketOpen", true), ("PacketSerial", "4711"));
+		using var cts = new CancellationTokenSource();
+
+		var check = new ProgrammingWorkflow(key, held, Answers.Create<IDeviceSession>(("IsConnected", true)), events).CheckAsync(cts.Token);
+
+		Assert.Equal(["OnWrongKeyFobConnectedInProgramming 4711 K5Key"], ((Answers)(object)events).Calls);
+		cts.Cancel();
+		await Assert.ThrowsAnyAsync<OperationCanceledException>(() => check);
+	}
+
 	/// <summary>Answers the members named with the values given (others with defaults) and records the calls made.</summary>
 	public class Answers : DispatchProxy
 	{
