@@ -450,7 +450,15 @@ internal class RestApiClient : HttpClient
                 TimeSpan.FromSeconds(CacheLifetimeSeconds));
         }
 
-        return await pending;
+        try
+        {
+            return await pending;
+        }
+        catch
+        {
+            cache.Remove(cacheKey);
+            throw;
+        }
     }
 
     private async Task<T> SendAndDeserializeAsync<T>(

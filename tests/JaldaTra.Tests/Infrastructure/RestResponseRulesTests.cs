@@ -3,11 +3,37 @@ using JaldaTra.Shared;
 using JaldaTra.Shared.Locks;
 using Newtonsoft.Json;
 using Xunit;
+using Session = global::JaldaTra.Infrastructure.AWS.SessionState;
 
 namespace JaldaTra.Tests.Infrastructure;
 
 public class RestResponseRulesTests
 {
+	// The first request breaks off on the network after the client has stored it; the next ones are answered.
+	sealed class DroppingServer : HttpClientHandler
+	{
+		public int Requests { get; private set; }
+
+		protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+		{
+			await Task.Yield();
+			if (++Requests == 1)
+				throw new HttpRequestException("connection reset");
+			return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent("42") };
+		}
+	}
+
+	[Fact]
+	public async Task ReadThatFailsOnTheNetworkIsSentAgainOnRetry()
+	{
+		var session = new Session();
+		var server = new DroppingServer();
+		var client = new RestApiClient("http://backend.test/", session, server, new CacheRefresher(session));
+
+		Assert.Equal(42, await client.GetAsync<int>("api/v1/locks/locks/all"));
+		Assert.Equal(2, server.Requests);
+	}
+
 	[Fact]
 	public void ErrorBodyOfTheServerIsKept()
 	{
