@@ -159,11 +159,11 @@ public partial class ManageDevicePageViewModel : ListControlPageViewModelBase, I
     }
 
     /// <summary>
-    /// Only C50, C50Hybrid and Online are handled. Any other type, including N500, throws.
+    /// Lock and network module pages give their premise name; the online module page gives no subtitle.
     /// </summary>
     public override string GetDefaultSubtitle() => SelectedDevicePageViewModel.Type switch
     {
-        DeviceType.S50 or DeviceType.Hybrid => SelectedDevicePageViewModel.SelectedPremise?.Name ?? string.Empty, 
+        DeviceType.S50 or DeviceType.Hybrid or DeviceType.NetworkModule => SelectedDevicePageViewModel.SelectedPremise?.Name ?? string.Empty, 
         DeviceType.OnlineModule => null,
         _ => throw new ArgumentOutOfRangeException()
     };
