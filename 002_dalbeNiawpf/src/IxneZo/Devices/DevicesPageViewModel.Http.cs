@@ -226,9 +226,12 @@ public partial class DevicesPageViewModel : PremisesFilterPage
 			OnlineDeviceDetailsDto onlineDeviceDetails = onlineDeviceGridItem.OnlineDeviceDetails;
 			capabilities = ((onlineDeviceDetails != null) ? onlineDeviceDetails.Capabilities : null);
 		}
-		// Throws when nothing is selected or the selected row has no details or capabilities.
-		// Visibility is taken from the single SelectedItem, even when several rows are selected.
-		Guard.IsNotNull(capabilities, "onlineDevice.Capabilities");
+		// With nothing selected, or a selected row without details or capabilities, the menu keeps
+		// its state. Visibility is taken from the single SelectedItem, even when several rows are selected.
+		if (capabilities == null)
+		{
+			return;
+		}
 		MenuItem propertiesMenuItem = PropertiesMenuItem;
 		// Properties is offered only for devices configured with the website.
 		propertiesMenuItem.Visibility = (!capabilities.IsConfiguredWithWebsite) ? Visibility.Collapsed : Visibility.Visible;
