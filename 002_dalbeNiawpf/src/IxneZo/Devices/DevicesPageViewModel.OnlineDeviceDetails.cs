@@ -34,7 +34,7 @@ namespace dalbeNia.wpf.IxneZo.Devices
                         {
                             // A comm point only reports whether it is connected. Base id, alarm
                             // clock time and modes stay null, false or empty for this type.
-                            var isConnected = await _onlineDeviceQueries.IsNetworkModuleActive(onlineDevice.Id);
+                            var isConnected = onlineDevice.Status == OnlineDeviceStatus.Online;
                             var displayDeviceState = isConnected
                                 ? DisplayDeviceState.Connected
                                 : DisplayDeviceState.NotConnected;
@@ -57,7 +57,7 @@ namespace dalbeNia.wpf.IxneZo.Devices
             }
             catch
             {
-                // Any exception from either query ends up here and gives the same empty result as
+                // Any exception from the online module query ends up here and gives the same empty result as
                 // an unknown device type. A failed read therefore shows as a missing state, not an
                 // error.
                 return (onlineDevice.Id, (null, null, null, false, new List<RelayLockDescriptor>()));
