@@ -241,6 +241,16 @@ public partial class NodeEditorViewModel : NodeViewerBaseViewModel
     private void OnCollectionChanged(object? sender, NotifyCollectionChangedEventArgs e)
     {
 
+        if (e.Action is NotifyCollectionChangedAction.Add)
+        {
+            // Nodes added after initialization (Add, or the host adding to Nodes) get the location
+            // handler too, so moving them raises NodeLocationChanged.
+            foreach (NodeViewModel addedNode in e.NewItems!)
+            {
+                addedNode.LocationChanged += NodeViewModelOnLocationChanged;
+            }
+        }
+
         if (e.Action is NotifyCollectionChangedAction.Remove)
         {
             // For a Remove action, OldItems holds the removed nodes.

@@ -68,7 +68,8 @@ public abstract partial class NodeViewerBaseViewModel : ObservableValidator, IDi
         // With no preselection the previous SelectedNodes stays as it was.
         if (preselectedNodes?.Count > 0)
             SelectedNodes = [..Nodes.Where(x => preselectedNodes.Contains(x.Id))];
-        // Handlers are attached only once every node is in Nodes.
+        // Handlers are attached once every node is in Nodes (the editor attaches them on Add as
+        // well; RegisterNodeEvents leaves one per node).
         RegisterNodeEvents();
     }
     
@@ -103,8 +104,13 @@ public abstract partial class NodeViewerBaseViewModel : ObservableValidator, IDi
 
     private void RegisterNodeEvents()
     {
+        // Nodes added to Nodes before this runs may already hold the handler (NodeEditorViewModel
+        // attaches it on Add), so it is removed first and each node raises the event once.
         foreach (var node in Nodes)
+        {
+            node.LocationChanged -= NodeViewModelOnLocationChanged;
             node.LocationChanged += NodeViewModelOnLocationChanged;
+        }
     }
     
     private void UnregisterNodeEvents()
@@ -113,7 +119,7 @@ public abstract partial class NodeViewerBaseViewModel : ObservableValidator, IDi
             node.LocationChanged -= NodeViewModelOnLocationChanged;
     }
 
-    private void NodeViewModelOnLocationChanged(object? sender, Point e)
+    protected void NodeViewModelOnLocationChanged(object? sender, Point e)
     {
         NodeLocationChanged?.Invoke(sender, e);
     }
