@@ -14,6 +14,7 @@ namespace dalbeNia.wpf.IxneZo.Users
     public partial class EditUserRolesViewModel : IxneZoWizardPageBase, IDisposable
     {
         private readonly List<Guid> unexpiredUserRoleIds = new List<Guid>();
+        private readonly Dictionary<Guid, (PropertyChangedEventHandler Handler, Guid LinkedRoleId)> _roleLinks = new();
         private bool disposedValue;
 
         public EditUserRolesViewModel(EditUserModel userModel, ValidityPeriodValidator validityPeriodValidator, RoleViewMode viewMode, ITimeZoneHelper timeZoneHelper, ILocalizationService localizationService)
@@ -174,14 +175,17 @@ namespace dalbeNia.wpf.IxneZo.Users
             roleA.PropertyChanged += handlerA;
             roleB.PropertyChanged += handlerB;
 
-            // Only the ids are recorded here, not the handlers. Removing an entry lets CreateLink
-            // accept that id again.
+            // The roles are recorded by id, and each handler with its partner's id so that
+            // RemoveLink can detach both. Removing an entry lets CreateLink accept that id again.
             _linkedRoleHandlers[roleIdA] = roleA;
             _linkedRoleHandlers[roleIdB] = roleB;
+            _roleLinks[roleIdA] = (handlerA, roleIdB);
+            _roleLinks[roleIdB] = (handlerB, roleIdA);
         }
 
         /// <summary>
-        /// Removes the role from the set of linked roles.
+        /// Removes the role and its partner from the set of linked roles, detaching both handlers,
+        /// so neither follows the other any more.
         /// </summary>
         public void RemoveLink(Guid roleIdA)
         {
@@ -189,7 +193,12 @@ namespace dalbeNia.wpf.IxneZo.Users
             {
                 return;
             }
-            _linkedRoleHandlers.Remove(roleIdA);
+            foreach (var roleId in new[] { roleIdA, _roleLinks[roleIdA].LinkedRoleId })
+            {
+                _linkedRoleHandlers[roleId].PropertyChanged -= _roleLinks[roleId].Handler;
+                _linkedRoleHandlers.Remove(roleId);
+                _roleLinks.Remove(roleId);
+            }
         }
 
 
