@@ -144,15 +144,14 @@ public sealed class LockGroupSyncer(IPersistenceService PersistenceService, ICon
     }
 
     /// <summary>
-    /// This reads Original.ExistingLockGroups directly, so Original must not be null here, unlike in
-    /// Resolve.
+    /// As in Resolve, with no Original the updated groups are matched against Incoming.ExistingLockGroups.
     /// </summary>
     private void DescribeModifiedGroups(ManageLockGroupsRouteParameters Incoming, ManageLockGroupsRouteParameters Original, ref TextBlock Container)
     {
         foreach (var group in Incoming.UpdatedLockGroups)
         {
-            // Updated groups with no match by Id in Original are left out of the preview.
-            var match = Original.ExistingLockGroups.FirstOrDefault(other => other.Id == group.Id);
+            // Updated groups with no match by Id in the compared list are left out of the preview.
+            var match = (Original != null ? Original.ExistingLockGroups : Incoming.ExistingLockGroups).FirstOrDefault(other => other.Id == group.Id);
             if (match == null)
             {
                 continue;

@@ -58,4 +58,17 @@ public class LockGroupSyncerTests
 
 		Assert.Equal(["create New", "link 1", "unlink 2", "delete"], calls);
 	}
+
+	// Without original parameters the preview, like Resolve, compares each updated group with the
+	// incoming existing groups.
+	[Fact]
+	public void PreviewWithoutOriginalParametersShowsTheRenamedGroup()
+	{
+		var id = Guid.NewGuid();
+		var preview = new LockGroupSyncer(new RecordingStore(), new NoConflicts())
+			.FindMatches(new ManageLockGroupsRouteParameters([Group(id, "G", 1)], [], [], [Group(id, "G2", 1)]), null!);
+
+		var renamed = Assert.Single(Assert.Single(preview).Children);
+		Assert.Equal(JaldaTra.Shared.SharedStrings.Name, renamed.Spans[0].Text);
+	}
 }
