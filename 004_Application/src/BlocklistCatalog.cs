@@ -20,6 +20,8 @@ public class BlocklistCatalog(
     {
         var blocklists = await _blocklistsProvider.GetBlocklists(new()
         {
+            Page = query.Page,
+            PageSize = query.PageSize,
             Sort = query.Sort,
             Order = query.Order,
         });
@@ -33,6 +35,8 @@ public class BlocklistCatalog(
 
         var blocklists = await _blocklistsProvider.GetBlocklists(new()
         {
+            Page = query.Page,
+            PageSize = query.PageSize,
             Sort = query.Sort,
             Order = query.Order,
         });

@@ -44,4 +44,18 @@ public class ManageBlocklistGroupsWorkflowTests
 
 		Assert.Empty(Steps(current, previous));
 	}
+
+	// The blocklist group lists ask the backend for the page and page size they are given.
+	[Fact]
+	public async Task BlocklistGroupListsAskForTheGivenPageAndPageSize()
+	{
+		var server = new PremiseJobTests.Server(_ => """{"data":[],"page":2,"pageSize":25,"totalCount":0}""");
+		var session = new JaldaTra.Infrastructure.AWS.SessionState();
+		var catalog = new BlocklistCatalog(new BlocklistsProvider(new PremiseJobTests.Endpoints(new RestApiClient("http://backend.test/", session, server, new CacheRefresher(session)))), null!, null!);
+
+		await catalog.GetBlocklistGroupsPage(new() { Page = 2, PageSize = 25, Sort = "Name" });
+		await catalog.GetBlocklistSummariesPage(new() { Page = 3, PageSize = 25, Sort = "Name" });
+
+		Assert.Equal(["GET /blocklists?page=2&pageSize=25&order=asc&sort=Name", "GET /blocklists?page=3&pageSize=25&order=asc&sort=Name"], server.Requests);
+	}
 }
