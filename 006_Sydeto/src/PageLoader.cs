@@ -235,6 +235,10 @@ public partial class PageLoader : EventSourceBase, System.IDisposable
             backend.AddDataReceivedHandler(new DeviceFrameArgs.DataReceivedHandler(Dispatch));
         }
         var bound = backend.Bind(placement, link);
+        if (!bound)
+        {
+            result.Error.Report(307, DeviceFrameArgs.GetErrorMessage(307));
+        }
         if (!result.HasError())
         {
             if (bound)

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Threading;
@@ -56,5 +57,11 @@ public class DeviceFrameArgsTests
 		var reply = new DeviceFrameArgs().ReadUid();
 		Assert.Equal(307, reply.Error.Code);
 		Assert.Null(reply.Value);
+
+		// A bind through another reader whose port is closed fails, and PageLoader says so (001
+		// and 004 name a PageLoader too, so 006's is taken from its assembly).
+		dynamic loader = Activator.CreateInstance(typeof(SerialLink).Assembly.GetType("PageLoader")!)!;
+		ValueErrorScope<string> bound = loader.ExecuteRequest(new Placement { Index = 1 }, new SerialLink());
+		Assert.Equal(307, bound.Error.Code);
 	}
 }
