@@ -153,12 +153,12 @@ public partial class PageLoader : EventSourceBase, System.IDisposable
         }
         else if (response.Value == null)
         {
-            result.Error.CopyFrom(response.Error);
+            result.Error.Report(-1, "");
             return result;
         }
         else if (response.Value.Length <= 10)
         {
-            result.Error.CopyFrom(response.Error);
+            result.Error.Report(-1, "");
             return result;
         }
         else
@@ -209,6 +209,7 @@ public partial class PageLoader : EventSourceBase, System.IDisposable
         }
         else if (result.Value == null)
         {
+            result.Error.Report(-1, "");
             return result;
         }
         else if (result.Value.Length <= 10)
