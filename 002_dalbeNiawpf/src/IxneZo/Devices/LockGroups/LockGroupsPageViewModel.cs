@@ -4,12 +4,11 @@ using dalbeNia.wpf.Converters;
 using dalbeNia.wpf.IxneZo.Common;
 using Microsoft.VisualBasic;
 using NodaTime;
-using System.Reactive.Linq;
 using System.Windows;
 
 namespace dalbeNia.wpf.IxneZo.Devices.LockGroups
 {
-    public partial class LockGroupsPageViewModel : ObservableValidator
+    public partial class LockGroupsPageViewModel
     {
     }
 }

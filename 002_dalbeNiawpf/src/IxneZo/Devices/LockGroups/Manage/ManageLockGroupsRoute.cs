@@ -4,7 +4,7 @@ using NodaTime;
 
 namespace dalbeNia.wpf.IxneZo.Devices.LockGroups.Manage
 {
-    public partial class ManageLockGroupsRoute : ObservableValidator
+    public partial class ManageLockGroupsRoute
     {
     }
 }
