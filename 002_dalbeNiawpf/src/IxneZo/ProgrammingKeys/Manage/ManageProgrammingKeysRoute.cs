@@ -168,8 +168,8 @@ namespace dalbeNia.wpf.IxneZo.ProgrammingKeys.Manage
                 [],  // already known entities
                 manageProgrammingKeysPage.AddedEntities, // added now
                 [.. manageProgrammingKeysPage.DeletedEntities, .. clearingRetryKeys], // deleted now + clearing retry not postponed
-                toBeProgrammed, // failed to program updated keys
-                toBeProgrammedToDummy,
+                toBeProgrammedToDummy, // updated keys whose users, name or serial number changed: saved as edits
+                toBeProgrammed, // failed to program updated keys: programmed again
                 [.. manageProgrammingKeysPage.AllAdminUsers.Select(x => new AdminInfo(x.Id, x.FirstName, x.LastName))]
                 );
         }
