@@ -59,7 +59,7 @@ public class FobChangeCalculator : IBlocklistService {
 
     /// <summary>
     /// Pairs each unprogrammed current key with its previous version when the blocklist Id changed.
-    /// The current key comes first in each pair.
+    /// The callers pass the edited context first, so the edited key comes first in each pair.
     /// </summary>
     public List<Pair<BlocklistKey>> GroupSubscriptions ( InvitationContext previous, InvitationContext current ) {
         List<BlocklistKey> unprogrammedKeys = current.GetInvitees ().Where ( key => key.ProgrammingState == KeyProgrammingState.Draft ).ToList ();
@@ -68,7 +68,7 @@ public class FobChangeCalculator : IBlocklistService {
             .Where ( previousKey => unprogrammedKeys.Select ( key => key.KeyGuid ).Contains ( previousKey.KeyGuid ) )
             .Select ( previousKey => (PreviousKey: previousKey, CurrentKey: unprogrammedKeys.Single ( key => key.KeyGuid == previousKey.KeyGuid )) )
             .Where ( pair => pair.PreviousKey.Blocklist.Id != pair.CurrentKey.Blocklist.Id )
-            .Select ( pair => new Pair<BlocklistKey> ( pair.CurrentKey, pair.PreviousKey ) )
+            .Select ( pair => new Pair<BlocklistKey> ( pair.PreviousKey, pair.CurrentKey ) )
             .ToList ();
     }
 

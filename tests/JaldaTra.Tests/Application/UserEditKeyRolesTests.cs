@@ -67,6 +67,23 @@ public class UserEditKeyRolesTests
 		Assert.Equal(expected, ((Recorder)(object)keys).Calls);
 	}
 	/// <summary>
+	/// A key not yet programmed that the edit moves to another blocklist gets the new blocklist.
+	/// </summary>
+	[Fact]
+	public async Task UnprogrammedKeyMovedToAnotherBlocklistGetsTheNewOne()
+	{
+		InvitationContext Edit(char blocklist) => new(new UserProfile(Id('e'), "N", "R", "", "", "", "", null!, "", "", null), new RecordBuckets(), null!,
+			[new BlocklistKey(Id('f'), new BlocklistGroup(Id(blocklist), blocklist.ToString()), string.Empty, KeyProgramActionType.None, KeyProgrammingState.Draft, [], KeyType.KeyFob)],
+			[], RegistrationInvitationMethod.DoNotSend);
+		var keys = DispatchProxy.Create<IKeysProvider, Recorder>();
+		var provider = new AccessFilteredProvider(DispatchProxy.Create<IUsersProvider, Recorder>(), DispatchProxy.Create<IRolesProvider, Recorder>(), keys,
+			new FobChangeCalculator(), DispatchProxy.Create<ILockManager, Recorder>(), DispatchProxy.Create<IResourceStore, Recorder>());
+
+		await provider.SaveKeyChangesAsync(Edit('a'), Edit('d'));
+
+		Assert.Equal(["UpdateKeyFobBlocklist f a"], ((Recorder)(object)keys).Calls);
+	}
+	/// <summary>
 	/// An edited user's basic information goes to the backend with each field in its own place,
 	/// from the profile as the user pages build it (title, first name, last name, email, info 1,
 	/// info 2, language, phone, company).
